@@ -1,0 +1,60 @@
+namespace Renmevik.Common.Statistics
+{
+    /// <summary>
+    /// Action names for the app events. StatisticsWebTrackingEventAction is a separate enum with
+    /// different numbers, so the two must not be cast into each other.
+    /// </summary>
+    public enum StatisticsTrackingEventAction
+    {
+    	Facebook = 0,
+		Twitter = 1,
+		GooglePlus = 2,
+		Email = 3,
+		Embed = 4,
+		Print = 5,
+		SMS = 6,
+		Added = 7,
+		Removed = 8,
+		Created = 9,
+		Deleted = 10,
+		Started = 11,
+		Cancelled = 12,
+		Collection = 13,
+		Document = 14,
+		Attachment = 15,
+		HQVideo = 16,
+		ImportFromDeviceStorage = 17,
+		ImportFromDFSoftware = 18,
+		ImportFromChannel = 19,
+		Capture = 20,
+		MoveToFromLocal = 21,
+		MoveToFromCloud = 22,
+		AvailableOfflineON = 23,
+		AvailableOfflineOFF = 24,
+		Start = 25,
+		End = 26,
+		PublishOnRenmeviktv = 27,
+		ShareOnRenmeviktv = 28,
+		ShareMyRenmevikCloud = 29,
+		Export = 30,
+		ShareStillShot = 31,
+		Opened = 32,
+		Saved = 33,
+		ExternalLink = 34,
+		AppLaunch = 35,
+		AccessCloud = 36,
+		SignIn = 37,
+		TryExpressPlan = 38,
+		RenewExpressPlan = 39,
+        Favorites = 40,
+        Subscriptions = 41,
+        CreateCollection = 42,
+        ShareVideo = 43,
+        Close = 44,
+        FBSignin = 45,
+        SignUp = 46,
+        FBSignup = 47,
+        AppleSignup = 48,
+        CreateAccount = 49
+    }
+}

@@ -1,0 +1,14 @@
+using System.Windows;
+using System.Windows.Controls;
+using RectEx = Renmevik.Common.RectEx;
+using Renmevik.Component.Media;
+
+namespace Renmevik.Control.Presenter
+{
+    /// <summary>
+    /// Summary description for AudioPlayerContainer.
+    /// </summary>
+    public class AudioPlayerContainer : Grid, IAudioPlayerContainer
+    {
+    }
+}

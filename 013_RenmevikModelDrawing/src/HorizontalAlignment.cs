@@ -1,0 +1,12 @@
+namespace Renmevik.Model.Drawing
+{
+    public enum HorizontalAlignment
+    {
+        /// <summary>
+        /// Horizontal text alignment.
+        /// </summary>
+        Left,
+        Center,
+        Right
+    }
+}

@@ -1,0 +1,10 @@
+namespace Renmevik.Model.Drawing
+{
+    public interface INodeExtensionFactory
+    {
+	    /// <summary>
+	    /// Creates an extension bound to the given node.
+	    /// </summary>
+	    INodeExtension CreateExtension(INode node);
+	}
+}

@@ -1,0 +1,15 @@
+using Renmevik.Math;
+using Renmevik.Logging;
+using Renmevik.Model.Utility;
+using Renmevik.Model.Data;
+
+namespace Renmevik.Model.Drawing
+{
+    public interface ITranslationNode : ITransformationNode
+    {
+        /// <summary>
+        /// The offset this node applies to its children.
+        /// </summary>
+        IData<Vector2> Translation { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Renmevik.Model.Drawing
+{
+    public interface IVisitable
+    {
+        void Accept(IVisitor visitor);
+    }
+}

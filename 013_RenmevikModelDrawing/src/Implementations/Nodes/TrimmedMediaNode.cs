@@ -1,0 +1,9 @@
+namespace Renmevik.Model.Drawing.Implementations.Nodes
+{
+    /// <summary>
+    /// This class has no members.
+    /// </summary>
+    class TrimmedMediaNode
+    {
+    }
+}

@@ -1,0 +1,78 @@
+using System;
+using Renmevik.Math;
+using Renmevik.Model.Data;
+
+namespace Renmevik.Model.Drawing
+{
+	/// <summary>
+	/// This node refers to other content through ReferenceId, where -1 means no reference is set.
+	/// </summary>
+	public class SectorNode : Node, ISectorNode
+	{
+		//===============================================================
+		// Members
+		//===============================================================
+		private int m_referenceId;
+		
+		private IDrawingDocumentOwner m_drawingDocumentOwner;
+		
+		//===============================================================
+		// Construction
+		//===============================================================
+		public SectorNode()
+		{
+			// -1 marks an unset reference.
+			m_referenceId = -1;
+		}
+
+		//===============================================================
+		// ISectorNode Implementation
+		//===============================================================
+		
+		public int ReferenceId
+		{
+			get { return m_referenceId; }
+			set { m_referenceId = value; }
+		}
+		
+		public IDrawingDocumentOwner DrawingDocumentOwner 
+		{
+			get { return m_drawingDocumentOwner; }
+			set { m_drawingDocumentOwner = value; }
+		}
+
+		//===============================================================
+		// ICloneable
+		//===============================================================
+		
+		override public void DeepCopyTo( IObjectBase target )
+		{
+			base.DeepCopyTo(target);
+			SectorNode clone = (SectorNode)target;
+			// DrawingDocumentOwner is not copied, so a clone has no owner until one is assigned.
+			clone.m_referenceId = m_referenceId;
+		}
+		
+		override public object Clone()
+		{
+			SectorNode clone = new SectorNode();
+			this.DeepCopyTo( clone );
+			return clone;
+		}
+		//===============================================================
+		// IVisitable
+		//===============================================================
+
+		override public void Accept(IVisitor visitor)
+		{
+			IVisitor<ISectorNode> meVisitor = visitor as IVisitor<ISectorNode>;
+			if ( meVisitor != null )
+			{
+				meVisitor.Visit( this );
+				return;
+			}
+
+			base.Accept( visitor );
+		}
+	}
+}

@@ -1,0 +1,15 @@
+using Renmevik.Common;
+using Common;
+using Renmevik.Library.Publishing.Jobs;
+
+namespace Renmevik.Library.Publishing
+{
+    /// <summary>
+    /// Exposes the job's progress as a JobProgress value, for callers that need more than the basic
+    /// progress.
+    /// </summary>
+    public interface IPublishingJobProgressAdvanced
+    {
+        JobProgress JobProgress { get; }
+    }
+}

@@ -1,0 +1,33 @@
+using System;
+
+namespace Renmevik.Library.Publishing
+{
+	/// <summary>
+	/// Describes the different app resources we convert
+	/// </summary>
+    [Flags]
+	public enum MediaReferer
+	{
+		/// <summary>
+		/// Each member is a separate bit, so values can be combined with bitwise OR.
+		/// </summary>
+		AudioComment = 0x0001,
+		DocumentThumbnail = 0x0002,
+		DrawingImage = 0x0004,
+		FileAttachment = 0x0008,
+		MarkerThumbnail = 0x0010,
+		MediaThumbnail = 0x0020,
+		Video = 0x0040,
+		SceneThumbnail = 0x80,
+		SegmentThumbnail = 0x100,
+		DataSource = 0x200,
+		ImageResource = 0x400,
+
+		/// <summary>
+		/// All is the OR of the eleven flags above; AllButVideo is All without Video (0x7FF minus
+		/// 0x40). Both must change if a flag is added.
+		/// </summary>
+		AllButVideo = 0x7BF,
+		All = 0x7FF,
+	}
+}

@@ -1,0 +1,13 @@
+namespace Renmevik.Component.Media
+{
+	/// <summary>
+	/// Selects which device family an enumerator lists.
+	/// </summary>
+	public enum CaptureDeviceEnumeratorKindEnum
+	{
+		All,
+		Local,
+		IPCamera,
+        Data
+	}
+}

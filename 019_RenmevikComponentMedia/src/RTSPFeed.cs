@@ -1,0 +1,6 @@
+using Renmevik.Library.Base;
+using Renmevik.Component.ReporterLib;
+
+namespace Renmevik.Component.Media
+{
+}

@@ -1,0 +1,16 @@
+namespace Renmevik.Component.Media
+{
+	/// <summary>
+	/// Video orientation, expressed in clockwise angles
+	/// </summary>
+	public enum VideoOrientationEnum
+	{
+		/// <summary>
+		/// Members follow clockwise angles.
+		/// </summary>
+		Landscape, 
+		Landscape180,
+		Portrait,
+		Portrait180
+	}
+}

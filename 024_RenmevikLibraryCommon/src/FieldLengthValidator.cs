@@ -1,0 +1,270 @@
+using System;
+
+using Renmevik.Library.Base;
+
+namespace Renmevik.Library.Common
+{
+    /// <summary>
+    /// Description of FieldLengthValidator.
+    /// </summary>
+    public class FieldLengthValidator : ILocalVisitor
+    {
+        /// <summary>
+        /// Flags, though each visit sets at most one error before later visits return early; the
+        /// keyword check can set both keyword flags at once.
+        /// </summary>
+        [Flags]
+        public enum ValidationErrorEnum
+        {
+            NoError = 0,
+            KeywordOverallTooLong = 0x0001,
+            /// <summary>
+            /// Maximum length of single keyword is 128 characters
+            /// </summary>
+            KeywordSingleTooLong = 0x0002,
+            UriTooLong = 0x0004,
+            NameOrDescTooLong = 0x0008
+        }
+
+        /// <summary>
+        /// Uri and thumbnail lengths are only checked when asked for; name, description and keyword
+        /// limits always apply.
+        /// </summary>
+        public FieldLengthValidator(bool checkUriLength = false)
+        {
+            m_checkUriLength = checkUriLength;
+            Reset();
+        }
+
+        public void Reset()
+        {
+            ErrorStatus = ValidationErrorEnum.NoError;
+            FaultEntityRefId = 0;
+            FaultEntityReference = null;
+        }
+
+
+        /// <summary>
+        /// Combined error status. Can be set to zero and reused.
+        /// </summary>
+        public ValidationErrorEnum ErrorStatus { get; private set; }
+        /// <summary>
+        /// RefId of erroneous data unit
+        /// </summary>
+        public int FaultEntityRefId { get; private set; }
+        /// <summary>
+        /// Reference to erroneous data unit
+        /// </summary>
+        public Object FaultEntityReference { get; private set; }
+
+        
+        public void VisitAudioComment(AudioComment comment)
+        {
+            // Once an error is recorded every visit returns at once, so only the first faulty
+            // entity is reported until Reset is called.
+            if (ErrorStatus != ValidationErrorEnum.NoError) return;
+
+            // Limits in this class: names 128, descriptions 16384, file names and uris 256,
+            // segment color 128, keywords 128 each and 4000 overall, device track labels 64.
+            if (!string.IsNullOrEmpty(comment.NameOrDescription) && comment.NameOrDescription.Length > 128)
+            {
+                ErrorStatus |= ValidationErrorEnum.NameOrDescTooLong;
+                FaultEntityRefId = comment.ReferenceId;
+                FaultEntityReference = comment;
+            }
+            else if (m_checkUriLength && comment.AudioURL != null && comment.AudioURL.AbsoluteUri.Length > 256)
+            {
+                ErrorStatus |= ValidationErrorEnum.UriTooLong;
+                FaultEntityRefId = comment.ReferenceId;
+                FaultEntityReference = comment;
+            }
+        }
+
+        public void VisitDocument(Document document)
+        {
+            if (ErrorStatus != ValidationErrorEnum.NoError) return;
+
+            if ((document.Name != null && document.Name.Length > 128) ||
+                ((document.CommentDescription != null && document.CommentDescription.Length > 16384)))
+            {
+                ErrorStatus |= ValidationErrorEnum.NameOrDescTooLong;
+                FaultEntityRefId = 0;
+                FaultEntityReference = document;
+            }
+            else if (!ValidateKeywordList(document.Keywords))
+            {
+                FaultEntityRefId = 0;
+                FaultEntityReference = document;
+            }
+            else if (m_checkUriLength && document.Thumbnail != null && document.Thumbnail.Length > 256)
+            {
+                ErrorStatus |= ValidationErrorEnum.UriTooLong;
+                FaultEntityRefId = 0;
+                FaultEntityReference = document;
+            }
+        }
+
+        public void VisitDrawing(Drawing drawing)
+        {
+            if (ErrorStatus != ValidationErrorEnum.NoError) return;
+
+            if (m_checkUriLength && drawing.ImageUri != null && drawing.ImageUri.AbsoluteUri.Length > 256)
+            {
+                ErrorStatus |= ValidationErrorEnum.UriTooLong;
+                FaultEntityRefId = 0;
+                FaultEntityReference = drawing;
+            }
+        }
+
+        public void VisitFileDescriptionItem(FileDescriptionItem fileDescItem)
+        {
+        }
+
+        public void VisitMedia(Media media)
+        {
+            if (ErrorStatus != ValidationErrorEnum.NoError) return;
+
+            if (media.OriginalFilename != null && media.OriginalFilename.Length > 256)
+            {
+                ErrorStatus |= ValidationErrorEnum.NameOrDescTooLong;
+                FaultEntityRefId = 0;
+                FaultEntityReference = media;
+            }
+            else if (!ValidateKeywordList(media.Keywords))
+            {
+                FaultEntityRefId = 0;
+                FaultEntityReference = media;
+            }
+            else if (m_checkUriLength && (media.Thumbnail != null && media.Thumbnail.Length > 256 ||
+                                          media.PreviewPDURL != null && media.PreviewPDURL.Length > 256 ||
+                                          media.LocalURL != null && media.LocalURL.Length > 256))
+            {
+                ErrorStatus |= ValidationErrorEnum.UriTooLong;
+                FaultEntityRefId = 0;
+                FaultEntityReference = media;
+            }
+        }
+
+        public void VisitScene(Scene scene)
+        {
+            if (ErrorStatus != ValidationErrorEnum.NoError) return;
+
+            if ((scene.Name != null && scene.Name.Length > 128) ||
+                ((scene.Description != null && scene.Description.Length > 16384)))
+            {
+                ErrorStatus |= ValidationErrorEnum.NameOrDescTooLong;
+                FaultEntityRefId = scene.ReferenceId;
+                FaultEntityReference = scene;
+            }
+            else if (!ValidateKeywordList(scene.Keywords))
+            {
+                FaultEntityRefId = scene.ReferenceId;
+                FaultEntityReference = scene;
+            }
+            else if (m_checkUriLength && scene.Thumbnail != null && scene.Thumbnail.Length > 256)
+            {
+                ErrorStatus |= ValidationErrorEnum.UriTooLong;
+                FaultEntityRefId = scene.ReferenceId;
+                FaultEntityReference = scene;
+            }
+            else
+                ProcessDeviceTracks(scene.DeviceTracks);
+        }
+
+        public void VisitSegment(Segment segment)
+        {
+            if (ErrorStatus != ValidationErrorEnum.NoError) return;
+
+            if ((segment.Name != null && segment.Name.Length > 128) ||
+                ((segment.CommentDescription != null && segment.CommentDescription.Length > 16384)) ||
+                (segment.Color != null && segment.Color.Length > 128))
+            {
+                ErrorStatus |= ValidationErrorEnum.NameOrDescTooLong;
+                FaultEntityRefId = segment.ReferenceId;
+                FaultEntityReference = segment;
+            }
+            else if (!ValidateKeywordList(segment.Keywords))
+            {
+                FaultEntityRefId = segment.ReferenceId;
+                FaultEntityReference = segment;
+            }
+            else if (m_checkUriLength && segment.Thumbnail != null && segment.Thumbnail.Length > 256)
+            {
+                ErrorStatus |= ValidationErrorEnum.UriTooLong;
+                FaultEntityRefId = segment.ReferenceId;
+                FaultEntityReference = segment;
+            }
+        }
+
+        public void VisitDeviceTrackProperty(DeviceTrackProperty dtp)
+        {
+            if (ErrorStatus != ValidationErrorEnum.NoError) return;
+
+            if (m_checkUriLength && dtp.Thumbnail != null && dtp.Thumbnail.Length > 256)
+            {
+                ErrorStatus |= ValidationErrorEnum.UriTooLong;
+                FaultEntityRefId = 0;
+                FaultEntityReference = dtp;
+            }
+        }
+
+        public void VisitGraphicDataOverlay(GraphicDataOverlay go)
+        {
+        }
+
+        private bool ValidateKeywordList(KeywordList kwl)
+        {
+            // nothing to check
+            if (kwl == null) return true;
+
+            bool overallCheckNr1 = true;
+            // After the first too-long entry the remaining keywords are still iterated but not
+            // checked.
+            foreach (Keyword kw in kwl)
+            {
+                if (overallCheckNr1)
+                {
+                    foreach (string entry in kw)
+                    {
+                        if (entry.Length > 128)
+                        {
+                            ErrorStatus |= ValidationErrorEnum.KeywordSingleTooLong;
+                            overallCheckNr1 = false;
+                            break;
+                        }
+                    }
+                }
+            }
+
+            bool overallCheckNr2 = true;
+            // The overall limit applies to the length of the combined string from
+            // EvalLengthOfDBMappingString, and is checked even after a single keyword failed.
+            if (kwl.EvalLengthOfDBMappingString() > 4000)
+            {
+                ErrorStatus |= ValidationErrorEnum.KeywordOverallTooLong;
+                overallCheckNr2 = false;
+            }
+
+            return overallCheckNr1 && overallCheckNr2;
+        }
+
+        private bool ProcessDeviceTracks(DeviceTrackList dtl)
+        {
+            if (dtl == null || dtl.Count == 0) return true;
+
+            for (int i = 0; i < dtl.Count; i++)
+            {
+                if (dtl[i].Label != null && dtl[i].Label.Length > 64)
+                {
+                    ErrorStatus |= ValidationErrorEnum.NameOrDescTooLong;
+                    FaultEntityRefId = 0;
+                    FaultEntityReference = dtl;
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        private bool m_checkUriLength = false;
+    }
+}

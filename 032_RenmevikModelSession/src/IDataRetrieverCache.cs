@@ -1,0 +1,10 @@
+namespace Renmevik.Model.Session
+{
+    public interface IDataRetrieverCache
+    {
+        /// <summary>
+        /// Empties whatever the retriever has cached.
+        /// </summary>
+        void ClearCache();
+    }
+}

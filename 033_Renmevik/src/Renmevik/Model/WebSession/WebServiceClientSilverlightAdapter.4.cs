@@ -1,0 +1,301 @@
+using System;
+using Renmevik.DCPSecurity.Base;
+using Renmevik.Library.Base;
+using Renmevik.Library.Web;
+using Renmevik.SessionModel;
+
+namespace Renmevik.Model.WebSession
+{
+    public partial class WebServiceClientSilverlightAdapter : WebServiceClientAdapterBase, IWebServiceClientReadAccess, IWebServiceClientWriteAccess
+    {
+        #region Interface implementations
+        /// <summary>
+        /// Each event stores its subscribers in a field of this adapter, not on the WCF client, so
+        /// callers subscribe once here whatever proxy sits behind it.
+        /// </summary>
+        public override event EventHandler<AsyncCompletedEventArgs<SceneExtended>> GetSceneExtendedInfoCompleted
+        {
+            add { sf += value; }
+            remove { sf -= value; }
+        }
+        public override event EventHandler<AsyncCompletedEventArgs<SceneBasic[]>> GetSceneInfoListCompleted
+        {
+            add { sg += value; }
+            remove { sg -= value; }
+        }
+        public override event EventHandler<AsyncCompletedEventArgs<SegmentExtended>> GetSegmentExtendedInfoCompleted
+        {
+            add { sh += value; }
+            remove { sh -= value; }
+        }
+        public override event EventHandler<AsyncCompletedEventArgs<SegmentExtended[]>> GetSegmentExtendedInfoListCompleted
+        {
+            add { si += value; }
+            remove { si -= value; }
+        }
+        public override event EventHandler<AsyncCompletedEventArgs<KeywordListWithId[]>> GetSegmentKeywordListWithIdListCompleted
+        {
+            add { sj += value; }
+            remove { sj -= value; }
+        }
+        public override event EventHandler<AsyncCompletedEventArgs<SegmentBasic[]>> GetSegmentInfoListCompleted
+        {
+            add { sk += value; }
+            remove { sk -= value; }
+        }
+        public override event EventHandler<AsyncCompletedEventArgs<long[]>> GetSourceCollectionIdListCompleted
+        {
+            add { sl += value; }
+            remove { sl -= value; }
+        }
+        public override event EventHandler<AsyncCompletedEventArgs<CollectionBasic[]>> GetSourceCollectionListCompleted
+        {
+            add { sm += value; }
+            remove { sm -= value; }
+        }
+        public override event EventHandler<AsyncCompletedEventArgs<UploadParams>> GetUploadParamsCompleted
+        {
+            add { sn += value; }
+            remove { sn -= value; }
+        }
+        public override event EventHandler<AsyncCompletedEventArgs<UserChannelRights>> GetUserChannelBondCompleted
+        {
+            add { so += value; }
+            remove { so -= value; }
+        }
+        public override event EventHandler<AsyncCompletedEventArgs<UserCollectionRights>> GetUserCollectionBondCompleted
+        {
+            add { sp += value; }
+            remove { sp -= value; }
+        }
+        public override event EventHandler<AsyncCompletedEventArgs<UserInfo>> GetUserInfoCompleted
+        {
+            add { sq += value; }
+            remove { sq -= value; }
+        }
+
+        /// <summary>
+        /// The completion handler is attached before the request starts, so the reply cannot arrive
+        /// before anything is listening for it.
+        /// </summary>
+        public override void GetSceneExtendedInfoAsync(long sceneId, string securityToken)
+        {
+            m_client.GetSceneExtendedInfoCompleted += (sender, e) =>
+            {
+                // With no subscribers the reply is dropped; the request still runs.
+                if (sf != null)
+                {
+                    // The generated WCF event args throw when Result is read while Error is set,
+                    // so only one of Result or Error is read per reply. Subscribers check Error
+                    // before reading Result.
+                    if (e.Error == null)
+                        sf(this, new AsyncCompletedEventArgs<SceneExtended>(e.Result, e.Cancelled, e.UserState));
+                    else
+                        sf(this, new AsyncCompletedEventArgs<SceneExtended>(e.Error, e.Cancelled, e.UserState));
+                }
+            };
+            m_client.GetSceneExtendedInfoAsync(sceneId, securityToken);
+        }
+
+        /// <summary>
+        /// Same forwarding pattern as GetSceneExtendedInfoAsync; only the payload type and the
+        /// backing field differ.
+        /// </summary>
+        public override void GetSceneInfoListAsync(long collectionId, long matchId, string securityToken)
+        {
+            m_client.GetSceneInfoListCompleted += (sender, e) =>
+            {
+                if (sg != null)
+                {
+                    // Result is read only when Error is null, for the same reason as above.
+                    if (e.Error == null)
+                        sg(this, new AsyncCompletedEventArgs<SceneBasic[]>(e.Result, e.Cancelled, e.UserState));
+                    else
+                        sg(this, new AsyncCompletedEventArgs<SceneBasic[]>(e.Error, e.Cancelled, e.UserState));
+                }
+            };
+            m_client.GetSceneInfoListAsync(collectionId, matchId, securityToken);
+        }
+
+        public override void GetSegmentExtendedInfoAsync(long segmentId, string securityToken)
+        {
+            m_client.GetSegmentExtendedInfoCompleted += (sender, e) =>
+            {
+                if (sh != null)
+                {
+                    if (e.Error == null)
+                        sh(this, new AsyncCompletedEventArgs<SegmentExtended>(e.Result, e.Cancelled, e.UserState));
+                    else
+                        sh(this, new AsyncCompletedEventArgs<SegmentExtended>(e.Error, e.Cancelled, e.UserState));
+                }
+            };
+            m_client.GetSegmentExtendedInfoAsync(segmentId, securityToken);
+        }
+
+        /// <summary>
+        /// excludeCommentSegmentType is passed through unchanged; the service decides what it
+        /// filters.
+        /// </summary>
+        public override void GetSegmentExtendedInfoListAsync(long matchId, bool excludeCommentSegmentType, string securityToken)
+        {
+            m_client.GetSegmentExtendedInfoListCompleted += (sender, e) =>
+            {
+                if (si != null)
+                {
+                    if (e.Error == null)
+                        si(this, new AsyncCompletedEventArgs<SegmentExtended[]>(e.Result, e.Cancelled, e.UserState));
+                    else
+                        si(this, new AsyncCompletedEventArgs<SegmentExtended[]>(e.Error, e.Cancelled, e.UserState));
+                }
+            };
+            m_client.GetSegmentExtendedInfoListAsync(matchId, excludeCommentSegmentType, securityToken);
+        }
+
+        /// <summary>
+        /// Takes the same match and filter arguments as GetSegmentExtendedInfoListAsync but returns
+        /// keyword lists with their ids.
+        /// </summary>
+        public override void GetSegmentKeywordListWithIdListAsync(long matchId, bool excludeCommentSegmentType, string securityToken)
+        {
+            m_client.GetSegmentKeywordListWithIdListCompleted += (sender, e) =>
+            {
+                if (sj != null)
+                {
+                    if (e.Error == null)
+                        sj(this, new AsyncCompletedEventArgs<KeywordListWithId[]>(e.Result, e.Cancelled, e.UserState));
+                    else
+                        sj(this, new AsyncCompletedEventArgs<KeywordListWithId[]>(e.Error, e.Cancelled, e.UserState));
+                }
+            };
+            m_client.GetSegmentKeywordListWithIdListAsync(matchId, excludeCommentSegmentType, securityToken);
+        }
+
+        /// <summary>
+        /// Unlike the extended list, this call is also scoped by collectionId.
+        /// </summary>
+        public override void GetSegmentInfoListAsync(long collectionId, long matchId, bool excludeCommentSegmentType, string securityToken)
+        {
+            m_client.GetSegmentInfoListCompleted += (sender, e) =>
+            {
+                if (sk != null)
+                {
+                    if (e.Error == null)
+                        sk(this, new AsyncCompletedEventArgs<SegmentBasic[]>(e.Result, e.Cancelled, e.UserState));
+                    else
+                        sk(this, new AsyncCompletedEventArgs<SegmentBasic[]>(e.Error, e.Cancelled, e.UserState));
+                }
+            };
+            m_client.GetSegmentInfoListAsync(collectionId, matchId, excludeCommentSegmentType, securityToken);
+        }
+
+        /// <summary>
+        /// Returns only collection ids; GetSourceCollectionListAsync takes the same arguments and
+        /// returns full CollectionBasic entries.
+        /// </summary>
+        public override void GetSourceCollectionIdListAsync(long channelId, long matchId, string securityToken)
+        {
+            m_client.GetSourceCollectionIdListCompleted += (sender, e) =>
+            {
+                if (sl != null)
+                {
+                    if (e.Error == null)
+                        sl(this, new AsyncCompletedEventArgs<long[]>(e.Result, e.Cancelled, e.UserState));
+                    else
+                        sl(this, new AsyncCompletedEventArgs<long[]>(e.Error, e.Cancelled, e.UserState));
+                }
+            };
+            m_client.GetSourceCollectionIdListAsync(channelId, matchId, securityToken);
+        }
+
+        public override void GetSourceCollectionListAsync(long channelId, long matchId, string securityToken)
+        {
+            m_client.GetSourceCollectionListCompleted += (sender, e) =>
+            {
+                if (sm != null)
+                {
+                    if (e.Error == null)
+                        sm(this, new AsyncCompletedEventArgs<CollectionBasic[]>(e.Result, e.Cancelled, e.UserState));
+                    else
+                        sm(this, new AsyncCompletedEventArgs<CollectionBasic[]>(e.Error, e.Cancelled, e.UserState));
+                }
+            };
+            m_client.GetSourceCollectionListAsync(channelId, matchId, securityToken);
+        }
+
+        public override void GetUploadParamsAsync(long collectionId, long matchId, string securityToken)
+        {
+            m_client.GetUploadParamsCompleted += (sender, e) =>
+            {
+                if (sn != null)
+                {
+                    if (e.Error == null)
+                        sn(this, new AsyncCompletedEventArgs<UploadParams>(e.Result, e.Cancelled, e.UserState));
+                    else
+                        sn(this, new AsyncCompletedEventArgs<UploadParams>(e.Error, e.Cancelled, e.UserState));
+                }
+            };
+            m_client.GetUploadParamsAsync(collectionId, matchId, securityToken);
+        }
+
+        /// <summary>
+        /// The public name says "Bond", but it calls the client's GetUserChannelRights operation.
+        /// Keep both names when renaming either side.
+        /// </summary>
+        public override void GetUserChannelBondAsync(long channelId, string securityToken)
+        {
+            // This subscribes to GetUserChannelRightsCompleted, not to an event named after the
+            // adapter method.
+            m_client.GetUserChannelRightsCompleted += (sender, e) =>
+            {
+                if (so != null)
+                {
+                    if (e.Error == null)
+                        so(this, new AsyncCompletedEventArgs<UserChannelRights>(e.Result, e.Cancelled, e.UserState));
+                    else
+                        so(this, new AsyncCompletedEventArgs<UserChannelRights>(e.Error, e.Cancelled, e.UserState));
+                }
+            };
+            m_client.GetUserChannelRightsAsync(channelId, securityToken);
+        }
+
+        /// <summary>
+        /// Maps to the client's GetUserCollectionRights operation, with the channel id passed first
+        /// and the collection id second.
+        /// </summary>
+        public override void GetUserCollectionBondAsync(long channelId, long collectionId, string securityToken)
+        {
+            // This subscribes to GetUserCollectionRightsCompleted to match the call below.
+            m_client.GetUserCollectionRightsCompleted += (sender, e) =>
+            {
+                if (sp != null)
+                {
+                    if (e.Error == null)
+                        sp(this, new AsyncCompletedEventArgs<UserCollectionRights>(e.Result, e.Cancelled, e.UserState));
+                    else
+                        sp(this, new AsyncCompletedEventArgs<UserCollectionRights>(e.Error, e.Cancelled, e.UserState));
+                }
+            };
+            m_client.GetUserCollectionRightsAsync(channelId, collectionId, securityToken);
+        }
+
+        /// <summary>
+        /// The only request that takes nothing but the security token; it identifies the user the
+        /// token belongs to.
+        /// </summary>
+        public override void GetUserInfoAsync(string securityToken)
+        {
+            m_client.GetUserInfoCompleted += (sender, e) =>
+            {
+                if (sq != null)
+                {
+                    if (e.Error == null)
+                        sq(this, new AsyncCompletedEventArgs<UserInfo>(e.Result, e.Cancelled, e.UserState));
+                    else
+                        sq(this, new AsyncCompletedEventArgs<UserInfo>(e.Error, e.Cancelled, e.UserState));
+                }
+            };
+            m_client.GetUserInfoAsync(securityToken);
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,7 @@
+namespace Renmevik.ViewModel
+{
+    public interface ISimpleExpandableItem<T>
+    {
+        T Item { get; set; }
+    }
+}

@@ -1,0 +1,49 @@
+using System;
+using System.Xml;
+
+namespace Renmevik.MediaServerUploadService.Core
+{
+    /// <summary>
+    /// Acknowledgement of ending or aborting an upload context; carries only the error code and
+    /// message.
+    /// </summary>
+    public class UploadContextEndOrAbortAck : WebServiceBaseAckObject
+    {
+        private const string TOP_ELEMENT_NAME = "uceoaa";
+
+        public UploadContextEndOrAbortAck()
+        {
+        }
+
+        public UploadContextEndOrAbortAck(MediaServerUploadServiceCoreErrors.ErrorCodes errorCode, string msg)
+            : base( errorCode, msg)
+        {
+        }
+
+        /// <summary>
+        /// Unknown children are skipped rather than rejected.
+        /// </summary>
+        public override void ReadXml( XmlReader reader )
+        {
+            try {
+                reader.ReadStartElement(TOP_ELEMENT_NAME);
+                while ( reader.IsStartElement() ) {
+                    if ( !this.ParseXml(reader) ) {
+                        reader.Skip();
+                    }
+                }
+                reader.ReadEndElement();
+            }
+            catch ( Exception ) {
+                throw new BadXMLFormatException();
+            }
+        }
+
+        public override void WriteXml( XmlWriter writer )
+        {
+            writer.WriteStartElement(TOP_ELEMENT_NAME);
+            this.WriteXmlEmbedded(writer);
+            writer.WriteEndElement();
+        }
+    }
+}

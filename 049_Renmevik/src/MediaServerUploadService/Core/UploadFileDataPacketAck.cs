@@ -1,0 +1,48 @@
+using System;
+using System.Xml;
+
+namespace Renmevik.MediaServerUploadService.Core
+{
+    /// <summary>
+    /// Acknowledgement of one data packet; carries only the error code and message.
+    /// </summary>
+    public class UploadFileDataPacketAck : WebServiceBaseAckObject
+    {
+        private const string TOP_ELEMENT_NAME = "ufdpa";
+
+        public UploadFileDataPacketAck()
+        {
+        }
+
+        public UploadFileDataPacketAck(MediaServerUploadServiceCoreErrors.ErrorCodes errorCode, string msg)
+            : base(errorCode, msg)
+        {
+        }
+
+        /// <summary>
+        /// Unknown children are skipped rather than rejected.
+        /// </summary>
+        public override void ReadXml( XmlReader reader )
+        {
+            try {
+                reader.ReadStartElement(TOP_ELEMENT_NAME);
+                while ( reader.IsStartElement() ) {
+                    if ( !this.ParseXml(reader) ) {
+                        reader.Skip();
+                    }
+                }
+                reader.ReadEndElement();
+            }
+            catch ( Exception ) {
+                throw new BadXMLFormatException();
+            }
+        }
+
+        public override void WriteXml( XmlWriter writer )
+        {
+            writer.WriteStartElement(TOP_ELEMENT_NAME);
+            this.WriteXmlEmbedded(writer);
+            writer.WriteEndElement();
+        }
+    }
+}

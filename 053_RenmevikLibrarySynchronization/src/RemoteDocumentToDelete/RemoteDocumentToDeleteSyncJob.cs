@@ -1,0 +1,129 @@
+using System;
+using System.IO;
+using Renmevik.Log.Container.Statistics;
+using System.ServiceModel;
+using Renmevik.Common.Reporter;
+using Renmevik.Common;
+using Renmevik.Library.Base;
+using Renmevik.Library.LibraryService;
+using Renmevik.Library.Permissions;
+using Renmevik.Library.Common;
+using Renmevik.Library.Document;
+using Renmevik.Library.DocumentManager;
+using Renmevik.Library.Extensions;
+using Renmevik.Library.Media;
+using Renmevik.Library.Synchronization;
+using Renmevik.Library.Tracker;
+using Renmevik.Library.Publishing;
+using Renmevik.Library.DocumentHandlers;
+using Renmevik.Model;
+using Renmevik.Model.Document;
+using Renmevik.Model.Session;
+using Renmevik.Model.UserSession;
+using Renmevik.Model.WebSession;
+
+namespace Renmevik.Library.Synchronization.RemoteDocumentToDelete
+{
+    /// <summary>
+    /// Background job that deletes one document on the server. It has no local counterpart, so
+    /// LocalId is -1 and LocalReference is an empty reference.
+    /// </summary>
+    public class RemoteDocumentToDeleteSyncJob : PublishingJobImp, ISynchronizationJob
+    {
+        #region Members
+        private DCPReference m_remoteReference;
+        private ISessionContext m_remoteSessionContext;
+        private ISessionContext m_localSessionContext;
+        private WebServiceClient m_cbsService;
+        #endregion
+
+        #region Construction
+        public RemoteDocumentToDeleteSyncJob(DCPReference remoteReference, ISessionContext localSessionContext, ISessionContext remoteSessionContext)
+        {
+            m_remoteReference = remoteReference;
+            m_localSessionContext = localSessionContext;
+            m_remoteSessionContext = remoteSessionContext;
+            State = BackgroundWorkerState.Ready;
+        }
+        #endregion
+
+        #region Overrided methods
+
+        protected override void DoWorkInternal()
+        {
+            // A new client is created on every run, so a retried or restarted job never reuses the
+            // client from an earlier run. Clear drops it afterwards.
+            m_cbsService = WebServiceClient.Create();
+
+            //check to see if we should abort
+            CheckUserRequest();
+
+            // Try to delete document
+            RetryOnExceptionType(DeleteDocument, IsNetworkException, IsNetworkException, 3);
+
+            //check to see if we should abort
+            CheckUserRequest();
+        }
+
+        public override void Clear(bool nuke)
+        {
+            base.Clear(nuke);
+            m_cbsService = null;
+        }
+
+        #endregion
+
+        #region Properties Members
+
+        public SynchronizationJobType JobType { get { return SynchronizationJobType.RemoteDocumentToDelete; } }
+
+        /// <summary>
+        /// -1 marks that this job has no local document.
+        /// </summary>
+        public virtual long LocalId { get { return -1; } }
+
+        public virtual long RemoteId { get { return m_remoteReference.MatchId; } }
+
+        public virtual DCPReference LocalReference { get { return new DCPReference(); } }
+
+        public virtual DCPReference RemoteReference { get { return m_remoteReference; } }
+
+        #endregion
+
+        #region Methods Members
+
+        /// <summary>
+        /// Turns the asynchronous service call into a blocking one. The handler records any error,
+        /// then releases the wait, and the error is rethrown on this thread so the retry wrapper
+        /// can see it.
+        /// </summary>
+        protected void DeleteDocument()
+        {
+            Exception asyncException = null;
+            // A new handler is attached on every attempt, and none is removed. Each run creates a
+            // fresh client, so within one run a retry adds one more handler to the same client.
+            m_cbsService.DeleteDocumentInPoolCompleted += (sender, e) =>
+                                                          {
+                                                              if (e.Error != null)
+                                                                  asyncException = WebServiceClientResultException.EnsureExceptionWithMessage(e.Error);
+                                                              AcknowledgeAsyncCallResponse();
+                                                          };
+            LogInfo(string.Format("RemoteDocumentToDelete: Deleting document with remoteId {0}", m_remoteReference.MatchId));
+            // The local snapshot time is sent with the delete, in UTC.
+            DateTime dbTimeStamp = m_localSessionContext.LibrarySession.DocumentSnapshotTimestamp.UtcDateTime;
+            // The wait is reset before the call starts, so a response that arrives quickly cannot
+            // be lost.
+            ResetAsyncCallResponse();
+            m_cbsService.DeleteDocumentInPoolAsync(m_remoteReference.MatchId, m_remoteSessionContext.SessionManager.SecurityToken, dbTimeStamp);
+            WaitAsyncCallResponse(true);
+
+            if (asyncException != null)
+            {
+                throw asyncException;
+            }            
+        }
+
+
+        #endregion
+    }
+}
