@@ -1,6 +1,7 @@
 using System;
 using System.Threading;
 using Renmevik.Common;
+using Renmevik.Library;
 
 namespace Renmevik.Common
 {
@@ -26,7 +27,7 @@ namespace Renmevik.Common
         /// </summary>
         protected Renmevik.Common.BackgroundWorkerState m_state;
         
-        private Renmevik.Common.IAggregatedObject m_extension;
+        private IAggregatedObject m_extension;
 
         /// <summary>
         /// Constructor

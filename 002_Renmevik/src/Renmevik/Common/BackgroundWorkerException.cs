@@ -22,6 +22,12 @@ namespace Renmevik.Common
             this.Code = code;
         }
 
+        internal BackgroundWorkerException(BackgroundWorkerExceptionCode code, params string[] args)
+            : base(String.Format(s_exceptionMessages[code], args))
+        {
+            this.Code = code;
+        }
+
         internal BackgroundWorkerException(string message)
             : base(message)
         {

@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using Android.Views;
 
 namespace Renmevik.Common
 {

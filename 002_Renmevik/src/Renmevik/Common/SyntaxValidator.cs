@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 
 using System.Text.RegularExpressions;
-using Android.Views;
 
 namespace Renmevik.Common
 {

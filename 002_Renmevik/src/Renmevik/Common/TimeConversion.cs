@@ -12,7 +12,7 @@ namespace Renmevik.Common
         public static long SecondsToReferenceTime(double seconds)
         {
             // Math.Round rounds a midpoint to the nearest even unit.
-            return (long)Math.Round(seconds * SecondToReferenceTimeFactor);
+            return (long)System.Math.Round(seconds * SecondToReferenceTimeFactor);
         }
 
         /// <summary>

@@ -1,0 +1,72 @@
+using System;
+using Renmevik.Library;
+
+namespace Renmevik.Common
+{
+    public delegate void WorkFailedHandler(IBackgroundWorker job);
+    public delegate void WorkCompletedHandler(IBackgroundWorker job);
+    public delegate void WorkModifiedHandler(IBackgroundWorker job, string propertyName);
+
+    /// <summary>
+    /// States of a background worker.
+    /// </summary>
+    public enum BackgroundWorkerState
+    {
+        NotReady,
+        Pending,
+        Resuming,
+        Running,
+        Suspending,
+        Suspended,
+        Cancelling,
+        Cancelled,
+        Completed,
+        Error
+    }
+
+    public enum BackgroundWorkerExceptionCode
+    {
+        Undefined,
+        InvalidState,
+        UserCancelRequest
+    }
+
+    /// <summary>
+    /// A resumable, suspendable and cancellable work run on its own thread.
+    /// </summary>
+    public interface IBackgroundWorker
+    {
+        event WorkFailedHandler BackgroundWorkFailed;
+        event WorkCompletedHandler BackgroundWorkCompleted;
+        event WorkModifiedHandler BackgroundWorkModified;
+
+        Guid Id { get; }
+        Guid SessionId { get; }
+        string Name { get; set; }
+        string Description { get; set; }
+        BackgroundWorkerState State { get; }
+        float WorkLoad { get; set; }
+        bool IsAlive { get; }
+        bool IsRunning { get; }
+        double Progress { get; }
+        Exception Error { get; }
+        bool CanResume { get; }
+        int WaitRetryTimeOut { get; set; }
+        IAggregatedObject Extension { get; set; }
+
+        void Resume();
+        void Suspend();
+        void Cancel();
+        void Clear(bool nuke);
+    }
+
+    /// <summary>
+    /// A background worker that runs its work through subcontracted workers, one after another.
+    /// </summary>
+    public interface IBackgroundWorkerContractor : IBackgroundWorker
+    {
+        int NbrOfContractors { get; }
+        int CurrentContractor { get; }
+        double CurrentContractorProgress { get; }
+    }
+}
