@@ -343,8 +343,8 @@ namespace Renmevik.DCPSecurity.Base
         private static int ConstraintColor(int colorValue, int min, int max)
         {
             // Both bounds are clamped to 0 to 256, and an inverted range collapses to its maximum.
-            int constrainedMin = Math.Min(Math.Max(0, min), 256);
-            int constrainedMax = Math.Max(0, Math.Min(max, 256));
+            int constrainedMin = System.Math.Min(System.Math.Max(0, min), 256);
+            int constrainedMax = System.Math.Max(0, System.Math.Min(max, 256));
             if (constrainedMin > constrainedMax)
             {
                 constrainedMin = constrainedMax;

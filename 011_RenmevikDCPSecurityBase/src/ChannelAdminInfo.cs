@@ -15,7 +15,7 @@ namespace Renmevik.DCPSecurity.Base
 
         public string LogoUrl { get; set; }
 
-        public ChannelInfo.ChannelTypeEnum ChannelType { get; set; }
+        public ChannelTypeEnum ChannelType { get; set; }
 
         public DateTime StartDate { get; set; }
 		
@@ -49,21 +49,21 @@ namespace Renmevik.DCPSecurity.Base
 
                 // Rounded to the nearest percent, e.g. 750 of 1000 bytes gives 75. Usage above the
                 // maximum gives more than 100.
-                var res = (int)Math.Round(100.0 * CurrentQuotaInByte / MaximalQuotaInByte);
+                var res = (int)System.Math.Round(100.0 * CurrentQuotaInByte / MaximalQuotaInByte);
                 // A negative current quota is clamped to 0.
                 return res < 0 ? 0 : res;
             }
         }
 
-        public bool IsPremiumChannel { get { return ChannelType.Equals(ChannelInfo.ChannelTypeEnum.Premium); } }
+        public bool IsPremiumChannel { get { return ChannelType.Equals(ChannelTypeEnum.Premium); } }
 
         /// <summary>
         /// Channels with that channel type have a collection space
         /// and all broadcasters, collections and analyses are not private.
         /// </summary>
-        public bool IsLicensesChannel { get { return ChannelType.Equals(ChannelInfo.ChannelTypeEnum.Licenses); } }
+        public bool IsLicensesChannel { get { return ChannelType.Equals(ChannelTypeEnum.Licenses); } }
 
-        public bool IsPersonalChannel { get { return ChannelType.Equals(ChannelInfo.ChannelTypeEnum.Standard); } }
+        public bool IsPersonalChannel { get { return ChannelType.Equals(ChannelTypeEnum.Standard); } }
 
         public AdminRightsEnum AdminRightsValue { get; set; }
 
@@ -129,10 +129,10 @@ namespace Renmevik.DCPSecurity.Base
         {
             switch (ChannelType)
             {
-                case ChannelInfo.ChannelTypeEnum.Premium:
+                case ChannelTypeEnum.Premium:
                     return ChannelTypeEnum.Premium;
 
-                case ChannelInfo.ChannelTypeEnum.Standard:
+                case ChannelTypeEnum.Standard:
                     return ChannelTypeEnum.Standard;
 
                 default:
@@ -149,7 +149,7 @@ namespace Renmevik.DCPSecurity.Base
         /// </summary>
         private static long FormatMegaByteSize(long byteSize)
         {
-            return (long)Math.Round(byteSize / Setting.ONE_MB);
+            return (long)System.Math.Round(byteSize / Setting.ONE_MB);
         }
         #endregion
     }

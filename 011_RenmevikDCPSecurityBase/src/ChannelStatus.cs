@@ -198,7 +198,7 @@ namespace Renmevik.DCPSecurity.Base
                 {
                     // Rounds the usage and clamps it to 0 to 100. For example, 250 of 1000 MB
                     // gives 25, and 1500 of 1000 MB clamps to 100.
-                    var result = (int)Math.Round((100.0 * CurrentQuotaInMB / MaximalQuotaInMB), 0);
+                    var result = (int)System.Math.Round((100.0 * CurrentQuotaInMB / MaximalQuotaInMB), 0);
                     if (result < 0)
                     {
                         return 0;

@@ -32,6 +32,12 @@ namespace Renmevik.DCPSecurity.Base
 		/// </summary>
 		[EnumMember]
 		[Obsolete("Free channels no longer exist", true)]
-		Free = 3
+		Free = 3,
+
+		/// <summary>
+		/// Licenses (a collection space; broadcasters, collections and analyses are not private)
+		/// </summary>
+		[EnumMember]
+		Licenses = 4
 	}
 }

@@ -241,7 +241,7 @@ namespace Renmevik.DCPSecurity.Base
                 // The value is rounded to the nearest whole percent, for example 250 of 1000 MB
                 // gives 25 and 999 of 1000 MB gives 100. A negative current value such as -1 is
                 // clamped to 0 below, and usage over the maximum is clamped to 100.
-                int result = (int)Math.Round((100d * CurrentQuotaInMB) / MaximalQuotaInMB);
+                int result = (int)System.Math.Round((100d * CurrentQuotaInMB) / MaximalQuotaInMB);
                 if (result < 0)
                 {
                     return 0;
