@@ -361,8 +361,8 @@ namespace Renmevik.Math
             // The point is taken as alpha*n1 + beta*n2, and this determinant is that of the 2x2
             // system n_i ^ P = -d_i; it is non-zero here since the normals are not parallel.
             double det = n1_carre * n2_carre - cosinus * cosinus;
-            double alpha = (d1 * n2_carre - d2 * cosinus) / det;
-            double beta = (d2 * n1_carre - d1 * cosinus) / det;
+            double alpha = (d2 * cosinus - d1 * n2_carre) / det;
+            double beta = (d1 * cosinus - d2 * n1_carre) / det;
 
             Vector3 vNp0 = n1 * alpha + n2 * beta;
 
