@@ -172,7 +172,7 @@ namespace Renmevik.Component.ReporterLib
             // ignored so the logger still opens.
             try
             {
-                Context context = Application.Context.ApplicationContext;
+                Context context = global::Android.App.Application.Context.ApplicationContext;
                 if (context != null)
                 {
                     int targetSdkVersion = 0;

@@ -20,7 +20,6 @@ using Android.Content;
 using Java.Net;
 using Java.Util;
 using Java.Lang;
-using Android.Runtime;
 
 namespace Renmevik.Common
 {

@@ -1,0 +1,16 @@
+// Stands in for Android.Content.PM.ApplicationInfo (Mono.Android): the SDK level the application
+// targets.
+using Android.OS;
+
+namespace Android.Content.PM
+{
+    public class ApplicationInfo : Java.Lang.Object
+    {
+        internal ApplicationInfo(BuildVersionCodes targetSdkVersion)
+        {
+            TargetSdkVersion = targetSdkVersion;
+        }
+
+        public BuildVersionCodes TargetSdkVersion { get; private set; }
+    }
+}

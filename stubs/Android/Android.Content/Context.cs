@@ -1,0 +1,45 @@
+// Stands in for Android.Content.Context (Mono.Android): the running program seen as an Android
+// application; its package is the program's entry assembly, its system services are read from this
+// machine.
+using System.Reflection;
+using Android.Content.PM;
+using Android.Net;
+using Android.OS;
+
+namespace Android.Content
+{
+    public abstract class Context : Java.Lang.Object
+    {
+        public const string ConnectivityService = "connectivity";
+
+        public virtual Context ApplicationContext
+        {
+            get { return Android.App.Application.Context; }
+        }
+
+        public virtual string PackageName
+        {
+            get { return (Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).GetName().Name; }
+        }
+
+        public virtual ApplicationInfo ApplicationInfo
+        {
+            get { return new ApplicationInfo(Build.VERSION.SdkInt); }
+        }
+
+        public virtual PackageManager PackageManager
+        {
+            get { return new PackageManager(); }
+        }
+
+        /// <summary>
+        /// The system service of that name, or null for a name this machine has no service for.
+        /// </summary>
+        public virtual Java.Lang.Object GetSystemService(string name)
+        {
+            if (name == ConnectivityService)
+                return new ConnectivityManager();
+            return null;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+// Stands in for Java.Util.IEnumeration (Mono.Android, java.util.Enumeration).
+namespace Java.Util
+{
+    public interface IEnumeration
+    {
+        bool HasMoreElements { get; }
+
+        Java.Lang.Object NextElement();
+    }
+}
