@@ -191,7 +191,7 @@ namespace Renmevik.Common
         }
 
         /// <summary>
-        /// Null until a value adds text.
+        /// Null until a value is written.
         /// </summary>
         public string String
         {
@@ -244,7 +244,7 @@ namespace Renmevik.Common
         private void AddSeparatorIfRequired()
         {
             // The first value gets no leading separator.
-            if (!string.IsNullOrEmpty (m_string))
+            if (m_string != null)
             {
                 m_string += m_separator;
             }
