@@ -11,6 +11,20 @@ namespace Renmevik.Model.Data
     public abstract class CompositeDataBase<T> : BaseData<T>, IInputDataEnumerator
     {
         public abstract IData[] InputDatas { get; }
+
+        /// <summary>
+        /// The converters, ramps and pulses have no XML element name, and XMLDataFactory creates
+        /// none of them, so they are not written to or read from XML.
+        /// </summary>
+        public override void ReadXml(System.Xml.XmlReader reader)
+        {
+            throw new NotSupportedException(GetType().Name + " has no XML form");
+        }
+
+        public override void WriteXml(System.Xml.XmlWriter writer)
+        {
+            throw new NotSupportedException(GetType().Name + " has no XML form");
+        }
     }
 
     public abstract class ConverterData<T1,T2> : CompositeDataBase<T2>
@@ -51,6 +65,14 @@ namespace Renmevik.Model.Data
 		public IntToLongConverterData(IData<Int32> inputData) : base(inputData){}
 		#endregion
 
+		/// <summary>
+		/// The copy gets its own clone of the input.
+		/// </summary>
+		public override object Clone()
+		{
+			return new IntToLongConverterData((IData<Int32>)this.InputData?.Clone());
+		}
+
 		public override long GetValue(DataTime time)
 		{
 			return this.InputData.GetValue(time);
@@ -62,6 +84,11 @@ namespace Renmevik.Model.Data
 		#region Constructors
 		public LongToIntConverterData(IData<long> inputData) : base(inputData){}
 		#endregion
+
+		public override object Clone()
+		{
+			return new LongToIntConverterData((IData<long>)this.InputData?.Clone());
+		}
 
 		public override int GetValue(DataTime time)
 		{
@@ -77,6 +104,11 @@ namespace Renmevik.Model.Data
 		public IntToDoubleConverterData(IData<int> inputData) : base(inputData){}
 		#endregion
 
+		public override object Clone()
+		{
+			return new IntToDoubleConverterData((IData<int>)this.InputData?.Clone());
+		}
+
 		public override double GetValue(DataTime time)
 		{
 			return this.InputData.GetValue(time);
@@ -88,6 +120,11 @@ namespace Renmevik.Model.Data
 		#region Constructors
 		public DoubleToIntConverterData(IData<double> inputData) : base(inputData){}
 		#endregion
+
+		public override object Clone()
+		{
+			return new DoubleToIntConverterData((IData<double>)this.InputData?.Clone());
+		}
 
 		public override int GetValue(DataTime time)
 		{
@@ -103,6 +140,11 @@ namespace Renmevik.Model.Data
 		public LongToDoubleConverterData(IData<long> inputData) : base(inputData){}
 		#endregion
 
+		public override object Clone()
+		{
+			return new LongToDoubleConverterData((IData<long>)this.InputData?.Clone());
+		}
+
 		public override double GetValue(DataTime time)
 		{
 			return this.InputData.GetValue(time);
@@ -114,6 +156,11 @@ namespace Renmevik.Model.Data
 		#region Constructors
 		public DoubleToLongConverterData(IData<double> inputData) : base(inputData){}
 		#endregion
+
+		public override object Clone()
+		{
+			return new DoubleToLongConverterData((IData<double>)this.InputData?.Clone());
+		}
 
 		public override long GetValue(DataTime time)
 		{
@@ -132,6 +179,11 @@ namespace Renmevik.Model.Data
 		public ReferenceTimeToSecondsConverterData(IData<long> inputData) : base(inputData){}
 		#endregion
 
+		public override object Clone()
+		{
+			return new ReferenceTimeToSecondsConverterData((IData<long>)this.InputData?.Clone());
+		}
+
 		public override double GetValue(DataTime time)
 		{
 			return TimeConversion.ReferenceTimeToSeconds(this.InputData.GetValue(time));
@@ -146,6 +198,11 @@ namespace Renmevik.Model.Data
 		#region Constructors
 		public SecondsToReferenceTimeConverterData(IData<double> inputData) : base(inputData){}
 		#endregion
+
+		public override object Clone()
+		{
+			return new SecondsToReferenceTimeConverterData((IData<double>)this.InputData?.Clone());
+		}
 
 		public override long GetValue(DataTime time)
 		{

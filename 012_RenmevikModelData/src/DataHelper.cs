@@ -6,8 +6,19 @@ namespace Renmevik.Model.Data
 	/// <summary>
 	/// Helper class to set data.
 	/// </summary>
-	public class DataHelper
+	public static class DataHelper
 	{
+		/// <summary>
+		/// The same for any value type; it also serves as data.SetValue(t, value) on an IData&lt;T&gt;.
+		/// </summary>
+		public static void SetValue<T>(this IData<T> data, DataTime t, T value)
+		{
+			if (data is IDataSetValue<T>)
+			{
+				(data as IDataSetValue<T>).SetValue(t, value);
+			}
+		}
+
 		/// <summary>
 		/// This does nothing when the data does not accept set values, for example a computed or
 		/// stream value.

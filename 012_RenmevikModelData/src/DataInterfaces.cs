@@ -218,6 +218,13 @@ namespace Renmevik.Model.Data
         IDataStream DataStream { get; set; }
     }
 
+    /// <summary>
+    /// Data whose values of type T come from the attached stream.
+    /// </summary>
+    public interface IDataStreamData<T> : IDataStreamData, IData<T>
+    {
+    }
+
     public interface IDataStreamData<T, I> : IDataStreamData<T>
     {
         /// <summary>

@@ -76,6 +76,19 @@ namespace Renmevik.Model.Data
 		}
 		
 		protected abstract T Interpolate(double t, T minValue, T maxValue);
+
+		/// <summary>
+		/// Each input is cloned on its own, so the copy does not share them with the original.
+		/// </summary>
+		public override void DeepCopyTo(IData target)
+		{
+			base.DeepCopyTo(target);
+			RampData<T> ramp = (RampData<T>)target;
+			ramp.StartTime = (IData<long>)StartTime?.Clone();
+			ramp.Duration = (IData<long>)Duration?.Clone();
+			ramp.MinValue = (IData<T>)MinValue?.Clone();
+			ramp.MaxValue = (IData<T>)MaxValue?.Clone();
+		}
 	}	
 
     public class DoubleRampData : RampData<double>
@@ -83,6 +96,13 @@ namespace Renmevik.Model.Data
 		#region Constructors
 		public DoubleRampData() : base(){}
 		#endregion
+
+		public override object Clone()
+		{
+			DoubleRampData clone = new DoubleRampData();
+			this.DeepCopyTo(clone);
+			return clone;
+		}
 
 		protected override double Interpolate(double t, double minValue, double maxValue)
 		{
@@ -95,6 +115,13 @@ namespace Renmevik.Model.Data
 		#region Constructors
 		public LongRampData() : base(){}
 		#endregion
+
+		public override object Clone()
+		{
+			LongRampData clone = new LongRampData();
+			this.DeepCopyTo(clone);
+			return clone;
+		}
 
 		protected override long Interpolate(double t, long minValue, long maxValue)
 		{
@@ -109,6 +136,26 @@ namespace Renmevik.Model.Data
 		#region Constructors
 		public PulseData() : base(){}
 		#endregion
+
+		public override object Clone()
+		{
+			PulseData clone = new PulseData();
+			this.DeepCopyTo(clone);
+			return clone;
+		}
+
+		/// <summary>
+		/// Each input is cloned on its own, as in RampData.
+		/// </summary>
+		public override void DeepCopyTo(IData target)
+		{
+			base.DeepCopyTo(target);
+			PulseData pulse = (PulseData)target;
+			pulse.StartTime = (IData<long>)StartTime?.Clone();
+			pulse.Duration = (IData<long>)Duration?.Clone();
+			pulse.OnValue = (IData<double>)OnValue?.Clone();
+			pulse.OffValue = (IData<double>)OffValue?.Clone();
+		}
 
 		public IData<long> StartTime {get; set; }
 		public IData<long> Duration {get; set; }

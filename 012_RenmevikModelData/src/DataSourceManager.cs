@@ -113,6 +113,17 @@ namespace Renmevik.Model.Data
         }
 
         /// <summary>
+        /// Unlike ShiftSampleTimes, every source is moved, recording or not.
+        /// </summary>
+        public void ModifyOffset(long deltaOffset)
+        {
+            foreach (IDataSource dataSource in m_dataSourceList)
+            {
+                dataSource.ModifyOffset(deltaOffset);
+            }
+        }
+
+        /// <summary>
         /// Only sources that are currently recording get their sample times shifted.
         /// </summary>
         public void ShiftSampleTimes(long offset)

@@ -19,5 +19,26 @@ namespace Renmevik.Model.Data
 		{
 			return m_dataStream.GetValue(t.Time);
 		}
+
+		/// <summary>
+		/// The stream is shared with the copy, not cloned, as in DataStreamData.
+		/// </summary>
+		public override object Clone()
+		{
+			return new DataStreamWrapperData<T>(m_dataStream);
+		}
+
+		/// <summary>
+		/// A wrapper holds a stream object, not a stream id, so it has no XML form.
+		/// </summary>
+		public override void ReadXml(System.Xml.XmlReader reader)
+		{
+			throw new System.NotSupportedException("DataStreamWrapperData has no XML form");
+		}
+
+		public override void WriteXml(System.Xml.XmlWriter writer)
+		{
+			throw new System.NotSupportedException("DataStreamWrapperData has no XML form");
+		}
 	}	
 }

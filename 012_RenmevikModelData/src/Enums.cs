@@ -7,10 +7,12 @@ namespace Renmevik.Model.Data
     /// </summary>
     public enum LengthUnit
     {
-        /// <summary>
-        /// Value 1 has no member. UnitHelper's tables keep a filler entry for it.
-        /// </summary>
         None = 0,
+        /// <summary>
+        /// Screen length; it has no length in meters, so UnitHelper's tables hold a neutral entry
+        /// for it.
+        /// </summary>
+        Pixel = 1,
         Meter = 2,
         Decimeter = 3,
         Centimeter = 4,

@@ -1,9 +1,14 @@
 using System;
-using Renmevik.Model.MathModel;
-using Renmevik.Model.TimeParser;
 
 namespace Renmevik.Model.Data
 {
+	/// <summary>
+	/// Series data whose values are read without knowing their type.
+	/// </summary>
+	public interface IRawData
+	{
+	}
+
 	/// <summary>
 	/// Generic view of IRawData whose values are read as T.
 	/// </summary>

@@ -6,8 +6,8 @@ namespace Renmevik.Model.Data
 	#endregion
 	
 	/// <summary>
-	/// Unlike Rect2ConstData, this type defines no XML element name or XML read and write of its
-	/// own.
+	/// Unlike Rect2ConstData, this type defines no XML element name, so it has no XML form: ReadXml
+	/// and WriteXml refuse.
 	/// </summary>
 	public class Matrix3ConstData : ConstData<Matrix3>
 	{
@@ -32,6 +32,18 @@ namespace Renmevik.Model.Data
 		public override void Write(IStreamWriter writer)
 		{
 			m_value.Write(writer);
+		}
+		#endregion
+
+		#region XML Serialization
+		public override void ReadXml(System.Xml.XmlReader reader)
+		{
+			throw new System.NotSupportedException("Matrix3ConstData has no XML form");
+		}
+
+		public override void WriteXml(System.Xml.XmlWriter writer)
+		{
+			throw new System.NotSupportedException("Matrix3ConstData has no XML form");
 		}
 		#endregion
 	}		

@@ -10,14 +10,13 @@ namespace Renmevik.Model.Data
     public static class UnitHelper
     {
         /// <summary>
-        /// Indexed by the integer value of LengthUnit, so the order must follow the enum. Index 1
-        /// has no enum member and only fills the gap between None and Meter. Each entry is the
-        /// length of one unit in meters.
+        /// Indexed by the integer value of LengthUnit, so the order must follow the enum. Each entry
+        /// is the length of one unit in meters; None and Pixel have none and count as meters.
         /// </summary>
         private static double[] g_inMeters = new double[]
         {
             1.0,    // LengthUnit.None = 0
-            1.0,    // 1  dummy
+            1.0,    // LengthUnit.Pixel = 1
             1.0,    // LengthUnit.Meter = 2
             0.1,    // LengthUnit.Decimeter = 3
             0.01,   // LengthUnit.Centimeter = 4
@@ -28,13 +27,12 @@ namespace Renmevik.Model.Data
         };
 
         /// <summary>
-        /// Indexed the same way as g_inMeters. None and the unused slot 1 give an empty
-        /// abbreviation.
+        /// Indexed the same way as g_inMeters. None and Pixel give an empty abbreviation.
         /// </summary>
         private static string[] g_shortNames = new string[]
         {
             "",     // LengthUnit.None = 0
-            "",     // 1  dummy
+            "",     // LengthUnit.Pixel = 1
             "m",    // LengthUnit.Meter = 2
             "dm",   // LengthUnit.Decimeter = 3
             "cm",   // LengthUnit.Centimeter = 4
@@ -71,7 +69,7 @@ namespace Renmevik.Model.Data
             if (outNum < 0 || outNum >= N) outNum = (int)LengthUnit.Meter;
 
             // Goes through meters, for example 3 ft to cm is 3 * 0.3048 / 0.01 = 91.44. None and
-            // slot 1 count as meters.
+            // Pixel count as meters.
             return value * g_inMeters[inNum] / g_inMeters[outNum];
         }
     }

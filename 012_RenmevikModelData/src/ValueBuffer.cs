@@ -8,7 +8,7 @@ namespace Renmevik.Model.Data
     /// </summary>
     public class ValueBuffer<T>
     {
-        public ValueBuffer(SortedDictionary<long, T> valuesOwnedByClient)
+        public ValueBuffer(SortedDictionary<long, T> valuesOwnedByClient = null)
         {
             // A dictionary passed in by the caller is filled directly, which lets a caller such as
             // TempDataBuffer collect results without copying them.

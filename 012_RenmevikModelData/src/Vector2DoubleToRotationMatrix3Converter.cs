@@ -104,5 +104,18 @@ namespace Renmevik.Model.Data
             DeepCopyTo(data);
             return data;
         }
+
+        /// <summary>
+        /// The transformation nodes write their own inputs, so this converter has no XML form.
+        /// </summary>
+        public override void ReadXml(System.Xml.XmlReader reader)
+        {
+            throw new System.NotSupportedException("Vector2DoubleToRotationMatrix3Converter has no XML form");
+        }
+
+        public override void WriteXml(System.Xml.XmlWriter writer)
+        {
+            throw new System.NotSupportedException("Vector2DoubleToRotationMatrix3Converter has no XML form");
+        }
     }
 }

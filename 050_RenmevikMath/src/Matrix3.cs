@@ -361,6 +361,25 @@ namespace Renmevik.Math
 			return String.Format("({0},{1},{2}) ({3},{4},{5}) ({6},{7},{8})", m_00, m_01, m_02, m_10, m_11, m_12, m_20, m_21, m_22);
 		}
 
+		/// <summary>
+		/// The layout is the nine elements row by row, then the validity flag. It must match Write.
+		/// </summary>
+		public void Read( IStreamReader reader )
+		{
+			m_00 = reader.ReadDouble( );	m_01 = reader.ReadDouble( );	m_02 = reader.ReadDouble( );
+			m_10 = reader.ReadDouble( );	m_11 = reader.ReadDouble( );	m_12 = reader.ReadDouble( );
+			m_20 = reader.ReadDouble( );	m_21 = reader.ReadDouble( );	m_22 = reader.ReadDouble( );
+			m_isValid = reader.ReadBool( );
+		}
+
+		public void Write( IStreamWriter writer )
+		{
+			writer.WriteDouble( m_00 );	writer.WriteDouble( m_01 );	writer.WriteDouble( m_02 );
+			writer.WriteDouble( m_10 );	writer.WriteDouble( m_11 );	writer.WriteDouble( m_12 );
+			writer.WriteDouble( m_20 );	writer.WriteDouble( m_21 );	writer.WriteDouble( m_22 );
+			writer.WriteBool( m_isValid );
+		}
+
 
 
 
