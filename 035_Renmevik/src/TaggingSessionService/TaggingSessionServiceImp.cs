@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Grpc.Core;
-using rpcTaggingSessionService;
+using static TaggingSessionService.rpcTaggingSessionService;
 using Renmevik.Component.TaggingSession;
 
 namespace TaggingSessionService
@@ -21,7 +21,7 @@ namespace TaggingSessionService
     ///         tagging events list, events/filters list modifications (detailed information of the changes is provided so that the caller can update its context without needing
     ///         to refresh/reload/reacquire the whole data). They can be notified when connecting/disconnecting on a session, ...
     /// </summary>
-    public class TaggingSessionServiceImp : rpcTaggingSessionService.rpcTaggingSessionServiceBase
+    public partial class TaggingSessionServiceImp : rpcTaggingSessionService.rpcTaggingSessionServiceBase
     {
         /// <summary>
         /// Logger instance that will be output debug traces.

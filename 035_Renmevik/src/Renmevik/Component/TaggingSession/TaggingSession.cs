@@ -57,7 +57,7 @@ namespace Renmevik.Component.TaggingSession
         /// <summary>
         /// Unlike Broken, this state is not expected to recover by itself.
         /// </summary>
-        UnrecoverableError,
+        Lost,
         Connecting,
         Disconnecting,
     }

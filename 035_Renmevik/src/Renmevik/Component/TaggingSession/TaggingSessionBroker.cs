@@ -5,14 +5,14 @@ using System.Threading;
 using System.Collections;
 using System.Linq;
 using Grpc.Core;
-using Renmevik.Component.TaggingSession.TaggingSessionService;
-using rpcEmpty = Renmevik.Component.TaggingSession.TaggingSessionService.rpcEmpty;
-using rpcSessionInformation = Renmevik.Component.TaggingSession.TaggingSessionService.rpcSessionInformation;
-using rpcSubscriptionToken = Renmevik.Component.TaggingSession.TaggingSessionService.rpcSubscriptionToken;
-using rpcTaggingSession = Renmevik.Component.TaggingSession.TaggingSessionService.rpcTaggingSession;
-using rpcSessionId = Renmevik.Component.TaggingSession.TaggingSessionService.rpcSessionId;
-using rpcTaggingSessions = Renmevik.Component.TaggingSession.TaggingSessionService.rpcTaggingSessions;
-using rpcServiceNotification = Renmevik.Component.TaggingSession.TaggingSessionService.rpcServiceNotification;
+using TaggingSessionService;
+using rpcEmpty = TaggingSessionService.rpcEmpty;
+using rpcSessionInformation = TaggingSessionService.rpcSessionInformation;
+using rpcSubscriptionToken = TaggingSessionService.rpcSubscriptionToken;
+using rpcTaggingSession = TaggingSessionService.rpcTaggingSession;
+using rpcSessionId = TaggingSessionService.rpcSessionId;
+using rpcTaggingSessions = TaggingSessionService.rpcTaggingSessions;
+using rpcServiceNotification = TaggingSessionService.rpcServiceNotification;
 
 namespace Renmevik.Component.TaggingSession
 {

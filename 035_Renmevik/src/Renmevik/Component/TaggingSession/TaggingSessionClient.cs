@@ -4,7 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Threading;
 
-using Renmevik.Component.TaggingSession.TaggingSessionService;
+using TaggingSessionService;
 
 using Grpc.Core;
 
