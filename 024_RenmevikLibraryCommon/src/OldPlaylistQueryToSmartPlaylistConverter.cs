@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
 using Renmevik.Library.Base;
-using System.ServiceModel.Web;
 using System.IO;
 
 
@@ -158,7 +157,7 @@ namespace Renmevik.Library.Common
                     if (keywords != null)
                     {
                         FilterContext filterContext = new FilterContext();
-                        filterContext.ReplaceAllFilter(new KeywordFilter(keywords, IFilter.FilterSourceFlags.Default));
+                        filterContext.ReplaceAllFilter(new KeywordFilter(keywords, IFilter.FilterSourceFlags.SameAsTarget));
                         filterContext.DeepCopyTo(searchContext.FilterContext);
                     }
 
@@ -190,37 +189,37 @@ namespace Renmevik.Library.Common
 
         private SortingContext CreateSortingContext(string serializedQuerySorting)
         {
-            SortingContext.SortOrderEnum sortOrder = SortingContext.SortOrderEnum.ByCreatedDate;
+            SortingContext.SortOrderEnum sortOrder = SortingContext.SortOrderEnum.OrderByDate;
 
             // Find out which sorting order it is 
 
             if (serializedQuerySorting.Contains(QuerySorting_NAME_ORDER))
             {
-                sortOrder = SortingContext.SortOrderEnum.ByName;
+                sortOrder = SortingContext.SortOrderEnum.OrderByName;
             }
             else if (serializedQuerySorting.Contains(QuerySorting_CREATED_DATE_ORDER))
             {
-                sortOrder = SortingContext.SortOrderEnum.ByCreatedDate;
+                sortOrder = SortingContext.SortOrderEnum.OrderByDate;
             }
             else if (serializedQuerySorting.Contains(QuerySorting_VIEW_COUNT_ORDER))
             {
-                sortOrder = SortingContext.SortOrderEnum.ByViewCount;
+                sortOrder = SortingContext.SortOrderEnum.OrderByViewCount;
             }
             else if (serializedQuerySorting.Contains(QuerySorting_MATCHCOUNT_ORDER))
             {
-                sortOrder = SortingContext.SortOrderEnum.ByMatchCount;
+                sortOrder = SortingContext.SortOrderEnum.OrderByDocCount;
             }
             else if (serializedQuerySorting.Contains(QuerySorting_CUSTOM_ORDER))
             {
-                sortOrder = SortingContext.SortOrderEnum.ByCustomSort;
+                sortOrder = SortingContext.SortOrderEnum.OrderByCustomOrder;
             }
             else if (serializedQuerySorting.Contains(QuerySorting_MODIFIED_DATE_ORDER))
             {
-                sortOrder = SortingContext.SortOrderEnum.ByModifiedDate;
+                sortOrder = SortingContext.SortOrderEnum.OrderByModifiedDate;
             }
             else if (serializedQuerySorting.Contains(QuerySorting_COMMENT_COUNT_ORDER))
             {
-                sortOrder = SortingContext.SortOrderEnum.ByCommentCount;
+                sortOrder = SortingContext.SortOrderEnum.OrderByMostDiscussed;
             }
 
             // Asc is tested before Desc. When neither appears, the sort stays descending.

@@ -1,7 +1,6 @@
 using Renmevik.Library.Base;
-using Renmevik.Library.Base.SortingContext;
+using static Renmevik.Library.Base.SortingContext;
 using Renmevik.LibraryCore.WebServices;
-using Renmevik.LibraryCore.WebServicesCommon;
 
 namespace Renmevik.Library.Common
 {
@@ -14,7 +13,7 @@ namespace Renmevik.Library.Common
     /// opens the player on the pool, otherwise the organizer with a search sorted by the given
     /// order.
     /// </summary>
-    public static IApplicationContext CreateApplicationContext(ContentPushNotification contentPushNotification, SortOrderEnum sortOrder = SortOrderEnum.Name, bool isAscending = false)
+    public static IApplicationContext CreateApplicationContext(ContentPushNotification contentPushNotification, SortOrderEnum sortOrder = SortOrderEnum.OrderByName, bool isAscending = false)
     {
       if (contentPushNotification != null
         && contentPushNotification.DCPReference != null

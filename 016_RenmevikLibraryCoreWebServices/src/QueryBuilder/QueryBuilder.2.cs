@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using Renmevik.Library.Base;
 using Renmevik.LibraryCore.WebServices.Queries;
+using IElementFactory = Renmevik.LibraryCore.WebServices.Queries.IElementFactory;
 
 namespace Renmevik.LibraryCore.WebServices.QueryBuilder
 {   
@@ -104,43 +105,43 @@ namespace Renmevik.LibraryCore.WebServices.QueryBuilder
         {
             switch (sortOrder)
             {
-                case SortingContext.SortOrderEnum.CollectionCount:
+                case SortingContext.SortOrderEnum.OrderByCollectionCount:
                     return FullQueryParams.QueryResultOrderEnum.OrderByCollectionCount;
 
-                case SortingContext.SortOrderEnum.CustomOrder:
+                case SortingContext.SortOrderEnum.OrderByCustomOrder:
                     return FullQueryParams.QueryResultOrderEnum.OrderByCustomOrder;
 
-                case SortingContext.SortOrderEnum.DocCount:
+                case SortingContext.SortOrderEnum.OrderByDocCount:
                     return FullQueryParams.QueryResultOrderEnum.OrderByDocCount;
 
-                case SortingContext.SortOrderEnum.Date:
+                case SortingContext.SortOrderEnum.OrderByDate:
                     return FullQueryParams.QueryResultOrderEnum.OrderByDate;
 
-                case SortingContext.SortOrderEnum.Modified:
+                case SortingContext.SortOrderEnum.OrderByModifiedDate:
                     return FullQueryParams.QueryResultOrderEnum.OrderByModifiedDate;
 
-                case SortingContext.SortOrderEnum.MostViewed:
+                case SortingContext.SortOrderEnum.OrderByMostDiscussed:
                     return FullQueryParams.QueryResultOrderEnum.OrderByMostDiscussed;
 
-                case SortingContext.SortOrderEnum.Name:
+                case SortingContext.SortOrderEnum.OrderByName:
                     return FullQueryParams.QueryResultOrderEnum.OrderByName;
 
-                case SortingContext.SortOrderEnum.Rank:
+                case SortingContext.SortOrderEnum.OrderByRating:
                     return FullQueryParams.QueryResultOrderEnum.OrderByRating;
 
-                case SortingContext.SortOrderEnum.RefCount:
+                case SortingContext.SortOrderEnum.OrderByViewCount:
                     return FullQueryParams.QueryResultOrderEnum.OrderByViewCount;
 
-                case SortingContext.SortOrderEnum.DocName:
+                case SortingContext.SortOrderEnum.OrderByDocName:
                     return FullQueryParams.QueryResultOrderEnum.OrderByDocName;
 
-                case SortingContext.SortOrderEnum.DocDate:
+                case SortingContext.SortOrderEnum.OrderByDocDate:
                     return FullQueryParams.QueryResultOrderEnum.OrderByDocDate;
 
-                case SortingContext.SortOrderEnum.OverallMediaSizeInBytes:
+                case SortingContext.SortOrderEnum.OrderByOverallMediaSizeInBytes:
                     return FullQueryParams.QueryResultOrderEnum.OrderByOverallMediaSizeInBytes;
 
-                case SortingContext.SortOrderEnum.OverallVideoDuration:
+                case SortingContext.SortOrderEnum.OrderByOverallVideoDuration:
                     return FullQueryParams.QueryResultOrderEnum.OrderByOverallVideoDuration;
 
                 // An unmapped value asserts in debug builds; release builds fall back to ordering

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 
 using Renmevik.Library.Base;
 using Renmevik.LibraryCore.WebServices.Queries;
+using IElementFactory = Renmevik.LibraryCore.WebServices.Queries.IElementFactory;
 
 #endregion using
 

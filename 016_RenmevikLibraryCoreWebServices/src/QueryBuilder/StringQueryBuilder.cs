@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Renmevik.Library.Base;
 using Renmevik.LibraryCore.WebServices.Queries;
+using IElementFactory = Renmevik.LibraryCore.WebServices.Queries.IElementFactory;
 
 namespace Renmevik.LibraryCore.WebServices.QueryBuilder
 {
