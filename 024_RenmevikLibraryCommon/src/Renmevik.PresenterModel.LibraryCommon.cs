@@ -758,7 +758,7 @@ namespace Renmevik.Library.Common
         {
             // The source is taken from the definition's level when one exists. Past the last level
             // the segment source is used if the definition searches in segments, and the
-            // collection source in every other case.
+            // document source in every other case.
             if (null != navigationTreeDefinition && null != navigationTreeDefinition.Levels)
             {
                 if (navigationTreeDefinition.Levels.Count > navigationLevel)
@@ -767,14 +767,14 @@ namespace Renmevik.Library.Common
                 }
                 else if (null != navigationTreeDefinition && navigationTreeDefinition.HasSearchInSegmentSource())
                 {
-                    return NavigationHeader.NavigationSourceEnum.Segment;
+                    return NavigationHeader.NavigationSourceEnum.SegmentNavigationSource;
                 }
             }
-            return NavigationHeader.NavigationSourceEnum.Collection;
+            return NavigationHeader.NavigationSourceEnum.DocumentNavigationSource;
         }
 
         /// <summary>
-        /// Collection keywords along the path become one scene filter and segment keywords become
+        /// Document keywords along the path become one document filter and segment keywords become
         /// one segment filter, each combining its keywords with And. Filters with no keywords are
         /// skipped.
         /// </summary>
@@ -784,16 +784,16 @@ namespace Renmevik.Library.Common
             {
                 List<KeywordFilter> keywordFilterList = new List<KeywordFilter>();
 
-                KeywordList nonTimedNavigationPathKeywordList = navigationContext.NavigationPath.GetNavigationPathFullKeywordList(NavigationHeader.NavigationSourceEnum.Collection);
+                KeywordList nonTimedNavigationPathKeywordList = navigationContext.NavigationPath.GetNavigationPathFullKeywordList(NavigationHeader.NavigationSourceEnum.DocumentNavigationSource);
                 if (nonTimedNavigationPathKeywordList != null && nonTimedNavigationPathKeywordList.Count > 0)
                 {
-                    KeywordFilter nonTimedKeywordFilter = new KeywordFilter(nonTimedNavigationPathKeywordList, IFilter.FilterSourceFlags.Scene, KeywordFilter.LogicEnum.And);
+                    KeywordFilter nonTimedKeywordFilter = new KeywordFilter(nonTimedNavigationPathKeywordList, IFilter.FilterSourceFlags.Document);
                     keywordFilterList.Add(nonTimedKeywordFilter);
                 }
-                KeywordList timedNavigationPathKeywordList = navigationContext.NavigationPath.GetNavigationPathFullKeywordList(NavigationHeader.NavigationSourceEnum.Segment);
+                KeywordList timedNavigationPathKeywordList = navigationContext.NavigationPath.GetNavigationPathFullKeywordList(NavigationHeader.NavigationSourceEnum.SegmentNavigationSource);
                 if (timedNavigationPathKeywordList != null && timedNavigationPathKeywordList.Count > 0)
                 {
-                    KeywordFilter timedKeywordFilter = new KeywordFilter(timedNavigationPathKeywordList, IFilter.FilterSourceFlags.Segment, KeywordFilter.LogicEnum.And);
+                    KeywordFilter timedKeywordFilter = new KeywordFilter(timedNavigationPathKeywordList, IFilter.FilterSourceFlags.Segment);
                     keywordFilterList.Add(timedKeywordFilter);
                 }
                 return keywordFilterList;

@@ -70,12 +70,12 @@ namespace Renmevik.LibraryCore.WebServices.QueryBuilder
 			if (keywordFilter != null && keywordFilter.KeywordFilterItemList != null && keywordFilter.KeywordFilterItemList.Count > 0)
 			{
 				QueryFilterBase queryFilterBase = null;
-				if (keywordFilter.KeywordFilterItemList.HasAtLeastOneKeywordFilterItemWithPredicate(KeywordFilterItem.PredicateEnum.HasNone))
+				if (keywordFilter.HasAtLeastOneKeywordFilterItemWithPredicate(KeywordFilterItem.PredicateEnum.HasNone))
 					queryFilterBase = this.CreateNoKeywordQueryFilter(source);
 
 				QueryFilterJoiner.BooleanOpEnum queryOperator = GetQueryOperator(keywordFilter);
 
-				foreach (var headSubKeyword in keywordFilter.KeywordFilterItemList.GetHeadSubKeywordList(QUERY_ROOT_KEYWORD_LEVEL))
+				foreach (var headSubKeyword in keywordFilter.GetHeadSubKeywordList(QUERY_ROOT_KEYWORD_LEVEL))
 					queryFilterBase = m_joiner.AppendQueryFilter(queryFilterBase, this.CreateQueryFilterForHeadSubKeyword(keywordFilter, headSubKeyword, source), queryOperator);
 
 				return queryFilterBase;
@@ -96,7 +96,7 @@ namespace Renmevik.LibraryCore.WebServices.QueryBuilder
 			{
 				if (navigationPath.NavigationLevel > 0)
 				{
-					foreach (var navItem in navigationPath)
+					foreach (NavigationPathItem navItem in navigationPath)
 					{
 						queryFilterBase = m_joiner.AppendQueryFilter(queryFilterBase, CreateKeywordQueryFilter(navItem.GetFullKeyword(), KeywordQueryFilter.PredicateEnum.StartsWith, GetQueryFilterSourceEnum(navItem.NavigationHeader.NavigationSource), false), QueryFilterJoiner.BooleanOpEnum.And);
 					}
@@ -111,27 +111,25 @@ namespace Renmevik.LibraryCore.WebServices.QueryBuilder
 		/// </summary>
 		private KeywordQueryFilter.SourceEnum GetQueryFilterSourceEnum(NavigationHeader.NavigationSourceEnum navigationHeaderSource)
 		{
-			if (navigationHeaderSource == NavigationHeader.NavigationSourceEnum.Document)
+			if (navigationHeaderSource == NavigationHeader.NavigationSourceEnum.DocumentNavigationSource)
 				return KeywordQueryFilter.SourceEnum.Document;
-			else if (navigationHeaderSource == NavigationHeader.NavigationSourceEnum.Segment)
+			else if (navigationHeaderSource == NavigationHeader.NavigationSourceEnum.SegmentNavigationSource)
 				return KeywordQueryFilter.SourceEnum.Segment;
 			else
 				return KeywordQueryFilter.SourceEnum.MainQuerySource;
 		}
 
 		/// <summary>
-		/// Sources are added in the order Segment, Scene, Document, which fixes the order of the
+		/// Sources are added in the order Segment, Document, which fixes the order of the
 		/// subqueries built from them.
 		/// </summary>
 		private static List<KeywordQueryFilter.SourceEnum> GetKeywordQueryFilterSourceList(IFilter.FilterSourceFlags filterSourceFlags)
 		{
 			List<KeywordQueryFilter.SourceEnum> queryFilterSourceList = new List<KeywordQueryFilter.SourceEnum>();
 
-			if (IFilter.FilterSourceHasAllSourcesFrom(filterSourceFlags, IFilter.FilterSourceFlags.FILTER_SOURCE_INSTANCE))
+			if (filterSourceFlags.HasFlag(IFilter.FilterSourceFlags.Segment))
 				queryFilterSourceList.Add(KeywordQueryFilter.SourceEnum.Segment);
-			if (IFilter.FilterSourceHasAllSourcesFrom(filterSourceFlags, IFilter.FilterSourceFlags.FILTER_SOURCE_SCENE))
-				queryFilterSourceList.Add(KeywordQueryFilter.SourceEnum.Scene);
-			if (IFilter.FilterSourceHasAllSourcesFrom(filterSourceFlags, IFilter.FilterSourceFlags.FILTER_SOURCE_DOCUMENT))
+			if (filterSourceFlags.HasFlag(IFilter.FilterSourceFlags.Document))
 				queryFilterSourceList.Add(KeywordQueryFilter.SourceEnum.Document);
 
 			return queryFilterSourceList;
@@ -177,10 +175,10 @@ namespace Renmevik.LibraryCore.WebServices.QueryBuilder
 				QueryFilterJoiner.BooleanOpEnum booleanOperator = GetQueryOperatorForHeadSubKeyword(keywordFilter, headSubKeyword);
 				foreach (KeywordFilterItem keywordFilterItem in keywordFilter.GetKeywordFilterItemListWithHeadSubKeyword(headSubKeyword))
 				{
-					// Only Is maps to an exact match. Every other predicate, DoesNotHave included,
-					// becomes StartsWith, and DoesNotHave also sets the not flag.
-					KeywordQueryFilter.PredicateEnum predicate = keywordFilterItem.Predicate == KeywordFilterItem.PredicateEnum.Is ? KeywordQueryFilter.PredicateEnum.IsExactly : KeywordQueryFilter.PredicateEnum.StartsWith;
-					bool notOperator = keywordFilterItem.Predicate == KeywordFilterItem.PredicateEnum.DoesNotHave;
+					// Only IsExactly maps to an exact match. Every other predicate, DoesNotStartsWith
+					// included, becomes StartsWith, and DoesNotStartsWith also sets the not flag.
+					KeywordQueryFilter.PredicateEnum predicate = keywordFilterItem.Predicate == KeywordFilterItem.PredicateEnum.IsExactly ? KeywordQueryFilter.PredicateEnum.IsExactly : KeywordQueryFilter.PredicateEnum.StartsWith;
+					bool notOperator = keywordFilterItem.Predicate == KeywordFilterItem.PredicateEnum.DoesNotStartsWith;
 					queryFilterBase = m_joiner.AppendQueryFilter(queryFilterBase, CreateKeywordQueryFilter(keywordFilterItem.Keyword, predicate, source, notOperator), booleanOperator);
 				}
 			}
@@ -189,27 +187,21 @@ namespace Renmevik.LibraryCore.WebServices.QueryBuilder
 		}
 
 		/// <summary>
-		/// Any logic other than OR, ONLY included, joins with And.
+		/// A KeywordFilter has no logic setting of its own: its items join with And.
 		/// </summary>
 		private QueryFilterJoiner.BooleanOpEnum GetQueryOperator(KeywordFilter keywordFilter)
 		{
-			if (keywordFilter.Logic != KeywordFilter.LogicEnum.FILTER_LOGIC_OR)
-				return QueryFilterJoiner.BooleanOpEnum.And;
-
-			return QueryFilterJoiner.BooleanOpEnum.Or;
+			return QueryFilterJoiner.BooleanOpEnum.And;
 		}
 
 		/// <summary>
-		/// Items under the same non-empty head subkeyword are joined with Or under both OR and ONLY
-		/// logic. A null or empty head falls back to the filter-level operator.
+		/// Items under the same non-empty head subkeyword are joined with And. A null or empty head
+		/// falls back to the filter-level operator.
 		/// </summary>
 		private QueryFilterJoiner.BooleanOpEnum GetQueryOperatorForHeadSubKeyword(KeywordFilter keywordFilter, Keyword headSubKeyword)
 		{
 			if (headSubKeyword == null || headSubKeyword.IsEmpty)
 				return this.GetQueryOperator(keywordFilter);
-
-			if (keywordFilter.Logic == KeywordFilter.LogicEnum.FILTER_LOGIC_OR || keywordFilter.Logic == KeywordFilter.LogicEnum.FILTER_LOGIC_ONLY)
-				return QueryFilterJoiner.BooleanOpEnum.Or;
 
 			return QueryFilterJoiner.BooleanOpEnum.And;
 		}

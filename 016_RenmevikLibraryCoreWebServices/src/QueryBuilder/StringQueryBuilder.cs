@@ -68,9 +68,9 @@ namespace Renmevik.LibraryCore.WebServices.QueryBuilder
             //if there are no flags in the filter
             if (sourceList.Count == 0)
             {
-                // With no source flag set, the search falls back to projects alone instead of
-                // returning nothing.
-                return CreateQueryFilter(stringRequest, StringQueryFilter.SourceEnum.Projects);
+                // With no source flag set, the search falls back to the main source alone instead
+                // of returning nothing.
+                return CreateQueryFilter(stringRequest, StringQueryFilter.SourceEnum.MainQuerySource);
             }
 
             if (sourceList.Count == 1)
@@ -205,24 +205,24 @@ namespace Renmevik.LibraryCore.WebServices.QueryBuilder
         /// <returns></returns>
         List<StringQueryFilter.SourceEnum> GetStringQueryFilterSourceList(IFilter.FilterSourceFlags filterSourceFlags)
         {
-            // Sources are added in a fixed order (matches, tracked persons, projects), which sets
+            // Sources are added in a fixed order (documents, segments, main source), which sets
             // the order of the children in the OR joiner.
             var sourceList = new List<StringQueryFilter.SourceEnum>();
 
-            if (IFilter.FilterSourceHasAllSourcesFrom(filterSourceFlags, IFilter.FilterSourceFlags.MatchFlag))
+            if (filterSourceFlags.HasFlag(IFilter.FilterSourceFlags.Document))
             {
-                sourceList.Add(StringQueryFilter.SourceEnum.Matches);
+                sourceList.Add(StringQueryFilter.SourceEnum.Document);
             }
 
             //dfp ... add it to the list
-            if (IFilter.FilterSourceHasAllSourcesFrom(filterSourceFlags, IFilter.FilterSourceFlags.TrackedPersonFlag))
+            if (filterSourceFlags.HasFlag(IFilter.FilterSourceFlags.Segment))
             {
-                sourceList.Add(StringQueryFilter.SourceEnum.TrackedPersons);
+                sourceList.Add(StringQueryFilter.SourceEnum.Segment);
             }
 
-            if (IFilter.FilterSourceHasAllSourcesFrom(filterSourceFlags, IFilter.FilterSourceFlags.ProjectFlag))
+            if (filterSourceFlags.HasFlag(IFilter.FilterSourceFlags.SameAsTarget))
             {
-                sourceList.Add(StringQueryFilter.SourceEnum.Projects);
+                sourceList.Add(StringQueryFilter.SourceEnum.MainQuerySource);
             }
 
             return sourceList;
