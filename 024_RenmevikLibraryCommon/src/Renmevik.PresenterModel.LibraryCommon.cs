@@ -531,7 +531,7 @@ namespace Renmevik.Library.Common
 
                 while (jsonString.Length > 0)
                 {
-                    int index = Math.Min(MAX_LENGTH_STRING_TO_ESCAPE, jsonString.Length);
+                    int index = System.Math.Min(MAX_LENGTH_STRING_TO_ESCAPE, jsonString.Length);
                     string tmp = jsonString.Substring(0, index);
                     segId = segId + Uri.EscapeDataString(tmp);
                     jsonString = jsonString.Substring(index, jsonString.Length - index);

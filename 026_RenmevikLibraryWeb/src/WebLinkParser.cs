@@ -233,7 +233,7 @@ namespace Renmevik.Library.Web
                 if (appContext != null)
                 {
                     // When a context is present, only its Player view mode is honoured. Any other
-                    // mode gives GridList, even if the reference has a match id.
+                    // mode gives Organizer, even if the reference has a match id.
                     if (appContext.ApplicationMode.ViewMode == ApplicationMode.ViewModeEnum.Player)
                         return ApplicationMode.ViewModeEnum.Player;
                 }
@@ -245,8 +245,8 @@ namespace Renmevik.Library.Web
                 }
             }
 
-            // Default to GridList
-            return ApplicationMode.ViewModeEnum.GridList;
+            // Default to the organizer's grid list
+            return ApplicationMode.ViewModeEnum.Organizer;
         }
 
         /// <summary>
