@@ -8,7 +8,6 @@ using System.Xml.Serialization;
 using System.Runtime.Serialization;
 
 
-using Renmevik.Community.Data;
 
 namespace Renmevik.Library.Base
 {

@@ -1,4 +1,3 @@
-using Renmevik.Community.Data;
 
 namespace Renmevik.Library.Base
 {

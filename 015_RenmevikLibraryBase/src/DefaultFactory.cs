@@ -6,7 +6,7 @@ namespace Renmevik.Library.Base
   /// Default element factory
   /// </summary>
   [ISSImport(IEMTag.ISSImportClass)]  // IEMTag.ISSImportClass: tag to skip ISS code generation
-  public class DefaultFactory : IKeywordManagerFactory, IElementFactoryWeb, IElementFactory, ITaggingElementFactory2, ITaggingElementFactory
+  public class DefaultFactory : IKeywordManagerFactory, IElementFactoryWeb, IElementFactory, ITaggingFactory2, ITaggingFactory
   {
 
     /// <summary>
@@ -273,6 +273,15 @@ namespace Renmevik.Library.Base
     public virtual SegmentList CreateSegmentList()
     {
       return new SegmentList(this);
+    }
+
+    /// <summary>
+    /// create an empty marker
+    /// </summary>
+    /// <returns>New element</returns>
+    public virtual Marker CreateMarker()
+    {
+      return new Marker(this);
     }
     #endregion
 

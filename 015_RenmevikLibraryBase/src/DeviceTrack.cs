@@ -4,7 +4,6 @@ using System.Xml.Schema;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 
-using Renmevik.Community.Data;
 
 namespace Renmevik.Library.Base
 {

@@ -1449,14 +1449,14 @@ namespace Renmevik.Library.Base
                             // The buffer is capped at 4096 bytes, so a large declared length does
                             // not allocate it all at once. For example, a length of 10000 is read
                             // as 4096, 4096 and 1808 bytes.
-                            byte[] chunk = new byte[Math.Min(length, 4096)];
+                            byte[] chunk = new byte[System.Math.Min(length, 4096)];
                             MemoryStream stream = new MemoryStream();
 
                             while (ofs < length)
                             {
                                 // The read never asks for more than the bytes still declared, so
                                 // no more than length bytes are taken into the stream.
-                                num = xmlReader.ReadContentAsBase64(chunk, 0, Math.Min(chunk.Length, length - ofs));
+                                num = xmlReader.ReadContentAsBase64(chunk, 0, System.Math.Min(chunk.Length, length - ofs));
                                 // Returning 0 before the declared length is reached means the
                                 // base64 content is shorter than the "l" attribute says.
                                 if (num == 0)

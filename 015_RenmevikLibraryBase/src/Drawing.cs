@@ -156,7 +156,7 @@ namespace Renmevik.Library.Base
 						{
 
 							// Decoding base64 in chunks
-							byte[] buffer = new byte[Math.Min(descriptionLength, 4096)];
+							byte[] buffer = new byte[System.Math.Min(descriptionLength, 4096)];
 							
 							int bytesRead = 0;
 							int totalBytesRead = 0;
@@ -165,7 +165,7 @@ namespace Renmevik.Library.Base
 							// early when the content ends before the declared length.
 							while (totalBytesRead < descriptionLength)
 							{
-								bytesRead = xmlReader.ReadContentAsBase64(buffer, 0, Math.Min(buffer.Length, descriptionLength - totalBytesRead));
+								bytesRead = xmlReader.ReadContentAsBase64(buffer, 0, System.Math.Min(buffer.Length, descriptionLength - totalBytesRead));
 								if (bytesRead == 0)
 								{
 									break;
@@ -347,7 +347,7 @@ namespace Renmevik.Library.Base
 		/// <summary>
 		/// Returns a reference to the parent or a null reference.
 		/// </summary>
-		public Renmevik.Library.Base.IParentHood Parent
+		public Renmevik.Library.IParentHood Parent
 		{
 			get
 			{

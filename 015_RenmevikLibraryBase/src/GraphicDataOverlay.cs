@@ -2,7 +2,6 @@ namespace Renmevik.Library.Base
 {
     using System.Xml;
     using System;
-    using Renmevik.Storage;
 
     /// <summary>
     /// Class holding the information for a graphic data overlay appearing on top or just under a media source

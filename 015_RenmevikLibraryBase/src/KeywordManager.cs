@@ -257,7 +257,7 @@ namespace Renmevik.Library.Base
                 while (kwstack.Count != 0)
                 {
                     KMKeyword current = kwstack.Pop();
-                    if (current.Required != KMKeyword.RequiredEnum.NONE)
+                    if (current.Required != KMKeyword.RequiredEnum.None)
                     {
                         yield return current;
                     }

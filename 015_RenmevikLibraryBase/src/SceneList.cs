@@ -4,7 +4,6 @@ using System.Globalization;
 using System.IO;
 using System.Xml;
 using System.Xml.Schema;
-using Renmevik.Library.LibraryCore; // RequiresDCP
 using System.Collections.Generic; // RequiresDCP
 #region Using Directives
 

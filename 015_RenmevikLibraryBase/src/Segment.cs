@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Xml;
 using System.Xml.Schema;
-using Renmevik.Library.LibraryCore; // RequiresDCP
 using System.Collections.Generic; // RequiresDCP
 
 #region Using Directives

@@ -1,6 +1,5 @@
 namespace Renmevik.Library.Base
 {
-    using Renmevik.Library.Tools;
     using System;
     using System.Xml;
     using System.Xml.Schema;

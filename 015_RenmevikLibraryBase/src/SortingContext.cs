@@ -2,9 +2,7 @@ using System;
 using System.IO;
 using System.Xml;
 using System.Xml.Schema;
-using Renmevik.Utils;
 using Renmevik.Library.Base;
-using Renmevik.LibraryCore.OutObjectModel;
 
 using System.Runtime.Serialization;  // for DataContract, DataMember
 

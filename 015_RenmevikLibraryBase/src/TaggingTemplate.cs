@@ -553,12 +553,12 @@ namespace Renmevik.Library.Base
                 kind = TaggingTemplateKindEnum.TaggingPanelModel;
             }
 
-            ITaggingElementFactory2 abstractAskFactory2 = m_factory as ITaggingElementFactory2;
+            ITaggingFactory2 abstractAskFactory2 = m_factory as ITaggingFactory2;
             if ( abstractAskFactory2 == null )
             {
                 // The older factory interface cannot take a kind, so the requested kind is ignored
                 // here.
-                ITaggingElementFactory abstractAskFactory = m_factory as ITaggingElementFactory;
+                ITaggingFactory abstractAskFactory = m_factory as ITaggingFactory;
                 if ( abstractAskFactory != null )
                 {
                     this.TaggingPanel = abstractAskFactory.CreateTaggingPanel();

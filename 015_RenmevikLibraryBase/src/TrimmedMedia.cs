@@ -128,7 +128,7 @@ namespace Renmevik.Library.Base
         // writing a dangling link.
         if (media_index==-1)
         {
-          throw new LibraryCoreBaseException(LibraryCoreBaseException.ErrorCodes.ERR_CANNOT_FIND_MEDIA_INDEX_FOR_REF);
+          throw new LibraryCoreBaseException(LibraryCoreBaseException.ErrorCodes.ERR_CANNOT_FIND_MEDIA);
         }
 
         // write the index

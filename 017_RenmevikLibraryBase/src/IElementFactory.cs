@@ -41,5 +41,37 @@ namespace Renmevik.Library.Base
         /// Creates a new AudioCommentList.
         /// </summary>
         AudioCommentList CreateAudioCommentList();
+
+        // The document elements, created by 015's classes through their factory.
+        Scene CreateScene();
+        SceneList CreateSceneList();
+        Segment CreateSegment();
+        SegmentList CreateSegmentList();
+        Marker CreateMarker();
+        Media CreateMedia();
+        MediaList CreateMediaList();
+        TrimmedMedia CreateTrimmedMedia();
+        TrimmedMediaList CreateTrimmedMediaList();
+        DeviceTrack CreateDeviceTrack();
+        DeviceTrackList CreateDeviceTrackList();
+        DeviceTrackProperty CreateDeviceTrackProperty();
+        DeviceTrackProperties CreateDeviceTrackProperties();
+        /// <summary>
+        /// Creates the extension of a device track of this kind, or null when there is none.
+        /// </summary>
+        IDeviceTrackExtension CreateDeviceTrackExtension(System.Guid kind);
+        FileDescriptionItem CreateFileDescriptionItem();
+        FileDescriptionList CreateFileDescriptionItemList();
+        Drawing CreateDrawing();
+        /// <summary>
+        /// Creates the drawing document of a drawing, or null when there is none.
+        /// </summary>
+        IDrawingDocument CreateDrawingDocument();
+        GraphicDataOverlay CreateGraphicDataOverlay();
+        DDEMediaManager CreateGDOMediaSourceManager();
+        /// <summary>
+        /// Creates the drawing document of a graphic data overlay, or null when there is none.
+        /// </summary>
+        IDrawingDocumentExtended CreateDrawingDocumentExtended(DDEMediaManager mediaManager);
     }
 }

@@ -88,7 +88,7 @@ LOCAL_SCHEMA_CORE + KMKeyword.LOCAL_SCHEMA_CORE + @"<xs:element name='kl' nillab
       foreach (KMKeyword keyword in this)
       {
         // A node counts if it is itself flagged, or if anything below it is flagged.
-        if (keyword.Required != NavigationGroup.KeywordType.Common || keyword.Childs.HasRequiredOrOptionalItemOrSubItem())
+        if (keyword.Required != KMKeyword.RequiredEnum.None || keyword.Childs.HasRequiredOrOptionalItemOrSubItem())
           return true;
       }
 
@@ -187,7 +187,7 @@ LOCAL_SCHEMA_CORE + KMKeyword.LOCAL_SCHEMA_CORE + @"<xs:element name='kl' nillab
         if (mkey.ItemCount <= 1)
         {
           mkey.ItemCount = 0;
-          if (mkey.Required != NavigationGroup.KeywordType.Common)
+          if (mkey.Required != KMKeyword.RequiredEnum.None)
             return DecountEnum.FoundNoDelete;
 
           // approximation -> could keyword may no deleted -> need to recount the keyword manager need to first far
@@ -213,7 +213,7 @@ LOCAL_SCHEMA_CORE + KMKeyword.LOCAL_SCHEMA_CORE + @"<xs:element name='kl' nillab
       // found and delete
 
       // approximation -> could keyword may no deleted -> need to recount the keyword manager need to first far
-      if (mkey.Required != NavigationGroup.KeywordType.Common)
+      if (mkey.Required != KMKeyword.RequiredEnum.None)
         return DecountEnum.FoundNoDelete;
 
       // approximation -> could keyword may no deleted -> need to recount the keyword manager need to first far

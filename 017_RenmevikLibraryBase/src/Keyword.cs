@@ -714,7 +714,7 @@ namespace Renmevik.Library.Base
             if (b.Count == 0)
                 return 1;
 
-            int size = Math.Min(a.Count, b.Count);
+            int size = System.Math.Min(a.Count, b.Count);
             for (int i = 0; i < size; ++i)
             {
                 int cmp = Compare_CI_AI(a[i], b[i]);

@@ -4,7 +4,6 @@ using System.IO;
 using System.Xml;
 using System;
 
-using Renmevik.Utilities;
 using System.Runtime.Serialization;
 
 #endregion

@@ -316,7 +316,7 @@ namespace Renmevik.Library.Base
                 for (int i = 0; i < Count; ++i)
                 {
                     // An empty list gives 0.
-                    maxLevel = Math.Max(maxLevel, this[i].Count);
+                    maxLevel = System.Math.Max(maxLevel, this[i].Count);
                 }
                 return maxLevel;
             }
@@ -675,6 +675,68 @@ namespace Renmevik.Library.Base
         }
 
         #endregion EDITING API MANAGED BY X2C KEYWORD BUFFER
+
+        #region Xml serialization
+
+        /// <summary>
+        /// Writes each keyword as a 'k' element holding its levels.
+        /// </summary>
+        internal void WriteXmlAsEmbedded(XmlWriter writer)
+        {
+            foreach (Keyword keyword in this)
+            {
+                writer.WriteStartElement(ITEM_ELEMENT_NAME);
+                keyword.WriteXmlAsEmbedded(writer);
+                writer.WriteEndElement();
+            }
+        }
+
+        /// <summary>
+        /// Replaces the content with the 'k' elements found, stopping at the first other node.
+        /// </summary>
+        internal void ReadXmlAsEmbedded(XmlReader xmlReader)
+        {
+            Clear();
+            while (xmlReader.IsStartElement(ITEM_ELEMENT_NAME))
+            {
+                Keyword keyword = m_factory.CreateKeyword();
+                bool isEmpty = xmlReader.IsEmptyElement;
+                xmlReader.ReadStartElement(ITEM_ELEMENT_NAME);
+                if (!isEmpty)
+                {
+                    keyword.ReadXmlAsEmbedded(xmlReader);
+                    xmlReader.ReadEndElement();
+                }
+                Add(keyword);
+            }
+        }
+
+        #endregion Xml serialization
+
+        /// <summary>
+        /// Length of the keyword column written to the database: '\' before each keyword that is
+        /// not empty, its levels joined by '\', and a final '\'; 0 when no keyword is written.
+        /// </summary>
+        public int EvalLengthOfDBMappingString()
+        {
+            int length = 0;
+            foreach (Keyword keyword in this)
+            {
+                int keywordLength = 0;
+                for (int i = 0; i < keyword.Count; ++i)
+                {
+                    if (!string.IsNullOrEmpty(keyword[i]))
+                    {
+                        keywordLength += (i != 0 ? 1 : 0) + keyword[i].Length;
+                    }
+                }
+                if (keywordLength != 0)
+                {
+                    length += 1 + keywordLength;
+                }
+            }
+            return (length == 0) ? 0 : length + 1;
+        }
 
         internal protected KeywordList(IElementFactory factory)
         {

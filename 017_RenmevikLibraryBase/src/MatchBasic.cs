@@ -80,6 +80,19 @@ namespace Renmevik.Library.Base
         public int AttachmentCount { get; set; }
 
         /// <summary>
+        /// The overall size of the media (in bytes)
+        /// </summary>
+        public long OverallMediaSizeInBytes { get; set; }
+
+        /// <summary>
+        /// The factory that creates this match's elements
+        /// </summary>
+        protected IElementFactoryWeb Factory
+        {
+            get { return m_factory; }
+        }
+
+        /// <summary>
         /// Does the match has been modified since its creation?
         /// </summary>
         public bool HasBeenModifiedSinceCreation
@@ -150,6 +163,13 @@ namespace Renmevik.Library.Base
         }
         #endregion interface IDeepCloneable impl
 
+        /// <summary>
+        /// Derived classes copy their own members here; it runs last in DeepCopyTo.
+        /// </summary>
+        protected virtual void DerivedDeepCopyTo(MatchBasic target)
+        {
+        }
+
         #region constructors/memberFactory
         /// <summary>
         /// We need to set the factory after Deserialization if undefined.
@@ -172,9 +192,11 @@ namespace Renmevik.Library.Base
         /// Main constructor
         /// </summary>
         public MatchBasic(IElementFactoryWeb factory)
-            : this()
         {
+            m_factory = factory;
         }
         #endregion constructors/memberFactory
+
+        private IElementFactoryWeb m_factory;
     }
 }

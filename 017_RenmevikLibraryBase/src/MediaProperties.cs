@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.Serialization;
+using System.Xml;
 
 namespace Renmevik.Library.Base
 {
@@ -164,6 +165,7 @@ namespace Renmevik.Library.Base
 
 		protected internal MediaProperties(IElementFactory factory)
 		{
+			this.InitializeMembers();
 		}
 
 		/// <summary>
@@ -197,6 +199,88 @@ namespace Renmevik.Library.Base
 		/// <summary>
 		/// Only stores the reference. The parent is not told about this child.
 		/// </summary>
+		/// <summary>
+		/// Writes the 'mp' content in its schema order: d, w, h, f, r, fn, fd, ft.
+		/// </summary>
+		internal void WriteXmlAsEmbedded(XmlWriter writer)
+		{
+			writer.WriteStartElement("d");
+			writer.WriteValue(this.m_duration);
+			writer.WriteEndElement();
+			writer.WriteStartElement("w");
+			writer.WriteValue(this.m_width);
+			writer.WriteEndElement();
+			writer.WriteStartElement("h");
+			writer.WriteValue(this.m_height);
+			writer.WriteEndElement();
+			writer.WriteStartElement("f");
+			writer.WriteValue(this.m_averageTimePerFrame);
+			writer.WriteEndElement();
+			writer.WriteStartElement("r");
+			writer.WriteValue(this.m_pixelAspectRatio);
+			writer.WriteEndElement();
+			writer.WriteStartElement("fn");
+			writer.WriteValue(this.m_frameRateNumerator);
+			writer.WriteEndElement();
+			writer.WriteStartElement("fd");
+			writer.WriteValue(this.m_frameRateDenominator);
+			writer.WriteEndElement();
+			writer.WriteStartElement("ft");
+			writer.WriteValue((int)this.m_frameType);
+			writer.WriteEndElement();
+		}
+
+		/// <summary>
+		/// Reads the 'mp' content; absent elements keep their defaults, unknown ones are skipped.
+		/// </summary>
+		internal void ReadXmlAsEmbedded(XmlReader xmlReader)
+		{
+			this.InitializeMembers();
+			while (true)
+			{
+				if (xmlReader.IsStartElement("d"))
+				{
+					this.m_duration = xmlReader.ReadElementContentAsLong();
+				}
+				else if (xmlReader.IsStartElement("w"))
+				{
+					this.m_width = xmlReader.ReadElementContentAsInt();
+				}
+				else if (xmlReader.IsStartElement("h"))
+				{
+					this.m_height = xmlReader.ReadElementContentAsInt();
+				}
+				else if (xmlReader.IsStartElement("f"))
+				{
+					this.m_averageTimePerFrame = xmlReader.ReadElementContentAsLong();
+				}
+				else if (xmlReader.IsStartElement("r"))
+				{
+					this.m_pixelAspectRatio = xmlReader.ReadElementContentAsDouble();
+				}
+				else if (xmlReader.IsStartElement("fn"))
+				{
+					this.m_frameRateNumerator = xmlReader.ReadElementContentAsInt();
+				}
+				else if (xmlReader.IsStartElement("fd"))
+				{
+					this.m_frameRateDenominator = xmlReader.ReadElementContentAsInt();
+				}
+				else if (xmlReader.IsStartElement("ft"))
+				{
+					this.m_frameType = (MediaProperties.FrameTypeKind)xmlReader.ReadElementContentAsInt();
+				}
+				else if (xmlReader.IsStartElement())
+				{
+					xmlReader.Skip();
+				}
+				else
+				{
+					break;
+				}
+			}
+		}
+
 		public void SetParent(IParentHood parent)
 		{
 			this.m_parent = parent;

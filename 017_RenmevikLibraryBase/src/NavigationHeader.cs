@@ -1,7 +1,6 @@
 #region Using Directives
 
 using System;
-using Renmevik.Utilities;
 using System.Xml;
 using System.IO;
 using System.Runtime.Serialization;

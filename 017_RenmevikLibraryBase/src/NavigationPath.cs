@@ -355,7 +355,7 @@ namespace Renmevik.Library.Base
 
       public void CopyTo(Array array, int index)
       {
-        ((ICollection)m_navigationPathItemList).CopyTo(array, index);
+        ((System.Collections.ICollection)m_navigationPathItemList).CopyTo(array, index);
       }
 
       public int Count

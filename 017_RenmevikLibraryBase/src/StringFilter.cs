@@ -4,7 +4,6 @@ using System;
 using System.IO;
 using System.Xml;
 
-using Renmevik.Utilities;
 using System.Runtime.Serialization;
 
 #endregion

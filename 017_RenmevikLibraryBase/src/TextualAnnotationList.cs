@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.Serialization;
+using System.Xml;
 
 namespace Renmevik.Library.Base
 {
@@ -40,6 +41,37 @@ namespace Renmevik.Library.Base
 		public void Deserializing(StreamingContext sc)
 		{
 			this.m_factory = DefaultFactory.Instance;
+		}
+
+		private const string ITEM_ELEMENT_NAME = "a";
+
+		/// <summary>
+		/// Writes each annotation as an 'a' element.
+		/// </summary>
+		internal void ExtendedWriteXmlAsEmbedded(XmlWriter writer, bool fullSave)
+		{
+			foreach (TextualAnnotation textualAnnotation in this)
+			{
+				writer.WriteStartElement(ITEM_ELEMENT_NAME);
+				textualAnnotation.ExtendedWriteXmlAsEmbedded(writer, fullSave);
+				writer.WriteEndElement();
+			}
+		}
+
+		/// <summary>
+		/// Replaces the content with the 'a' elements found, stopping at the first other node.
+		/// </summary>
+		internal void ExtendedReadXmlAsEmbedded(XmlReader xmlReader, bool fullRead)
+		{
+			this.Clear();
+			while (xmlReader.IsStartElement(ITEM_ELEMENT_NAME))
+			{
+				xmlReader.ReadStartElement(ITEM_ELEMENT_NAME);
+				TextualAnnotation textualAnnotation = this.m_factory.CreateTextualAnnotation();
+				textualAnnotation.ExtendedReadXmlAsEmbedded(xmlReader, fullRead);
+				xmlReader.ReadEndElement();
+				this.Add(textualAnnotation);
+			}
 		}
 
 		protected internal TextualAnnotationList(IElementFactory factory)

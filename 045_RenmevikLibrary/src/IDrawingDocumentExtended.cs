@@ -3,7 +3,7 @@ namespace Renmevik.Library
     /// <summary>
     /// Wrapper interface for Renmevik.Library.Base.IDrawingDocumentExtended
     /// </summary>
-    public interface IDrawingDocumentExtended
+    public interface IDrawingDocumentExtended : Base.IDrawingDocumentExtended
     {
         /// <summary>
         /// Base.IDrawingDocumentExtended is a distinct type that this interface only exposes.

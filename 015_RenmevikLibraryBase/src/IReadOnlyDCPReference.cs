@@ -1,0 +1,9 @@
+namespace Renmevik.Library.Base
+{
+    /// <summary>
+    /// A DCPReference seen without its setters.
+    /// </summary>
+    public interface IReadOnlyDCPReference
+    {
+    }
+}

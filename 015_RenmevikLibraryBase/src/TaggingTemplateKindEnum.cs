@@ -1,0 +1,12 @@
+namespace Renmevik.Library.Base
+{
+    /// <summary>
+    /// Kind of a tagging template and of its panel, written to XML as its integer value.
+    /// TaggingPanel is the template default; a panel is always requested as TaggingPanelModel.
+    /// </summary>
+    public enum TaggingTemplateKindEnum
+    {
+        TaggingPanel,
+        TaggingPanelModel
+    }
+}
