@@ -196,6 +196,30 @@ namespace Renmevik.Library.Common
             }
         }
 
+        public void VisitMarker(Marker marker)
+        {
+            if (ErrorStatus != ValidationErrorEnum.NoError) return;
+
+            if ((marker.Name != null && marker.Name.Length > 128) ||
+                ((marker.CommentDescription != null && marker.CommentDescription.Length > 16384)))
+            {
+                ErrorStatus |= ValidationErrorEnum.NameOrDescTooLong;
+                FaultEntityRefId = marker.ReferenceId;
+                FaultEntityReference = marker;
+            }
+            else if (!ValidateKeywordList(marker.Keywords))
+            {
+                FaultEntityRefId = marker.ReferenceId;
+                FaultEntityReference = marker;
+            }
+            else if (m_checkUriLength && marker.Thumbnail != null && marker.Thumbnail.Length > 256)
+            {
+                ErrorStatus |= ValidationErrorEnum.UriTooLong;
+                FaultEntityRefId = marker.ReferenceId;
+                FaultEntityReference = marker;
+            }
+        }
+
         public void VisitDeviceTrackProperty(DeviceTrackProperty dtp)
         {
             if (ErrorStatus != ValidationErrorEnum.NoError) return;
