@@ -48,7 +48,7 @@ namespace Renmevik.Tests
             var init = new InitParams();
             init.Init(new Dictionary<string, string> {
                 { "poolId", "5" }, { "collectionId", "7" }, { "matchId", "43" },
-                { "videoWidth", "640" }, { "autoPlay", "1" }, { "threshold", "0.5" },
+                { "videoWidth", "640" }, { "playListWidth", "300" }, { "autoPlay", "1" }, { "threshold", "0.5" },
                 { "itemmPerPageList", "12;36" }, { "server", "http://dcp.example/WebPresenter" } });
             Assert.Equal(new DCPReference(5, 7, 43), init.ContentReference);
             Assert.Equal(640, init.VideoWidth);
@@ -65,7 +65,7 @@ namespace Renmevik.Tests
             Assert.Equal(new long[] { 12, 36 }, again.ItemPerPageList);
 
             string embed = init.GetEmbedCode(true);
-            Assert.Contains("width='" + (640 + InitParams.PLAY_LIST_WIDTH) + "'", embed);
+            Assert.Contains("width='940'", embed);
             Assert.Contains("value='http://dcp.example/WebPresenter/ClientBin/WebPresenterApp.xap'", embed);
             Assert.DoesNotContain("securityToken", embed);
         }

@@ -73,7 +73,7 @@ namespace Renmevik.Tests
             var both = builder.CreateQueryFilter(new SearchContext(null, Filters(new StringFilter("goal", StringFilter.DEFAULT_STRING_FILTER_SOURCE_FOR_DOCUMENT)))) as QueryFilterJoiner;
             Assert.Equal(QueryFilterJoiner.BooleanOpEnum.Or, both.BooleanOperation);
             Assert.Equal(new[] { StringQueryFilter.SourceEnum.Document, StringQueryFilter.SourceEnum.Segment },
-                both.Cast<StringQueryFilter>().Select(f => f.Source));
+                both.Cast<StringQueryFilter>().Select(f => f.Source).ToArray());
         }
 
         [Fact]

@@ -261,6 +261,21 @@ namespace Renmevik.LibraryCore.WebServices.Queries
 		}
 
 		/// <summary>
+		/// Use this object to read the contents of this Keyword Query XML Element
+		/// </summary>
+		public override void	ReadXml(XmlReader xmlReader)
+		{
+			if (! xmlReader.IsStartElement(TOP_ELEMENT_NAME))
+			{
+				throw new XmlException(String.Format("Expected element missing: {0} element expected", TOP_ELEMENT_NAME));
+			}
+
+			xmlReader.ReadStartElement(TOP_ELEMENT_NAME);
+			ReadXmlAsEmbedded(xmlReader);
+			xmlReader.ReadEndElement();
+		}
+
+		/// <summary>
 		/// Serialize to XML Element
 		/// </summary>
 		internal void	WriteXmlAsEmbedded(XmlWriter writer)
