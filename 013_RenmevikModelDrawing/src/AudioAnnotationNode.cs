@@ -15,6 +15,42 @@ namespace Renmevik.Model.Drawing
 
 		public event AudioAnnotationActionTriggeredHandler ActionTriggered;
 
+		public int ReferenceId
+		{
+			get { return m_referenceId; }
+			set { m_referenceId = value; RaisePropertyChanged("ReferenceId"); }
+		}
+
+		public IData<Vector2> Position
+		{
+			get { return m_position; }
+			set { m_position = value; RaisePropertyChanged("Position"); }
+		}
+
+		public IData<Vector2> Size
+		{
+			get { return m_size; }
+			set { m_size = value; RaisePropertyChanged("Size"); }
+		}
+
+		public Uri AudioUrl
+		{
+			get { return m_audioUrl; }
+			set { m_audioUrl = value; RaisePropertyChanged("AudioUrl"); }
+		}
+
+		public AudioAnnotationNodeState State
+		{
+			get { return m_state; }
+			set { m_state = value; RaisePropertyChanged("State"); }
+		}
+
+		public IGroup TempGroup
+		{
+			get { return m_tempGroup; }
+			set { m_tempGroup = value; RaisePropertyChanged("TempGroup"); }
+		}
+
 		#endregion
 
 		#region IShape interface
@@ -93,5 +129,9 @@ namespace Renmevik.Model.Drawing
 
 		private IData<Vector2> m_position;
 		private IData<Vector2> m_size;
+		private int m_referenceId;
+		private Uri m_audioUrl;
+		private AudioAnnotationNodeState m_state;
+		private IGroup m_tempGroup;
 	}
 }

@@ -6,7 +6,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Text;
 using System.Xml;
-using Renmevik.Common.Common;
 
 using System.Xml.Serialization;
 
@@ -946,7 +945,7 @@ namespace Renmevik.Model.Drawing
 		{
 			// These asserts run only in debug builds. In release builds a temporary node reaching
 			// this point is written normally.
-			Debug.Assert(((INode)imageNode).TempFlags == TempNodeFlags.Standard);
+			Debug.Assert(((INode)imageNode).TempFlags == TempNodeFlags.None);
 			m_writer.WriteStartElement(XMLClassNames.Node);
 			Write(imageNode as INode);
 			m_writer.WriteFullEndElement();
@@ -964,7 +963,7 @@ namespace Renmevik.Model.Drawing
 
 		public void Write(IVideoNode videoNode)
 		{
-			Debug.Assert(((INode)videoNode).TempFlags == TempNodeFlags.Standard);
+			Debug.Assert(((INode)videoNode).TempFlags == TempNodeFlags.None);
 			m_writer.WriteStartElement(XMLClassNames.Node);
 			Write(videoNode as INode);
 			m_writer.WriteFullEndElement();
@@ -1000,7 +999,7 @@ namespace Renmevik.Model.Drawing
 
 		public void Write(ITextNode textNode)
 		{
-			Debug.Assert(((INode)textNode).TempFlags == TempNodeFlags.Standard);
+			Debug.Assert(((INode)textNode).TempFlags == TempNodeFlags.None);
 			m_writer.WriteStartElement(XMLClassNames.Shape);
 			Write(textNode as IShape);
 			m_writer.WriteFullEndElement();

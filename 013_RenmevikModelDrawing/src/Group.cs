@@ -196,6 +196,19 @@ namespace Renmevik.Model.Drawing
 			return Matrix3.Invalid();
 		}
 
+		/// <summary>
+		/// A group has no anchors of its own, so every index is out of range.
+		/// </summary>
+		public override Vector2 GetAnchorPos(int index, DataTime time)
+		{
+			throw new IndexOutOfRangeException("Group.GetAnchorPos()");
+		}
+
+		public override void SetAnchorPos(int index, DataTime time, Vector2 pos)
+		{
+			throw new IndexOutOfRangeException("Group.SetAnchorPos()");
+		}
+
 		#region ICloneable methods
 
 		public override void DeepCopyTo(IObjectBase target)

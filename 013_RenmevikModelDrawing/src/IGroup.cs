@@ -4,18 +4,6 @@ using Renmevik.Model.Data;
 namespace Renmevik.Model.Drawing
 {
 	/// <summary>
-	/// The group raises this after a node has been added to its children, passing the group and the
-	/// new child.
-	/// </summary>
-	public delegate void GroupChildAddedHandler(IGroup group, INode node);
-	public delegate void GroupChildRemovedHandler(IGroup group, INode node);
-	/// <summary>
-	/// Both indices are positions in Children, before and after the move.
-	/// </summary>
-	public delegate void GroupChildMovedHandler(IGroup group, INode node, int previousIndex, int currentIndex);
-    public delegate void GroupClearedHandler(IGroup group);
-	
-	/// <summary>
 	/// A node that owns an ordered list of child nodes and reports every change to that list
 	/// through these events.
 	/// </summary>

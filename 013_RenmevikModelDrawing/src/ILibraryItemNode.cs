@@ -1,4 +1,3 @@
-using Renmevik.Drawing.Model.Data;
 
 namespace Renmevik.Model.Drawing
 {

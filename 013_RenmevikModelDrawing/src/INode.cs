@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using Renmevik.Logging;
 using Renmevik.Math;
 using Renmevik.Model.Data;
 

@@ -1,5 +1,4 @@
 using Renmevik.Math;
-using Renmevik.Model.Utility;
 using Renmevik.Model.Data;
 
 namespace Renmevik.Model.Drawing

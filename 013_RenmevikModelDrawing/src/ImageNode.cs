@@ -114,7 +114,7 @@ namespace Renmevik.Model.Drawing
 			MM.Rect2 modifiedDestRect = Anchor.GetRectFromModifiedAnchorPos(m_destRect.GetValue(time), index, pos);
 			// SetValue writes back through the data object, so a time-varying DestRect is changed
 			// only at this time.
-			MD.DataHelper.SetValue<MM.Rect2>(m_destRect, time, modifiedDestRect);
+			MD.DataHelper.SetValue(m_destRect, time, modifiedDestRect);
 		}
 
 		/// <summary>

@@ -1,7 +1,7 @@
 #region Using directives
 
 using MM = Renmevik.Math;
-using MS = System;
+using System;
 using MD = Renmevik.Model.Data;
 
 #endregion
@@ -115,7 +115,7 @@ namespace Renmevik.Model.Drawing
 			}
 			else
 			{
-				throw new MS.IndexOutOfRangeException("Line.GetAnchorPos()");
+				throw new IndexOutOfRangeException("Line.GetAnchorPos()");
 			}
 			return pos;
 		}
@@ -132,7 +132,7 @@ namespace Renmevik.Model.Drawing
 			}
 			else
 			{
-				throw new MS.IndexOutOfRangeException("Line.GetAnchorPos()");
+				throw new IndexOutOfRangeException("Line.GetAnchorPos()");
 			}
 		}
 

@@ -77,7 +77,7 @@ namespace Renmevik.Model.Drawing
 		public override void SetAnchorPos(int index, MD.DataTime time, MM.Vector2 pos)
 		{
 			MM.Rect2 modifiedDestRect = Anchor.GetRectFromModifiedAnchorPos(m_destRect.GetValue(time), index, pos);
-			MD.DataHelper.SetValue<MM.Rect2>(m_destRect, time, modifiedDestRect);
+			MD.DataHelper.SetValue(m_destRect, time, modifiedDestRect);
 		}
 
 		public override void DeepCopyTo(IObjectBase target)

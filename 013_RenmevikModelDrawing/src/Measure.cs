@@ -1,7 +1,7 @@
 #region Using directives
 
 using MM = Renmevik.Math;
-using MS = System;
+using System;
 using MD = Renmevik.Model.Data;
 
 #endregion
@@ -42,10 +42,10 @@ namespace Renmevik.Model.Drawing
 			: base(p0, p1)
 		{
 			m_isReference = false;
-			// Length starts at 1 in pixels, so a new measure has a usable scale before a reference
-			// length is entered.
+			// Length starts at 1 with no unit (pixels), so a new measure has a usable scale before a
+			// reference length is entered.
 			m_length = 1;
-			m_unit = MD.LengthUnit.Pixel;
+			m_unit = MD.LengthUnit.None;
 			m_textAttribute = new TextAttribute();
 		}
 

@@ -57,7 +57,7 @@ namespace Renmevik.Model.Drawing
             DataTime time = PeekTimeWithUndefinedTime2();
             Vector2 offset = m_offsetStack.Peek();
             Vector2 p = transformableGroup.Translation.GetValue(time);
-            transformableGroup.Translation.SetValue(time, p + offset);
+            DataHelper.SetValue(transformableGroup.Translation, time, p + offset);
             transformableGroup.Commit();
         }
         #endregion
@@ -83,8 +83,8 @@ namespace Renmevik.Model.Drawing
             }
             Vector2 p0 = line.P0.GetValue(time);
             Vector2 p1 = line.P1.GetValue(time);
-            line.P0.SetValue(time, p0 + offset);
-            line.P1.SetValue(time, p1 + offset);
+            DataHelper.SetValue(line.P0, time, p0 + offset);
+            DataHelper.SetValue(line.P1, time, p1 + offset);
             // Commit is called once after all points have been set.
             line.Commit();
         }
@@ -110,8 +110,8 @@ namespace Renmevik.Model.Drawing
             }
             Vector2 p0 = rectangle.P0.GetValue(time);
             Vector2 p1 = rectangle.P1.GetValue(time);
-            rectangle.P0.SetValue(time, p0 + offset);
-            rectangle.P1.SetValue(time, p1 + offset);
+            DataHelper.SetValue(rectangle.P0, time, p0 + offset);
+            DataHelper.SetValue(rectangle.P1, time, p1 + offset);
             rectangle.Commit();
         }
         #endregion
@@ -127,7 +127,7 @@ namespace Renmevik.Model.Drawing
                     return; // The move has been customized
             }
             Vector2 p = ellipse.Center.GetValue(time);
-            ellipse.Center.SetValue(time, p + offset);
+            DataHelper.SetValue(ellipse.Center, time, p + offset);
             ellipse.Commit();
         }
         #endregion
@@ -145,9 +145,9 @@ namespace Renmevik.Model.Drawing
             Vector2 p0 = angle.P0.GetValue(time);
             Vector2 p1 = angle.P1.GetValue(time);
             Vector2 p2 = angle.P2.GetValue(time);
-            angle.P0.SetValue(time, p0 + offset);
-            angle.P1.SetValue(time, p1 + offset);
-            angle.P2.SetValue(time, p2 + offset);
+            DataHelper.SetValue(angle.P0, time, p0 + offset);
+            DataHelper.SetValue(angle.P1, time, p1 + offset);
+            DataHelper.SetValue(angle.P2, time, p2 + offset);
             angle.Commit();
         }
         #endregion
@@ -167,7 +167,7 @@ namespace Renmevik.Model.Drawing
             for (int p = 0; p < count; p++)
             {
                 Vector2 pos = points[p].GetValue(time);
-                points[p].SetValue(time, pos + offset);
+                DataHelper.SetValue(points[p], time, pos + offset);
             }
             polyline.Commit();
         }
@@ -185,8 +185,8 @@ namespace Renmevik.Model.Drawing
             }
             Vector2 p0 = dataGraph.P0.GetValue(time);
             Vector2 p1 = dataGraph.P1.GetValue(time);
-            dataGraph.P0.SetValue(time, p0 + offset);
-            dataGraph.P1.SetValue(time, p1 + offset);
+            DataHelper.SetValue(dataGraph.P0, time, p0 + offset);
+            DataHelper.SetValue(dataGraph.P1, time, p1 + offset);
             dataGraph.Commit();
         }
         #endregion
@@ -203,7 +203,7 @@ namespace Renmevik.Model.Drawing
                     return; // The move has been customized
             }
             Vector2 p0 = textNode.Position.GetValue(time);
-            textNode.Position.SetValue(time, p0 + offset);
+            DataHelper.SetValue(textNode.Position, time, p0 + offset);
             textNode.Commit();
         }
 

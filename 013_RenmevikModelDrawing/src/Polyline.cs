@@ -1,7 +1,7 @@
 #region Using directives
 
 using MM = Renmevik.Math;
-using MS = System;
+using System;
 using MD = Renmevik.Model.Data;
 
 #endregion
@@ -95,7 +95,7 @@ namespace Renmevik.Model.Drawing
 			}
 			else
 			{
-				throw new MS.IndexOutOfRangeException("Polyline.GetAnchorPos()");
+				throw new IndexOutOfRangeException("Polyline.GetAnchorPos()");
 			}
 			return pos;
 		}
@@ -108,7 +108,7 @@ namespace Renmevik.Model.Drawing
 			}
 			else
 			{
-				throw new MS.IndexOutOfRangeException("Polyline.GetAnchorPos()");
+				throw new IndexOutOfRangeException("Polyline.GetAnchorPos()");
 			}
 		}
 

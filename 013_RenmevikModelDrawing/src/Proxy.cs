@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Renmevik.Storage.Xml;
 using Renmevik.Math;
-using Renmevik.Utilities;
 
 namespace Renmevik.Model.Drawing
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using Renmevik.Utilities;
 
 namespace Renmevik.Model.Drawing
 {

@@ -90,8 +90,8 @@ namespace Renmevik.Model.Drawing
 
 			// A drag may flip the rectangle; P0 and P1 are written back from the P00 and P11
 			// corners of the result.
-			MD.DataHelper.SetValue<MM.Vector2>(m_p0, time, modifiedRect.P00);
-			MD.DataHelper.SetValue<MM.Vector2>(m_p1, time, modifiedRect.P11);
+			MD.DataHelper.SetValue(m_p0, time, modifiedRect.P00);
+			MD.DataHelper.SetValue(m_p1, time, modifiedRect.P11);
 		}
 
 		public override void DeepCopyTo(IObjectBase target)

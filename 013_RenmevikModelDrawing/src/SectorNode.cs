@@ -41,6 +41,19 @@ namespace Renmevik.Model.Drawing
 			set { m_drawingDocumentOwner = value; }
 		}
 
+		/// <summary>
+		/// A sector has no anchors, so every index is out of range.
+		/// </summary>
+		override public Vector2 GetAnchorPos(int index, DataTime time)
+		{
+			throw new IndexOutOfRangeException("SectorNode.GetAnchorPos()");
+		}
+
+		override public void SetAnchorPos(int index, DataTime time, Vector2 pos)
+		{
+			throw new IndexOutOfRangeException("SectorNode.SetAnchorPos()");
+		}
+
 		//===============================================================
 		// ICloneable
 		//===============================================================

@@ -1,5 +1,3 @@
-using Renmevik.Storage.Xml;
-using Renmevik.Utilities;
 using Renmevik.Model.Data;
 using Renmevik.Math;
 

@@ -1,4 +1,3 @@
-using Renmevik.Storage.Xml;
 using Renmevik.Model.Data;
 
 namespace Renmevik.Model.Drawing

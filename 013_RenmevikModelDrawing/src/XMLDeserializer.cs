@@ -148,7 +148,7 @@ namespace Renmevik.Model.Drawing
 					// Animated or keyed attribute data. A result that is not an IData of
 					// LineAttribute, including void data, is ignored and any earlier value is
 					// kept.
-					var latd = ReadIData(ref isVoidData) as IData<LineAttribute>;
+					var latd = ReadIData(out isVoidData) as IData<LineAttribute>;
 					if (latd != null)
 					{
 						shape.LineAttributeData = latd;
@@ -159,7 +159,7 @@ namespace Renmevik.Model.Drawing
 				{
 					m_reader.ReadStartElement();
 					bool isVoidData = false;
-					var fatd = ReadIData(ref isVoidData) as IData<FillAttribute>;
+					var fatd = ReadIData(out isVoidData) as IData<FillAttribute>;
 					if (fatd != null)
 					{
 						shape.FillAttributeData = fatd;
@@ -1293,7 +1293,7 @@ namespace Renmevik.Model.Drawing
 					m_reader.ReadStartElement();
 					bool isVoidData = false;
 					// Keyed text attribute data. Results of any other data type are ignored.
-					var tatd = ReadIData(ref isVoidData) as IData<TextAttribute>;
+					var tatd = ReadIData(out isVoidData) as IData<TextAttribute>;
 					if (tatd != null)
 					{
 						textNode.TextAttributeData = tatd;

@@ -1,0 +1,9 @@
+namespace Renmevik.Model.Drawing
+{
+	/// <summary>
+	/// A section group of storyboard items.
+	/// </summary>
+	public interface IStoryboard : ISectionGroup
+	{
+	}
+}
