@@ -214,7 +214,7 @@ namespace Renmevik.LibraryCore.WebServices.QueryBuilder
                 sourceList.Add(StringQueryFilter.SourceEnum.Document);
             }
 
-            //dfp ... add it to the list
+            //segments ... add it to the list
             if (filterSourceFlags.HasFlag(IFilter.FilterSourceFlags.Segment))
             {
                 sourceList.Add(StringQueryFilter.SourceEnum.Segment);
