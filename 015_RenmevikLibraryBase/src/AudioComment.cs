@@ -22,7 +22,7 @@ namespace Renmevik.Library.Base
         /// </summary>
         internal const string XSD_TYPE_NAME = "AudioComment";
         internal const string TOP_ELEMENT_NAME = "ac";
-        private const string NAMESPACE = "http://schema.renmevik.example/2007/10/DCPLibraryCoreBase";
+        private const string NAMESPACE = "http://schema.renmevik.com/2007/10/DCPLibraryCoreBase";
         private const string NAME_PROP_ELEM_NAME = "n";
         private const string AUDIO_URL_ELEM_NAME = "u";
         private const string REFID_ELEMTN_NAME = "r";

@@ -23,7 +23,7 @@ namespace Renmevik.Library.Base
         /// </summary>
         internal const string XSD_TYPE_NAME = "AudioCommentList";
         internal const string TOP_ELEMENT_NAME = "acl";
-        private const string NAMESPACE = "http://schema.renmevik.example/2007/10/DCPLibraryCoreBase";
+        private const string NAMESPACE = "http://schema.renmevik.com/2007/10/DCPLibraryCoreBase";
         private const string ITEM_ELEMENT_NAME = "c";
         /// <summary>
         /// Each item is a 'c' element of type tns:AudioComment, so the AudioComment schema must be

@@ -357,7 +357,7 @@ namespace Renmevik.Library.Base
         private const string USERNAME_PROP_ELEMENT_NAME = "n";
         private const string CREATIONDATE_PROP_ELEMENT_NAME = "c"; // CreationDate
         private const string MODIFIEDDATE_ELEMENT_NAME = "m";
-        private const string NAMESPACE = "http://schema.example/2007/10/DCPLibraryCoreBase";
+        private const string NAMESPACE = "http://schema.renmevik.com/2007/10/DCPLibraryCoreBase";
 
         /// <summary>
         /// Mirrors the field order the writer uses: i, optional n, c, optional m.
@@ -373,7 +373,7 @@ namespace Renmevik.Library.Base
             "</xs:complexType>";
 
         private const string LOCAL_SCHEMA =
-            "<xs:schema xmlns:tns='http://schema.example/2007/10/DCPLibraryCoreBase' xmlns:xs='http://www.w3.org/2001/XMLSchema' targetNamespace='http://schema.example/2007/10/DCPLibraryCoreBase' elementFormDefault='qualified' attributeFormDefault='unqualified'>" +
+            "<xs:schema xmlns:tns='http://schema.renmevik.com/2007/10/DCPLibraryCoreBase' xmlns:xs='http://www.w3.org/2001/XMLSchema' targetNamespace='http://schema.renmevik.com/2007/10/DCPLibraryCoreBase' elementFormDefault='qualified' attributeFormDefault='unqualified'>" +
                 LOCAL_SCHEMA_CORE +
                 "<xs:element name='as' nillable='true' type='tns:as' />" +
             "</xs:schema>";

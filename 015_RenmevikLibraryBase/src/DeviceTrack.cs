@@ -14,7 +14,7 @@ namespace Renmevik.Library.Base
     /// </summary>
     public class DeviceTrack : IOwnership, IParentHood
     {
-        private const string NAMESPACE = "http://schema.renmevik.example/2007/10/DCPLibraryCoreBase";
+        private const string NAMESPACE = "http://schema.renmevik.com/2007/10/DCPLibraryCoreBase";
         internal const string TOP_ELEMENT_NAME = "dt";
         /// <summary>
         /// The XSD type name and the top element name are both 'dt'.

@@ -12,7 +12,7 @@ namespace Renmevik.Library.Base
         ListWithOwnership<Segment>,
         IParentHood, ILocalVisitable
     {
-        private const String NAMESPACE = "http://schema.renmevik.example/2007/10/DCPLibraryCoreBase";
+        private const String NAMESPACE = "http://schema.renmevik.com/2007/10/DCPLibraryCoreBase";
         internal const String TOP_ELEMENT_NAME = "sl";
         internal const string XSD_TYPE_NAME = "sl";
         private const String ITEM_ELEMENT_NAME = "s";
@@ -21,7 +21,7 @@ namespace Renmevik.Library.Base
         /// tns:s, which has to be defined wherever the fragment is embedded.
         /// </summary>
         internal const string LOCAL_SCHEMA_CORE = "<xs:complexType name='sl'><xs:sequence><xs:element minOccurs='0' maxOccurs='unbounded' name='s' nillable='true' type='tns:s' /></xs:sequence></xs:complexType>";
-        private const String LOCAL_SCHEMA = "<xs:schema xmlns:tns='http://schema.renmevik.example/2007/10/DCPLibraryCoreBase' xmlns:xs='http://www.w3.org/2001/XMLSchema' targetNamespace='http://schema.renmevik.example/2007/10/DCPLibraryCoreBase' elementFormDefault='qualified' attributeFormDefault='unqualified'><xs:complexType name='sl'><xs:sequence><xs:element minOccurs='0' maxOccurs='unbounded' name='s' nillable='true' type='tns:s' /></xs:sequence></xs:complexType><xs:element name='sl' nillable='true' type='tns:sl' /></xs:schema>";
+        private const String LOCAL_SCHEMA = "<xs:schema xmlns:tns='http://schema.renmevik.com/2007/10/DCPLibraryCoreBase' xmlns:xs='http://www.w3.org/2001/XMLSchema' targetNamespace='http://schema.renmevik.com/2007/10/DCPLibraryCoreBase' elementFormDefault='qualified' attributeFormDefault='unqualified'><xs:complexType name='sl'><xs:sequence><xs:element minOccurs='0' maxOccurs='unbounded' name='s' nillable='true' type='tns:s' /></xs:sequence></xs:complexType><xs:element name='sl' nillable='true' type='tns:sl' /></xs:schema>";
         private IElementFactory m_factory;
 
         public SegmentList()

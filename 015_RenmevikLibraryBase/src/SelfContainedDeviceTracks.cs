@@ -12,7 +12,7 @@ namespace Renmevik.Library.Base
     public class SelfContainedDeviceTracks : IParentHood, IMediaLocatorIndexer
     {
         #region File format constants
-        private const string NAMESPACE = "http://schema.example/2007/10/DCPLibraryCoreBase";
+        private const string NAMESPACE = "http://schema.renmevik.com/2007/10/DCPLibraryCoreBase";
         private const string TOP_ELEMENT_NAME = "scdt";
         private const string DEVICETRACK_LIST_ELEMENT_NAME = "dt";
         private const string MEDIAS_PROP_ELEM_NAME = "me";

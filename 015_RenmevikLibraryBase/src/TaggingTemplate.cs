@@ -201,7 +201,7 @@ namespace Renmevik.Library.Base
         #endregion
 
         #region file format constants
-        private const string NAMESPACE = "http://schema.example/2007/10/DCPLibraryCoreBase";
+        private const string NAMESPACE = "http://schema.renmevik.com/2007/10/DCPLibraryCoreBase";
         private const string TOP_ELEMENT_NAME = "tt";
         // properties
         private const string NAME_ELEMENT_NAME = "na";

@@ -10,7 +10,7 @@ namespace Renmevik.Library.Base
     [DataContract]
     public class TextualAnnotation : IOwnership, IParentHood
     {
-        private const String NAMESPACE = "http://schema.renmevik.example/2007/10/DCPLibraryCoreBase";
+        private const String NAMESPACE = "http://schema.renmevik.com/2007/10/DCPLibraryCoreBase";
         internal const String TOP_ELEMENT_NAME = "an";
         internal const String XSD_TYPE_NAME = TOP_ELEMENT_NAME;
         private const String TITLE_PROP_ELEMENT_NAME = "t";
@@ -22,7 +22,7 @@ namespace Renmevik.Library.Base
         /// element order.
         /// </summary>
         internal const string LOCAL_SCHEMA_CORE = "<xs:complexType name='an'><xs:sequence><xs:element name='t' type='xs:string' /><xs:element name='c' type='xs:string' /><xs:element name='n' type='xs:integer' /><xs:element name='s' nillable='true' type='tns:as' /></xs:sequence></xs:complexType>";
-        private const String LOCAL_SCHEMA = "<xs:schema xmlns:tns='http://schema.renmevik.example/2007/10/DCPLibraryCoreBase' xmlns:xs='http://www.w3.org/2001/XMLSchema' targetNamespace='http://schema.renmevik.example/2007/10/DCPLibraryCoreBase' elementFormDefault='qualified' attributeFormDefault='unqualified'><xs:complexType name='Drawing'><xs:sequence><xs:element minOccurs='0' name='u' nillable='true' type='xs:string' /></xs:sequence></xs:complexType><xs:complexType name='kl'><xs:sequence><xs:element name='k' minOccurs='0' maxOccurs='unbounded' type='tns:k' nillable='true'/></xs:sequence></xs:complexType><xs:complexType name='an'><xs:sequence><xs:element name='t' type='xs:string' /><xs:element name='c' type='xs:string' /><xs:element name='n' type='xs:integer' /><xs:element name='s' nillable='true' type='tns:as' /></xs:sequence></xs:complexType><xs:element name='an' nillable='true' type='tns:an' /></xs:schema>";
+        private const String LOCAL_SCHEMA = "<xs:schema xmlns:tns='http://schema.renmevik.com/2007/10/DCPLibraryCoreBase' xmlns:xs='http://www.w3.org/2001/XMLSchema' targetNamespace='http://schema.renmevik.com/2007/10/DCPLibraryCoreBase' elementFormDefault='qualified' attributeFormDefault='unqualified'><xs:complexType name='Drawing'><xs:sequence><xs:element minOccurs='0' name='u' nillable='true' type='xs:string' /></xs:sequence></xs:complexType><xs:complexType name='kl'><xs:sequence><xs:element name='k' minOccurs='0' maxOccurs='unbounded' type='tns:k' nillable='true'/></xs:sequence></xs:complexType><xs:complexType name='an'><xs:sequence><xs:element name='t' type='xs:string' /><xs:element name='c' type='xs:string' /><xs:element name='n' type='xs:integer' /><xs:element name='s' nillable='true' type='tns:as' /></xs:sequence></xs:complexType><xs:element name='an' nillable='true' type='tns:an' /></xs:schema>";
 
         private IParentHood m_parent;
         private AuthorSignature m_signature;

@@ -613,7 +613,7 @@ namespace Renmevik.Library.Base
 
     #region "Constructors"
 
-    const string NAMESPACE= "http://schema.vendor.example/2007/10/DCPLibraryCoreBase";
+    const string NAMESPACE= "http://schema.renmevik.com/2007/10/DCPLibraryCoreBase";
 
     #region "Constructors"
     /// <summary>

@@ -34,9 +34,9 @@ namespace Renmevik.Library.Base
 
 		private const string FILTER_ITEM_ELEMENT_NAME = "i";
 
-		private const string NAMESPACE = "http://schema.renmevik.example/2007/10/DCPLibraryCoreBase";
+		private const string NAMESPACE = "http://schema.renmevik.com/2007/10/DCPLibraryCoreBase";
 
-		private const string LOCAL_SCHEMA = "<xs:schema xmlns:tns='http://schema.renmevik.example/2007/10/DCPLibraryCoreBase' xmlns:xs='http://www.w3.org/2001/XMLSchema' targetNamespace='http://schema.renmevik.example/2007/10/DCPLibraryCoreBase' elementFormDefault='qualified' attributeFormDefault='unqualified'><xs:complexType name='FCxt'><xs:sequence><xs:choice minOccurs='0' maxOccurs ='unbounded'><xs:element name='KwFlt' nillable='true' type='tns:KwFlt' /><xs:element name='StrFtr' nillable='true' type='tns:StrFtr' /><xs:choice></xs:sequence></xs:complexType><xs:element name='FCxt' nillable='true' type='tns:FCxt' /></xs:schema>";
+		private const string LOCAL_SCHEMA = "<xs:schema xmlns:tns='http://schema.renmevik.com/2007/10/DCPLibraryCoreBase' xmlns:xs='http://www.w3.org/2001/XMLSchema' targetNamespace='http://schema.renmevik.com/2007/10/DCPLibraryCoreBase' elementFormDefault='qualified' attributeFormDefault='unqualified'><xs:complexType name='FCxt'><xs:sequence><xs:choice minOccurs='0' maxOccurs ='unbounded'><xs:element name='KwFlt' nillable='true' type='tns:KwFlt' /><xs:element name='StrFtr' nillable='true' type='tns:StrFtr' /><xs:choice></xs:sequence></xs:complexType><xs:element name='FCxt' nillable='true' type='tns:FCxt' /></xs:schema>";
 
 		#endregion Member variables
 

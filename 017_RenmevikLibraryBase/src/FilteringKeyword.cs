@@ -728,7 +728,7 @@ namespace Renmevik.Library.Base
         internal const string TOP_ELEMENT_NAME = "ntd"; 
         private const string NAME_ELEMENT_NAME = "n"; 
         private const string LEVELS_ELEMENT_NAME = "l"; 
-        private const string NAMESPACE = "http://schema.vendor.example/2007/10/DCPLibraryCoreBase";
+        private const string NAMESPACE = "http://schema.renmevik.com/2007/10/DCPLibraryCoreBase";
            
         private static readonly XmlQualifiedName QUALIFIED_NAME = new XmlQualifiedName("ntd", NAMESPACE);
 
@@ -1181,7 +1181,7 @@ namespace Renmevik.Library.Base
         private const string SOURCE_SEARCH_ELEMENT_NAME = "s"; 
         private const string RESULT_TYPE_ELEMENT_NAME = "r"; 
         private const string KEYWORD_ELEMENT_NAME = "k"; 
-        private const string NAMESPACE = "http://schema.vendor.example/2007/10/DCPLibraryCoreBase";
+        private const string NAMESPACE = "http://schema.renmevik.com/2007/10/DCPLibraryCoreBase";
         private static readonly XmlQualifiedName QUALIFIED_NAME = new XmlQualifiedName(NavigationTreeDefinitionItem.XSD_TYPE_NAME, NAMESPACE);
 
         internal const string XSD_TYPE_NAME = "nti";
@@ -1390,7 +1390,7 @@ namespace Renmevik.Library.Base
         #endregion
         #region Element names and corresponding XSD type
 
-        private const string NAMESPACE = "http://schema.vendor.example/2007/10/DCPLibraryCoreBase";
+        private const string NAMESPACE = "http://schema.renmevik.com/2007/10/DCPLibraryCoreBase";
         /// <summary>
         /// ReadXml and WriteXml use the literal "ntdil" rather than this constant, so they must
         /// change together with it.

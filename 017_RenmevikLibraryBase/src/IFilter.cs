@@ -21,11 +21,11 @@ namespace Renmevik.Library.Base
         /// </summary>
         public const string SOURCE_ELEMENT_NAME = "s";
 
-        private const string NAMESPACE = "http://schema.renmevik.example/2007/10/DCPLibraryCoreBase";
+        private const string NAMESPACE = "http://schema.renmevik.com/2007/10/DCPLibraryCoreBase";
 
         internal const string XSD_TYPE_NAME = "SNFilt";
 
-        private const string LOCAL_SCHEMA = "<xs:schema xmlns:tns='http://schema.renmevik.example/2007/10/DCPLibraryCoreBase' xmlns:xs='http://www.w3.org/2001/XMLSchema' targetNamespace='http://schema.renmevik.example/2007/10/DCPLibraryCoreBase' elementFormDefault='qualified' attributeFormDefault='unqualified'><xs:complexType name='SNFilt'></xs:complexType></xs:schema>";
+        private const string LOCAL_SCHEMA = "<xs:schema xmlns:tns='http://schema.renmevik.com/2007/10/DCPLibraryCoreBase' xmlns:xs='http://www.w3.org/2001/XMLSchema' targetNamespace='http://schema.renmevik.com/2007/10/DCPLibraryCoreBase' elementFormDefault='qualified' attributeFormDefault='unqualified'><xs:complexType name='SNFilt'></xs:complexType></xs:schema>";
 
         #endregion Member variables
 

@@ -435,7 +435,7 @@ namespace Renmevik.Library.Base
         private const string NAME_ELEMENT_NAME="n";
         private const string ITEM_COUNT_ELEMENT_NAME="c";
         private const string REQUIRED_ELEMENT_NAME="r";
-        private const string NAMESPACE="http://schema.example/2007/10/DCPLibraryCoreBase";
+        private const string NAMESPACE="http://schema.renmevik.com/2007/10/DCPLibraryCoreBase";
 
         internal const string LOCAL_SCHEMA_CORE = "<xs:complexType name='km'>" +
                 "<xs:sequence>" +

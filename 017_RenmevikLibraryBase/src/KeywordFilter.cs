@@ -38,11 +38,11 @@ namespace Renmevik.Library.Base
 
         private const string KEYWORDFILTER_ELEMENT_NAME = "i";
 
-        private const string NAMESPACE = "http://schema.renmevik.example/2007/10/DCPLibraryCoreBase";
+        private const string NAMESPACE = "http://schema.renmevik.com/2007/10/DCPLibraryCoreBase";
 
         internal const string XSD_TYPE_NAME = "KwFlt";
 
-        private const string LOCAL_SCHEMA = "<xs:schema xmlns:tns='http://schema.renmevik.example/2007/10/DCPLibraryCoreBase' xmlns:xs='http://www.w3.org/2001/XMLSchema' targetNamespace='http://schema.renmevik.example/2007/10/DCPLibraryCoreBase' elementFormDefault='qualified' attributeFormDefault='unqualified'><xs:complexType name='KwFlt'><xs:extension base='SNFilt'><xs:sequence><xs:element name='i' nillable='true' type='tns:KwFItem' /></xs:sequence></xs:extension></xs:complexType></xs:schema>";
+        private const string LOCAL_SCHEMA = "<xs:schema xmlns:tns='http://schema.renmevik.com/2007/10/DCPLibraryCoreBase' xmlns:xs='http://www.w3.org/2001/XMLSchema' targetNamespace='http://schema.renmevik.com/2007/10/DCPLibraryCoreBase' elementFormDefault='qualified' attributeFormDefault='unqualified'><xs:complexType name='KwFlt'><xs:extension base='SNFilt'><xs:sequence><xs:element name='i' nillable='true' type='tns:KwFItem' /></xs:sequence></xs:extension></xs:complexType></xs:schema>";
         #endregion Member variables
 
         #region OnDeserializing

@@ -65,7 +65,7 @@ namespace Renmevik.Library.Base
       
       #region XmlSerialization
 
-      private const string NAMESPACE = "http://schema.renmevik.example/2007/10/DCPLibraryCoreBase";
+      private const string NAMESPACE = "http://schema.renmevik.com/2007/10/DCPLibraryCoreBase";
       private const string TOP_ELEMENT_NAME = "NPath";
       private const string PATHITEM_ELEMENT_NAME = "PItem";
 
@@ -572,7 +572,7 @@ namespace Renmevik.Library.Base
       #endregion
       #region XmlSerialization
 
-      private const string NAMESPACE = "http://schema.renmevik.example/2007/10/DCPLibraryCoreBase";
+      private const string NAMESPACE = "http://schema.renmevik.com/2007/10/DCPLibraryCoreBase";
       private const string TOP_ELEMENT_NAME = "NPItem";
       private const string HEADER_ELEMENT_NAME = "Head";
       private const string KEYWORDVALUE_ELEMENT_NAME = "KwVal";
