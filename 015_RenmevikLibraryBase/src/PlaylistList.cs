@@ -26,12 +26,12 @@ namespace Renmevik.Library.Base
         /// <summary>
         /// Same namespace as SmartPlayList; the local schema below declares no types.
         /// </summary>
-        private const string NAMESPACE = "http://schema.renmevik.com/2007/10/DCPLibraryCoreBase";
+        private const string NAMESPACE = "http://schema.vendor.example/2007/10/DCPLibraryCoreBase";
         private static readonly XmlQualifiedName QUALIFIED_NAME = new XmlQualifiedName(TOP_ELEMENT_NAME, NAMESPACE);
 
         private const string LOCAL_SCHEMA =
-             "<xs:schema xmlns:tns='http://schema.renmevik.com/2007/10/DCPLibraryCoreBase' " +
-             "xmlns:xs='http://www.w3.org/2001/XMLSchema' targetNamespace='http://schema.renmevik.com/2007/10/DCPLibraryCoreBase' " +
+             "<xs:schema xmlns:tns='http://schema.vendor.example/2007/10/DCPLibraryCoreBase' " +
+             "xmlns:xs='http://www.w3.org/2001/XMLSchema' targetNamespace='http://schema.vendor.example/2007/10/DCPLibraryCoreBase' " +
              "elementFormDefault='qualified' attributeFormDefault='unqualified'>" +
              "</xs:schema>";
 

@@ -55,7 +55,7 @@ namespace Renmevik.Library.Base
         /// Shared with PlaylistList; GetSchema looks up types under this namespace, so both must
         /// change together.
         /// </summary>
-        private const string NAMESPACE = "http://schema.renmevik.com/2007/10/DCPLibraryCoreBase";
+        private const string NAMESPACE = "http://schema.vendor.example/2007/10/DCPLibraryCoreBase";
         private static readonly XmlQualifiedName QUALIFIED_NAME = new XmlQualifiedName(TOP_ELEMENT_NAME, NAMESPACE);
 
         internal const string XSD_TYPE_NAME = "spl";
@@ -64,8 +64,8 @@ namespace Renmevik.Library.Base
         /// matches the order WriteXml emits.
         /// </summary>
         private const string LOCAL_SCHEMA =
-            "<xs:schema xmlns:tns='http://schema.renmevik.com/2007/10/DCPLibraryCoreBase' " +
-            "xmlns:xs='http://www.w3.org/2001/XMLSchema' targetNamespace='http://schema.renmevik.com/2007/10/DCPLibraryCoreBase' " +
+            "<xs:schema xmlns:tns='http://schema.vendor.example/2007/10/DCPLibraryCoreBase' " +
+            "xmlns:xs='http://www.w3.org/2001/XMLSchema' targetNamespace='http://schema.vendor.example/2007/10/DCPLibraryCoreBase' " +
             "elementFormDefault='qualified' attributeFormDefault='unqualified'>" +
               "<xs:complexType name='smqu'>" + // Renmevik.Library.Base.SmartQuery
                 "<xs:sequence>" +

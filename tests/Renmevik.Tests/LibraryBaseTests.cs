@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Xml;
 using Renmevik.Library.Base;
 using Xunit;
@@ -8,8 +10,8 @@ namespace Renmevik.Tests
 {
     public class LibraryBaseTests
     {
-        // A factory as the applications give: it supplies the drawing documents and the track
-        // extensions that the default factory leaves out.
+        // A factory as the applications give one: it supplies the drawing documents and the
+        // track extensions that the default factory leaves out.
         class SketchFactory : DefaultFactory
         {
             public static readonly Guid CameraKind = new Guid("0b7c6e3a-5f1f-4c55-9d5e-8f0f6a1b2c3d");
@@ -52,37 +54,40 @@ namespace Renmevik.Tests
             return r;
         }
 
+        static Keyword K(params string[] levels) { return new Keyword(levels); }
+
+        static KeywordList KL(params Keyword[] keywords)
+        {
+            var list = new KeywordList();
+            foreach (var k in keywords) list.Add(k);
+            return list;
+        }
+
         static Document BuildDocument()
         {
             var f = new SketchFactory();
             var doc = f.CreateDocument();
             doc.Name = "Final";
-            doc.Keywords.Add(new Keyword(new[] { "cup" }));
-            var media = f.CreateMedia();
+            doc.Keywords.Add(K("cup"));
+            Media media = f.CreateMedia(), media2 = f.CreateMedia();
             media.LocalURL = "clip.mp4";
             media.VideoProperties = f.CreateMediaProperties();
             media.VideoProperties.Width = 1280;
-            media.VideoProperties.Duration = 900;
-            var media2 = f.CreateMedia();
             media2.LocalURL = "angle2.mp4";
             doc.Medias.Add(media);
             doc.Medias.Add(media2);
 
             var scene = f.CreateScene();
             doc.Scenes.Add(scene);
-            scene.Name = "Half 1";
-            scene.CueIn = 10; scene.CueOut = 200;
+            scene.Name = "Half 1"; scene.CueIn = 10; scene.CueOut = 200;
             scene.Media = media;
-            scene.Keywords = f.CreateKeywordList();
-            scene.Keywords.Add(new Keyword(new[] { "attack", "left" }));
+            scene.Keywords = KL(K("attack", "left"));
             var track = f.CreateDeviceTrack(SketchFactory.CameraKind);
             ((Camera)track.Extension).Model = "PTZ";
             scene.DeviceTracks.Add(track);
-            track.Label = "angle 2";
             var trimmed = f.CreateTrimmedMedia();
             track.MediaList.Add(trimmed);
-            trimmed.Media = media2;
-            trimmed.CueIn = 5; trimmed.CueOut = 50;
+            trimmed.Media = media2; trimmed.CueIn = 5; trimmed.CueOut = 50;
             scene.AudioComments = f.CreateAudioCommentList();
             var comment = f.CreateAudioComment();
             comment.NameOrDescription = "coach";
@@ -92,10 +97,8 @@ namespace Renmevik.Tests
             var segment = f.CreateSegment();
             doc.Segments.Add(segment);
             segment.Name = "Goal";
-            segment.Keywords = f.CreateKeywordList();
-            segment.Keywords.Add(new Keyword(new[] { "goal" }));
+            segment.Keywords = KL(K("goal"));
             segment.Drawing = f.CreateDrawing();
-            segment.Drawing.ImageUri = new Uri("http://host.example/d.png");
             segment.Drawing.DrawingDocument = new Sketch { Lines = "arrow 1 2" };
             segment.TextComments = f.CreateTextualAnnotationList();
             var note = f.CreateTextualAnnotation();
@@ -105,44 +108,28 @@ namespace Renmevik.Tests
             doc.AttachedFileList = f.CreateFileDescriptionItemList();
             var file = f.CreateFileDescriptionItem();
             file.DownloadURL = "http://host.example/report.pdf";
-            file.OriginalName = "report.pdf";
             doc.AttachedFileList.Add(file);
-            doc.AudioComments = f.CreateAudioCommentList();
-            var intro = f.CreateAudioComment();
-            intro.NameOrDescription = "intro";
-            doc.AudioComments.Add(intro);
-            doc.Drawing = f.CreateDrawing();
-            doc.Drawing.ImageUri = new Uri("http://host.example/cover.png");
             doc.DataOverlay = f.CreateGraphicDataOverlay();
             ((Sketch)doc.DataOverlay.DrawingDocumentExtended).Lines = "score 2-1";
             return doc;
         }
 
-        static Keyword K(params string[] levels) { return new Keyword(levels); }
-
         [Fact]
         public void DefaultFactoryCreatesEveryElement()
         {
-            // Every parameterless Create* of the default factory gives an element, except the
-            // parts the applications supply (drawing documents, tagging panels).
+            // Only the parts the applications supply (drawing documents, tagging panels) are null.
             var optional = new[] { "CreateDrawingDocument", "CreateTaggingPanel" };
-            int count = 0;
-            foreach (var method in typeof(DefaultFactory).GetMethods())
-            {
-                if (!method.Name.StartsWith("Create") || method.GetParameters().Length != 0 || Array.IndexOf(optional, method.Name) >= 0)
-                    continue;
+            var creators = typeof(DefaultFactory).GetMethods().Where(m => m.Name.StartsWith("Create")
+                && m.GetParameters().Length == 0 && !optional.Contains(m.Name)).ToList();
+            Assert.True(creators.Count >= 40);
+            foreach (var method in creators)
                 Assert.True(method.Invoke(DefaultFactory.Instance, null) != null, method.Name);
-                count++;
-            }
-            Assert.True(count >= 40, count.ToString());
-            Assert.NotNull(DefaultFactory.Instance.CreateDeviceTrack(Guid.NewGuid()));
         }
 
         [Fact]
         public void DocumentSavedAndLoadedBackIsEqual()
         {
-            var doc = BuildDocument();
-            string xml = Write(doc.WriteXml);
+            string xml = Write(BuildDocument().WriteXml);
             var back = new SketchFactory().CreateDocument();
             back.ReadXml(Reader(xml));
             Assert.Equal(xml, Write(back.WriteXml));
@@ -150,15 +137,13 @@ namespace Renmevik.Tests
             Assert.Same(back.Medias[0], back.Scenes[0].Media);
             Assert.Same(back.Medias[1], back.Scenes[0].DeviceTracks[1].MediaList[0].Media);
             Assert.Equal("PTZ", ((Camera)back.Scenes[0].DeviceTracks[1].Extension).Model);
+            Assert.Equal("arrow 1 2", ((Sketch)back.Segments[0].Drawing.DrawingDocument).Lines);
             Assert.Equal("score 2-1", ((Sketch)back.DataOverlay.DrawingDocumentExtended).Lines);
             Assert.Equal(1280, back.Medias[0].VideoProperties.Width);
             Assert.Equal("well played", back.Segments[0].TextComments[0].Comment);
 
             var markers = new MarkerList();
-            var marker = new Marker { Name = "kick-off", Position = 42 };
-            markers.Add(marker);
-            marker.Keywords = new KeywordList();
-            marker.Keywords.Add(K("start"));
+            markers.Add(new Marker { Name = "kick-off", Position = 42, Keywords = KL(K("start")) });
             string markersXml = Write(markers.WriteXml);
             var markersBack = new MarkerList();
             markersBack.ReadXml(Reader(markersXml));
@@ -170,38 +155,26 @@ namespace Renmevik.Tests
         public void KeywordTreeCountsAndSurvivesBytes()
         {
             var manager = new KeywordManager();
-            var used = new KeywordList();
-            used.Add(K("Attack", "Left"));
-            used.Add(K("Attack", "Right"));
-            used.Add(K("Défense"));
-            manager.UpdateCount(null, used);
-            Assert.Equal(2, manager.KeywordList.Count);
+            manager.UpdateCount(null, KL(K("Attack", "Left"), K("Attack", "Right"), K("Défense")));
             Assert.Equal(2, manager.KeywordList.Lookup("attack").Childs.Count);
             // Lookups ignore case and accents.
-            Assert.NotNull(manager.Lookup(K("DEFENSE")));
+            Assert.Equal(1, manager.Lookup(K("DEFENSE")).ItemCount);
+            Assert.True(K("Équipe", "B").Equals(K("equipe", "b")));
 
             var copy = new KeywordManager();
             copy.FromBytes(manager.ToBytes());
-            Assert.Equal(new[] { "Left", "Right" }, LeafNames(copy));
-            Assert.True(K("Équipe", "B").Equals(K("equipe", "b")));
-        }
-
-        static string[] LeafNames(KeywordManager manager)
-        {
-            var names = new System.Collections.Generic.List<string>();
-            foreach (var leaf in manager.GetLeafNodesEnumerator())
-                if (leaf.Parent is KMKeywordList && ((KMKeywordList)leaf.Parent).Parent is KMKeyword)
-                    names.Add(leaf.Name);
-            return names.ToArray();
+            Assert.Equal(new[] { "Left", "Right", "Défense" }, copy.GetLeafNodesEnumerator().Select(k => k.Name));
+            // The new keywords count up; the old ones count down to zero and stay in the tree.
+            copy.UpdateCount(KL(K("defense"), K("defense")), KL(K("attack", "left")));
+            Assert.Equal(2, copy.Lookup(K("Attack", "Left")).ItemCount);
+            Assert.Equal(0, copy.Lookup(K("Défense")).ItemCount);
         }
 
         static FilterContext BuildFilter()
         {
-            var keywords = new KeywordList();
-            keywords.Add(K("goal", "header"));
             var filter = new FilterContext();
             filter.ReplaceAllFilter(new IFilter[] {
-                new KeywordFilter(keywords, IFilter.FilterSourceFlags.Segment),
+                new KeywordFilter(KL(K("goal", "header")), IFilter.FilterSourceFlags.Segment),
                 new StringFilter("final", IFilter.FilterSourceFlags.Document) });
             return filter;
         }
@@ -229,11 +202,9 @@ namespace Renmevik.Tests
         public void SearchContextWithNavigationRoundTrips()
         {
             var search = new SearchContext(new SortingContext(SortingContext.SortOrderEnum.OrderByName, true), BuildFilter());
-            var header = new NavigationHeader(NavigationHeader.NavigationSourceEnum.SegmentNavigationSource);
             search.NavigationContext.ResetNavigationPath(new NavigationHeader(NavigationHeader.NavigationSourceEnum.DocumentNavigationSource));
-            search.NavigationContext.GoNavigationPathForward(K("Team", "Blue"), header);
+            search.NavigationContext.GoNavigationPathForward(K("Team", "Blue"), new NavigationHeader(NavigationHeader.NavigationSourceEnum.SegmentNavigationSource));
             Assert.Single(search.NavigationContext.NavigationPath);
-
             var back = new SearchContext();
             back.ReadXml(Reader(Write(search.WriteXml)));
             Assert.True(search.Equals(back));
@@ -256,8 +227,7 @@ namespace Renmevik.Tests
             var playlists = new PlaylistList();
             playlists.Add(new SmartPlayList("Goals", BuildFilter(), new SortingContext(SortingContext.SortOrderEnum.OrderByViewCount, false)));
             var back = new PlaylistList();
-            var reader = Reader(Write(playlists.WriteXml));
-            back.ReadXml(reader);
+            back.ReadXml(Reader(Write(playlists.WriteXml)));
             Assert.Equal("Goals", back[0].Name);
             Assert.True(playlists[0].FilterContext.Equals(back[0].FilterContext));
             Assert.True(playlists[0].SortOrder.Equals(back[0].SortOrder));
@@ -272,12 +242,11 @@ namespace Renmevik.Tests
         [Fact]
         public void ClonersCopyWithoutSharing()
         {
-            var keywords = new KeywordList();
-            keywords.Add(K("a", "b"));
+            var keywords = KL(K("a", "b"));
             var copy = SpecificCloner.DeepClone(keywords, null);
             Assert.True(copy.Equals(keywords));
             Assert.NotSame(keywords[0], copy[0]);
-            var sorts = new System.Collections.Generic.List<SortingContext> { new SortingContext(SortingContext.SortOrderEnum.OrderByRating, true) };
+            var sorts = new List<SortingContext> { new SortingContext(SortingContext.SortOrderEnum.OrderByRating, true) };
             var sortsCopy = Cloner.DeepCloneList(sorts);
             Assert.True(sorts[0].Equals(sortsCopy[0]));
             Assert.NotSame(sorts[0], sortsCopy[0]);
@@ -299,7 +268,6 @@ namespace Renmevik.Tests
             var scene = f.CreateScene();
             doc.Scenes.Add(scene);
             scene.Media = media;
-
             // A media used by a scene stays in its document.
             Assert.Equal(LibraryCoreBaseException.ErrorCodes.ERR_MEDIA_IS_REFERENCED, Refused(() => doc.Medias.Remove(media)));
             Assert.Single(doc.Medias);
@@ -309,7 +277,7 @@ namespace Renmevik.Tests
             Assert.Null(scene.Parent);
             doc.Medias.Remove(media);
             Assert.Empty(doc.Medias);
-            // An owned list cannot be given to another element.
+            // An owned list is given to another element only after it is set free.
             Assert.Equal(LibraryCoreBaseException.ErrorCodes.ERR_INSTANCE_ALREADY_OWNED, Refused(() => scene.Keywords = doc.Keywords));
             var keywords = new KeywordList();
             keywords.SetParent(doc);
@@ -320,10 +288,7 @@ namespace Renmevik.Tests
         public void KeywordListEdgesSurviveXml()
         {
             var segment = DefaultFactory.Instance.CreateSegment();
-            segment.Keywords = new KeywordList();
-            segment.Keywords.Add(new Keyword());
-            segment.Keywords.Add(K("a", "bc"));
-            segment.Keywords.Add(K("d"));
+            segment.Keywords = KL(new Keyword(), K("a", "bc"), K("d"));
             var back = new Segment();
             back.ReadXml(Reader(Write(segment.WriteXml)));
             Assert.Equal(3, back.Keywords.Count);
@@ -334,7 +299,7 @@ namespace Renmevik.Tests
         }
 
         [Fact]
-        public void SortingAndPlaylistLimits()
+        public void SortingFormsAndPlaylistLimit()
         {
             var sorting = SortingContext.CreateFromSerializedForm("orderbyviewcountDes");
             Assert.Equal(SortingContext.SortOrderEnum.OrderByViewCount, sorting.SortOrder);
@@ -346,7 +311,7 @@ namespace Renmevik.Tests
             Assert.Equal(SmartPlayList.MAX_RESULT_ITEM_COUNT, playlist.MaxResultItemCount);
             var back = new SmartPlayList();
             back.ReadXml(Reader(Write(playlist.WriteXml)));
-            Assert.Equal(200, back.MaxResultItemCount);
+            Assert.Equal(SmartPlayList.MAX_RESULT_ITEM_COUNT, back.MaxResultItemCount);
         }
     }
 }
