@@ -625,6 +625,12 @@ namespace Renmevik.Model.Drawing
 					Write(node as ISectionGroup);
 					m_writer.WriteFullEndElement();
 				}
+				else if (node is IDocument)
+				{
+					m_writer.WriteStartElement(XMLClassNames.Document);
+					Write(node as IDocument);
+					m_writer.WriteFullEndElement();
+				}
 				else if (node is IGroup)
 				{
 					m_writer.WriteStartElement(XMLClassNames.Group);

@@ -53,9 +53,8 @@ namespace Renmevik.Model.Drawing
 		{
 			NonSupportedNode t = new NonSupportedNode();
 			this.DeepCopyTo(t);
-			// ReplaceIds runs on this object, not on the copy t, after the copy has already taken
-			// the old serialized data.
-			this.ReplaceIds();
+			// The copy gets new ids; this object keeps its own.
+			t.ReplaceIds();
 			return t;
 		}
 

@@ -183,9 +183,10 @@ namespace Renmevik.Model.Drawing
 				return;
 			}
 				
-			// This second Rect2 is built from the position and the size, unlike the corner-point
-			// form used in GetAnchorPos.
-			Rect2 rect = new Rect2( m_position.GetValue(time), m_textBoxSize.GetValue(time));
+			// The same corner-point rectangle as in GetAnchorPos: the position and the position plus
+			// the size.
+			Vector2 position = m_position.GetValue(time);
+			Rect2 rect = new Rect2( position, position + size);
 			Rect2 newRect = Anchor.GetRectFromModifiedAnchorPos( rect, index, pos );
 			DataHelper.SetValue( m_position, time, newRect.P00);
 			DataHelper.SetValue( m_textBoxSize, time, newRect.Size);

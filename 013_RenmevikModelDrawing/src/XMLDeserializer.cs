@@ -21,6 +21,15 @@ namespace Renmevik.Model.Drawing
 		}
 
 		/// <summary>
+		/// Drawings hold attribute data too, so this library's factory, which also creates the data
+		/// library's classes, becomes the default for read operations.
+		/// </summary>
+		static XMLDeserializer()
+		{
+			StaticXMLDataFactory = new XMLDataFactory();
+		}
+
+		/// <summary>
 		/// Reads the IObjectBase interface
 		/// </summary>
 		/// <param name="objectBase">Object creating that needs to implement the IObjectBase interface.</param>
@@ -484,6 +493,14 @@ namespace Renmevik.Model.Drawing
 							Read(sectionGroup);
 							m_reader.ReadEndElement();
 							childNode = sectionGroup;
+						}
+						else if (m_reader.IsStartElement("drwdoc"))
+						{
+							var document = new Document();
+							m_reader.ReadStartElement("drwdoc");
+							Read(document);
+							m_reader.ReadEndElement();
+							childNode = document;
 						}
 						else if (m_reader.IsStartElement("group"))
 						{
