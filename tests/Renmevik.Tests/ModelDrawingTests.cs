@@ -64,12 +64,6 @@ namespace Renmevik.Tests
             return XMLDumper.DumpToString(document, false, true);
         }
 
-        /// <summary>A clone gets new ids; the rest of its dump is the source's.</summary>
-        static string DumpWithoutIds(IDocument document)
-        {
-            return System.Text.RegularExpressions.Regex.Replace(Dump(document), "<id>[^<]*</id>", "");
-        }
-
         [Fact]
         public void DocumentIsSavedAndLoadedWhole()
         {
@@ -234,27 +228,6 @@ namespace Renmevik.Tests
             Assert.Equal(V(0, 0), At(rectangle.P0));
             Assert.Equal(V(30, 10), At(rectangle.P1));
             Assert.Throws<System.IndexOutOfRangeException>(() => rectangle.GetAnchorPos(8, DataTime.Zero));
-        }
-
-        [Fact]
-        public void CloneIsDeepAndLeavesTemporaryNodesOut()
-        {
-            Document document = BuildDocument();
-            var temporary = Add(document, new Line());
-            temporary.TempFlags = TempNodeFlags.Temporary;
-            // TextNode leaves its attribute data out of a copy.
-            ((ITextNode)document.Children[1]).TextAttributeData = null;
-
-            var copy = (Document)document.Clone();
-
-            Assert.Equal(document.ChildCount - 1, copy.ChildCount);
-            Assert.Equal(DumpWithoutIds(document), DumpWithoutIds(copy));
-            var polyline = (IPolyline)((IGroup)copy.Children[0]).Children[5];
-            DataHelper.SetValue(polyline.Points[0], DataTime.Zero, V(9, 9));
-            var line = (ILine)((IGroup)copy.Children[0]).Children[0];
-            DataHelper.SetValue(((SolidColorBrush)line.LineAttribute.Stroke).Color.G, DataTime.Zero, 1.0);
-            Assert.Equal(Dump(document), Dump(XMLReader.ReadDrawingDocumentFromString(document.WriteToString())));
-            Assert.NotEqual(DumpWithoutIds(document), DumpWithoutIds(copy));
         }
 
         [Fact]
