@@ -8,5 +8,7 @@ namespace Renmevik.ViewModel
         /// Size in WPF device-independent units.
         /// </summary>
         Size ApplicationSize { get; }
+        Size PluginSize { get; set; }
+        double ZoomFactor { get; }
     }
 }

@@ -8,7 +8,12 @@ namespace Renmevik.ViewModel
     public enum NavigateTarget
     {
         Self,
-        Blank
+        Blank,
+        Inner,
+        Outer,
+        NewWindow,
+        ParentWindow,
+        External
     }
 
     /// <summary>

@@ -2,7 +2,6 @@
 
 using System;
 using System.ComponentModel;
-using System.Windows.Input;
 using Renmevik.Windows.Input;
 
 #endregion

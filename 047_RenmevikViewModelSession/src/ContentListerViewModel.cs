@@ -3,7 +3,6 @@ using System.Windows.Input;
 
 using Renmevik.Common;
 using Renmevik.Model.Session;
-using Renmevik.ViewModel.Common;
 
 namespace Renmevik.ViewModel.Session
 {

@@ -2,7 +2,6 @@ using System.Collections.ObjectModel;
 
 using Renmevik.Common;
 using Renmevik.Library.Base;
-using Renmevik.ViewModel.Common;
 
 namespace Renmevik.ViewModel.Session
 {
