@@ -4,15 +4,15 @@ using System.Windows.Input;
 namespace Renmevik.ViewModel.Session
 {
     /// <summary>
-    /// Provides mode when navigating between pages eg. <see cref="PagingMode.PAGINGMODE_REPLACE_UPON_NEWPAGE"/> or <see cref="PagingMode.PAGINGMODE_ADD_UPON_NEWPAGE"/>
+    /// Provides mode when navigating between pages eg. <see cref="PagingMode.Replace"/> or <see cref="PagingMode.Add"/>
     /// </summary>
     public enum PagingMode
     {
         /// <summary>
-        /// Each value is a separate bit: REPLACE is 1 and ADD is 1 &lt;&lt; 1, which is 2.
+        /// Each value is a separate bit: Replace is 1 and Add is 1 &lt;&lt; 1, which is 2.
         /// </summary>
-        PAGINGMODE_REPLACE_UPON_NEWPAGE = 1,
-        PAGINGMODE_ADD_UPON_NEWPAGE = PAGINGMODE_REPLACE_UPON_NEWPAGE << 1
+        Replace = 1,
+        Add = Replace << 1
     }
 
     /// <summary>
