@@ -12,5 +12,7 @@ namespace Renmevik.Library.Base
         public DateTimeOffset ModifiedDate { get; set; }
 
         public TaggingTemplateKindEnum Kind { get; set; }
+
+        public long ContentPoolId { get; set; }
     }
 }
