@@ -7,7 +7,6 @@ using System.Text.RegularExpressions;
 using Renmevik.Library.Base;
 using Renmevik.LibraryCore.WebServices;
 using Renmevik.Library.Data;
-using Renmevik.LibraryCore.WebServicesBase;
 
 
 namespace Renmevik.Library

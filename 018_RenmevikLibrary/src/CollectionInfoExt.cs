@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Renmevik.LibraryCore;
 using System.Data;
 
 namespace Renmevik.Library

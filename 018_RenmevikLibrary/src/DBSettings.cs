@@ -1,7 +1,4 @@
-using Renmevik.Document;
 using System; 
-using Database = Android.Database; 
-using Android.Database.Sqlite;
 using System.Data;
 using System.Linq;
 using System.Runtime.InteropServices.ComTypes;

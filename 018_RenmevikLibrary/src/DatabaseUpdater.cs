@@ -1,4 +1,3 @@
-using Renmevik.Document;
 using System; 
 using System.Collections.Generic; 
 using SQLSTDB = Microsoft.Data.Sqlite.SqliteConnection;
@@ -7,7 +6,6 @@ using System.Data;
 using System.Linq;
 using System.Runtime.InteropServices.ComTypes;
 #if ANDROID
-using Android.Content.Res;
 #endif
 
 namespace Renmevik.Library

@@ -1,4 +1,3 @@
-using Renmevik.LibraryCore.Document;
 
 namespace Renmevik.Library
 {

@@ -165,11 +165,11 @@ namespace Renmevik.Library
             else if (fastUpdateHint.Element == DocumentFastUpdateHint.UpdatedElementKind.Scene)
             {
                 // for a scene, we can't just insert it because it may has already been inserted  previously
-                if (fastUpdateHint.Operation == DocumentFastUpdateHint.UpdateOperationKind.Added || fastUpdateHint.Operation == DocumentFastUpdateHint.UpdateOperationKind.Modified)
+                if (fastUpdateHint.Operation == DocumentFastUpdateHint.UpdateOperationKind.Added || fastUpdateHint.Operation == DocumentFastUpdateHint.UpdateOperationKind.AddedMultiple)
                 {
                     ((SceneList)Scenes).CreateNonExistingInDatabase(connection);
                 }
-                else if (fastUpdateHint.Operation == DocumentFastUpdateHint.UpdateOperationKind.Updated)
+                else if (fastUpdateHint.Operation == DocumentFastUpdateHint.UpdateOperationKind.Modified)
                 {
                     ((SceneList)Scenes).SynchWithDatabase(connection);
                 }
@@ -188,14 +188,14 @@ namespace Renmevik.Library
             else
             {               
                 // for a segment, we can't just insert it because it may has already been inserted  previously         
-                if (fastUpdateHint.Operation == DocumentFastUpdateHint.UpdateOperationKind.Added || fastUpdateHint.Operation == DocumentFastUpdateHint.UpdateOperationKind.Modified)
+                if (fastUpdateHint.Operation == DocumentFastUpdateHint.UpdateOperationKind.Added || fastUpdateHint.Operation == DocumentFastUpdateHint.UpdateOperationKind.AddedMultiple)
                 {
                     ((SegmentList)Segments).CreateNonExistingInDatabase(connection, true);
                 }
-                else if (fastUpdateHint.Operation == DocumentFastUpdateHint.UpdateOperationKind.Updated)
+                else if (fastUpdateHint.Operation == DocumentFastUpdateHint.UpdateOperationKind.Modified)
                 {
                     Segment updatedSegment =null;
-                    if (fastUpdateHint.LocatorKind == DocumentFastUpdateHint.LocatorKindKind.Index)
+                    if (fastUpdateHint.LocatorKind == DocumentFastUpdateHint.LocatorKindKind.IndexInList)
                     {
                         // An Index locator is a position in the in-memory Segments list, not a
                         // database id.
@@ -615,7 +615,7 @@ where id = @DocId
 
         private class SlicingDocumentFactory : DefaultFactory, IElementFactory
         {
-            public override IDrawingDocument CreateDrawingDocument()
+            public override Base.IDrawingDocument CreateDrawingDocument()
             {
                 return DocumentFactory.Instance.CreateDrawingDocument();
             }

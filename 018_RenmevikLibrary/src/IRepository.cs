@@ -7,15 +7,10 @@ namespace Renmevik.Library
 	//*************************************************************************
 
 	using Base;
-	using Archive;
-	using DCPUtility;
 
 	//*************************************************************************
 
     using Renmevik.Library;
-    using Renmevik.LibraryCore;
-    using Renmevik.LibraryCore.Base;
-    using Renmevik.LibraryCore.Document;
 	using Renmevik.LibraryCore.WebServices;
 
 	//*************************************************************************

@@ -1,4 +1,3 @@
-using Renmevik.Document;
 using System; 
 using System.Collections.Generic; 
 using System.IO; 

@@ -1,6 +1,4 @@
 using System;
-using Renmevik.LibraryCore;
-using Android.Util;
 
 namespace Renmevik.Library
 {
@@ -19,7 +17,7 @@ namespace Renmevik.Library
 		public void LogError(Exception exception, string format = null, params object[] args)
 		{
 			// Errors are passed at every level except Off.
-			if (m_logger != null && m_logger.Level != LoggingLevel.Off)
+			if (m_logger != null && m_logger.Level != LoggingLevel.NoLogging)
 			{
 				m_logger.LogError(exception, format, args);
 			}
@@ -35,7 +33,7 @@ namespace Renmevik.Library
 		
 		public void LogVerbose(string format, params object[] args)
 		{
-			if (m_logger != null && m_logger.Level >= LoggingLevel.Debug)
+			if (m_logger != null && m_logger.Level >= LoggingLevel.Verbose)
 			{
 				m_logger.LogVerbose(format, args);
 			}
@@ -43,7 +41,7 @@ namespace Renmevik.Library
 		
 		public void LogInfo(string format, params object[] args)
 		{
-			if (m_logger != null && m_logger.Level >= LoggingLevel.Info)
+			if (m_logger != null && m_logger.Level >= LoggingLevel.Information)
 			{
 				m_logger.LogInfo(format, args);
 			}

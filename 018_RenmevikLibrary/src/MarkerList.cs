@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Renmevik.Library.Base;
-using Renmevik.Library.Helper;
-using Renmevik.Library.Document.MobileWorkspace;
 
 namespace Renmevik.Library
 {

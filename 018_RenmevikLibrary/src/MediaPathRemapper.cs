@@ -19,21 +19,26 @@ namespace Renmevik.Library
       m_mediaRootDir = mediaRootDir;
     }
 
-    public void VisitMedia(Media media)
+    public void VisitMedia(Base.Media media)
     {
       media.Thumbnail = RemapPath(media.Thumbnail);
       media.PreviewPDURL = RemapPath(media.PreviewPDURL);
       media.LocalURL = RemapPath(media.LocalURL);
     }
 
-    public void VisitScene(Scene scene)
+    public void VisitScene(Base.Scene scene)
     {
       scene.Thumbnail = RemapPath(scene.Thumbnail);
     }
 
-    public void VisitSegment(Segment segment)
+    public void VisitSegment(Base.Segment segment)
     {
       segment.Thumbnail = RemapPath(segment.Thumbnail);
+    }
+
+    public void VisitMarker(Base.Marker marker)
+    {
+      marker.Thumbnail = RemapPath(marker.Thumbnail);
     }
 
     public void VisitFileDescriptionItem(FileDescriptionItem fileDescItem)
@@ -41,13 +46,13 @@ namespace Renmevik.Library
       fileDescItem.DownloadURL = RemapPath(fileDescItem.DownloadURL);
     }
 
-    public void VisitDocument(Document doc)
+    public void VisitDocument(Base.Document doc)
     {
       doc.Thumbnail = RemapPath(doc.Thumbnail);
       doc.Trailer = RemapPath(doc.Trailer);
     }
 
-    public void VisitAudioComment(AudioComment comment)
+    public void VisitAudioComment(Base.AudioComment comment)
     {
       if (comment.AudioURL != null)
       {
@@ -56,7 +61,7 @@ namespace Renmevik.Library
       }
     }
 
-    public void VisitDrawing(Drawing drawing)
+    public void VisitDrawing(Base.Drawing drawing)
     {
       if (drawing.ImageUri != null)
       {
@@ -69,7 +74,7 @@ namespace Renmevik.Library
       dtp.Thumbnail = RemapPath(dtp.Thumbnail);
     }
 
-    public void VisitGraphicDataOverlay(GraphicDataOverlay go)
+    public void VisitGraphicDataOverlay(Base.GraphicDataOverlay go)
     {
       go.MediaManager.ProcessAllMedia(RemapPath);
     }

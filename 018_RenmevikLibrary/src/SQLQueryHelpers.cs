@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic; 
 using System.Text; 
 #if ANDROID
-using Android.Database; 
-using Android.Database.Sqlite; 
 #endif
 
 

@@ -7,7 +7,6 @@ using System.Data;
 using System.Xml.Serialization;
 using Renmevik.Library.Base;
 using Renmevik.Library.Data;
-using Renmevik.WebServicesCommon;
 using System.ComponentModel;
 
 namespace Renmevik.Library

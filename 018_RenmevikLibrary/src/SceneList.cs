@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Renmevik.Library.Data;
 using Renmevik.Library.Base;
 using Microsoft.Data.Sqlite;
-using Renmevik.WebServices.Client;
 
 namespace Renmevik.Library
 {

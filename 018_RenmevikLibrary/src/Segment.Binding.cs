@@ -4,7 +4,6 @@ using System.Data;
 using Renmevik.Library;
 using Renmevik.Library.Base;
 using Renmevik.Library.Data;
-using Renmevik.Library.Document;
 
 
 namespace Renmevik.Library;

@@ -2,7 +2,6 @@ using System;
 using System.Xml;
 using Renmevik.Library;
 using Renmevik.Library.Base;
-using Renmevik.Library.Document;
 
 
 namespace Renmevik.Library;

@@ -26,7 +26,7 @@ namespace Renmevik.Library.Queries
             return new QueryJoiner();
         }
 
-        public FullQueryParams CreateFullQueryParams()
+        public Renmevik.LibraryCore.WebServices.Queries.FullQueryParams CreateFullQueryParams()
         {
             return new FullQueryParams();
         }

@@ -135,10 +135,10 @@ namespace Renmevik.Library.Queries
                     switch (order)
                     {
                         case FullQueryParams.QueryResultOrderEnum.OrderByName:
-                        case FullQueryParams.QueryResultOrderEnum.Unspecified:
+                        case FullQueryParams.QueryResultOrderEnum.None:
                         // For documents this sorts by name alone; the match count part of the
                         // order is not used.
-                        case FullQueryParams.QueryResultOrderEnum.OrderByNameAndMatchCount: // do not mind that stuff...
+                        case FullQueryParams.QueryResultOrderEnum.OrderByDocName: // do not mind that stuff...
                             if (ascending)
                             {
                                 return "Document.Name ASC";
@@ -161,11 +161,11 @@ namespace Renmevik.Library.Queries
                         case FullQueryParams.QueryResultOrderEnum.OrderByRating:
                             throw new InvalidOperationException("OrderByRating is not valid for match/document search");
 
-                        case FullQueryParams.QueryResultOrderEnum.OrderByAttachedFiles:
+                        case FullQueryParams.QueryResultOrderEnum.OrderByDocCount:
                             throw new InvalidOperationException("OrderByDocCount is not valid for document search");
 
 
-                        case FullQueryParams.QueryResultOrderEnum.OrderByCollCount:
+                        case FullQueryParams.QueryResultOrderEnum.OrderByCollectionCount:
                             throw new InvalidOperationException("OrderByCollectionCount is not valid for document search");
 
                         case FullQueryParams.QueryResultOrderEnum.OrderByCustomOrder:
@@ -220,7 +220,7 @@ namespace Renmevik.Library.Queries
                     switch (order)
                     {
                         case FullQueryParams.QueryResultOrderEnum.OrderByName:
-                        case FullQueryParams.QueryResultOrderEnum.Unspecified:
+                        case FullQueryParams.QueryResultOrderEnum.None:
                             if (ascending)
                             {
                                 return "NameAsc";
@@ -243,10 +243,10 @@ namespace Renmevik.Library.Queries
                         case FullQueryParams.QueryResultOrderEnum.OrderByRating:
                             throw new InvalidOperationException("OrderByRating is not valid for segment search");
 
-                        case FullQueryParams.QueryResultOrderEnum.OrderByAttachedFiles:
+                        case FullQueryParams.QueryResultOrderEnum.OrderByDocCount:
                             throw new InvalidOperationException("OrderByDocCount is not valid for segment search");
 
-                        case FullQueryParams.QueryResultOrderEnum.OrderByCollCount:
+                        case FullQueryParams.QueryResultOrderEnum.OrderByCollectionCount:
                             throw new InvalidOperationException("OrderByCollectionCount is not valid for segment search");
 
                         case FullQueryParams.QueryResultOrderEnum.OrderByCustomOrder:
@@ -289,7 +289,7 @@ namespace Renmevik.Library.Queries
                                 return "MostDiscussedDesc";
                             }
 
-                        case FullQueryParams.QueryResultOrderEnum.OrderByNameAndMatchCount:
+                        case FullQueryParams.QueryResultOrderEnum.OrderByDocName:
                             if (ascending)
                             {
                                 return "DocNameAsc";
@@ -308,8 +308,8 @@ namespace Renmevik.Library.Queries
                     switch (order)
                     {
                         case FullQueryParams.QueryResultOrderEnum.OrderByName:
-                        case FullQueryParams.QueryResultOrderEnum.Unspecified:
-                        case FullQueryParams.QueryResultOrderEnum.OrderByNameAndMatchCount:
+                        case FullQueryParams.QueryResultOrderEnum.None:
+                        case FullQueryParams.QueryResultOrderEnum.OrderByDocName:
                             if (ascending)
                             {
                                 return "TagTemplate.Name asc";
@@ -344,10 +344,10 @@ namespace Renmevik.Library.Queries
                         case FullQueryParams.QueryResultOrderEnum.OrderByRating:
                             throw new InvalidOperationException("OrderByRating is not valid for tagging template search");
 
-                        case FullQueryParams.QueryResultOrderEnum.OrderByAttachedFiles:
+                        case FullQueryParams.QueryResultOrderEnum.OrderByDocCount:
                             throw new InvalidOperationException("OrderByDocCount is not valid for tagging template search");
 
-                        case FullQueryParams.QueryResultOrderEnum.OrderByCollCount:
+                        case FullQueryParams.QueryResultOrderEnum.OrderByCollectionCount:
                             throw new InvalidOperationException("OrderByCollectionCount is not valid for tagging template search");
 
                         case FullQueryParams.QueryResultOrderEnum.OrderByCustomOrder:
@@ -385,7 +385,7 @@ namespace Renmevik.Library.Queries
         {
             switch (query.Source)
             {
-                case StringQueryFilter.SourceEnum.Unspecified:
+                case StringQueryFilter.SourceEnum.MainQuerySource:
                     return DescriptionColumn;
 
                 case StringQueryFilter.SourceEnum.Document:
@@ -403,7 +403,7 @@ namespace Renmevik.Library.Queries
         {
             switch (query.Source)
             {
-                case StringQueryFilter.SourceEnum.Unspecified:
+                case StringQueryFilter.SourceEnum.MainQuerySource:
                     return NameColumn;
 
                 case StringQueryFilter.SourceEnum.Document:
@@ -421,7 +421,7 @@ namespace Renmevik.Library.Queries
         {
             switch (query.Source)
             {
-                case StringQueryFilter.SourceEnum.Unspecified:
+                case StringQueryFilter.SourceEnum.MainQuerySource:
                     return KeywordColumn;
 
                 case StringQueryFilter.SourceEnum.Document:

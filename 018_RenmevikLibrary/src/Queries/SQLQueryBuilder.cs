@@ -102,13 +102,13 @@ namespace Renmevik.Library.Queries
         {
             bool hasPredicate = false;
 
-            if ((query.SearchedProperties & StringQueryFilter.SearchedPropertiesEnum.Name) != 0)
+            if ((query.SearchedProperties & StringQueryFilter.PropertyFlags.Name) != 0)
             {
                 hasPredicate = true;
                 GenerateStringPredicate(m_fieldMapper.GetNameFieldNameForStringQuery(query), query.Predicate, query.Value);
             }
 
-            if ((query.SearchedProperties & StringQueryFilter.SearchedPropertiesEnum.Description) != 0)
+            if ((query.SearchedProperties & StringQueryFilter.PropertyFlags.Description) != 0)
             {
                 if (hasPredicate)
                     m_builder.Append(" OR ");
@@ -116,7 +116,7 @@ namespace Renmevik.Library.Queries
                 GenerateStringPredicate(m_fieldMapper.GetDescriptionFieldNameForStringQuery(query), query.Predicate, query.Value);
             }
 
-            if ((query.SearchedProperties & StringQueryFilter.SearchedPropertiesEnum.Keywords) != 0)
+            if ((query.SearchedProperties & StringQueryFilter.PropertyFlags.Keyword) != 0)
             {
                 if (hasPredicate)
                     m_builder.Append(" OR ");
@@ -131,7 +131,7 @@ namespace Renmevik.Library.Queries
 
             // IsEmpty checks for NULL only; a keyword field holding an empty string does not count
             // as empty here. NOT turns the test into IS NOT NULL.
-            if (query.Predicate == KeywordQueryFilter.PredicateEnum.IsEmpty)
+            if (query.Predicate == KeywordQueryFilter.PredicateEnum.HasNone)
             {
                 m_builder.Append("(");
                 m_builder.Append(MapKeywordQuerySourceToField(query.Source));
@@ -178,7 +178,7 @@ namespace Renmevik.Library.Queries
 
             // IsEqualTo also requires the separator after the last keyword, so the match must end
             // on a whole keyword; otherwise the trailing "\%" allows any text to follow.
-            if (query.Predicate == KeywordQueryFilter.PredicateEnum.IsEqualTo)
+            if (query.Predicate == KeywordQueryFilter.PredicateEnum.IsExactly)
                 m_builder.Append("\\\\%' escape '['");
             else
                 m_builder.Append("\\%' escape '['");
@@ -190,7 +190,7 @@ namespace Renmevik.Library.Queries
         {
             switch (predicate)
             {
-                case DateQueryFilter.PredicateEnum.Before:
+                case DateQueryFilter.PredicateEnum.IsBeforeOr:
                     m_builder.Append(m_fieldMapper.DateColumn);
                     m_builder.Append(" <= '");
                     // Only the date part is kept and the time is dropped, so the comparison
@@ -199,14 +199,14 @@ namespace Renmevik.Library.Queries
                     m_builder.Append("'");
                     break;
 
-                case DateQueryFilter.PredicateEnum.After:
+                case DateQueryFilter.PredicateEnum.IsAfterOr:
                     m_builder.Append(m_fieldMapper.DateColumn);
                     m_builder.Append(" >= '");
                     m_builder.Append(dateLow.ToString("yyyy-MM-dd"));
                     m_builder.Append("'");
                     break;
 
-                case DateQueryFilter.PredicateEnum.IsEqualTo:
+                case DateQueryFilter.PredicateEnum.IsExactly:
                     m_builder.Append(m_fieldMapper.DateColumn);
                     m_builder.Append(" = '");
                     m_builder.Append(dateLow.ToString("yyyy-MM-dd"));
@@ -214,7 +214,7 @@ namespace Renmevik.Library.Queries
                     break;
 
                 // Both ends are inclusive; dateHigh is read only here.
-                case DateQueryFilter.PredicateEnum.Between:
+                case DateQueryFilter.PredicateEnum.IsBetweenInclusive:
                     m_builder.Append(m_fieldMapper.DateColumn);
                     m_builder.Append(" >= '");
                     m_builder.Append(dateLow.ToString("yyyy-MM-dd"));
@@ -264,7 +264,7 @@ namespace Renmevik.Library.Queries
                     m_builder.Append("%' escape '['");
                     break;
 
-                case StringQueryFilter.PredicateEnum.IsEqualTo:
+                case StringQueryFilter.PredicateEnum.IsExactly:
                     m_builder.Append(" = '");
                     m_builder.Append(SimpleQuoteString(value));
                     m_builder.Append("'");
@@ -303,7 +303,7 @@ namespace Renmevik.Library.Queries
             string plain = Base.Keyword.RemoveDiacritics(inputStr);
             // Text past 150 characters is dropped, so a longer Contains value only searches for
             // its first 150 characters.
-            int length = Math.Min(MAX_LIKE_SEARCH_LENGTH, plain.Length);
+            int length = System.Math.Min(MAX_LIKE_SEARCH_LENGTH, plain.Length);
 
             StringBuilder quoted = new StringBuilder();
             for (int i = 0; i < length; i++)
