@@ -21,6 +21,15 @@ namespace Renmevik.Model.Drawing
 		}
 
 		/// <summary>
+		/// Drawings hold attribute data too, so this library's factory, which also creates the data
+		/// library's classes, becomes the default for read operations.
+		/// </summary>
+		static XMLDeserializer()
+		{
+			StaticXMLDataFactory = new XMLDataFactory();
+		}
+
+		/// <summary>
 		/// Reads the IObjectBase interface
 		/// </summary>
 		/// <param name="objectBase">Object creating that needs to implement the IObjectBase interface.</param>
@@ -148,7 +157,7 @@ namespace Renmevik.Model.Drawing
 					// Animated or keyed attribute data. A result that is not an IData of
 					// LineAttribute, including void data, is ignored and any earlier value is
 					// kept.
-					var latd = ReadIData(ref isVoidData) as IData<LineAttribute>;
+					var latd = ReadIData(out isVoidData) as IData<LineAttribute>;
 					if (latd != null)
 					{
 						shape.LineAttributeData = latd;
@@ -159,7 +168,7 @@ namespace Renmevik.Model.Drawing
 				{
 					m_reader.ReadStartElement();
 					bool isVoidData = false;
-					var fatd = ReadIData(ref isVoidData) as IData<FillAttribute>;
+					var fatd = ReadIData(out isVoidData) as IData<FillAttribute>;
 					if (fatd != null)
 					{
 						shape.FillAttributeData = fatd;
@@ -484,6 +493,14 @@ namespace Renmevik.Model.Drawing
 							Read(sectionGroup);
 							m_reader.ReadEndElement();
 							childNode = sectionGroup;
+						}
+						else if (m_reader.IsStartElement("drwdoc"))
+						{
+							var document = new Document();
+							m_reader.ReadStartElement("drwdoc");
+							Read(document);
+							m_reader.ReadEndElement();
+							childNode = document;
 						}
 						else if (m_reader.IsStartElement("group"))
 						{
@@ -1293,7 +1310,7 @@ namespace Renmevik.Model.Drawing
 					m_reader.ReadStartElement();
 					bool isVoidData = false;
 					// Keyed text attribute data. Results of any other data type are ignored.
-					var tatd = ReadIData(ref isVoidData) as IData<TextAttribute>;
+					var tatd = ReadIData(out isVoidData) as IData<TextAttribute>;
 					if (tatd != null)
 					{
 						textNode.TextAttributeData = tatd;
