@@ -1,4 +1,3 @@
-using Renmevik.Drawing;
 using Renmevik.Library.Base;
 
 namespace Renmevik.Model.Presenter

@@ -1,4 +1,3 @@
-using Renmevik.Drawing;
 using Renmevik.Library.Web;
 using Renmevik.Library.Base;
 using Renmevik.Model.Session;

@@ -1,5 +1,6 @@
 using System;
 using Renmevik.Common;
+using Renmevik.Library;
 using Renmevik.Library.Base;
 
 namespace Renmevik.Model.Presenter

@@ -1,4 +1,5 @@
 using Renmevik.Common;
+using Renmevik.Library;
 using Renmevik.Library.Base;
 
 namespace Renmevik.Model.Presenter

@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using Renmevik.Library.Base;
 using Renmevik.Model.Drawing;
 using Renmevik.Model.Session;
-using Renmevik.Common.Common;
 
 
 namespace Renmevik.Model.Presenter

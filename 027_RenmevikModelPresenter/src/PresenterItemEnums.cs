@@ -5,7 +5,6 @@ using System.ComponentModel;
 using Renmevik.Model.Session;
 using Renmevik.Library.Base;
 using Renmevik.Library.Web;
-using Renmevik.Common.Common;
 
 namespace Renmevik.Model.Presenter
 {    

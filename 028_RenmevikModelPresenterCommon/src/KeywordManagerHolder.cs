@@ -6,6 +6,7 @@ using Renmevik.Library.Base;
 using Renmevik.Model.Presenter;
 using Renmevik.Model.Session;
 using Renmevik.Model.SessionCommon;
+using KeywordManager = Renmevik.Model.Session.KeywordManager;
 
 namespace Renmevik.Model.PresenterCommon
 {

@@ -213,6 +213,59 @@ namespace Renmevik.Model.PresenterCommon
 		public abstract long CueIn { get; set; }
 
 		public abstract long CueOut { get; set; }
+
+		public abstract DeviceTrackList DeviceTrackList { get; }
+
+		public virtual int ReferenceId
+		{
+			get { throw new NotSupportedException("ReferenceId not supported per default"); }
+		}
+
+		public virtual string MediaRootDir
+		{
+			get { throw new NotSupportedException("MediaRootDir not supported per default"); }
+		}
+
+		public virtual void AddDeviceTrack(Uri videoMedia, MediaProperties videoMediaProperties)
+		{
+			throw new NotSupportedException("AddDeviceTrack not supported per default");
+		}
+
+		public virtual void AddDeviceTrack(IMediaInfo mediaInfo, MediaProperties videoMediaProperties)
+		{
+			throw new NotSupportedException("AddDeviceTrack not supported per default");
+		}
+
+		public virtual void RemoveDeviceTrack(Uri videoMedia)
+		{
+			throw new NotSupportedException("RemoveDeviceTrack not supported per default");
+		}
+
+		public virtual void RemoveDeviceTrack(IMediaInfo mediaInfo)
+		{
+			throw new NotSupportedException("RemoveDeviceTrack not supported per default");
+		}
+
+		public virtual void UpdateDeviceTrackDuration(Uri videoMedia, long duration, long sizeOffset)
+		{
+			throw new NotSupportedException("UpdateDeviceTrackDuration not supported per default");
+		}
+
+		public virtual void SetThumbnail(int viewIndex, Uri imageMedia)
+		{
+			throw new NotSupportedException("PIScene.SetThumbnail is NOT SUPPORTED.");
+		}
+
+		public virtual void ResetThumbnail(int viewIndex)
+		{
+			throw new NotSupportedException("PIScene.ResetThumbnail is NOT SUPPORTED.");
+		}
+
+		public virtual void ResetAllThumbnails()
+		{
+			throw new NotSupportedException("PIScene.ResetAllThumbnails is NOT SUPPORTED.");
+		}
+
 		#region View related methods/properties
 		public virtual int[] ViewIndices
 		{

@@ -32,6 +32,12 @@ namespace Renmevik.Model.PresenterCommon
             return 0;
         }
 
+        public int DeleteSingle(Keyword keywordPath)
+        {
+            m_keywordProcessorListener.NotifyKeywordModified(m_keywordManagerType, keywordPath, null);
+            return 0;
+        }
+
         public int DeleteWithPrefix(Keyword prefix)
         {
             m_keywordProcessorListener.NotifyKeywordModified(m_keywordManagerType, prefix, null);
