@@ -201,7 +201,7 @@ namespace Renmevik.Library.Base
         #endregion
 
         #region file format constants
-        private const string NAMESPACE = "http://schema.example/2007/10/DCPLibraryCoreBase";
+        private const string NAMESPACE = "http://schema.renmevik.com/2007/10/DCPLibraryCoreBase";
         private const string TOP_ELEMENT_NAME = "tt";
         // properties
         private const string NAME_ELEMENT_NAME = "na";
@@ -553,12 +553,12 @@ namespace Renmevik.Library.Base
                 kind = TaggingTemplateKindEnum.TaggingPanelModel;
             }
 
-            ITaggingElementFactory2 abstractAskFactory2 = m_factory as ITaggingElementFactory2;
+            ITaggingFactory2 abstractAskFactory2 = m_factory as ITaggingFactory2;
             if ( abstractAskFactory2 == null )
             {
                 // The older factory interface cannot take a kind, so the requested kind is ignored
                 // here.
-                ITaggingElementFactory abstractAskFactory = m_factory as ITaggingElementFactory;
+                ITaggingFactory abstractAskFactory = m_factory as ITaggingFactory;
                 if ( abstractAskFactory != null )
                 {
                     this.TaggingPanel = abstractAskFactory.CreateTaggingPanel();
