@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.ServiceModel;
 
+namespace Renmevik.SessionModel.WebSessionModel {
 public partial class MobileDeviceServiceClient : System.ServiceModel.ClientBase<IMobileDeviceService>, IMobileDeviceService {
     
     private System.IAsyncResult OnBeginGetPoolCollectionInfo(object[] inValues, System.AsyncCallback callback, object asyncState) {
@@ -14,7 +15,7 @@ public partial class MobileDeviceServiceClient : System.ServiceModel.ClientBase<
         // in this slot would throw InvalidCastException at the moment the call begins.
         int startIndex = ((int)(inValues[2]));
         int endIndex = ((int)(inValues[3]));
-        schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[4]));
+        Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[4]));
         return this.BeginGetPoolCollectionInfo(serviceKind, poolIdList, startIndex, endIndex, securityToken, callback, asyncState);
     }
     
@@ -42,11 +43,11 @@ public partial class MobileDeviceServiceClient : System.ServiceModel.ClientBase<
     /// This overload passes a null userState. Callers that run several overlapping requests cannot
     /// tell their completions apart unless they use the overload that takes userState.
     /// </summary>
-    public void GetPoolCollectionInfoAsync(www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum serviceKind, long[] poolIdList, int startIndex, int endIndex, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+    public void GetPoolCollectionInfoAsync(www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum serviceKind, long[] poolIdList, int startIndex, int endIndex, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
         this.GetPoolCollectionInfoAsync(serviceKind, poolIdList, startIndex, endIndex, securityToken, null);
     }
     
-    public void GetPoolCollectionInfoAsync(www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum serviceKind, long[] poolIdList, int startIndex, int endIndex, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+    public void GetPoolCollectionInfoAsync(www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum serviceKind, long[] poolIdList, int startIndex, int endIndex, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
         // The three delegates are created on the first call and then reused by every later call on
         // this client. Concurrent first calls may each create one, which costs an extra allocation
         // but changes no behaviour, because every copy points at the same method.
@@ -74,7 +75,7 @@ public partial class MobileDeviceServiceClient : System.ServiceModel.ClientBase<
     /// This call blocks the calling thread until the service replies or the binding times out. From
     /// a UI thread, prefer the Async variant.
     /// </summary>
-    public int CountUploadableContentPoolInfo(schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token) {
+    public int CountUploadableContentPoolInfo(Renmevik.DCP.DCPSpecific.SessionSecurityToken token) {
         return base.Channel.CountUploadableContentPoolInfo(token);
     }
     
@@ -83,7 +84,7 @@ public partial class MobileDeviceServiceClient : System.ServiceModel.ClientBase<
     /// toward the event-based Async methods. It has no effect at run time.
     /// </summary>
     [EditorBrowsableAttribute(EditorBrowsableState.Advanced)]
-    public System.IAsyncResult BeginCountUploadableContentPoolInfo(schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token, System.AsyncCallback callback, object asyncState) {
+    public System.IAsyncResult BeginCountUploadableContentPoolInfo(Renmevik.DCP.DCPSpecific.SessionSecurityToken token, System.AsyncCallback callback, object asyncState) {
         return base.Channel.BeginCountUploadableContentPoolInfo(token, callback, asyncState);
     }
     
@@ -99,7 +100,7 @@ public partial class MobileDeviceServiceClient : System.ServiceModel.ClientBase<
     private System.IAsyncResult OnBeginCountUploadableContentPoolInfo(object[] inValues, System.AsyncCallback callback, object asyncState) {
         // The slot is cast to the token type. A null token passes through unchanged, and the
         // service decides how to handle it.
-        schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[0]));
+        Renmevik.DCP.DCPSpecific.SessionSecurityToken token = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[0]));
         return this.BeginCountUploadableContentPoolInfo(token, callback, asyncState);
     }
     
@@ -127,11 +128,11 @@ public partial class MobileDeviceServiceClient : System.ServiceModel.ClientBase<
     /// A null userState means completions of overlapping calls cannot be told apart. Use the
     /// userState overload when several calls are in flight.
     /// </summary>
-    public void CountUploadableContentPoolInfoAsync(schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token) {
+    public void CountUploadableContentPoolInfoAsync(Renmevik.DCP.DCPSpecific.SessionSecurityToken token) {
         this.CountUploadableContentPoolInfoAsync(token, null);
     }
     
-    public void CountUploadableContentPoolInfoAsync(schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token, object userState) {
+    public void CountUploadableContentPoolInfoAsync(Renmevik.DCP.DCPSpecific.SessionSecurityToken token, object userState) {
         if ((this.onBeginCountUploadableContentPoolInfoDelegate == null)) {
             this.onBeginCountUploadableContentPoolInfoDelegate = new BeginOperationDelegate(this.OnBeginCountUploadableContentPoolInfo);
         }
@@ -151,12 +152,12 @@ public partial class MobileDeviceServiceClient : System.ServiceModel.ClientBase<
     /// This call blocks until the reply arrives. The meaning of the index bounds, inclusive or
     /// exclusive, is set by the service and not checked here.
     /// </summary>
-    public Renmevik.LibraryCore.WebServices.MDContentPoolUploadInfo[] GetUploadableContentPoolInfoListWithPaging(int startIndex, int endIndex, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+    public Renmevik.LibraryCore.WebServices.MDContentPoolUploadInfo[] GetUploadableContentPoolInfoListWithPaging(int startIndex, int endIndex, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
         return base.Channel.GetUploadableContentPoolInfoListWithPaging(startIndex, endIndex, securityToken);
     }
     
     [EditorBrowsableAttribute(EditorBrowsableState.Advanced)]
-    public System.IAsyncResult BeginGetUploadableContentPoolInfoListWithPaging(int startIndex, int endIndex, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+    public System.IAsyncResult BeginGetUploadableContentPoolInfoListWithPaging(int startIndex, int endIndex, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
         return base.Channel.BeginGetUploadableContentPoolInfoListWithPaging(startIndex, endIndex, securityToken, callback, asyncState);
     }
     
@@ -170,7 +171,7 @@ public partial class MobileDeviceServiceClient : System.ServiceModel.ClientBase<
         // matching the array order.
         int startIndex = ((int)(inValues[0]));
         int endIndex = ((int)(inValues[1]));
-        schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[2]));
+        Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[2]));
         return this.BeginGetUploadableContentPoolInfoListWithPaging(startIndex, endIndex, securityToken, callback, asyncState);
     }
     
@@ -190,11 +191,11 @@ public partial class MobileDeviceServiceClient : System.ServiceModel.ClientBase<
         }
     }
     
-    public void GetUploadableContentPoolInfoListWithPagingAsync(int startIndex, int endIndex, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+    public void GetUploadableContentPoolInfoListWithPagingAsync(int startIndex, int endIndex, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
         this.GetUploadableContentPoolInfoListWithPagingAsync(startIndex, endIndex, securityToken, null);
     }
     
-    public void GetUploadableContentPoolInfoListWithPagingAsync(int startIndex, int endIndex, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+    public void GetUploadableContentPoolInfoListWithPagingAsync(int startIndex, int endIndex, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
         if ((this.onBeginGetUploadableContentPoolInfoListWithPagingDelegate == null)) {
             this.onBeginGetUploadableContentPoolInfoListWithPagingDelegate = new BeginOperationDelegate(this.OnBeginGetUploadableContentPoolInfoListWithPaging);
         }
@@ -215,12 +216,12 @@ public partial class MobileDeviceServiceClient : System.ServiceModel.ClientBase<
     /// <summary>
     /// This call blocks until the service replies. The selector is passed through unchecked.
     /// </summary>
-    public int CountUploadableContentPoolInfo2(int selector, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token) {
+    public int CountUploadableContentPoolInfo2(int selector, Renmevik.DCP.DCPSpecific.SessionSecurityToken token) {
         return base.Channel.CountUploadableContentPoolInfo2(selector, token);
     }
     
     [EditorBrowsableAttribute(EditorBrowsableState.Advanced)]
-    public System.IAsyncResult BeginCountUploadableContentPoolInfo2(int selector, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token, System.AsyncCallback callback, object asyncState) {
+    public System.IAsyncResult BeginCountUploadableContentPoolInfo2(int selector, Renmevik.DCP.DCPSpecific.SessionSecurityToken token, System.AsyncCallback callback, object asyncState) {
         return base.Channel.BeginCountUploadableContentPoolInfo2(selector, token, callback, asyncState);
     }
     
@@ -231,7 +232,7 @@ public partial class MobileDeviceServiceClient : System.ServiceModel.ClientBase<
     
     private System.IAsyncResult OnBeginCountUploadableContentPoolInfo2(object[] inValues, System.AsyncCallback callback, object asyncState) {
         int selector = ((int)(inValues[0]));
-        schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[1]));
+        Renmevik.DCP.DCPSpecific.SessionSecurityToken token = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[1]));
         return this.BeginCountUploadableContentPoolInfo2(selector, token, callback, asyncState);
     }
     
@@ -254,11 +255,11 @@ public partial class MobileDeviceServiceClient : System.ServiceModel.ClientBase<
         }
     }
     
-    public void CountUploadableContentPoolInfo2Async(int selector, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token) {
+    public void CountUploadableContentPoolInfo2Async(int selector, Renmevik.DCP.DCPSpecific.SessionSecurityToken token) {
         this.CountUploadableContentPoolInfo2Async(selector, token, null);
     }
     
-    public void CountUploadableContentPoolInfo2Async(int selector, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token, object userState) {
+    public void CountUploadableContentPoolInfo2Async(int selector, Renmevik.DCP.DCPSpecific.SessionSecurityToken token, object userState) {
         if ((this.onBeginCountUploadableContentPoolInfo2Delegate == null)) {
             this.onBeginCountUploadableContentPoolInfo2Delegate = new BeginOperationDelegate(this.OnBeginCountUploadableContentPoolInfo2);
         }
@@ -279,12 +280,12 @@ public partial class MobileDeviceServiceClient : System.ServiceModel.ClientBase<
     /// This call blocks. The start, end and selector values go to the service without any
     /// validation on this side.
     /// </summary>
-    public Renmevik.LibraryCore.WebServices.MDContentPoolUploadInfo[] GetUploadableContentPoolInfoListWithPaging2(int startIndex, int endIndex, int selector, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+    public Renmevik.LibraryCore.WebServices.MDContentPoolUploadInfo[] GetUploadableContentPoolInfoListWithPaging2(int startIndex, int endIndex, int selector, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
         return base.Channel.GetUploadableContentPoolInfoListWithPaging2(startIndex, endIndex, selector, securityToken);
     }
     
     [EditorBrowsableAttribute(EditorBrowsableState.Advanced)]
-    public System.IAsyncResult BeginGetUploadableContentPoolInfoListWithPaging2(int startIndex, int endIndex, int selector, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+    public System.IAsyncResult BeginGetUploadableContentPoolInfoListWithPaging2(int startIndex, int endIndex, int selector, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
         return base.Channel.BeginGetUploadableContentPoolInfoListWithPaging2(startIndex, endIndex, selector, securityToken, callback, asyncState);
     }
     
@@ -299,7 +300,7 @@ public partial class MobileDeviceServiceClient : System.ServiceModel.ClientBase<
         int startIndex = ((int)(inValues[0]));
         int endIndex = ((int)(inValues[1]));
         int selector = ((int)(inValues[2]));
-        schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[3]));
+        Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[3]));
         return this.BeginGetUploadableContentPoolInfoListWithPaging2(startIndex, endIndex, selector, securityToken, callback, asyncState);
     }
     
@@ -322,11 +323,11 @@ public partial class MobileDeviceServiceClient : System.ServiceModel.ClientBase<
         }
     }
     
-    public void GetUploadableContentPoolInfoListWithPaging2Async(int startIndex, int endIndex, int selector, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+    public void GetUploadableContentPoolInfoListWithPaging2Async(int startIndex, int endIndex, int selector, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
         this.GetUploadableContentPoolInfoListWithPaging2Async(startIndex, endIndex, selector, securityToken, null);
     }
     
-    public void GetUploadableContentPoolInfoListWithPaging2Async(int startIndex, int endIndex, int selector, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+    public void GetUploadableContentPoolInfoListWithPaging2Async(int startIndex, int endIndex, int selector, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
         if ((this.onBeginGetUploadableContentPoolInfoListWithPaging2Delegate == null)) {
             this.onBeginGetUploadableContentPoolInfoListWithPaging2Delegate = new BeginOperationDelegate(this.OnBeginGetUploadableContentPoolInfoListWithPaging2);
         }
@@ -349,12 +350,12 @@ public partial class MobileDeviceServiceClient : System.ServiceModel.ClientBase<
     /// <summary>
     /// This call blocks until the count returns. The pool id array is sent as given.
     /// </summary>
-    public int CountPoolCollectionUploadInfo(long[] poolIdList, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token) {
+    public int CountPoolCollectionUploadInfo(long[] poolIdList, Renmevik.DCP.DCPSpecific.SessionSecurityToken token) {
         return base.Channel.CountPoolCollectionUploadInfo(poolIdList, token);
     }
     
     [EditorBrowsableAttribute(EditorBrowsableState.Advanced)]
-    public System.IAsyncResult BeginCountPoolCollectionUploadInfo(long[] poolIdList, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token, System.AsyncCallback callback, object asyncState) {
+    public System.IAsyncResult BeginCountPoolCollectionUploadInfo(long[] poolIdList, Renmevik.DCP.DCPSpecific.SessionSecurityToken token, System.AsyncCallback callback, object asyncState) {
         return base.Channel.BeginCountPoolCollectionUploadInfo(poolIdList, token, callback, asyncState);
     }
     
@@ -367,7 +368,7 @@ public partial class MobileDeviceServiceClient : System.ServiceModel.ClientBase<
         // The cast to long[] accepts null as well. What an empty or null list means is decided by
         // the service.
         long[] poolIdList = ((long[])(inValues[0]));
-        schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[1]));
+        Renmevik.DCP.DCPSpecific.SessionSecurityToken token = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[1]));
         return this.BeginCountPoolCollectionUploadInfo(poolIdList, token, callback, asyncState);
     }
     
@@ -390,11 +391,11 @@ public partial class MobileDeviceServiceClient : System.ServiceModel.ClientBase<
         }
     }
     
-    public void CountPoolCollectionUploadInfoAsync(long[] poolIdList, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token) {
+    public void CountPoolCollectionUploadInfoAsync(long[] poolIdList, Renmevik.DCP.DCPSpecific.SessionSecurityToken token) {
         this.CountPoolCollectionUploadInfoAsync(poolIdList, token, null);
     }
     
-    public void CountPoolCollectionUploadInfoAsync(long[] poolIdList, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token, object userState) {
+    public void CountPoolCollectionUploadInfoAsync(long[] poolIdList, Renmevik.DCP.DCPSpecific.SessionSecurityToken token, object userState) {
         if ((this.onBeginCountPoolCollectionUploadInfoDelegate == null)) {
             this.onBeginCountPoolCollectionUploadInfoDelegate = new BeginOperationDelegate(this.OnBeginCountPoolCollectionUploadInfo);
         }
@@ -414,12 +415,12 @@ public partial class MobileDeviceServiceClient : System.ServiceModel.ClientBase<
     /// <summary>
     /// This call blocks. The pool ids and page bounds are sent unchanged.
     /// </summary>
-    public Renmevik.LibraryCore.WebServices.MDPoolCollectionUploadInfo[] GetPoolCollectionUploadInfo(long[] poolIdList, int startIndex, int endIndex, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token) {
+    public Renmevik.LibraryCore.WebServices.MDPoolCollectionUploadInfo[] GetPoolCollectionUploadInfo(long[] poolIdList, int startIndex, int endIndex, Renmevik.DCP.DCPSpecific.SessionSecurityToken token) {
         return base.Channel.GetPoolCollectionUploadInfo(poolIdList, startIndex, endIndex, token);
     }
     
     [EditorBrowsableAttribute(EditorBrowsableState.Advanced)]
-    public System.IAsyncResult BeginGetPoolCollectionUploadInfo(long[] poolIdList, int startIndex, int endIndex, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token, System.AsyncCallback callback, object asyncState) {
+    public System.IAsyncResult BeginGetPoolCollectionUploadInfo(long[] poolIdList, int startIndex, int endIndex, Renmevik.DCP.DCPSpecific.SessionSecurityToken token, System.AsyncCallback callback, object asyncState) {
         return base.Channel.BeginGetPoolCollectionUploadInfo(poolIdList, startIndex, endIndex, token, callback, asyncState);
     }
     
@@ -434,7 +435,7 @@ public partial class MobileDeviceServiceClient : System.ServiceModel.ClientBase<
         long[] poolIdList = ((long[])(inValues[0]));
         int startIndex = ((int)(inValues[1]));
         int endIndex = ((int)(inValues[2]));
-        schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[3]));
+        Renmevik.DCP.DCPSpecific.SessionSecurityToken token = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[3]));
         return this.BeginGetPoolCollectionUploadInfo(poolIdList, startIndex, endIndex, token, callback, asyncState);
     }
     
@@ -457,11 +458,11 @@ public partial class MobileDeviceServiceClient : System.ServiceModel.ClientBase<
         }
     }
     
-    public void GetPoolCollectionUploadInfoAsync(long[] poolIdList, int startIndex, int endIndex, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token) {
+    public void GetPoolCollectionUploadInfoAsync(long[] poolIdList, int startIndex, int endIndex, Renmevik.DCP.DCPSpecific.SessionSecurityToken token) {
         this.GetPoolCollectionUploadInfoAsync(poolIdList, startIndex, endIndex, token, null);
     }
     
-    public void GetPoolCollectionUploadInfoAsync(long[] poolIdList, int startIndex, int endIndex, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token, object userState) {
+    public void GetPoolCollectionUploadInfoAsync(long[] poolIdList, int startIndex, int endIndex, Renmevik.DCP.DCPSpecific.SessionSecurityToken token, object userState) {
         if ((this.onBeginGetPoolCollectionUploadInfoDelegate == null)) {
             this.onBeginGetPoolCollectionUploadInfoDelegate = new BeginOperationDelegate(this.OnBeginGetPoolCollectionUploadInfo);
         }
@@ -484,12 +485,12 @@ public partial class MobileDeviceServiceClient : System.ServiceModel.ClientBase<
     /// This call blocks until the service returns an ack for the upload context. Neither the
     /// request nor the token is checked before sending.
     /// </summary>
-    public Renmevik.Library.Web.CBSUploadContextAck CreateMediaUploadSessionContext(long collectionId, Renmevik.Library.Web.CBSUploadContextRequest request, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+    public Renmevik.Library.Web.CBSUploadContextAck CreateMediaUploadSessionContext(long collectionId, Renmevik.Library.Web.CBSUploadContextRequest request, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
         return base.Channel.CreateMediaUploadSessionContext(collectionId, request, securityToken);
     }
     
     [EditorBrowsableAttribute(EditorBrowsableState.Advanced)]
-    public System.IAsyncResult BeginCreateMediaUploadSessionContext(long collectionId, Renmevik.Library.Web.CBSUploadContextRequest request, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+    public System.IAsyncResult BeginCreateMediaUploadSessionContext(long collectionId, Renmevik.Library.Web.CBSUploadContextRequest request, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
         return base.Channel.BeginCreateMediaUploadSessionContext(collectionId, request, securityToken, callback, asyncState);
     }
     
@@ -503,7 +504,7 @@ public partial class MobileDeviceServiceClient : System.ServiceModel.ClientBase<
         // unbox.
         long collectionId = ((long)(inValues[0]));
         Renmevik.Library.Web.CBSUploadContextRequest request = ((Renmevik.Library.Web.CBSUploadContextRequest)(inValues[1]));
-        schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[2]));
+        Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[2]));
         return this.BeginCreateMediaUploadSessionContext(collectionId, request, securityToken, callback, asyncState);
     }
     
@@ -528,11 +529,11 @@ public partial class MobileDeviceServiceClient : System.ServiceModel.ClientBase<
         }
     }
     
-    public void CreateMediaUploadSessionContextAsync(long collectionId, Renmevik.Library.Web.CBSUploadContextRequest request, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+    public void CreateMediaUploadSessionContextAsync(long collectionId, Renmevik.Library.Web.CBSUploadContextRequest request, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
         this.CreateMediaUploadSessionContextAsync(collectionId, request, securityToken, null);
     }
     
-    public void CreateMediaUploadSessionContextAsync(long collectionId, Renmevik.Library.Web.CBSUploadContextRequest request, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+    public void CreateMediaUploadSessionContextAsync(long collectionId, Renmevik.Library.Web.CBSUploadContextRequest request, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
         if ((this.onBeginCreateMediaUploadSessionContextDelegate == null)) {
             this.onBeginCreateMediaUploadSessionContextDelegate = new BeginOperationDelegate(this.OnBeginCreateMediaUploadSessionContext);
         }
@@ -554,7 +555,8 @@ public partial class MobileDeviceServiceClient : System.ServiceModel.ClientBase<
     /// This call blocks, like the collection variant, but targets a pool id instead of a collection
     /// id.
     /// </summary>
-    public Renmevik.Library.Web.CBSUploadContextAck CreateMediaUploadSessionContextForContentPool(long poolId, Renmevik.Library.Web.CBSUploadContextRequest request, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+    public Renmevik.Library.Web.CBSUploadContextAck CreateMediaUploadSessionContextForContentPool(long poolId, Renmevik.Library.Web.CBSUploadContextRequest request, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
         return base.Channel.CreateMediaUploadSessionContextForContentPool(poolId, request, securityToken);
     }
+}
 }

@@ -1,3 +1,4 @@
+namespace Renmevik.Library.Web {
 [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
 [System.ServiceModel.ServiceContractAttribute(Namespace="ws.renmevik.com", ConfigurationName="WebPlayerDataServiceWCF")]
 public interface WebPlayerDataServiceWCF {
@@ -602,4 +603,5 @@ public interface WebPlayerDataServiceWCF {
     System.IAsyncResult BeginDeleteSegmentAnnotation(Renmevik.Library.Web.EditionContext editionContext, long sceneId, long segmentId, long annotationId, System.AsyncCallback callback, object asyncState);
     
     void EndDeleteSegmentAnnotation(System.IAsyncResult result);
+}
 }

@@ -1,3 +1,4 @@
+namespace Renmevik.Library.Web {
 public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientBase<WebPlayerDataServiceWCF>, WebPlayerDataServiceWCF {
     
     /// <summary>
@@ -603,4 +604,5 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
     public void GetPromoMatchesListInCollectionAsync(long channelId, long collectionId, string securityToken) {
         this.GetPromoMatchesListInCollectionAsync(channelId, collectionId, securityToken, null);
     }
+}
 }

@@ -1,11 +1,11 @@
 using System;
 using System.Windows;
-using System.Windows.Browser;
 using System.ComponentModel;
 using System.Threading;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 
+namespace Renmevik.Library.Web {
 public partial class WebPlayerDataServiceWCFClient : ClientBase<WebPlayerDataServiceWCF>, WebPlayerDataServiceWCF
 {
 	#region GetPromoMatchesListInCollection
@@ -631,4 +631,5 @@ public partial class WebPlayerDataServiceWCFClient : ClientBase<WebPlayerDataSer
 		}
 	}
 	#endregion
+}
 }

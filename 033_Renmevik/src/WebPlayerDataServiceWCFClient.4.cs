@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.ServiceModel;
 
+namespace Renmevik.Library.Web {
 [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
 [System.Diagnostics.DebuggerStepThroughAttribute()]
 public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientBase<WebPlayerDataServiceWCF>, WebPlayerDataServiceWCF
@@ -583,4 +584,5 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
     {
         this.GetWebServiceVersionAsync(null);
     }
+}
 }

@@ -8,6 +8,7 @@ using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.Threading;
 
+namespace Renmevik.Library.Web {
 public partial class WebPlayerDataServiceWCFClient : ClientBase<WebPlayerDataServiceWCF>, WebPlayerDataServiceWCF
 {
     public event EventHandler<AsyncCompletedEventArgs> AddMatchToFavoriteCompleted;
@@ -139,4 +140,5 @@ public partial class WebPlayerDataServiceWCFClient : ClientBase<WebPlayerDataSer
     {
         base.Channel.EndEditSegmentAnnotation(result);
     }
+}
 }

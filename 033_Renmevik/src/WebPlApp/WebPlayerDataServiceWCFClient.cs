@@ -1,8 +1,7 @@
-namespace WebPlApp {
+namespace Renmevik.Library.Web {
     using System;
     using System.CodeDom.Compiler;
     using System.ComponentModel;
-    using System.Net.Browser;
     using System.ServiceModel;
     using System.ServiceModel.Channels;
     

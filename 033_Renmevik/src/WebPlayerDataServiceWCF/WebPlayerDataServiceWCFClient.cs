@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 
-namespace WebPlayerDataServiceWCF {
+namespace Renmevik.Library.Web {
     
     
     public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientBase<WebPlayerDataServiceWCF>, WebPlayerDataServiceWCF {

@@ -1,4 +1,4 @@
-namespace Renmevik.MobileDevice {
+namespace Renmevik.SessionModel.WebSessionModel {
     using System;
     
     
@@ -21,7 +21,7 @@ namespace Renmevik.MobileDevice {
         /// Convenience overload that passes a null userState. Callers that start several calls at
         /// once and need to tell the completions apart should use the overload with userState.
         /// </summary>
-        public void SearchMatchInCollectionWithPagingAsync(long collectionId, System.Nullable<byte> docKind, Renmevik.Library.Base.SearchContext searchcontext, int startIndex, int endIndex, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void SearchMatchInCollectionWithPagingAsync(long collectionId, System.Nullable<byte> docKind, Renmevik.Library.Base.SearchContext searchcontext, int startIndex, int endIndex, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.SearchMatchInCollectionWithPagingAsync(collectionId, docKind, searchcontext, startIndex, endIndex, securityToken, null);
         }
         
@@ -30,7 +30,7 @@ namespace Renmevik.MobileDevice {
         /// so repeated calls do not allocate new ones. The null checks are not locked, so two
         /// threads starting at once may each build one; either result works.
         /// </summary>
-        public void SearchMatchInCollectionWithPagingAsync(long collectionId, System.Nullable<byte> docKind, Renmevik.Library.Base.SearchContext searchcontext, int startIndex, int endIndex, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void SearchMatchInCollectionWithPagingAsync(long collectionId, System.Nullable<byte> docKind, Renmevik.Library.Base.SearchContext searchcontext, int startIndex, int endIndex, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginSearchMatchInCollectionWithPagingDelegate == null)) {
                 this.onBeginSearchMatchInCollectionWithPagingDelegate = new System.ServiceModel.ClientBase<IMobileDeviceService>.BeginOperationDelegate(this.OnBeginSearchMatchInCollectionWithPaging);
             }
@@ -55,7 +55,7 @@ namespace Renmevik.MobileDevice {
         /// Blocking call through the shared channel. A fault or timeout surfaces here as an
         /// exception and can leave the client's channel faulted for later calls.
         /// </summary>
-        public int CountSearchMatchInChannel(long channelId, Renmevik.Library.Base.SearchContext searchcontext, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public int CountSearchMatchInChannel(long channelId, Renmevik.Library.Base.SearchContext searchcontext, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             return base.Channel.CountSearchMatchInChannel(channelId, searchcontext, securityToken);
         }
         
@@ -64,7 +64,7 @@ namespace Renmevik.MobileDevice {
         /// blocking or event-based forms.
         /// </summary>
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginCountSearchMatchInChannel(long channelId, Renmevik.Library.Base.SearchContext searchcontext, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginCountSearchMatchInChannel(long channelId, Renmevik.Library.Base.SearchContext searchcontext, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             // Every Begin must be matched by the End below with this same IAsyncResult, or the
             // result and any error are never collected.
             return base.Channel.BeginCountSearchMatchInChannel(channelId, searchcontext, securityToken, callback, asyncState);
@@ -84,7 +84,7 @@ namespace Renmevik.MobileDevice {
         private System.IAsyncResult OnBeginCountSearchMatchInChannel(object[] inValues, System.AsyncCallback callback, object asyncState) {
             long channelId = ((long)(inValues[0]));
             Renmevik.Library.Base.SearchContext searchcontext = ((Renmevik.Library.Base.SearchContext)(inValues[1]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[2]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[2]));
             return this.BeginCountSearchMatchInChannel(channelId, searchcontext, securityToken, callback, asyncState);
         }
         
@@ -107,14 +107,14 @@ namespace Renmevik.MobileDevice {
             }
         }
         
-        public void CountSearchMatchInChannelAsync(long channelId, Renmevik.Library.Base.SearchContext searchcontext, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void CountSearchMatchInChannelAsync(long channelId, Renmevik.Library.Base.SearchContext searchcontext, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.CountSearchMatchInChannelAsync(channelId, searchcontext, securityToken, null);
         }
         
         /// <summary>
         /// Lazily caches the begin, end and completion delegates, as the other Async methods do.
         /// </summary>
-        public void CountSearchMatchInChannelAsync(long channelId, Renmevik.Library.Base.SearchContext searchcontext, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void CountSearchMatchInChannelAsync(long channelId, Renmevik.Library.Base.SearchContext searchcontext, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginCountSearchMatchInChannelDelegate == null)) {
                 this.onBeginCountSearchMatchInChannelDelegate = new System.ServiceModel.ClientBase<IMobileDeviceService>.BeginOperationDelegate(this.OnBeginCountSearchMatchInChannel);
             }
@@ -135,12 +135,12 @@ namespace Renmevik.MobileDevice {
         /// <summary>
         /// Blocking count over a collection. A service fault arrives as an exception.
         /// </summary>
-        public int CountSearchMatchInCollection(long collectionId, Renmevik.Library.Base.SearchContext searchcontext, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public int CountSearchMatchInCollection(long collectionId, Renmevik.Library.Base.SearchContext searchcontext, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             return base.Channel.CountSearchMatchInCollection(collectionId, searchcontext, securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginCountSearchMatchInCollection(long collectionId, Renmevik.Library.Base.SearchContext searchcontext, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginCountSearchMatchInCollection(long collectionId, Renmevik.Library.Base.SearchContext searchcontext, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginCountSearchMatchInCollection(collectionId, searchcontext, securityToken, callback, asyncState);
         }
         
@@ -156,7 +156,7 @@ namespace Renmevik.MobileDevice {
         private System.IAsyncResult OnBeginCountSearchMatchInCollection(object[] inValues, System.AsyncCallback callback, object asyncState) {
             long collectionId = ((long)(inValues[0]));
             Renmevik.Library.Base.SearchContext searchcontext = ((Renmevik.Library.Base.SearchContext)(inValues[1]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[2]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[2]));
             return this.BeginCountSearchMatchInCollection(collectionId, searchcontext, securityToken, callback, asyncState);
         }
         
@@ -177,14 +177,14 @@ namespace Renmevik.MobileDevice {
             }
         }
         
-        public void CountSearchMatchInCollectionAsync(long collectionId, Renmevik.Library.Base.SearchContext searchcontext, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void CountSearchMatchInCollectionAsync(long collectionId, Renmevik.Library.Base.SearchContext searchcontext, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.CountSearchMatchInCollectionAsync(collectionId, searchcontext, securityToken, null);
         }
         
         /// <summary>
         /// The delegates are built once and reused for every later call on this client.
         /// </summary>
-        public void CountSearchMatchInCollectionAsync(long collectionId, Renmevik.Library.Base.SearchContext searchcontext, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void CountSearchMatchInCollectionAsync(long collectionId, Renmevik.Library.Base.SearchContext searchcontext, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginCountSearchMatchInCollectionDelegate == null)) {
                 this.onBeginCountSearchMatchInCollectionDelegate = new System.ServiceModel.ClientBase<IMobileDeviceService>.BeginOperationDelegate(this.OnBeginCountSearchMatchInCollection);
             }
@@ -206,12 +206,12 @@ namespace Renmevik.MobileDevice {
         /// Takes both a channel id and a collection id, which the match count in a channel does
         /// not.
         /// </summary>
-        public int CountSearchSegmentInChannel(long channelId, long collectionId, Renmevik.Library.Base.SearchContext searchcontext, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public int CountSearchSegmentInChannel(long channelId, long collectionId, Renmevik.Library.Base.SearchContext searchcontext, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             return base.Channel.CountSearchSegmentInChannel(channelId, collectionId, searchcontext, securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginCountSearchSegmentInChannel(long channelId, long collectionId, Renmevik.Library.Base.SearchContext searchcontext, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginCountSearchSegmentInChannel(long channelId, long collectionId, Renmevik.Library.Base.SearchContext searchcontext, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginCountSearchSegmentInChannel(channelId, collectionId, searchcontext, securityToken, callback, asyncState);
         }
         
@@ -228,7 +228,7 @@ namespace Renmevik.MobileDevice {
             long channelId = ((long)(inValues[0]));
             long collectionId = ((long)(inValues[1]));
             Renmevik.Library.Base.SearchContext searchcontext = ((Renmevik.Library.Base.SearchContext)(inValues[2]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[3]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[3]));
             return this.BeginCountSearchSegmentInChannel(channelId, collectionId, searchcontext, securityToken, callback, asyncState);
         }
         
@@ -249,7 +249,7 @@ namespace Renmevik.MobileDevice {
             }
         }
         
-        public void CountSearchSegmentInChannelAsync(long channelId, long collectionId, Renmevik.Library.Base.SearchContext searchcontext, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void CountSearchSegmentInChannelAsync(long channelId, long collectionId, Renmevik.Library.Base.SearchContext searchcontext, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.CountSearchSegmentInChannelAsync(channelId, collectionId, searchcontext, securityToken, null);
         }
         
@@ -257,7 +257,7 @@ namespace Renmevik.MobileDevice {
         /// The delegate fields are per operation, so each operation's completion routes to its own
         /// event.
         /// </summary>
-        public void CountSearchSegmentInChannelAsync(long channelId, long collectionId, Renmevik.Library.Base.SearchContext searchcontext, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void CountSearchSegmentInChannelAsync(long channelId, long collectionId, Renmevik.Library.Base.SearchContext searchcontext, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginCountSearchSegmentInChannelDelegate == null)) {
                 this.onBeginCountSearchSegmentInChannelDelegate = new System.ServiceModel.ClientBase<IMobileDeviceService>.BeginOperationDelegate(this.OnBeginCountSearchSegmentInChannel);
             }
@@ -281,12 +281,12 @@ namespace Renmevik.MobileDevice {
         /// its paging without a separate count call. The paging meaning of startIndex and endIndex
         /// is defined by the service.
         /// </summary>
-        public Renmevik.Library.Base.SegmentSearchInfo[] SearchSegmentInChannelWithPaging(out int totalCount, long channelId, long collectionId, System.Nullable<byte> docKind, Renmevik.Library.Base.SearchContext searchcontext, int startIndex, int endIndex, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public Renmevik.Library.Base.SegmentSearchInfo[] SearchSegmentInChannelWithPaging(out int totalCount, long channelId, long collectionId, System.Nullable<byte> docKind, Renmevik.Library.Base.SearchContext searchcontext, int startIndex, int endIndex, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             return base.Channel.SearchSegmentInChannelWithPaging(out totalCount, channelId, collectionId, docKind, searchcontext, startIndex, endIndex, securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginSearchSegmentInChannelWithPaging(long channelId, long collectionId, System.Nullable<byte> docKind, Renmevik.Library.Base.SearchContext searchcontext, int startIndex, int endIndex, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginSearchSegmentInChannelWithPaging(long channelId, long collectionId, System.Nullable<byte> docKind, Renmevik.Library.Base.SearchContext searchcontext, int startIndex, int endIndex, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginSearchSegmentInChannelWithPaging(channelId, collectionId, docKind, searchcontext, startIndex, endIndex, securityToken, callback, asyncState);
         }
         
@@ -317,7 +317,7 @@ namespace Renmevik.MobileDevice {
             Renmevik.Library.Base.SearchContext searchcontext = ((Renmevik.Library.Base.SearchContext)(inValues[3]));
             int startIndex = ((int)(inValues[4]));
             int endIndex = ((int)(inValues[5]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[6]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[6]));
             return this.BeginSearchSegmentInChannelWithPaging(channelId, collectionId, docKind, searchcontext, startIndex, endIndex, securityToken, callback, asyncState);
         }
         
@@ -349,14 +349,14 @@ namespace Renmevik.MobileDevice {
             }
         }
         
-        public void SearchSegmentInChannelWithPagingAsync(long channelId, long collectionId, System.Nullable<byte> docKind, Renmevik.Library.Base.SearchContext searchcontext, int startIndex, int endIndex, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void SearchSegmentInChannelWithPagingAsync(long channelId, long collectionId, System.Nullable<byte> docKind, Renmevik.Library.Base.SearchContext searchcontext, int startIndex, int endIndex, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.SearchSegmentInChannelWithPagingAsync(channelId, collectionId, docKind, searchcontext, startIndex, endIndex, securityToken, null);
         }
         
         /// <summary>
         /// Lazily created delegates are shared by every call of this operation on this client.
         /// </summary>
-        public void SearchSegmentInChannelWithPagingAsync(long channelId, long collectionId, System.Nullable<byte> docKind, Renmevik.Library.Base.SearchContext searchcontext, int startIndex, int endIndex, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void SearchSegmentInChannelWithPagingAsync(long channelId, long collectionId, System.Nullable<byte> docKind, Renmevik.Library.Base.SearchContext searchcontext, int startIndex, int endIndex, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginSearchSegmentInChannelWithPagingDelegate == null)) {
                 this.onBeginSearchSegmentInChannelWithPagingDelegate = new System.ServiceModel.ClientBase<IMobileDeviceService>.BeginOperationDelegate(this.OnBeginSearchSegmentInChannelWithPaging);
             }
@@ -381,12 +381,12 @@ namespace Renmevik.MobileDevice {
         /// <summary>
         /// Same contract as the channel variant, but scoped to one collection only.
         /// </summary>
-        public Renmevik.Library.Base.SegmentSearchInfo[] SearchSegmentInCollectionWithPaging(out int totalCount, long collectionId, System.Nullable<byte> docKind, Renmevik.Library.Base.SearchContext searchcontext, int startIndex, int endIndex, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public Renmevik.Library.Base.SegmentSearchInfo[] SearchSegmentInCollectionWithPaging(out int totalCount, long collectionId, System.Nullable<byte> docKind, Renmevik.Library.Base.SearchContext searchcontext, int startIndex, int endIndex, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             return base.Channel.SearchSegmentInCollectionWithPaging(out totalCount, collectionId, docKind, searchcontext, startIndex, endIndex, securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginSearchSegmentInCollectionWithPaging(long collectionId, System.Nullable<byte> docKind, Renmevik.Library.Base.SearchContext searchcontext, int startIndex, int endIndex, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginSearchSegmentInCollectionWithPaging(long collectionId, System.Nullable<byte> docKind, Renmevik.Library.Base.SearchContext searchcontext, int startIndex, int endIndex, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginSearchSegmentInCollectionWithPaging(collectionId, docKind, searchcontext, startIndex, endIndex, securityToken, callback, asyncState);
         }
         
@@ -406,7 +406,7 @@ namespace Renmevik.MobileDevice {
             Renmevik.Library.Base.SearchContext searchcontext = ((Renmevik.Library.Base.SearchContext)(inValues[2]));
             int startIndex = ((int)(inValues[3]));
             int endIndex = ((int)(inValues[4]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[5]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[5]));
             return this.BeginSearchSegmentInCollectionWithPaging(collectionId, docKind, searchcontext, startIndex, endIndex, securityToken, callback, asyncState);
         }
         
@@ -434,14 +434,14 @@ namespace Renmevik.MobileDevice {
             }
         }
         
-        public void SearchSegmentInCollectionWithPagingAsync(long collectionId, System.Nullable<byte> docKind, Renmevik.Library.Base.SearchContext searchcontext, int startIndex, int endIndex, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void SearchSegmentInCollectionWithPagingAsync(long collectionId, System.Nullable<byte> docKind, Renmevik.Library.Base.SearchContext searchcontext, int startIndex, int endIndex, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.SearchSegmentInCollectionWithPagingAsync(collectionId, docKind, searchcontext, startIndex, endIndex, securityToken, null);
         }
         
         /// <summary>
         /// Delegates are built on first call and then reused.
         /// </summary>
-        public void SearchSegmentInCollectionWithPagingAsync(long collectionId, System.Nullable<byte> docKind, Renmevik.Library.Base.SearchContext searchcontext, int startIndex, int endIndex, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void SearchSegmentInCollectionWithPagingAsync(long collectionId, System.Nullable<byte> docKind, Renmevik.Library.Base.SearchContext searchcontext, int startIndex, int endIndex, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginSearchSegmentInCollectionWithPagingDelegate == null)) {
                 this.onBeginSearchSegmentInCollectionWithPagingDelegate = new System.ServiceModel.ClientBase<IMobileDeviceService>.BeginOperationDelegate(this.OnBeginSearchSegmentInCollectionWithPaging);
             }
@@ -465,12 +465,12 @@ namespace Renmevik.MobileDevice {
         /// <summary>
         /// Blocking fetch of the scene list for one match within a collection.
         /// </summary>
-        public Renmevik.Library.Base.MDSceneBasic[] GetSceneListForDocument(long collectionId, long matchId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public Renmevik.Library.Base.MDSceneBasic[] GetSceneListForDocument(long collectionId, long matchId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             return base.Channel.GetSceneListForDocument(collectionId, matchId, securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginGetSceneListForDocument(long collectionId, long matchId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginGetSceneListForDocument(long collectionId, long matchId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetSceneListForDocument(collectionId, matchId, securityToken, callback, asyncState);
         }
         
@@ -486,7 +486,7 @@ namespace Renmevik.MobileDevice {
         private System.IAsyncResult OnBeginGetSceneListForDocument(object[] inValues, System.AsyncCallback callback, object asyncState) {
             long collectionId = ((long)(inValues[0]));
             long matchId = ((long)(inValues[1]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[2]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[2]));
             return this.BeginGetSceneListForDocument(collectionId, matchId, securityToken, callback, asyncState);
         }
         
@@ -510,14 +510,14 @@ namespace Renmevik.MobileDevice {
             }
         }
         
-        public void GetSceneListForDocumentAsync(long collectionId, long matchId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void GetSceneListForDocumentAsync(long collectionId, long matchId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.GetSceneListForDocumentAsync(collectionId, matchId, securityToken, null);
         }
         
         /// <summary>
         /// Caches the delegates on first use, as the other Async forms do.
         /// </summary>
-        public void GetSceneListForDocumentAsync(long collectionId, long matchId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void GetSceneListForDocumentAsync(long collectionId, long matchId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginGetSceneListForDocumentDelegate == null)) {
                 this.onBeginGetSceneListForDocumentDelegate = new System.ServiceModel.ClientBase<IMobileDeviceService>.BeginOperationDelegate(this.OnBeginGetSceneListForDocument);
             }
@@ -539,12 +539,12 @@ namespace Renmevik.MobileDevice {
         /// Sends every id in one request. An empty or null array is passed to the service as given,
         /// with no check on the client side.
         /// </summary>
-        public Renmevik.Library.Base.MDSceneBasic[] GetScenesInfoList(long[] sceneIdColl, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public Renmevik.Library.Base.MDSceneBasic[] GetScenesInfoList(long[] sceneIdColl, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             return base.Channel.GetScenesInfoList(sceneIdColl, securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginGetScenesInfoList(long[] sceneIdColl, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginGetScenesInfoList(long[] sceneIdColl, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetScenesInfoList(sceneIdColl, securityToken, callback, asyncState);
         }
         
@@ -559,7 +559,7 @@ namespace Renmevik.MobileDevice {
         /// </summary>
         private System.IAsyncResult OnBeginGetScenesInfoList(object[] inValues, System.AsyncCallback callback, object asyncState) {
             long[] sceneIdColl = ((long[])(inValues[0]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[1]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[1]));
             return this.BeginGetScenesInfoList(sceneIdColl, securityToken, callback, asyncState);
         }
         
@@ -579,14 +579,14 @@ namespace Renmevik.MobileDevice {
             }
         }
         
-        public void GetScenesInfoListAsync(long[] sceneIdColl, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void GetScenesInfoListAsync(long[] sceneIdColl, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.GetScenesInfoListAsync(sceneIdColl, securityToken, null);
         }
         
         /// <summary>
         /// Delegates are created once per client and reused.
         /// </summary>
-        public void GetScenesInfoListAsync(long[] sceneIdColl, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void GetScenesInfoListAsync(long[] sceneIdColl, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginGetScenesInfoListDelegate == null)) {
                 this.onBeginGetScenesInfoListDelegate = new System.ServiceModel.ClientBase<IMobileDeviceService>.BeginOperationDelegate(this.OnBeginGetScenesInfoList);
             }
@@ -606,7 +606,7 @@ namespace Renmevik.MobileDevice {
         /// Blocking fetch of extended details for a single scene. A fault from the service is
         /// thrown to the caller.
         /// </summary>
-        public Renmevik.Library.Base.SceneExtended GetSceneExtendedInfo(long collectionId, long sceneId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public Renmevik.Library.Base.SceneExtended GetSceneExtendedInfo(long collectionId, long sceneId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             return base.Channel.GetSceneExtendedInfo(collectionId, sceneId, securityToken);
         }
     }

@@ -1,4 +1,4 @@
-namespace Renmevik.SessionModel {
+namespace Renmevik.Library.Web {
 
     public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientBase<WebPlayerDataServiceWCF>, WebPlayerDataServiceWCF {
 

@@ -1,8 +1,8 @@
-namespace Renmevik.WebPlayerServiceReference {
+namespace Renmevik.Library.Web {
     using System;
     
     
-    public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientBase<Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF>, Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF {
+    public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>, Renmevik.Library.Web.WebPlayerDataServiceWCF {
         
         /// <summary>
         /// Runs through the SendOrPostCallback that InvokeAsync posts, so it runs on the
@@ -14,7 +14,7 @@ namespace Renmevik.WebPlayerServiceReference {
             // failed call then leaves no trace, so subscribe before calling
             // GetSegmentExtendedInfoAsync.
             if ((this.GetSegmentExtendedInfoCompleted != null)) {
-                System.ServiceModel.ClientBase<Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
+                System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
                 // e.Results is the object array built by the End step. The event args object only
                 // wraps it together with the error, cancel flag and caller's state.
                 this.GetSegmentExtendedInfoCompleted(this, new Renmevik.WebPlayerServiceReference.GetSegmentExtendedInfoCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
@@ -35,10 +35,10 @@ namespace Renmevik.WebPlayerServiceReference {
         /// </summary>
         public void GetSegmentExtendedInfoAsync(long segmentId, string securityToken, object userState) {
             if ((this.onBeginGetSegmentExtendedInfoDelegate == null)) {
-                this.onBeginGetSegmentExtendedInfoDelegate = new System.ServiceModel.ClientBase<Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF>.BeginOperationDelegate(this.OnBeginGetSegmentExtendedInfo);
+                this.onBeginGetSegmentExtendedInfoDelegate = new System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.BeginOperationDelegate(this.OnBeginGetSegmentExtendedInfo);
             }
             if ((this.onEndGetSegmentExtendedInfoDelegate == null)) {
-                this.onEndGetSegmentExtendedInfoDelegate = new System.ServiceModel.ClientBase<Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF>.EndOperationDelegate(this.OnEndGetSegmentExtendedInfo);
+                this.onEndGetSegmentExtendedInfoDelegate = new System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.EndOperationDelegate(this.OnEndGetSegmentExtendedInfo);
             }
             if ((this.onGetSegmentExtendedInfoCompletedDelegate == null)) {
                 this.onGetSegmentExtendedInfoCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnGetSegmentExtendedInfoCompleted);
@@ -55,14 +55,14 @@ namespace Renmevik.WebPlayerServiceReference {
         /// method and its Completed event rather than this Begin/End pair.
         /// </summary>
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF.BeginGetSegmentExtendedInfoList(long matchId, bool excludeCommentSegmentType, string securityToken, System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult Renmevik.Library.Web.WebPlayerDataServiceWCF.BeginGetSegmentExtendedInfoList(long matchId, bool excludeCommentSegmentType, string securityToken, System.AsyncCallback callback, object asyncState) {
             // Forwards straight to the channel proxy with the caller's callback and state. No
             // conversion or checking happens here.
             return base.Channel.BeginGetSegmentExtendedInfoList(matchId, excludeCommentSegmentType, securityToken, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        Renmevik.Library.Base.SegmentExtended[] Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF.EndGetSegmentExtendedInfoList(System.IAsyncResult result) {
+        Renmevik.Library.Base.SegmentExtended[] Renmevik.Library.Web.WebPlayerDataServiceWCF.EndGetSegmentExtendedInfoList(System.IAsyncResult result) {
             return base.Channel.EndGetSegmentExtendedInfoList(result);
         }
         
@@ -77,7 +77,7 @@ namespace Renmevik.WebPlayerServiceReference {
             string securityToken = ((string)(inValues[2]));
             // Casting this to the interface is the only way to reach the explicit implementation
             // above. A plain method call would not compile against it.
-            return ((Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF)(this)).BeginGetSegmentExtendedInfoList(matchId, excludeCommentSegmentType, securityToken, callback, asyncState);
+            return ((Renmevik.Library.Web.WebPlayerDataServiceWCF)(this)).BeginGetSegmentExtendedInfoList(matchId, excludeCommentSegmentType, securityToken, callback, asyncState);
         }
         
         /// <summary>
@@ -86,7 +86,7 @@ namespace Renmevik.WebPlayerServiceReference {
         /// here.
         /// </summary>
         private object[] OnEndGetSegmentExtendedInfoList(System.IAsyncResult result) {
-            Renmevik.Library.Base.SegmentExtended[] retVal = ((Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF)(this)).EndGetSegmentExtendedInfoList(result);
+            Renmevik.Library.Base.SegmentExtended[] retVal = ((Renmevik.Library.Web.WebPlayerDataServiceWCF)(this)).EndGetSegmentExtendedInfoList(result);
             return new object[] {
                     retVal};
         }
@@ -97,7 +97,7 @@ namespace Renmevik.WebPlayerServiceReference {
         /// </summary>
         private void OnGetSegmentExtendedInfoListCompleted(object state) {
             if ((this.GetSegmentExtendedInfoListCompleted != null)) {
-                System.ServiceModel.ClientBase<Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
+                System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
                 this.GetSegmentExtendedInfoListCompleted(this, new Renmevik.WebPlayerServiceReference.GetSegmentExtendedInfoListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
@@ -112,10 +112,10 @@ namespace Renmevik.WebPlayerServiceReference {
         /// </summary>
         public void GetSegmentExtendedInfoListAsync(long matchId, bool excludeCommentSegmentType, string securityToken, object userState) {
             if ((this.onBeginGetSegmentExtendedInfoListDelegate == null)) {
-                this.onBeginGetSegmentExtendedInfoListDelegate = new System.ServiceModel.ClientBase<Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF>.BeginOperationDelegate(this.OnBeginGetSegmentExtendedInfoList);
+                this.onBeginGetSegmentExtendedInfoListDelegate = new System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.BeginOperationDelegate(this.OnBeginGetSegmentExtendedInfoList);
             }
             if ((this.onEndGetSegmentExtendedInfoListDelegate == null)) {
-                this.onEndGetSegmentExtendedInfoListDelegate = new System.ServiceModel.ClientBase<Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF>.EndOperationDelegate(this.OnEndGetSegmentExtendedInfoList);
+                this.onEndGetSegmentExtendedInfoListDelegate = new System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.EndOperationDelegate(this.OnEndGetSegmentExtendedInfoList);
             }
             if ((this.onGetSegmentExtendedInfoListCompletedDelegate == null)) {
                 this.onGetSegmentExtendedInfoListCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnGetSegmentExtendedInfoListCompleted);
@@ -129,12 +129,12 @@ namespace Renmevik.WebPlayerServiceReference {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF.BeginGetSegmentKeywordListWithIdList(long matchId, bool excludeCommentSegmentType, string securityToken, System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult Renmevik.Library.Web.WebPlayerDataServiceWCF.BeginGetSegmentKeywordListWithIdList(long matchId, bool excludeCommentSegmentType, string securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetSegmentKeywordListWithIdList(matchId, excludeCommentSegmentType, securityToken, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        Renmevik.Library.Web.KeywordListWithId[] Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF.EndGetSegmentKeywordListWithIdList(System.IAsyncResult result) {
+        Renmevik.Library.Web.KeywordListWithId[] Renmevik.Library.Web.WebPlayerDataServiceWCF.EndGetSegmentKeywordListWithIdList(System.IAsyncResult result) {
             return base.Channel.EndGetSegmentKeywordListWithIdList(result);
         }
         
@@ -146,7 +146,7 @@ namespace Renmevik.WebPlayerServiceReference {
             long matchId = ((long)(inValues[0]));
             bool excludeCommentSegmentType = ((bool)(inValues[1]));
             string securityToken = ((string)(inValues[2]));
-            return ((Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF)(this)).BeginGetSegmentKeywordListWithIdList(matchId, excludeCommentSegmentType, securityToken, callback, asyncState);
+            return ((Renmevik.Library.Web.WebPlayerDataServiceWCF)(this)).BeginGetSegmentKeywordListWithIdList(matchId, excludeCommentSegmentType, securityToken, callback, asyncState);
         }
         
         /// <summary>
@@ -154,7 +154,7 @@ namespace Renmevik.WebPlayerServiceReference {
         /// call succeeds.
         /// </summary>
         private object[] OnEndGetSegmentKeywordListWithIdList(System.IAsyncResult result) {
-            Renmevik.Library.Web.KeywordListWithId[] retVal = ((Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF)(this)).EndGetSegmentKeywordListWithIdList(result);
+            Renmevik.Library.Web.KeywordListWithId[] retVal = ((Renmevik.Library.Web.WebPlayerDataServiceWCF)(this)).EndGetSegmentKeywordListWithIdList(result);
             return new object[] {
                     retVal};
         }
@@ -165,7 +165,7 @@ namespace Renmevik.WebPlayerServiceReference {
         /// </summary>
         private void OnGetSegmentKeywordListWithIdListCompleted(object state) {
             if ((this.GetSegmentKeywordListWithIdListCompleted != null)) {
-                System.ServiceModel.ClientBase<Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
+                System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
                 this.GetSegmentKeywordListWithIdListCompleted(this, new Renmevik.WebPlayerServiceReference.GetSegmentKeywordListWithIdListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
@@ -180,10 +180,10 @@ namespace Renmevik.WebPlayerServiceReference {
         /// </summary>
         public void GetSegmentKeywordListWithIdListAsync(long matchId, bool excludeCommentSegmentType, string securityToken, object userState) {
             if ((this.onBeginGetSegmentKeywordListWithIdListDelegate == null)) {
-                this.onBeginGetSegmentKeywordListWithIdListDelegate = new System.ServiceModel.ClientBase<Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF>.BeginOperationDelegate(this.OnBeginGetSegmentKeywordListWithIdList);
+                this.onBeginGetSegmentKeywordListWithIdListDelegate = new System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.BeginOperationDelegate(this.OnBeginGetSegmentKeywordListWithIdList);
             }
             if ((this.onEndGetSegmentKeywordListWithIdListDelegate == null)) {
-                this.onEndGetSegmentKeywordListWithIdListDelegate = new System.ServiceModel.ClientBase<Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF>.EndOperationDelegate(this.OnEndGetSegmentKeywordListWithIdList);
+                this.onEndGetSegmentKeywordListWithIdListDelegate = new System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.EndOperationDelegate(this.OnEndGetSegmentKeywordListWithIdList);
             }
             if ((this.onGetSegmentKeywordListWithIdListCompletedDelegate == null)) {
                 this.onGetSegmentKeywordListWithIdListCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnGetSegmentKeywordListWithIdListCompleted);
@@ -198,12 +198,12 @@ namespace Renmevik.WebPlayerServiceReference {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF.BeginGetChannelSegmentInfoList(long channelId, long collectionId, Renmevik.Library.Base.SearchContext searchContext, long startIndex, long endIndex, string securityToken, System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult Renmevik.Library.Web.WebPlayerDataServiceWCF.BeginGetChannelSegmentInfoList(long channelId, long collectionId, Renmevik.Library.Base.SearchContext searchContext, long startIndex, long endIndex, string securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetChannelSegmentInfoList(channelId, collectionId, searchContext, startIndex, endIndex, securityToken, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        Renmevik.Library.Base.SegmentSearchInfo[] Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF.EndGetChannelSegmentInfoList(System.IAsyncResult result) {
+        Renmevik.Library.Base.SegmentSearchInfo[] Renmevik.Library.Web.WebPlayerDataServiceWCF.EndGetChannelSegmentInfoList(System.IAsyncResult result) {
             return base.Channel.EndGetChannelSegmentInfoList(result);
         }
         
@@ -221,14 +221,14 @@ namespace Renmevik.WebPlayerServiceReference {
             string securityToken = ((string)(inValues[5]));
             // startIndex and endIndex are passed on as given. This client does no check that
             // startIndex is not above endIndex.
-            return ((Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF)(this)).BeginGetChannelSegmentInfoList(channelId, collectionId, searchContext, startIndex, endIndex, securityToken, callback, asyncState);
+            return ((Renmevik.Library.Web.WebPlayerDataServiceWCF)(this)).BeginGetChannelSegmentInfoList(channelId, collectionId, searchContext, startIndex, endIndex, securityToken, callback, asyncState);
         }
         
         /// <summary>
         /// Wraps the result array as the single element of e.Results.
         /// </summary>
         private object[] OnEndGetChannelSegmentInfoList(System.IAsyncResult result) {
-            Renmevik.Library.Base.SegmentSearchInfo[] retVal = ((Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF)(this)).EndGetChannelSegmentInfoList(result);
+            Renmevik.Library.Base.SegmentSearchInfo[] retVal = ((Renmevik.Library.Web.WebPlayerDataServiceWCF)(this)).EndGetChannelSegmentInfoList(result);
             return new object[] {
                     retVal};
         }
@@ -239,7 +239,7 @@ namespace Renmevik.WebPlayerServiceReference {
         /// </summary>
         private void OnGetChannelSegmentInfoListCompleted(object state) {
             if ((this.GetChannelSegmentInfoListCompleted != null)) {
-                System.ServiceModel.ClientBase<Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
+                System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
                 this.GetChannelSegmentInfoListCompleted(this, new Renmevik.WebPlayerServiceReference.GetChannelSegmentInfoListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
@@ -254,10 +254,10 @@ namespace Renmevik.WebPlayerServiceReference {
         /// </summary>
         public void GetChannelSegmentInfoListAsync(long channelId, long collectionId, Renmevik.Library.Base.SearchContext searchContext, long startIndex, long endIndex, string securityToken, object userState) {
             if ((this.onBeginGetChannelSegmentInfoListDelegate == null)) {
-                this.onBeginGetChannelSegmentInfoListDelegate = new System.ServiceModel.ClientBase<Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF>.BeginOperationDelegate(this.OnBeginGetChannelSegmentInfoList);
+                this.onBeginGetChannelSegmentInfoListDelegate = new System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.BeginOperationDelegate(this.OnBeginGetChannelSegmentInfoList);
             }
             if ((this.onEndGetChannelSegmentInfoListDelegate == null)) {
-                this.onEndGetChannelSegmentInfoListDelegate = new System.ServiceModel.ClientBase<Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF>.EndOperationDelegate(this.OnEndGetChannelSegmentInfoList);
+                this.onEndGetChannelSegmentInfoListDelegate = new System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.EndOperationDelegate(this.OnEndGetChannelSegmentInfoList);
             }
             if ((this.onGetChannelSegmentInfoListCompletedDelegate == null)) {
                 this.onGetChannelSegmentInfoListCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnGetChannelSegmentInfoListCompleted);
@@ -277,12 +277,12 @@ namespace Renmevik.WebPlayerServiceReference {
         /// range. This lets a caller learn the total before asking for pages.
         /// </summary>
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF.BeginGetChannelSegmentInfoCount(long channelId, long collectionId, Renmevik.Library.Base.SearchContext searchContext, string securityToken, System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult Renmevik.Library.Web.WebPlayerDataServiceWCF.BeginGetChannelSegmentInfoCount(long channelId, long collectionId, Renmevik.Library.Base.SearchContext searchContext, string securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetChannelSegmentInfoCount(channelId, collectionId, searchContext, securityToken, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        long Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF.EndGetChannelSegmentInfoCount(System.IAsyncResult result) {
+        long Renmevik.Library.Web.WebPlayerDataServiceWCF.EndGetChannelSegmentInfoCount(System.IAsyncResult result) {
             return base.Channel.EndGetChannelSegmentInfoCount(result);
         }
         
@@ -295,7 +295,7 @@ namespace Renmevik.WebPlayerServiceReference {
             long collectionId = ((long)(inValues[1]));
             Renmevik.Library.Base.SearchContext searchContext = ((Renmevik.Library.Base.SearchContext)(inValues[2]));
             string securityToken = ((string)(inValues[3]));
-            return ((Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF)(this)).BeginGetChannelSegmentInfoCount(channelId, collectionId, searchContext, securityToken, callback, asyncState);
+            return ((Renmevik.Library.Web.WebPlayerDataServiceWCF)(this)).BeginGetChannelSegmentInfoCount(channelId, collectionId, searchContext, securityToken, callback, asyncState);
         }
         
         /// <summary>
@@ -303,7 +303,7 @@ namespace Renmevik.WebPlayerServiceReference {
         /// long, not int.
         /// </summary>
         private object[] OnEndGetChannelSegmentInfoCount(System.IAsyncResult result) {
-            long retVal = ((Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF)(this)).EndGetChannelSegmentInfoCount(result);
+            long retVal = ((Renmevik.Library.Web.WebPlayerDataServiceWCF)(this)).EndGetChannelSegmentInfoCount(result);
             return new object[] {
                     retVal};
         }
@@ -314,7 +314,7 @@ namespace Renmevik.WebPlayerServiceReference {
         /// </summary>
         private void OnGetChannelSegmentInfoCountCompleted(object state) {
             if ((this.GetChannelSegmentInfoCountCompleted != null)) {
-                System.ServiceModel.ClientBase<Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
+                System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
                 this.GetChannelSegmentInfoCountCompleted(this, new Renmevik.WebPlayerServiceReference.GetChannelSegmentInfoCountCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
@@ -329,10 +329,10 @@ namespace Renmevik.WebPlayerServiceReference {
         /// </summary>
         public void GetChannelSegmentInfoCountAsync(long channelId, long collectionId, Renmevik.Library.Base.SearchContext searchContext, string securityToken, object userState) {
             if ((this.onBeginGetChannelSegmentInfoCountDelegate == null)) {
-                this.onBeginGetChannelSegmentInfoCountDelegate = new System.ServiceModel.ClientBase<Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF>.BeginOperationDelegate(this.OnBeginGetChannelSegmentInfoCount);
+                this.onBeginGetChannelSegmentInfoCountDelegate = new System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.BeginOperationDelegate(this.OnBeginGetChannelSegmentInfoCount);
             }
             if ((this.onEndGetChannelSegmentInfoCountDelegate == null)) {
-                this.onEndGetChannelSegmentInfoCountDelegate = new System.ServiceModel.ClientBase<Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF>.EndOperationDelegate(this.OnEndGetChannelSegmentInfoCount);
+                this.onEndGetChannelSegmentInfoCountDelegate = new System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.EndOperationDelegate(this.OnEndGetChannelSegmentInfoCount);
             }
             if ((this.onGetChannelSegmentInfoCountCompletedDelegate == null)) {
                 this.onGetChannelSegmentInfoCountCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnGetChannelSegmentInfoCountCompleted);
@@ -345,12 +345,12 @@ namespace Renmevik.WebPlayerServiceReference {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF.BeginGetChannelSegmentInfoListPage(long channelId, long collectionId, Renmevik.Library.Base.SearchContext searchContext, long startIndex, long endIndex, string securityToken, System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult Renmevik.Library.Web.WebPlayerDataServiceWCF.BeginGetChannelSegmentInfoListPage(long channelId, long collectionId, Renmevik.Library.Base.SearchContext searchContext, long startIndex, long endIndex, string securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetChannelSegmentInfoListPage(channelId, collectionId, searchContext, startIndex, endIndex, securityToken, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        Renmevik.Library.Web.SegmentSearchInfoListPage Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF.EndGetChannelSegmentInfoListPage(System.IAsyncResult result) {
+        Renmevik.Library.Web.SegmentSearchInfoListPage Renmevik.Library.Web.WebPlayerDataServiceWCF.EndGetChannelSegmentInfoListPage(System.IAsyncResult result) {
             return base.Channel.EndGetChannelSegmentInfoListPage(result);
         }
         
@@ -365,14 +365,14 @@ namespace Renmevik.WebPlayerServiceReference {
             long startIndex = ((long)(inValues[3]));
             long endIndex = ((long)(inValues[4]));
             string securityToken = ((string)(inValues[5]));
-            return ((Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF)(this)).BeginGetChannelSegmentInfoListPage(channelId, collectionId, searchContext, startIndex, endIndex, securityToken, callback, asyncState);
+            return ((Renmevik.Library.Web.WebPlayerDataServiceWCF)(this)).BeginGetChannelSegmentInfoListPage(channelId, collectionId, searchContext, startIndex, endIndex, securityToken, callback, asyncState);
         }
         
         /// <summary>
         /// The page object is boxed as the only element of e.Results.
         /// </summary>
         private object[] OnEndGetChannelSegmentInfoListPage(System.IAsyncResult result) {
-            Renmevik.Library.Web.SegmentSearchInfoListPage retVal = ((Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF)(this)).EndGetChannelSegmentInfoListPage(result);
+            Renmevik.Library.Web.SegmentSearchInfoListPage retVal = ((Renmevik.Library.Web.WebPlayerDataServiceWCF)(this)).EndGetChannelSegmentInfoListPage(result);
             return new object[] {
                     retVal};
         }
@@ -383,7 +383,7 @@ namespace Renmevik.WebPlayerServiceReference {
         /// </summary>
         private void OnGetChannelSegmentInfoListPageCompleted(object state) {
             if ((this.GetChannelSegmentInfoListPageCompleted != null)) {
-                System.ServiceModel.ClientBase<Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
+                System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
                 this.GetChannelSegmentInfoListPageCompleted(this, new Renmevik.WebPlayerServiceReference.GetChannelSegmentInfoListPageCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
@@ -397,10 +397,10 @@ namespace Renmevik.WebPlayerServiceReference {
         /// </summary>
         public void GetChannelSegmentInfoListPageAsync(long channelId, long collectionId, Renmevik.Library.Base.SearchContext searchContext, long startIndex, long endIndex, string securityToken, object userState) {
             if ((this.onBeginGetChannelSegmentInfoListPageDelegate == null)) {
-                this.onBeginGetChannelSegmentInfoListPageDelegate = new System.ServiceModel.ClientBase<Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF>.BeginOperationDelegate(this.OnBeginGetChannelSegmentInfoListPage);
+                this.onBeginGetChannelSegmentInfoListPageDelegate = new System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.BeginOperationDelegate(this.OnBeginGetChannelSegmentInfoListPage);
             }
             if ((this.onEndGetChannelSegmentInfoListPageDelegate == null)) {
-                this.onEndGetChannelSegmentInfoListPageDelegate = new System.ServiceModel.ClientBase<Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF>.EndOperationDelegate(this.OnEndGetChannelSegmentInfoListPage);
+                this.onEndGetChannelSegmentInfoListPageDelegate = new System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.EndOperationDelegate(this.OnEndGetChannelSegmentInfoListPage);
             }
             if ((this.onGetChannelSegmentInfoListPageCompletedDelegate == null)) {
                 this.onGetChannelSegmentInfoListPageCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnGetChannelSegmentInfoListPageCompleted);
@@ -419,12 +419,12 @@ namespace Renmevik.WebPlayerServiceReference {
         /// below takes channelId first, so the two are not interchangeable positionally.
         /// </summary>
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF.BeginGetHighQualityVideoFileCount(long collectionId, long matchId, string securityToken, System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult Renmevik.Library.Web.WebPlayerDataServiceWCF.BeginGetHighQualityVideoFileCount(long collectionId, long matchId, string securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetHighQualityVideoFileCount(collectionId, matchId, securityToken, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        int Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF.EndGetHighQualityVideoFileCount(System.IAsyncResult result) {
+        int Renmevik.Library.Web.WebPlayerDataServiceWCF.EndGetHighQualityVideoFileCount(System.IAsyncResult result) {
             return base.Channel.EndGetHighQualityVideoFileCount(result);
         }
         
@@ -436,7 +436,7 @@ namespace Renmevik.WebPlayerServiceReference {
             long collectionId = ((long)(inValues[0]));
             long matchId = ((long)(inValues[1]));
             string securityToken = ((string)(inValues[2]));
-            return ((Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF)(this)).BeginGetHighQualityVideoFileCount(collectionId, matchId, securityToken, callback, asyncState);
+            return ((Renmevik.Library.Web.WebPlayerDataServiceWCF)(this)).BeginGetHighQualityVideoFileCount(collectionId, matchId, securityToken, callback, asyncState);
         }
         
         /// <summary>
@@ -444,7 +444,7 @@ namespace Renmevik.WebPlayerServiceReference {
         /// e.Results[0] as long would throw.
         /// </summary>
         private object[] OnEndGetHighQualityVideoFileCount(System.IAsyncResult result) {
-            int retVal = ((Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF)(this)).EndGetHighQualityVideoFileCount(result);
+            int retVal = ((Renmevik.Library.Web.WebPlayerDataServiceWCF)(this)).EndGetHighQualityVideoFileCount(result);
             return new object[] {
                     retVal};
         }
@@ -454,7 +454,7 @@ namespace Renmevik.WebPlayerServiceReference {
         /// </summary>
         private void OnGetHighQualityVideoFileCountCompleted(object state) {
             if ((this.GetHighQualityVideoFileCountCompleted != null)) {
-                System.ServiceModel.ClientBase<Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
+                System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
                 this.GetHighQualityVideoFileCountCompleted(this, new Renmevik.WebPlayerServiceReference.GetHighQualityVideoFileCountCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
@@ -469,10 +469,10 @@ namespace Renmevik.WebPlayerServiceReference {
         /// </summary>
         public void GetHighQualityVideoFileCountAsync(long collectionId, long matchId, string securityToken, object userState) {
             if ((this.onBeginGetHighQualityVideoFileCountDelegate == null)) {
-                this.onBeginGetHighQualityVideoFileCountDelegate = new System.ServiceModel.ClientBase<Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF>.BeginOperationDelegate(this.OnBeginGetHighQualityVideoFileCount);
+                this.onBeginGetHighQualityVideoFileCountDelegate = new System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.BeginOperationDelegate(this.OnBeginGetHighQualityVideoFileCount);
             }
             if ((this.onEndGetHighQualityVideoFileCountDelegate == null)) {
-                this.onEndGetHighQualityVideoFileCountDelegate = new System.ServiceModel.ClientBase<Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF>.EndOperationDelegate(this.OnEndGetHighQualityVideoFileCount);
+                this.onEndGetHighQualityVideoFileCountDelegate = new System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.EndOperationDelegate(this.OnEndGetHighQualityVideoFileCount);
             }
             if ((this.onGetHighQualityVideoFileCountCompletedDelegate == null)) {
                 this.onGetHighQualityVideoFileCountCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnGetHighQualityVideoFileCountCompleted);
@@ -484,12 +484,12 @@ namespace Renmevik.WebPlayerServiceReference {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF.BeginGetHighQualityVideoFileList(long channelId, long collectionId, long matchId, string securityToken, System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult Renmevik.Library.Web.WebPlayerDataServiceWCF.BeginGetHighQualityVideoFileList(long channelId, long collectionId, long matchId, string securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetHighQualityVideoFileList(channelId, collectionId, matchId, securityToken, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        Renmevik.Library.Base.DownloadFileInfo[] Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF.EndGetHighQualityVideoFileList(System.IAsyncResult result) {
+        Renmevik.Library.Base.DownloadFileInfo[] Renmevik.Library.Web.WebPlayerDataServiceWCF.EndGetHighQualityVideoFileList(System.IAsyncResult result) {
             return base.Channel.EndGetHighQualityVideoFileList(result);
         }
         
@@ -501,14 +501,14 @@ namespace Renmevik.WebPlayerServiceReference {
             long collectionId = ((long)(inValues[1]));
             long matchId = ((long)(inValues[2]));
             string securityToken = ((string)(inValues[3]));
-            return ((Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF)(this)).BeginGetHighQualityVideoFileList(channelId, collectionId, matchId, securityToken, callback, asyncState);
+            return ((Renmevik.Library.Web.WebPlayerDataServiceWCF)(this)).BeginGetHighQualityVideoFileList(channelId, collectionId, matchId, securityToken, callback, asyncState);
         }
         
         /// <summary>
         /// The DownloadFileInfo array is boxed as the single element of e.Results.
         /// </summary>
         private object[] OnEndGetHighQualityVideoFileList(System.IAsyncResult result) {
-            Renmevik.Library.Base.DownloadFileInfo[] retVal = ((Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF)(this)).EndGetHighQualityVideoFileList(result);
+            Renmevik.Library.Base.DownloadFileInfo[] retVal = ((Renmevik.Library.Web.WebPlayerDataServiceWCF)(this)).EndGetHighQualityVideoFileList(result);
             return new object[] {
                     retVal};
         }
@@ -519,7 +519,7 @@ namespace Renmevik.WebPlayerServiceReference {
         /// </summary>
         private void OnGetHighQualityVideoFileListCompleted(object state) {
             if ((this.GetHighQualityVideoFileListCompleted != null)) {
-                System.ServiceModel.ClientBase<Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
+                System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
                 this.GetHighQualityVideoFileListCompleted(this, new Renmevik.WebPlayerServiceReference.GetHighQualityVideoFileListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
@@ -533,10 +533,10 @@ namespace Renmevik.WebPlayerServiceReference {
         /// </summary>
         public void GetHighQualityVideoFileListAsync(long channelId, long collectionId, long matchId, string securityToken, object userState) {
             if ((this.onBeginGetHighQualityVideoFileListDelegate == null)) {
-                this.onBeginGetHighQualityVideoFileListDelegate = new System.ServiceModel.ClientBase<Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF>.BeginOperationDelegate(this.OnBeginGetHighQualityVideoFileList);
+                this.onBeginGetHighQualityVideoFileListDelegate = new System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.BeginOperationDelegate(this.OnBeginGetHighQualityVideoFileList);
             }
             if ((this.onEndGetHighQualityVideoFileListDelegate == null)) {
-                this.onEndGetHighQualityVideoFileListDelegate = new System.ServiceModel.ClientBase<Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF>.EndOperationDelegate(this.OnEndGetHighQualityVideoFileList);
+                this.onEndGetHighQualityVideoFileListDelegate = new System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.EndOperationDelegate(this.OnEndGetHighQualityVideoFileList);
             }
             if ((this.onGetHighQualityVideoFileListCompletedDelegate == null)) {
                 this.onGetHighQualityVideoFileListCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnGetHighQualityVideoFileListCompleted);
@@ -553,12 +553,12 @@ namespace Renmevik.WebPlayerServiceReference {
         /// it, so positional order differs from the rest of this client.
         /// </summary>
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF.BeginGetAttachedFileList(long channelId, long collectionId, long matchId, string securityToken, bool canDownloadHQVideo, System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult Renmevik.Library.Web.WebPlayerDataServiceWCF.BeginGetAttachedFileList(long channelId, long collectionId, long matchId, string securityToken, bool canDownloadHQVideo, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetAttachedFileList(channelId, collectionId, matchId, securityToken, canDownloadHQVideo, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        Renmevik.Library.Base.DownloadFileInfo[] Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF.EndGetAttachedFileList(System.IAsyncResult result) {
+        Renmevik.Library.Base.DownloadFileInfo[] Renmevik.Library.Web.WebPlayerDataServiceWCF.EndGetAttachedFileList(System.IAsyncResult result) {
             return base.Channel.EndGetAttachedFileList(result);
         }
         
@@ -572,7 +572,7 @@ namespace Renmevik.WebPlayerServiceReference {
             long matchId = ((long)(inValues[2]));
             string securityToken = ((string)(inValues[3]));
             bool canDownloadHQVideo = ((bool)(inValues[4]));
-            return ((Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF)(this)).BeginGetAttachedFileList(channelId, collectionId, matchId, securityToken, canDownloadHQVideo, callback, asyncState);
+            return ((Renmevik.Library.Web.WebPlayerDataServiceWCF)(this)).BeginGetAttachedFileList(channelId, collectionId, matchId, securityToken, canDownloadHQVideo, callback, asyncState);
         }
         
         /// <summary>
@@ -580,7 +580,7 @@ namespace Renmevik.WebPlayerServiceReference {
         /// single element of e.Results.
         /// </summary>
         private object[] OnEndGetAttachedFileList(System.IAsyncResult result) {
-            Renmevik.Library.Base.DownloadFileInfo[] retVal = ((Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF)(this)).EndGetAttachedFileList(result);
+            Renmevik.Library.Base.DownloadFileInfo[] retVal = ((Renmevik.Library.Web.WebPlayerDataServiceWCF)(this)).EndGetAttachedFileList(result);
             return new object[] {
                     retVal};
         }
@@ -590,7 +590,7 @@ namespace Renmevik.WebPlayerServiceReference {
         /// </summary>
         private void OnGetAttachedFileListCompleted(object state) {
             if ((this.GetAttachedFileListCompleted != null)) {
-                System.ServiceModel.ClientBase<Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.WebPlayerServiceReference.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
+                System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
                 this.GetAttachedFileListCompleted(this, new Renmevik.WebPlayerServiceReference.GetAttachedFileListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Renmevik.DCP.DCPSpecific;
 using System.ServiceModel;
 using System.ComponentModel;
-using Renmevik.DCPCommon;
 
 namespace Renmevik.DCPSecurity.Base
 {

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 
-using Renmevik.UI.Model.Session;
 using Renmevik.LibraryCore.WebServices;
 using Renmevik.Model.Session;
 

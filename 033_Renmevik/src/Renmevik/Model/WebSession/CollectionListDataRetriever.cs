@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Collections.Generic;
 
-using Renmevik.UI.Model.Session;
 using Renmevik.LibraryCore.WebServices;
 using Renmevik.Model.Session;
 

@@ -2,9 +2,7 @@ using System;
 using System.ComponentModel;
 
 using Renmevik.Model.Presenter;
-using Renmevik.UI.Model.Session;
 using Renmevik.DCPSecurity.Base;
-using Renmevik.LibraryCore.Base;
 using Renmevik.Model.Session;
 
 using Renmevik.LibraryCore.WebServices;

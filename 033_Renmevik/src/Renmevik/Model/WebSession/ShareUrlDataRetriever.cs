@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 
 using Renmevik.Model.Presenter;
-using Renmevik.UI.Model.Session;
-using Renmevik.LibraryCore.Base;
 using Renmevik.LibraryCore.WebServices;
 using Renmevik.DCPSecurity.Base;
 using Renmevik.Model.Session;

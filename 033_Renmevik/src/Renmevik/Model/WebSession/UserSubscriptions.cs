@@ -5,7 +5,6 @@ using System.ComponentModel;
 using Renmevik.Common;
 using Renmevik.DCPSecurity.Base;
 using Renmevik.Library.Base;
-using Renmevik.Library.WCFProxy;
 
 using Renmevik.Model.Session;
 

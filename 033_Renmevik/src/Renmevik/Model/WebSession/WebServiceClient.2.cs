@@ -1,17 +1,9 @@
 using Renmevik.Common;
-using Renmevik.Diagnostics.Reporter;
 using Renmevik.Library.Base;
 using Renmevik.Library.Base.Document;
-using Renmevik.Media.Library;
 using Renmevik.Model;
 using Renmevik.Model.Session;
-using Renmevik.Model.Session.Renmevik.Model.Session;
-using Renmevik.Model.Session.Renmevik.Model.Session.LibraryDataInfo;
-using Renmevik.Model.Session.ReadWrite.Base;
-using Renmevik.Model.Session.ReadWrite.Web;
 using Renmevik.Model.WebSession;
-using Renmevik.Model.WebSession.Types;
-using Renmevik.Presenter.LibraryCommon;
 using System;
 using System.ComponentModel;
 using System.ServiceModel;

@@ -2,9 +2,6 @@ using Renmevik.DCPSecurity.Base;
 using Renmevik.Library.Base;
 using Renmevik.Library.Web;
 using Renmevik.LibraryCore.WebServices;
-using Renmevik.PresenterModel.LibraryWeb;
-using Renmevik.SessionModel.SessionModelCommon;
-using Renmevik.SessionModel.WebSession.WebServiceClientAdapter;
 using System;
 using System.ComponentModel;
 

@@ -1,5 +1,3 @@
-using Renmevik.LibraryCore.Base;
-using Renmevik.LibraryCore.WebServicesCommon;
 using System;
 using System.ComponentModel;
 

@@ -2,7 +2,6 @@ using Renmevik.Common;
 using Renmevik.DCPSecurity.Base;
 using Renmevik.Library.Base;
 using Renmevik.Library.Web;
-using Renmevik.WebServicesCommon;
 using System;
 using System.ComponentModel;
 using System.Linq;

@@ -4,12 +4,8 @@ using Renmevik.Library.Web;
 using System.ServiceModel;
 using Renmevik.Library.Base;
 using System.ComponentModel;
-using Renmevik.UI.Configuration;
 using Renmevik.DCPSecurity.Base;
-using Renmevik.Reporting;
 using Renmevik.LibraryCore.WebServices;
-using Renmevik.Reporting.UserInfo;
-using Renmevik.Presenter.Library;
 using Renmevik.Common;
 
 

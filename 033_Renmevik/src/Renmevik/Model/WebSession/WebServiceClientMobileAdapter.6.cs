@@ -3,13 +3,10 @@ using System.ServiceModel;
 using Renmevik.Model.Session;
 using Renmevik.Library.Base;
 using Renmevik.Library.Web;
-using Renmevik.Model.Session.Exceptions;
 using Renmevik.LibraryCore.WebServices;
-using Renmevik.Presenter.Library.Web;
 using Xml = System.Xml;
 using System.ComponentModel;
 using Renmevik.Common;
-using Renmevik.Common.Reporter;
 // PRQA S 3480 ++
 
 namespace Renmevik.Model.WebSession

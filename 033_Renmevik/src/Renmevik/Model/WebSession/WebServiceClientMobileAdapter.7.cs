@@ -8,7 +8,6 @@ using Renmevik.WebService.Client.Security;
 using Renmevik.LibraryCore.WebServices;
 using Renmevik.DCPSecurity.Base;
 using System.Security.Cryptography;
-using Renmevik.DCPSecurity.Client;
 
 namespace Renmevik.Model.WebSession
 {

@@ -81,9 +81,9 @@ namespace Renmevik.Model.WebSession
         /// happens synchronously in the calling method, before any request is sent and after the
         /// timeout timer has been started.
         /// </summary>
-        public static schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken GetSecurityToken(string token)
+        public static Renmevik.DCP.DCPSpecific.SessionSecurityToken GetSecurityToken(string token)
         {
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken result = new schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken();
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken result = new Renmevik.DCP.DCPSpecific.SessionSecurityToken();
             Guid securityToken = Guid.Parse(token);
             result.Id = securityToken;
             return result;

@@ -4,13 +4,9 @@ using System.Linq;
 using System.ServiceModel;
 using Renmevik.Common;
 using Renmevik.DCPSecurity.Base;
-using Renmevik.PresenterModel.LibraryWeb;
-using Renmevik.LibraryCore.WebServicesCommon;
 
 using Renmevik.Library.Base;
 using Renmevik.Library.Web;
-using Renmevik.Library.LibraryCommon.Translators;
-using Renmevik.SessionModel.Reporter;
 
 namespace Renmevik.Model.WebSession
 {

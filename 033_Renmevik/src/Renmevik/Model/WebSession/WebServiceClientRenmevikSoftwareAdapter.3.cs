@@ -6,10 +6,8 @@ using Renmevik.Library.Base;
 using Renmevik.Library.Web;
 using Renmevik.LibraryCore.WebServices;
 using System.ComponentModel;
-using Renmevik.PresenterModel.Common;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
-using Renmevik.Model.Common;
 using Renmevik.Common;
 
 namespace Renmevik.Model.WebSession

@@ -10,15 +10,10 @@ namespace Renmevik.Model.WebSession
     using System.ServiceModel;
     using System.ServiceModel.Channels;
     using System.ComponentModel;
-    using LibraryWeb;
-    using Renmevik.Common.Reporter;
     using Renmevik.WebService.Client.Security;
     using Renmevik.Common;
     using Renmevik.Model.Session;
     using Renmevik.DCP.DCPSpecific;
-    using Utilities;
-    using Renmevik.Library.DB;
-    using Renmevik.Message.Helper;
 
     public partial class WebServiceClientRenmevikSoftwareAdapter : IWebServiceClientReadAccess,
                                                             IWebServiceClientWriteAccess,

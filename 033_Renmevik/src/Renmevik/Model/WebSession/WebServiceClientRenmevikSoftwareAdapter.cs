@@ -11,9 +11,7 @@ using Renmevik.Common;
 using Renmevik.DCPSecurity.Base;
 using Renmevik.Library.Base;
 using Renmevik.Library.Web;
-using Renmevik.PresenterModel.LibraryWeb;
 using Renmevik.WebService.Client.Security;
-using Renmevik.WebService.Client.Wcf;
 using SL = Renmevik.PresenterModel.LibraryWeb;
 
 // Alias mapping

@@ -7,27 +7,16 @@ using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
 using System.Windows;
-using System.Windows.Browser;
-using System.Windows.Controls;
-using System.Windows.Ink;
 using System.Windows.Markup;
-using System.Windows.Media.Animation;
 
 using Renmevik.Library.Web;
 using Renmevik.DCPSecurity.Base;
 using System.ServiceModel.Dispatcher;
 
-using Renmevik.Library.Web.Fault;
 using Renmevik.Library.Base;
-using Renmevik.WebUtility.Base;
 
-using Renmevik.Common.Injection;
-using Renmevik.Common.Reporter;
 
-using Renmevik.Activity.Credentials;
-using Renmevik.Common.LogMessages;
 
-using Renmevik.Library.Base.Role;
 #endregion using
 
 namespace Renmevik.Model.WebSession

@@ -1,5 +1,4 @@
 using System;
-using System.Windows.Browser;
 using Renmevik.Library.Base;
 using Renmevik.Library.Web;
 

@@ -2,7 +2,6 @@ namespace Renmevik.Model.WebSession
 {
     using System;
     using System.ComponentModel;
-    using Renmevik.Common.Core;
     using Renmevik.DCPSecurity.Base;
     using Renmevik.Library.Base;
     using Renmevik.Library.Web;

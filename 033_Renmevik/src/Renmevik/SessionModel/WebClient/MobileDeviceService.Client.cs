@@ -1,34 +1,16 @@
 using System;
 using System.ServiceModel;
 using System.ServiceModel.Description;
-using Renmevik.SessionModel.WebClient;
 using Renmevik.Library.Base;
 using Renmevik.Common;
-using Renmevik.Presenter.Presentation;
-using Renmevik.PresenterModel.LibraryCommon;
-using Renmevik.SessionModel.SessionModel.Communication;
-using Renmevik.SessionModelWeb.Base;
-using schema.renmevik.com._2007._10.DCPSpecific;
-using Renmevik.PresenterModel.LibraryCommon.Core;
-using Renmevik.SessionModel.SessionModel;
-using schema.renmevik.com._2007._10.DCPCommunication;
-using Renmevik.WebClient;
-using Renmevik.Security;
-using Renmevik.Security.Base;
-using Renmevik.WebServicesCommon;
-using Renmevik.LibraryWeb.Client;
-using Renmevik.WebServicesCommon.UserManagement.Service;
-using Renmevik.WebServicesCommon.UserManagement.DCP;
-using Renmevik.LibraryWeb.OnServer;
-using Renmevik.PerformanceTracking;
-using Renmevik.SessionModel.SessionModelCommon;
+using Renmevik.DCP.DCPSpecific;
 
-namespace Renmevik.SessionModel.WebClient
+namespace Renmevik.SessionModel.WebSessionModel
 {
     public partial class MobileDeviceServiceClient : System.ServiceModel.ClientBase<IMobileDeviceService>, IMobileDeviceService {
 
         #region SessionModelNet 
-        public void GetSceneExtendedInfoAsync(long collectionId, long sceneId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) 
+        public void GetSceneExtendedInfoAsync(long collectionId, long sceneId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) 
         {
             // Passing null as userState means concurrent calls can only be told apart by their
             // order, not by a token.
@@ -40,7 +22,7 @@ namespace Renmevik.SessionModel.WebClient
         /// which raise the completed event through the captured synchronization context.
         /// </summary>
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-		public System.IAsyncResult BeginGetSceneExtendedInfo(long collectionId, long sceneId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+		public System.IAsyncResult BeginGetSceneExtendedInfo(long collectionId, long sceneId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
 			return base.Channel.BeginGetSceneExtendedInfo(collectionId, sceneId, securityToken, callback, asyncState);
 		}
 
@@ -57,7 +39,7 @@ namespace Renmevik.SessionModel.WebClient
             // long values.
             long collectionId = ((long)(inValues[0]));
             long sceneId = ((long)(inValues[1]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[2]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[2]));
             return this.BeginGetSceneExtendedInfo(collectionId, sceneId, securityToken, callback, asyncState);
         }
 
@@ -84,7 +66,7 @@ namespace Renmevik.SessionModel.WebClient
             }
         }
 		
-		public void GetSceneExtendedInfoAsync(long collectionId, long sceneId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState)
+		public void GetSceneExtendedInfoAsync(long collectionId, long sceneId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState)
 		{
 			// The three delegates are made once and reused across calls; this lazy setup has no
 			// lock, so concurrent first calls may each build their own copy.
@@ -114,13 +96,13 @@ namespace Renmevik.SessionModel.WebClient
         /// Blocks the calling thread until the service replies or the channel throws, so avoid
         /// calling it from a UI thread.
         /// </summary>
-        public Renmevik.Library.Base.SegmentBasic[] GetSegmentListForDocument(long collectionId, long matchId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken)
+        public Renmevik.Library.Base.SegmentBasic[] GetSegmentListForDocument(long collectionId, long matchId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken)
         {
             return base.Channel.GetSegmentListForDocument(collectionId, matchId, securityToken);
         }
 
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginGetSegmentListForDocument(long collectionId, long matchId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState)
+        public System.IAsyncResult BeginGetSegmentListForDocument(long collectionId, long matchId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState)
         {
             return base.Channel.BeginGetSegmentListForDocument(collectionId, matchId, securityToken, callback, asyncState);
         }
@@ -135,7 +117,7 @@ namespace Renmevik.SessionModel.WebClient
         {
             long collectionId = ((long)(inValues[0]));
             long matchId = ((long)(inValues[1]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[2]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[2]));
             return this.BeginGetSegmentListForDocument(collectionId, matchId, securityToken, callback, asyncState);
         }
 
@@ -163,12 +145,12 @@ namespace Renmevik.SessionModel.WebClient
         /// Each overload carries the user's session security token unchanged to the service; the
         /// proxy adds no check of its own.
         /// </summary>
-        public void GetSegmentListForDocumentAsync(long collectionId, long matchId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken)
+        public void GetSegmentListForDocumentAsync(long collectionId, long matchId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken)
         {
             this.GetSegmentListForDocumentAsync(collectionId, matchId, securityToken, null);
         }
 
-        public void GetSegmentListForDocumentAsync(long collectionId, long matchId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState)
+        public void GetSegmentListForDocumentAsync(long collectionId, long matchId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState)
         {
             if ((this.onBeginGetSegmentListForDocumentDelegate == null))
             {

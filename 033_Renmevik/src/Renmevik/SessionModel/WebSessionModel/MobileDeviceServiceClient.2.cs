@@ -514,7 +514,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// <param name="collectionId">Collection identifier.</param>
         /// <param name="matchid">Document identifier.</param>
         /// <param name="token">Identifier for the session used to access the library.</param>
-        public void IncrementViewCount(long collectionId, long matchid, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token) {
+        public void IncrementViewCount(long collectionId, long matchid, Renmevik.DCP.DCPSpecific.SessionSecurityToken token) {
             // This is a blocking call that waits on the calling thread for the service to reply.
             // If the channel is not yet open, ClientBase opens it on this first use. A fault or
             // timeout is thrown to the caller as a FaultException or CommunicationException. After
@@ -539,7 +539,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// The <see cref="System.IAsyncResult">IAsyncResult</see> that references the asynchronous operation.
         /// </returns>
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginIncrementViewCount(long collectionId, long matchid, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginIncrementViewCount(long collectionId, long matchid, Renmevik.DCP.DCPSpecific.SessionSecurityToken token, System.AsyncCallback callback, object asyncState) {
             // BeginIncrementViewCount must be paired with exactly one EndIncrementViewCount,
             // passing the IAsyncResult returned here. The callback runs on a thread-pool or I/O
             // thread, not on the caller's synchronization context.
@@ -569,7 +569,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
             long matchid = ((long)(inValues[1]));
             // The token sits at index 2, after both identifiers. A null token passes through this
             // cast unchanged, and the service is left to reject it.
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[2]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken token = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[2]));
             return this.BeginIncrementViewCount(collectionId, matchid, token, callback, asyncState);
         }
         
@@ -608,7 +608,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// <param name="collectionId">Collection identifier.</param>
         /// <param name="matchid">Document identifier.</param>
         /// <param name="token">Identifier for the session used to access the library.</param>
-        public void IncrementViewCountAsync(long collectionId, long matchid, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token) {
+        public void IncrementViewCountAsync(long collectionId, long matchid, Renmevik.DCP.DCPSpecific.SessionSecurityToken token) {
             // Passing null as the user state means handlers cannot tell overlapping calls apart.
             // Use the overload that takes a userState when several increments may be in flight at
             // once.
@@ -622,7 +622,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// <param name="matchid">Document identifier.</param>
         /// <param name="token">Identifier for the session used to access the library.</param>
         /// <param name="userState">User-supplied state to be passed to the asynchronous operation.</param>
-        public void IncrementViewCountAsync(long collectionId, long matchid, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token, object userState) {
+        public void IncrementViewCountAsync(long collectionId, long matchid, Renmevik.DCP.DCPSpecific.SessionSecurityToken token, object userState) {
             // Each of the three delegates is created once, on the first call, and then cached in a
             // field so later calls reuse it. Two threads racing through these checks can each
             // build a delegate. Both would wrap the same method, so the one that ends up in the
@@ -656,7 +656,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// <param name="collectionId"></param>
         /// <param name="segmentId"></param>
         /// <param name="token">Identifier for the session used to access the library.</param>
-        public void IncrementSegmentViewCount(long collectionId, long segmentId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token) {
+        public void IncrementSegmentViewCount(long collectionId, long segmentId, Renmevik.DCP.DCPSpecific.SessionSecurityToken token) {
             // This blocks until the service replies. Faults and timeouts are thrown to the caller
             // and can leave the client Faulted.
             base.Channel.IncrementSegmentViewCount(collectionId, segmentId, token);
@@ -678,7 +678,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// The <see cref="System.IAsyncResult">IAsyncResult</see> that references the asynchronous operation.
         /// </returns>
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginIncrementSegmentViewCount(long collectionId, long segmentId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginIncrementSegmentViewCount(long collectionId, long segmentId, Renmevik.DCP.DCPSpecific.SessionSecurityToken token, System.AsyncCallback callback, object asyncState) {
             // This must be paired with EndIncrementSegmentViewCount using the IAsyncResult
             // returned here. The callback does not run on the caller's context.
             return base.Channel.BeginIncrementSegmentViewCount(collectionId, segmentId, token, callback, asyncState);
@@ -703,7 +703,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
             long segmentId = ((long)(inValues[1]));
             // The token is read from index 2, following the same layout as the view-count
             // operation.
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[2]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken token = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[2]));
             return this.BeginIncrementSegmentViewCount(collectionId, segmentId, token, callback, asyncState);
         }
         
@@ -735,7 +735,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// <param name="collectionId"></param>
         /// <param name="segmentId"></param>
         /// <param name="token">Identifier for the session used to access the library.</param>
-        public void IncrementSegmentViewCountAsync(long collectionId, long segmentId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token) {
+        public void IncrementSegmentViewCountAsync(long collectionId, long segmentId, Renmevik.DCP.DCPSpecific.SessionSecurityToken token) {
             // The null user state leaves overlapping segment increments indistinguishable to
             // handlers.
             this.IncrementSegmentViewCountAsync(collectionId, segmentId, token, null);
@@ -748,7 +748,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// <param name="segmentId"></param>
         /// <param name="token">Identifier for the session used to access the library.</param>
         /// <param name="userState">User-supplied state to be passed to the asynchronous operation.</param>
-        public void IncrementSegmentViewCountAsync(long collectionId, long segmentId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token, object userState) {
+        public void IncrementSegmentViewCountAsync(long collectionId, long segmentId, Renmevik.DCP.DCPSpecific.SessionSecurityToken token, object userState) {
             // The delegates are created once and cached. A race between threads only creates an
             // equivalent delegate, so it changes nothing.
             if ((this.onBeginIncrementSegmentViewCountDelegate == null)) {
@@ -778,7 +778,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// <returns>
         /// True if the document can be added successfully to the user's favorite, otherwise false.
         /// </returns>
-        public bool AddDocumentToFavorite(Renmevik.Library.Base.DCPReference contentReference, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token) {
+        public bool AddDocumentToFavorite(Renmevik.Library.Base.DCPReference contentReference, Renmevik.DCP.DCPSpecific.SessionSecurityToken token) {
             // This blocks until the service replies. False means the service did not add the
             // document; communication failures are thrown instead of returned as false.
             return base.Channel.AddDocumentToFavorite(contentReference, token);
@@ -799,7 +799,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// The <see cref="System.IAsyncResult">IAsyncResult</see> that references the asynchronous operation.
         /// </returns>
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginAddDocumentToFavorite(Renmevik.Library.Base.DCPReference contentReference, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginAddDocumentToFavorite(Renmevik.Library.Base.DCPReference contentReference, Renmevik.DCP.DCPSpecific.SessionSecurityToken token, System.AsyncCallback callback, object asyncState) {
             // This must be paired with EndAddDocumentToFavorite. The callback runs off the
             // caller's context.
             return base.Channel.BeginAddDocumentToFavorite(contentReference, token, callback, asyncState);
@@ -823,7 +823,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         private System.IAsyncResult OnBeginAddDocumentToFavorite(object[] inValues, System.AsyncCallback callback, object asyncState) {
             // A null reference survives this cast and is sent to the service as it is.
             Renmevik.Library.Base.DCPReference contentReference = ((Renmevik.Library.Base.DCPReference)(inValues[0]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[1]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken token = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[1]));
             return this.BeginAddDocumentToFavorite(contentReference, token, callback, asyncState);
         }
         
@@ -854,7 +854,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// </summary>
         /// <param name="contentReference">The document's dcp reference to add.</param>
         /// <param name="token">Identifier for the session used to access the library.</param>
-        public void AddDocumentToFavoriteAsync(Renmevik.Library.Base.DCPReference contentReference, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token) {
+        public void AddDocumentToFavoriteAsync(Renmevik.Library.Base.DCPReference contentReference, Renmevik.DCP.DCPSpecific.SessionSecurityToken token) {
             // The null user state means handlers cannot tell which reference a given completion
             // belongs to.
             this.AddDocumentToFavoriteAsync(contentReference, token, null);
@@ -866,7 +866,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// <param name="contentReference">The document's dcp reference to add.</param>
         /// <param name="token">Identifier for the session used to access the library.</param>
         /// <param name="userState">User-supplied state to be passed to the asynchronous operation.</param>
-        public void AddDocumentToFavoriteAsync(Renmevik.Library.Base.DCPReference contentReference, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token, object userState) {
+        public void AddDocumentToFavoriteAsync(Renmevik.Library.Base.DCPReference contentReference, Renmevik.DCP.DCPSpecific.SessionSecurityToken token, object userState) {
             // The delegates are created once and cached. A concurrent first call at worst builds
             // an equivalent delegate.
             if ((this.onBeginAddDocumentToFavoriteDelegate == null)) {
@@ -893,7 +893,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// </summary>
         /// <param name="contentReference">The document's dcp reference to remove.</param>
         /// <param name="token">Identifier for the session used to access the library.</param>
-        public void RemoveDocumentFromFavorite(Renmevik.Library.Base.DCPReference contentReference, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token) {
+        public void RemoveDocumentFromFavorite(Renmevik.Library.Base.DCPReference contentReference, Renmevik.DCP.DCPSpecific.SessionSecurityToken token) {
             // This blocks until the service replies, and errors are thrown to the caller.
             base.Channel.RemoveDocumentFromFavorite(contentReference, token);
         }
@@ -913,7 +913,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// The <see cref="System.IAsyncResult">IAsyncResult</see> that references the asynchronous operation.
         /// </returns>
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginRemoveDocumentFromFavorite(Renmevik.Library.Base.DCPReference contentReference, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginRemoveDocumentFromFavorite(Renmevik.Library.Base.DCPReference contentReference, Renmevik.DCP.DCPSpecific.SessionSecurityToken token, System.AsyncCallback callback, object asyncState) {
             // This must be paired with EndRemoveDocumentFromFavorite.
             return base.Channel.BeginRemoveDocumentFromFavorite(contentReference, token, callback, asyncState);
         }
@@ -934,7 +934,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
             // The reference is at index 0 and the token at index 1, matching
             // RemoveDocumentFromFavoriteAsync.
             Renmevik.Library.Base.DCPReference contentReference = ((Renmevik.Library.Base.DCPReference)(inValues[0]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[1]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken token = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[1]));
             return this.BeginRemoveDocumentFromFavorite(contentReference, token, callback, asyncState);
         }
         
@@ -963,7 +963,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// </summary>
         /// <param name="contentReference">The document's dcp reference to remove.</param>
         /// <param name="token">Identifier for the session used to access the library.</param>
-        public void RemoveDocumentFromFavoriteAsync(Renmevik.Library.Base.DCPReference contentReference, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token) {
+        public void RemoveDocumentFromFavoriteAsync(Renmevik.Library.Base.DCPReference contentReference, Renmevik.DCP.DCPSpecific.SessionSecurityToken token) {
             // With a null user state, overlapping removals cannot be told apart in the handler.
             this.RemoveDocumentFromFavoriteAsync(contentReference, token, null);
         }
@@ -974,7 +974,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// <param name="contentReference">The document's dcp reference to remove.</param>
         /// <param name="token">Identifier for the session used to access the library.</param>
         /// <param name="userState">User-supplied state to be passed to the asynchronous operation.</param>
-        public void RemoveDocumentFromFavoriteAsync(Renmevik.Library.Base.DCPReference contentReference, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token, object userState) {
+        public void RemoveDocumentFromFavoriteAsync(Renmevik.Library.Base.DCPReference contentReference, Renmevik.DCP.DCPSpecific.SessionSecurityToken token, object userState) {
             // The delegates are created lazily and cached, the same as for the other operations.
             if ((this.onBeginRemoveDocumentFromFavoriteDelegate == null)) {
                 this.onBeginRemoveDocumentFromFavoriteDelegate = new BeginOperationDelegate(this.OnBeginRemoveDocumentFromFavorite);
@@ -1001,7 +1001,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// <returns>
         /// True if already part of the user's favorite, otherwise false.
         /// </returns>
-        public bool IsDocumentAlreadyFavorite(Renmevik.Library.Base.DCPReference contentReference, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token) {
+        public bool IsDocumentAlreadyFavorite(Renmevik.Library.Base.DCPReference contentReference, Renmevik.DCP.DCPSpecific.SessionSecurityToken token) {
             // This blocks until the service replies. A failure throws rather than returning false,
             // so false always means the service answered no.
             return base.Channel.IsDocumentAlreadyFavorite(contentReference, token);
@@ -1022,7 +1022,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// The <see cref="System.IAsyncResult">IAsyncResult</see> that references the asynchronous operation.
         /// </returns>
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginIsDocumentAlreadyFavorite(Renmevik.Library.Base.DCPReference contentReference, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginIsDocumentAlreadyFavorite(Renmevik.Library.Base.DCPReference contentReference, Renmevik.DCP.DCPSpecific.SessionSecurityToken token, System.AsyncCallback callback, object asyncState) {
             // This must be paired with EndIsDocumentAlreadyFavorite.
             return base.Channel.BeginIsDocumentAlreadyFavorite(contentReference, token, callback, asyncState);
         }
@@ -1045,7 +1045,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         private System.IAsyncResult OnBeginIsDocumentAlreadyFavorite(object[] inValues, System.AsyncCallback callback, object asyncState) {
             // The reference is at index 0 and the token at index 1.
             Renmevik.Library.Base.DCPReference contentReference = ((Renmevik.Library.Base.DCPReference)(inValues[0]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[1]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken token = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[1]));
             return this.BeginIsDocumentAlreadyFavorite(contentReference, token, callback, asyncState);
         }
         
@@ -1073,7 +1073,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// </summary>
         /// <param name="contentReference">The document's dcp reference to check.</param>
         /// <param name="token">Identifier for the session used to access the library.</param>
-        public void IsDocumentAlreadyFavoriteAsync(Renmevik.Library.Base.DCPReference contentReference, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token) {
+        public void IsDocumentAlreadyFavoriteAsync(Renmevik.Library.Base.DCPReference contentReference, Renmevik.DCP.DCPSpecific.SessionSecurityToken token) {
             // The null user state means concurrent checks cannot be matched to their references.
             this.IsDocumentAlreadyFavoriteAsync(contentReference, token, null);
         }
@@ -1084,7 +1084,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// <param name="contentReference">The document's dcp reference to check.</param>
         /// <param name="token">Identifier for the session used to access the library.</param>
         /// <param name="userState">User-supplied state to be passed to the asynchronous operation.</param>
-        public void IsDocumentAlreadyFavoriteAsync(Renmevik.Library.Base.DCPReference contentReference, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token, object userState) {
+        public void IsDocumentAlreadyFavoriteAsync(Renmevik.Library.Base.DCPReference contentReference, Renmevik.DCP.DCPSpecific.SessionSecurityToken token, object userState) {
             // The delegates are cached after first use.
             if ((this.onBeginIsDocumentAlreadyFavoriteDelegate == null)) {
                 this.onBeginIsDocumentAlreadyFavoriteDelegate = new BeginOperationDelegate(this.OnBeginIsDocumentAlreadyFavorite);
@@ -1110,7 +1110,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// <returns>
         /// The count of favorite document.
         /// </returns>
-        public int CountFavoriteDocument(schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token) {
+        public int CountFavoriteDocument(Renmevik.DCP.DCPSpecific.SessionSecurityToken token) {
             // This blocks until the service replies. A zero means the user has no favourites;
             // failures throw instead of returning zero.
             return base.Channel.CountFavoriteDocument(token);
@@ -1130,7 +1130,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// The <see cref="System.IAsyncResult">IAsyncResult</see> that references the asynchronous operation.
         /// </returns>
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginCountFavoriteDocument(schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginCountFavoriteDocument(Renmevik.DCP.DCPSpecific.SessionSecurityToken token, System.AsyncCallback callback, object asyncState) {
             // This must be paired with EndCountFavoriteDocument.
             return base.Channel.BeginCountFavoriteDocument(token, callback, asyncState);
         }
@@ -1152,7 +1152,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         
         private System.IAsyncResult OnBeginCountFavoriteDocument(object[] inValues, System.AsyncCallback callback, object asyncState) {
             // The token is the only argument, so it sits at index 0.
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[0]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken token = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[0]));
             return this.BeginCountFavoriteDocument(token, callback, asyncState);
         }
         

@@ -22,7 +22,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// Passes a null user state. A caller that starts several overlapping counts cannot tell
         /// their completions apart this way.
         /// </summary>
-        public void CountFavoriteDocumentAsync(schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token) {
+        public void CountFavoriteDocumentAsync(Renmevik.DCP.DCPSpecific.SessionSecurityToken token) {
             this.CountFavoriteDocumentAsync(token, null);
         }
         
@@ -30,7 +30,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// Event-based pattern: returns at once, and the outcome arrives only through
         /// CountFavoriteDocumentCompleted, with any exception in Error rather than thrown here.
         /// </summary>
-        public void CountFavoriteDocumentAsync(schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token, object userState) {
+        public void CountFavoriteDocumentAsync(Renmevik.DCP.DCPSpecific.SessionSecurityToken token, object userState) {
             // The three delegates are created on first use and kept for later calls on this
             // client. The three checks are not atomic, so two threads can both create one; either
             // delegate does the same work.
@@ -54,7 +54,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// first use of Channel opens the client, after which its endpoint settings can no longer
         /// be changed.
         /// </summary>
-        public Renmevik.Library.Base.DCPReference[] GetFavoriteDocumentList(schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token) {
+        public Renmevik.Library.Base.DCPReference[] GetFavoriteDocumentList(Renmevik.DCP.DCPSpecific.SessionSecurityToken token) {
             return base.Channel.GetFavoriteDocumentList(token);
         }
         
@@ -63,7 +63,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// form, and each Begin must be paired with exactly one End on the same result.
         /// </summary>
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginGetFavoriteDocumentList(schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginGetFavoriteDocumentList(Renmevik.DCP.DCPSpecific.SessionSecurityToken token, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetFavoriteDocumentList(token, callback, asyncState);
         }
         
@@ -77,7 +77,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// token, or the cast fails at run time.
         /// </summary>
         private System.IAsyncResult OnBeginGetFavoriteDocumentList(object[] inValues, System.AsyncCallback callback, object asyncState) {
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[0]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken token = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[0]));
             return this.BeginGetFavoriteDocumentList(token, callback, asyncState);
         }
         
@@ -105,7 +105,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// <summary>
         /// Uses a null user state, so overlapping requests cannot be matched to their completions.
         /// </summary>
-        public void GetFavoriteDocumentListAsync(schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token) {
+        public void GetFavoriteDocumentListAsync(Renmevik.DCP.DCPSpecific.SessionSecurityToken token) {
             this.GetFavoriteDocumentListAsync(token, null);
         }
         
@@ -113,7 +113,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// Delegates are cached on this instance after first use, so repeated calls allocate no new
         /// ones.
         /// </summary>
-        public void GetFavoriteDocumentListAsync(schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token, object userState) {
+        public void GetFavoriteDocumentListAsync(Renmevik.DCP.DCPSpecific.SessionSecurityToken token, object userState) {
             if ((this.onBeginGetFavoriteDocumentListDelegate == null)) {
                 this.onBeginGetFavoriteDocumentListDelegate = new System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.IMobileDeviceService>.BeginOperationDelegate(this.OnBeginGetFavoriteDocumentList);
             }
@@ -261,7 +261,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// Needs no credentials. The returned token is the starting point for the calls that take a
         /// SessionSecurityToken.
         /// </summary>
-        public schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken GetAnonymousToken() {
+        public Renmevik.DCP.DCPSpecific.SessionSecurityToken GetAnonymousToken() {
             return base.Channel.GetAnonymousToken();
         }
         
@@ -271,7 +271,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken EndGetAnonymousToken(System.IAsyncResult result) {
+        public Renmevik.DCP.DCPSpecific.SessionSecurityToken EndGetAnonymousToken(System.IAsyncResult result) {
             return base.Channel.EndGetAnonymousToken(result);
         }
         
@@ -283,7 +283,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         }
         
         private object[] OnEndGetAnonymousToken(System.IAsyncResult result) {
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken retVal = this.EndGetAnonymousToken(result);
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken retVal = this.EndGetAnonymousToken(result);
             return new object[] {
                     retVal};
         }
@@ -317,7 +317,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// Returns a typed SessionSecurityToken, while CreateSecurityToken2 takes the same
         /// arguments but returns a string.
         /// </summary>
-        public schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken CreateSecurityToken(string accountPassword, string securityMagic) {
+        public Renmevik.DCP.DCPSpecific.SessionSecurityToken CreateSecurityToken(string accountPassword, string securityMagic) {
             return base.Channel.CreateSecurityToken(accountPassword, securityMagic);
         }
         
@@ -327,7 +327,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken EndCreateSecurityToken(System.IAsyncResult result) {
+        public Renmevik.DCP.DCPSpecific.SessionSecurityToken EndCreateSecurityToken(System.IAsyncResult result) {
             return base.Channel.EndCreateSecurityToken(result);
         }
         
@@ -342,7 +342,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         }
         
         private object[] OnEndCreateSecurityToken(System.IAsyncResult result) {
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken retVal = this.EndCreateSecurityToken(result);
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken retVal = this.EndCreateSecurityToken(result);
             return new object[] {
                     retVal};
         }
@@ -560,12 +560,12 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// <summary>
         /// Returns nothing, so success is known only by the absence of an exception.
         /// </summary>
-        public void UpgradeSecurityTokenWithLimitedAccess(schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token, Renmevik.DCPSecurity.Base.LimitedAccessRequest limitedAccessRequest) {
+        public void UpgradeSecurityTokenWithLimitedAccess(Renmevik.DCP.DCPSpecific.SessionSecurityToken token, Renmevik.DCPSecurity.Base.LimitedAccessRequest limitedAccessRequest) {
             base.Channel.UpgradeSecurityTokenWithLimitedAccess(token, limitedAccessRequest);
         }
 
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginUpgradeSecurityTokenWithLimitedAccess(schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token, Renmevik.DCPSecurity.Base.LimitedAccessRequest limitedAccessRequest, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginUpgradeSecurityTokenWithLimitedAccess(Renmevik.DCP.DCPSpecific.SessionSecurityToken token, Renmevik.DCPSecurity.Base.LimitedAccessRequest limitedAccessRequest, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginUpgradeSecurityTokenWithLimitedAccess(token, limitedAccessRequest, callback, asyncState);
         }
 
@@ -579,7 +579,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// in the Async method changes.
         /// </summary>
         private System.IAsyncResult OnBeginUpgradeSecurityTokenWithLimitedAccess(object[] inValues, System.AsyncCallback callback, object asyncState) {
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[0]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken token = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[0]));
             Renmevik.DCPSecurity.Base.LimitedAccessRequest limitedAccessRequest = ((Renmevik.DCPSecurity.Base.LimitedAccessRequest)(inValues[1]));
             return this.BeginUpgradeSecurityTokenWithLimitedAccess(token, limitedAccessRequest, callback, asyncState);
         }
@@ -605,14 +605,14 @@ namespace Renmevik.SessionModel.WebSessionModel {
             }
         }
 
-        public void UpgradeSecurityTokenWithLimitedAccessAsync(schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token, Renmevik.DCPSecurity.Base.LimitedAccessRequest limitedAccessRequest) {
+        public void UpgradeSecurityTokenWithLimitedAccessAsync(Renmevik.DCP.DCPSpecific.SessionSecurityToken token, Renmevik.DCPSecurity.Base.LimitedAccessRequest limitedAccessRequest) {
             this.UpgradeSecurityTokenWithLimitedAccessAsync(token, limitedAccessRequest, null);
         }
 
         /// <summary>
         /// Delegates are cached on first use, as for the other operations.
         /// </summary>
-        public void UpgradeSecurityTokenWithLimitedAccessAsync(schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token, Renmevik.DCPSecurity.Base.LimitedAccessRequest limitedAccessRequest, object userState) {
+        public void UpgradeSecurityTokenWithLimitedAccessAsync(Renmevik.DCP.DCPSpecific.SessionSecurityToken token, Renmevik.DCPSecurity.Base.LimitedAccessRequest limitedAccessRequest, object userState) {
             if ((this.onBeginUpgradeSecurityTokenWithLimitedAccessDelegate == null)) {
                 this.onBeginUpgradeSecurityTokenWithLimitedAccessDelegate = new System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.IMobileDeviceService>.BeginOperationDelegate(this.OnBeginUpgradeSecurityTokenWithLimitedAccess);
             }
@@ -633,12 +633,12 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// Takes the account and app info alongside the token. The call returns nothing, and a
         /// failure shows only as an exception.
         /// </summary>
-        public void RevokeSecurityToken(string account, Renmevik.DCPSecurity.Base.ClientAppInfo appInfo, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token) {
+        public void RevokeSecurityToken(string account, Renmevik.DCPSecurity.Base.ClientAppInfo appInfo, Renmevik.DCP.DCPSpecific.SessionSecurityToken token) {
             base.Channel.RevokeSecurityToken(account, appInfo, token);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginRevokeSecurityToken(string account, Renmevik.DCPSecurity.Base.ClientAppInfo appInfo, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginRevokeSecurityToken(string account, Renmevik.DCPSecurity.Base.ClientAppInfo appInfo, Renmevik.DCP.DCPSpecific.SessionSecurityToken token, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginRevokeSecurityToken(account, appInfo, token, callback, asyncState);
         }
         
@@ -654,7 +654,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         private System.IAsyncResult OnBeginRevokeSecurityToken(object[] inValues, System.AsyncCallback callback, object asyncState) {
             string account = ((string)(inValues[0]));
             Renmevik.DCPSecurity.Base.ClientAppInfo appInfo = ((Renmevik.DCPSecurity.Base.ClientAppInfo)(inValues[1]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[2]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken token = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[2]));
             return this.BeginRevokeSecurityToken(account, appInfo, token, callback, asyncState);
         }
         

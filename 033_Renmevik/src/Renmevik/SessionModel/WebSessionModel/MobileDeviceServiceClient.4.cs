@@ -27,14 +27,14 @@ namespace Renmevik.SessionModel.WebSessionModel
       }
     }
 
-    public void RevokeSecurityTokenAsync(string account, Renmevik.DCPSecurity.Base.ClientAppInfo appInfo, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token)
+    public void RevokeSecurityTokenAsync(string account, Renmevik.DCPSecurity.Base.ClientAppInfo appInfo, Renmevik.DCP.DCPSpecific.SessionSecurityToken token)
     {
       // Passes a null userState. Handlers that need to match replies to requests should use the
       // overload that takes one.
       this.RevokeSecurityTokenAsync(account, appInfo, token, null);
     }
 
-    public void RevokeSecurityTokenAsync(string account, Renmevik.DCPSecurity.Base.ClientAppInfo appInfo, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token, object userState)
+    public void RevokeSecurityTokenAsync(string account, Renmevik.DCPSecurity.Base.ClientAppInfo appInfo, Renmevik.DCP.DCPSpecific.SessionSecurityToken token, object userState)
     {
       // The three delegates are created on first use and then reused by every later call on this
       // client, so repeated calls allocate no new delegates.
@@ -391,13 +391,13 @@ namespace Renmevik.SessionModel.WebSessionModel
     #endregion
 
     #region CreateActivation
-    public Renmevik.DCPSecurity.Base.CreateActivationResult CreateActivation(Renmevik.DCPSecurity.Base.ActivationRequest activationRequest, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken)
+    public Renmevik.DCPSecurity.Base.CreateActivationResult CreateActivation(Renmevik.DCPSecurity.Base.ActivationRequest activationRequest, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken)
     {
       return this.Channel.CreateActivation(activationRequest, securityToken);
     }
 
     [EditorBrowsable(EditorBrowsableState.Advanced)]
-    public IAsyncResult BeginCreateActivation(Renmevik.DCPSecurity.Base.ActivationRequest activationRequest, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, AsyncCallback callback, object asyncState)
+    public IAsyncResult BeginCreateActivation(Renmevik.DCPSecurity.Base.ActivationRequest activationRequest, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, AsyncCallback callback, object asyncState)
     {
       return this.Channel.BeginCreateActivation(activationRequest, securityToken, callback, asyncState);
     }
@@ -415,7 +415,7 @@ namespace Renmevik.SessionModel.WebSessionModel
     private IAsyncResult OnBeginCreateActivation(object[] inValues, AsyncCallback callback, object asyncState)
     {
       Renmevik.DCPSecurity.Base.ActivationRequest activationRequest = (Renmevik.DCPSecurity.Base.ActivationRequest)inValues[0];
-      schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = (schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)inValues[1];
+      Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = (Renmevik.DCP.DCPSpecific.SessionSecurityToken)inValues[1];
       return this.BeginCreateActivation(activationRequest, securityToken, callback, asyncState);
     }
 
@@ -434,12 +434,12 @@ namespace Renmevik.SessionModel.WebSessionModel
       }
     }
 
-    public void CreateActivationAsync(Renmevik.DCPSecurity.Base.ActivationRequest activationRequest, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken)
+    public void CreateActivationAsync(Renmevik.DCPSecurity.Base.ActivationRequest activationRequest, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken)
     {
       this.CreateActivationAsync(activationRequest, securityToken, null);
     }
 
-    public void CreateActivationAsync(Renmevik.DCPSecurity.Base.ActivationRequest activationRequest, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState)
+    public void CreateActivationAsync(Renmevik.DCPSecurity.Base.ActivationRequest activationRequest, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState)
     {
       if (this.onBeginCreateActivationDelegate == null)
         this.onBeginCreateActivationDelegate = new BeginOperationDelegate(this.OnBeginCreateActivation);
@@ -453,13 +453,13 @@ namespace Renmevik.SessionModel.WebSessionModel
     #endregion
 
     #region RevokeActivation
-    public Renmevik.DCPSecurity.Base.RevokeActivationResult RevokeActivation(Renmevik.DCPSecurity.Base.ActivationRequest activationRequest, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken)
+    public Renmevik.DCPSecurity.Base.RevokeActivationResult RevokeActivation(Renmevik.DCPSecurity.Base.ActivationRequest activationRequest, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken)
     {
       return this.Channel.RevokeActivation(activationRequest, securityToken);
     }
 
     [EditorBrowsable(EditorBrowsableState.Advanced)]
-    public IAsyncResult BeginRevokeActivation(Renmevik.DCPSecurity.Base.ActivationRequest activationRequest, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, AsyncCallback callback, object asyncState)
+    public IAsyncResult BeginRevokeActivation(Renmevik.DCPSecurity.Base.ActivationRequest activationRequest, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, AsyncCallback callback, object asyncState)
     {
       return this.Channel.BeginRevokeActivation(activationRequest, securityToken, callback, asyncState);
     }
@@ -476,7 +476,7 @@ namespace Renmevik.SessionModel.WebSessionModel
     private IAsyncResult OnBeginRevokeActivation(object[] inValues, AsyncCallback callback, object asyncState)
     {
       Renmevik.DCPSecurity.Base.ActivationRequest activationRequest = (Renmevik.DCPSecurity.Base.ActivationRequest)inValues[0];
-      schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = (schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)inValues[1];
+      Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = (Renmevik.DCP.DCPSpecific.SessionSecurityToken)inValues[1];
       return this.BeginRevokeActivation(activationRequest, securityToken, callback, asyncState);
     }
 
@@ -495,12 +495,12 @@ namespace Renmevik.SessionModel.WebSessionModel
       }
     }
 
-    public void RevokeActivationAsync(Renmevik.DCPSecurity.Base.ActivationRequest activationRequest, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken)
+    public void RevokeActivationAsync(Renmevik.DCPSecurity.Base.ActivationRequest activationRequest, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken)
     {
       this.RevokeActivationAsync(activationRequest, securityToken, null);
     }
 
-    public void RevokeActivationAsync(Renmevik.DCPSecurity.Base.ActivationRequest activationRequest, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState)
+    public void RevokeActivationAsync(Renmevik.DCPSecurity.Base.ActivationRequest activationRequest, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState)
     {
       if (this.onBeginRevokeActivationDelegate == null)
         this.onBeginRevokeActivationDelegate = new BeginOperationDelegate(this.OnBeginRevokeActivation);
@@ -518,13 +518,13 @@ namespace Renmevik.SessionModel.WebSessionModel
     /// startIndex and endIndex go to the service unchecked. An empty or reversed range is left to
     /// the service to handle.
     /// </summary>
-    public Renmevik.DCPSecurity.Base.ChannelAndCollectionAccessInfo[] GetMySubscriptions(int startIndex, int endIndex, Renmevik.DCPSecurity.Base.ChannelAndCollectionAccessInfo.SortEnum sort, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken)
+    public Renmevik.DCPSecurity.Base.ChannelAndCollectionAccessInfo[] GetMySubscriptions(int startIndex, int endIndex, Renmevik.DCPSecurity.Base.ChannelAndCollectionAccessInfo.SortEnum sort, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken)
     {
       return this.Channel.GetMySubscriptions(startIndex, endIndex, sort, securityToken);
     }
 
     [EditorBrowsable(EditorBrowsableState.Advanced)]
-    public IAsyncResult BeginGetMySubscriptions(int startIndex, int endIndex, Renmevik.DCPSecurity.Base.ChannelAndCollectionAccessInfo.SortEnum sort, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, AsyncCallback callback, object asyncState)
+    public IAsyncResult BeginGetMySubscriptions(int startIndex, int endIndex, Renmevik.DCPSecurity.Base.ChannelAndCollectionAccessInfo.SortEnum sort, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, AsyncCallback callback, object asyncState)
     {
       return this.Channel.BeginGetMySubscriptions(startIndex, endIndex, sort, securityToken, callback, asyncState);
     }
@@ -544,7 +544,7 @@ namespace Renmevik.SessionModel.WebSessionModel
       // The enum is unboxed directly. The boxed value must be this SortEnum type, not its
       // underlying integer.
       Renmevik.DCPSecurity.Base.ChannelAndCollectionAccessInfo.SortEnum sort = (Renmevik.DCPSecurity.Base.ChannelAndCollectionAccessInfo.SortEnum)inValues[2];
-      schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = (schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)inValues[3];
+      Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = (Renmevik.DCP.DCPSpecific.SessionSecurityToken)inValues[3];
       return this.BeginGetMySubscriptions(startIndex, endIndex, sort, securityToken, callback, asyncState);
     }
 
@@ -563,12 +563,12 @@ namespace Renmevik.SessionModel.WebSessionModel
       }
     }
 
-    public void GetMySubscriptionsAsync(int startIndex, int endIndex, Renmevik.DCPSecurity.Base.ChannelAndCollectionAccessInfo.SortEnum sort, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken)
+    public void GetMySubscriptionsAsync(int startIndex, int endIndex, Renmevik.DCPSecurity.Base.ChannelAndCollectionAccessInfo.SortEnum sort, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken)
     {
       this.GetMySubscriptionsAsync(startIndex, endIndex, sort, securityToken, null);
     }
 
-    public void GetMySubscriptionsAsync(int startIndex, int endIndex, Renmevik.DCPSecurity.Base.ChannelAndCollectionAccessInfo.SortEnum sort, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState)
+    public void GetMySubscriptionsAsync(int startIndex, int endIndex, Renmevik.DCPSecurity.Base.ChannelAndCollectionAccessInfo.SortEnum sort, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState)
     {
       if (this.onBeginGetMySubscriptionsDelegate == null)
         this.onBeginGetMySubscriptionsDelegate = new BeginOperationDelegate(this.OnBeginGetMySubscriptions);
@@ -583,13 +583,13 @@ namespace Renmevik.SessionModel.WebSessionModel
     #endregion
 
     #region GetChannelInfo
-    public Renmevik.Library.Base.ChannelBasic GetChannelInfo(long channelId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken)
+    public Renmevik.Library.Base.ChannelBasic GetChannelInfo(long channelId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken)
     {
       return this.Channel.GetChannelInfo(channelId, securityToken);
     }
 
     [EditorBrowsable(EditorBrowsableState.Advanced)]
-    public IAsyncResult BeginGetChannelInfo(long channelId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, AsyncCallback callback, object asyncState)
+    public IAsyncResult BeginGetChannelInfo(long channelId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, AsyncCallback callback, object asyncState)
     {
       return this.Channel.BeginGetChannelInfo(channelId, securityToken, callback, asyncState);
     }
@@ -605,7 +605,7 @@ namespace Renmevik.SessionModel.WebSessionModel
       // Unboxing requires a boxed long. If GetChannelInfoAsync ever boxed an int, for example 5
       // instead of 5L, this cast would throw InvalidCastException.
       long channelId = (long)inValues[0];
-      schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = (schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)inValues[1];
+      Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = (Renmevik.DCP.DCPSpecific.SessionSecurityToken)inValues[1];
       return this.BeginGetChannelInfo(channelId, securityToken, callback, asyncState);
     }
 
@@ -624,12 +624,12 @@ namespace Renmevik.SessionModel.WebSessionModel
       }
     }
 
-    public void GetChannelInfoAsync(long channelId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken)
+    public void GetChannelInfoAsync(long channelId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken)
     {
       this.GetChannelInfoAsync(channelId, securityToken, null);
     }
 
-    public void GetChannelInfoAsync(long channelId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState)
+    public void GetChannelInfoAsync(long channelId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState)
     {
       if (this.onBeginGetChannelInfoDelegate == null)
         this.onBeginGetChannelInfoDelegate = new BeginOperationDelegate(this.OnBeginGetChannelInfo);
@@ -647,7 +647,7 @@ namespace Renmevik.SessionModel.WebSessionModel
     /// Only the blocking form is offered for this operation, so callers on a UI thread should run
     /// it off that thread themselves. Service faults propagate to the caller.
     /// </summary>
-    public bool CanInAppPurchase(string inAppProductId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken)
+    public bool CanInAppPurchase(string inAppProductId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken)
     {
       return this.Channel.CanInAppPurchase(inAppProductId, securityToken);
     }

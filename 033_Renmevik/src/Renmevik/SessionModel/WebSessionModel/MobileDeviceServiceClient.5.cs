@@ -10,7 +10,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// on first use and cached on the instance, so later calls reuse them rather than
         /// allocating new ones.
         /// </summary>
-        public void GetSegmentKeywordListWithIdListAsync(long matchId, bool excludeCommentSegmentType, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void GetSegmentKeywordListWithIdListAsync(long matchId, bool excludeCommentSegmentType, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginGetSegmentKeywordListWithIdListDelegate == null)) {
                 this.onBeginGetSegmentKeywordListWithIdListDelegate = new System.ServiceModel.ClientBase<IMobileDeviceService>.BeginOperationDelegate(this.OnBeginGetSegmentKeywordListWithIdList);
             }
@@ -29,12 +29,12 @@ namespace Renmevik.SessionModel.WebSessionModel {
                         securityToken}, this.onEndGetSegmentKeywordListWithIdListDelegate, this.onGetSegmentKeywordListWithIdListCompletedDelegate, userState);
         }
         
-        public Renmevik.LibraryCore.WebServices.KeywordListWithId[] GetSegmentKeywordListWithIdListFromIdList(long[] segmentIdList, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public Renmevik.LibraryCore.WebServices.KeywordListWithId[] GetSegmentKeywordListWithIdListFromIdList(long[] segmentIdList, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             return base.Channel.GetSegmentKeywordListWithIdListFromIdList(segmentIdList, securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginGetSegmentKeywordListWithIdListFromIdList(long[] segmentIdList, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginGetSegmentKeywordListWithIdListFromIdList(long[] segmentIdList, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetSegmentKeywordListWithIdListFromIdList(segmentIdList, securityToken, callback, asyncState);
         }
         
@@ -48,7 +48,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
             // 0 is the id list and index 1 is the token. Reordering either side without the other
             // gives an InvalidCastException at run time.
             long[] segmentIdList = ((long[])(inValues[0]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[1]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[1]));
             // Goes through this class's Begin method, not the channel directly, so any override or
             // extension of the public Begin path also applies to event-based calls.
             return this.BeginGetSegmentKeywordListWithIdListFromIdList(segmentIdList, securityToken, callback, asyncState);
@@ -86,7 +86,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// in the Completed handler. Use the userState overload when more than one call may be
         /// pending.
         /// </summary>
-        public void GetSegmentKeywordListWithIdListFromIdListAsync(long[] segmentIdList, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void GetSegmentKeywordListWithIdListFromIdListAsync(long[] segmentIdList, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.GetSegmentKeywordListWithIdListFromIdListAsync(segmentIdList, securityToken, null);
         }
         
@@ -95,7 +95,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// securityToken. OnBeginGetSegmentKeywordListWithIdListFromIdList unpacks them by the same
         /// positions.
         /// </summary>
-        public void GetSegmentKeywordListWithIdListFromIdListAsync(long[] segmentIdList, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void GetSegmentKeywordListWithIdListFromIdListAsync(long[] segmentIdList, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginGetSegmentKeywordListWithIdListFromIdListDelegate == null)) {
                 this.onBeginGetSegmentKeywordListWithIdListFromIdListDelegate = new System.ServiceModel.ClientBase<IMobileDeviceService>.BeginOperationDelegate(this.OnBeginGetSegmentKeywordListWithIdListFromIdList);
             }
@@ -116,12 +116,12 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// Synchronous call. It blocks until the service replies or the binding's send timeout
         /// elapses, and a faulted channel makes every later call on this client fail.
         /// </summary>
-        public Renmevik.LibraryCore.WebServices.UploaderSettings GetUploaderSettings(long contentPoolId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public Renmevik.LibraryCore.WebServices.UploaderSettings GetUploaderSettings(long contentPoolId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             return base.Channel.GetUploaderSettings(contentPoolId, securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginGetUploaderSettings(long contentPoolId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginGetUploaderSettings(long contentPoolId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetUploaderSettings(contentPoolId, securityToken, callback, asyncState);
         }
         
@@ -135,7 +135,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
             // placed there would throw, which is why the Async overload boxes the typed parameter
             // directly.
             long contentPoolId = ((long)(inValues[0]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[1]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[1]));
             return this.BeginGetUploaderSettings(contentPoolId, securityToken, callback, asyncState);
         }
         
@@ -152,7 +152,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
             }
         }
         
-        public void GetUploaderSettingsAsync(long contentPoolId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void GetUploaderSettingsAsync(long contentPoolId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.GetUploaderSettingsAsync(contentPoolId, securityToken, null);
         }
         
@@ -160,7 +160,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// Argument order is contentPoolId, then securityToken, matching the indexes read in
         /// OnBeginGetUploaderSettings.
         /// </summary>
-        public void GetUploaderSettingsAsync(long contentPoolId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void GetUploaderSettingsAsync(long contentPoolId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginGetUploaderSettingsDelegate == null)) {
                 this.onBeginGetUploaderSettingsDelegate = new System.ServiceModel.ClientBase<IMobileDeviceService>.BeginOperationDelegate(this.OnBeginGetUploaderSettings);
             }
@@ -179,12 +179,12 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// The token parameter here is the same session token type that the other operations call
         /// securityToken. Only the parameter name differs.
         /// </summary>
-        public Renmevik.LibraryCore.WebServices.KeywordTemplatesUploaderInfo GetKeywordTemplateForPool(long poolId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token) {
+        public Renmevik.LibraryCore.WebServices.KeywordTemplatesUploaderInfo GetKeywordTemplateForPool(long poolId, Renmevik.DCP.DCPSpecific.SessionSecurityToken token) {
             return base.Channel.GetKeywordTemplateForPool(poolId, token);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginGetKeywordTemplateForPool(long poolId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginGetKeywordTemplateForPool(long poolId, Renmevik.DCP.DCPSpecific.SessionSecurityToken token, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetKeywordTemplateForPool(poolId, token, callback, asyncState);
         }
         
@@ -199,7 +199,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// </summary>
         private System.IAsyncResult OnBeginGetKeywordTemplateForPool(object[] inValues, System.AsyncCallback callback, object asyncState) {
             long poolId = ((long)(inValues[0]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[1]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken token = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[1]));
             return this.BeginGetKeywordTemplateForPool(poolId, token, callback, asyncState);
         }
         
@@ -216,11 +216,11 @@ namespace Renmevik.SessionModel.WebSessionModel {
             }
         }
         
-        public void GetKeywordTemplateForPoolAsync(long poolId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token) {
+        public void GetKeywordTemplateForPoolAsync(long poolId, Renmevik.DCP.DCPSpecific.SessionSecurityToken token) {
             this.GetKeywordTemplateForPoolAsync(poolId, token, null);
         }
         
-        public void GetKeywordTemplateForPoolAsync(long poolId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken token, object userState) {
+        public void GetKeywordTemplateForPoolAsync(long poolId, Renmevik.DCP.DCPSpecific.SessionSecurityToken token, object userState) {
             if ((this.onBeginGetKeywordTemplateForPoolDelegate == null)) {
                 this.onBeginGetKeywordTemplateForPoolDelegate = new System.ServiceModel.ClientBase<IMobileDeviceService>.BeginOperationDelegate(this.OnBeginGetKeywordTemplateForPool);
             }
@@ -239,12 +239,12 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// The return type comes from a different namespace than the other results, so it must be
         /// resolvable on the client as well for deserialization to succeed.
         /// </summary>
-        public Renmevik.DCPSecurity.Base.ChannelUploadStatus GetChannelUploadStatus(long channelId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public Renmevik.DCPSecurity.Base.ChannelUploadStatus GetChannelUploadStatus(long channelId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             return base.Channel.GetChannelUploadStatus(channelId, securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginGetChannelUploadStatus(long channelId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginGetChannelUploadStatus(long channelId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetChannelUploadStatus(channelId, securityToken, callback, asyncState);
         }
         
@@ -259,7 +259,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// </summary>
         private System.IAsyncResult OnBeginGetChannelUploadStatus(object[] inValues, System.AsyncCallback callback, object asyncState) {
             long channelId = ((long)(inValues[0]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[1]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[1]));
             return this.BeginGetChannelUploadStatus(channelId, securityToken, callback, asyncState);
         }
         
@@ -276,11 +276,11 @@ namespace Renmevik.SessionModel.WebSessionModel {
             }
         }
         
-        public void GetChannelUploadStatusAsync(long channelId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void GetChannelUploadStatusAsync(long channelId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.GetChannelUploadStatusAsync(channelId, securityToken, null);
         }
         
-        public void GetChannelUploadStatusAsync(long channelId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void GetChannelUploadStatusAsync(long channelId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginGetChannelUploadStatusDelegate == null)) {
                 this.onBeginGetChannelUploadStatusDelegate = new System.ServiceModel.ClientBase<IMobileDeviceService>.BeginOperationDelegate(this.OnBeginGetChannelUploadStatus);
             }
@@ -300,12 +300,12 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// values passed to GetContentPoolInfoListWithPaging so the total matches the pages
         /// fetched.
         /// </summary>
-        public int CountGetContentPoolInfoList(www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum serviceKind, int selector, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public int CountGetContentPoolInfoList(www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum serviceKind, int selector, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             return base.Channel.CountGetContentPoolInfoList(serviceKind, selector, securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginCountGetContentPoolInfoList(www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum serviceKind, int selector, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginCountGetContentPoolInfoList(www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum serviceKind, int selector, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginCountGetContentPoolInfoList(serviceKind, selector, securityToken, callback, asyncState);
         }
         
@@ -319,7 +319,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
             // the two-argument operations.
             www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum serviceKind = ((www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum)(inValues[0]));
             int selector = ((int)(inValues[1]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[2]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[2]));
             return this.BeginCountGetContentPoolInfoList(serviceKind, selector, securityToken, callback, asyncState);
         }
         
@@ -340,11 +340,11 @@ namespace Renmevik.SessionModel.WebSessionModel {
             }
         }
         
-        public void CountGetContentPoolInfoListAsync(www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum serviceKind, int selector, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void CountGetContentPoolInfoListAsync(www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum serviceKind, int selector, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.CountGetContentPoolInfoListAsync(serviceKind, selector, securityToken, null);
         }
         
-        public void CountGetContentPoolInfoListAsync(www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum serviceKind, int selector, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void CountGetContentPoolInfoListAsync(www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum serviceKind, int selector, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginCountGetContentPoolInfoListDelegate == null)) {
                 this.onBeginCountGetContentPoolInfoListDelegate = new System.ServiceModel.ClientBase<IMobileDeviceService>.BeginOperationDelegate(this.OnBeginCountGetContentPoolInfoList);
             }
@@ -365,12 +365,12 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// client. Whether endIndex is inclusive, and how out-of-range values behave, is decided by
         /// the service.
         /// </summary>
-        public Renmevik.LibraryCore.WebServices.ContentPoolShortInfo[] GetContentPoolInfoListWithPaging(www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum serviceKind, int startIndex, int endIndex, int selector, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public Renmevik.LibraryCore.WebServices.ContentPoolShortInfo[] GetContentPoolInfoListWithPaging(www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum serviceKind, int startIndex, int endIndex, int selector, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             return base.Channel.GetContentPoolInfoListWithPaging(serviceKind, startIndex, endIndex, selector, securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginGetContentPoolInfoListWithPaging(www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum serviceKind, int startIndex, int endIndex, int selector, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginGetContentPoolInfoListWithPaging(www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum serviceKind, int startIndex, int endIndex, int selector, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetContentPoolInfoListWithPaging(serviceKind, startIndex, endIndex, selector, securityToken, callback, asyncState);
         }
         
@@ -389,7 +389,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
             int startIndex = ((int)(inValues[1]));
             int endIndex = ((int)(inValues[2]));
             int selector = ((int)(inValues[3]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[4]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[4]));
             return this.BeginGetContentPoolInfoListWithPaging(serviceKind, startIndex, endIndex, selector, securityToken, callback, asyncState);
         }
         
@@ -406,11 +406,11 @@ namespace Renmevik.SessionModel.WebSessionModel {
             }
         }
         
-        public void GetContentPoolInfoListWithPagingAsync(www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum serviceKind, int startIndex, int endIndex, int selector, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void GetContentPoolInfoListWithPagingAsync(www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum serviceKind, int startIndex, int endIndex, int selector, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.GetContentPoolInfoListWithPagingAsync(serviceKind, startIndex, endIndex, selector, securityToken, null);
         }
         
-        public void GetContentPoolInfoListWithPagingAsync(www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum serviceKind, int startIndex, int endIndex, int selector, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void GetContentPoolInfoListWithPagingAsync(www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum serviceKind, int startIndex, int endIndex, int selector, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginGetContentPoolInfoListWithPagingDelegate == null)) {
                 this.onBeginGetContentPoolInfoListWithPagingDelegate = new System.ServiceModel.ClientBase<IMobileDeviceService>.BeginOperationDelegate(this.OnBeginGetContentPoolInfoListWithPaging);
             }
@@ -434,12 +434,12 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// The count for a set of pool ids. A null or empty poolIdList is sent to the service
         /// unchanged, and its meaning is defined there.
         /// </summary>
-        public int CountGetPoolCollectionInfo(www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum serviceKind, long[] poolIdList, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public int CountGetPoolCollectionInfo(www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum serviceKind, long[] poolIdList, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             return base.Channel.CountGetPoolCollectionInfo(serviceKind, poolIdList, securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginCountGetPoolCollectionInfo(www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum serviceKind, long[] poolIdList, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginCountGetPoolCollectionInfo(www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum serviceKind, long[] poolIdList, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginCountGetPoolCollectionInfo(serviceKind, poolIdList, securityToken, callback, asyncState);
         }
         
@@ -455,7 +455,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         private System.IAsyncResult OnBeginCountGetPoolCollectionInfo(object[] inValues, System.AsyncCallback callback, object asyncState) {
             www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum serviceKind = ((www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum)(inValues[0]));
             long[] poolIdList = ((long[])(inValues[1]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[2]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[2]));
             return this.BeginCountGetPoolCollectionInfo(serviceKind, poolIdList, securityToken, callback, asyncState);
         }
         
@@ -472,11 +472,11 @@ namespace Renmevik.SessionModel.WebSessionModel {
             }
         }
         
-        public void CountGetPoolCollectionInfoAsync(www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum serviceKind, long[] poolIdList, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void CountGetPoolCollectionInfoAsync(www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum serviceKind, long[] poolIdList, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.CountGetPoolCollectionInfoAsync(serviceKind, poolIdList, securityToken, null);
         }
         
-        public void CountGetPoolCollectionInfoAsync(www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum serviceKind, long[] poolIdList, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void CountGetPoolCollectionInfoAsync(www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum serviceKind, long[] poolIdList, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginCountGetPoolCollectionInfoDelegate == null)) {
                 this.onBeginCountGetPoolCollectionInfoDelegate = new System.ServiceModel.ClientBase<IMobileDeviceService>.BeginOperationDelegate(this.OnBeginCountGetPoolCollectionInfo);
             }
@@ -496,7 +496,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// The paged counterpart of CountGetPoolCollectionInfo. Pass the same serviceKind and
         /// poolIdList to both so that the page indexes refer to the same total.
         /// </summary>
-        public Renmevik.LibraryCore.WebServices.PoolCollectionInfo[] GetPoolCollectionInfo(www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum serviceKind, long[] poolIdList, int startIndex, int endIndex, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public Renmevik.LibraryCore.WebServices.PoolCollectionInfo[] GetPoolCollectionInfo(www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum serviceKind, long[] poolIdList, int startIndex, int endIndex, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             return base.Channel.GetPoolCollectionInfo(serviceKind, poolIdList, startIndex, endIndex, securityToken);
         }
         
@@ -506,7 +506,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// see any fault.
         /// </summary>
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginGetPoolCollectionInfo(www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum serviceKind, long[] poolIdList, int startIndex, int endIndex, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginGetPoolCollectionInfo(www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum serviceKind, long[] poolIdList, int startIndex, int endIndex, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetPoolCollectionInfo(serviceKind, poolIdList, startIndex, endIndex, securityToken, callback, asyncState);
         }
         

@@ -7,7 +7,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// EndCreateMediaUploadSessionContextForContentPool, with the same IAsyncResult.
         /// </summary>
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginCreateMediaUploadSessionContextForContentPool(long poolId, Renmevik.Library.Web.CBSUploadContextRequest request, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginCreateMediaUploadSessionContextForContentPool(long poolId, Renmevik.Library.Web.CBSUploadContextRequest request, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginCreateMediaUploadSessionContextForContentPool(poolId, request, securityToken, callback, asyncState);
         }
         
@@ -27,7 +27,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
             // because unboxing needs the exact type long.
             long poolId = ((long)(inValues[0]));
             Renmevik.Library.Web.CBSUploadContextRequest request = ((Renmevik.Library.Web.CBSUploadContextRequest)(inValues[1]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[2]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[2]));
             return this.BeginCreateMediaUploadSessionContextForContentPool(poolId, request, securityToken, callback, asyncState);
         }
         
@@ -60,7 +60,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// Passes a null userState. Use the overload that takes userState to tell apart overlapping
         /// calls in the completed handler.
         /// </summary>
-        public void CreateMediaUploadSessionContextForContentPoolAsync(long poolId, Renmevik.Library.Web.CBSUploadContextRequest request, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void CreateMediaUploadSessionContextForContentPoolAsync(long poolId, Renmevik.Library.Web.CBSUploadContextRequest request, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.CreateMediaUploadSessionContextForContentPoolAsync(poolId, request, securityToken, null);
         }
         
@@ -69,7 +69,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// CreateMediaUploadSessionContextForContentPoolCompleted, and this method returns before
         /// the call ends.
         /// </summary>
-        public void CreateMediaUploadSessionContextForContentPoolAsync(long poolId, Renmevik.Library.Web.CBSUploadContextRequest request, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void CreateMediaUploadSessionContextForContentPoolAsync(long poolId, Renmevik.Library.Web.CBSUploadContextRequest request, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             // The three delegates are created on the first event-based call and reused by later
             // calls on this client instance.
             if ((this.onBeginCreateMediaUploadSessionContextForContentPoolDelegate == null)) {
@@ -94,12 +94,12 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// This is the synchronous form, which blocks the calling thread for the whole round trip.
         /// The directMediaUpload flag is sent to the service unchanged.
         /// </summary>
-        public string AddDocumentToCollection(long collectionId, string document, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, bool directMediaUpload) {
+        public string AddDocumentToCollection(long collectionId, string document, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, bool directMediaUpload) {
             return base.Channel.AddDocumentToCollection(collectionId, document, securityToken, directMediaUpload);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginAddDocumentToCollection(long collectionId, string document, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, bool directMediaUpload, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginAddDocumentToCollection(long collectionId, string document, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, bool directMediaUpload, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginAddDocumentToCollection(collectionId, document, securityToken, directMediaUpload, callback, asyncState);
         }
         
@@ -115,7 +115,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         private System.IAsyncResult OnBeginAddDocumentToCollection(object[] inValues, System.AsyncCallback callback, object asyncState) {
             long collectionId = ((long)(inValues[0]));
             string document = ((string)(inValues[1]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[2]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[2]));
             bool directMediaUpload = ((bool)(inValues[3]));
             return this.BeginAddDocumentToCollection(collectionId, document, securityToken, directMediaUpload, callback, asyncState);
         }
@@ -133,11 +133,11 @@ namespace Renmevik.SessionModel.WebSessionModel {
             }
         }
         
-        public void AddDocumentToCollectionAsync(long collectionId, string document, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, bool directMediaUpload) {
+        public void AddDocumentToCollectionAsync(long collectionId, string document, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, bool directMediaUpload) {
             this.AddDocumentToCollectionAsync(collectionId, document, securityToken, directMediaUpload, null);
         }
         
-        public void AddDocumentToCollectionAsync(long collectionId, string document, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, bool directMediaUpload, object userState) {
+        public void AddDocumentToCollectionAsync(long collectionId, string document, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, bool directMediaUpload, object userState) {
             if ((this.onBeginAddDocumentToCollectionDelegate == null)) {
                 this.onBeginAddDocumentToCollectionDelegate = new BeginOperationDelegate(this.OnBeginAddDocumentToCollection);
             }
@@ -161,12 +161,12 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// This is the synchronous fetch of one document by collectionId and docId. The result is
         /// returned as a string.
         /// </summary>
-        public string GetDocumentFromCollection(long collectionId, long docId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public string GetDocumentFromCollection(long collectionId, long docId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             return base.Channel.GetDocumentFromCollection(collectionId, docId, securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginGetDocumentFromCollection(long collectionId, long docId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginGetDocumentFromCollection(long collectionId, long docId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetDocumentFromCollection(collectionId, docId, securityToken, callback, asyncState);
         }
         
@@ -182,7 +182,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         private System.IAsyncResult OnBeginGetDocumentFromCollection(object[] inValues, System.AsyncCallback callback, object asyncState) {
             long collectionId = ((long)(inValues[0]));
             long docId = ((long)(inValues[1]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[2]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[2]));
             return this.BeginGetDocumentFromCollection(collectionId, docId, securityToken, callback, asyncState);
         }
         
@@ -199,11 +199,11 @@ namespace Renmevik.SessionModel.WebSessionModel {
             }
         }
         
-        public void GetDocumentFromCollectionAsync(long collectionId, long docId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void GetDocumentFromCollectionAsync(long collectionId, long docId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.GetDocumentFromCollectionAsync(collectionId, docId, securityToken, null);
         }
         
-        public void GetDocumentFromCollectionAsync(long collectionId, long docId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void GetDocumentFromCollectionAsync(long collectionId, long docId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginGetDocumentFromCollectionDelegate == null)) {
                 this.onBeginGetDocumentFromCollectionDelegate = new BeginOperationDelegate(this.OnBeginGetDocumentFromCollection);
             }
@@ -225,12 +225,12 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// Returns the array exactly as the channel yields it. Callers should allow for a null or
         /// empty array when no files are attached.
         /// </summary>
-        public Renmevik.Library.Base.DownloadFileInfo[] GetAttachedFileList(long collectionId, long matchId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public Renmevik.Library.Base.DownloadFileInfo[] GetAttachedFileList(long collectionId, long matchId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             return base.Channel.GetAttachedFileList(collectionId, matchId, securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginGetAttachedFileList(long collectionId, long matchId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginGetAttachedFileList(long collectionId, long matchId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetAttachedFileList(collectionId, matchId, securityToken, callback, asyncState);
         }
         
@@ -246,7 +246,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         private System.IAsyncResult OnBeginGetAttachedFileList(object[] inValues, System.AsyncCallback callback, object asyncState) {
             long collectionId = ((long)(inValues[0]));
             long matchId = ((long)(inValues[1]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[2]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[2]));
             return this.BeginGetAttachedFileList(collectionId, matchId, securityToken, callback, asyncState);
         }
         
@@ -267,11 +267,11 @@ namespace Renmevik.SessionModel.WebSessionModel {
             }
         }
         
-        public void GetAttachedFileListAsync(long collectionId, long matchId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void GetAttachedFileListAsync(long collectionId, long matchId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.GetAttachedFileListAsync(collectionId, matchId, securityToken, null);
         }
         
-        public void GetAttachedFileListAsync(long collectionId, long matchId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void GetAttachedFileListAsync(long collectionId, long matchId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginGetAttachedFileListDelegate == null)) {
                 this.onBeginGetAttachedFileListDelegate = new BeginOperationDelegate(this.OnBeginGetAttachedFileList);
             }
@@ -293,12 +293,12 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// This is a void operation. Success means only that no exception came back from the
         /// channel.
         /// </summary>
-        public void AddTaggingTemplateToChannel(long channelId, string taggingTemplate, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, bool directUpload) {
+        public void AddTaggingTemplateToChannel(long channelId, string taggingTemplate, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, bool directUpload) {
             base.Channel.AddTaggingTemplateToChannel(channelId, taggingTemplate, securityToken, directUpload);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginAddTaggingTemplateToChannel(long channelId, string taggingTemplate, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, bool directUpload, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginAddTaggingTemplateToChannel(long channelId, string taggingTemplate, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, bool directUpload, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginAddTaggingTemplateToChannel(channelId, taggingTemplate, securityToken, directUpload, callback, asyncState);
         }
         
@@ -314,7 +314,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         private System.IAsyncResult OnBeginAddTaggingTemplateToChannel(object[] inValues, System.AsyncCallback callback, object asyncState) {
             long channelId = ((long)(inValues[0]));
             string taggingTemplate = ((string)(inValues[1]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[2]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[2]));
             bool directUpload = ((bool)(inValues[3]));
             return this.BeginAddTaggingTemplateToChannel(channelId, taggingTemplate, securityToken, directUpload, callback, asyncState);
         }
@@ -337,7 +337,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
             }
         }
         
-        public void AddTaggingTemplateToChannelAsync(long channelId, string taggingTemplate, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, bool directUpload) {
+        public void AddTaggingTemplateToChannelAsync(long channelId, string taggingTemplate, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, bool directUpload) {
             this.AddTaggingTemplateToChannelAsync(channelId, taggingTemplate, securityToken, directUpload, null);
         }
         
@@ -345,7 +345,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// Completion is reported only through AddTaggingTemplateToChannelCompleted, which carries
         /// no result value.
         /// </summary>
-        public void AddTaggingTemplateToChannelAsync(long channelId, string taggingTemplate, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, bool directUpload, object userState) {
+        public void AddTaggingTemplateToChannelAsync(long channelId, string taggingTemplate, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, bool directUpload, object userState) {
             if ((this.onBeginAddTaggingTemplateToChannelDelegate == null)) {
                 this.onBeginAddTaggingTemplateToChannelDelegate = new BeginOperationDelegate(this.OnBeginAddTaggingTemplateToChannel);
             }
@@ -368,12 +368,12 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// startIndex and endIndex are passed to the service as given, with no range check on the
         /// client.
         /// </summary>
-        public Renmevik.Library.Base.TaggingTemplateBasic[] GetTaggingTemplateInfoList(long channelId, int startIndex, int endIndex, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public Renmevik.Library.Base.TaggingTemplateBasic[] GetTaggingTemplateInfoList(long channelId, int startIndex, int endIndex, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             return base.Channel.GetTaggingTemplateInfoList(channelId, startIndex, endIndex, securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginGetTaggingTemplateInfoList(long channelId, int startIndex, int endIndex, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginGetTaggingTemplateInfoList(long channelId, int startIndex, int endIndex, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetTaggingTemplateInfoList(channelId, startIndex, endIndex, securityToken, callback, asyncState);
         }
         
@@ -390,7 +390,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
             long channelId = ((long)(inValues[0]));
             int startIndex = ((int)(inValues[1]));
             int endIndex = ((int)(inValues[2]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[3]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[3]));
             return this.BeginGetTaggingTemplateInfoList(channelId, startIndex, endIndex, securityToken, callback, asyncState);
         }
         
@@ -411,11 +411,11 @@ namespace Renmevik.SessionModel.WebSessionModel {
             }
         }
         
-        public void GetTaggingTemplateInfoListAsync(long channelId, int startIndex, int endIndex, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void GetTaggingTemplateInfoListAsync(long channelId, int startIndex, int endIndex, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.GetTaggingTemplateInfoListAsync(channelId, startIndex, endIndex, securityToken, null);
         }
         
-        public void GetTaggingTemplateInfoListAsync(long channelId, int startIndex, int endIndex, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void GetTaggingTemplateInfoListAsync(long channelId, int startIndex, int endIndex, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginGetTaggingTemplateInfoListDelegate == null)) {
                 this.onBeginGetTaggingTemplateInfoListDelegate = new BeginOperationDelegate(this.OnBeginGetTaggingTemplateInfoList);
             }
@@ -438,12 +438,12 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// The parameter name tagginTemplateRef is part of the service contract signature here.
         /// Keep the same spelling across these template methods.
         /// </summary>
-        public string GetTaggingTemplate(string tagginTemplateRef, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public string GetTaggingTemplate(string tagginTemplateRef, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             return base.Channel.GetTaggingTemplate(tagginTemplateRef, securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginGetTaggingTemplate(string tagginTemplateRef, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginGetTaggingTemplate(string tagginTemplateRef, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetTaggingTemplate(tagginTemplateRef, securityToken, callback, asyncState);
         }
         
@@ -457,7 +457,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// </summary>
         private System.IAsyncResult OnBeginGetTaggingTemplate(object[] inValues, System.AsyncCallback callback, object asyncState) {
             string tagginTemplateRef = ((string)(inValues[0]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[1]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[1]));
             return this.BeginGetTaggingTemplate(tagginTemplateRef, securityToken, callback, asyncState);
         }
         
@@ -474,11 +474,11 @@ namespace Renmevik.SessionModel.WebSessionModel {
             }
         }
         
-        public void GetTaggingTemplateAsync(string tagginTemplateRef, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void GetTaggingTemplateAsync(string tagginTemplateRef, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.GetTaggingTemplateAsync(tagginTemplateRef, securityToken, null);
         }
         
-        public void GetTaggingTemplateAsync(string tagginTemplateRef, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void GetTaggingTemplateAsync(string tagginTemplateRef, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginGetTaggingTemplateDelegate == null)) {
                 this.onBeginGetTaggingTemplateDelegate = new BeginOperationDelegate(this.OnBeginGetTaggingTemplate);
             }
@@ -497,12 +497,12 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// <summary>
         /// This is a synchronous void call. Any service fault is raised as an exception here.
         /// </summary>
-        public void DeleteTaggingTemplate(string tagginTemplateRef, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void DeleteTaggingTemplate(string tagginTemplateRef, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             base.Channel.DeleteTaggingTemplate(tagginTemplateRef, securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginDeleteTaggingTemplate(string tagginTemplateRef, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginDeleteTaggingTemplate(string tagginTemplateRef, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginDeleteTaggingTemplate(tagginTemplateRef, securityToken, callback, asyncState);
         }
         
@@ -516,7 +516,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// </summary>
         private System.IAsyncResult OnBeginDeleteTaggingTemplate(object[] inValues, System.AsyncCallback callback, object asyncState) {
             string tagginTemplateRef = ((string)(inValues[0]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[1]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[1]));
             return this.BeginDeleteTaggingTemplate(tagginTemplateRef, securityToken, callback, asyncState);
         }
         
@@ -538,7 +538,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
             }
         }
         
-        public void DeleteTaggingTemplateAsync(string tagginTemplateRef, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void DeleteTaggingTemplateAsync(string tagginTemplateRef, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.DeleteTaggingTemplateAsync(tagginTemplateRef, securityToken, null);
         }
         
@@ -546,7 +546,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// The completed delegate posts DeleteTaggingTemplateCompleted. Subscribe before calling,
         /// or the outcome is lost.
         /// </summary>
-        public void DeleteTaggingTemplateAsync(string tagginTemplateRef, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void DeleteTaggingTemplateAsync(string tagginTemplateRef, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginDeleteTaggingTemplateDelegate == null)) {
                 this.onBeginDeleteTaggingTemplateDelegate = new BeginOperationDelegate(this.OnBeginDeleteTaggingTemplate);
             }
@@ -566,12 +566,12 @@ namespace Renmevik.SessionModel.WebSessionModel {
         /// This is a synchronous void call. newName is sent unchanged, with no validation on the
         /// client.
         /// </summary>
-        public void RenameTaggingTemplate(string tagginTemplateRef, string newName, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void RenameTaggingTemplate(string tagginTemplateRef, string newName, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             base.Channel.RenameTaggingTemplate(tagginTemplateRef, newName, securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginRenameTaggingTemplate(string tagginTemplateRef, string newName, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginRenameTaggingTemplate(string tagginTemplateRef, string newName, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginRenameTaggingTemplate(tagginTemplateRef, newName, securityToken, callback, asyncState);
         }
         
@@ -587,7 +587,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         private System.IAsyncResult OnBeginRenameTaggingTemplate(object[] inValues, System.AsyncCallback callback, object asyncState) {
             string tagginTemplateRef = ((string)(inValues[0]));
             string newName = ((string)(inValues[1]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[2]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[2]));
             return this.BeginRenameTaggingTemplate(tagginTemplateRef, newName, securityToken, callback, asyncState);
         }
         

@@ -1,7 +1,7 @@
 using System;
 using System.ServiceModel;
 using Renmevik.LibraryCore.WebServices;
-using schema.renmevik.com._2007._10.DCPSpecific;
+using Renmevik.DCP.DCPSpecific;
 using Renmevik.Library.Base;
 namespace Renmevik.SessionModel.WebSessionModel
 {
@@ -12,7 +12,7 @@ namespace Renmevik.SessionModel.WebSessionModel
 		/// on this client. The completion callback is a SendOrPostCallback, so InvokeAsync can post
 		/// it back to the synchronization context that was current when the call started.
 		/// </summary>
-		public void DeleteSynchronizedCollectionAsync(long collId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, Nullable<System.DateTime> optionalDeletionTS, System.Object userState)
+		public void DeleteSynchronizedCollectionAsync(long collId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, Nullable<System.DateTime> optionalDeletionTS, System.Object userState)
 		{
 			if ((this.onBeginDeleteSynchronizedCollectionDelegate == null))
 			{
@@ -34,12 +34,12 @@ namespace Renmevik.SessionModel.WebSessionModel
 					securityToken,
 					optionalDeletionTS}, this.onEndDeleteSynchronizedCollectionDelegate, this.onDeleteSynchronizedCollectionCompletedDelegate, userState);
 		}
-		public void SynchronizeCollection(long collId, CollUploadSynchData data, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken)
+		public void SynchronizeCollection(long collId, CollUploadSynchData data, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken)
 		{
 			base.Channel.SynchronizeCollection(collId, data, securityToken);
 		}
 		[System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-		public System.IAsyncResult BeginSynchronizeCollection(long collId, CollUploadSynchData data, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState)
+		public System.IAsyncResult BeginSynchronizeCollection(long collId, CollUploadSynchData data, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState)
 		{
 			return this.Channel.BeginSynchronizeCollection(collId, data, securityToken, callback, asyncState);
 		}
@@ -57,7 +57,7 @@ namespace Renmevik.SessionModel.WebSessionModel
 		{
 			long collId = ((long)(inValues[0]));
 			CollUploadSynchData data = ((CollUploadSynchData)(inValues[1]));
-			schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[2]));
+			Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[2]));
 			return this.BeginSynchronizeCollection(collId, data, securityToken, callback, asyncState);
 		}
 		/// <summary>
@@ -87,11 +87,11 @@ namespace Renmevik.SessionModel.WebSessionModel
 		/// Passes a null userState. Concurrent calls started this way can't be told apart in the
 		/// completed event.
 		/// </summary>
-		public void SynchronizeCollectionAsync(long collId, CollUploadSynchData data, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken)
+		public void SynchronizeCollectionAsync(long collId, CollUploadSynchData data, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken)
 		{
 			this.SynchronizeCollectionAsync(collId, data, securityToken, null);
 		}
-		public void SynchronizeCollectionAsync(long collId, CollUploadSynchData data, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState)
+		public void SynchronizeCollectionAsync(long collId, CollUploadSynchData data, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState)
 		{
 			if ((this.onBeginSynchronizeCollectionDelegate == null))
 			{
@@ -111,12 +111,12 @@ namespace Renmevik.SessionModel.WebSessionModel
 					data,
 					securityToken}, this.onEndSynchronizeCollectionDelegate, this.onSynchronizeCollectionCompletedDelegate, userState);
 		}
-		public void SynchronizeDocumentCollectionLinks(CollDocLinksUpdateSynchInfo data, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken)
+		public void SynchronizeDocumentCollectionLinks(CollDocLinksUpdateSynchInfo data, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken)
 		{
 			base.Channel.SynchronizeDocumentCollectionLinks(data, securityToken);
 		}
 		[System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-		public System.IAsyncResult BeginSynchronizeDocumentCollectionLinks(CollDocLinksUpdateSynchInfo data, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState)
+		public System.IAsyncResult BeginSynchronizeDocumentCollectionLinks(CollDocLinksUpdateSynchInfo data, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState)
 		{
 			return this.Channel.BeginSynchronizeDocumentCollectionLinks(data, securityToken, callback, asyncState);
 		}
@@ -132,7 +132,7 @@ namespace Renmevik.SessionModel.WebSessionModel
 		private System.IAsyncResult OnBeginSynchronizeDocumentCollectionLinks(object[] inValues, System.AsyncCallback callback, object asyncState)
 		{
 			CollDocLinksUpdateSynchInfo data = ((CollDocLinksUpdateSynchInfo)(inValues[0]));
-			schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[1]));
+			Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[1]));
 			return this.BeginSynchronizeDocumentCollectionLinks(data, securityToken, callback, asyncState);
 		}
 		/// <summary>
@@ -152,11 +152,11 @@ namespace Renmevik.SessionModel.WebSessionModel
 				this.SynchronizeDocumentCollectionLinksCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
 			}
 		}
-		public void SynchronizeDocumentCollectionLinksAsync(CollDocLinksUpdateSynchInfo data, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken)
+		public void SynchronizeDocumentCollectionLinksAsync(CollDocLinksUpdateSynchInfo data, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken)
 		{
 			this.SynchronizeDocumentCollectionLinksAsync(data, securityToken, null);
 		}
-		public void SynchronizeDocumentCollectionLinksAsync(CollDocLinksUpdateSynchInfo data, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState)
+		public void SynchronizeDocumentCollectionLinksAsync(CollDocLinksUpdateSynchInfo data, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState)
 		{
 			if ((this.onBeginSynchronizeDocumentCollectionLinksDelegate == null))
 			{
@@ -178,12 +178,12 @@ namespace Renmevik.SessionModel.WebSessionModel
 		/// lastSynchUTCTimestamp is passed as given, with no conversion to UTC, so the caller has
 		/// to supply a UTC value as the parameter name implies.
 		/// </summary>
-		public bool IsSynchroRequired(long pooldId, System.DateTime lastSynchUTCTimestamp, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken)
+		public bool IsSynchroRequired(long pooldId, System.DateTime lastSynchUTCTimestamp, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken)
 		{
 			return base.Channel.IsSynchroRequired(pooldId, lastSynchUTCTimestamp, securityToken);
 		}
 		[System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-		public System.IAsyncResult BeginIsSynchroRequired(long pooldId, System.DateTime lastSynchUTCTimestamp, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState)
+		public System.IAsyncResult BeginIsSynchroRequired(long pooldId, System.DateTime lastSynchUTCTimestamp, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState)
 		{
 			return this.Channel.BeginIsSynchroRequired(pooldId, lastSynchUTCTimestamp, securityToken, callback, asyncState);
 		}
@@ -198,7 +198,7 @@ namespace Renmevik.SessionModel.WebSessionModel
 			// A DateTime is unboxed as a value type, so this slot can never be null. Its Kind is
 			// whatever the caller set.
 			System.DateTime lastSynchUTCTimestamp = ((System.DateTime)(inValues[1]));
-			schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[2]));
+			Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[2]));
 			return this.BeginIsSynchroRequired(pooldId, lastSynchUTCTimestamp, securityToken, callback, asyncState);
 		}
 		/// <summary>
@@ -221,11 +221,11 @@ namespace Renmevik.SessionModel.WebSessionModel
 				this.IsSynchroRequiredCompleted(this, new IsSynchroRequiredCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
 			}
 		}
-		public void IsSynchroRequiredAsync(long pooldId, System.DateTime lastSynchUTCTimestamp, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken)
+		public void IsSynchroRequiredAsync(long pooldId, System.DateTime lastSynchUTCTimestamp, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken)
 		{
 			this.IsSynchroRequiredAsync(pooldId, lastSynchUTCTimestamp, securityToken, null);
 		}
-		public void IsSynchroRequiredAsync(long pooldId, System.DateTime lastSynchUTCTimestamp, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState)
+		public void IsSynchroRequiredAsync(long pooldId, System.DateTime lastSynchUTCTimestamp, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState)
 		{
 			if ((this.onBeginIsSynchroRequiredDelegate == null))
 			{
@@ -246,12 +246,12 @@ namespace Renmevik.SessionModel.WebSessionModel
 					lastSynchUTCTimestamp,
 					securityToken}, this.onEndIsSynchroRequiredDelegate, this.onIsSynchroRequiredCompletedDelegate, userState);
 		}
-		public Renmevik.Library.Base.NavigationTreeDefinition[] GetNavigationTreeDefinitionList(long channelId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken)
+		public Renmevik.Library.Base.NavigationTreeDefinition[] GetNavigationTreeDefinitionList(long channelId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken)
 		{
 			return base.Channel.GetNavigationTreeDefinitionList(channelId, securityToken);
 		}
 		[System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-		public System.IAsyncResult BeginGetNavigationTreeDefinitionList(long channelId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState)
+		public System.IAsyncResult BeginGetNavigationTreeDefinitionList(long channelId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState)
 		{
 			return this.Channel.BeginGetNavigationTreeDefinitionList(channelId, securityToken, callback, asyncState);
 		}
@@ -263,7 +263,7 @@ namespace Renmevik.SessionModel.WebSessionModel
 		private System.IAsyncResult OnBeginGetNavigationTreeDefinitionList(object[] inValues, System.AsyncCallback callback, object asyncState)
 		{
 			long channelId = ((long)(inValues[0]));
-			schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[1]));
+			Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[1]));
 			return this.BeginGetNavigationTreeDefinitionList(channelId, securityToken, callback, asyncState);
 		}
 		/// <summary>
@@ -284,11 +284,11 @@ namespace Renmevik.SessionModel.WebSessionModel
 				this.GetNavigationTreeDefinitionListCompleted(this, new GetNavigationTreeDefinitionListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
 			}
 		}
-		public void GetNavigationTreeDefinitionListAsync(long channelId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken)
+		public void GetNavigationTreeDefinitionListAsync(long channelId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken)
 		{
 			this.GetNavigationTreeDefinitionListAsync(channelId, securityToken, null);
 		}
-		public void GetNavigationTreeDefinitionListAsync(long channelId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState)
+		public void GetNavigationTreeDefinitionListAsync(long channelId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState)
 		{
 			if ((this.onBeginGetNavigationTreeDefinitionListDelegate == null))
 			{
@@ -310,12 +310,12 @@ namespace Renmevik.SessionModel.WebSessionModel
 		/// resultIsDocument is forwarded as a flag to the service; its effect on the returned
 		/// groups is decided by the server.
 		/// </summary>
-		public Renmevik.Library.Base.NavigationGroup[] GetNavigationGroupList(long channelId, Renmevik.Library.Base.NavigationContext navigationContext, bool resultIsDocument, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken)
+		public Renmevik.Library.Base.NavigationGroup[] GetNavigationGroupList(long channelId, Renmevik.Library.Base.NavigationContext navigationContext, bool resultIsDocument, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken)
 		{
 			return base.Channel.GetNavigationGroupList(channelId, navigationContext, resultIsDocument, securityToken);
 		}
 		[System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-		public System.IAsyncResult BeginGetNavigationGroupList(long channelId, Renmevik.Library.Base.NavigationContext navigationContext, bool resultIsDocument, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState)
+		public System.IAsyncResult BeginGetNavigationGroupList(long channelId, Renmevik.Library.Base.NavigationContext navigationContext, bool resultIsDocument, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState)
 		{
 			return this.Channel.BeginGetNavigationGroupList(channelId, navigationContext, resultIsDocument, securityToken, callback, asyncState);
 		}
@@ -333,7 +333,7 @@ namespace Renmevik.SessionModel.WebSessionModel
 			long channelId = ((long)(inValues[0]));
 			Renmevik.Library.Base.NavigationContext navigationContext = ((Renmevik.Library.Base.NavigationContext)(inValues[1]));
 			bool resultIsDocument = ((bool)(inValues[2]));
-			schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[3]));
+			Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[3]));
 			return this.BeginGetNavigationGroupList(channelId, navigationContext, resultIsDocument, securityToken, callback, asyncState);
 		}
 		private object[] OnEndGetNavigationGroupList(System.IAsyncResult result)
@@ -350,11 +350,11 @@ namespace Renmevik.SessionModel.WebSessionModel
 				this.GetNavigationGroupListCompleted(this, new GetNavigationGroupListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
 			}
 		}
-		public void GetNavigationGroupListAsync(long channelId, Renmevik.Library.Base.NavigationContext navigationContext, bool resultIsDocument, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken)
+		public void GetNavigationGroupListAsync(long channelId, Renmevik.Library.Base.NavigationContext navigationContext, bool resultIsDocument, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken)
 		{
 			this.GetNavigationGroupListAsync(channelId, navigationContext, resultIsDocument, securityToken, null);
 		}
-		public void GetNavigationGroupListAsync(long channelId, Renmevik.Library.Base.NavigationContext navigationContext, bool resultIsDocument, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState)
+		public void GetNavigationGroupListAsync(long channelId, Renmevik.Library.Base.NavigationContext navigationContext, bool resultIsDocument, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState)
 		{
 			if ((this.onBeginGetNavigationGroupListDelegate == null))
 			{
@@ -380,12 +380,12 @@ namespace Renmevik.SessionModel.WebSessionModel
 		/// Returns the same NavigationGroup type as GetNavigationGroupList, but it is keyed by a
 		/// NavigationPath rather than a NavigationContext.
 		/// </summary>
-		public Renmevik.Library.Base.NavigationGroup[] GetFilterList(long channelId, Renmevik.Library.Base.NavigationPath navigationPath, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken)
+		public Renmevik.Library.Base.NavigationGroup[] GetFilterList(long channelId, Renmevik.Library.Base.NavigationPath navigationPath, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken)
 		{
 			return base.Channel.GetFilterList(channelId, navigationPath, securityToken);
 		}
 		[System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-		public System.IAsyncResult BeginGetFilterList(long channelId, Renmevik.Library.Base.NavigationPath navigationPath, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState)
+		public System.IAsyncResult BeginGetFilterList(long channelId, Renmevik.Library.Base.NavigationPath navigationPath, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState)
 		{
 			return this.Channel.BeginGetFilterList(channelId, navigationPath, securityToken, callback, asyncState);
 		}
@@ -402,7 +402,7 @@ namespace Renmevik.SessionModel.WebSessionModel
 		{
 			long channelId = ((long)(inValues[0]));
 			Renmevik.Library.Base.NavigationPath navigationPath = ((Renmevik.Library.Base.NavigationPath)(inValues[1]));
-			schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[2]));
+			Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[2]));
 			return this.BeginGetFilterList(channelId, navigationPath, securityToken, callback, asyncState);
 		}
 		/// <summary>
@@ -422,11 +422,11 @@ namespace Renmevik.SessionModel.WebSessionModel
 				this.GetFilterListCompleted(this, new GetFilterListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
 			}
 		}
-		public void GetFilterListAsync(long channelId, Renmevik.Library.Base.NavigationPath navigationPath, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken)
+		public void GetFilterListAsync(long channelId, Renmevik.Library.Base.NavigationPath navigationPath, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken)
 		{
 			this.GetFilterListAsync(channelId, navigationPath, securityToken, null);
 		}
-		public void GetFilterListAsync(long channelId, Renmevik.Library.Base.NavigationPath navigationPath, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState)
+		public void GetFilterListAsync(long channelId, Renmevik.Library.Base.NavigationPath navigationPath, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState)
 		{
 			if ((this.onBeginGetFilterListDelegate == null))
 			{
@@ -450,12 +450,12 @@ namespace Renmevik.SessionModel.WebSessionModel
 		/// without a second request. The meaning of startIndex and endIndex, and whether endIndex
 		/// is inclusive, is decided by the service; this method forwards them unchanged.
 		/// </summary>
-		public Renmevik.Library.Base.MatchBasic[] SearchMatchInChannelWithPaging(out int totalCount, long channelId, byte? docKind, Renmevik.Library.Base.SearchContext searchcontext, int startIndex, int endIndex, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken)
+		public Renmevik.Library.Base.MatchBasic[] SearchMatchInChannelWithPaging(out int totalCount, long channelId, byte? docKind, Renmevik.Library.Base.SearchContext searchcontext, int startIndex, int endIndex, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken)
 		{
 			return base.Channel.SearchMatchInChannelWithPaging(out totalCount, channelId, docKind, searchcontext, startIndex, endIndex, securityToken);
 		}
 		[System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-		public System.IAsyncResult BeginSearchMatchInChannelWithPaging(long channelId, byte? docKind, Renmevik.Library.Base.SearchContext searchcontext, int startIndex, int endIndex, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState)
+		public System.IAsyncResult BeginSearchMatchInChannelWithPaging(long channelId, byte? docKind, Renmevik.Library.Base.SearchContext searchcontext, int startIndex, int endIndex, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState)
 		{
 			return this.Channel.BeginSearchMatchInChannelWithPaging(channelId, docKind, searchcontext, startIndex, endIndex, securityToken, callback, asyncState);
 		}
@@ -478,7 +478,7 @@ namespace Renmevik.SessionModel.WebSessionModel
 			Renmevik.Library.Base.SearchContext searchcontext = ((Renmevik.Library.Base.SearchContext)(inValues[2]));
 			int startIndex = ((int)(inValues[3]));
 			int endIndex = ((int)(inValues[4]));
-			schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[5]));
+			Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[5]));
 			return this.BeginSearchMatchInChannelWithPaging(channelId, docKind, searchcontext, startIndex, endIndex, securityToken, callback, asyncState);
 		}
 		private object[] OnEndSearchMatchInChannelWithPaging(System.IAsyncResult result)
@@ -506,11 +506,11 @@ namespace Renmevik.SessionModel.WebSessionModel
 				this.SearchMatchInChannelWithPagingCompleted(this, new SearchMatchInChannelWithPagingCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
 			}
 		}
-		public void SearchMatchInChannelWithPagingAsync(long channelId, byte? docKind, Renmevik.Library.Base.SearchContext searchcontext, int startIndex, int endIndex, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken)
+		public void SearchMatchInChannelWithPagingAsync(long channelId, byte? docKind, Renmevik.Library.Base.SearchContext searchcontext, int startIndex, int endIndex, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken)
 		{
 			this.SearchMatchInChannelWithPagingAsync(channelId, docKind, searchcontext, startIndex, endIndex, securityToken, null);
 		}
-		public void SearchMatchInChannelWithPagingAsync(long channelId, byte? docKind, Renmevik.Library.Base.SearchContext searchcontext, int startIndex, int endIndex, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState)
+		public void SearchMatchInChannelWithPagingAsync(long channelId, byte? docKind, Renmevik.Library.Base.SearchContext searchcontext, int startIndex, int endIndex, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState)
 		{
 			if ((this.onBeginSearchMatchInChannelWithPagingDelegate == null))
 			{
@@ -539,12 +539,12 @@ namespace Renmevik.SessionModel.WebSessionModel
 		/// returned as an out value with the page, and the index range is forwarded to the service
 		/// unchanged.
 		/// </summary>
-		public Renmevik.Library.Base.MatchBasic[] SearchMatchInCollectionWithPaging(out int totalCount, long collectionId, byte? docKind, Renmevik.Library.Base.SearchContext searchcontext, int startIndex, int endIndex, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken)
+		public Renmevik.Library.Base.MatchBasic[] SearchMatchInCollectionWithPaging(out int totalCount, long collectionId, byte? docKind, Renmevik.Library.Base.SearchContext searchcontext, int startIndex, int endIndex, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken)
 		{
 			return base.Channel.SearchMatchInCollectionWithPaging(out totalCount, collectionId, docKind, searchcontext, startIndex, endIndex, securityToken);
 		}
 		[System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-		public System.IAsyncResult BeginSearchMatchInCollectionWithPaging(long collectionId, byte? docKind, Renmevik.Library.Base.SearchContext searchcontext, int startIndex, int endIndex, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState)
+		public System.IAsyncResult BeginSearchMatchInCollectionWithPaging(long collectionId, byte? docKind, Renmevik.Library.Base.SearchContext searchcontext, int startIndex, int endIndex, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState)
 		{
 			return this.Channel.BeginSearchMatchInCollectionWithPaging(collectionId, docKind, searchcontext, startIndex, endIndex, securityToken, callback, asyncState);
 		}
@@ -564,7 +564,7 @@ namespace Renmevik.SessionModel.WebSessionModel
 			Renmevik.Library.Base.SearchContext searchcontext = ((Renmevik.Library.Base.SearchContext)(inValues[2]));
 			int startIndex = ((int)(inValues[3]));
 			int endIndex = ((int)(inValues[4]));
-			schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[5]));
+			Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[5]));
 			return this.BeginSearchMatchInCollectionWithPaging(collectionId, docKind, searchcontext, startIndex, endIndex, securityToken, callback, asyncState);
 		}
 		private object[] OnEndSearchMatchInCollectionWithPaging(System.IAsyncResult result)

@@ -4,11 +4,11 @@ namespace Renmevik.SessionModel.WebSessionModel {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public partial class MobileDeviceServiceClient : System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.IMobileDeviceService>, Renmevik.SessionModel.WebSessionModel.IMobileDeviceService {
-        public void RenameTaggingTemplateAsync(string tagginTemplateRef, string newName, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void RenameTaggingTemplateAsync(string tagginTemplateRef, string newName, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.RenameTaggingTemplateAsync(tagginTemplateRef, newName, securityToken, null);
         }
 
-        public void RenameTaggingTemplateAsync(string tagginTemplateRef, string newName, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void RenameTaggingTemplateAsync(string tagginTemplateRef, string newName, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginRenameTaggingTemplateDelegate == null)) {
                 this.onBeginRenameTaggingTemplateDelegate = new System.ServiceModel.ClientBase<IMobileDeviceService>.BeginOperationDelegate(this.OnBeginRenameTaggingTemplate);
             }
@@ -24,12 +24,12 @@ namespace Renmevik.SessionModel.WebSessionModel {
                         securityToken}, this.onEndRenameTaggingTemplateDelegate, this.onRenameTaggingTemplateCompletedDelegate, userState);
         }
         
-        public Renmevik.LibraryCore.WebServices.SynchSnapshot GetLibraryItemSynchInfo(long poolId, int target, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public Renmevik.LibraryCore.WebServices.SynchSnapshot GetLibraryItemSynchInfo(long poolId, int target, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             return base.Channel.GetLibraryItemSynchInfo(poolId, target, securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginGetLibraryItemSynchInfo(long poolId, int target, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginGetLibraryItemSynchInfo(long poolId, int target, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetLibraryItemSynchInfo(poolId, target, securityToken, callback, asyncState);
         }
 
@@ -41,7 +41,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         private System.IAsyncResult OnBeginGetLibraryItemSynchInfo(object[] inValues, System.AsyncCallback callback, object asyncState) {
             long poolId = ((long)(inValues[0]));
             int target = ((int)(inValues[1]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[2]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[2]));
             return this.BeginGetLibraryItemSynchInfo(poolId, target, securityToken, callback, asyncState);
         }
         
@@ -58,11 +58,11 @@ namespace Renmevik.SessionModel.WebSessionModel {
             }
         }
         
-        public void GetLibraryItemSynchInfoAsync(long poolId, int target, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void GetLibraryItemSynchInfoAsync(long poolId, int target, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.GetLibraryItemSynchInfoAsync(poolId, target, securityToken, null);
         }
         
-        public void GetLibraryItemSynchInfoAsync(long poolId, int target, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void GetLibraryItemSynchInfoAsync(long poolId, int target, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginGetLibraryItemSynchInfoDelegate == null)) {
                 this.onBeginGetLibraryItemSynchInfoDelegate = new System.ServiceModel.ClientBase<IMobileDeviceService>.BeginOperationDelegate(this.OnBeginGetLibraryItemSynchInfo);
             }
@@ -78,12 +78,12 @@ namespace Renmevik.SessionModel.WebSessionModel {
                         securityToken}, this.onEndGetLibraryItemSynchInfoDelegate, this.onGetLibraryItemSynchInfoCompletedDelegate, userState);
         }
         
-        public string GetDocumentForSynchronization(long docId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public string GetDocumentForSynchronization(long docId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             return base.Channel.GetDocumentForSynchronization(docId, securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginGetDocumentForSynchronization(long docId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginGetDocumentForSynchronization(long docId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetDocumentForSynchronization(docId, securityToken, callback, asyncState);
         }
         
@@ -94,7 +94,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         
         private System.IAsyncResult OnBeginGetDocumentForSynchronization(object[] inValues, System.AsyncCallback callback, object asyncState) {
             long docId = ((long)(inValues[0]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[1]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[1]));
             return this.BeginGetDocumentForSynchronization(docId, securityToken, callback, asyncState);
         }
         
@@ -111,11 +111,11 @@ namespace Renmevik.SessionModel.WebSessionModel {
             }
         }
         
-        public void GetDocumentForSynchronizationAsync(long docId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void GetDocumentForSynchronizationAsync(long docId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.GetDocumentForSynchronizationAsync(docId, securityToken, null);
         }
         
-        public void GetDocumentForSynchronizationAsync(long docId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void GetDocumentForSynchronizationAsync(long docId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginGetDocumentForSynchronizationDelegate == null)) {
                 this.onBeginGetDocumentForSynchronizationDelegate = new System.ServiceModel.ClientBase<IMobileDeviceService>.BeginOperationDelegate(this.OnBeginGetDocumentForSynchronization);
             }
@@ -130,12 +130,12 @@ namespace Renmevik.SessionModel.WebSessionModel {
                         securityToken}, this.onEndGetDocumentForSynchronizationDelegate, this.onGetDocumentForSynchronizationCompletedDelegate, userState);
         }
         
-        public Renmevik.LibraryCore.WebServices.DocUploadUpdateSynchData AddDocumentToCollectionsWithSynch(long[] coolIdList, string document, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, bool directUpload) {
+        public Renmevik.LibraryCore.WebServices.DocUploadUpdateSynchData AddDocumentToCollectionsWithSynch(long[] coolIdList, string document, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, bool directUpload) {
             return base.Channel.AddDocumentToCollectionsWithSynch(coolIdList, document, securityToken, directUpload);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginAddDocumentToCollectionsWithSynch(long[] coolIdList, string document, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, bool directUpload, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginAddDocumentToCollectionsWithSynch(long[] coolIdList, string document, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, bool directUpload, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginAddDocumentToCollectionsWithSynch(coolIdList, document, securityToken, directUpload, callback, asyncState);
         }
         
@@ -147,7 +147,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         private System.IAsyncResult OnBeginAddDocumentToCollectionsWithSynch(object[] inValues, System.AsyncCallback callback, object asyncState) {
             long[] coolIdList = ((long[])(inValues[0]));
             string document = ((string)(inValues[1]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[2]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[2]));
             bool directUpload = ((bool)(inValues[3]));
             return this.BeginAddDocumentToCollectionsWithSynch(coolIdList, document, securityToken, directUpload, callback, asyncState);
         }
@@ -165,11 +165,11 @@ namespace Renmevik.SessionModel.WebSessionModel {
             }
         }
         
-        public void AddDocumentToCollectionsWithSynchAsync(long[] coolIdList, string document, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, bool directUpload) {
+        public void AddDocumentToCollectionsWithSynchAsync(long[] coolIdList, string document, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, bool directUpload) {
             this.AddDocumentToCollectionsWithSynchAsync(coolIdList, document, securityToken, directUpload, null);
         }
         
-        public void AddDocumentToCollectionsWithSynchAsync(long[] coolIdList, string document, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, bool directUpload, object userState) {
+        public void AddDocumentToCollectionsWithSynchAsync(long[] coolIdList, string document, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, bool directUpload, object userState) {
             if ((this.onBeginAddDocumentToCollectionsWithSynchDelegate == null)) {
                 this.onBeginAddDocumentToCollectionsWithSynchDelegate = new System.ServiceModel.ClientBase<IMobileDeviceService>.BeginOperationDelegate(this.OnBeginAddDocumentToCollectionsWithSynch);
             }
@@ -186,12 +186,12 @@ namespace Renmevik.SessionModel.WebSessionModel {
                         directUpload}, this.onEndAddDocumentToCollectionsWithSynchDelegate, this.onAddDocumentToCollectionsWithSynchCompletedDelegate, userState);
         }
         
-        public void DeleteDocumentInPool(long docId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.Nullable<System.DateTime> optionalDeletionTS) {
+        public void DeleteDocumentInPool(long docId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.Nullable<System.DateTime> optionalDeletionTS) {
             base.Channel.DeleteDocumentInPool(docId, securityToken, optionalDeletionTS);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginDeleteDocumentInPool(long docId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.Nullable<System.DateTime> optionalDeletionTS, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginDeleteDocumentInPool(long docId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.Nullable<System.DateTime> optionalDeletionTS, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginDeleteDocumentInPool(docId, securityToken, optionalDeletionTS, callback, asyncState);
         }
         
@@ -202,7 +202,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         
         private System.IAsyncResult OnBeginDeleteDocumentInPool(object[] inValues, System.AsyncCallback callback, object asyncState) {
             long docId = ((long)(inValues[0]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[1]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[1]));
             System.Nullable<System.DateTime> optionalDeletionTS = ((System.Nullable<System.DateTime>)(inValues[2]));
             return this.BeginDeleteDocumentInPool(docId, securityToken, optionalDeletionTS, callback, asyncState);
         }
@@ -219,11 +219,11 @@ namespace Renmevik.SessionModel.WebSessionModel {
             }
         }
         
-        public void DeleteDocumentInPoolAsync(long docId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.Nullable<System.DateTime> optionalDeletionTS) {
+        public void DeleteDocumentInPoolAsync(long docId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.Nullable<System.DateTime> optionalDeletionTS) {
             this.DeleteDocumentInPoolAsync(docId, securityToken, optionalDeletionTS, null);
         }
         
-        public void DeleteDocumentInPoolAsync(long docId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.Nullable<System.DateTime> optionalDeletionTS, object userState) {
+        public void DeleteDocumentInPoolAsync(long docId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.Nullable<System.DateTime> optionalDeletionTS, object userState) {
             if ((this.onBeginDeleteDocumentInPoolDelegate == null)) {
                 this.onBeginDeleteDocumentInPoolDelegate = new System.ServiceModel.ClientBase<IMobileDeviceService>.BeginOperationDelegate(this.OnBeginDeleteDocumentInPool);
             }
@@ -239,12 +239,12 @@ namespace Renmevik.SessionModel.WebSessionModel {
                         optionalDeletionTS}, this.onEndDeleteDocumentInPoolDelegate, this.onDeleteDocumentInPoolCompletedDelegate, userState);
         }
         
-        public Renmevik.LibraryCore.WebServices.DocUploadUpdateSynchData SynchronizeDocument(string document, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, bool directUpload) {
+        public Renmevik.LibraryCore.WebServices.DocUploadUpdateSynchData SynchronizeDocument(string document, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, bool directUpload) {
             return base.Channel.SynchronizeDocument(document, securityToken, directUpload);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginSynchronizeDocument(string document, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, bool directUpload, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginSynchronizeDocument(string document, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, bool directUpload, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginSynchronizeDocument(document, securityToken, directUpload, callback, asyncState);
         }
         
@@ -255,7 +255,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         
         private System.IAsyncResult OnBeginSynchronizeDocument(object[] inValues, System.AsyncCallback callback, object asyncState) {
             string document = ((string)(inValues[0]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[1]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[1]));
             bool directUpload = ((bool)(inValues[2]));
             return this.BeginSynchronizeDocument(document, securityToken, directUpload, callback, asyncState);
         }
@@ -273,11 +273,11 @@ namespace Renmevik.SessionModel.WebSessionModel {
             }
         }
         
-        public void SynchronizeDocumentAsync(string document, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, bool directUpload) {
+        public void SynchronizeDocumentAsync(string document, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, bool directUpload) {
             this.SynchronizeDocumentAsync(document, securityToken, directUpload, null);
         }
         
-        public void SynchronizeDocumentAsync(string document, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, bool directUpload, object userState) {
+        public void SynchronizeDocumentAsync(string document, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, bool directUpload, object userState) {
             if ((this.onBeginSynchronizeDocumentDelegate == null)) {
                 this.onBeginSynchronizeDocumentDelegate = new System.ServiceModel.ClientBase<IMobileDeviceService>.BeginOperationDelegate(this.OnBeginSynchronizeDocument);
             }
@@ -293,12 +293,12 @@ namespace Renmevik.SessionModel.WebSessionModel {
                         directUpload}, this.onEndSynchronizeDocumentDelegate, this.onSynchronizeDocumentCompletedDelegate, userState);
         }
         
-        public Renmevik.LibraryCore.WebServices.CollectionFullSynchData[] GetCollectionForSynchronization(long[] coolIdList, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public Renmevik.LibraryCore.WebServices.CollectionFullSynchData[] GetCollectionForSynchronization(long[] coolIdList, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             return base.Channel.GetCollectionForSynchronization(coolIdList, securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginGetCollectionForSynchronization(long[] coolIdList, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginGetCollectionForSynchronization(long[] coolIdList, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetCollectionForSynchronization(coolIdList, securityToken, callback, asyncState);
         }
         
@@ -309,7 +309,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         
         private System.IAsyncResult OnBeginGetCollectionForSynchronization(object[] inValues, System.AsyncCallback callback, object asyncState) {
             long[] coolIdList = ((long[])(inValues[0]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[1]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[1]));
             return this.BeginGetCollectionForSynchronization(coolIdList, securityToken, callback, asyncState);
         }
         
@@ -326,11 +326,11 @@ namespace Renmevik.SessionModel.WebSessionModel {
             }
         }
         
-        public void GetCollectionForSynchronizationAsync(long[] coolIdList, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void GetCollectionForSynchronizationAsync(long[] coolIdList, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.GetCollectionForSynchronizationAsync(coolIdList, securityToken, null);
         }
         
-        public void GetCollectionForSynchronizationAsync(long[] coolIdList, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void GetCollectionForSynchronizationAsync(long[] coolIdList, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginGetCollectionForSynchronizationDelegate == null)) {
                 this.onBeginGetCollectionForSynchronizationDelegate = new System.ServiceModel.ClientBase<IMobileDeviceService>.BeginOperationDelegate(this.OnBeginGetCollectionForSynchronization);
             }
@@ -345,12 +345,12 @@ namespace Renmevik.SessionModel.WebSessionModel {
                         securityToken}, this.onEndGetCollectionForSynchronizationDelegate, this.onGetCollectionForSynchronizationCompletedDelegate, userState);
         }
         
-        public Renmevik.LibraryCore.WebServices.CollUploadUpdateSynchData AddSynchronizedCollection(long poolId, Renmevik.LibraryCore.WebServices.CollUploadSynchData data, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public Renmevik.LibraryCore.WebServices.CollUploadUpdateSynchData AddSynchronizedCollection(long poolId, Renmevik.LibraryCore.WebServices.CollUploadSynchData data, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             return base.Channel.AddSynchronizedCollection(poolId, data, securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginAddSynchronizedCollection(long poolId, Renmevik.LibraryCore.WebServices.CollUploadSynchData data, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginAddSynchronizedCollection(long poolId, Renmevik.LibraryCore.WebServices.CollUploadSynchData data, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginAddSynchronizedCollection(poolId, data, securityToken, callback, asyncState);
         }
         
@@ -362,7 +362,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         private System.IAsyncResult OnBeginAddSynchronizedCollection(object[] inValues, System.AsyncCallback callback, object asyncState) {
             long poolId = ((long)(inValues[0]));
             Renmevik.LibraryCore.WebServices.CollUploadSynchData data = ((Renmevik.LibraryCore.WebServices.CollUploadSynchData)(inValues[1]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[2]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[2]));
             return this.BeginAddSynchronizedCollection(poolId, data, securityToken, callback, asyncState);
         }
         
@@ -379,11 +379,11 @@ namespace Renmevik.SessionModel.WebSessionModel {
             }
         }
         
-        public void AddSynchronizedCollectionAsync(long poolId, Renmevik.LibraryCore.WebServices.CollUploadSynchData data, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void AddSynchronizedCollectionAsync(long poolId, Renmevik.LibraryCore.WebServices.CollUploadSynchData data, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.AddSynchronizedCollectionAsync(poolId, data, securityToken, null);
         }
         
-        public void AddSynchronizedCollectionAsync(long poolId, Renmevik.LibraryCore.WebServices.CollUploadSynchData data, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void AddSynchronizedCollectionAsync(long poolId, Renmevik.LibraryCore.WebServices.CollUploadSynchData data, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginAddSynchronizedCollectionDelegate == null)) {
                 this.onBeginAddSynchronizedCollectionDelegate = new System.ServiceModel.ClientBase<IMobileDeviceService>.BeginOperationDelegate(this.OnBeginAddSynchronizedCollection);
             }
@@ -399,12 +399,12 @@ namespace Renmevik.SessionModel.WebSessionModel {
                         securityToken}, this.onEndAddSynchronizedCollectionDelegate, this.onAddSynchronizedCollectionCompletedDelegate, userState);
         }
         
-        public void DeleteSynchronizedCollection(long collId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.Nullable<System.DateTime> optionalDeletionTS) {
+        public void DeleteSynchronizedCollection(long collId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.Nullable<System.DateTime> optionalDeletionTS) {
             base.Channel.DeleteSynchronizedCollection(collId, securityToken, optionalDeletionTS);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginDeleteSynchronizedCollection(long collId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.Nullable<System.DateTime> optionalDeletionTS, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginDeleteSynchronizedCollection(long collId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.Nullable<System.DateTime> optionalDeletionTS, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginDeleteSynchronizedCollection(collId, securityToken, optionalDeletionTS, callback, asyncState);
         }
         
@@ -415,7 +415,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
         
         private System.IAsyncResult OnBeginDeleteSynchronizedCollection(object[] inValues, System.AsyncCallback callback, object asyncState) {
             long collId = ((long)(inValues[0]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[1]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[1]));
             System.Nullable<System.DateTime> optionalDeletionTS = ((System.Nullable<System.DateTime>)(inValues[2]));
             return this.BeginDeleteSynchronizedCollection(collId, securityToken, optionalDeletionTS, callback, asyncState);
         }
@@ -432,7 +432,7 @@ namespace Renmevik.SessionModel.WebSessionModel {
             }
         }
         
-        public void DeleteSynchronizedCollectionAsync(long collId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.Nullable<System.DateTime> optionalDeletionTS) {
+        public void DeleteSynchronizedCollectionAsync(long collId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.Nullable<System.DateTime> optionalDeletionTS) {
             this.DeleteSynchronizedCollectionAsync(collId, securityToken, optionalDeletionTS, null);
         }
     }

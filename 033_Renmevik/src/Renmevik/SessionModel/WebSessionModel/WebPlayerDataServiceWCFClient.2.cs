@@ -3,17 +3,13 @@ using System.ComponentModel;
 using System.ServiceModel;
 using System.Threading;
 using System.Windows;
-using System.Windows.Browser;
-using System.Windows.Controls;
-using System.Windows.Ink;
-using System.Windows.Media.Animation;
 using Renmevik.DCPSecurity.Base;
 using Renmevik.Library.Base;
 using Renmevik.Library.Web;
 
-namespace Renmevik.SessionModel.WebSessionModel
+namespace Renmevik.Library.Web
 {
-public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>, Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF {
+public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>, Renmevik.Library.Web.WebPlayerDataServiceWCF {
     /// <summary>
     /// The client derives from ClientBase and also implements the service contract itself. That
     /// lets each operation be exposed both as an explicit Begin/End pair and as an event-based
@@ -21,10 +17,10 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
     /// </summary>
     public void GetWebServiceVersionAsync(object userState) {
         if ((this.onBeginGetWebServiceVersionDelegate == null)) {
-            this.onBeginGetWebServiceVersionDelegate = new System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.BeginOperationDelegate(this.OnBeginGetWebServiceVersion);
+            this.onBeginGetWebServiceVersionDelegate = new System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.BeginOperationDelegate(this.OnBeginGetWebServiceVersion);
         }
         if ((this.onEndGetWebServiceVersionDelegate == null)) {
-            this.onEndGetWebServiceVersionDelegate = new System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.EndOperationDelegate(this.OnEndGetWebServiceVersion);
+            this.onEndGetWebServiceVersionDelegate = new System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.EndOperationDelegate(this.OnEndGetWebServiceVersion);
         }
         if ((this.onGetWebServiceVersionCompletedDelegate == null)) {
             this.onGetWebServiceVersionCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnGetWebServiceVersionCompleted);
@@ -35,12 +31,12 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
     }
 
     [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-    System.IAsyncResult Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF.BeginGetUserInfo(string securityToken, System.AsyncCallback callback, object asyncState) {
+    System.IAsyncResult Renmevik.Library.Web.WebPlayerDataServiceWCF.BeginGetUserInfo(string securityToken, System.AsyncCallback callback, object asyncState) {
         return base.Channel.BeginGetUserInfo(securityToken, callback, asyncState);
     }
     
     [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-    Renmevik.DCPSecurity.Base.UserInfo Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF.EndGetUserInfo(System.IAsyncResult result) {
+    Renmevik.DCPSecurity.Base.UserInfo Renmevik.Library.Web.WebPlayerDataServiceWCF.EndGetUserInfo(System.IAsyncResult result) {
         return base.Channel.EndGetUserInfo(result);
     }
     
@@ -49,7 +45,7 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
         string securityToken = ((string)(inValues[0]));
         // Begin/End are explicit interface implementations, so they are only reachable through an
         // interface reference. That is why this is cast to the contract type.
-        return ((Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF)(this)).BeginGetUserInfo(securityToken, callback, asyncState);
+        return ((Renmevik.Library.Web.WebPlayerDataServiceWCF)(this)).BeginGetUserInfo(securityToken, callback, asyncState);
     }
     
     /// <summary>
@@ -57,7 +53,7 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
     /// on unchanged as Results, and it is passed into GetUserInfoCompletedEventArgs.
     /// </summary>
     private object[] OnEndGetUserInfo(System.IAsyncResult result) {
-        Renmevik.DCPSecurity.Base.UserInfo retVal = ((Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF)(this)).EndGetUserInfo(result);
+        Renmevik.DCPSecurity.Base.UserInfo retVal = ((Renmevik.Library.Web.WebPlayerDataServiceWCF)(this)).EndGetUserInfo(result);
         return new object[] {
                 retVal};
     }
@@ -69,7 +65,7 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
             // state is the completion record built by ClientBase. It carries the array returned
             // from OnEndGetUserInfo as Results, any exception from the end call as Error, the
             // cancel flag, and the caller's userState unchanged.
-            System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
+            System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
             this.GetUserInfoCompleted(this, new Renmevik.SessionModel.WebSessionModel.GetUserInfoCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
         }
     }
@@ -92,10 +88,10 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
         // call on this client instance reuses them. They must not capture anything specific to one
         // call; per-call values travel only in the inValues array and in userState.
         if ((this.onBeginGetUserInfoDelegate == null)) {
-            this.onBeginGetUserInfoDelegate = new System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.BeginOperationDelegate(this.OnBeginGetUserInfo);
+            this.onBeginGetUserInfoDelegate = new System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.BeginOperationDelegate(this.OnBeginGetUserInfo);
         }
         if ((this.onEndGetUserInfoDelegate == null)) {
-            this.onEndGetUserInfoDelegate = new System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.EndOperationDelegate(this.OnEndGetUserInfo);
+            this.onEndGetUserInfoDelegate = new System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.EndOperationDelegate(this.OnEndGetUserInfo);
         }
         if ((this.onGetUserInfoCompletedDelegate == null)) {
             this.onGetUserInfoCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnGetUserInfoCompleted);
@@ -110,12 +106,12 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
     }
     
     [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-    System.IAsyncResult Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF.BeginGetUserChannelRights(long channelId, string securityToken, System.AsyncCallback callback, object asyncState) {
+    System.IAsyncResult Renmevik.Library.Web.WebPlayerDataServiceWCF.BeginGetUserChannelRights(long channelId, string securityToken, System.AsyncCallback callback, object asyncState) {
         return base.Channel.BeginGetUserChannelRights(channelId, securityToken, callback, asyncState);
     }
     
     [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-    Renmevik.DCPSecurity.Base.UserChannelRights Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF.EndGetUserChannelRights(System.IAsyncResult result) {
+    Renmevik.DCPSecurity.Base.UserChannelRights Renmevik.Library.Web.WebPlayerDataServiceWCF.EndGetUserChannelRights(System.IAsyncResult result) {
         return base.Channel.EndGetUserChannelRights(result);
     }
     
@@ -126,7 +122,7 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
         // InvalidCastException.
         long channelId = ((long)(inValues[0]));
         string securityToken = ((string)(inValues[1]));
-        return ((Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF)(this)).BeginGetUserChannelRights(channelId, securityToken, callback, asyncState);
+        return ((Renmevik.Library.Web.WebPlayerDataServiceWCF)(this)).BeginGetUserChannelRights(channelId, securityToken, callback, asyncState);
     }
     
     /// <summary>
@@ -134,14 +130,14 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
     /// GetUserChannelRightsCompletedEventArgs.
     /// </summary>
     private object[] OnEndGetUserChannelRights(System.IAsyncResult result) {
-        Renmevik.DCPSecurity.Base.UserChannelRights retVal = ((Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF)(this)).EndGetUserChannelRights(result);
+        Renmevik.DCPSecurity.Base.UserChannelRights retVal = ((Renmevik.Library.Web.WebPlayerDataServiceWCF)(this)).EndGetUserChannelRights(result);
         return new object[] {
                 retVal};
     }
     
     private void OnGetUserChannelRightsCompleted(object state) {
         if ((this.GetUserChannelRightsCompleted != null)) {
-            System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
+            System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
             this.GetUserChannelRightsCompleted(this, new Renmevik.SessionModel.WebSessionModel.GetUserChannelRightsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
         }
     }
@@ -152,10 +148,10 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
     
     public void GetUserChannelRightsAsync(long channelId, string securityToken, object userState) {
         if ((this.onBeginGetUserChannelRightsDelegate == null)) {
-            this.onBeginGetUserChannelRightsDelegate = new System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.BeginOperationDelegate(this.OnBeginGetUserChannelRights);
+            this.onBeginGetUserChannelRightsDelegate = new System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.BeginOperationDelegate(this.OnBeginGetUserChannelRights);
         }
         if ((this.onEndGetUserChannelRightsDelegate == null)) {
-            this.onEndGetUserChannelRightsDelegate = new System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.EndOperationDelegate(this.OnEndGetUserChannelRights);
+            this.onEndGetUserChannelRightsDelegate = new System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.EndOperationDelegate(this.OnEndGetUserChannelRights);
         }
         if ((this.onGetUserChannelRightsCompletedDelegate == null)) {
             this.onGetUserChannelRightsCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnGetUserChannelRightsCompleted);
@@ -169,12 +165,12 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
     }
     
     [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-    System.IAsyncResult Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF.BeginGetUserCollectionRights(long channelId, long collectionId, string securityToken, System.AsyncCallback callback, object asyncState) {
+    System.IAsyncResult Renmevik.Library.Web.WebPlayerDataServiceWCF.BeginGetUserCollectionRights(long channelId, long collectionId, string securityToken, System.AsyncCallback callback, object asyncState) {
         return base.Channel.BeginGetUserCollectionRights(channelId, collectionId, securityToken, callback, asyncState);
     }
     
     [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-    Renmevik.DCPSecurity.Base.UserCollectionRights Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF.EndGetUserCollectionRights(System.IAsyncResult result) {
+    Renmevik.DCPSecurity.Base.UserCollectionRights Renmevik.Library.Web.WebPlayerDataServiceWCF.EndGetUserCollectionRights(System.IAsyncResult result) {
         return base.Channel.EndGetUserCollectionRights(result);
     }
     
@@ -184,18 +180,18 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
         // GetUserCollectionRightsAsync.
         long collectionId = ((long)(inValues[1]));
         string securityToken = ((string)(inValues[2]));
-        return ((Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF)(this)).BeginGetUserCollectionRights(channelId, collectionId, securityToken, callback, asyncState);
+        return ((Renmevik.Library.Web.WebPlayerDataServiceWCF)(this)).BeginGetUserCollectionRights(channelId, collectionId, securityToken, callback, asyncState);
     }
     
     private object[] OnEndGetUserCollectionRights(System.IAsyncResult result) {
-        Renmevik.DCPSecurity.Base.UserCollectionRights retVal = ((Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF)(this)).EndGetUserCollectionRights(result);
+        Renmevik.DCPSecurity.Base.UserCollectionRights retVal = ((Renmevik.Library.Web.WebPlayerDataServiceWCF)(this)).EndGetUserCollectionRights(result);
         return new object[] {
                 retVal};
     }
     
     private void OnGetUserCollectionRightsCompleted(object state) {
         if ((this.GetUserCollectionRightsCompleted != null)) {
-            System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
+            System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
             this.GetUserCollectionRightsCompleted(this, new Renmevik.SessionModel.WebSessionModel.GetUserCollectionRightsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
         }
     }
@@ -206,10 +202,10 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
     
     public void GetUserCollectionRightsAsync(long channelId, long collectionId, string securityToken, object userState) {
         if ((this.onBeginGetUserCollectionRightsDelegate == null)) {
-            this.onBeginGetUserCollectionRightsDelegate = new System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.BeginOperationDelegate(this.OnBeginGetUserCollectionRights);
+            this.onBeginGetUserCollectionRightsDelegate = new System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.BeginOperationDelegate(this.OnBeginGetUserCollectionRights);
         }
         if ((this.onEndGetUserCollectionRightsDelegate == null)) {
-            this.onEndGetUserCollectionRightsDelegate = new System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.EndOperationDelegate(this.OnEndGetUserCollectionRights);
+            this.onEndGetUserCollectionRightsDelegate = new System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.EndOperationDelegate(this.OnEndGetUserCollectionRights);
         }
         if ((this.onGetUserCollectionRightsCompletedDelegate == null)) {
             this.onGetUserCollectionRightsCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnGetUserCollectionRightsCompleted);
@@ -224,12 +220,12 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
     }
     
     [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-    System.IAsyncResult Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF.BeginGetVideoPlayerSettings(long channelId, string securityToken, System.AsyncCallback callback, object asyncState) {
+    System.IAsyncResult Renmevik.Library.Web.WebPlayerDataServiceWCF.BeginGetVideoPlayerSettings(long channelId, string securityToken, System.AsyncCallback callback, object asyncState) {
         return base.Channel.BeginGetVideoPlayerSettings(channelId, securityToken, callback, asyncState);
     }
     
     [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-    Renmevik.Library.Web.VideoPlayerSettings Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF.EndGetVideoPlayerSettings(System.IAsyncResult result) {
+    Renmevik.Library.Web.VideoPlayerSettings Renmevik.Library.Web.WebPlayerDataServiceWCF.EndGetVideoPlayerSettings(System.IAsyncResult result) {
         return base.Channel.EndGetVideoPlayerSettings(result);
     }
     
@@ -238,18 +234,18 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
         // here.
         long channelId = ((long)(inValues[0]));
         string securityToken = ((string)(inValues[1]));
-        return ((Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF)(this)).BeginGetVideoPlayerSettings(channelId, securityToken, callback, asyncState);
+        return ((Renmevik.Library.Web.WebPlayerDataServiceWCF)(this)).BeginGetVideoPlayerSettings(channelId, securityToken, callback, asyncState);
     }
     
     private object[] OnEndGetVideoPlayerSettings(System.IAsyncResult result) {
-        Renmevik.Library.Web.VideoPlayerSettings retVal = ((Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF)(this)).EndGetVideoPlayerSettings(result);
+        Renmevik.Library.Web.VideoPlayerSettings retVal = ((Renmevik.Library.Web.WebPlayerDataServiceWCF)(this)).EndGetVideoPlayerSettings(result);
         return new object[] {
                 retVal};
     }
     
     private void OnGetVideoPlayerSettingsCompleted(object state) {
         if ((this.GetVideoPlayerSettingsCompleted != null)) {
-            System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
+            System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
             this.GetVideoPlayerSettingsCompleted(this, new Renmevik.SessionModel.WebSessionModel.GetVideoPlayerSettingsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
         }
     }
@@ -260,10 +256,10 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
     
     public void GetVideoPlayerSettingsAsync(long channelId, string securityToken, object userState) {
         if ((this.onBeginGetVideoPlayerSettingsDelegate == null)) {
-            this.onBeginGetVideoPlayerSettingsDelegate = new System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.BeginOperationDelegate(this.OnBeginGetVideoPlayerSettings);
+            this.onBeginGetVideoPlayerSettingsDelegate = new System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.BeginOperationDelegate(this.OnBeginGetVideoPlayerSettings);
         }
         if ((this.onEndGetVideoPlayerSettingsDelegate == null)) {
-            this.onEndGetVideoPlayerSettingsDelegate = new System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.EndOperationDelegate(this.OnEndGetVideoPlayerSettings);
+            this.onEndGetVideoPlayerSettingsDelegate = new System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.EndOperationDelegate(this.OnEndGetVideoPlayerSettings);
         }
         if ((this.onGetVideoPlayerSettingsCompletedDelegate == null)) {
             this.onGetVideoPlayerSettingsCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnGetVideoPlayerSettingsCompleted);
@@ -275,12 +271,12 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
     }
     
     [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-    System.IAsyncResult Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF.BeginContentExistsInDatabase(Renmevik.Library.Base.DCPReference contentReference, System.AsyncCallback callback, object asyncState) {
+    System.IAsyncResult Renmevik.Library.Web.WebPlayerDataServiceWCF.BeginContentExistsInDatabase(Renmevik.Library.Base.DCPReference contentReference, System.AsyncCallback callback, object asyncState) {
         return base.Channel.BeginContentExistsInDatabase(contentReference, callback, asyncState);
     }
     
     [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-    bool Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF.EndContentExistsInDatabase(System.IAsyncResult result) {
+    bool Renmevik.Library.Web.WebPlayerDataServiceWCF.EndContentExistsInDatabase(System.IAsyncResult result) {
         return base.Channel.EndContentExistsInDatabase(result);
     }
     
@@ -288,20 +284,20 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
         // Casting a null element to DCPReference yields null rather than throwing, so a null
         // reference reaches the service call unchanged.
         Renmevik.Library.Base.DCPReference contentReference = ((Renmevik.Library.Base.DCPReference)(inValues[0]));
-        return ((Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF)(this)).BeginContentExistsInDatabase(contentReference, callback, asyncState);
+        return ((Renmevik.Library.Web.WebPlayerDataServiceWCF)(this)).BeginContentExistsInDatabase(contentReference, callback, asyncState);
     }
     
     private object[] OnEndContentExistsInDatabase(System.IAsyncResult result) {
         // The bool is boxed into the result array, so the completed event args receive it as an
         // object at index 0.
-        bool retVal = ((Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF)(this)).EndContentExistsInDatabase(result);
+        bool retVal = ((Renmevik.Library.Web.WebPlayerDataServiceWCF)(this)).EndContentExistsInDatabase(result);
         return new object[] {
                 retVal};
     }
     
     private void OnContentExistsInDatabaseCompleted(object state) {
         if ((this.ContentExistsInDatabaseCompleted != null)) {
-            System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
+            System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
             this.ContentExistsInDatabaseCompleted(this, new Renmevik.SessionModel.WebSessionModel.ContentExistsInDatabaseCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
         }
     }
@@ -320,10 +316,10 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
     /// </summary>
     public void ContentExistsInDatabaseAsync(Renmevik.Library.Base.DCPReference contentReference, object userState) {
         if ((this.onBeginContentExistsInDatabaseDelegate == null)) {
-            this.onBeginContentExistsInDatabaseDelegate = new System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.BeginOperationDelegate(this.OnBeginContentExistsInDatabase);
+            this.onBeginContentExistsInDatabaseDelegate = new System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.BeginOperationDelegate(this.OnBeginContentExistsInDatabase);
         }
         if ((this.onEndContentExistsInDatabaseDelegate == null)) {
-            this.onEndContentExistsInDatabaseDelegate = new System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.EndOperationDelegate(this.OnEndContentExistsInDatabase);
+            this.onEndContentExistsInDatabaseDelegate = new System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.EndOperationDelegate(this.OnEndContentExistsInDatabase);
         }
         if ((this.onContentExistsInDatabaseCompletedDelegate == null)) {
             this.onContentExistsInDatabaseCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnContentExistsInDatabaseCompleted);
@@ -333,12 +329,12 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
     }
     
     [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-    System.IAsyncResult Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF.BeginHasReadAccessRights(Renmevik.Library.Base.DCPReference contentReference, string securityToken, System.AsyncCallback callback, object asyncState) {
+    System.IAsyncResult Renmevik.Library.Web.WebPlayerDataServiceWCF.BeginHasReadAccessRights(Renmevik.Library.Base.DCPReference contentReference, string securityToken, System.AsyncCallback callback, object asyncState) {
         return base.Channel.BeginHasReadAccessRights(contentReference, securityToken, callback, asyncState);
     }
     
     [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-    bool Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF.EndHasReadAccessRights(System.IAsyncResult result) {
+    bool Renmevik.Library.Web.WebPlayerDataServiceWCF.EndHasReadAccessRights(System.IAsyncResult result) {
         return base.Channel.EndHasReadAccessRights(result);
     }
     
@@ -349,18 +345,18 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
     private System.IAsyncResult OnBeginHasReadAccessRights(object[] inValues, System.AsyncCallback callback, object asyncState) {
         Renmevik.Library.Base.DCPReference contentReference = ((Renmevik.Library.Base.DCPReference)(inValues[0]));
         string securityToken = ((string)(inValues[1]));
-        return ((Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF)(this)).BeginHasReadAccessRights(contentReference, securityToken, callback, asyncState);
+        return ((Renmevik.Library.Web.WebPlayerDataServiceWCF)(this)).BeginHasReadAccessRights(contentReference, securityToken, callback, asyncState);
     }
     
     private object[] OnEndHasReadAccessRights(System.IAsyncResult result) {
-        bool retVal = ((Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF)(this)).EndHasReadAccessRights(result);
+        bool retVal = ((Renmevik.Library.Web.WebPlayerDataServiceWCF)(this)).EndHasReadAccessRights(result);
         return new object[] {
                 retVal};
     }
     
     private void OnHasReadAccessRightsCompleted(object state) {
         if ((this.HasReadAccessRightsCompleted != null)) {
-            System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
+            System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
             this.HasReadAccessRightsCompleted(this, new Renmevik.SessionModel.WebSessionModel.HasReadAccessRightsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
         }
     }
@@ -371,10 +367,10 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
     
     public void HasReadAccessRightsAsync(Renmevik.Library.Base.DCPReference contentReference, string securityToken, object userState) {
         if ((this.onBeginHasReadAccessRightsDelegate == null)) {
-            this.onBeginHasReadAccessRightsDelegate = new System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.BeginOperationDelegate(this.OnBeginHasReadAccessRights);
+            this.onBeginHasReadAccessRightsDelegate = new System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.BeginOperationDelegate(this.OnBeginHasReadAccessRights);
         }
         if ((this.onEndHasReadAccessRightsDelegate == null)) {
-            this.onEndHasReadAccessRightsDelegate = new System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.EndOperationDelegate(this.OnEndHasReadAccessRights);
+            this.onEndHasReadAccessRightsDelegate = new System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.EndOperationDelegate(this.OnEndHasReadAccessRights);
         }
         if ((this.onHasReadAccessRightsCompletedDelegate == null)) {
             this.onHasReadAccessRightsCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnHasReadAccessRightsCompleted);
@@ -387,32 +383,32 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
     }
     
     [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-    System.IAsyncResult Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF.BeginCheckContentAccess(Renmevik.Library.Base.DCPReference contentReference, string securityToken, System.AsyncCallback callback, object asyncState) {
+    System.IAsyncResult Renmevik.Library.Web.WebPlayerDataServiceWCF.BeginCheckContentAccess(Renmevik.Library.Base.DCPReference contentReference, string securityToken, System.AsyncCallback callback, object asyncState) {
         return base.Channel.BeginCheckContentAccess(contentReference, securityToken, callback, asyncState);
     }
     
     [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-    Renmevik.Library.Web.ContentAccessFlags Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF.EndCheckContentAccess(System.IAsyncResult result) {
+    Renmevik.Library.Web.ContentAccessFlags Renmevik.Library.Web.WebPlayerDataServiceWCF.EndCheckContentAccess(System.IAsyncResult result) {
         return base.Channel.EndCheckContentAccess(result);
     }
     
     private System.IAsyncResult OnBeginCheckContentAccess(object[] inValues, System.AsyncCallback callback, object asyncState) {
         Renmevik.Library.Base.DCPReference contentReference = ((Renmevik.Library.Base.DCPReference)(inValues[0]));
         string securityToken = ((string)(inValues[1]));
-        return ((Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF)(this)).BeginCheckContentAccess(contentReference, securityToken, callback, asyncState);
+        return ((Renmevik.Library.Web.WebPlayerDataServiceWCF)(this)).BeginCheckContentAccess(contentReference, securityToken, callback, asyncState);
     }
     
     private object[] OnEndCheckContentAccess(System.IAsyncResult result) {
         // ContentAccessFlags is boxed into the result array like any other value type; the
         // completed event args get it back as an object.
-        Renmevik.Library.Web.ContentAccessFlags retVal = ((Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF)(this)).EndCheckContentAccess(result);
+        Renmevik.Library.Web.ContentAccessFlags retVal = ((Renmevik.Library.Web.WebPlayerDataServiceWCF)(this)).EndCheckContentAccess(result);
         return new object[] {
                 retVal};
     }
     
     private void OnCheckContentAccessCompleted(object state) {
         if ((this.CheckContentAccessCompleted != null)) {
-            System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
+            System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
             this.CheckContentAccessCompleted(this, new Renmevik.SessionModel.WebSessionModel.CheckContentAccessCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
         }
     }
@@ -423,10 +419,10 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
     
     public void CheckContentAccessAsync(Renmevik.Library.Base.DCPReference contentReference, string securityToken, object userState) {
         if ((this.onBeginCheckContentAccessDelegate == null)) {
-            this.onBeginCheckContentAccessDelegate = new System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.BeginOperationDelegate(this.OnBeginCheckContentAccess);
+            this.onBeginCheckContentAccessDelegate = new System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.BeginOperationDelegate(this.OnBeginCheckContentAccess);
         }
         if ((this.onEndCheckContentAccessDelegate == null)) {
-            this.onEndCheckContentAccessDelegate = new System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.EndOperationDelegate(this.OnEndCheckContentAccess);
+            this.onEndCheckContentAccessDelegate = new System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.EndOperationDelegate(this.OnEndCheckContentAccess);
         }
         if ((this.onCheckContentAccessCompletedDelegate == null)) {
             this.onCheckContentAccessCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnCheckContentAccessCompleted);
@@ -438,12 +434,12 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
     }
     
     [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-    System.IAsyncResult Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF.BeginHasPublicReadAccessRights(Renmevik.Library.Base.DCPReference contentReference, string securityToken, System.AsyncCallback callback, object asyncState) {
+    System.IAsyncResult Renmevik.Library.Web.WebPlayerDataServiceWCF.BeginHasPublicReadAccessRights(Renmevik.Library.Base.DCPReference contentReference, string securityToken, System.AsyncCallback callback, object asyncState) {
         return base.Channel.BeginHasPublicReadAccessRights(contentReference, securityToken, callback, asyncState);
     }
     
     [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-    bool Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF.EndHasPublicReadAccessRights(System.IAsyncResult result) {
+    bool Renmevik.Library.Web.WebPlayerDataServiceWCF.EndHasPublicReadAccessRights(System.IAsyncResult result) {
         return base.Channel.EndHasPublicReadAccessRights(result);
     }
     
@@ -454,18 +450,18 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
     private System.IAsyncResult OnBeginHasPublicReadAccessRights(object[] inValues, System.AsyncCallback callback, object asyncState) {
         Renmevik.Library.Base.DCPReference contentReference = ((Renmevik.Library.Base.DCPReference)(inValues[0]));
         string securityToken = ((string)(inValues[1]));
-        return ((Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF)(this)).BeginHasPublicReadAccessRights(contentReference, securityToken, callback, asyncState);
+        return ((Renmevik.Library.Web.WebPlayerDataServiceWCF)(this)).BeginHasPublicReadAccessRights(contentReference, securityToken, callback, asyncState);
     }
     
     private object[] OnEndHasPublicReadAccessRights(System.IAsyncResult result) {
-        bool retVal = ((Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF)(this)).EndHasPublicReadAccessRights(result);
+        bool retVal = ((Renmevik.Library.Web.WebPlayerDataServiceWCF)(this)).EndHasPublicReadAccessRights(result);
         return new object[] {
                 retVal};
     }
     
     private void OnHasPublicReadAccessRightsCompleted(object state) {
         if ((this.HasPublicReadAccessRightsCompleted != null)) {
-            System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
+            System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
             this.HasPublicReadAccessRightsCompleted(this, new Renmevik.SessionModel.WebSessionModel.HasPublicReadAccessRightsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
         }
     }
@@ -476,10 +472,10 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
     
     public void HasPublicReadAccessRightsAsync(Renmevik.Library.Base.DCPReference contentReference, string securityToken, object userState) {
         if ((this.onBeginHasPublicReadAccessRightsDelegate == null)) {
-            this.onBeginHasPublicReadAccessRightsDelegate = new System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.BeginOperationDelegate(this.OnBeginHasPublicReadAccessRights);
+            this.onBeginHasPublicReadAccessRightsDelegate = new System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.BeginOperationDelegate(this.OnBeginHasPublicReadAccessRights);
         }
         if ((this.onEndHasPublicReadAccessRightsDelegate == null)) {
-            this.onEndHasPublicReadAccessRightsDelegate = new System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.EndOperationDelegate(this.OnEndHasPublicReadAccessRights);
+            this.onEndHasPublicReadAccessRightsDelegate = new System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.EndOperationDelegate(this.OnEndHasPublicReadAccessRights);
         }
         if ((this.onHasPublicReadAccessRightsCompletedDelegate == null)) {
             this.onHasPublicReadAccessRightsCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnHasPublicReadAccessRightsCompleted);
@@ -491,32 +487,32 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
     }
     
     [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-    System.IAsyncResult Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF.BeginGetLimitedSharingUrl(Renmevik.Library.Base.DCPReference contentReference, string securityToken, System.AsyncCallback callback, object asyncState) {
+    System.IAsyncResult Renmevik.Library.Web.WebPlayerDataServiceWCF.BeginGetLimitedSharingUrl(Renmevik.Library.Base.DCPReference contentReference, string securityToken, System.AsyncCallback callback, object asyncState) {
         return base.Channel.BeginGetLimitedSharingUrl(contentReference, securityToken, callback, asyncState);
     }
     
     [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-    string Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF.EndGetLimitedSharingUrl(System.IAsyncResult result) {
+    string Renmevik.Library.Web.WebPlayerDataServiceWCF.EndGetLimitedSharingUrl(System.IAsyncResult result) {
         return base.Channel.EndGetLimitedSharingUrl(result);
     }
     
     private System.IAsyncResult OnBeginGetLimitedSharingUrl(object[] inValues, System.AsyncCallback callback, object asyncState) {
         Renmevik.Library.Base.DCPReference contentReference = ((Renmevik.Library.Base.DCPReference)(inValues[0]));
         string securityToken = ((string)(inValues[1]));
-        return ((Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF)(this)).BeginGetLimitedSharingUrl(contentReference, securityToken, callback, asyncState);
+        return ((Renmevik.Library.Web.WebPlayerDataServiceWCF)(this)).BeginGetLimitedSharingUrl(contentReference, securityToken, callback, asyncState);
     }
     
     private object[] OnEndGetLimitedSharingUrl(System.IAsyncResult result) {
         // The returned string goes into the result array as is. The client adds no check on its
         // content or on null.
-        string retVal = ((Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF)(this)).EndGetLimitedSharingUrl(result);
+        string retVal = ((Renmevik.Library.Web.WebPlayerDataServiceWCF)(this)).EndGetLimitedSharingUrl(result);
         return new object[] {
                 retVal};
     }
     
     private void OnGetLimitedSharingUrlCompleted(object state) {
         if ((this.GetLimitedSharingUrlCompleted != null)) {
-            System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
+            System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
             this.GetLimitedSharingUrlCompleted(this, new Renmevik.SessionModel.WebSessionModel.GetLimitedSharingUrlCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
         }
     }
@@ -527,10 +523,10 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
     
     public void GetLimitedSharingUrlAsync(Renmevik.Library.Base.DCPReference contentReference, string securityToken, object userState) {
         if ((this.onBeginGetLimitedSharingUrlDelegate == null)) {
-            this.onBeginGetLimitedSharingUrlDelegate = new System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.BeginOperationDelegate(this.OnBeginGetLimitedSharingUrl);
+            this.onBeginGetLimitedSharingUrlDelegate = new System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.BeginOperationDelegate(this.OnBeginGetLimitedSharingUrl);
         }
         if ((this.onEndGetLimitedSharingUrlDelegate == null)) {
-            this.onEndGetLimitedSharingUrlDelegate = new System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF>.EndOperationDelegate(this.OnEndGetLimitedSharingUrl);
+            this.onEndGetLimitedSharingUrlDelegate = new System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.EndOperationDelegate(this.OnEndGetLimitedSharingUrl);
         }
         if ((this.onGetLimitedSharingUrlCompletedDelegate == null)) {
             this.onGetLimitedSharingUrlCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnGetLimitedSharingUrlCompleted);
@@ -542,12 +538,12 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
     }
     
     [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-    System.IAsyncResult Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF.BeginGetChannelInfo(long channelId, string securityToken, System.AsyncCallback callback, object asyncState) {
+    System.IAsyncResult Renmevik.Library.Web.WebPlayerDataServiceWCF.BeginGetChannelInfo(long channelId, string securityToken, System.AsyncCallback callback, object asyncState) {
         return base.Channel.BeginGetChannelInfo(channelId, securityToken, callback, asyncState);
     }
     
     [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-    Renmevik.Library.Base.ChannelBasic Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF.EndGetChannelInfo(System.IAsyncResult result) {
+    Renmevik.Library.Base.ChannelBasic Renmevik.Library.Web.WebPlayerDataServiceWCF.EndGetChannelInfo(System.IAsyncResult result) {
         return base.Channel.EndGetChannelInfo(result);
     }
     
@@ -558,13 +554,13 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
     private System.IAsyncResult OnBeginGetChannelInfo(object[] inValues, System.AsyncCallback callback, object asyncState) {
         long channelId = ((long)(inValues[0]));
         string securityToken = ((string)(inValues[1]));
-        return ((Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF)(this)).BeginGetChannelInfo(channelId, securityToken, callback, asyncState);
+        return ((Renmevik.Library.Web.WebPlayerDataServiceWCF)(this)).BeginGetChannelInfo(channelId, securityToken, callback, asyncState);
     }
     
     private object[] OnEndGetChannelInfo(System.IAsyncResult result) {
         // Wraps the ChannelBasic result at index 0 of a one-element array, as the other end
         // handlers do.
-        Renmevik.Library.Base.ChannelBasic retVal = ((Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF)(this)).EndGetChannelInfo(result);
+        Renmevik.Library.Base.ChannelBasic retVal = ((Renmevik.Library.Web.WebPlayerDataServiceWCF)(this)).EndGetChannelInfo(result);
         return new object[] {
                 retVal};
     }

@@ -1,4 +1,4 @@
-namespace Renmevik.WebSessionModel.WCFsCommunication
+namespace Renmevik.Library.Web
 {
     using System;
     using System.ComponentModel;

@@ -2,12 +2,10 @@ using System;
 using System.ComponentModel;
 using System.ServiceModel;
 using System.Threading;
-using System.Windows.Browser;
 using Renmevik.Library.Base;
 using Renmevik.Library.Web;
 
-namespace Renmevik.Session.Web.WCF_Services
-{
+namespace Renmevik.Library.Web {
 	/// <summary>
 	/// Websession WCF client.
 	/// </summary>

@@ -1,7 +1,7 @@
 #pragma warning disable 1591
 
-namespace Renmevik.SessionModel.WebSessionModel.HttpWebPlayerDataService {
-    public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.HttpWebPlayerDataService.WebPlayerDataServiceWCF>, Renmevik.SessionModel.WebSessionModel.HttpWebPlayerDataService.WebPlayerDataServiceWCF {
+namespace Renmevik.Library.Web {
+    public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>, Renmevik.Library.Web.WebPlayerDataServiceWCF {
         /// <summary>
         /// The userState given here is returned unchanged on the completed event, which lets
         /// callers match replies to requests when several are in flight.

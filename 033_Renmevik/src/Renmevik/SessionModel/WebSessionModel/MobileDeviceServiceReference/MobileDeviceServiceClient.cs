@@ -1,10 +1,10 @@
-namespace Renmevik.SessionModel.WebSessionModel.MobileDeviceServiceReference {
+namespace Renmevik.SessionModel.WebSessionModel {
     using System;
     
     
     public partial class MobileDeviceServiceClient : System.ServiceModel.ClientBase<IMobileDeviceService>, IMobileDeviceService {
 
-        public void CreateCollectionAsync(long channelId, string collectionName, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void CreateCollectionAsync(long channelId, string collectionName, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             // Each delegate is created on first use and cached in its field, so later calls on
             // this client reuse it. If two first calls overlap, both may create one; each wraps
             // the same method, so whichever is kept behaves the same.
@@ -31,7 +31,7 @@ namespace Renmevik.SessionModel.WebSessionModel.MobileDeviceServiceReference {
         /// Blocks the calling thread until the reply arrives or the binding's timeout passes.
         /// Service faults and communication errors are thrown from here.
         /// </summary>
-        public Renmevik.DCPSecurity.Base.GetSharedUrlResult GetSharedUrl(Renmevik.Library.Base.DCPReference contentReference, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public Renmevik.DCPSecurity.Base.GetSharedUrlResult GetSharedUrl(Renmevik.Library.Base.DCPReference contentReference, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             return base.Channel.GetSharedUrl(contentReference, securityToken);
         }
         
@@ -41,7 +41,7 @@ namespace Renmevik.SessionModel.WebSessionModel.MobileDeviceServiceReference {
         /// GetSharedUrlCompleted.
         /// </summary>
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginGetSharedUrl(Renmevik.Library.Base.DCPReference contentReference, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginGetSharedUrl(Renmevik.Library.Base.DCPReference contentReference, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetSharedUrl(contentReference, securityToken, callback, asyncState);
         }
         
@@ -56,7 +56,7 @@ namespace Renmevik.SessionModel.WebSessionModel.MobileDeviceServiceReference {
         /// </summary>
         private System.IAsyncResult OnBeginGetSharedUrl(object[] inValues, System.AsyncCallback callback, object asyncState) {
             Renmevik.Library.Base.DCPReference contentReference = ((Renmevik.Library.Base.DCPReference)(inValues[0]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[1]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[1]));
             return this.BeginGetSharedUrl(contentReference, securityToken, callback, asyncState);
         }
         
@@ -88,11 +88,11 @@ namespace Renmevik.SessionModel.WebSessionModel.MobileDeviceServiceReference {
         /// With a null userState, handlers cannot tell overlapping GetSharedUrl calls apart by
         /// UserState. Use the overload below when several may be in flight.
         /// </summary>
-        public void GetSharedUrlAsync(Renmevik.Library.Base.DCPReference contentReference, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void GetSharedUrlAsync(Renmevik.Library.Base.DCPReference contentReference, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.GetSharedUrlAsync(contentReference, securityToken, null);
         }
         
-        public void GetSharedUrlAsync(Renmevik.Library.Base.DCPReference contentReference, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void GetSharedUrlAsync(Renmevik.Library.Base.DCPReference contentReference, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginGetSharedUrlDelegate == null)) {
                 this.onBeginGetSharedUrlDelegate = new System.ServiceModel.ClientBase<IMobileDeviceService>.BeginOperationDelegate(this.OnBeginGetSharedUrl);
             }
@@ -111,12 +111,12 @@ namespace Renmevik.SessionModel.WebSessionModel.MobileDeviceServiceReference {
         /// prefix comes only from the reply. The caller gets the returned string and prefix
         /// together from one round trip.
         /// </summary>
-        public string LookupShortURL(out string prefix, string shortName, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public string LookupShortURL(out string prefix, string shortName, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             return base.Channel.LookupShortURL(out prefix, shortName, securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginLookupShortURL(string shortName, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginLookupShortURL(string shortName, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginLookupShortURL(shortName, securityToken, callback, asyncState);
         }
         
@@ -131,7 +131,7 @@ namespace Renmevik.SessionModel.WebSessionModel.MobileDeviceServiceReference {
         /// </summary>
         private System.IAsyncResult OnBeginLookupShortURL(object[] inValues, System.AsyncCallback callback, object asyncState) {
             string shortName = ((string)(inValues[0]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[1]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[1]));
             return this.BeginLookupShortURL(shortName, securityToken, callback, asyncState);
         }
         
@@ -156,7 +156,7 @@ namespace Renmevik.SessionModel.WebSessionModel.MobileDeviceServiceReference {
             }
         }
         
-        public void LookupShortURLAsync(string shortName, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void LookupShortURLAsync(string shortName, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.LookupShortURLAsync(shortName, securityToken, null);
         }
         
@@ -164,7 +164,7 @@ namespace Renmevik.SessionModel.WebSessionModel.MobileDeviceServiceReference {
         /// The completion args for this call carry two results, prefix and the looked-up string,
         /// both taken from the array OnEndLookupShortURL returns.
         /// </summary>
-        public void LookupShortURLAsync(string shortName, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void LookupShortURLAsync(string shortName, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginLookupShortURLDelegate == null)) {
                 this.onBeginLookupShortURLDelegate = new System.ServiceModel.ClientBase<IMobileDeviceService>.BeginOperationDelegate(this.OnBeginLookupShortURL);
             }
@@ -183,12 +183,12 @@ namespace Renmevik.SessionModel.WebSessionModel.MobileDeviceServiceReference {
         /// Returns nothing. Success is shown only by the absence of an exception, and failures are
         /// thrown to the caller.
         /// </summary>
-        public void LinkAccountToBrandedApp(long channelId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void LinkAccountToBrandedApp(long channelId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             base.Channel.LinkAccountToBrandedApp(channelId, securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginLinkAccountToBrandedApp(long channelId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginLinkAccountToBrandedApp(long channelId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginLinkAccountToBrandedApp(channelId, securityToken, callback, asyncState);
         }
         
@@ -202,7 +202,7 @@ namespace Renmevik.SessionModel.WebSessionModel.MobileDeviceServiceReference {
             // so (int)inValues[0] would throw InvalidCastException even for a value as small as
             // 42.
             long channelId = ((long)(inValues[0]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[1]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[1]));
             return this.BeginLinkAccountToBrandedApp(channelId, securityToken, callback, asyncState);
         }
         
@@ -223,11 +223,11 @@ namespace Renmevik.SessionModel.WebSessionModel.MobileDeviceServiceReference {
             }
         }
         
-        public void LinkAccountToBrandedAppAsync(long channelId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void LinkAccountToBrandedAppAsync(long channelId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.LinkAccountToBrandedAppAsync(channelId, securityToken, null);
         }
         
-        public void LinkAccountToBrandedAppAsync(long channelId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void LinkAccountToBrandedAppAsync(long channelId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginLinkAccountToBrandedAppDelegate == null)) {
                 this.onBeginLinkAccountToBrandedAppDelegate = new System.ServiceModel.ClientBase<IMobileDeviceService>.BeginOperationDelegate(this.OnBeginLinkAccountToBrandedApp);
             }
@@ -246,12 +246,12 @@ namespace Renmevik.SessionModel.WebSessionModel.MobileDeviceServiceReference {
         /// The int is passed back exactly as the service sends it. This proxy gives it no meaning
         /// and does not check its range.
         /// </summary>
-        public int CheckContentAccess(Renmevik.Library.Base.DCPReference contentReference, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public int CheckContentAccess(Renmevik.Library.Base.DCPReference contentReference, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             return base.Channel.CheckContentAccess(contentReference, securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginCheckContentAccess(Renmevik.Library.Base.DCPReference contentReference, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginCheckContentAccess(Renmevik.Library.Base.DCPReference contentReference, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginCheckContentAccess(contentReference, securityToken, callback, asyncState);
         }
         
@@ -266,7 +266,7 @@ namespace Renmevik.SessionModel.WebSessionModel.MobileDeviceServiceReference {
         /// </summary>
         private System.IAsyncResult OnBeginCheckContentAccess(object[] inValues, System.AsyncCallback callback, object asyncState) {
             Renmevik.Library.Base.DCPReference contentReference = ((Renmevik.Library.Base.DCPReference)(inValues[0]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[1]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[1]));
             return this.BeginCheckContentAccess(contentReference, securityToken, callback, asyncState);
         }
         
@@ -287,11 +287,11 @@ namespace Renmevik.SessionModel.WebSessionModel.MobileDeviceServiceReference {
             }
         }
         
-        public void CheckContentAccessAsync(Renmevik.Library.Base.DCPReference contentReference, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void CheckContentAccessAsync(Renmevik.Library.Base.DCPReference contentReference, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.CheckContentAccessAsync(contentReference, securityToken, null);
         }
         
-        public void CheckContentAccessAsync(Renmevik.Library.Base.DCPReference contentReference, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void CheckContentAccessAsync(Renmevik.Library.Base.DCPReference contentReference, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginCheckContentAccessDelegate == null)) {
                 this.onBeginCheckContentAccessDelegate = new System.ServiceModel.ClientBase<IMobileDeviceService>.BeginOperationDelegate(this.OnBeginCheckContentAccess);
             }
@@ -310,12 +310,12 @@ namespace Renmevik.SessionModel.WebSessionModel.MobileDeviceServiceReference {
         /// Blocks until the reply arrives. segmentId is sent unchanged, and whether an unknown id
         /// gives null or a fault is up to the service.
         /// </summary>
-        public Renmevik.Library.Base.MDSegmentExtended GetSegmentExtendedInfo(long segmentId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public Renmevik.Library.Base.MDSegmentExtended GetSegmentExtendedInfo(long segmentId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             return base.Channel.GetSegmentExtendedInfo(segmentId, securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginGetSegmentExtendedInfo(long segmentId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginGetSegmentExtendedInfo(long segmentId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetSegmentExtendedInfo(segmentId, securityToken, callback, asyncState);
         }
         
@@ -330,7 +330,7 @@ namespace Renmevik.SessionModel.WebSessionModel.MobileDeviceServiceReference {
         /// </summary>
         private System.IAsyncResult OnBeginGetSegmentExtendedInfo(object[] inValues, System.AsyncCallback callback, object asyncState) {
             long segmentId = ((long)(inValues[0]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[1]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[1]));
             return this.BeginGetSegmentExtendedInfo(segmentId, securityToken, callback, asyncState);
         }
         
@@ -347,11 +347,11 @@ namespace Renmevik.SessionModel.WebSessionModel.MobileDeviceServiceReference {
             }
         }
         
-        public void GetSegmentExtendedInfoAsync(long segmentId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void GetSegmentExtendedInfoAsync(long segmentId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.GetSegmentExtendedInfoAsync(segmentId, securityToken, null);
         }
         
-        public void GetSegmentExtendedInfoAsync(long segmentId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void GetSegmentExtendedInfoAsync(long segmentId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginGetSegmentExtendedInfoDelegate == null)) {
                 this.onBeginGetSegmentExtendedInfoDelegate = new System.ServiceModel.ClientBase<IMobileDeviceService>.BeginOperationDelegate(this.OnBeginGetSegmentExtendedInfo);
             }
@@ -370,12 +370,12 @@ namespace Renmevik.SessionModel.WebSessionModel.MobileDeviceServiceReference {
         /// Both ids are sent as given, poolId first. The proxy does not check that they are
         /// positive or belong together.
         /// </summary>
-        public Renmevik.Library.Base.MatchExtended GetMatchExtendedInfo(long poolId, long matchId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public Renmevik.Library.Base.MatchExtended GetMatchExtendedInfo(long poolId, long matchId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             return base.Channel.GetMatchExtendedInfo(poolId, matchId, securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginGetMatchExtendedInfo(long poolId, long matchId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginGetMatchExtendedInfo(long poolId, long matchId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetMatchExtendedInfo(poolId, matchId, securityToken, callback, asyncState);
         }
         
@@ -389,7 +389,7 @@ namespace Renmevik.SessionModel.WebSessionModel.MobileDeviceServiceReference {
             // ids are long, so a swap between them goes unnoticed here.
             long poolId = ((long)(inValues[0]));
             long matchId = ((long)(inValues[1]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[2]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[2]));
             return this.BeginGetMatchExtendedInfo(poolId, matchId, securityToken, callback, asyncState);
         }
         
@@ -406,11 +406,11 @@ namespace Renmevik.SessionModel.WebSessionModel.MobileDeviceServiceReference {
             }
         }
         
-        public void GetMatchExtendedInfoAsync(long poolId, long matchId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void GetMatchExtendedInfoAsync(long poolId, long matchId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.GetMatchExtendedInfoAsync(poolId, matchId, securityToken, null);
         }
         
-        public void GetMatchExtendedInfoAsync(long poolId, long matchId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void GetMatchExtendedInfoAsync(long poolId, long matchId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginGetMatchExtendedInfoDelegate == null)) {
                 this.onBeginGetMatchExtendedInfoDelegate = new System.ServiceModel.ClientBase<IMobileDeviceService>.BeginOperationDelegate(this.OnBeginGetMatchExtendedInfo);
             }
@@ -434,12 +434,12 @@ namespace Renmevik.SessionModel.WebSessionModel.MobileDeviceServiceReference {
         /// docIdList is sent as given. The proxy does not check it for null, empty or duplicate
         /// ids, so the service decides those cases. The returned array is passed back unchanged.
         /// </summary>
-        public Renmevik.Library.Base.MatchBasic[] GetDocumentInfoList(long[] docIdList, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public Renmevik.Library.Base.MatchBasic[] GetDocumentInfoList(long[] docIdList, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             return base.Channel.GetDocumentInfoList(docIdList, securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginGetDocumentInfoList(long[] docIdList, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginGetDocumentInfoList(long[] docIdList, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetDocumentInfoList(docIdList, securityToken, callback, asyncState);
         }
         
@@ -454,7 +454,7 @@ namespace Renmevik.SessionModel.WebSessionModel.MobileDeviceServiceReference {
         /// </summary>
         private System.IAsyncResult OnBeginGetDocumentInfoList(object[] inValues, System.AsyncCallback callback, object asyncState) {
             long[] docIdList = ((long[])(inValues[0]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[1]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[1]));
             return this.BeginGetDocumentInfoList(docIdList, securityToken, callback, asyncState);
         }
         
@@ -471,11 +471,11 @@ namespace Renmevik.SessionModel.WebSessionModel.MobileDeviceServiceReference {
             }
         }
         
-        public void GetDocumentInfoListAsync(long[] docIdList, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void GetDocumentInfoListAsync(long[] docIdList, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.GetDocumentInfoListAsync(docIdList, securityToken, null);
         }
         
-        public void GetDocumentInfoListAsync(long[] docIdList, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void GetDocumentInfoListAsync(long[] docIdList, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginGetDocumentInfoListDelegate == null)) {
                 this.onBeginGetDocumentInfoListDelegate = new System.ServiceModel.ClientBase<IMobileDeviceService>.BeginOperationDelegate(this.OnBeginGetDocumentInfoList);
             }
@@ -494,12 +494,12 @@ namespace Renmevik.SessionModel.WebSessionModel.MobileDeviceServiceReference {
         /// Blocks until the reply arrives. collectionId is sent unchanged, and a missing collection
         /// is reported however the service chooses.
         /// </summary>
-        public Renmevik.Library.Base.CollectionBasic GetCollectionInfo(long collectionId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public Renmevik.Library.Base.CollectionBasic GetCollectionInfo(long collectionId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             return base.Channel.GetCollectionInfo(collectionId, securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginGetCollectionInfo(long collectionId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginGetCollectionInfo(long collectionId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetCollectionInfo(collectionId, securityToken, callback, asyncState);
         }
         
@@ -514,7 +514,7 @@ namespace Renmevik.SessionModel.WebSessionModel.MobileDeviceServiceReference {
         /// </summary>
         private System.IAsyncResult OnBeginGetCollectionInfo(object[] inValues, System.AsyncCallback callback, object asyncState) {
             long collectionId = ((long)(inValues[0]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[1]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[1]));
             return this.BeginGetCollectionInfo(collectionId, securityToken, callback, asyncState);
         }
         
@@ -531,11 +531,11 @@ namespace Renmevik.SessionModel.WebSessionModel.MobileDeviceServiceReference {
             }
         }
         
-        public void GetCollectionInfoAsync(long collectionId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void GetCollectionInfoAsync(long collectionId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.GetCollectionInfoAsync(collectionId, securityToken, null);
         }
         
-        public void GetCollectionInfoAsync(long collectionId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void GetCollectionInfoAsync(long collectionId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginGetCollectionInfoDelegate == null)) {
                 this.onBeginGetCollectionInfoDelegate = new System.ServiceModel.ClientBase<IMobileDeviceService>.BeginOperationDelegate(this.OnBeginGetCollectionInfo);
             }
@@ -554,12 +554,12 @@ namespace Renmevik.SessionModel.WebSessionModel.MobileDeviceServiceReference {
         /// excludeCommentSegmentType goes to the service unchanged. The proxy does no filtering of
         /// its own on the returned list.
         /// </summary>
-        public Renmevik.LibraryCore.WebServices.KeywordListWithId[] GetSegmentKeywordListWithIdList(long matchId, bool excludeCommentSegmentType, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public Renmevik.LibraryCore.WebServices.KeywordListWithId[] GetSegmentKeywordListWithIdList(long matchId, bool excludeCommentSegmentType, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             return base.Channel.GetSegmentKeywordListWithIdList(matchId, excludeCommentSegmentType, securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginGetSegmentKeywordListWithIdList(long matchId, bool excludeCommentSegmentType, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginGetSegmentKeywordListWithIdList(long matchId, bool excludeCommentSegmentType, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetSegmentKeywordListWithIdList(matchId, excludeCommentSegmentType, securityToken, callback, asyncState);
         }
         
@@ -577,7 +577,7 @@ namespace Renmevik.SessionModel.WebSessionModel.MobileDeviceServiceReference {
             // The flag is unboxed as bool, so it must be boxed as a bool, not as an int such as 0
             // or 1.
             bool excludeCommentSegmentType = ((bool)(inValues[1]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[2]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[2]));
             return this.BeginGetSegmentKeywordListWithIdList(matchId, excludeCommentSegmentType, securityToken, callback, asyncState);
         }
         
@@ -602,7 +602,7 @@ namespace Renmevik.SessionModel.WebSessionModel.MobileDeviceServiceReference {
         /// Passes a null userState, so completions from overlapping calls carry no UserState to
         /// match them by.
         /// </summary>
-        public void GetSegmentKeywordListWithIdListAsync(long matchId, bool excludeCommentSegmentType, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void GetSegmentKeywordListWithIdListAsync(long matchId, bool excludeCommentSegmentType, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.GetSegmentKeywordListWithIdListAsync(matchId, excludeCommentSegmentType, securityToken, null);
         }
     }

@@ -1,9 +1,9 @@
-namespace Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF {
+namespace Renmevik.Library.Web {
     
     
-    public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF.WebPlayerDataServiceWCF>, Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF.WebPlayerDataServiceWCF {
+    public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>, Renmevik.Library.Web.WebPlayerDataServiceWCF {
         
-        private partial class WebPlayerDataServiceWCFClientChannel : System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF.WebPlayerDataServiceWCF>.ChannelBase<Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF.WebPlayerDataServiceWCF>, Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWCF.WebPlayerDataServiceWCF {
+        private partial class WebPlayerDataServiceWCFClientChannel : System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.ChannelBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>, Renmevik.Library.Web.WebPlayerDataServiceWCF {
             /// <summary>
             /// EndInvoke needs an args array even when the operation has no out or ref parameters,
             /// so an empty array is passed. The returned object is unboxed straight to long, so the

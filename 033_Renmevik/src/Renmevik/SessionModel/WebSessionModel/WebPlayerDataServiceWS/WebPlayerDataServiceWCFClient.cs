@@ -1,11 +1,10 @@
 using System;
 using System.ComponentModel;
-using System.Net.Browser;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.Threading;
 
-namespace Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWS {
+namespace Renmevik.Library.Web {
     public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientBase<WebPlayerDataServiceWCF>, WebPlayerDataServiceWCF {
 
 		#region GetChannelInfo

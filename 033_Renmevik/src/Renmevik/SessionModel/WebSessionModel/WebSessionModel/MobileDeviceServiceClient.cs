@@ -1,11 +1,11 @@
-namespace Renmevik.SessionModel.WebSessionModel.WebSessionModel {
+namespace Renmevik.SessionModel.WebSessionModel {
     using System;
     
     
     public partial class MobileDeviceServiceClient : System.ServiceModel.ClientBase<IMobileDeviceService>, IMobileDeviceService {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginCanInAppPurchase(string inAppProductId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginCanInAppPurchase(string inAppProductId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             // The callback and asyncState pass straight through to the channel. Every call here
             // must be matched by exactly one EndCanInAppPurchase with the IAsyncResult it returns.
             // Faults and communication errors surface from that End call, not from this one.
@@ -22,7 +22,7 @@ namespace Renmevik.SessionModel.WebSessionModel.WebSessionModel {
             // product id at 0, token at 1. Reordering either side without the other makes these
             // casts throw InvalidCastException on the worker path.
             string inAppProductId = ((string)(inValues[0]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[1]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[1]));
             return this.BeginCanInAppPurchase(inAppProductId, securityToken, callback, asyncState);
         }
         
@@ -49,13 +49,13 @@ namespace Renmevik.SessionModel.WebSessionModel.WebSessionModel {
             }
         }
         
-        public void CanInAppPurchaseAsync(string inAppProductId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void CanInAppPurchaseAsync(string inAppProductId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             // Passes a null userState, so completions from concurrent calls cannot be told apart
             // by state.
             this.CanInAppPurchaseAsync(inAppProductId, securityToken, null);
         }
         
-        public void CanInAppPurchaseAsync(string inAppProductId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void CanInAppPurchaseAsync(string inAppProductId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             // The three delegates are created once and cached in fields, so repeated calls reuse
             // them instead of allocating new ones. The checks are not locked. A race between
             // threads can only create a duplicate delegate that binds the same method.
@@ -76,14 +76,14 @@ namespace Renmevik.SessionModel.WebSessionModel.WebSessionModel {
                         securityToken}, this.onEndCanInAppPurchaseDelegate, this.onCanInAppPurchaseCompletedDelegate, userState);
         }
         
-        public Renmevik.DCPSecurity.Base.ValidateReceiptResult ValidateReceipt(Renmevik.DCPSecurity.Base.ValidateReceiptRequest validateReceiptRequest, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public Renmevik.DCPSecurity.Base.ValidateReceiptResult ValidateReceipt(Renmevik.DCPSecurity.Base.ValidateReceiptRequest validateReceiptRequest, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             // This call blocks the calling thread until the service replies. Service faults and
             // timeouts are thrown here as exceptions. They are not returned inside the result.
             return base.Channel.ValidateReceipt(validateReceiptRequest, securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginValidateReceipt(Renmevik.DCPSecurity.Base.ValidateReceiptRequest validateReceiptRequest, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginValidateReceipt(Renmevik.DCPSecurity.Base.ValidateReceiptRequest validateReceiptRequest, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginValidateReceipt(validateReceiptRequest, securityToken, callback, asyncState);
         }
         
@@ -96,7 +96,7 @@ namespace Renmevik.SessionModel.WebSessionModel.WebSessionModel {
             // Position 0 is the request and position 1 is the token, mirroring the array built in
             // ValidateReceiptAsync.
             Renmevik.DCPSecurity.Base.ValidateReceiptRequest validateReceiptRequest = ((Renmevik.DCPSecurity.Base.ValidateReceiptRequest)(inValues[0]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[1]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[1]));
             return this.BeginValidateReceipt(validateReceiptRequest, securityToken, callback, asyncState);
         }
         
@@ -116,11 +116,11 @@ namespace Renmevik.SessionModel.WebSessionModel.WebSessionModel {
             }
         }
         
-        public void ValidateReceiptAsync(Renmevik.DCPSecurity.Base.ValidateReceiptRequest validateReceiptRequest, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void ValidateReceiptAsync(Renmevik.DCPSecurity.Base.ValidateReceiptRequest validateReceiptRequest, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.ValidateReceiptAsync(validateReceiptRequest, securityToken, null);
         }
         
-        public void ValidateReceiptAsync(Renmevik.DCPSecurity.Base.ValidateReceiptRequest validateReceiptRequest, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void ValidateReceiptAsync(Renmevik.DCPSecurity.Base.ValidateReceiptRequest validateReceiptRequest, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginValidateReceiptDelegate == null)) {
                 this.onBeginValidateReceiptDelegate = new BeginOperationDelegate(this.OnBeginValidateReceipt);
             }
@@ -137,12 +137,12 @@ namespace Renmevik.SessionModel.WebSessionModel.WebSessionModel {
                         securityToken}, this.onEndValidateReceiptDelegate, this.onValidateReceiptCompletedDelegate, userState);
         }
         
-        public Renmevik.DCPSecurity.Base.UserInfo GetUserInfo(schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public Renmevik.DCPSecurity.Base.UserInfo GetUserInfo(Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             return base.Channel.GetUserInfo(securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginGetUserInfo(schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginGetUserInfo(Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetUserInfo(securityToken, callback, asyncState);
         }
         
@@ -154,7 +154,7 @@ namespace Renmevik.SessionModel.WebSessionModel.WebSessionModel {
         private System.IAsyncResult OnBeginGetUserInfo(object[] inValues, System.AsyncCallback callback, object asyncState) {
             // This operation carries only the token, so the array has one element and index 0 is
             // the token.
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[0]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[0]));
             return this.BeginGetUserInfo(securityToken, callback, asyncState);
         }
         
@@ -173,11 +173,11 @@ namespace Renmevik.SessionModel.WebSessionModel.WebSessionModel {
             }
         }
         
-        public void GetUserInfoAsync(schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void GetUserInfoAsync(Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.GetUserInfoAsync(securityToken, null);
         }
         
-        public void GetUserInfoAsync(schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void GetUserInfoAsync(Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginGetUserInfoDelegate == null)) {
                 this.onBeginGetUserInfoDelegate = new BeginOperationDelegate(this.OnBeginGetUserInfo);
             }
@@ -193,12 +193,12 @@ namespace Renmevik.SessionModel.WebSessionModel.WebSessionModel {
                         securityToken}, this.onEndGetUserInfoDelegate, this.onGetUserInfoCompletedDelegate, userState);
         }
         
-        public Renmevik.DCPSecurity.Base.UserPersonalChannelRelatedInfo GetUserPersonnalChannelRelatedInfo(schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public Renmevik.DCPSecurity.Base.UserPersonalChannelRelatedInfo GetUserPersonnalChannelRelatedInfo(Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             return base.Channel.GetUserPersonnalChannelRelatedInfo(securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginGetUserPersonnalChannelRelatedInfo(schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginGetUserPersonnalChannelRelatedInfo(Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetUserPersonnalChannelRelatedInfo(securityToken, callback, asyncState);
         }
         
@@ -209,7 +209,7 @@ namespace Renmevik.SessionModel.WebSessionModel.WebSessionModel {
         
         private System.IAsyncResult OnBeginGetUserPersonnalChannelRelatedInfo(object[] inValues, System.AsyncCallback callback, object asyncState) {
             // Index 0 holds the token, as packed by GetUserPersonnalChannelRelatedInfoAsync.
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[0]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[0]));
             return this.BeginGetUserPersonnalChannelRelatedInfo(securityToken, callback, asyncState);
         }
         
@@ -227,11 +227,11 @@ namespace Renmevik.SessionModel.WebSessionModel.WebSessionModel {
             }
         }
         
-        public void GetUserPersonnalChannelRelatedInfoAsync(schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void GetUserPersonnalChannelRelatedInfoAsync(Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.GetUserPersonnalChannelRelatedInfoAsync(securityToken, null);
         }
         
-        public void GetUserPersonnalChannelRelatedInfoAsync(schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void GetUserPersonnalChannelRelatedInfoAsync(Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginGetUserPersonnalChannelRelatedInfoDelegate == null)) {
                 this.onBeginGetUserPersonnalChannelRelatedInfoDelegate = new BeginOperationDelegate(this.OnBeginGetUserPersonnalChannelRelatedInfo);
             }
@@ -247,7 +247,7 @@ namespace Renmevik.SessionModel.WebSessionModel.WebSessionModel {
                         securityToken}, this.onEndGetUserPersonnalChannelRelatedInfoDelegate, this.onGetUserPersonnalChannelRelatedInfoCompletedDelegate, userState);
         }
         
-        public Renmevik.LibraryCore.WebServices.MDContentPoolInfo[] GetChannelListForProduct(Renmevik.DCPSecurity.Base.ProductInfo productInfo, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public Renmevik.LibraryCore.WebServices.MDContentPoolInfo[] GetChannelListForProduct(Renmevik.DCPSecurity.Base.ProductInfo productInfo, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             // The service returns an array of pools. Whether an empty result comes back as null or
             // as a zero-length array depends on the serializer and the service, so callers should
             // handle both.
@@ -255,7 +255,7 @@ namespace Renmevik.SessionModel.WebSessionModel.WebSessionModel {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginGetChannelListForProduct(Renmevik.DCPSecurity.Base.ProductInfo productInfo, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginGetChannelListForProduct(Renmevik.DCPSecurity.Base.ProductInfo productInfo, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetChannelListForProduct(productInfo, securityToken, callback, asyncState);
         }
         
@@ -267,7 +267,7 @@ namespace Renmevik.SessionModel.WebSessionModel.WebSessionModel {
         private System.IAsyncResult OnBeginGetChannelListForProduct(object[] inValues, System.AsyncCallback callback, object asyncState) {
             // Product info is at 0 and the token at 1, matching GetChannelListForProductAsync.
             Renmevik.DCPSecurity.Base.ProductInfo productInfo = ((Renmevik.DCPSecurity.Base.ProductInfo)(inValues[0]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[1]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[1]));
             return this.BeginGetChannelListForProduct(productInfo, securityToken, callback, asyncState);
         }
         
@@ -286,11 +286,11 @@ namespace Renmevik.SessionModel.WebSessionModel.WebSessionModel {
             }
         }
         
-        public void GetChannelListForProductAsync(Renmevik.DCPSecurity.Base.ProductInfo productInfo, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void GetChannelListForProductAsync(Renmevik.DCPSecurity.Base.ProductInfo productInfo, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.GetChannelListForProductAsync(productInfo, securityToken, null);
         }
         
-        public void GetChannelListForProductAsync(Renmevik.DCPSecurity.Base.ProductInfo productInfo, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void GetChannelListForProductAsync(Renmevik.DCPSecurity.Base.ProductInfo productInfo, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginGetChannelListForProductDelegate == null)) {
                 this.onBeginGetChannelListForProductDelegate = new BeginOperationDelegate(this.OnBeginGetChannelListForProduct);
             }
@@ -306,12 +306,12 @@ namespace Renmevik.SessionModel.WebSessionModel.WebSessionModel {
                         securityToken}, this.onEndGetChannelListForProductDelegate, this.onGetChannelListForProductCompletedDelegate, userState);
         }
         
-        public Renmevik.DCPSecurity.Base.ChannelStatus GetChannelStatus(long channelId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public Renmevik.DCPSecurity.Base.ChannelStatus GetChannelStatus(long channelId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             return base.Channel.GetChannelStatus(channelId, securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginGetChannelStatus(long channelId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginGetChannelStatus(long channelId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetChannelStatus(channelId, securityToken, callback, asyncState);
         }
         
@@ -324,7 +324,7 @@ namespace Renmevik.SessionModel.WebSessionModel.WebSessionModel {
             // channelId arrives boxed. Unboxing requires exactly a boxed long, so the array built
             // in GetChannelStatusAsync must pass a long, not an int.
             long channelId = ((long)(inValues[0]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[1]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[1]));
             return this.BeginGetChannelStatus(channelId, securityToken, callback, asyncState);
         }
         
@@ -342,11 +342,11 @@ namespace Renmevik.SessionModel.WebSessionModel.WebSessionModel {
             }
         }
         
-        public void GetChannelStatusAsync(long channelId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void GetChannelStatusAsync(long channelId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.GetChannelStatusAsync(channelId, securityToken, null);
         }
         
-        public void GetChannelStatusAsync(long channelId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void GetChannelStatusAsync(long channelId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginGetChannelStatusDelegate == null)) {
                 this.onBeginGetChannelStatusDelegate = new BeginOperationDelegate(this.OnBeginGetChannelStatus);
             }
@@ -363,12 +363,12 @@ namespace Renmevik.SessionModel.WebSessionModel.WebSessionModel {
                         securityToken}, this.onEndGetChannelStatusDelegate, this.onGetChannelStatusCompletedDelegate, userState);
         }
         
-        public Renmevik.DCPSecurity.Base.UserCollectionRights GetUserCollectionRights(long collectionId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public Renmevik.DCPSecurity.Base.UserCollectionRights GetUserCollectionRights(long collectionId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             return base.Channel.GetUserCollectionRights(collectionId, securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginGetUserCollectionRights(long collectionId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginGetUserCollectionRights(long collectionId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetUserCollectionRights(collectionId, securityToken, callback, asyncState);
         }
         
@@ -381,7 +381,7 @@ namespace Renmevik.SessionModel.WebSessionModel.WebSessionModel {
             // collectionId must be boxed as a long at index 0. An int would fail this unboxing
             // cast.
             long collectionId = ((long)(inValues[0]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[1]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[1]));
             return this.BeginGetUserCollectionRights(collectionId, securityToken, callback, asyncState);
         }
         
@@ -399,11 +399,11 @@ namespace Renmevik.SessionModel.WebSessionModel.WebSessionModel {
             }
         }
         
-        public void GetUserCollectionRightsAsync(long collectionId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void GetUserCollectionRightsAsync(long collectionId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.GetUserCollectionRightsAsync(collectionId, securityToken, null);
         }
         
-        public void GetUserCollectionRightsAsync(long collectionId, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void GetUserCollectionRightsAsync(long collectionId, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginGetUserCollectionRightsDelegate == null)) {
                 this.onBeginGetUserCollectionRightsDelegate = new BeginOperationDelegate(this.OnBeginGetUserCollectionRights);
             }
@@ -419,14 +419,14 @@ namespace Renmevik.SessionModel.WebSessionModel.WebSessionModel {
                         securityToken}, this.onEndGetUserCollectionRightsDelegate, this.onGetUserCollectionRightsCompletedDelegate, userState);
         }
         
-        public Renmevik.DCPSecurity.Base.CreateChannelResult CreatePersonalChannel(Renmevik.DCPSecurity.Base.CreateChannelRequest channelCreationInfo, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public Renmevik.DCPSecurity.Base.CreateChannelResult CreatePersonalChannel(Renmevik.DCPSecurity.Base.CreateChannelRequest channelCreationInfo, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             // This call is not idempotent from the client side. A retry after a timeout may create
             // a second channel if the first request reached the service.
             return base.Channel.CreatePersonalChannel(channelCreationInfo, securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginCreatePersonalChannel(Renmevik.DCPSecurity.Base.CreateChannelRequest channelCreationInfo, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginCreatePersonalChannel(Renmevik.DCPSecurity.Base.CreateChannelRequest channelCreationInfo, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginCreatePersonalChannel(channelCreationInfo, securityToken, callback, asyncState);
         }
         
@@ -438,7 +438,7 @@ namespace Renmevik.SessionModel.WebSessionModel.WebSessionModel {
         private System.IAsyncResult OnBeginCreatePersonalChannel(object[] inValues, System.AsyncCallback callback, object asyncState) {
             // The request is at 0 and the token at 1, as packed by CreatePersonalChannelAsync.
             Renmevik.DCPSecurity.Base.CreateChannelRequest channelCreationInfo = ((Renmevik.DCPSecurity.Base.CreateChannelRequest)(inValues[0]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[1]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[1]));
             return this.BeginCreatePersonalChannel(channelCreationInfo, securityToken, callback, asyncState);
         }
         
@@ -457,11 +457,11 @@ namespace Renmevik.SessionModel.WebSessionModel.WebSessionModel {
             }
         }
         
-        public void CreatePersonalChannelAsync(Renmevik.DCPSecurity.Base.CreateChannelRequest channelCreationInfo, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void CreatePersonalChannelAsync(Renmevik.DCPSecurity.Base.CreateChannelRequest channelCreationInfo, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.CreatePersonalChannelAsync(channelCreationInfo, securityToken, null);
         }
         
-        public void CreatePersonalChannelAsync(Renmevik.DCPSecurity.Base.CreateChannelRequest channelCreationInfo, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, object userState) {
+        public void CreatePersonalChannelAsync(Renmevik.DCPSecurity.Base.CreateChannelRequest channelCreationInfo, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, object userState) {
             if ((this.onBeginCreatePersonalChannelDelegate == null)) {
                 this.onBeginCreatePersonalChannelDelegate = new BeginOperationDelegate(this.OnBeginCreatePersonalChannel);
             }
@@ -477,14 +477,14 @@ namespace Renmevik.SessionModel.WebSessionModel.WebSessionModel {
                         securityToken}, this.onEndCreatePersonalChannelDelegate, this.onCreatePersonalChannelCompletedDelegate, userState);
         }
         
-        public Renmevik.DCPSecurity.Base.CreateCollectionResult CreateCollection(long channelId, string collectionName, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public Renmevik.DCPSecurity.Base.CreateCollectionResult CreateCollection(long channelId, string collectionName, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             // A retry after a timeout may create a duplicate collection if the first request
             // already reached the service.
             return base.Channel.CreateCollection(channelId, collectionName, securityToken);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public System.IAsyncResult BeginCreateCollection(long channelId, string collectionName, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
+        public System.IAsyncResult BeginCreateCollection(long channelId, string collectionName, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginCreateCollection(channelId, collectionName, securityToken, callback, asyncState);
         }
         
@@ -498,7 +498,7 @@ namespace Renmevik.SessionModel.WebSessionModel.WebSessionModel {
             // at 2.
             long channelId = ((long)(inValues[0]));
             string collectionName = ((string)(inValues[1]));
-            schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken = ((schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken)(inValues[2]));
+            Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken = ((Renmevik.DCP.DCPSpecific.SessionSecurityToken)(inValues[2]));
             return this.BeginCreateCollection(channelId, collectionName, securityToken, callback, asyncState);
         }
         
@@ -518,7 +518,7 @@ namespace Renmevik.SessionModel.WebSessionModel.WebSessionModel {
             }
         }
         
-        public void CreateCollectionAsync(long channelId, string collectionName, schema.renmevik.com._2007._10.DCPSpecific.SessionSecurityToken securityToken) {
+        public void CreateCollectionAsync(long channelId, string collectionName, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             // Forwards with a null userState, so overlapping collection creations cannot be
             // matched to their completions by state.
             this.CreateCollectionAsync(channelId, collectionName, securityToken, null);
