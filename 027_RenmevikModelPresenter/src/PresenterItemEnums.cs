@@ -16,6 +16,7 @@ namespace Renmevik.Model.Presenter
 	[Flags]
 	public enum PresenterItemPropertyEnum
 	{
+		None = 0,
 		/// <summary>
 		/// Each value takes its own bit so several properties can be marked as updating together,
 		/// e.g. Name | CueIn = 9.
@@ -52,6 +53,7 @@ namespace Renmevik.Model.Presenter
 	[Flags]
 	public enum PresenterItemInvalidateEnum
 	{
+		None = 0,
 		/// <summary>
 		/// Flags, so one call can invalidate several kinds of cached data together.
 		/// </summary>

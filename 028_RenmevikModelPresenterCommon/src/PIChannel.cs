@@ -308,12 +308,12 @@ namespace Renmevik.Model.PresenterCommon
         #region IPresenterItem
 
 		/// <summary>
-		/// Only the UserRights flag has an effect here; all other flags are ignored. Clearing
+		/// Only the UserDependentData flag (the user rights) has an effect here; all other flags are ignored. Clearing
 		/// through the setter raises a UserChannelBond change.
 		/// </summary>
 		public void InvalidateData(PresenterItemInvalidateEnum invalidateFlags)
 		{
-			if ((invalidateFlags & PresenterItemInvalidateEnum.UserRights) != 0)
+			if ((invalidateFlags & PresenterItemInvalidateEnum.UserDependentData) != 0)
 			{
 				UserChannelBond = null;
 			}

@@ -80,7 +80,7 @@ namespace Renmevik.Model.PresenterCommon
 			// saved.
 			if (!m_tempDrawingDocumentMap.TryGetValue(viewIndex, out document))
 			{
-				document = new Document();
+				document = new Renmevik.Model.Drawing.Document();
 				m_tempDrawingDocumentMap.Add(viewIndex, document);
 			}
 

@@ -269,10 +269,9 @@ namespace Renmevik.Model.PresenterCommon
             // single time with the incremented count.
             int totalViewCount = this.TotalViewCount;
             this.TotalViewCount = ++totalViewCount;
-            // The ParentChildChange flag is the one persisted for a view count change.
             if (updateDB)
             {
-                UpdateDB(PresenterItemPropertyEnum.ParentChildChange);
+                UpdateDB(PresenterItemPropertyEnum.TotalViewCount);
             }
         }
 

@@ -422,7 +422,7 @@ namespace Renmevik.Model.PresenterCommon
                 // container's state.
                 if (m_drawingDocument == null)
                 {
-                    return PresenterItemStateEnum.NotReady;
+                    return PresenterItemStateEnum.Incomplete;
                 }
                 else
                 {

@@ -11,6 +11,7 @@ using Renmevik.Model.Drawing;
 using Renmevik.Model.Presenter;
 using Renmevik.Model.SessionCommon;
 using System.Collections;
+using IStoryboard = Renmevik.Model.Presenter.IStoryboard;
 
 #endregion
 

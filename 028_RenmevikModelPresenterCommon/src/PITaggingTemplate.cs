@@ -3,6 +3,7 @@ using Renmevik.Model.Presenter;
 using Renmevik.Library.Base;
 using Renmevik.Model.Tagging;
 using Renmevik.Common;
+using ITaggingPanel = Renmevik.Model.Tagging.ITaggingPanel;
 
 namespace Renmevik.Model.PresenterCommon
 {

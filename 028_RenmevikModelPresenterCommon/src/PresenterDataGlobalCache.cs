@@ -909,7 +909,7 @@ namespace Renmevik.Model.PresenterCommon
     {
       // Logging out and logging in both mark all data stale. The nodes stay in the tree, so items
       // that listeners hold remain usable and reload later.
-      InvalidateData(PresenterItemInvalidateEnum.Data);
+      InvalidateData(PresenterItemInvalidateEnum.UserDependentData);
     }
 
     /// <summary>
@@ -917,7 +917,7 @@ namespace Renmevik.Model.PresenterCommon
     /// </summary>
     private void OnSessionManagerLoggedIn(object sender, CreateSecurityTokenResult loginResponse)
     {
-      InvalidateData(PresenterItemInvalidateEnum.Data);
+      InvalidateData(PresenterItemInvalidateEnum.UserDependentData);
     }
 
     /// <summary>

@@ -229,7 +229,7 @@ namespace Renmevik.Model.PresenterCommon
             {
                 var iPresenterItemState = this as IPresenterItemState;
                 // False for an item that does not implement IPresenterItemState.
-                return iPresenterItemState != null && (iPresenterItemState.State == PresenterItemStateEnum.Retrieving);
+                return iPresenterItemState != null && (iPresenterItemState.State == PresenterItemStateEnum.RetrievingData);
             }
         }
 
@@ -241,7 +241,7 @@ namespace Renmevik.Model.PresenterCommon
             get
             {
                 var iPresenterItemState = this as IPresenterItemState;
-                return iPresenterItemState != null && (iPresenterItemState.State == PresenterItemStateEnum.Temp);
+                return iPresenterItemState != null && (iPresenterItemState.State == PresenterItemStateEnum.Temporary);
             }
         }
 
@@ -642,8 +642,7 @@ namespace Renmevik.Model.PresenterCommon
                 else
                 {
                     dispatcher.BeginInvoke(
-                        viewPropertyChanged,
-                        thisAsSection, viewIndex, propertyName);
+                        () => viewPropertyChanged(thisAsSection, viewIndex, propertyName));
                 }
             }
             else
@@ -722,8 +721,7 @@ namespace Renmevik.Model.PresenterCommon
                 else
                 {
                     dispatcher.BeginInvoke(
-                        viewPropertyChanged,
-                        thisAsSector, viewIndex, propertyName);
+                        () => viewPropertyChanged(thisAsSector, viewIndex, propertyName));
                 }
             }
             else

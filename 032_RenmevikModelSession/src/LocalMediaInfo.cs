@@ -29,23 +29,23 @@ namespace Renmevik.Model.Session
             {
                 if (ComponentLogger == null)
                 {
-                    return Library.LoggingLevel.None;
+                    return Library.LoggingLevel.NoLogging;
                 }
 
                 switch (ComponentLogger.InternalLoggingLevel)
                 {
                     case Component.ReporterLib.LoggingLevel.Error:
                         return Library.LoggingLevel.Error;
-                    case Component.ReporterLib.LoggingLevel.None:
-                        return Library.LoggingLevel.None;
+                    case Component.ReporterLib.LoggingLevel.NoLogging:
+                        return Library.LoggingLevel.NoLogging;
                     case Component.ReporterLib.LoggingLevel.Verbose:
                         return Library.LoggingLevel.Verbose;
                     case Component.ReporterLib.LoggingLevel.Warning:
                         return Library.LoggingLevel.Warning;
-                    case Component.ReporterLib.LoggingLevel.Info:
+                    case Component.ReporterLib.LoggingLevel.Information:
                         return Library.LoggingLevel.Information;
                     default:
-                        return Library.LoggingLevel.None;
+                        return Library.LoggingLevel.NoLogging;
                 }
             }
         }
