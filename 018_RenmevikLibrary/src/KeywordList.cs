@@ -161,7 +161,7 @@ namespace Renmevik.Library
             // InvalidCastException.
             foreach (Keyword keyword in this)
             {
-                if (!keyword.IsLikeEmpty())
+                if (!keyword.IsEmpty)
                 {
                     tmpBuilder.Append(SPLITTER[0]);
                     keyword.AppendToStringBuilder(tmpBuilder, removeAccent);

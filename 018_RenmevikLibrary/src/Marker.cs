@@ -6,7 +6,7 @@ using Renmevik.Library.Base;
 
 namespace Renmevik.Library
 {
-    class Marker : Renmevik.Library.Base.Marker, IMarker
+    class Marker : Renmevik.Library.Base.Marker, IMarker, IReferenceBuildable, IReferenceLocator
     {
         const string NamePropertyName = "Name";		
 
@@ -199,7 +199,7 @@ namespace Renmevik.Library
 
 		public Renmevik.Library.Base.DCPReference GetDCPReference()
 		{
-			Renmevik.Library.Base.ReferenceBuilder referenceBuilder = new ReferenceBuilder();
+			ReferenceBuilder referenceBuilder = new ReferenceBuilder();
 			return referenceBuilder.CreateDCPReference(this);
 		}
 

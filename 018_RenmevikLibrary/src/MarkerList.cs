@@ -36,7 +36,7 @@ namespace Renmevik.Library
 		{
 			for (int i = 0; i < Count; i++)
 			{
-				yield return this[i];
+				yield return (IMarker)this[i];
 			}
 		}
 
@@ -63,7 +63,7 @@ namespace Renmevik.Library
 			for (int i = 0; i < Count; i++)
 			{
 				// No bounds check here; the array must have room for Count items from arrayIndex.
-				array[arrayIndex + i] = this[i];
+				array[arrayIndex + i] = (IMarker)this[i];
 			}
 		}
 
@@ -101,7 +101,7 @@ namespace Renmevik.Library
 		{
 			get
 			{
-				return this[index];
+				return (IMarker)this[index];
 			}
 			set
 			{

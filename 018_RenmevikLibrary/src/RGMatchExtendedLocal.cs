@@ -146,7 +146,7 @@ Document on Document.id = DocScene.DocId;
         private static IDbCommand CreateSearchCommand(IDbConnection connection, FullQueryParams queryParams, bool includeLocal, int? accountId, int? collId)
         {
             SQLQueryBuilder queryBuilder = new SQLQueryBuilder(SQLQueryCreatorTargetEnum.Document);
-            queryParams.GenerateSQLCode(queryBuilder);
+            ((ISQLQueryCreator)queryParams).GenerateSQLCode(queryBuilder);
 
             String templateCommand = null;
 

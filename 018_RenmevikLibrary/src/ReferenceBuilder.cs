@@ -66,7 +66,7 @@ namespace Renmevik.Library
                 // segment without a scene throws.
                 if (buildable is ISegment)
                 {
-                    buildable = ((ISegment)buildable).Scene;
+                    buildable = (IReferenceBuildable)((ISegment)buildable).Scene;
                     if (buildable == null)
                     {
                         throw new LibraryCoreException(LibraryCoreException.ErrorCodes.ERR_LINK_CANT_CREATE_OBJECT_NULL);

@@ -317,7 +317,7 @@ namespace Renmevik.Library
               // The cast assumes the builder created with LocalFactory returns FullQueryParams.
               // Any other type throws InvalidCastException, which the SqliteException handler does
               // not catch.
-              FullQueryParams queryParams = (FullQueryParams)queryBuilder.CreateFullQueryParams(searchContext, startIndex, endIndex);
+              Queries.FullQueryParams queryParams = (Queries.FullQueryParams)queryBuilder.CreateFullQueryParams(searchContext, startIndex, endIndex);
 
               DatabaseConnection connection = m_dbManagement.CreateDBConnection();
               try
@@ -1263,7 +1263,7 @@ namespace Renmevik.Library
                 try
                 {
                     Renmevik.LibraryCore.WebServices.QueryBuilder.QueryBuilder queryBuilder = new Renmevik.LibraryCore.WebServices.QueryBuilder.QueryBuilder(LocalFactory.Instance);
-                    FullQueryParams queryParams = (FullQueryParams)queryBuilder.CreateFullQueryParams(searchContext, startIndex, endIndex);
+                    Queries.FullQueryParams queryParams = (Queries.FullQueryParams)queryBuilder.CreateFullQueryParams(searchContext, startIndex, endIndex);
                     DatabaseConnection connection = m_dbManagement.CreateDBConnection();
                     try
                     {

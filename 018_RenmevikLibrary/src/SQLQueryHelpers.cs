@@ -74,7 +74,7 @@ namespace Renmevik.Library
             return d;
         }
 
-        public static List<T> ExecuteReader<T>(IDbCommand cmd, Func<IDataReader, T> elementCreator)
+        public static List<T> ExecuteReader<T>(this IDbCommand cmd, Func<IDataReader, T> elementCreator)
         {
             List<T> list = null;
             using(var rdr = cmd.ExecuteReader())

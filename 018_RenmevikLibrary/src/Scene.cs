@@ -134,7 +134,7 @@ namespace Renmevik.Library
             if (mediaId == 0)
                 return;
 
-            Media.DeleteFromId(connection, mediaId);
+            Renmevik.Library.Media.DeleteFromId(connection, mediaId);
         }
 
         internal static int GetMediaIdFromSceneId(IDatabaseConnection connection, int sceneId)
@@ -398,7 +398,7 @@ namespace Renmevik.Library
             {
                 // The value is read from the property of track index 0, and an empty string is
                 // returned when there is none.
-                var tp = (DeviceTrackProperty)((DeviceTrackPropertyList)DeviceTrackProperties).FindTrackIndex(0);
+                var tp = (Data.DeviceTrackProperty)((DeviceTrackPropertyList)DeviceTrackProperties).FindTrackIndex(0);
                 if (null != tp) return tp.Thumbnail;
 
                 return string.Empty;
@@ -459,7 +459,7 @@ namespace Renmevik.Library
 
         IDeviceTrackList IScene.DeviceTracks
         {
-            get { return (DeviceTrackList)base.DeviceTracks; }
+            get { return (IDeviceTrackList)base.DeviceTracks; }
         }
 
         public IKeywordListList Keywords
@@ -604,7 +604,7 @@ namespace Renmevik.Library
 
         void InternalSetLegacyRemoteThumbnail(string thumbnail)
         {
-            var found = (DeviceTrackProperty)((DeviceTrackPropertyList)DeviceTrackProperties).FindOrCreateLegacyItem();
+            var found = (Data.DeviceTrackProperty)((DeviceTrackPropertyList)DeviceTrackProperties).FindOrCreateLegacyItem();
             found.ThumbnailRemote = thumbnail;
         }
     }

@@ -143,7 +143,7 @@ namespace Renmevik.Library
         {
             for (int i = 0; i < this.Count; i++)
             {
-                yield return this[i];
+                yield return (IScene)this[i];
             }
         }
 
@@ -172,7 +172,7 @@ namespace Renmevik.Library
             // them.
             for (int i = 0; i < this.Count; i++)
             {
-                array[arrayIndex + i] = this[i];
+                array[arrayIndex + i] = (IScene)this[i];
             }
         }
 
@@ -210,7 +210,7 @@ namespace Renmevik.Library
         {
             get
             {
-                return this[index];
+                return (IScene)this[index];
             }
             set
             {

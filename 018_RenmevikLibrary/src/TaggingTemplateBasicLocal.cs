@@ -36,7 +36,7 @@ namespace Renmevik.Library
         private static IDbCommand CreateSearchCommand(IDbConnection connection, FullQueryParams queryParams, TaggingTemplateKindEnum templateKind)
         {
             SQLQueryBuilder queryBuilder = new SQLQueryBuilder(SQLQueryCreatorTargetEnum.TaggingTemplate);
-            queryParams.GenerateSQLCode(queryBuilder); 
+            ((ISQLQueryCreator)queryParams).GenerateSQLCode(queryBuilder); 
 
 
             // The kind is inserted into the text as its integer value, not as a parameter. The

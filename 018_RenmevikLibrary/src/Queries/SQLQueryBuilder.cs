@@ -344,7 +344,7 @@ namespace Renmevik.Library.Queries
             foreach (string keyword in keywordEnum)
             {
                 if (!first)
-                    Base.Keyword.AddDBSeparator(merged);
+                    Keyword.AddDBSeparator(merged);
                 merged.Append(keyword);
                 first = false;
             }
