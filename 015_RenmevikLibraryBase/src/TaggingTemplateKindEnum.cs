@@ -7,6 +7,9 @@ namespace Renmevik.Library.Base
     public enum TaggingTemplateKindEnum
     {
         TaggingPanel,
-        TaggingPanelModel
+        TaggingPanelModel,
+        // The local library's (018) kinds: a plain template and a video zones template.
+        Normal,
+        VideoZones
     }
 }

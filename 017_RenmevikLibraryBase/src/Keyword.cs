@@ -89,6 +89,17 @@ namespace Renmevik.Library.Base
         #region Constructor
 
         /// <summary>
+        /// Adds this type's schema to the set (XmlSchemaProvider); the local library's Keyword uses it.
+        /// </summary>
+        public static XmlQualifiedName GetSchema(System.Xml.Schema.XmlSchemaSet schemaSet)
+        {
+            System.Xml.Schema.XmlSchema schema = System.Xml.Schema.XmlSchema.Read(new System.IO.StringReader(LOCAL_SCHEMA), null);
+            schemaSet.XmlResolver = new XmlUrlResolver();
+            schemaSet.Add(schema);
+            return new XmlQualifiedName(TOP_ELEMENT_NAME, NAMESPACE);
+        }
+
+        /// <summary>
         /// Create an empty keyword
         /// </summary>
         public Keyword()

@@ -13,5 +13,6 @@ namespace Renmevik.Library
         void VisitDocument(IDocument entity);
         void VisitScene(IScene scene);
         void VisitSegment(ISegment segment);
+        void VisitMarker(IMarker marker);
     }
 }
