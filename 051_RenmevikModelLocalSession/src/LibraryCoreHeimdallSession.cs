@@ -58,6 +58,10 @@ namespace Renmevik.Model.LocalSession
             {
                 return m_documentBasePath;
             }
+            set
+            {
+                m_documentBasePath = value;
+            }
         }
 
         public string MediaBasePath
@@ -65,6 +69,10 @@ namespace Renmevik.Model.LocalSession
             get 
             {
                 return m_mediaBasePath; 
+            }
+            set
+            {
+                m_mediaBasePath = value;
             }
         }
 
@@ -74,6 +82,10 @@ namespace Renmevik.Model.LocalSession
             { 
                 return m_cachedMediaBasePath; 
             }
+            set
+            {
+                m_cachedMediaBasePath = value;
+            }
         }
 
         public string DataCaptureTemplateBasePath
@@ -81,6 +93,10 @@ namespace Renmevik.Model.LocalSession
             get
             {
                 return m_dataCaptureTemplateBasePath;
+            }
+            set
+            {
+                m_dataCaptureTemplateBasePath = value;
             }
         } 
 
