@@ -48,7 +48,7 @@ namespace Renmevik.Library
                 if (objResult == null)
                     return -1;
                 
-                return (int)objResult;
+                return (int)(long)objResult;
             }
         }
 
@@ -196,7 +196,7 @@ VALUES(@Name, @Name_NA, @guid, @Description, @Date, @ModifiedDate, @Keywords, @K
         {
             IDbCommand cmd = connection.CreateCommand();
             cmd.CommandText = "DELETE FROM TagTemplate WHERE TagTemplate.guid = @TTUuid";
-            SQLQueryHelpers.AddValueParam(cmd, "@TTUuid", ttUuid);
+            SQLQueryHelpers.AddValueParam(cmd, "@TTUuid", ttUuid.ToString("D"));
 
             return cmd;
         }
@@ -219,7 +219,7 @@ VALUES(@Name, @Name_NA, @guid, @Description, @Date, @ModifiedDate, @Keywords, @K
             IDbCommand cmd = connection.CreateCommand();
 
             cmd.CommandText = "SELECT PersistencyPath, IsInternal FROM TagTemplate WHERE TagTemplate.guid = @ttUuid AND ((TagTemplate.IsInternal = 1) OR (@OnlyInternal = 0))";
-            SQLQueryHelpers.AddValueParam(cmd, "@ttUuid", ttUuid);
+            SQLQueryHelpers.AddValueParam(cmd, "@ttUuid", ttUuid.ToString("D"));
             SQLQueryHelpers.AddValueParam(cmd, "@OnlyInternal", onlyInternal ? 1 : 0);
 
             return cmd;
@@ -230,7 +230,7 @@ VALUES(@Name, @Name_NA, @guid, @Description, @Date, @ModifiedDate, @Keywords, @K
             IDbCommand cmd = connection.CreateCommand();
 
             cmd.CommandText = "SELECT id FROM TagTemplate WHERE TagTemplate.guid = @ttUuid";
-            SQLQueryHelpers.AddValueParam(cmd, "@ttUuid", ttUuid);
+            SQLQueryHelpers.AddValueParam(cmd, "@ttUuid", ttUuid.ToString("D"));
 
             return cmd;
         }

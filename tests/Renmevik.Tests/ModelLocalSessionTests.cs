@@ -155,6 +155,8 @@ namespace Renmevik.Tests
             DCPReference reference = DCPReference.CreateTaggingTemplateReferenceForLocalId((int)template.Id);
             Assert.Equal(template.Id, session.GetTaggingTemplateId(reference));
             Assert.Equal(template.Guid, session.GetTaggingTemplate(reference, null).Guid);
+            // A portable reference finds it by its Guid and gives back its local id.
+            Assert.Equal(template.Id, session.GetTaggingTemplate(DCPReference.CreateTaggingTemplateReference(template.Guid), null).Id);
 
             session.RemoveTaggingTemplate(reference);
             Assert.Null(session.GetTaggingTemplate(reference, null));
