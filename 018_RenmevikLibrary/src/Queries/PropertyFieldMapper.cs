@@ -65,7 +65,7 @@ namespace Renmevik.Library.Queries
             {
                 case SQLQueryCreatorTargetEnum.Document:
                     // Both the general and the Document-prefixed columns point at the same
-                    // Document columns, so a Document or an Unspecified source gives the same SQL
+                    // Document columns, so a Document or a MainQuerySource source gives the same SQL
                     // here.
                     m_name = "Document.Name_NA";
                     m_description = "Document.Description";
@@ -378,7 +378,7 @@ namespace Renmevik.Library.Queries
         }
 
         /// <summary>
-        /// Unspecified and any unknown source use the target's own column; Document and Segment
+        /// MainQuerySource and any unknown source use the target's own column; Document and Segment
         /// pick the prefixed column and may return null for tagging templates.
         /// </summary>
         public string GetDescriptionFieldNameForStringQuery(StringQuery query)

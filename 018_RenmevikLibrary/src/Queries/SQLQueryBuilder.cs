@@ -129,7 +129,7 @@ namespace Renmevik.Library.Queries
         {
             bool notOp = ((QueryFilterBase)query).NotOp;
 
-            // IsEmpty checks for NULL only; a keyword field holding an empty string does not count
+            // HasNone checks for NULL only; a keyword field holding an empty string does not count
             // as empty here. NOT turns the test into IS NOT NULL.
             if (query.Predicate == KeywordQueryFilter.PredicateEnum.HasNone)
             {
@@ -176,7 +176,7 @@ namespace Renmevik.Library.Queries
 
             m_builder.Append(MergeAndQuoteKeywordListForLikeSearch(query.KeywordList));
 
-            // IsEqualTo also requires the separator after the last keyword, so the match must end
+            // IsExactly also requires the separator after the last keyword, so the match must end
             // on a whole keyword; otherwise the trailing "\%" allows any text to follow.
             if (query.Predicate == KeywordQueryFilter.PredicateEnum.IsExactly)
                 m_builder.Append("\\\\%' escape '['");
@@ -286,7 +286,7 @@ namespace Renmevik.Library.Queries
 
         internal static string SimpleQuoteString(string inputStr)
         {
-            // Null and empty are returned unchanged, so a null value gives "= ''" for IsEqualTo.
+            // Null and empty are returned unchanged, so a null value gives "= ''" for IsExactly.
             if (string.IsNullOrEmpty(inputStr))
                 return inputStr;
 
@@ -299,7 +299,7 @@ namespace Renmevik.Library.Queries
                 return inputStr;
 
             // Diacritics are removed only for LIKE searches, which assumes the searched columns
-            // are stored the same way; IsEqualTo compares the raw value.
+            // are stored the same way; IsExactly compares the raw value.
             string plain = Base.Keyword.RemoveDiacritics(inputStr);
             // Text past 150 characters is dropped, so a longer Contains value only searches for
             // its first 150 characters.
