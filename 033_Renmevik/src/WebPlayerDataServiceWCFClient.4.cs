@@ -4,8 +4,6 @@ using System.Diagnostics;
 using System.ServiceModel;
 
 namespace Renmevik.Library.Web {
-[System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-[System.Diagnostics.DebuggerStepThroughAttribute()]
 public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientBase<WebPlayerDataServiceWCF>, WebPlayerDataServiceWCF
 {
     private void OnGetTestSegmentBasicCompleted(object state)

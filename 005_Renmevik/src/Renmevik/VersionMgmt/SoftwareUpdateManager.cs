@@ -5,6 +5,7 @@ using Renmevik.Common;
 using Renmevik.Component.ReporterLib;
 using System.ServiceModel;
 using Renmevik.VersionMgmt;
+using Renmevik.Common.VersionMgmt;
 using Renmevik.RemoteServices.SoftwareUpdateServices;
 
 namespace Renmevik.VersionMgmt

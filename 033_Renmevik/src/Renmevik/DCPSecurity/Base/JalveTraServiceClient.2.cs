@@ -2,8 +2,6 @@
 
 namespace Renmevik.DCPSecurity.Base {
     /// <remarks/>
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public partial class JalveTraServiceClient : System.ServiceModel.ClientBase<Renmevik.DCPSecurity.Base.IJalveTraService>, Renmevik.DCPSecurity.Base.IJalveTraService {
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         public System.IAsyncResult BeginCreateSecurityToken2(string accountPassword, string securityMagic, System.AsyncCallback callback, object asyncState) {

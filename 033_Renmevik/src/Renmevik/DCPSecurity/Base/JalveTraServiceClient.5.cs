@@ -1,8 +1,6 @@
 namespace Renmevik.DCPSecurity.Base {
     
     
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public partial class JalveTraServiceClient : System.ServiceModel.ClientBase<IJalveTraService>, IJalveTraService {
         
         public void AddDocumentToCollectionAsync(long collectionId, string documentAsXmlString, Renmevik.DCP.DCPSpecific.SessionSecurityToken token, object userState) {

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 
-using Renmevik.Model.Presenter;
 using Renmevik.LibraryCore.WebServices;
 using Renmevik.DCPSecurity.Base;
 using Renmevik.Model.Session;

@@ -1,6 +1,5 @@
 using Renmevik.Common;
 using Renmevik.Library.Base;
-using Renmevik.Library.Base.Document;
 using Renmevik.Model;
 using Renmevik.Model.Session;
 using Renmevik.Model.WebSession;

@@ -5,7 +5,6 @@ using Renmevik.LibraryCore.WebServices;
 using System;
 using System.ComponentModel;
 
-using ArgumentNullException = Renmevik.Common.ArgumentNullException;
 
 namespace Renmevik.Model.WebSession
 {

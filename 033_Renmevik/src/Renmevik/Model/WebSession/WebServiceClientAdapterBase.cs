@@ -11,6 +11,7 @@ using Renmevik.DCPSecurity.SecurityWebServices;
 using Renmevik.LibraryCore.WebServices;
 using Renmevik.Model.Session;
 using System.Runtime.InteropServices;
+using KeywordListWithId = Renmevik.Library.Web.KeywordListWithId;
 
 namespace Renmevik.Model.WebSession
 {

@@ -1,6 +1,5 @@
 using Renmevik.Common;
 using Renmevik.Library.Base;
-using Renmevik.Library.Base.Document;
 using Renmevik.Library.Web;
 using System;
 using System.ComponentModel;

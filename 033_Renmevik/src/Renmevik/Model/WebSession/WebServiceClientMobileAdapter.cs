@@ -1,4 +1,5 @@
 using Renmevik.WebService.Client.Security;
+using Renmevik.SessionModel.WebSessionModel;
 using System;
 using System.ComponentModel;
 using System.Net;

@@ -9,6 +9,7 @@ using System.ComponentModel;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using Renmevik.Common;
+using KeywordListWithId = Renmevik.Library.Web.KeywordListWithId;
 
 namespace Renmevik.Model.WebSession
 {

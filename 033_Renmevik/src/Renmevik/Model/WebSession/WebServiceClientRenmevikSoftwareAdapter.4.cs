@@ -14,6 +14,7 @@ namespace Renmevik.Model.WebSession
     using Renmevik.Common;
     using Renmevik.Model.Session;
     using Renmevik.DCP.DCPSpecific;
+    using KeywordListWithId = Renmevik.Library.Web.KeywordListWithId;
 
     public partial class WebServiceClientRenmevikSoftwareAdapter : IWebServiceClientReadAccess,
                                                             IWebServiceClientWriteAccess,

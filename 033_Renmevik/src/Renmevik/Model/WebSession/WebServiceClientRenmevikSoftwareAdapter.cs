@@ -12,7 +12,7 @@ using Renmevik.DCPSecurity.Base;
 using Renmevik.Library.Base;
 using Renmevik.Library.Web;
 using Renmevik.WebService.Client.Security;
-using SL = Renmevik.PresenterModel.LibraryWeb;
+using SL = Renmevik.Library.Web;
 
 // Alias mapping
 using LibraryJalveTraServiceClient = Renmevik.DCPSecurity.Base.JalveTraServiceClient;
@@ -23,7 +23,7 @@ namespace Renmevik.Model.WebSession
     /// <summary>
     /// Renmevik software specific implementation of the web service client interfaces
     /// </summary>
-    public partial class WebServiceClientRenmevikSoftwareAdapter : IWebServiceClientReadAccess, IWebServiceClientWriteAccess, IWebServiceClientManageContent, IWebServiceClientUpload, IWebServiceClientAccess, IWebServiceClientAccount, IWebServiceClientActivation
+    public partial class WebServiceClientRenmevikSoftwareAdapter : WebServiceClientAdapterBase, IWebServiceClientReadAccess, IWebServiceClientWriteAccess, IWebServiceClientManageContent, IWebServiceClientUpload, IWebServiceClientAccess, IWebServiceClientAccount, IWebServiceClientActivation
     {
         #region Fields
 

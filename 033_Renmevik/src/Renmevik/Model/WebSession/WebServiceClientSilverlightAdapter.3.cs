@@ -244,7 +244,7 @@ namespace Renmevik.Model.WebSession
         /// <summary>
         /// Overload with a null user state.
         /// </summary>
-        public override void GetMatchInfoListAsync(long channelId,
+        public void GetMatchInfoListAsync(long channelId,
                                                    long collectionId,
                                                    SearchContext searchcontext, 
                                                    long startIndex,
@@ -258,7 +258,7 @@ namespace Renmevik.Model.WebSession
         /// Requests matches within the range from startIndex to endIndex under the search context.
         /// Whether the bounds are inclusive is decided by the server, not here.
         /// </summary>
-        public override void GetMatchInfoListAsync(long channelId,
+        public void GetMatchInfoListAsync(long channelId,
                                                    long collectionId,
                                                    SearchContext searchcontext, 
                                                    long startIndex, 
@@ -328,7 +328,7 @@ namespace Renmevik.Model.WebSession
         /// <summary>
         /// Overload with a null user state.
         /// </summary>
-        public override void GetMatchInfoListPageAsync(long channelId,
+        public void GetMatchInfoListPageAsync(long channelId,
                                                        long collectionId,
                                                        SearchContext searchcontext,
                                                        long startIndex,
@@ -342,7 +342,7 @@ namespace Renmevik.Model.WebSession
         /// Like GetMatchInfoListAsync, but the reply is a MatchBasicListPage rather than a bare
         /// array.
         /// </summary>
-        public override void GetMatchInfoListPageAsync(long channelId, 
+        public void GetMatchInfoListPageAsync(long channelId, 
                                                        long collectionId, 
                                                        SearchContext searchcontext,
                                                        long startIndex, 

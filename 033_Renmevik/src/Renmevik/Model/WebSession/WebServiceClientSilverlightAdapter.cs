@@ -177,7 +177,7 @@ namespace Renmevik.Model.WebSession
 	/// <summary>
 	/// Only the token is sent to the service; the user name argument is ignored.
 	/// </summary>
-	public override void RevokeSecurityTokenAsync(string username_unused, string securityToken)
+	public void RevokeSecurityTokenAsync(string username_unused, string securityToken)
 	{
 		m_client.RevokeSecurityTokenCompleted += (sender, e) =>
 		{

@@ -368,16 +368,7 @@ namespace Renmevik.Model.WebSession
 
     #region EmbeddedTokenRetriever
 
-    /// <summary>
-    /// Event handler for token retrieval successful completion.
-    /// </summary>
-    /// <param name="token"></param>
-    public delegate void EmbeddedTokenRetrieverFinishedHandler(string token);
-
-    /// <summary>
-    /// Event handler for errors during token retrieval.
-    /// </summary>
-    /// <param name="ex"></param>
-    public delegate void EmbeddedTokenRetrieverErrorHandler(Exception ex);
+    // EmbeddedTokenRetrieverFinishedHandler and EmbeddedTokenRetrieverErrorHandler: declared in
+    // EmbeddedTokenRetriever.cs (the same two delegates stood here too).
     #endregion
 }

@@ -1,8 +1,6 @@
 namespace Renmevik.SessionModel.WebSessionModel {
     
     
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public partial class MobileDeviceServiceClient : System.ServiceModel.ClientBase<Renmevik.SessionModel.WebSessionModel.IMobileDeviceService>, Renmevik.SessionModel.WebSessionModel.IMobileDeviceService {
         public void RenameTaggingTemplateAsync(string tagginTemplateRef, string newName, Renmevik.DCP.DCPSpecific.SessionSecurityToken securityToken) {
             this.RenameTaggingTemplateAsync(tagginTemplateRef, newName, securityToken, null);

@@ -1,6 +1,4 @@
 namespace Renmevik.Library.Web {
-[System.Diagnostics.DebuggerStepThroughAttribute()]
-[System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
 public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientBase<WebPlayerDataServiceWCF>, WebPlayerDataServiceWCF {
     
     private BeginOperationDelegate onBeginEditDocumentAnnotationDelegate;

@@ -1,0 +1,10 @@
+using System.Runtime.Serialization;
+
+namespace Renmevik.DCPSecurity.Base
+{
+    [DataContract(Name = "UserCollectionRights", Namespace = "http://www.renmevik.com/2013/PlatformServices2013")]
+    public class UserCollectionRights
+    {
+
+    }
+}
