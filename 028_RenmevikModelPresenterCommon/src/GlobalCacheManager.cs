@@ -161,7 +161,9 @@ namespace Renmevik.Model.PresenterCommon
         }
 
         protected abstract void RetrieveMatchIfRequiredAndNotify(PIMatch piMatch, object userState, bool bCheckContentAccess);
+        protected abstract void RetrieveMatchListIfRequiredAndNotify(List<PIMatch> piMatchs, object userState, bool bCheckContentAccess);
         protected abstract void RetrieveSceneListIfRequiredAndNotify(List<PIScene> piScenes, object userState, bool bCheckContentAccess);
+        protected abstract void RetrieveSegmentListIfRequiredAndNotify(List<PISegment> piSegments, object userState, bool bCheckContentAccess);
         protected abstract void RetrieveTaggingTemplateIfRequiredAndNotify(PITaggingTemplate piTaggingTemplate, object userState, bool bCheckContentAccess);
 
         /// <summary>
