@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Renmevik.Library.Base;
-using Renmevik.Common.Common;
-using Renmevik.Common.Reporter;
 using Renmevik.DCPSecurity.Base;
 
 namespace Renmevik.Model.Session

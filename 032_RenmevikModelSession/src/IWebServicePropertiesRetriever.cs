@@ -1,6 +1,5 @@
 using System;
 using Renmevik.Library.Base;
-using Renmevik.Common.Common;
 
 namespace Renmevik.Model.Session
 {

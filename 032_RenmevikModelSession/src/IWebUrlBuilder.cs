@@ -1,4 +1,3 @@
-using Renmevik.Common.Common;
 using Renmevik.Library.Base;
 using Renmevik.Library.Common;
 

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using Renmevik.Common.Common;
 using Renmevik.DCPSecurity.Base;
 
 namespace Renmevik.Model.Session;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Renmevik.LibraryCore.WebServices;
 using Renmevik.DCPSecurity.Base;
 using Renmevik.Component.ReporterLib;
-using Renmevik.Model.Session.Production;
 
 namespace Renmevik.Model.Session
 {
