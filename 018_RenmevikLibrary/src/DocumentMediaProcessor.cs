@@ -13,7 +13,7 @@ namespace Renmevik.Library
         /// </summary>
         public bool HasRemoteMedia(Document document)
         {
-            foreach (Data.Media media in document.Medias)
+            foreach (Data.Media media in ((Base.Document)document).Medias)
             {
                 if (!string.IsNullOrEmpty(media.LocalURLRemote))
                 {
@@ -28,7 +28,7 @@ namespace Renmevik.Library
         /// </summary>
         public void ZapAllRemoteMediaLinks(Document document)
         {
-            foreach (Data.Media media in document.Medias)
+            foreach (Data.Media media in ((Base.Document)document).Medias)
             {
                 media.LocalURLRemote = null;
                 media.PreviewPDURLRemote = null;
@@ -43,7 +43,7 @@ namespace Renmevik.Library
         /// </summary>
         public void MigrateLocalToRemote(Document document)
         {
-            foreach (Data.Media media in document.Medias)
+            foreach (Data.Media media in ((Base.Document)document).Medias)
             {
                 media.LocalURLRemote = FilePart(media.LocalURL);
                 media.PreviewPDURLRemote = FilePart(media.PreviewPDURL);
@@ -61,7 +61,7 @@ namespace Renmevik.Library
             {
                 return;
             }
-            foreach (Data.Media media in document.Medias)
+            foreach (Data.Media media in ((Base.Document)document).Medias)
             {
                 media.LocalURLRemote = Remap(mediaRemappingPrefix, media.LocalURLRemote);
                 media.PreviewPDURLRemote = Remap(mediaRemappingPrefix, media.PreviewPDURLRemote);

@@ -135,6 +135,13 @@ namespace Renmevik.Tests
             m_repository.AddNewSynchronizedDocument(document, 7, new System.Collections.Generic.List<int> { collId });
             Assert.Single(m_repository.SearchDocuments(NameSearch("Opening"), 0, 10, false, 7, collId));
 
+            // A local document (no remote media) moves into the collection once only.
+            int localId = (int)NewDocument("Friendly").Id;
+            m_repository.MoveLocalDocumentToSynchronizedCollection(localId, collId);
+            Assert.Equal(2, m_repository.GetCollection(7, collId).DocumentCount);
+            Assert.Throws<LibraryCoreException>(() => m_repository.MoveLocalDocumentToSynchronizedCollection(localId, collId));
+            m_repository.DeleteDocument(localId, false);
+
             // Its only document would be left without a collection.
             var error = Assert.Throws<LibraryCoreException>(() => m_repository.DeleteSynchronizedCollection(collId));
             Assert.Equal(LibraryCoreException.ErrorCodes.ERR_ORPHAN_IF_DELETING_COLL, error.ErrorCode);
