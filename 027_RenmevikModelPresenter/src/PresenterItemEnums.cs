@@ -5,7 +5,6 @@ using System.ComponentModel;
 using Renmevik.Model.Session;
 using Renmevik.Library.Base;
 using Renmevik.Library.Web;
-using Renmevik.Common.Common;
 
 namespace Renmevik.Model.Presenter
 {    
@@ -17,6 +16,7 @@ namespace Renmevik.Model.Presenter
 	[Flags]
 	public enum PresenterItemPropertyEnum
 	{
+		None = 0,
 		/// <summary>
 		/// Each value takes its own bit so several properties can be marked as updating together,
 		/// e.g. Name | CueIn = 9.
@@ -53,6 +53,7 @@ namespace Renmevik.Model.Presenter
 	[Flags]
 	public enum PresenterItemInvalidateEnum
 	{
+		None = 0,
 		/// <summary>
 		/// Flags, so one call can invalidate several kinds of cached data together.
 		/// </summary>

@@ -3,8 +3,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.ServiceModel;
 
-[System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-[System.Diagnostics.DebuggerStepThroughAttribute()]
+namespace Renmevik.Library.Web {
 public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientBase<WebPlayerDataServiceWCF>, WebPlayerDataServiceWCF
 {
     private void OnGetTestSegmentBasicCompleted(object state)
@@ -583,4 +582,5 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
     {
         this.GetWebServiceVersionAsync(null);
     }
+}
 }

@@ -10,15 +10,11 @@ namespace Renmevik.Model.WebSession
     using System.ServiceModel;
     using System.ServiceModel.Channels;
     using System.ComponentModel;
-    using LibraryWeb;
-    using Renmevik.Common.Reporter;
     using Renmevik.WebService.Client.Security;
     using Renmevik.Common;
     using Renmevik.Model.Session;
     using Renmevik.DCP.DCPSpecific;
-    using Utilities;
-    using Renmevik.Library.DB;
-    using Renmevik.Message.Helper;
+    using KeywordListWithId = Renmevik.Library.Web.KeywordListWithId;
 
     public partial class WebServiceClientRenmevikSoftwareAdapter : IWebServiceClientReadAccess,
                                                             IWebServiceClientWriteAccess,
