@@ -80,16 +80,16 @@ namespace Renmevik.Library.Base
         /// </summary>
         private static void InitializeCharacterTable()
         {
-            g_map = new Dictionary<string, string>();
+            Dictionary<string, string> map = new Dictionary<string, string>();
 
             // The table holds pairs of (hex code, replacement)
             for (int count = g_table.Length, i = 0; i < count; i += 2)
             {
                 // Dictionary.Add throws on a repeated key, so a hex code listed twice in g_table
-                // makes the first Normalize call fail. The map is then left partly filled and
-                // non-null, so later calls use that partial map.
-                g_map.Add(ToUnichar(g_table[i]), g_table[i + 1]);
+                // makes the first Normalize call fail.
+                map.Add(ToUnichar(g_table[i]), g_table[i + 1]);
             }
+            g_map = map;
         }
         
         /// <summary>
