@@ -11,5 +11,6 @@ namespace Renmevik.Component.Media
 		G711,
 		G726,
 		Others,
+		UnknownType, Mp4
 	}
 }

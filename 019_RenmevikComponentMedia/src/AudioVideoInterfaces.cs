@@ -5,18 +5,6 @@ using Renmevik.Library.Base;
 
 namespace Renmevik.Component.Media
 {
-	#region IAudioEncodingProfile
-
-    /// <summary>
-    /// Audio-only profile; PreferredAudioKbps is the target bitrate in kilobits per second.
-    /// </summary>
-    public interface IAudioEncodingProfile : IEncodingProfile
-    {
-        int    PreferredAudioKbps    { get; set; }
-    }
-
-	#endregion
-
     #region IVideoEncodingProfile
 
     /// <summary>

@@ -8,6 +8,7 @@ namespace Renmevik.Component.Media
 		All,
 		Local,
 		IPCamera,
-        Data
+        Data,
+        System, IP, DataSource, GenericCaptureDevices, IPCaptureDevice
 	}
 }

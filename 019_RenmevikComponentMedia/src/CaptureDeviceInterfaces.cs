@@ -17,7 +17,8 @@ namespace Renmevik.Component.Media
 	{
 		OnVifCamera = 1,
 		RTSPFeed = 2,
-		All = 3
+		All = 3,
+		ONVIF, RTSP, NetworkCamera
 	}
 
 	/// <summary>
@@ -64,7 +65,8 @@ namespace Renmevik.Component.Media
 		/// The camera answers, but its clock does not agree with the local one.
 		/// </summary>
 		OutOfSynch,		// date/time
-		Alive
+		Alive,
+		NotInitialized
 	}
 
 	/// <summary>

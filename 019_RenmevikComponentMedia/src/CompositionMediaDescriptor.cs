@@ -1,4 +1,3 @@
-using Renmevik.Base;
 using Renmevik.Library.Base;
 using Renmevik.Math;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using System;
 using Renmevik.Model.Drawing;
 using Renmevik.Common;
 using Renmevik.Component.ReporterLib;
-using Renmevik.Drawing;
 using System.IO;
 using Renmevik.Library.Base;
 

@@ -11,5 +11,6 @@ namespace Renmevik.Component.Media
         Unknown = 0,
         Progressive,
         Interlaced,
+        Intra
     }
 }

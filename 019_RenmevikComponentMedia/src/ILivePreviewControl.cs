@@ -1,13 +1,11 @@
 using System;
 using System.Windows.Media;
 using Renmevik.Common;
-using Renmevik.Drawing.DataLib;
 using Renmevik.Library.Base;
 using Renmevik.Component.ReporterLib;
 using Renmevik.Model.Drawing;
 using Renmevik.Model.Presenter;
 using Renmevik.Model.Session;
-using Renmevik.Library.Base.Files;
 
 namespace Renmevik.Component.Media
 {

@@ -18,7 +18,9 @@ namespace Renmevik.Component.Media
         Suspended,
         Finished,
         Failed,
-        Disposed
+        Disposed,
+        Idle, InProgress, Error, WritingMedia, Started,
+        Completed = Finished
     }
 
     /// <summary>
@@ -30,7 +32,8 @@ namespace Renmevik.Component.Media
         ReadError,
         WriteError,
         FinalizeError,
-        AccessDeniedError
+        AccessDeniedError,
+        Conversion
     }
 
 	#endregion

@@ -1,5 +1,4 @@
 using Renmevik.Component.ReporterLib;
-using Renmevik.Component.Presenter;
 using Renmevik.Library.Base;
 
 namespace Renmevik.Component.Media
@@ -15,7 +14,8 @@ namespace Renmevik.Component.Media
         Buffering = 1,
         Preview = 2,
         Recording = 3,
-        Paused = 4
+        Paused = 4,
+        UNINITIALIZED
     }
 
     #endregion

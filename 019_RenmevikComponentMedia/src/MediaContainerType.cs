@@ -19,7 +19,8 @@ namespace Renmevik.Component.Media
 		MP3 = 7,
 		MP4 = 8,
 		MPG = 9,
-		WAV = 10
+		WAV = 10,
+		MPEG4, Mp4
 	}
 
 	#endregion

@@ -18,7 +18,8 @@ namespace Renmevik.Component.Media
 
 	    InvalidVideoFormat,
 	    CannotCompleteAction,
-		EmptyDocument
+		EmptyDocument,
+		UnsupportedFormat, AlreadyInUse, InsufficientJitDownload, SourceNotFound, NetworkUnavailable, NetworkError, FileNotValid, UnsupportedFileType, Default, ConnectionFailed, NetworkDown, MediaFailedSourceError, NetworkProblem, UnknownURL, I_O, UnknownError, VideoFormatInvalid, BadOperation, Unspecified, FindNextMotionFailed, GetKeyCodeFailed, GetTimeOfDayFailed, PlayBackFailed, SetPlayerSettingFailed, FindPreviousMotionFailed, GetMotionInfoFailed, XMLParseFailed, InitializeMotionDetectionFailed, InitializeMotionParserFailed, OpenAndGetMediaPropertyFailed, FileNotFound
 	}
 
 	/// <summary>

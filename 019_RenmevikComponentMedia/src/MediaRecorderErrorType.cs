@@ -70,5 +70,6 @@ namespace Renmevik.Component.Media
         /// </summary>
         BufferSourceNotFound,
         BufferSourceFormatNotSupported,
+        CannotStartRecord, CannotRecordAudioFormat
     }
 }

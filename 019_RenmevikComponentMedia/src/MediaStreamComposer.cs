@@ -2,7 +2,6 @@ using System.Net.Sockets;
 using Renmevik.Math;
 using Renmevik.Library.Base;
 using Renmevik.Common;
-using Renmevik.System.Windows.Extensions;
 
 
 namespace Renmevik.Component.Media
@@ -19,7 +18,8 @@ namespace Renmevik.Component.Media
 		Flowing = 2,
 		Stopping = 3,
 		ShuttingDown = 4,
-		ShutDown = 5
+		ShutDown = 5,
+		Uninitialized, Prepared, Stopped, Preview, Paused, Starting
 	}
 
 	#endregion

@@ -8,6 +8,7 @@ namespace Renmevik.Component.Media
         NotReady,
         Ready,
         Streaming,
-        Shutdown
+        Shutdown,
+        Uninitialized, Prepared, Recording
     }
 }

@@ -22,6 +22,7 @@ namespace Renmevik.Component.Media
         /// and in real time. In this case, one doesn't wish the playback of that source to continue.
         /// This is the purpose of this mode.
         /// </summary>
-        PauseOnNextSegment
+        PauseOnNextSegment,
+        SetPlay, SetPlayNoMismatchCheck
     }
 }

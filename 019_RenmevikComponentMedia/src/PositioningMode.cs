@@ -19,6 +19,7 @@ namespace Renmevik.Component.Media
         /// <summary>
         /// Good for jog/shuttle controls - 0.1 sec delay, 0.15 sec timeout
         /// </summary>
-        Jogging
+        Jogging,
+        Independent, Dependent, EveryFrame, Exact, Precise, Fast, Optimal, Seek, Play, SearchFrame, JogForwardKeyFrames, JogForwardAllFrames, NormalSeek, ExactCanceled, KeyFrame, Previous, Begin, ShowingFirstFrame
     }
 }

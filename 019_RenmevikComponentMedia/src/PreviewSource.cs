@@ -16,5 +16,6 @@ namespace Renmevik.Component.Media
         ProgressiveDownloadOrHighQuality,
         HighQualityOrProgressiveDownload,
         Buffer,
+        None, MainMedia, StreamingProxy, LocalProxy, Original, Undefined, PreloadSource, PRIMARY
     }
 }

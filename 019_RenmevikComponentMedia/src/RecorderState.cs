@@ -44,6 +44,7 @@ namespace Renmevik.Component.Media
         /// <summary>
         /// The recorder is stopped
         /// </summary>
-        ShutDown
+        ShutDown,
+        Disposed, Undefined, RecorderStateReady, RecorderStateRecording, RecorderStateRecordingPaused, RecorderStateUndefined, Stopped, Preview, Stop_Pending, Start_Pending, Running, Opening, Closing, Opened, Closed, Idle, Starting, Stopping, WaitingForRecording
     }
 }

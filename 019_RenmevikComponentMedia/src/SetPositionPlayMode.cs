@@ -7,6 +7,7 @@ namespace Renmevik.Component.Media
     {
         Keep,
         Paused,
-        Playing
+        Playing,
+        SetPlay, SetPause, PlayState, Play, None, DoNothing, KeepPlayState, Fast, NoPlay
     }
 }

@@ -14,6 +14,7 @@ namespace Renmevik.Component.Media
         /// The former aspect ratio is kept and a portion of the video content is cropped so that
         /// no black space is visible.
         /// </summary>
-        Fill
+        Fill,
+        InsideFit, FillCanvas, Normal, FitIntoMaximum, Stretch, None, Contained, UniformToFill
     }
 }

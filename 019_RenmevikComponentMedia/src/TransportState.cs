@@ -14,6 +14,7 @@ namespace Renmevik.Component.Media
         Stopped = 0,
         Paused = 1,
         Playing = 2,
-        Shuttling = 7
+        Shuttling = 7,
+        NoSource, Failed, KeyProcessing, Unknown, Undefined, Play, Busy, Busy2, Error, Opening, EndOfStreamReached, EndOfStream, NotReady, Seeking, UnknownBuffering, UnknownNotReady, NotPlaying, UnknownNotBuffering
     }
 }

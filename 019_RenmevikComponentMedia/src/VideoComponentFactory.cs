@@ -1,44 +1,8 @@
 using Renmevik.Component.ReporterLib;
-using Renmevik.Component.Presenter;
 using Renmevik.Library.Base;
-using Renmevik.Library.Base.Files.Blu_ray;
-using Renmevik.Library.Base.Files.NTSC;
-using Renmevik.Library.Base.Files.PAL;
-using Renmevik.Library.Base.Files;
 
 namespace Renmevik.Component.Media
 {
-	#region IBasicVideoComponentFactory
-
-	/// <summary>
-	/// Creates the basic video components used by both playback and recording.
-	/// </summary>
-	public interface IBasicVideoComponentFactory
-	{
-		// Composer
-		IVideoComposer CreateVideoComposer();
-
-		// Recorder
-		ISceneRecorder          CreateSceneRecorder();
-
-		// Drawing
-		ISceneDrawingControl    CreateSceneDrawingControl();
-		/// <summary>
-		/// Each create method returns a new instance; the caller owns it and disposes it where it
-		/// is disposable.
-		/// </summary>
-		ILivePreviewControl     CreateLivePreviewControl();
-
-		// Transport control
-        IPreviewTransportControl CreatePreviewTransportControl();
-        /// <summary>
-        /// Preview and recording transports are created separately.
-        /// </summary>
-        IRecordTransportControl CreateRecordTransportControl();
-	}
-
-	#endregion
-
 	#region IVideoComponentFactory
 
 	/// <summary>

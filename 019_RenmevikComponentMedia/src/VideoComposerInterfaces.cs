@@ -4,7 +4,6 @@ using System.Windows;
 using Renmevik.Library.Base;
 using Renmevik.Model.Drawing;
 using Renmevik.Model.Presenter;
-using Renmevik.Library.Base.Files;
 
 namespace Renmevik.Component.Media
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using Renmevik.Base;
 using Renmevik.Common;
 using Renmevik.Library.Base;
 using Renmevik.Math;

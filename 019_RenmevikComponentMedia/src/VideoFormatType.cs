@@ -9,6 +9,7 @@ namespace Renmevik.Component.Media
         H264 = 0,
         MPEG4 = 1,
         MJPEG = 2,
-        H265 = 3
+        H265 = 3,
+        UnknownType
     }
 }

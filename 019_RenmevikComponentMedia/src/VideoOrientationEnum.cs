@@ -11,6 +11,7 @@ namespace Renmevik.Component.Media
 		Landscape, 
 		Landscape180,
 		Portrait,
-		Portrait180
+		Portrait180,
+		Normal, None, Standard
 	}
 }

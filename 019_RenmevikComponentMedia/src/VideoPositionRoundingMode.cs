@@ -28,6 +28,7 @@ namespace Renmevik.Component.Media
 		/// <summary>
 		/// Round up to following frame
 		/// </summary>
-		CeilFrame
+		CeilFrame,
+		Frame, TempInclusiveEnd, Field, InterlacedField, RoundToHalfField, RoundToFrame, RoundToField, RoundToSecond, Default, Forward, Nearest, Backward, PositionSeconds, RoundToNearestFrame, BackwardForward, ToNearestFrame, Round, ToFloor, ToEnd, Neighbour
 	}
 }

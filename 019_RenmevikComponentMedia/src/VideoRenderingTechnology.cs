@@ -7,5 +7,6 @@ namespace Renmevik.Component.Media
 	{
 		DotNet,
 		DFMediaSDKWin32,
+		WPF
 	};
 }

@@ -13,6 +13,7 @@ namespace Renmevik.Component.Media
 		/// <summary>
 		/// The view box cannot be larger than the original view box (if any, otherwise it defaults to the Free mode.
 		/// </summary>
-		ConstrainedByOriginalViewBox
+		ConstrainedByOriginalViewBox,
+		Zoom, Unified
 	}
 }
