@@ -91,17 +91,17 @@ namespace Renmevik.Component.Media
 				if(!videoEncodingProfile.FrameRate.IsValid || videoEncodingProfile.VideoSize.Width<=0 || videoEncodingProfile.VideoKbps<=0)
 					throw new MediaComponentException("EncodingProfileHelper.GetClosestVideoEncodingProfile: !videoEncodingProfile.FrameRate.IsValid || videoEncodingProfile.VideoSize.Width == 0 || videoEncodingProfile.VideoKbps <= 0");
 
-				double distance1 = Math.Abs(frameRatePerSec-videoEncodingProfile.FrameRate.FramesPerSec);
+				double distance1 = System.Math.Abs(frameRatePerSec-videoEncodingProfile.FrameRate.FramesPerSec);
 				// This is the larger width over the smaller, so 640 against 1280 scores 2.0 either
 				// way, and an exact width scores 1.0.
-				double distance2 = Math.Max((double)videoWidth, videoEncodingProfile.VideoSize.Width)/
-					Math.Min((double)videoWidth, videoEncodingProfile.VideoSize.Width);
-				int distance3 = Math.Abs(videoEncodingProfile.VideoKbps-videoKbps);
+				double distance2 = System.Math.Max((double)videoWidth, videoEncodingProfile.VideoSize.Width)/
+					System.Math.Min((double)videoWidth, videoEncodingProfile.VideoSize.Width);
+				int distance3 = System.Math.Abs(videoEncodingProfile.VideoKbps-videoKbps);
 
 				// Scaling by 1000 keeps three decimals before flooring to an integer.
-				distance1 = Math.Floor(Math.Min(1000*distance1, 999999));
-				distance2 = Math.Floor(Math.Min(1000*distance2, 999999));
-				distance3 = Math.Min(distance3, 999999);
+				distance1 = System.Math.Floor(System.Math.Min(1000*distance1, 999999));
+				distance2 = System.Math.Floor(System.Math.Min(1000*distance2, 999999));
+				distance3 = System.Math.Min(distance3, 999999);
 
 				// Each field is capped below seven digits and zero-padded to seven, so the text
 				// comparison ranks frame-rate distance first, then width ratio, then bitrate gap.
@@ -136,8 +136,8 @@ namespace Renmevik.Component.Media
 				// Strict less-than keeps the first profile on equal distance. An empty list
 				// returns null.
 				if(closestAudioEncodingProfile==null || 
-				   Math.Abs(audioEncodingProfile.AudioKbps-audioKbps) < 
-				   Math.Abs(closestAudioEncodingProfile.AudioKbps-audioKbps))
+				   System.Math.Abs(audioEncodingProfile.AudioKbps-audioKbps) < 
+				   System.Math.Abs(closestAudioEncodingProfile.AudioKbps-audioKbps))
 				{
 					closestAudioEncodingProfile = audioEncodingProfile;
 				}

@@ -127,7 +127,7 @@ namespace Renmevik.Component.Media
                         fraction /= 10;
                         m_denominator /= 10;
                     }
-                    m_numerator = (int)Math.Round(fraction);
+                    m_numerator = (int)System.Math.Round(fraction);
                 }
             }
         }
@@ -149,7 +149,7 @@ namespace Renmevik.Component.Media
 
         public long AverageTimePerFrameRoundedAsLong
         {
-            get { return (long)Math.Round(AverageTimePerFrame); }
+            get { return (long)System.Math.Round(AverageTimePerFrame); }
         }
 
 
@@ -161,23 +161,23 @@ namespace Renmevik.Component.Media
         public void Standardize()
         {
             double curFrameRate = FramesPerSec;
-            double curFrameRateInt = Math.Round(curFrameRate); // 29.97->30, 23.975->24
+            double curFrameRateInt = System.Math.Round(curFrameRate); // 29.97->30, 23.975->24
             double epsilon = 0.02; // anything closer is considered the standardized value
 
             // The NTSC checks come before the integer check, so 29.97 becomes 30000/1001 and not
             // 30/1.
-            if (Math.Abs(curFrameRate - 29.97) < epsilon)
+            if (System.Math.Abs(curFrameRate - 29.97) < epsilon)
             {
                 m_numerator = 30000;
                 m_denominator = 1001;
             }
-            else if (Math.Abs(curFrameRate - 23.975) < epsilon)
+            else if (System.Math.Abs(curFrameRate - 23.975) < epsilon)
             {
                 m_numerator = 24000;
                 m_denominator = 1001;
             }
             // handle integer values
-            else if (Math.Abs(curFrameRate - curFrameRateInt) < epsilon)
+            else if (System.Math.Abs(curFrameRate - curFrameRateInt) < epsilon)
             {
                 m_numerator = (int)curFrameRateInt;
                 m_denominator = 1;
@@ -239,7 +239,7 @@ namespace Renmevik.Component.Media
 
             // For example, an average period of 400000 gives 10000000/400000, which is 25 fps. An
             // average of 0, when all times are equal, gives an invalid rate.
-            return new FrameRate(10000000, (int)Math.Round(averageFramePeriod));
+            return new FrameRate(10000000, (int)System.Math.Round(averageFramePeriod));
         }
 
         public override string ToString()

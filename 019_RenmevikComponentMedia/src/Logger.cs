@@ -14,9 +14,9 @@ namespace Renmevik.Component.Media
             {
                 if (g_componentLogger == null)
                 {
-                    // With no logger the level reads as Off, so callers that check the level skip
+                    // With no logger the level reads as NoLogging, so callers that check the level skip
                     // building messages.
-                    return LoggingLevel.Off;
+                    return LoggingLevel.NoLogging;
                 }
                 else
                 {
@@ -52,7 +52,7 @@ namespace Renmevik.Component.Media
                 return;
             }
 
-            // Only Error, Warning, Informational and Verbose are routed. Any other level, Off
+            // Only Error, Warning, Information and Verbose are routed. Any other level, NoLogging
             // included, is dropped without logging.
             if (loggingLevel == LoggingLevel.Error)
             {
@@ -62,7 +62,7 @@ namespace Renmevik.Component.Media
             {
                 g_componentLogger.LogWarning(msg, 0);
             }
-            else if (loggingLevel == LoggingLevel.Informational)
+            else if (loggingLevel == LoggingLevel.Information)
             {
                 g_componentLogger.LogInfo(msg, 0);
             }

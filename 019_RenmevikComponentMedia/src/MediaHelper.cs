@@ -141,7 +141,7 @@ namespace Renmevik.Component.Media
 				mediaProperties = sectionView.MediaProperties;
 			}
 
-			double maxWidthOrHeight = Math.Max(Math.Abs(mediaProperties.Width), Math.Abs(mediaProperties.Height));
+			double maxWidthOrHeight = System.Math.Max(System.Math.Abs(mediaProperties.Width), System.Math.Abs(mediaProperties.Height));
 			if (maxWidthOrHeight == 0.0)
 			{
 				return defaultValue;

@@ -217,7 +217,7 @@ namespace Renmevik.Component.Media
             get {
                 // The 0.01 tolerance lets sizes such as 1920x1080 or 1280x720 match without
                 // needing an exact ratio.
-                if (Math.Abs(VideoAspectRatio - 1.77777) < 0.01)
+                if (System.Math.Abs(VideoAspectRatio - 1.77777) < 0.01)
                     return true;
                 return false;
             }
@@ -226,7 +226,7 @@ namespace Renmevik.Component.Media
         public bool Is4x3
         {
             get {
-                if (Math.Abs(VideoAspectRatio - 1.33333) < 0.01)
+                if (System.Math.Abs(VideoAspectRatio - 1.33333) < 0.01)
                     return true;
                 return false;
             }
@@ -235,7 +235,7 @@ namespace Renmevik.Component.Media
         public bool Is4x3DV
         {
             get {
-                if (Math.Abs(VideoAspectRatio - 1.3636) < 0.01)
+                if (System.Math.Abs(VideoAspectRatio - 1.3636) < 0.01)
                     return true;
                 return false;
             }

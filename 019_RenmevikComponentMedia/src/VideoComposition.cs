@@ -6,6 +6,8 @@ using Renmevik.Math;
 using Renmevik.Model.Data;
 using Renmevik.Model.Drawing;
 using Renmevik.Model.Presenter;
+using IStoryboard = Renmevik.Model.Drawing.IStoryboard;
+using IStoryboardItem = Renmevik.Model.Drawing.IStoryboardItem;
 
 
 namespace Renmevik.Component.Media

@@ -132,7 +132,7 @@ namespace Renmevik.Component.Media
             {
                 return 0;
             }
-            else if (Math.Abs(w) >= Math.Abs(h))
+            else if (System.Math.Abs(w) >= System.Math.Abs(h))
             {
                 return (w > 0) ? 0 : 180; // landscape
             }
@@ -176,7 +176,7 @@ namespace Renmevik.Component.Media
             {
                 return VideoOrientationEnum.Landscape;
             }
-            else if (Math.Abs(w) >= Math.Abs(h))
+            else if (System.Math.Abs(w) >= System.Math.Abs(h))
             {
                 return (w > 0) ? VideoOrientationEnum.Landscape : VideoOrientationEnum.Landscape180;
             }

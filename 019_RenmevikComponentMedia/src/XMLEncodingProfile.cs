@@ -78,7 +78,7 @@ namespace Renmevik.Component.Media
 			get
 			{
 				// 16:9 is matched within 0.01, so 1.77 also counts.
-				if (Math.Abs(VideoAspectRatio - 1.77777) < 0.01)
+				if (System.Math.Abs(VideoAspectRatio - 1.77777) < 0.01)
 					return true;
 
 				return false;
@@ -90,7 +90,7 @@ namespace Renmevik.Component.Media
 			get
 			{
 				// Case of SD 4/3 frames
-				if (Math.Abs(VideoAspectRatio - 1.33333) < 0.01)
+				if (System.Math.Abs(VideoAspectRatio - 1.33333) < 0.01)
 					return true;
 
 				return false;
@@ -106,7 +106,7 @@ namespace Renmevik.Component.Media
 			get
 			{
 				// Case of DV 4/3 frames
-				if (Math.Abs(VideoAspectRatio - 1.3636) < 0.01)
+				if (System.Math.Abs(VideoAspectRatio - 1.3636) < 0.01)
 					return true;
 
 				return false;

@@ -1,7 +1,6 @@
 using System;
 using Renmevik.Component.ReporterLib;
 using Renmevik.Component.Media;
-using Renmevik.Component.MediaCore;
 using Renmevik.Model.Session;
 
 namespace Renmevik.Publishing.MediaGenerationService
@@ -13,7 +12,8 @@ namespace Renmevik.Publishing.MediaGenerationService
 		/// The manager only supports Thumbnail. DrawingImage makes CreateJob throw
 		/// NotSupportedException.
 		/// </summary>
-		DrawingImage
+		DrawingImage,
+		ThumbnailCreation = Thumbnail
 	}
 
 	public interface IMediaGenerationManager

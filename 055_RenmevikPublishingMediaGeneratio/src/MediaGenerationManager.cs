@@ -4,6 +4,7 @@ using Renmevik.Component.ReporterLib;
 using Renmevik.Component.Media;
 using Renmevik.Component.MediaCore;
 using Renmevik.Model.Session;
+using IMediaManager = Renmevik.Model.Session.IMediaManager;
 
 namespace Renmevik.Publishing.MediaGenerationService
 {

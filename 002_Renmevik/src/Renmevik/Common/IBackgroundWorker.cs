@@ -21,7 +21,8 @@ namespace Renmevik.Common
         Cancelling,
         Cancelled,
         Completed,
-        Error
+        Error,
+        Ready = Pending, Idle = NotReady
     }
 
     public enum BackgroundWorkerExceptionCode

@@ -1,0 +1,9 @@
+namespace Renmevik.Component.Media
+{
+	/// <summary>
+	/// A capture device that records audio.
+	/// </summary>
+	public interface IAudioCaptureDevice : ICaptureDevice
+	{
+	}
+}
