@@ -22,5 +22,9 @@ namespace Renmevik.Model.Session
         DocumentMassUpload,
         DocumentUploadToChannels,
         DocumentUploadToMyRenmevik,
+        // Kinds of the older service that 033's CollectionListDataRetriever still answers itself
+        // (with an empty list); they never reach the web service.
+        BROWSABLE_COLLECTION,
+        COLLECTION,
     }
 }

@@ -32,7 +32,17 @@ public enum PresenterDataErrorExceptionDetail
     /// <summary>
     /// Invalid content reference identified by collectionid and documentid
     /// </summary>
-    InvalidContentReference
+    InvalidContentReference,
+
+    // Members the callers (033, 030, 042) use; this enum came from an older version.
+    UnexpectedError,
+    CannotCreateTokenForClientDomain,
+    ContentAccessOutsideSubscriptionPeriod,
+    ContentAccessUnauthorized,
+    InsufficientReadAccessRights,
+    LinkedContentNotFound,
+    MissingContentReference,
+    WebRuntimeShouldBeUpdated
 }
 
 /// <summary>

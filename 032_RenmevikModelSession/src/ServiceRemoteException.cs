@@ -12,13 +12,16 @@ namespace Renmevik.Model.Session
         private string m_remoteStackTrace;
 
         /// <summary>
-        /// INVALID_TOKEN lets callers tell a rejected token apart from other remote failures.
+        /// FaultException_SecurityIndentificationFailedFault lets callers tell a rejected token apart from other remote failures.
         /// UNSPECIFIED is used by the two-argument constructor.
         /// </summary>
         public enum RemoteExceptionTypeEnum
         {
             UNSPECIFIED,
-            INVALID_TOKEN
+            // The names the callers (033, 009) use.
+            FaultException_SecurityIndentificationFailedFault,
+            RemoteFaultException,
+            RemoteAccessRightsException
         }
 
         /// <summary>

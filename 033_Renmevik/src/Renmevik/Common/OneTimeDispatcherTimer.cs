@@ -11,7 +11,7 @@ namespace Renmevik.Common
     {
         private readonly DispatcherTimer m_timer;
 
-        public OneTimeDispatcherTimer(int milliseconds, Action action)
+        public OneTimeDispatcherTimer(long milliseconds, Action action)
         {
             m_timer = new DispatcherTimer();
             m_timer.Interval = TimeSpan.FromMilliseconds(milliseconds);

@@ -17,7 +17,7 @@ namespace Renmevik.Library.Web {
                 System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
                 // e.Results is the object array built by the End step. The event args object only
                 // wraps it together with the error, cancel flag and caller's state.
-                this.GetSegmentExtendedInfoCompleted(this, new Renmevik.WebPlayerServiceReference.GetSegmentExtendedInfoCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.GetSegmentExtendedInfoCompleted(this, new Renmevik.Library.Web.GetSegmentExtendedInfoCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -98,7 +98,7 @@ namespace Renmevik.Library.Web {
         private void OnGetSegmentExtendedInfoListCompleted(object state) {
             if ((this.GetSegmentExtendedInfoListCompleted != null)) {
                 System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
-                this.GetSegmentExtendedInfoListCompleted(this, new Renmevik.WebPlayerServiceReference.GetSegmentExtendedInfoListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.GetSegmentExtendedInfoListCompleted(this, new Renmevik.Library.Web.GetSegmentExtendedInfoListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -166,7 +166,7 @@ namespace Renmevik.Library.Web {
         private void OnGetSegmentKeywordListWithIdListCompleted(object state) {
             if ((this.GetSegmentKeywordListWithIdListCompleted != null)) {
                 System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
-                this.GetSegmentKeywordListWithIdListCompleted(this, new Renmevik.WebPlayerServiceReference.GetSegmentKeywordListWithIdListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.GetSegmentKeywordListWithIdListCompleted(this, new Renmevik.Library.Web.GetSegmentKeywordListWithIdListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -240,7 +240,7 @@ namespace Renmevik.Library.Web {
         private void OnGetChannelSegmentInfoListCompleted(object state) {
             if ((this.GetChannelSegmentInfoListCompleted != null)) {
                 System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
-                this.GetChannelSegmentInfoListCompleted(this, new Renmevik.WebPlayerServiceReference.GetChannelSegmentInfoListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.GetChannelSegmentInfoListCompleted(this, new Renmevik.Library.Web.GetChannelSegmentInfoListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -315,7 +315,7 @@ namespace Renmevik.Library.Web {
         private void OnGetChannelSegmentInfoCountCompleted(object state) {
             if ((this.GetChannelSegmentInfoCountCompleted != null)) {
                 System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
-                this.GetChannelSegmentInfoCountCompleted(this, new Renmevik.WebPlayerServiceReference.GetChannelSegmentInfoCountCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.GetChannelSegmentInfoCountCompleted(this, new Renmevik.Library.Web.GetChannelSegmentInfoCountCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -384,7 +384,7 @@ namespace Renmevik.Library.Web {
         private void OnGetChannelSegmentInfoListPageCompleted(object state) {
             if ((this.GetChannelSegmentInfoListPageCompleted != null)) {
                 System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
-                this.GetChannelSegmentInfoListPageCompleted(this, new Renmevik.WebPlayerServiceReference.GetChannelSegmentInfoListPageCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.GetChannelSegmentInfoListPageCompleted(this, new Renmevik.Library.Web.GetChannelSegmentInfoListPageCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -455,7 +455,7 @@ namespace Renmevik.Library.Web {
         private void OnGetHighQualityVideoFileCountCompleted(object state) {
             if ((this.GetHighQualityVideoFileCountCompleted != null)) {
                 System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
-                this.GetHighQualityVideoFileCountCompleted(this, new Renmevik.WebPlayerServiceReference.GetHighQualityVideoFileCountCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.GetHighQualityVideoFileCountCompleted(this, new Renmevik.Library.Web.GetHighQualityVideoFileCountCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -520,7 +520,7 @@ namespace Renmevik.Library.Web {
         private void OnGetHighQualityVideoFileListCompleted(object state) {
             if ((this.GetHighQualityVideoFileListCompleted != null)) {
                 System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
-                this.GetHighQualityVideoFileListCompleted(this, new Renmevik.WebPlayerServiceReference.GetHighQualityVideoFileListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.GetHighQualityVideoFileListCompleted(this, new Renmevik.Library.Web.GetHighQualityVideoFileListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -591,7 +591,7 @@ namespace Renmevik.Library.Web {
         private void OnGetAttachedFileListCompleted(object state) {
             if ((this.GetAttachedFileListCompleted != null)) {
                 System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
-                this.GetAttachedFileListCompleted(this, new Renmevik.WebPlayerServiceReference.GetAttachedFileListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.GetAttachedFileListCompleted(this, new Renmevik.Library.Web.GetAttachedFileListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         

@@ -7,6 +7,22 @@ namespace Renmevik.DCPSecurity.Base
     {
         public enum SortEnum
         {
+            NONE,
         }
+
+        [DataMember(Name = "chid", Order = 1, IsRequired = true)]
+        public long ChannelId { get; set; }
+
+        [DataMember(Name = "coid", Order = 1, IsRequired = true)]
+        public long CollectionId { get; set; }
+
+        [DataMember(Name = "ica", Order = 1, IsRequired = true)]
+        public bool IsChannelAccess { get; set; }
+
+        [DataMember(Name = "icoa", Order = 1, IsRequired = true)]
+        public bool IsCollectionAccess { get; set; }
+
+        [DataMember(Name = "ucr", Order = 1)]
+        public UserCollectionRights UserCollectionRights { get; set; }
     }
 }

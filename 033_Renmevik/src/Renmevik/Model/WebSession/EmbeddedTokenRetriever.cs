@@ -78,7 +78,7 @@ namespace Renmevik.Model.WebSession
                 CreateSecurityTokenResult createTokenResult = e.Result;
                 // A call that succeeds but reports a non-OK status is reported as a generic
                 // unexpected error. The service status itself is not passed on.
-                if (createTokenResult.OperationStatusFromInt != CreateSecurityTokenOperationStatusEnum.CST_OK)
+                if (createTokenResult.OperationStatusFromInt != CreateSecurityTokenOperationStatusEnum.TokenOk)
                 {
                     NotifyTokenRetrieveError(new PresenterDataErrorException(PresenterDataErrorExceptionDetail.UnexpectedError));
                 }

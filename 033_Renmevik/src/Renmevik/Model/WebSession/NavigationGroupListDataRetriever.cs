@@ -362,8 +362,8 @@ namespace Renmevik.Model.WebSession
 		{
 			if (inList != null)
 			{
-				long actEnd = Math.Min(endIndex, inList.Length - 1);
-				NavigationGroup[] outList = new NavigationGroup[Math.Max(actEnd - startIndex + 1, 0)];
+				long actEnd = System.Math.Min(endIndex, inList.Length - 1);
+				NavigationGroup[] outList = new NavigationGroup[System.Math.Max(actEnd - startIndex + 1, 0)];
 				
 				int outIndex  = 0;
 				for (int inIndex = (int)startIndex; inIndex <= actEnd; inIndex++)

@@ -153,6 +153,14 @@ namespace Renmevik.Model.WebSession
             m_completed = completed;
         }
 
+        /// <summary>
+        /// For the calls whose token travels inside their own arguments.
+        /// </summary>
+        public QueryRetry(Action query, EventHandler<AsyncCompletedEventArgs> completed)
+            : this(null, query, completed)
+        {
+        }
+
         public void CompletedAsyncAction(object sender, AsyncCompletedEventArgs e)
         {
             if (!RetryOn(e) && m_completed != null)

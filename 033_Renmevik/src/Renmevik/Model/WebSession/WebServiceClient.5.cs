@@ -538,5 +538,15 @@ namespace Renmevik.Model.WebSession
             retry.Try();
         }
         public event System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> RemoveMatchFromFavoriteCompleted;
+        public void GetPoolCollectionInfoAsync(ContentPoolInfoServiceKind kind, long[] poolIdList, int startIndex, int endIndex, string securityToken)
+        {
+            var adapter = CreateAdapter();
+            QueryRetry<PoolCollectionInfo[]> retry = null;
+            retry = new QueryRetry<PoolCollectionInfo[]>(securityToken, () => { adapter.GetPoolCollectionInfoAsync(kind, poolIdList, startIndex, endIndex, retry.GetSecurityToken()); }, this.GetPoolCollectionInfoCompleted);
+            adapter.GetPoolCollectionInfoCompleted += retry.CompletedAsyncAction;
+            retry.Name = "GetPoolCollectionInfoAsync";
+            retry.Try();
+        }
+        public event EventHandler<AsyncCompletedEventArgs<PoolCollectionInfo[]>> GetPoolCollectionInfoCompleted;
     }
 }

@@ -2,6 +2,7 @@ using Renmevik.Common;
 using Renmevik.DCPSecurity.Base;
 using Renmevik.Library.Base;
 using Renmevik.Library.Web;
+using Renmevik.SessionModel.WebSessionModel;
 using System;
 using System.ComponentModel;
 using System.Linq;
@@ -361,7 +362,7 @@ namespace Renmevik.Model.WebSession
                 if (m_listenerRegistered == false)
                 {
                     m_listenerRegistered = true;
-                    m_client.GetCollectionInfoCompleted += delegate(object sender, GetCollectionInfoCompletedEventArgs e)
+                    m_client.GetCollectionInfoCompleted += delegate(object sender, Renmevik.SessionModel.WebSessionModel.GetCollectionInfoCompletedEventArgs e)
                     {
                         lock (m_mutex)
                         {
@@ -428,7 +429,7 @@ namespace Renmevik.Model.WebSession
                 if (m_listenerRegistered == false)
                 {
                     m_listenerRegistered = true;
-                    m_client.GetSegmentKeywordListWithIdListCompleted += delegate(object sender, GetSegmentKeywordListWithIdListCompletedEventArgs e)
+                    m_client.GetSegmentKeywordListWithIdListCompleted += delegate(object sender, Renmevik.SessionModel.WebSessionModel.GetSegmentKeywordListWithIdListCompletedEventArgs e)
                     {
                         lock (m_mutex)
                         {
@@ -582,7 +583,7 @@ namespace Renmevik.Model.WebSession
                 if (m_listenerRegistered == false)
                 {
                     m_listenerRegistered = true;
-                    m_client.GetMatchExtendedInfoCompleted += delegate(object sender, GetMatchExtendedInfoCompletedEventArgs e)
+                    m_client.GetMatchExtendedInfoCompleted += delegate(object sender, Renmevik.SessionModel.WebSessionModel.GetMatchExtendedInfoCompletedEventArgs e)
                     {
                         lock (m_mutex)
                         {
@@ -629,7 +630,7 @@ namespace Renmevik.Model.WebSession
                 if (m_listenerRegistered == false)
                 {
                     m_listenerRegistered = true;
-                    m_client.GetDocumentInfoListCompleted += delegate(object sender, GetDocumentInfoListCompletedEventArgs e)
+                    m_client.GetDocumentInfoListCompleted += delegate(object sender, Renmevik.SessionModel.WebSessionModel.GetDocumentInfoListCompletedEventArgs e)
                     {
                         lock (m_mutex)
                         {
@@ -690,7 +691,7 @@ namespace Renmevik.Model.WebSession
                     if (m_listenerRegistered == false)
                     {
                         m_listenerRegistered = true;
-                        m_client.CountSearchMatchInChannelCompleted += delegate(object sender, CountSearchMatchInChannelCompletedEventArgs e)
+                        m_client.CountSearchMatchInChannelCompleted += delegate(object sender, Renmevik.SessionModel.WebSessionModel.CountSearchMatchInChannelCompletedEventArgs e)
                         {
                             lock (m_mutex)
                             {
@@ -734,7 +735,7 @@ namespace Renmevik.Model.WebSession
                     if (m_listenerRegistered == false)
                     {
                         m_listenerRegistered = true;
-                        m_client.CountSearchMatchInCollectionCompleted += delegate(object sender, CountSearchMatchInCollectionCompletedEventArgs e)
+                        m_client.CountSearchMatchInCollectionCompleted += delegate(object sender, Renmevik.SessionModel.WebSessionModel.CountSearchMatchInCollectionCompletedEventArgs e)
                         {
                             lock (m_mutex)
                             {

@@ -1,6 +1,7 @@
 using Renmevik.Common;
 using Renmevik.Library.Base;
 using Renmevik.Library.Web;
+using Renmevik.SessionModel.WebSessionModel;
 using System;
 using System.ComponentModel;
 using System.Linq;
@@ -369,7 +370,7 @@ namespace Renmevik.Model.WebSession
 
                     // Completion is routed through the shared stale and timeout checks like every
                     // other request.
-                    m_client.GetNavigationGroupListCompleted += (object sender, GetNavigationGroupListCompletedEventArgs e) =>
+                    m_client.GetNavigationGroupListCompleted += (object sender, Renmevik.SessionModel.WebSessionModel.GetNavigationGroupListCompletedEventArgs e) =>
                     {
                         lock (m_mutex)
                         {
@@ -415,7 +416,7 @@ namespace Renmevik.Model.WebSession
                 if (!m_listenerRegistered)
                 {
                     m_listenerRegistered = true;
-                    m_client.GetNavigationTreeDefinitionListCompleted += (object sender, GetNavigationTreeDefinitionListCompletedEventArgs e) =>
+                    m_client.GetNavigationTreeDefinitionListCompleted += (object sender, Renmevik.SessionModel.WebSessionModel.GetNavigationTreeDefinitionListCompletedEventArgs e) =>
                     {
                         lock (m_mutex)
                         {
@@ -479,7 +480,7 @@ namespace Renmevik.Model.WebSession
                 if (!m_listenerRegistered)
                 {
                     m_listenerRegistered = true;
-                    m_client.GetSceneExtendedInfoCompleted += (object sender, GetSceneExtendedInfoCompletedEventArgs e) =>
+                    m_client.GetSceneExtendedInfoCompleted += (object sender, Renmevik.SessionModel.WebSessionModel.GetSceneExtendedInfoCompletedEventArgs e) =>
                     {
                         lock (m_mutex)
                         {
@@ -665,7 +666,7 @@ namespace Renmevik.Model.WebSession
                 if (!m_listenerRegistered)
                 {
                     m_listenerRegistered = true;
-                    m_client.GetSegmentExtendedInfoCompleted += (object sender, GetSegmentExtendedInfoCompletedEventArgs e) =>
+                    m_client.GetSegmentExtendedInfoCompleted += (object sender, Renmevik.SessionModel.WebSessionModel.GetSegmentExtendedInfoCompletedEventArgs e) =>
                     {
                         lock (m_mutex)
                         {
@@ -753,7 +754,7 @@ namespace Renmevik.Model.WebSession
                                 if (e.Error == null)
                                     this.GetSegmentInfoListCompleted(
                                         this, 
-                                        new AsyncCompletedEventArgs<SegmentBasic[]>((from x in e.Result where x.SegmentType == SegmentBasic.SegmentTypeEnum.Tag select x).ToArray(), e.Cancelled, null));
+                                        new AsyncCompletedEventArgs<SegmentBasic[]>((from x in e.Result where x.SegmentType == SegmentBasic.SegmentTypeEnum.Normal select x).ToArray(), e.Cancelled, null));
                                 else
                                     this.GetSegmentInfoListCompleted(this, new AsyncCompletedEventArgs<SegmentBasic[]>(e.Error, e.Cancelled, null));
                             }

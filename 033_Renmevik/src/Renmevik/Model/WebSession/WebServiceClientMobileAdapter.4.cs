@@ -62,7 +62,7 @@ namespace Renmevik.Model.WebSession
                 if (!m_listenerRegistered)
                 {
                     m_listenerRegistered = true;
-                    m_client.GetUserCollectionRightsCompleted += (object sender, GetUserCollectionRightsCompletedEventArgs e) =>
+                    m_client.GetUserCollectionRightsCompleted += (object sender, Renmevik.SessionModel.WebSessionModel.GetUserCollectionRightsCompletedEventArgs e) =>
                     {
                         lock (m_mutex)
                         {
@@ -121,7 +121,7 @@ namespace Renmevik.Model.WebSession
                 if (!m_listenerRegistered)
                 {
                     m_listenerRegistered = true;
-                    m_client.GetUserInfoCompleted += (object sender, GetUserInfoCompletedEventArgs e) =>
+                    m_client.GetUserInfoCompleted += (object sender, Renmevik.SessionModel.WebSessionModel.GetUserInfoCompletedEventArgs e) =>
                     {
                         lock (m_mutex)
                         {
@@ -168,7 +168,7 @@ namespace Renmevik.Model.WebSession
                 if (!m_listenerRegistered)
                 {
                     m_listenerRegistered = true;
-                    m_client.GetServiceVersionCompleted += (object sender, GetServiceVersionCompletedEventArgs e) =>
+                    m_client.GetServiceVersionCompleted += (object sender, Renmevik.SessionModel.WebSessionModel.GetServiceVersionCompletedEventArgs e) =>
                     {
                         lock (m_mutex)
                         {
@@ -305,7 +305,7 @@ namespace Renmevik.Model.WebSession
                 if (!m_listenerRegistered)
                 {
                     m_listenerRegistered = true;
-                    m_client.IsDocumentAlreadyFavoriteCompleted += (object sender, IsDocumentAlreadyFavoriteCompletedEventArgs e) =>
+                    m_client.IsDocumentAlreadyFavoriteCompleted += (object sender, Renmevik.SessionModel.WebSessionModel.IsDocumentAlreadyFavoriteCompletedEventArgs e) =>
                     {
                         lock (m_mutex)
                         {
@@ -373,7 +373,7 @@ namespace Renmevik.Model.WebSession
                     m_listenerRegistered = true;
                     // The handler is created on the first call only, so the userState it captured
                     // comes from that first call.
-                    m_client.GetSharedUrlCompleted += (object sender, GetSharedUrlCompletedEventArgs e) =>
+                    m_client.GetSharedUrlCompleted += (object sender, Renmevik.SessionModel.WebSessionModel.GetSharedUrlCompletedEventArgs e) =>
                     {
                         lock (m_mutex)
                         {
@@ -415,7 +415,7 @@ namespace Renmevik.Model.WebSession
             if (!m_listenerRegistered)
             {
                 m_listenerRegistered = true;
-                m_client.GetDocumentFromCollectionCompleted += (object sender, GetDocumentFromCollectionCompletedEventArgs e) =>
+                m_client.GetDocumentFromCollectionCompleted += (object sender, Renmevik.SessionModel.WebSessionModel.GetDocumentFromCollectionCompletedEventArgs e) =>
                 {
                     if (GetDocumentFromCollectionCompleted != null)
                     {
@@ -464,7 +464,7 @@ namespace Renmevik.Model.WebSession
                 if (!m_listenerRegistered)
                 {
                     m_listenerRegistered = true;
-                    m_client.CountFavoriteDocumentCompleted += (object sender, CountFavoriteDocumentCompletedEventArgs e) =>
+                    m_client.CountFavoriteDocumentCompleted += (object sender, Renmevik.SessionModel.WebSessionModel.CountFavoriteDocumentCompletedEventArgs e) =>
                     {
                         lock (m_mutex)
                         {
@@ -514,7 +514,7 @@ namespace Renmevik.Model.WebSession
                 if (!m_listenerRegistered)
                 {
                     m_listenerRegistered = true;
-                    m_client.GetFavoriteDocumentListCompleted += (object sender, GetFavoriteDocumentListCompletedEventArgs e) =>
+                    m_client.GetFavoriteDocumentListCompleted += (object sender, Renmevik.SessionModel.WebSessionModel.GetFavoriteDocumentListCompletedEventArgs e) =>
                     {
                         lock (m_mutex)
                         {
@@ -570,7 +570,7 @@ namespace Renmevik.Model.WebSession
                 if (!m_listenerRegistered)
                 {
                     m_listenerRegistered = true;
-                    m_client.AddDocumentToFavoriteCompleted += (object sender, AddDocumentToFavoriteCompletedEventArgs e) =>
+                    m_client.AddDocumentToFavoriteCompleted += (object sender, Renmevik.SessionModel.WebSessionModel.AddDocumentToFavoriteCompletedEventArgs e) =>
                     {
                         lock (m_mutex)
                         {

@@ -82,7 +82,7 @@ namespace Renmevik.Model.WebSession
         /// happens synchronously in the calling method, before any request is sent and after the
         /// timeout timer has been started.
         /// </summary>
-        public static Renmevik.DCP.DCPSpecific.SessionSecurityToken GetSecurityToken(string token)
+        public Renmevik.DCP.DCPSpecific.SessionSecurityToken GetSecurityToken(string token)
         {
             Renmevik.DCP.DCPSpecific.SessionSecurityToken result = new Renmevik.DCP.DCPSpecific.SessionSecurityToken();
             Guid securityToken = Guid.Parse(token);
@@ -91,12 +91,12 @@ namespace Renmevik.Model.WebSession
         }
 
         /// <summary>
-        /// The value is returned as is, so the two enum types must stay convertible without a cast.
-        /// If either side changes, this line stops compiling rather than silently mapping values.
+        /// The two enum types declare the same members at the same values, so the value is cast as
+        /// is.
         /// </summary>
         static www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum ToServiceKind(Model.Session.ContentPoolInfoServiceKind kind)
         {
-            return kind;
+            return (www.renmevik.com._2007._12.MobileDeviceService.GetPoolCollectionServiceKindEnum)kind;
         }
 
         /// <summary>

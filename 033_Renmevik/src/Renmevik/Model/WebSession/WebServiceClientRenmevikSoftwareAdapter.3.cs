@@ -65,7 +65,7 @@ namespace Renmevik.Model.WebSession
                     // The handler is attached to the shared WCF client and serves every later
                     // call, so it reads the current counter rather than values captured from this
                     // call.
-                    m_client.GetSegmentKeywordListWithIdListCompleted += delegate(object sender, GetSegmentKeywordListWithIdListCompletedEventArgs e)
+                    m_client.GetSegmentKeywordListWithIdListCompleted += delegate(object sender, Renmevik.DCPSecurity.Base.GetSegmentKeywordListWithIdListCompletedEventArgs e)
                     {
                         lock (m_mutex)
                         {
@@ -167,7 +167,7 @@ namespace Renmevik.Model.WebSession
                                     {
                                         // Only timeline segments reach subscribers. Every other
                                         // segment type from the service is filtered out here.
-                                        GetSegmentInfoListCompleted(this, new AsyncCompletedEventArgs<SegmentBasic[]>(e.Result.Where(x => x.SegmentType == SegmentBasic.SegmentTypeEnum.SEGMENT_TIMELINE).ToArray(), e.Cancelled, null));
+                                        GetSegmentInfoListCompleted(this, new AsyncCompletedEventArgs<SegmentBasic[]>(e.Result.Where(x => x.SegmentType == SegmentBasic.SegmentTypeEnum.Normal).ToArray(), e.Cancelled, null));
                                     }
                                     else
                                     {
@@ -228,7 +228,7 @@ namespace Renmevik.Model.WebSession
                 if (!m_listenerRegistered)
                 {
                     m_listenerRegistered = true;
-                    m_client.GetUserCollectionRightsCompleted += delegate(object sender, GetUserCollectionRightsCompletedEventArgs e)
+                    m_client.GetUserCollectionRightsCompleted += delegate(object sender, Renmevik.DCPSecurity.Base.GetUserCollectionRightsCompletedEventArgs e)
                     {
                         lock (m_mutex)
                         {
@@ -272,7 +272,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public virtual void GetUserInfoAsync(string securityToken)
         {
-            m_client.GetUserInfoCompleted += delegate(object sender, GetUserInfoCompletedEventArgs e)
+            m_client.GetUserInfoCompleted += delegate(object sender, Renmevik.DCPSecurity.Base.GetUserInfoCompletedEventArgs e)
             {
                 if (GetUserInfoCompleted != null)
                 {

@@ -593,7 +593,7 @@ namespace Renmevik.Model.WebSession
             // subscriber exists.
             if (CheckContentAccessCompleted != null)
             {
-                ContentAccessFlags accessFlags = ContentAccessFlags.Read | ContentAccessFlags.Write;
+                ContentAccessFlags accessFlags = ContentAccessFlags.CONTENT_EXISTS | ContentAccessFlags.HAS_READ_ACCESS_RIGHT;
                 CheckContentAccessCompleted(this, new AsyncCompletedEventArgs<ContentAccessFlags>(accessFlags, false, null));
             }
         }

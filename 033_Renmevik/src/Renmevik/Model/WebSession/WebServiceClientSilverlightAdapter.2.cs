@@ -66,7 +66,7 @@ namespace Renmevik.Model.WebSession
         public override void GetChannelInfoAsync(long channelId, string securityToken)
         {
             this.m_client.GetChannelInfoCompleted +=
-            delegate(object sender, GetChannelInfoCompletedEventArgs e)
+            delegate(object sender, Renmevik.Library.Web.GetChannelInfoCompletedEventArgs e)
             {
                 if (this.GetChannelInfoCompleted != null)
                 {
@@ -208,7 +208,7 @@ namespace Renmevik.Model.WebSession
         public override void GetCollectionInfoAsync(long channelId, long collectionId, string securityToken)
         {
             this.m_client.GetCollectionInfoCompleted +=
-            delegate(object sender, GetCollectionInfoCompletedEventArgs e)
+            delegate(object sender, Renmevik.Library.Web.GetCollectionInfoCompletedEventArgs e)
             {
                 if (this.GetCollectionInfoCompleted != null)
                 {

@@ -66,7 +66,7 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
             // from OnEndGetUserInfo as Results, any exception from the end call as Error, the
             // cancel flag, and the caller's userState unchanged.
             System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
-            this.GetUserInfoCompleted(this, new Renmevik.SessionModel.WebSessionModel.GetUserInfoCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+            this.GetUserInfoCompleted(this, new Renmevik.Library.Web.GetUserInfoCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
         }
     }
     
@@ -138,7 +138,7 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
     private void OnGetUserChannelRightsCompleted(object state) {
         if ((this.GetUserChannelRightsCompleted != null)) {
             System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
-            this.GetUserChannelRightsCompleted(this, new Renmevik.SessionModel.WebSessionModel.GetUserChannelRightsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+            this.GetUserChannelRightsCompleted(this, new Renmevik.Library.Web.GetUserChannelRightsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
         }
     }
     
@@ -192,7 +192,7 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
     private void OnGetUserCollectionRightsCompleted(object state) {
         if ((this.GetUserCollectionRightsCompleted != null)) {
             System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
-            this.GetUserCollectionRightsCompleted(this, new Renmevik.SessionModel.WebSessionModel.GetUserCollectionRightsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+            this.GetUserCollectionRightsCompleted(this, new Renmevik.Library.Web.GetUserCollectionRightsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
         }
     }
     
@@ -246,7 +246,7 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
     private void OnGetVideoPlayerSettingsCompleted(object state) {
         if ((this.GetVideoPlayerSettingsCompleted != null)) {
             System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
-            this.GetVideoPlayerSettingsCompleted(this, new Renmevik.SessionModel.WebSessionModel.GetVideoPlayerSettingsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+            this.GetVideoPlayerSettingsCompleted(this, new Renmevik.Library.Web.GetVideoPlayerSettingsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
         }
     }
     
@@ -298,7 +298,7 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
     private void OnContentExistsInDatabaseCompleted(object state) {
         if ((this.ContentExistsInDatabaseCompleted != null)) {
             System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
-            this.ContentExistsInDatabaseCompleted(this, new Renmevik.SessionModel.WebSessionModel.ContentExistsInDatabaseCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+            this.ContentExistsInDatabaseCompleted(this, new Renmevik.Library.Web.ContentExistsInDatabaseCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
         }
     }
     
@@ -357,7 +357,7 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
     private void OnHasReadAccessRightsCompleted(object state) {
         if ((this.HasReadAccessRightsCompleted != null)) {
             System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
-            this.HasReadAccessRightsCompleted(this, new Renmevik.SessionModel.WebSessionModel.HasReadAccessRightsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+            this.HasReadAccessRightsCompleted(this, new Renmevik.Library.Web.HasReadAccessRightsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
         }
     }
     
@@ -409,7 +409,7 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
     private void OnCheckContentAccessCompleted(object state) {
         if ((this.CheckContentAccessCompleted != null)) {
             System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
-            this.CheckContentAccessCompleted(this, new Renmevik.SessionModel.WebSessionModel.CheckContentAccessCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+            this.CheckContentAccessCompleted(this, new Renmevik.Library.Web.CheckContentAccessCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
         }
     }
     
@@ -462,7 +462,7 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
     private void OnHasPublicReadAccessRightsCompleted(object state) {
         if ((this.HasPublicReadAccessRightsCompleted != null)) {
             System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
-            this.HasPublicReadAccessRightsCompleted(this, new Renmevik.SessionModel.WebSessionModel.HasPublicReadAccessRightsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+            this.HasPublicReadAccessRightsCompleted(this, new Renmevik.Library.Web.HasPublicReadAccessRightsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
         }
     }
     
@@ -513,7 +513,7 @@ public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientB
     private void OnGetLimitedSharingUrlCompleted(object state) {
         if ((this.GetLimitedSharingUrlCompleted != null)) {
             System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<Renmevik.Library.Web.WebPlayerDataServiceWCF>.InvokeAsyncCompletedEventArgs)(state));
-            this.GetLimitedSharingUrlCompleted(this, new Renmevik.SessionModel.WebSessionModel.GetLimitedSharingUrlCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+            this.GetLimitedSharingUrlCompleted(this, new Renmevik.Library.Web.GetLimitedSharingUrlCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
         }
     }
     
