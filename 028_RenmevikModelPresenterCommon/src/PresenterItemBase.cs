@@ -1,5 +1,6 @@
 using System;
 using Renmevik.Common;
+using Renmevik.Library;
 using Renmevik.Library.Base;
 using Renmevik.Model.Presenter;
 using Renmevik.Model.Session;
@@ -228,7 +229,7 @@ namespace Renmevik.Model.PresenterCommon
             {
                 var iPresenterItemState = this as IPresenterItemState;
                 // False for an item that does not implement IPresenterItemState.
-                return iPresenterItemState != null && (iPresenterItemState.State == PresenterItemStateEnum.Retrieving);
+                return iPresenterItemState != null && (iPresenterItemState.State == PresenterItemStateEnum.RetrievingData);
             }
         }
 
@@ -240,7 +241,7 @@ namespace Renmevik.Model.PresenterCommon
             get
             {
                 var iPresenterItemState = this as IPresenterItemState;
-                return iPresenterItemState != null && (iPresenterItemState.State == PresenterItemStateEnum.Temp);
+                return iPresenterItemState != null && (iPresenterItemState.State == PresenterItemStateEnum.Temporary);
             }
         }
 
@@ -641,8 +642,7 @@ namespace Renmevik.Model.PresenterCommon
                 else
                 {
                     dispatcher.BeginInvoke(
-                        viewPropertyChanged,
-                        thisAsSection, viewIndex, propertyName);
+                        () => viewPropertyChanged(thisAsSection, viewIndex, propertyName));
                 }
             }
             else
@@ -721,8 +721,7 @@ namespace Renmevik.Model.PresenterCommon
                 else
                 {
                     dispatcher.BeginInvoke(
-                        viewPropertyChanged,
-                        thisAsSector, viewIndex, propertyName);
+                        () => viewPropertyChanged(thisAsSector, viewIndex, propertyName));
                 }
             }
             else
