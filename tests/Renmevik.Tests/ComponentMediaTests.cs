@@ -3,8 +3,13 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Xml;
+using Moq;
 using Renmevik.Component.Media;
+using Renmevik.Library.Base;
+using Renmevik.Math;
+using Renmevik.Model.Presenter;
 using Xunit;
+using Drawing = Renmevik.Model.Drawing;
 
 namespace Renmevik.Tests
 {
@@ -135,6 +140,63 @@ namespace Renmevik.Tests
 
             media.IsMedialess = true;
             Assert.True(media.GetMediaPath(PreviewSource.HighQuality).IsMedialess);
+        }
+            static MediaProperties Video(long seconds)
+        {
+            return new MediaProperties { Width = 1920, Height = 1080, Duration = seconds * Second, FrameRateNumerator = 25, FrameRateDenominator = 1 };
+        }
+
+        // The presenter model's factory hands out direct storyboards whose drawing document holds
+        // a storyboard node
+        static IPresenterItemFactory StoryboardFactory()
+        {
+            var factory = new Mock<IPresenterItemFactory>();
+            factory.Setup(f => f.CreateDirectStoryboard(false)).Returns(() =>
+            {
+                var drawing = new Drawing.Document();
+                drawing.AddChild(new Drawing.Storyboard());
+                var storyboard = new Mock<IDirectStoryboard>();
+                storyboard.SetupProperty(s => s.DrawingDocument, drawing);
+                return storyboard.Object;
+            });
+            return factory.Object;
+        }
+
+        [Fact]
+        public void SplitScreenCompositionLaysTwoVideosOnOneTimelineAndItsCloneStandsApart()
+        {
+            var view = new ViewBoxManager { ViewPort = new Rect2(0, 0, 1280, 720) };
+            // Video 0 plays from 10 s of a 60 s media (50 s), video 1 a whole 30 s media
+            IVideoComposition composition = VideoComposition.CreateSplitScreenComposition(StoryboardFactory(), view,
+                "a.mp4", Video(60), 10 * Second, "b.mp4", Video(30), 0, new FrameRate(25.0), StretchMode.Fit);
+            long start, end, cueIn, cueOut;
+
+            // The timeline leaves the longer video's length before and after: 50 + 30 + 50 s
+            Assert.Equal(130 * Second, composition.Duration);
+            composition.GetTime(0, out start, out end, out cueIn, out cueOut);
+            Assert.Equal(new[] { 50 * Second, 100 * Second, 10 * Second, 60 * Second }, new[] { start, end, cueIn, cueOut });
+            composition.GetTime(1, out start, out end, out cueIn, out cueOut);
+            Assert.Equal(new[] { 50 * Second, 80 * Second, 0, 30 * Second }, new[] { start, end, cueIn, cueOut });
+            // Each video is shown in its half of the composition
+            Assert.True(composition.GetViewBoxManager(0).ViewPort == new Rect2(0, 0, 50, 56.25));
+            Assert.True(composition.GetViewBoxManager(1).ViewPort == new Rect2(50, 0, 50, 56.25));
+
+            // Slid past the end of video 0, video 1 keeps 5 s of overlap with it
+            composition.SetTime(1, 110 * Second, 140 * Second, 0, 30 * Second, 5 * Second);
+            composition.GetTime(1, out start, out end, out cueIn, out cueOut);
+            Assert.Equal(new[] { 95 * Second, 125 * Second }, new[] { start, end });
+
+            var copy = (IVideoComposition)composition.Clone();
+            copy.GetTime(1, out start, out end, out cueIn, out cueOut);
+            Assert.Equal(95 * Second, start);
+            copy.SetTime(1, 60 * Second, 90 * Second, 0, 30 * Second, -1);
+            composition.GetTime(1, out start, out end, out cueIn, out cueOut);
+            Assert.Equal(95 * Second, start);
+            Assert.NotSame(composition.Document.DrawingDocument, copy.Document.DrawingDocument);
+            Assert.NotSame(composition.GetDrawingGroup(0), copy.GetDrawingGroup(0));
+            Assert.Same(copy.Document.DrawingDocument, ((Drawing.INode)copy.GetDrawingGroup(0)).Parent.Parent.Parent.Parent);
+            Assert.NotSame(composition.GetViewBoxManager(0), copy.GetViewBoxManager(0));
+            Assert.Equal(1920, copy.GetMediaProperties(0).Width);
         }
     }
 }
