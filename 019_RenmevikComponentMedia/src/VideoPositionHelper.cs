@@ -1,4 +1,5 @@
 using Renmevik.Common;
+using Renmevik.Model.Presenter;
 
 namespace Renmevik.Component.Media
 {
@@ -8,6 +9,14 @@ namespace Renmevik.Component.Media
 	/// </summary>
 	public static class VideoPositionHelper
 	{
+		/// <summary>
+		/// Rounds on the frame rate of the section's media.
+		/// </summary>
+		public static long RoundVideoPosition(long videoPosition, IPresenterItemSection section, VideoPositionRoundingMode videoPositionRoundingMode)
+		{
+			return RoundVideoPosition(videoPosition, new FrameRate(section.MediaProperties), videoPositionRoundingMode);
+		}
+
 		public static long RoundVideoPosition(long videoPosition, FrameRate frameRate, VideoPositionRoundingMode videoPositionRoundingMode)
 		{
 			if (!frameRate.IsValid)
