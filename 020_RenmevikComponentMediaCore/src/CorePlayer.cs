@@ -3,14 +3,9 @@ using System.Collections.Generic;
 
 using Renmevik.Common;
 using Renmevik.Component.Media;
-using Renmevik.Component.MediaComponent;
-using Renmevik.Drawing;
-using Renmevik.Log;
 using Renmevik.Math;
 using Renmevik.Model.Drawing;
 using Renmevik.Model.Session;
-using Renmevik.Serialization;
-using Renmevik.Services.Preferences;
 
 namespace Renmevik.Component.MediaCore
 {

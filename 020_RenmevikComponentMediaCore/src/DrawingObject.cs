@@ -3,11 +3,9 @@ using System.Collections.Generic;
 
 using Renmevik.Common;
 using Renmevik.Component.Media;
-using Renmevik.Drawing;
 using Renmevik.Math;
 using Renmevik.Model.Data;
 using Renmevik.Model.Drawing;
-using Renmevik.System.Windows;
 
 namespace Renmevik.Component.MediaCore
 {    

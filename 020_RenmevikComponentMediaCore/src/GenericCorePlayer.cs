@@ -1,10 +1,8 @@
 using System;
 using Renmevik.Common;
-using Renmevik.Debug;
 using Renmevik.Component.Media;
 
 using Renmevik.Model.Drawing;
-using Renmevik.Timing;
 
 namespace Renmevik.Component.MediaCore
 {

@@ -1,6 +1,5 @@
 using System;
 
-using Renmevik.Component.Overlay;
 
 namespace Renmevik.Component.MediaCore
 {

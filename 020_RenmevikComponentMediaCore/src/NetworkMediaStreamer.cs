@@ -5,7 +5,6 @@ using Renmevik.Component.Media;
 using Renmevik.Model.Drawing;
 using Renmevik.Model.Session;
 using Renmevik.Network.Onvif;
-using Renmevik.Serialization;
 
 namespace Renmevik.Component.MediaCore
 {

@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using Renmevik.Common;
 using Renmevik.Model.Presenter;
-using Renmevik.Global;
-using Renmevik.Event;
 
 namespace Renmevik.Component.MediaCore
 {
