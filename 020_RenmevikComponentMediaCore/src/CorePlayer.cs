@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 using Renmevik.Common;
 using Renmevik.Component.Media;
+using VideoOrientationEnum = Renmevik.Component.Media.VideoOrientationEnum;
 using Renmevik.Math;
 using Renmevik.Model.Drawing;
 using Renmevik.Model.Session;

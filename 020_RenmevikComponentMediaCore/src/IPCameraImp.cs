@@ -7,6 +7,7 @@ using Renmevik.Component.Media;
 using Renmevik.Component.ReporterLib;
 using Renmevik.Network.Onvif;
 using Renmevik.Network.Onvif.WebService;
+using IPAddress = System.Net.IPAddress;
 
 namespace Renmevik.Component.MediaCore
 {
@@ -14,7 +15,7 @@ namespace Renmevik.Component.MediaCore
 	/// Wraps an ONVIF camera as a capture device and stores its user settings as XML; the Path and
 	/// device identity come from EndPointAddrRef.
 	/// </summary>
-	internal class IPCameraImp : Camera, IIPCamera
+	internal class IPCameraImp : Camera, IIPCamera, IVideoAudioCaptureDevice
 	{
 		#region element names in xml
 

@@ -2,6 +2,7 @@ using System;
 
 using Renmevik.Common;
 using Renmevik.Component.Media;
+using VideoOrientationEnum = Renmevik.Component.Media.VideoOrientationEnum;
 using Renmevik.Model.Drawing;
 using Renmevik.Model.Session;
 using Renmevik.Network.Onvif;

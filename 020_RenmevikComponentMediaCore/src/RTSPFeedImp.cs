@@ -11,7 +11,7 @@ namespace Renmevik.Component.MediaCore
     /// A user-entered RTSP address saved as a capture device. Unlike an ONVIF camera, it has no
     /// discovery and no profile requests.
     /// </summary>
-    public class RTSPFeedImp : BindableObject, IRTSPFeed
+    public class RTSPFeedImp : BindableObject, IRTSPFeed, IVideoAudioCaptureDevice
 	{
 		#region element names in xml
 

@@ -7,6 +7,7 @@ using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.Collections.Generic;
 using Renmevik.Network.Onvif.WebService;
+using IPAddress = System.Net.IPAddress;
 
 using Renmevik.Component.ReporterLib;
 using Renmevik.Network.Onvif;
