@@ -107,7 +107,7 @@ namespace Renmevik.Component.MediaCore
         /// Values whose tag or type does not match a stream of the manager are dropped with a
         /// warning. After the last value the stream is frozen at its timestamp.
         /// </summary>
-        private void OnDataSourceDeviceDataChanged(string streamTag, long timestamp, IDataValue value, bool isLastValue)
+        private void OnDataSourceDeviceDataChanged(string streamTag, long timestamp, Renmevik.Model.Data.IDataValue value, bool isLastValue)
         {
             if (m_dataSourceManager == null)
             {

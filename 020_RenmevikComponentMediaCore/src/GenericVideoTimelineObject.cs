@@ -770,6 +770,14 @@ namespace Renmevik.Component.MediaCore
             }
         }
 
+        public TransportState LastPlayPauseState
+        {
+            get
+            {
+                return m_lastPlayPauseState;
+            }
+        }
+
         public long VideoPosition
         {
             get

@@ -403,6 +403,19 @@ namespace Renmevik.Component.MediaCore
         }
 
         /// <summary>
+        /// Frames are drawn at this position, and it is reported as the composer position, while
+        /// it is zero or more; -1 gives the player's own position back.
+        /// </summary>
+        public void SetVirtualComposerPosition(Int64 composerPosition)
+        {
+            lock (m_lockObject)
+            {
+                m_virtualComposerPosition = composerPosition;
+            }
+            m_corePlayer.RepaintVideo();
+        }
+
+        /// <summary>
         /// A virtual position of zero or more replaces the player's own position.
         /// </summary>
         public Int64 ComposerPosition
@@ -659,6 +672,18 @@ namespace Renmevik.Component.MediaCore
 
         #region IVideoPlayerSettings implementation
 
+        public PlayMode PlayMode
+        {
+            get
+            {
+                return ((IVideoPlayerSettings)m_corePlayer).PlayMode;
+            }
+            set
+            {
+                ((IVideoPlayerSettings)m_corePlayer).PlayMode = value;
+            }
+        }
+
         public void SetPlayerPoolSettings(PreviewSource previewSource)
         {
             ((IVideoPlayerSettings)m_corePlayer).SetPlayerPoolSettings(previewSource);
@@ -732,6 +757,14 @@ namespace Renmevik.Component.MediaCore
             get
             {
                 return ((IVideoPlayerCapabilities)m_corePlayer).HasRealCompositionTimeline;
+            }
+        }
+
+        public VideoRenderingTechnology VideoRenderingTechnology
+        {
+            get
+            {
+                return ((IVideoPlayerCapabilities)m_corePlayer).VideoRenderingTechnology;
             }
         }
 

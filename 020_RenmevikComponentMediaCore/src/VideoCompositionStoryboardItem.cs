@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Renmevik.Component.Media;
 using Renmevik.Model.Data;
 using Renmevik.Model.Drawing;
@@ -32,6 +33,76 @@ namespace Renmevik.Component.MediaCore
 			get { return m_storyboardItemNode; }
 			set { m_storyboardItemNode = value; }
 		}
+
+		#region Method for changing the timeline
+
+		/// <summary>
+		/// Like a scene: the cue out and the end move, the start stays. The item's node (a direct
+		/// storyboard's) or its view list group (a storyboard's) follows.
+		/// </summary>
+		public override void AddDuration(long deltaDuration)
+		{
+			m_section.CueOut += deltaDuration;
+			m_end += deltaDuration;
+
+			foreach (KeyValuePair<int, VideoCompositionSectionView> videoCompositionSectionViewEntry in m_videoCompositionSectionViewMap)
+			{
+				videoCompositionSectionViewEntry.Value.AddDuration(deltaDuration);
+			}
+
+			if (m_storyboardItemNode != null)
+				m_storyboardItemNode.End += deltaDuration;
+			if (m_sectionViewListGroup != null)
+				m_sectionViewListGroup.End += deltaDuration;
+		}
+
+		public override void Shift(long delta)
+		{
+			m_start += delta;
+			m_end += delta;
+
+			if (m_storyboardItemNode != null)
+			{
+				m_storyboardItemNode.Start += delta;
+				m_storyboardItemNode.End += delta;
+			}
+			if (m_sectionViewListGroup != null)
+			{
+				m_sectionViewListGroup.Start += delta;
+				m_sectionViewListGroup.End += delta;
+			}
+		}
+
+		#endregion
+
+		#region Setting up video player
+
+		public override void UpdateFrameRateAndOrientation()
+		{
+			foreach (KeyValuePair<int, VideoCompositionSectionView> videoCompositionSectionViewEntry in m_videoCompositionSectionViewMap)
+			{
+				videoCompositionSectionViewEntry.Value.UpdateFrameRateAndOrientation();
+			}
+		}
+
+		public override void UpdateViewDrawingDocument(int viewIndex)
+		{
+			VideoCompositionSectionView videoCompositionSectionView = null;
+			if (m_videoCompositionSectionViewMap.TryGetValue(viewIndex, out videoCompositionSectionView))
+			{
+				videoCompositionSectionView.UpdateDrawingDocument();
+			}
+		}
+
+		public override void UpdateAllViewDrawingDocuments()
+		{
+			foreach (KeyValuePair<int, VideoCompositionSectionView> videoCompositionSectionViewEntry in m_videoCompositionSectionViewMap)
+			{
+				videoCompositionSectionViewEntry.Value.UpdateDrawingDocument();
+			}
+		}
+
+		#endregion
 
 		/// <summary>
 		/// Returns the item's own view box, not the fitted rectangle, which goes to the node's

@@ -224,9 +224,9 @@ namespace Renmevik.Component.MediaCore
 				Renmevik.Model.Presenter.IStoryboard storyboard=document as Renmevik.Model.Presenter.IStoryboard;
 				SetStoryboard(storyboard);
 			}
-			else if (document is IPlaylistBase)
+			else if (document is ISmartPlaylist)
 			{
-				IPlaylistBase playlistBase=document as IPlaylistBase;
+				ISmartPlaylist playlistBase=document as ISmartPlaylist;
 				SetPlaylistBase(playlistBase);
 			}
 			else
@@ -2940,7 +2940,7 @@ namespace Renmevik.Component.MediaCore
 		}
 		#endregion
 		#region PlaylistBase Api
-		private void SetPlaylistBase(IPlaylistBase playlistBase)
+		private void SetPlaylistBase(ISmartPlaylist playlistBase)
 		{
 			if (playlistBase!=null && playlistBase.PlaylistSectionList!=null)
 			{
@@ -3005,7 +3005,7 @@ namespace Renmevik.Component.MediaCore
 
 		private Rect2 AddVideoCompositionSectionFromPlaylistSection(IPlaylistSection playlistSection, int sectionIndex, FrameRate commonFrameRate)
 		{
-			if (!(m_document is IPlaylistBase))
+			if (!(m_document is ISmartPlaylist))
 				throw new PresenterModelException("VideoDocumentPlayer.AddVideoCompositionSectionFromPlaylistSection: !(m_document is Model.Presenter.IPlaylistBase)");
 			long extension=VideoPlayerCapabilities.SectionExtension;
 			// Each section occupies its cue range plus the capability's SectionExtension, appended
