@@ -14,7 +14,8 @@ namespace Renmevik.Model.Session
   public delegate void UpgradeSecurityTokenErrorHandler(object sender, Exception exception);
   public delegate void UpgradeSecurityTokenSuccessHandler(object sender);
   public delegate void UserInfoRetrieveErrorHandler(object sender, Exception exception);
-  // CreateActivationResultHandler and CreateActivationErrorHandler stand in their own files.
+  // CreateActivationResultHandler and CreateActivationErrorHandler: in their own files (the form
+  // the callers use, (sender, exception)).
   /// <summary>
   /// Either the response or the exception describes the sign-in outcome.
   /// </summary>
