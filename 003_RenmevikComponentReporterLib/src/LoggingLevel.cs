@@ -28,6 +28,7 @@ namespace Renmevik.Component.ReporterLib
         /// <summary>
         /// Error + warning + information + verbose levels logging
         /// </summary>
-        Verbose = 4
+        Verbose = 4,
+        Debug = 5
     }
 }

@@ -6,6 +6,7 @@ namespace Renmevik.Model.Drawing
         /// The line end decoration.
         /// </summary>
         None,
-        Arrow
+        Arrow,
+        Filled
     }
 }

@@ -23,7 +23,8 @@ namespace Renmevik.Model.Drawing
         /// <summary>
         /// Runtime-only flags, which are not copied by Clone.
         /// </summary>
-        OffsetModified =    0x00000001
+        OffsetModified =    0x00000001,
+        ResetCache =        0x00000002
     }
 
     public interface IDataGraph : IShape

@@ -36,6 +36,7 @@ namespace Renmevik.Model.Drawing
 		/// Locks the text in the node
 		/// </summary>
 		TextLocked = 8,
+		Locked = 16, StrongBackground = 32,
 	};
 
 	/// <summary>
@@ -58,6 +59,7 @@ namespace Renmevik.Model.Drawing
 		ReadOnly = 0x2000,
 		Temporary = 0x4000,	//use this in the drawing renderer to force temporary creation of a drawing object
 		Dead = 0x8000,
+		Selected = 0x0020, SelectionChanged = 0x0040, Section = 0x0080, Template = 0x0200, ResetVisualObjects = 0x0400, AddSourceProcessors = 0x0800,
 	};
 
 	/// <summary>

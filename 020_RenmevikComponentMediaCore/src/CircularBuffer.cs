@@ -380,10 +380,10 @@ namespace Renmevik.Component.MediaCore
 			}
 
 			long searchIndex;
-			long minIndex = Math.Max(consumerIndex, 0);
+			long minIndex = System.Math.Max(consumerIndex, 0);
 			// Oldest absolute index still held in the ring, e.g. producer 105 and capacity 100
 			// give 5.
-			long smallestDelta = Math.Max(producerIndex - m_nbrOfElements, 0);
+			long smallestDelta = System.Math.Max(producerIndex - m_nbrOfElements, 0);
 			//Not waiting on the element: search backward then forward
 			//search from an initial guess, first backward, then forward
 			searchIndex = minIndex;

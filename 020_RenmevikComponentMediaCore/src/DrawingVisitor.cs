@@ -377,8 +377,8 @@ public class DrawingVisitor: Renmevik.Model.Drawing.TimeStackVisitorBase,
             Vector2 textCenter = (p0 + p1) * 0.5;
 
             I.TextAttribute localTextAttribute = measure.TextAttribute.Clone();
-            localTextAttribute.HorizontalAlignment = I.HorizontalAlignment.Centered;
-            localTextAttribute.VerticalAlignment = I.VerticalAlignment.Centered;
+            localTextAttribute.HorizontalAlignment = I.HorizontalAlignment.Center;
+            localTextAttribute.VerticalAlignment = I.VerticalAlignment.Center;
 
             Vector2 textBoxSize = Vector2.Invalid();
             TextRectDescriptor desc = m_drawingDevice.MeasureText(textVisualObject, text, textCenter, textBoxSize, 0.0, localTextAttribute, false);
@@ -566,8 +566,8 @@ public void Visit(I.IAngle angle)
         if (angle.TextAttribute != null)
         {
             I.TextAttribute localTextAttribute = angle.TextAttribute.Clone();
-            localTextAttribute.HorizontalAlignment = I.HorizontalAlignment.Centered;
-            localTextAttribute.VerticalAlignment = I.VerticalAlignment.Centered;
+            localTextAttribute.HorizontalAlignment = I.HorizontalAlignment.Center;
+            localTextAttribute.VerticalAlignment = I.VerticalAlignment.Center;
 
             Vector2 textBoxSize = Vector2.Invalid();
 

@@ -97,7 +97,7 @@ namespace Renmevik.Component.MediaCore
 
 				// update next buffer to progressively fill the buffer
 				// (scale is adjusted when playback speed is different from 1.0)
-				int updateFillBufferFrequency = Math.Max(m_platformVideoCapabilities.UpdateToFillBufferRatio, 1);
+				int updateFillBufferFrequency = System.Math.Max(m_platformVideoCapabilities.UpdateToFillBufferRatio, 1);
 				if (hasChanges && m_ticks % updateFillBufferFrequency == 0)
 				{
 					FillBuffer();

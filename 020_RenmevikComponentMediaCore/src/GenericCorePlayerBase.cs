@@ -147,7 +147,7 @@ namespace Renmevik.Component.MediaCore
             {
                 ITimelineObject timelineObject = m_timelineObjects[i];
 
-                m_timelineDuration = Math.Max(m_timelineDuration, timelineObject.End);
+                m_timelineDuration = System.Math.Max(m_timelineDuration, timelineObject.End);
 
                 IGenericVideoTimelineObject genericVideoTimelineObject = timelineObject as IGenericVideoTimelineObject;
                 if (genericVideoTimelineObject != null)
@@ -257,7 +257,7 @@ namespace Renmevik.Component.MediaCore
             {
                 ITimelineObject timelineObject = m_timelineObjects[i];
 
-                m_timelineDuration = Math.Max(m_timelineDuration, timelineObject.End);
+                m_timelineDuration = System.Math.Max(m_timelineDuration, timelineObject.End);
 
                 IGenericVideoTimelineObject genericVideoTimelineObject = timelineObject as IGenericVideoTimelineObject;
                 if (genericVideoTimelineObject != null)

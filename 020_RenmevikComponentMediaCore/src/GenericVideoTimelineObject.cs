@@ -631,7 +631,7 @@ namespace Renmevik.Component.MediaCore
                     if (m_videoElement.Position < cueOutForPlaying)
                     {
                         long posOfInterest = d - ToRefTime(0.1);
-                        m_videoElement.SetPosition(Math.Max(0, posOfInterest), PositioningMode.EveryFrame);
+                        m_videoElement.SetPosition(System.Math.Max(0, posOfInterest), PositioningMode.EveryFrame);
                     }
                 }
             }
@@ -809,7 +809,7 @@ namespace Renmevik.Component.MediaCore
                 // so a seek just issued is not undone by a stale element position.
                 if (TransportState == TransportState.Playing)
                 {
-                    return Math.Max(vp, m_lastSetVideoPosition);
+                    return System.Math.Max(vp, m_lastSetVideoPosition);
                 }
                 else
                 {

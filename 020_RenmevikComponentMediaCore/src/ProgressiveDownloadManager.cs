@@ -169,8 +169,8 @@ namespace Renmevik.Component.MediaCore
                 // The run from start index to end index collapses into one segment that keeps the
                 // first segment's id. For example, [0,0.2] and [0.3,0.5] merged with a new
                 // [0.1,0.4] give [0,0.5].
-                double start = Math.Min(newSegment.m_start, m_dlSegments[intersectionStartIndex].m_start);
-                double end = Math.Max(newSegment.m_end, m_dlSegments[intersectionEndIndex].m_end);
+                double start = System.Math.Min(newSegment.m_start, m_dlSegments[intersectionStartIndex].m_start);
+                double end = System.Math.Max(newSegment.m_end, m_dlSegments[intersectionEndIndex].m_end);
                 ProgressiveDownloadSegment intersectedSegment = new ProgressiveDownloadSegment(m_dlSegments[intersectionStartIndex].m_id, start, end);
 
                 // Removes from the end down to start+1 so the indices still to be removed do not

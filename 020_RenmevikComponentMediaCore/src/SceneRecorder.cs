@@ -210,7 +210,7 @@ namespace Renmevik.Component.MediaCore
                 for (int i = 0; i < statusInfoList.Count; ++i)
                 {
                     var sceneStatusInfo = statusInfoList[i] as SceneStatusInfo;
-                    if (sceneStatusInfo != null && sceneStatusInfo.Scene == m_scene && sceneStatusInfo.StatusInfo == Model.Presenter.PresenterItemStatusInfoEnum.InProgress)
+                    if (sceneStatusInfo != null && sceneStatusInfo.Scene == m_scene && sceneStatusInfo.StatusInfo == Model.Presenter.PresenterItemStatusInfoEnum.RecordingMedia)
                     {
                         statusInfoList.RemoveAt(i);
                         break;
@@ -238,7 +238,7 @@ namespace Renmevik.Component.MediaCore
             if (oldState != Media.RecorderState.Recording && newState == Media.RecorderState.Recording && m_scene != null && m_scene.ParentMatch != null)
             {
                 // current state is InProgress for item of which recording was initiated
-                var statusInfo = new SceneStatusInfo(m_scene, Model.Presenter.PresenterItemStatusInfoEnum.InProgress);
+                var statusInfo = new SceneStatusInfo(m_scene, Model.Presenter.PresenterItemStatusInfoEnum.RecordingMedia);
 
                 m_scene.ParentMatch.StatusInfoList.Add(statusInfo);
             }

@@ -156,7 +156,7 @@ namespace Renmevik.Component.MediaCore
                                 // Refresh the relevant properties of the MediaDescriptor
                                 IMediaDescriptorUpdate mediaDescriptorUpdate = tempVideoTimelineObject.MediaDescriptor as IMediaDescriptorUpdate;
                                 if (mediaDescriptorUpdate != null)
-                                    mediaDescriptorUpdate.UpdateFrom(videoNode);
+                                    mediaDescriptorUpdate.UpdateFrom(videoNode, false);
                             }
 
                             // Only the first earlier object with a matching id is reused.

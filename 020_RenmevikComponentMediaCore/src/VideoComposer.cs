@@ -14,7 +14,8 @@ namespace Renmevik.Component.MediaCore
     /// </summary>
     public class VideoComposer :
         RefCountedDisposableObject,
-        IVideoComposer
+        IVideoComposer,
+        IFillBufferCallback
     {
         /////////////////////////////////////////////////////////////////////////
         // Constructor and destructor

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Renmevik.Model.Presenter;
 using Renmevik.Model.Drawing;
+using Document = Renmevik.Model.Drawing.Document;
 using Renmevik.Model.Data;
 using Renmevik.Component.Media;
 using Renmevik.Math;

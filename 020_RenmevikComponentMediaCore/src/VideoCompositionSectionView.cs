@@ -4,6 +4,7 @@ using Renmevik.Model.Presenter;
 using Renmevik.Model.Drawing;
 using Renmevik.Math;
 using Renmevik.Component.Media;
+using VideoOrientationEnum = Renmevik.Component.Media.VideoOrientationEnum;
 using Renmevik.Common;
 using Renmevik.Model.Data;
 using Renmevik.Library.Base;

@@ -4,9 +4,11 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 
 using Renmevik.Component.Media;
+using VideoOrientationEnum = Renmevik.Component.Media.VideoOrientationEnum;
 
 using Renmevik.Model.Presenter;
 using Renmevik.Model.Drawing;
+using Document = Renmevik.Model.Drawing.Document;
 using Renmevik.Model.Data;
 using Renmevik.Library.Base;
 using Renmevik.Model.Session;
@@ -2517,7 +2519,7 @@ namespace Renmevik.Component.MediaCore
 
 			// The section group's children are kept in the same order as m_sections, so the same
 			// index addresses the matching node.
-			INode sceneNode=((ReadOnlyObservableCollection<INode>)m_sectionListGroup.Children)[sectionIndex];
+			INode sceneNode=((ReadOnlyCollection<INode>)m_sectionListGroup.Children)[sectionIndex];
 			m_sectionListGroup.RemoveChild(sceneNode);
 
 			// Removing the current section leaves no current section. Removing an earlier one
@@ -2591,7 +2593,7 @@ namespace Renmevik.Component.MediaCore
 			m_sections.Insert(newIndex, videoCompositionSection);
 
 			// Move section node within group
-			INode sceneNode=((ReadOnlyObservableCollection<INode>)m_sectionListGroup.Children)[oldIndex];
+			INode sceneNode=((ReadOnlyCollection<INode>)m_sectionListGroup.Children)[oldIndex];
 			m_sectionListGroup.MoveChild(sceneNode, newIndex);
 
 			// Fix current section index if necessary
@@ -2891,7 +2893,7 @@ namespace Renmevik.Component.MediaCore
 
 			if (drawingDocument.ChildCount!=storyboard.GetChildCount())
 				throw new PresenterModelException("VideoDocumentPlayer.SetDirectStoryboard: drawingDocument.ChildCount != storyboard.GetChildCount()");
-			Renmevik.Model.Drawing.IStoryboard storyboardNode=((ReadOnlyObservableCollection<INode>)drawingDocument.Children)[0] as Renmevik.Model.Drawing.IStoryboard;
+			Renmevik.Model.Drawing.IStoryboard storyboardNode=((ReadOnlyCollection<INode>)drawingDocument.Children)[0] as Renmevik.Model.Drawing.IStoryboard;
 			if (storyboardNode==null)
 				throw new PresenterModelException("VideoDocumentPlayer.SetDirectStoryboard: storyboardNode == null");
 
@@ -2902,7 +2904,7 @@ namespace Renmevik.Component.MediaCore
 			{
 				Renmevik.Model.Presenter.IStoryboardItem storyboardItem=storyboard.GetChild(sbItemIndex) as Renmevik.Model.Presenter.IStoryboardItem;
 				
-				Renmevik.Model.Drawing.IStoryboardItem storyboardItemNode=((ReadOnlyObservableCollection<INode>)storyboardNode.Children)[0] as Renmevik.Model.Drawing.IStoryboardItem;
+				Renmevik.Model.Drawing.IStoryboardItem storyboardItemNode=((ReadOnlyCollection<INode>)storyboardNode.Children)[0] as Renmevik.Model.Drawing.IStoryboardItem;
 				if (storyboardItemNode==null)
 					throw new PresenterModelException("VideoDocumentPlayer.SetDirectStoryboard: storyboardItemNode == null");
 				VideoCompositionStoryboardItem videoCompositionStoryboardItem=new VideoCompositionStoryboardItem(storyboardItem, sbItemIndex, -1, TempNodeFlags.None);
@@ -3090,7 +3092,7 @@ namespace Renmevik.Component.MediaCore
 						for (int i=0; i<statusInfoList.Count; i++)
 						{
 							SceneStatusInfo sceneStatusInfo=statusInfoList[i] as SceneStatusInfo;
-							if (sceneStatusInfo!=null && sceneStatusInfo.Scene==scene && sceneStatusInfo.StatusInfo==PresenterItemStatusInfoEnum.Recording)
+							if (sceneStatusInfo!=null && sceneStatusInfo.Scene==scene && sceneStatusInfo.StatusInfo==PresenterItemStatusInfoEnum.RecordingMedia)
 							{
 								recordingSceneIndex=sceneIndex;
 								break;
@@ -3282,7 +3284,7 @@ namespace Renmevik.Component.MediaCore
 				mediaDescriptor.MediaDuration=scene.CueOut-scene.CueIn;
 				mediaDescriptor.VideoOrientation=videoOrientation;
 				mediaDescriptor.FrameRate=new FrameRate(mediaProperties);
-				mediaDescriptor.FrameType=Renmevik.Component.Media.FrameType.ProgressiveFrame;
+				mediaDescriptor.FrameType=(int)Renmevik.Component.Media.FrameTypeEnum.Progressive;
 				mediaDescriptor.PixelAspectRatio=mediaProperties.PixelAspectRatio;
 
 				m_videoComposer.PreloadMedia(mediaDescriptor);

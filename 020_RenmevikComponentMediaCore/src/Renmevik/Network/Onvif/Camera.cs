@@ -850,7 +850,7 @@ namespace Renmevik.Network.Onvif
             // against local 12:00:00 gives +7 s, which is over the 5000 ms limit, so the status
             // becomes OutOfSynch; +4 s gives Alive.
             DeltaTimeWithDevice = deviceTime - pcTime;
-            if (Math.Abs(DeltaTimeWithDevice.TotalMilliseconds) > 5.0 * 1000.0)
+            if (System.Math.Abs(DeltaTimeWithDevice.TotalMilliseconds) > 5.0 * 1000.0)
             {
                 Status = StatusEnum.OutOfSynch;
             }
