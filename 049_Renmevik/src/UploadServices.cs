@@ -2,6 +2,9 @@ using System;
 using System.CodeDom.Compiler;
 using System.ServiceModel;
 
+// The contracts of the generated proxies beside them (BackgroundTransferService/MonoDroid).
+namespace Renmevik.BackgroundTransferService.MonoDroid
+{
 [GeneratedCode("System.ServiceModel", "4.0.0.0")]
 [ServiceContract(Namespace = "http://www.renmevik.com/2012/03/MediaServerUploadService", ConfigurationName = "IUploadContextService")]
 public interface IUploadContextService
@@ -45,4 +48,5 @@ public interface IUploadFileService
     IAsyncResult BeginAbortFileUpload(Guid fileUploadDescId, string uploadEndOrAbortRequest, AsyncCallback callback, object asyncState);
 
     string EndAbortFileUpload(IAsyncResult result);
+}
 }

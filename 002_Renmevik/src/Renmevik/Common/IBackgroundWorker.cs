@@ -21,7 +21,10 @@ namespace Renmevik.Common
         Cancelling,
         Cancelled,
         Completed,
-        Error
+        Error,
+        // The same states as other parts spell them (049's transfer jobs).
+        Initialized = Pending, Ready = Pending, readyToRun = Pending, onHold = NotReady, Busy = Running, Processing = Running, Working = Running, running = Running,
+        suspended = Suspended, canceling = Cancelling, canceled = Cancelled, completed = Completed, COMPLETED = Completed, aborted = Error
     }
 
     public enum BackgroundWorkerExceptionCode

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ServiceModel;
 using Renmevik.MediaServerUploadService.Core;
+using Renmevik.BackgroundTransferService.MonoDroid;
 
 namespace Renmevik.MediaServerUploadService.Client
 {

@@ -13,6 +13,7 @@ using Amazon.Runtime;
 
 using Renmevik.Common;
 using Renmevik.Component.ReporterLib;
+using Renmevik.Library;
 
 namespace Renmevik.Publishing.BackgroundTransferService
 {

@@ -10,7 +10,6 @@ using Amazon.Runtime;
 using System.Diagnostics;
 using Renmevik.Common;
 using Renmevik.Component.ReporterLib;
-using Renmevik.Publishing.ServiceHelpers;
 
 namespace Renmevik.Publishing.BackgroundTransferService
 {

@@ -73,8 +73,9 @@ namespace Renmevik.Publishing.BackgroundTransferService
         ///Publishing file(s)
         public virtual void Assign(string source, string target)
         {
-            // Reassigning is allowed only before the transfer starts, while Initialized or Ready.
-            if (State != BackgroundWorkerState.Initialized && State != BackgroundWorkerState.Ready)
+            // Assigning is allowed only before the transfer starts: on a new job (NotReady), or
+            // while Initialized or Ready.
+            if (State != BackgroundWorkerState.NotReady && State != BackgroundWorkerState.Initialized && State != BackgroundWorkerState.Ready)
             {
                 Exception ex = new BackgroundTransferException(BackgroundTransferExceptionCode.InvalidState, State.ToString(), "BackgroundTransferJob.Assign");
                 LogError(ex);

@@ -1,6 +1,7 @@
 using Renmevik.Common;
 using Renmevik.Component.ReporterLib;
-using Renmevik.MediaServerUploadService;
+using Renmevik.BackgroundTransferService.MonoDroid;
+using Renmevik.MediaServerUploadService.Client;
 using System;
 using System.Diagnostics;
 using System.IO;

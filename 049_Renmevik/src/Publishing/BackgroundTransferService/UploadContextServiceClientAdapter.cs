@@ -1,5 +1,6 @@
 namespace Renmevik.Publishing.BackgroundTransferService
 {
+    using Renmevik.BackgroundTransferService.MonoDroid;
     using Renmevik.MediaServerUploadService.Core;
     using Renmevik.WebService.Client;
     using Renmevik.WebService.Client.Security;
@@ -44,7 +45,7 @@ namespace Renmevik.Publishing.BackgroundTransferService
             // Create uses this instance-level encoder, built from the public RSA key, for both the
             // credentials and the request. Abort and End instead build one per call from the
             // symmetric key the caller supplies.
-            this.m_securityEncoding = new Renmevik.WebService.Client.Security.SecurityEncodingFull(publicRSAKey);
+            this.m_securityEncoding = new Renmevik.WebService.Client.Security.SecurityEncodingFull(publicRSAKey, null);
         }
 
         public static string Hostaddress
@@ -82,7 +83,7 @@ namespace Renmevik.Publishing.BackgroundTransferService
                         // Unlike Abort and End, a null e.Result is not checked here and goes
                         // straight to Decode.
                         result.CreateFromSerializedStringForm(m_securityEncoding.Decode(e.Result,false));
-                        if (result.ErrorCode == UploadServiceCodes.ERR_OK)
+                        if (result.ErrorCode == MediaServerUploadServiceCoreErrors.ErrorCodes.ERR_NOTHING)
                         {
                             this.CreateUploadContextCompleted(this, new UploadFileAsyncCompletedEventArgs<UploadContextAck>(result, e.Cancelled, e.UserState));
                         }
@@ -124,7 +125,7 @@ namespace Renmevik.Publishing.BackgroundTransferService
                         {
                             UploadContextEndOrAbortAck result = new UploadContextEndOrAbortAck();
                             result.CreateFromSerializedStringForm(securityEncoding.Decode(e.Result,false));
-                            if (result.ErrorCode == UploadServiceCodes.ERR_OK)
+                            if (result.ErrorCode == MediaServerUploadServiceCoreErrors.ErrorCodes.ERR_NOTHING)
                             {
                                 this.AbortUploadContextCompleted(this, new UploadFileAsyncCompletedEventArgs<UploadContextEndOrAbortAck>(result, e.Cancelled, e.UserState));
                             }
@@ -172,7 +173,7 @@ namespace Renmevik.Publishing.BackgroundTransferService
                         {
                             UploadContextEndOrAbortAck result = new UploadContextEndOrAbortAck();
                             result.CreateFromSerializedStringForm(securityEncoding.Decode(e.Result, false));
-                            if (result.ErrorCode == UploadServiceCodes.ERR_OK)
+                            if (result.ErrorCode == MediaServerUploadServiceCoreErrors.ErrorCodes.ERR_NOTHING)
                             {
                                 this.EndUploadContextCompleted(this, new UploadFileAsyncCompletedEventArgs<UploadContextEndOrAbortAck>(result, e.Cancelled, e.UserState));
                             }
