@@ -168,7 +168,7 @@ namespace Renmevik.Publishing.BackgroundTransferService
 				// Must run on every path, or WaitOne below blocks forever.
 				responseAcknowledged.Set();
 			};
-			webServiceClient.CreateMediaUploadSessionContextAsync(collectionId, uploadContextRequest, securityToken, sessionIdentifier);
+			webServiceClient.CreateMediaUploadSessionContextAsync(collectionId, uploadContextRequest, securityToken);
 			// If the completion event is raised on this same thread, this wait can never be
 			// released.
 			responseAcknowledged.WaitOne();
@@ -262,7 +262,7 @@ namespace Renmevik.Publishing.BackgroundTransferService
 						}
 						// Reuses the same client, so this same handler receives the retry's
 						// result.
-						cbsService.CreateMediaUploadSessionContextAsync(collectionId, uploadContextRequest, securityToken, sessionIdentifier);
+						cbsService.CreateMediaUploadSessionContextAsync(collectionId, uploadContextRequest, securityToken);
 					}
 					else
 					{
@@ -275,7 +275,7 @@ namespace Renmevik.Publishing.BackgroundTransferService
 					}
 				}
 			};
-			cbsService.CreateMediaUploadSessionContextAsync(collectionId, uploadContextRequest, securityToken, sessionIdentifier);
+			cbsService.CreateMediaUploadSessionContextAsync(collectionId, uploadContextRequest, securityToken);
 		}
 
 		public void OpenSessionForContentPool(Guid sessionIdentifier, Guid documentId, long channelId, string securityToken)

@@ -161,7 +161,7 @@ namespace Renmevik.Publishing.BackgroundTransferService
                 responseAcknowledged.Set();
             };
 
-            cbsService.CreateMediaUploadSessionContextAsync(collectionId, uploadContextRequest, securityToken, sessionIdentifier);
+            cbsService.CreateMediaUploadSessionContextAsync(collectionId, uploadContextRequest, securityToken);
             // The completion handler sets the event on every path, so this wait ends once the
             // service replies; nothing here bounds how long that takes.
             responseAcknowledged.WaitOne();
@@ -277,7 +277,7 @@ namespace Renmevik.Publishing.BackgroundTransferService
                             LogHelper.LogWarning(m_logger, msg);
                             // Reissues the request on the same client, so this same handler runs
                             // again for the retry's reply.
-                            cbsService.CreateMediaUploadSessionContextAsync(collectionId, uploadContextRequest, securityToken, sessionIdentifier);
+                            cbsService.CreateMediaUploadSessionContextAsync(collectionId, uploadContextRequest, securityToken);
                         }
                         else
                         {
@@ -302,7 +302,7 @@ namespace Renmevik.Publishing.BackgroundTransferService
                 }
             };
 
-            cbsService.CreateMediaUploadSessionContextAsync(collectionId, uploadContextRequest, securityToken, sessionIdentifier);
+            cbsService.CreateMediaUploadSessionContextAsync(collectionId, uploadContextRequest, securityToken);
         }
 
         public void OpenSessionForContentPool(Guid sessionIdentifier, Guid documentId, long channelId, string securityToken)

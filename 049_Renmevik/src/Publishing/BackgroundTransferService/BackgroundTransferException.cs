@@ -53,6 +53,26 @@ namespace Renmevik.Publishing.BackgroundTransferService
 		}
 
 		/// <summary>
+		/// Constructor to create a background transfer exception embedding an inner exception, with
+		/// the arguments of the code's message.
+		/// </summary>
+		internal BackgroundTransferException(Exception innerException, BackgroundTransferExceptionCode code, params string[] args)
+			: this(String.Format(s_exceptionMessages[code], args), innerException)
+		{
+			Code = code;
+		}
+
+		/// <summary>
+		/// Constructor to create a background transfer exception from a code and the arguments of its
+		/// message.
+		/// </summary>
+		internal BackgroundTransferException(BackgroundTransferExceptionCode code, params string[] args)
+			: base(String.Format(s_exceptionMessages[code], args))
+		{
+			Code = code;
+		}
+
+		/// <summary>
 		/// Constructor to create a background transfer exception based on a message.
 		/// </summary>
 		/// <param name="message">The message for the upload exception.</param>

@@ -165,7 +165,7 @@ namespace Renmevik.Publishing.BackgroundTransferService
                                 WaitBeforeRetry();
                             }
                             nbrOfAttempts++;
-                            cbsService.CreateMediaUploadSessionContextAsync(collectionId, request, securityToken, sessionIdentifier);
+                            cbsService.CreateMediaUploadSessionContextAsync(collectionId, request, securityToken);
                             return;
                         }
                     }
@@ -180,7 +180,7 @@ namespace Renmevik.Publishing.BackgroundTransferService
                 }
             };
 
-            cbsService.CreateMediaUploadSessionContextAsync(collectionId, request, securityToken, sessionIdentifier);
+            cbsService.CreateMediaUploadSessionContextAsync(collectionId, request, securityToken);
         }
 
         public void OpenSession(Guid sessionIdentifier, Guid documentId, long collectionId, string securityToken)
@@ -226,7 +226,7 @@ namespace Renmevik.Publishing.BackgroundTransferService
                 // caller's side would never return.
                 responseAcknowledged.Set();
             };
-            cbsService.CreateMediaUploadSessionContextAsync(collectionId, request, securityToken, sessionIdentifier);
+            cbsService.CreateMediaUploadSessionContextAsync(collectionId, request, securityToken);
 
             responseAcknowledged.WaitOne();
             responseAcknowledged.Close();
