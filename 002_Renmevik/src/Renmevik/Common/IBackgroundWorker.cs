@@ -22,8 +22,9 @@ namespace Renmevik.Common
         Cancelled,
         Completed,
         Error,
+        Ready = Pending, Idle = NotReady,
         // The same states as other parts spell them (049's transfer jobs).
-        Initialized = Pending, Ready = Pending, readyToRun = Pending, onHold = NotReady, Busy = Running, Processing = Running, Working = Running, running = Running,
+        Initialized = Pending, readyToRun = Pending, onHold = NotReady, Busy = Running, Processing = Running, Working = Running, running = Running,
         suspended = Suspended, canceling = Cancelling, canceled = Cancelled, completed = Completed, COMPLETED = Completed, aborted = Error
     }
 
