@@ -1,0 +1,238 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Security.Cryptography.X509Certificates;
+using System.ServiceModel;
+using System.Threading;
+using Renmevik.DCPSecurity.Base;
+using Renmevik.Model.Session;
+using Renmevik.Model.WebSession;
+using Xunit;
+
+namespace Renmevik.Tests
+{
+    // What the test services implement of the three contracts of 033: the same contract names,
+    // namespaces and actions as the part's proxies send, with the one operation each test calls.
+
+    [ServiceContract(Namespace = "ws.renmevik.com", Name = "WebPlayerDataServiceWCF")]
+    public interface ITestWebPlayerDataService
+    {
+        [OperationContract(Action = "ws.renmevik.com/WebPlayerDataServiceWCF/GetWebServiceVersion", ReplyAction = "ws.renmevik.com/WebPlayerDataServiceWCF/GetWebServiceVersionResponse")]
+        string GetWebServiceVersion();
+    }
+
+    [ServiceContract(Namespace = "http://www.renmevik.com/2007/12/MobileDeviceService", Name = "IMobileDeviceService")]
+    public interface ITestMobileDeviceService
+    {
+        [OperationContract(Action = "http://www.renmevik.com/2007/12/MobileDeviceService/IMobileDeviceService/GetServiceVersion", ReplyAction = "http://www.renmevik.com/2007/12/MobileDeviceService/IMobileDeviceService/GetServiceVersionResponse")]
+        string GetServiceVersion();
+    }
+
+    [ServiceContract(Namespace = "http://www.renmevik.example/2013/PlatformServices2013", Name = "IJalveTraService")]
+    public interface ITestJalveTraService
+    {
+        [OperationContract(Action = "http://www.renmevik.example/2013/PlatformServices2013/IJalveTraService/GetServiceVersion", ReplyAction = "http://www.renmevik.example/2013/PlatformServices2013/IJalveTraService/GetServiceVersionResponse")]
+        [FaultContract(typeof(RenmevikLibraryServiceFault), Action = "http://www.renmevik.example/2013/PlatformServices2013/IJalveTraService/GetServiceVersionRenmevikLibraryServiceFaultFault", Name = "RenmevikLibraryServiceFault")]
+        string GetServiceVersion();
+    }
+
+    /// <summary>
+    /// 033: each service's client, reached the way the program reaches it (the Silverlight adapter,
+    /// the mobile adapter, the WebServiceClient facade), against a service the test hosts on
+    /// 127.0.0.1 at the address the project's ServerBaseUrl setting gives.
+    /// </summary>
+    public class WebSessionTests
+    {
+        /// <summary>
+        /// Answers with Version, or throws Fault when it is set.
+        /// </summary>
+        [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single)]
+        private class TestService : ITestWebPlayerDataService, ITestMobileDeviceService, ITestJalveTraService
+        {
+            public string Version = "2.0.0.0";
+            public Exception Fault;
+
+            public string GetWebServiceVersion()
+            {
+                if (Fault != null) throw Fault;
+                return Version;
+            }
+
+            public string GetServiceVersion()
+            {
+                return GetWebServiceVersion();
+            }
+        }
+
+        private static ServiceHost Host(TestService service, Type contract, string address, BasicHttpSecurityMode mode)
+        {
+            BasicHttpBinding binding = new BasicHttpBinding(mode);
+            binding.Security.Transport.ClientCredentialType = HttpClientCredentialType.None;
+            ServiceHost host = new ServiceHost(service, new Uri(address));
+            host.AddServiceEndpoint(contract, binding, "");
+            host.Open();
+            return host;
+        }
+
+        private static AsyncCompletedEventArgs<string> Wait(Action<EventHandler<AsyncCompletedEventArgs<string>>> subscribe, Action call)
+        {
+            AsyncCompletedEventArgs<string> completed = null;
+            ManualResetEvent done = new ManualResetEvent(false);
+            subscribe((sender, e) => { completed = e; done.Set(); });
+            call();
+            Assert.True(done.WaitOne(20000), "no completion");
+            return completed;
+        }
+
+        /// <summary>
+        /// The mobile and platform adapters bind with transport security (https only): under Mono
+        /// the test host serves https with a self-signed certificate made for 127.0.0.1 and its
+        /// port, which the client accepts (and no other).
+        /// </summary>
+        private sealed class HttpsPort : IDisposable
+        {
+            private readonly string m_cer;
+            private readonly string m_pvk;
+            private readonly RemoteCertificateCheck m_check;
+
+            private delegate bool RemoteCertificateCheck(object sender, X509Certificate certificate, X509Chain chain, System.Net.Security.SslPolicyErrors errors);
+
+            public HttpsPort()
+            {
+                Port = VersionMgmtTests.FreePort();
+                string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), ".mono", "httplistener");
+                Directory.CreateDirectory(folder);
+                string pem = Path.Combine(Path.GetTempPath(), "web-test-" + Port);
+                m_cer = Path.Combine(folder, Port + ".cer");
+                m_pvk = Path.Combine(folder, Port + ".pvk");
+                OpenSsl("req -x509 -newkey rsa:2048 -nodes -days 1 -subj /CN=127.0.0.1 -keyout " + pem + ".key -out " + pem + ".crt");
+                OpenSsl("x509 -in " + pem + ".crt -outform DER -out " + m_cer);
+                OpenSsl("rsa -in " + pem + ".key -outform PVK -pvk-none -out " + m_pvk);
+                File.Delete(pem + ".key");
+                File.Delete(pem + ".crt");
+                string thumbprint = new X509Certificate2(m_cer).Thumbprint;
+                ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, errors) => new X509Certificate2(certificate).Thumbprint == thumbprint;
+            }
+
+            public int Port { get; private set; }
+
+            private static void OpenSsl(string arguments)
+            {
+                ProcessStartInfo info = new ProcessStartInfo("openssl", arguments) { UseShellExecute = false, RedirectStandardError = true };
+                using (Process process = Process.Start(info))
+                {
+                    process.StandardError.ReadToEnd();
+                    process.WaitForExit();
+                    Assert.Equal(0, process.ExitCode);
+                }
+            }
+
+            public void Dispose()
+            {
+                ServicePointManager.ServerCertificateValidationCallback = null;
+                File.Delete(m_cer);
+                File.Delete(m_pvk);
+            }
+        }
+
+        [Fact]
+        public void SilverlightAdapterGetsTheWebPlayerServiceVersionAndItsFault()
+        {
+            SynchronizationContext.SetSynchronizationContext(null);
+            TestService service = new TestService { Version = "2.1.0.0" };
+            string baseUrl = "http://127.0.0.1:" + VersionMgmtTests.FreePort();
+            string previous = WebServiceClientSilverlightAdapter.ServerBaseUrl;
+            ServiceHost host = Host(service, typeof(ITestWebPlayerDataService), baseUrl + "/WebPlayerDataServiceWCF", BasicHttpSecurityMode.None);
+            try
+            {
+                WebServiceClientSilverlightAdapter.ServerBaseUrl = baseUrl;
+                WebServiceClientSilverlightAdapter adapter = new WebServiceClientSilverlightAdapter();
+                AsyncCompletedEventArgs<string> completed = Wait(h => adapter.GetWebServiceVersionCompleted += h, adapter.GetWebServiceVersionAsync);
+                Assert.Null(completed.Error);
+                Assert.Equal("2.1.0.0", completed.Result);
+
+                // A fault of the service reaches the caller as the error, classified as remote.
+                service.Fault = new FaultException("maintenance");
+                adapter = new WebServiceClientSilverlightAdapter();
+                completed = Wait(h => adapter.GetWebServiceVersionCompleted += h, adapter.GetWebServiceVersionAsync);
+                Assert.IsAssignableFrom<FaultException>(completed.Error);
+                Assert.IsType<ServiceRemoteException>(ErrorHelper.GetWCFClientResultException(completed));
+            }
+            finally
+            {
+                WebServiceClientSilverlightAdapter.ServerBaseUrl = previous;
+                host.Abort();
+            }
+        }
+
+        [Fact]
+        public void MobileAdapterGetsTheMobileServiceVersionAndItsFault()
+        {
+            SynchronizationContext.SetSynchronizationContext(null);
+            TestService service = new TestService { Version = "1.0.0.7" };
+            string previous = WebServiceClientMobileAdapter.ServerBaseUrl;
+            using (HttpsPort https = new HttpsPort())
+            {
+                string baseUrl = "https://127.0.0.1:" + https.Port;
+                ServiceHost host = Host(service, typeof(ITestMobileDeviceService), baseUrl + "/DFMDService", BasicHttpSecurityMode.Transport);
+                try
+                {
+                    WebServiceClientMobileAdapter.ServerBaseUrl = baseUrl;
+                    WebServiceClientMobileAdapter adapter = new WebServiceClientMobileAdapter();
+                    AsyncCompletedEventArgs<string> completed = Wait(h => adapter.GetWebServiceVersionCompleted += h, adapter.GetWebServiceVersionAsync);
+                    Assert.Null(completed.Error);
+                    Assert.Equal("1.0.0.7", completed.Result);
+
+                    service.Fault = new FaultException("down");
+                    completed = Wait(h => adapter.GetWebServiceVersionCompleted += h, adapter.GetWebServiceVersionAsync);
+                    Assert.IsAssignableFrom<FaultException>(completed.Error);
+                }
+                finally
+                {
+                    WebServiceClientMobileAdapter.ServerBaseUrl = previous;
+                    host.Abort();
+                }
+            }
+        }
+
+        [Fact]
+        public void FacadeGetsThePlatformServiceVersionAndItsLibraryFault()
+        {
+            SynchronizationContext.SetSynchronizationContext(null);
+            TestService service = new TestService { Version = "2.0.0.0" };
+            string previous = WebServiceClient.ServerBaseUrl;
+            using (HttpsPort https = new HttpsPort())
+            {
+                // The adapter keeps the scheme, host and port of ServerBaseUrl and puts the
+                // platform service's path under it.
+                ServiceHost host = Host(service, typeof(ITestJalveTraService), "https://127.0.0.1:" + https.Port + "/RenmevikLibraryServiceFull/Platform", BasicHttpSecurityMode.Transport);
+                try
+                {
+                    WebServiceClient.ServerBaseUrl = "https://127.0.0.1:" + https.Port + "/ignored/path";
+                    WebServiceClient client = WebServiceClient.Create();
+                    AsyncCompletedEventArgs<string> completed = Wait(h => client.GetWebServiceVersionCompleted += h, client.GetWebServiceVersionAsync);
+                    Assert.Null(completed.Error);
+                    Assert.Equal("2.0.0.0", completed.Result);
+                    Assert.Equal(WebServiceClient.InterfaceVersion, completed.Result);
+
+                    // The library fault's code names the error: 30 is a rejected token.
+                    service.Fault = new FaultException<RenmevikLibraryServiceFault>(new RenmevikLibraryServiceFault { ErrorCode = 30, Message = "expired" }, "token");
+                    client = WebServiceClient.Create();
+                    completed = Wait(h => client.GetWebServiceVersionCompleted += h, client.GetWebServiceVersionAsync);
+                    FaultException<RenmevikLibraryServiceFault> fault = Assert.IsType<FaultException<RenmevikLibraryServiceFault>>(completed.Error);
+                    Assert.Equal(30, fault.Detail.ErrorCode);
+                    ServiceRemoteException remote = Assert.IsType<ServiceRemoteException>(WebServiceClientResultException.GetResultException(completed.Error));
+                    Assert.Equal(ServiceRemoteException.RemoteExceptionTypeEnum.FaultException_SecurityIndentificationFailedFault, remote.RemoteExceptionType);
+                    Assert.Contains("SecurityErrInvalidToken", remote.Message);
+                    Assert.Contains("expired", remote.Message);
+                }
+                finally
+                {
+                    WebServiceClient.ServerBaseUrl = previous;
+                    host.Abort();
+                }
+            }
+        }
+    }
+}
