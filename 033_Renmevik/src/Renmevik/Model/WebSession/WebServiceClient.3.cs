@@ -2,13 +2,9 @@ using Renmevik.DCPSecurity.Base;
 using Renmevik.Library.Base;
 using Renmevik.Library.Web;
 using Renmevik.LibraryCore.WebServices;
-using Renmevik.PresenterModel.LibraryWeb;
-using Renmevik.SessionModel.SessionModelCommon;
-using Renmevik.SessionModel.WebSession.WebServiceClientAdapter;
 using System;
 using System.ComponentModel;
 
-using ArgumentNullException = Renmevik.Common.ArgumentNullException;
 
 namespace Renmevik.Model.WebSession
 {
