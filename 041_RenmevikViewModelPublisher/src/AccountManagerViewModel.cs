@@ -2,11 +2,9 @@ namespace Renmevik.ViewModel.Publisher
 {
     using System;
     using System.ComponentModel;
-    using System.Web.Services;
     using System.Windows.Input;
 
     using Renmevik.Common;
-    using Renmevik.Commands.Parameters;
     using Renmevik.Component.ReporterLib;
     using Renmevik.DCPSecurity.Base;
     using Renmevik.Model.Session;

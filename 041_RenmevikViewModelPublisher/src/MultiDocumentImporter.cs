@@ -3,22 +3,14 @@ using System.Collections.Generic;
 using System.ComponentModel;
 
 using Renmevik.Common;
-using Renmevik.Common.Collections;
-using Renmevik.Common.MathNumerics;
-using Renmevik.Common.Misc;
 using Renmevik.Library;
 using Renmevik.Library.Base;
-using Renmevik.Library.Document;
 using Renmevik.Library.Publishing;
-using Renmevik.Library.Webservices.User;
-using Renmevik.Library.WebServicesCommon;
 using Renmevik.Model.LocalPresenter;
 using Renmevik.Model.Presenter;
 using Renmevik.Model.PresenterCommon;
 using Renmevik.Model.Session;
-using Renmevik.Model.Session.ServerProxy;
 using Renmevik.Model.SessionCommon;
-using Renmevik.Model.SessionCommon.Session;
 using Renmevik.Component.ReporterLib;
 using Renmevik.Library.Synchronization;
 

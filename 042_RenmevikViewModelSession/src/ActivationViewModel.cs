@@ -4,7 +4,6 @@ using Renmevik.Common;
 using Renmevik.Component.ReporterLib;
 using Renmevik.DCPSecurity.Base;
 using Renmevik.Model.Session;
-using Renmevik.PresenterModel.LibraryCommon;
 
 namespace Renmevik.ViewModel.Session
 {
@@ -117,6 +116,11 @@ namespace Renmevik.ViewModel.Session
 			m_forceActivation = false;
 
 			m_sessionContext.SessionManager.CreateActivation(DeviceId, DeviceName, ActivationProductId);
+		}
+
+		public virtual void Revoke()
+		{
+			m_sessionContext.SessionManager.RevokeActivation(DeviceId, DeviceName, ActivationProductId);
 		}
 
 		public bool ForceActivation

@@ -10,7 +10,6 @@ namespace Renmevik.ViewModel.Session
 	using Renmevik.Common;
 	using Renmevik.Library.Base;
 	using Renmevik.ViewModel;
-	using Renmevik.ViewModel.Commands;
 
 	/// <summary>
 	/// Edits each keyword through its own child view model; the list is dirty when it was changed

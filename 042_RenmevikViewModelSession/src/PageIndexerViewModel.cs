@@ -2,8 +2,6 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 
 using Renmevik.Common;
-using Renmevik.Log;
-using Renmevik.Presenter;
 using Renmevik.ViewModel.Session.Resources;
 
 namespace Renmevik.ViewModel.Session

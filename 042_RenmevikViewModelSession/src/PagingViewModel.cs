@@ -5,8 +5,6 @@ using System.Linq;
 using System.Windows.Input;
 
 using Renmevik.Common;
-using Renmevik.Log;
-using Renmevik.Presenter;
 
 namespace Renmevik.ViewModel.Session
 {

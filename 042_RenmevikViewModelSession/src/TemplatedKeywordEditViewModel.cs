@@ -3,10 +3,7 @@ namespace Renmevik.ViewModel.Session
 	using Renmevik.DCPSecurity.Base;
 	using Renmevik.Library.Base;
 	using Renmevik.LibraryCore.WebServices;
-	using Renmevik.PresenterModel;
 	using Renmevik.SessionModel;
-	using Renmevik.SessionModel.Library;
-	using Renmevik.SessionModel.TagSearch;
 	using System;
 	using System.Collections.Generic;
 	using System.Linq;

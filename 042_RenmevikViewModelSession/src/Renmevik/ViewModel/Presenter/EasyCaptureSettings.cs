@@ -51,6 +51,7 @@ namespace Renmevik.ViewModel.Presenter
         private bool m_useCellularData = true;
         private bool m_showSegmentNavigator = true;
         private bool m_enableSound = true;
+        private bool m_showCaptureGrid;
 
         private Renmevik.ViewModel.Session.RecordingProfileEnum m_recordingProfile = Renmevik.ViewModel.Session.RecordingProfileEnum.iFrame;
         private int m_recordingWidth;
@@ -222,6 +223,16 @@ namespace Renmevik.ViewModel.Presenter
             {
                 m_recordingFrameRate = value;
                 this.RaisePropertyChanged("RecordingFrameRate");
+            }
+        }
+
+        public bool ShowCaptureGrid
+        {
+            get { return m_showCaptureGrid; }
+            set
+            {
+                m_showCaptureGrid = value;
+                this.RaisePropertyChanged("ShowCaptureGrid");
             }
         }
 
