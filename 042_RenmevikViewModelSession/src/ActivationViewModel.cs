@@ -176,7 +176,7 @@ namespace Renmevik.ViewModel.Session
 				}
 
 				VerifyActivationCodeResult result = activationHelpers.VerifyActivationCode(ActivationSettings.SerializedActivationCode, Guard.ArgumentNullOrEmpty("ActivationProductPublicKey", ActivationProductPublicKey));
-				if (result.OperationStatus == VerifyActivationCodeOperationStatusEnum.Success)
+				if (result.OperationStatus == VerifyActivationCodeOperationStatusEnum.VerifyActivationCodeOk)
 				{
 					if (!NetworkInformation.Instance.IsNetworkAvailable)
 					{
@@ -201,7 +201,7 @@ namespace Renmevik.ViewModel.Session
 
 		protected virtual void SessionManager_CreateActivationResult(object sender, CreateActivationResult result)
 		{
-			if ((result != null) && (result.OperationStatusFromInt == CreateActivationOperationStatusEnum.Success))
+			if ((result != null) && (result.OperationStatus == CreateActivationOperationStatusEnum.CreateActivationOk))
 			{
 				if (ActivationSettings != null)
 				{
@@ -222,7 +222,7 @@ namespace Renmevik.ViewModel.Session
 			{
 				// result is used without a null check here, unlike in the caller, so a null result
 				// throws.
-				ActivateFinished(this, result.OperationStatusFromInt);
+				ActivateFinished(this, result.OperationStatus);
 			}
 		}
 

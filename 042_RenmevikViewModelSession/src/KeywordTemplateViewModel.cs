@@ -73,7 +73,7 @@ namespace Renmevik.ViewModel.Session
 		{
 			get
 			{
-				return m_templateItem.ValueListValidity == KeywordTemplateItem.ValueListValidityEnum.Extensible;
+				return m_templateItem.ValueListValidity == KeywordTemplateItem.ValueListValidityEnum.Proposed;
 			}
 		}
 

@@ -269,9 +269,9 @@ namespace Renmevik.ViewModel.Session
                 }
                 else if (m_sessionContext != null && m_sessionContext.SessionManager != null && !string.IsNullOrEmpty(m_sessionContext.SessionManager.SecurityToken))
                 {
-                    return CreateSecurityTokenOperationStatusEnum.OK;
+                    return CreateSecurityTokenOperationStatusEnum.TokenOk;
                 }
-                return CreateSecurityTokenOperationStatusEnum.Unknown;
+                return CreateSecurityTokenOperationStatusEnum.TokenInvalid;
             }
         }
 
@@ -1027,7 +1027,7 @@ namespace Renmevik.ViewModel.Session
         {
             get
             {
-                return !IsRetrievingToken && !IsFrozen && (IsUserLoggedIn || m_sessionContext.SessionManager.LogoutStrategy == LogoutStrategy.UseAnonymousToken);
+                return !IsRetrievingToken && !IsFrozen && (IsUserLoggedIn || m_sessionContext.SessionManager.LogoutStrategy == LogoutStrategy.ANONYMOUS_LOGIN);
             }
         }
         #endregion ------------------------------------------------------------------------------------
@@ -1118,7 +1118,7 @@ namespace Renmevik.ViewModel.Session
         /// </summary>
         void sessionManager_LoggedIn(object sender, CreateSecurityTokenResult loginResponse)
         {
-            if (loginResponse.OperationStatusFromInt == CreateSecurityTokenOperationStatusEnum.OK)
+            if (loginResponse.OperationStatusFromInt == CreateSecurityTokenOperationStatusEnum.TokenOk)
             {
                 this.LoginResponse = loginResponse;
 
@@ -1259,7 +1259,7 @@ namespace Renmevik.ViewModel.Session
         void OnFreezeContextChanged(object sender, FreezeContextChangedArgs e)
         {
             int freezeContext = m_sessionContext.FreezeManager.CombinedFreezeContext;
-            IsFrozen = (freezeContext & (int)FreezeContextFlag.LoginUI) != 0;
+            IsFrozen = (freezeContext & (int)FreezeContext.PresenterLoggingIn) != 0;
         }
 
         #endregion ------------------------------------------------------------------------------------

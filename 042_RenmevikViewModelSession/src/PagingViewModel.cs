@@ -631,13 +631,13 @@ namespace Renmevik.ViewModel.Session
                 if (CurrentPageIndex - pageShift < 0)
                 {
                     // OK just go from 0
-                    last = Math.Min(TotalPageCount - 1, first + pagesCount - 1);
+                    last = System.Math.Min(TotalPageCount - 1, first + pagesCount - 1);
                     
                 }
                 else if (CurrentPageIndex + pageShift >= TotalPageCount)
                 {
                     // OK just finish with last
-                    first = Math.Max(0, last - pagesCount + 1);
+                    first = System.Math.Max(0, last - pagesCount + 1);
                 }
             }
 

@@ -204,7 +204,7 @@ namespace Renmevik.ViewModel.Session
 			var hasLicense = builder.Condition("HasLicense");
 			// Activation is considered only after a successful username login with a licensed
 			// user; any other outcome ends the flow with no error.
-			hasLicense.WithCondition(() => this.SignInResponse != null && this.SignInResponse.CurrentValue != null && this.SignInResponse.CurrentValue.OperationStatus == SignInResponseOperationStatusEnum.UserNameLoginSuccess && this.SignInResponse.CurrentValue.SignedInUserInfo != null && this.SignInResponse.CurrentValue.SignedInUserInfo.HasLicense);
+			hasLicense.WithCondition(() => this.SignInResponse != null && this.SignInResponse.CurrentValue != null && this.SignInResponse.CurrentValue.OperationStatus == SignInOperationStatusEnum.SignInOk && this.SignInResponse.CurrentValue.SignedInUserInfo != null && this.SignInResponse.CurrentValue.SignedInUserInfo.HasLicense);
 			hasLicense.ConnectTrueTo(isActivationRequired);
 
 			signInDirect.ConnectTo(hasLicense);
@@ -235,7 +235,7 @@ namespace Renmevik.ViewModel.Session
 
 				// Throws if the public key is null or empty.
 				var verifyActivationCodeResult = activationHelpers.VerifyActivationCode(this.ActivationSettings.SerializedActivationCode, Guard.ArgumentNullOrEmpty("ActivationProductPublicKey", this.ActivationProductPublicKey));
-				if (verifyActivationCodeResult.OperationStatus == VerifyActivationCodeOperationStatusEnum.Success)
+				if (verifyActivationCodeResult.OperationStatus == VerifyActivationCodeOperationStatusEnum.VerifyActivationCodeOk)
 				{
 					// For example, a request made 10 days ago with a 30-day refresh period is
 					// still valid, so no activation is needed.

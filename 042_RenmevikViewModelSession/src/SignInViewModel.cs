@@ -659,14 +659,14 @@ namespace Renmevik.ViewModel.Session
         }
 
         /// <summary>
-        /// With the AlwaysLogout strategy, sign-out is allowed even when no user is logged in, for
+        /// With the REVOKE_TOKEN strategy, sign-out is allowed even when no user is logged in, for
         /// example to drop an anonymous token.
         /// </summary>
         public bool CanSignOut
         {
             get
             {
-                return !IsRetrievingToken && (IsUserLoggedIn || SessionContext.SessionManager.LogoutStrategy == LogoutStrategy.AlwaysLogout);
+                return !IsRetrievingToken && (IsUserLoggedIn || SessionContext.SessionManager.LogoutStrategy == LogoutStrategy.REVOKE_TOKEN);
             }
         }
 
@@ -873,7 +873,7 @@ namespace Renmevik.ViewModel.Session
                 }
 
                 var result = helper.VerifyActivationCode(ActivationSettings.SerializedActivationCode, Guard.ArgumentNullOrEmpty("ActivationProductPublicKey", ActivationProductPublicKey));
-                if (result.OperationStatus == VerifyActivationCodeOperationStatusEnum.Ok)
+                if (result.OperationStatus == VerifyActivationCodeOperationStatusEnum.VerifyActivationCodeOk)
                 {
                     // Example: requested at 10:00 with a 24-hour refresh period, the cached code
                     // is trusted until 10:00 the next day.
@@ -910,7 +910,7 @@ namespace Renmevik.ViewModel.Session
         {
             // Only a successful result stores the code, tagged with the current account so that a
             // later account switch forces a new activation.
-            if (result != null && result.OperationStatus == CreateActivationOperationStatusEnum.Success)
+            if (result != null && result.OperationStatus == CreateActivationOperationStatusEnum.CreateActivationOk)
             {
                 if (ActivationSettings != null)
                 {
@@ -939,7 +939,7 @@ namespace Renmevik.ViewModel.Session
         {
             // Any non-success status drops the stored activation code and ends the busy state. The
             // response is dereferenced without a null check.
-            if (signInResponse.OperationStatus != SignInOperationStatusEnum.Success)
+            if (signInResponse.OperationStatus != SignInOperationStatusEnum.SignInOk)
             {
                 IsRetrievingToken = false;
 
