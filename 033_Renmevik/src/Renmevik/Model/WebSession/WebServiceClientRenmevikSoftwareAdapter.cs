@@ -11,10 +11,8 @@ using Renmevik.Common;
 using Renmevik.DCPSecurity.Base;
 using Renmevik.Library.Base;
 using Renmevik.Library.Web;
-using Renmevik.PresenterModel.LibraryWeb;
 using Renmevik.WebService.Client.Security;
-using Renmevik.WebService.Client.Wcf;
-using SL = Renmevik.PresenterModel.LibraryWeb;
+using SL = Renmevik.Library.Web;
 
 // Alias mapping
 using LibraryJalveTraServiceClient = Renmevik.DCPSecurity.Base.JalveTraServiceClient;
@@ -25,7 +23,7 @@ namespace Renmevik.Model.WebSession
     /// <summary>
     /// Renmevik software specific implementation of the web service client interfaces
     /// </summary>
-    public partial class WebServiceClientRenmevikSoftwareAdapter : IWebServiceClientReadAccess, IWebServiceClientWriteAccess, IWebServiceClientManageContent, IWebServiceClientUpload, IWebServiceClientAccess, IWebServiceClientAccount, IWebServiceClientActivation
+    public partial class WebServiceClientRenmevikSoftwareAdapter : WebServiceClientAdapterBase, IWebServiceClientReadAccess, IWebServiceClientWriteAccess, IWebServiceClientManageContent, IWebServiceClientUpload, IWebServiceClientAccess, IWebServiceClientAccount, IWebServiceClientActivation
     {
         #region Fields
 

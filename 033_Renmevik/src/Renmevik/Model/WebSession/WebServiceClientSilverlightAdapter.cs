@@ -1,9 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Ink;
-using System.Windows.Media.Animation;
 using System.ServiceModel;
 
 using Renmevik.Library.Base;
@@ -180,7 +177,7 @@ namespace Renmevik.Model.WebSession
 	/// <summary>
 	/// Only the token is sent to the service; the user name argument is ignored.
 	/// </summary>
-	public override void RevokeSecurityTokenAsync(string username_unused, string securityToken)
+	public void RevokeSecurityTokenAsync(string username_unused, string securityToken)
 	{
 		m_client.RevokeSecurityTokenCompleted += (sender, e) =>
 		{

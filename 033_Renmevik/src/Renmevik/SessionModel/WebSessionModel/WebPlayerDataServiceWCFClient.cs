@@ -1,6 +1,4 @@
-namespace Renmevik.SessionModel.WebSessionModel {
-[System.Diagnostics.DebuggerStepThroughAttribute()]
-[System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+namespace Renmevik.Library.Web {
 public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientBase<WebPlayerDataServiceWCF>, WebPlayerDataServiceWCF {
     
     private BeginOperationDelegate onBeginEditDocumentAnnotationDelegate;
