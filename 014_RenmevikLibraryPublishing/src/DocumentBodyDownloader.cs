@@ -6,7 +6,6 @@ using Renmevik.Library.Base;
 using Renmevik.Model.Session;
 using Renmevik.Model.WebSession;
 using Renmevik.Model.LibraryExtension;
-using Renmevik.Model.LibraryExtension.Visitor;
 
 namespace Renmevik.Library.Publishing
 {

@@ -1,10 +1,6 @@
 using Renmevik.Component.ReporterLib;
-using Renmevik.Component.PDLib;
 using Renmevik.Library.Base;
-using Renmevik.Library.Base.Exceptions;
 using Renmevik.Library.Publishing.Resources;
-using Renmevik.LibraryCore.Document;
-using Renmevik.Model.ComponentService;
 using Renmevik.Model.Session;
 using Renmevik.Publishing.BackgroundTransferService;
 using System;
@@ -12,12 +8,6 @@ using System.IO;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using Renmevik.Common;
-using Renmevik.Library.Base.Metadata.OpenLibraryEntities;
-using Renmevik.Library.Base.Properties;
-using Renmevik.Model.Session.SessionModel;
-using Renmevik.Model.Session.SessionModel.Managers;
-using Renmevik.Model.Session.MediaModel;
-using Renmevik.Model.Session.MediaModel.PDs;
 
 namespace Renmevik.Library.Publishing
 {

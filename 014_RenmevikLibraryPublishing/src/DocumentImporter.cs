@@ -1,21 +1,11 @@
-using Renmevik.Component.PDLib;
 using Renmevik.Component.ReporterLib;
 using Renmevik.Library.Base;
-using Renmevik.Library.Base.Exceptions;
-using Renmevik.Library.Base.Metadata.OpenLibraryEntities;
 using Renmevik.Library.Publishing.Resources;
-using Renmevik.LibraryCore.Document;
-using Renmevik.Model.ComponentService;
 using Renmevik.Model.Session;
-using Renmevik.Model.Session.MediaModel;
-using Renmevik.Model.Session.MediaModel.PDs;
-using Renmevik.Model.Session.SessionModel;
-using Renmevik.Model.Session.SessionModel.Managers;
 using Renmevik.Publishing.BackgroundTransferService;
 using System;
 using System.Xml.Serialization;
 using Renmevik.Common;
-using Renmevik.Library.Base.Properties;
 
 namespace Renmevik.Library.Publishing
 {

@@ -7,7 +7,6 @@ using Renmevik.Component.ReporterLib;
 using Renmevik.Library.Base;
 using Renmevik.Model.Session;
 using Renmevik.Model.WebSession;
-using Renmevik.Model.LibraryExtension.Visitor;
 using Renmevik.Publishing.BackgroundTransferService;
 using Renmevik.Publishing.MediaConversionService;
 

@@ -1,5 +1,4 @@
 using Renmevik.Library.Base;
-using Renmevik.Library.Base.Exceptions;
 using Renmevik.Model.Session;
 
 namespace Renmevik.Library.Publishing

@@ -1,5 +1,4 @@
 using Renmevik.Library.Base;
-using Renmevik.LibraryCore.Base;
 using Renmevik.LibraryCore.WebServices;
 using Renmevik.Publishing.MediaConversionService;
 

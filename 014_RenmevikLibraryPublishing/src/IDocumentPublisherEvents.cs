@@ -1,5 +1,4 @@
 using System;
-using Renmevik.LibraryCore.Document;
 
 namespace Renmevik.Library.Publishing
 {

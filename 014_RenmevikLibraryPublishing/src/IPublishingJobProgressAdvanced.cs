@@ -1,6 +1,4 @@
 using Renmevik.Common;
-using Common;
-using Renmevik.Library.Publishing.Jobs;
 
 namespace Renmevik.Library.Publishing
 {

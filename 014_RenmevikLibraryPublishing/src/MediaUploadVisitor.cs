@@ -2,7 +2,6 @@ using System;
 using Renmevik.Component.ReporterLib;
 using Renmevik.Library.Base;
 using Renmevik.Model.Session;
-using Renmevik.Model.LibraryExtension.Visitor;
 using Renmevik.Publishing.BackgroundTransferService;
 
 namespace Renmevik.Library.Publishing

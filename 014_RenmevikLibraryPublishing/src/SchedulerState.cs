@@ -1,8 +1,4 @@
-using Common;
 using Renmevik.Component.ReporterLib;
-using Renmevik.LibraryCore.Document;
-using Renmevik.LibraryCore.DocumentCore;
-using Renmevik.Library.Publishing.Jobs;
 
 namespace Renmevik.Library.Publishing
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using Renmevik.Component.ReporterLib;
 using Renmevik.Library.Base;
 using Renmevik.Model.Session;
-using Renmevik.Model.LibraryExtension.Visitor;
 using Renmevik.Publishing.BackgroundTransferService;
 using Renmevik.Library.Publishing.Resources;
 
