@@ -62,6 +62,14 @@ namespace Renmevik.Library.Publishing
     {
     }
 
+    public void VisitMarker(Marker marker)
+    {
+    }
+
+    public void VisitGraphicDataOverlay(GraphicDataOverlay go)
+    {
+    }
+
     #endregion
 
     #endregion //public members

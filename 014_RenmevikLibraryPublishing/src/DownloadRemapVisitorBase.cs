@@ -30,6 +30,14 @@ namespace Renmevik.Library.Publishing
     public abstract void VisitSegment(Segment segment);
     public abstract void VisitDeviceTrackProperty(DeviceTrackProperty dtp);
 
+    public virtual void VisitMarker(Marker marker)
+    {
+    }
+
+    public virtual void VisitGraphicDataOverlay(GraphicDataOverlay go)
+    {
+    }
+
     protected void GetJobsInSession()
     {
       m_jobSession = m_downloadManager.GetJobsInSession(m_sessionId);

@@ -5,20 +5,8 @@ using Renmevik.Library.Base;
 
 namespace Renmevik.Library.Publishing
 {
-	/// <summary>
-	/// Delegate type referencing methods to call when a publishing job completes
-	/// sucessfully
-	/// </summary>
-	/// <param name="sender">The object sender</param>
-	/// <param name="jobItem">The PublishingJobItem</param>
-	public delegate void PublishingJobCompletedHandler(object sender, PublishingJobItem jobItem);
-
-	/// <summary>
-	/// Delegate type referencing methods to call when a publishing job fails
-	/// </summary>
-	/// <param name="sender">The object sender</param>
-	/// <param name="jobItem">The PublishingJobItem</param>
-	public delegate void PublishingJobFailedHandler(object sender, PublishingJobItem jobItem);
+	// PublishingJobCompletedHandler and PublishingJobFailedHandler: IDocumentPublisherEvents.cs (the
+	// form the scheduler raises, with the document publisher).
 
 	/// <summary>
 	/// This interface defines a mechanism that starts and queues a set

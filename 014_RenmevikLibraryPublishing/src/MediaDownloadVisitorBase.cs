@@ -71,6 +71,14 @@ namespace Renmevik.Library.Publishing
 
     public abstract void VisitDeviceTrackProperty(DeviceTrackProperty dtp);
 
+    public virtual void VisitMarker(Marker marker)
+    {
+    }
+
+    public virtual void VisitGraphicDataOverlay(GraphicDataOverlay go)
+    {
+    }
+
     /// <summary>
     /// Target is DestinationFolder plus the sanitized file name, made absolute; returns null when
     /// the download manager does not handle the scheme.

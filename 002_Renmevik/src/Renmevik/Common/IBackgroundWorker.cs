@@ -24,7 +24,10 @@ namespace Renmevik.Common
         Error,
         // The same states as other parts spell them (049's transfer jobs).
         Initialized = Pending, Ready = Pending, readyToRun = Pending, onHold = NotReady, Busy = Running, Processing = Running, Working = Running, running = Running,
-        suspended = Suspended, canceling = Cancelling, canceled = Cancelled, completed = Completed, COMPLETED = Completed, aborted = Error
+        suspended = Suspended, canceling = Cancelling, canceled = Cancelled, completed = Completed, COMPLETED = Completed, aborted = Error,
+        // 014's publishing jobs (IDLE: booked and startable, Idle: not ready); TryLater: a job set aside to be retried later.
+        IDLE = Pending, Idle = NotReady, WIP = Pending, Unbooked = NotReady, Unavailable = NotReady, Finished = Completed, RUNNING = Running,
+        RESUMING = Resuming, SUSPENDING = Suspending, SUSPENDED = Suspended, CANCELLING = Cancelling, CANCELLED = Cancelled, TryLater = Error + 1
     }
 
     public enum BackgroundWorkerExceptionCode
