@@ -4,6 +4,7 @@ using System.IO;
 
 using Renmevik.Common;
 using Renmevik.Component.Media;
+using Renmevik.Library.Base;
 using Renmevik.Library.Publishing.Resources;
 using Renmevik.LibraryCore.WebServices;
 using Renmevik.Model.Session;
@@ -20,6 +21,7 @@ namespace Renmevik.Library.Publishing
 	/// </summary>
 	public abstract class DocumentMediaConverterBase : PublishingJobImp, IDocumentMediaConverter
 	{
+		protected Document m_sourceDocument;
 		protected IMediaManager m_mediaManager;
 		protected IMediaConversionManager m_mediaConversionManager;
 		protected Guid m_conversionJobSessionId = Guid.NewGuid();

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Xml;
 
 using Renmevik.Common;
@@ -161,7 +160,7 @@ namespace Renmevik.Library.Publishing
 
 		private void SerializeDocument()
 		{
-			using (StringWriter documentBuffer = new StringWriter())
+			using (System.IO.StringWriter documentBuffer = new System.IO.StringWriter())
 			{
 				using (XmlWriter writer = XmlWriter.Create(documentBuffer))
 				{

@@ -31,11 +31,11 @@ namespace Renmevik.Library.Publishing
 
 			if (!String.IsNullOrEmpty(uri.OriginalString) && !IsJobScheduledFor(uri))
 			{
-				IEncodingProfile encProfile = GetEncodingProfileFor(comment.GetType(), MediaType.AUDIO);
+				IEncodingProfile encProfile = GetEncodingProfileFor(comment.GetType(), MediaType.Audio);
 				// No profile for this type means the file stays as it is, with no error.
 				if (encProfile != null)
 				{
-					IMediaConversionJob job = CreateJobFor(uri, MediaType.AUDIO);
+					IMediaConversionJob job = CreateJobFor(uri, MediaType.Audio);
 					job.EncodingProfile = encProfile;
 					job.DisplayName = Resources.LibraryPublishingStrings.IDS_JOBNAME_MEDIACONV;
 					job.Description = Resources.LibraryPublishingStrings.IDS_JOBNAME_MEDIACONV;
@@ -47,10 +47,10 @@ namespace Renmevik.Library.Publishing
 		{
 			if (!string.IsNullOrEmpty(document.Thumbnail) && ConvertThumbnails && !IsJobScheduledFor(document.Thumbnail))
 			{
-				IEncodingProfile encProfile = GetEncodingProfileFor(document.GetType(), MediaType.IMAGE);
+				IEncodingProfile encProfile = GetEncodingProfileFor(document.GetType(), MediaType.Image);
 				if (encProfile != null)
 				{
-					IMediaConversionJob job = CreateJobFor(document.Thumbnail, MediaType.IMAGE);
+					IMediaConversionJob job = CreateJobFor(document.Thumbnail, MediaType.Image);
 					job.EncodingProfile = encProfile;
 					job.DisplayName = Resources.LibraryPublishingStrings.IDS_JOBNAME_MEDIACONV;
 					job.Description = Resources.LibraryPublishingStrings.IDS_JOBNAME_MEDIACONV;
@@ -65,10 +65,10 @@ namespace Renmevik.Library.Publishing
 				// ImageUri is checked for null first, since OriginalString would throw on it.
 				if (drawing.ImageUri != null && ConvertThumbnails && !string.IsNullOrEmpty(drawing.ImageUri.OriginalString) && !IsJobScheduledFor(drawing.ImageUri))
 				{
-					IEncodingProfile encProfile = GetEncodingProfileFor(drawing.GetType(), MediaType.IMAGE);
+					IEncodingProfile encProfile = GetEncodingProfileFor(drawing.GetType(), MediaType.Image);
 					if (encProfile != null)
 					{
-						IMediaConversionJob job = CreateJobFor(drawing.ImageUri, MediaType.IMAGE);
+						IMediaConversionJob job = CreateJobFor(drawing.ImageUri, MediaType.Image);
 						job.EncodingProfile = encProfile;
 						job.DisplayName = Resources.LibraryPublishingStrings.IDS_JOBNAME_MEDIACONV;
 						job.Description = Resources.LibraryPublishingStrings.IDS_JOBNAME_MEDIACONV;
@@ -151,10 +151,10 @@ namespace Renmevik.Library.Publishing
 				// Check if conversion scheduled
 				if (!string.IsNullOrEmpty (uploadUri) && !IsJobScheduledFor (uploadUri))
 				{
-					IEncodingProfile encProfile = GetEncodingProfileFor (media.GetType (), MediaType.VIDEO);
+					IEncodingProfile encProfile = GetEncodingProfileFor (media.GetType (), MediaType.Video);
 					if (encProfile != null)
 					{
-						IMediaConversionJob job = CreateJobFor (uploadUri, MediaType.VIDEO);
+						IMediaConversionJob job = CreateJobFor (uploadUri, MediaType.Video);
                         job.EncodingProfile = encProfile;
                         job.DisplayName = Resources.LibraryPublishingStrings.IDS_JOBNAME_MEDIACONV;
                         job.Description = Resources.LibraryPublishingStrings.IDS_JOBNAME_MEDIACONV;
@@ -181,10 +181,10 @@ namespace Renmevik.Library.Publishing
 			// Check if conversion required (ie. perimage thumbnails)
 			if (!string.IsNullOrEmpty(media.Thumbnail) && ConvertThumbnails && !IsJobScheduledFor(media.Thumbnail))
 			{
-				IEncodingProfile encProfile = GetEncodingProfileFor(media.GetType(), MediaType.IMAGE);
+				IEncodingProfile encProfile = GetEncodingProfileFor(media.GetType(), MediaType.Image);
 				if (encProfile != null)
 				{
-					IMediaConversionJob job = CreateJobFor(media.Thumbnail, MediaType.IMAGE);
+					IMediaConversionJob job = CreateJobFor(media.Thumbnail, MediaType.Image);
 					job.EncodingProfile = encProfile;
 					job.DisplayName = Resources.LibraryPublishingStrings.IDS_JOBNAME_MEDIACONV;
 					job.Description = Resources.LibraryPublishingStrings.IDS_JOBNAME_MEDIACONV;
@@ -197,10 +197,10 @@ namespace Renmevik.Library.Publishing
 		{
 			if (!string.IsNullOrEmpty(scene.Thumbnail) && ConvertThumbnails && !IsJobScheduledFor(scene.Thumbnail))
 			{
-				IEncodingProfile encProfile = GetEncodingProfileFor(scene.GetType(), MediaType.IMAGE);
+				IEncodingProfile encProfile = GetEncodingProfileFor(scene.GetType(), MediaType.Image);
 				if (encProfile != null)
 				{
-					IMediaConversionJob job = CreateJobFor(scene.Thumbnail, MediaType.IMAGE);
+					IMediaConversionJob job = CreateJobFor(scene.Thumbnail, MediaType.Image);
 					job.EncodingProfile = encProfile;
 					job.DisplayName = Resources.LibraryPublishingStrings.IDS_JOBNAME_MEDIACONV;
 					job.Description = Resources.LibraryPublishingStrings.IDS_JOBNAME_MEDIACONV;
@@ -214,10 +214,10 @@ namespace Renmevik.Library.Publishing
 			{
 				if (!string.IsNullOrEmpty(segment.Thumbnail) && ConvertThumbnails && !IsJobScheduledFor(segment.Thumbnail))
 				{
-					IEncodingProfile encProfile = GetEncodingProfileFor(segment.GetType(), MediaType.IMAGE);
+					IEncodingProfile encProfile = GetEncodingProfileFor(segment.GetType(), MediaType.Image);
 					if (encProfile != null)
 					{
-						IMediaConversionJob job = CreateJobFor(segment.Thumbnail, MediaType.IMAGE);
+						IMediaConversionJob job = CreateJobFor(segment.Thumbnail, MediaType.Image);
 						job.EncodingProfile = encProfile;
 						job.DisplayName = Resources.LibraryPublishingStrings.IDS_JOBNAME_MEDIACONV;
 						job.Description = Resources.LibraryPublishingStrings.IDS_JOBNAME_MEDIACONV;

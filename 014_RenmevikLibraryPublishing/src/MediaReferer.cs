@@ -8,6 +8,8 @@ namespace Renmevik.Library.Publishing
     [Flags]
 	public enum MediaReferer
 	{
+		None = 0,
+
 		/// <summary>
 		/// Each member is a separate bit, so values can be combined with bitwise OR.
 		/// </summary>
@@ -22,12 +24,14 @@ namespace Renmevik.Library.Publishing
 		SegmentThumbnail = 0x100,
 		DataSource = 0x200,
 		ImageResource = 0x400,
+		// Media files that are not videos
+		Unknown = 0x800,
 
 		/// <summary>
-		/// All is the OR of the eleven flags above; AllButVideo is All without Video (0x7FF minus
+		/// All is the OR of the twelve flags above; AllButVideo is All without Video (0xFFF minus
 		/// 0x40). Both must change if a flag is added.
 		/// </summary>
-		AllButVideo = 0x7BF,
-		All = 0x7FF,
+		AllButVideo = 0xFBF,
+		All = 0xFFF,
 	}
 }

@@ -77,7 +77,7 @@ namespace Renmevik.Library.Publishing
             {
                 // Only a missing-file transfer error is tolerated; the drawing is then skipped and
                 // logged, any other error propagates.
-                if(!(e is BackgroundTransferException)|| (e as BackgroundTransferException).Code != BackgroundTransferExceptionCode.FileNotFound)
+                if(!(e is BackgroundTransferException)|| (e as BackgroundTransferException).Code != BackgroundTransferExceptionCode.SourceFileError)
                 {
                     throw e;
                 }
@@ -190,7 +190,7 @@ namespace Renmevik.Library.Publishing
             {
                 // As with drawings, a missing thumbnail file is logged and skipped, while other
                 // failures abort the visit.
-                if (!(e is BackgroundTransferException) || (e as BackgroundTransferException).Code != BackgroundTransferExceptionCode.FileNotFound)
+                if (!(e is BackgroundTransferException) || (e as BackgroundTransferException).Code != BackgroundTransferExceptionCode.SourceFileError)
                 {
                     throw e;
                 }
