@@ -3,14 +3,11 @@ using System.Collections.Generic;
 
 using Renmevik.Common;
 using Renmevik.Component.Media;
-using Renmevik.Component.MediaComponent;
-using Renmevik.Drawing;
-using Renmevik.Log;
+using VideoOrientationEnum = Renmevik.Component.Media.VideoOrientationEnum;
+using IMediaPropertiesRetriever = Renmevik.Component.Media.IMediaPropertiesRetriever;
 using Renmevik.Math;
 using Renmevik.Model.Drawing;
 using Renmevik.Model.Session;
-using Renmevik.Serialization;
-using Renmevik.Services.Preferences;
 
 namespace Renmevik.Component.MediaCore
 {

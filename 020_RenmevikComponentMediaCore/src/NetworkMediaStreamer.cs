@@ -2,10 +2,10 @@ using System;
 
 using Renmevik.Common;
 using Renmevik.Component.Media;
+using VideoOrientationEnum = Renmevik.Component.Media.VideoOrientationEnum;
 using Renmevik.Model.Drawing;
 using Renmevik.Model.Session;
 using Renmevik.Network.Onvif;
-using Renmevik.Serialization;
 
 namespace Renmevik.Component.MediaCore
 {
