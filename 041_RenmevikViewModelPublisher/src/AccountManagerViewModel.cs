@@ -21,31 +21,31 @@ namespace Renmevik.ViewModel.Publisher
         internal AccountCreationException(CreateAccountOperationStatusEnum code)
         {
             switch (code) {
-                case CreateAccountOperationStatusEnum.EMAIL_EXISTS:
+                case CreateAccountOperationStatusEnum.EmailAlreadyInUse:
                     m_message = PublisherViewModelStrings.IDS_ACCOUNT_EMAIL_EXISTS;
                     break;
 
-                case CreateAccountOperationStatusEnum.INVALID_EMAIL:
+                case CreateAccountOperationStatusEnum.EmailIncorrectSyntax:
                     m_message = PublisherViewModelStrings.IDS_ACCOUNT_EMAILBADSYNTAX;
                     break;
 
-                case CreateAccountOperationStatusEnum.INVALID_PASSWORD:
+                case CreateAccountOperationStatusEnum.PasswordIncorrectSyntax:
                     m_message = PublisherViewModelStrings.IDS_ACCOUNT_PWDBADSYNTAX;
                     break;
 
-                case CreateAccountOperationStatusEnum.USERNAME_EXISTS:
+                case CreateAccountOperationStatusEnum.UsernameAlreadyInUse:
                     m_message = PublisherViewModelStrings.IDS_ACCOUNT_USERNAME_EXISTS;
                     break;
 
-                case CreateAccountOperationStatusEnum.INVALID_USERNAME:
+                case CreateAccountOperationStatusEnum.UserNameIncorrectSyntax:
                     m_message = PublisherViewModelStrings.IDS_ACCOUNT_USERBADSYNTAX;
                     break;
 
-                case CreateAccountOperationStatusEnum.UNKNOWN:
+                case CreateAccountOperationStatusEnum.AccountNotOk:
                     m_message = PublisherViewModelStrings.IDS_ACCOUNT_UNKNOWN;
                     break;
 
-                case CreateAccountOperationStatusEnum.APP_QUOTA_EXCEEDED:
+                case CreateAccountOperationStatusEnum.AccountQuotaFromAppReached:
                     m_message = PublisherViewModelStrings.IDS_ACCOUNT_APPQUOTA;
                     break;
             }
@@ -64,15 +64,15 @@ namespace Renmevik.ViewModel.Publisher
         internal CollectionCreationException(CreateCollectionOperationStatusEnum code)
         {
             switch (code) {
-                case CreateCollectionOperationStatusEnum.ALREADY_EXISTS:
+                case CreateCollectionOperationStatusEnum.CollectionNameAlreadyInUse:
                     m_message = PublisherViewModelStrings.IDS_COLLECTION_EXISTS;
                     break;
 
-                case CreateCollectionOperationStatusEnum.INVALID:
+                case CreateCollectionOperationStatusEnum.CollectionNameSyntaxIncorrect:
                     m_message = PublisherViewModelStrings.IDS_COLLECTION_BADSYNTAX;
                     break;
 
-                case CreateCollectionOperationStatusEnum.UNKNOWN:
+                case CreateCollectionOperationStatusEnum.NotOk:
                     m_message = PublisherViewModelStrings.IDS_COLLECTION_UNKNOWN;
                     break;
             }
@@ -98,12 +98,12 @@ namespace Renmevik.ViewModel.Publisher
         protected string m_message;
 
         /// <summary>
-        /// Only UNKNOWN has a case; every other status leaves Message null.
+        /// Only NotOk has a case; every other status leaves Message null.
         /// </summary>
         internal PersonalAccessCreationException(CreatePersonalAccessOperationStatusEnum code)
         {
             switch (code) {
-                case CreatePersonalAccessOperationStatusEnum.UNKNOWN:
+                case CreatePersonalAccessOperationStatusEnum.NotOk:
                     m_message = PublisherViewModelStrings.IDS_PERSONALACCESS_UNKNOWN;
                     break;
             }
@@ -131,19 +131,19 @@ namespace Renmevik.ViewModel.Publisher
         internal ChannelCreationException(CreateChannelOperationStatusEnum code)
         {
             switch (code) {
-                case CreateChannelOperationStatusEnum.CHANNEL_EXISTS:
+                case CreateChannelOperationStatusEnum.ChannelNameAlreadyInUse:
                     m_message = PublisherViewModelStrings.IDS_CHANNEL_EXISTS;
                     break;
 
-                case CreateChannelOperationStatusEnum.INVALID_CHANNEL_NAME:
+                case CreateChannelOperationStatusEnum.ChannelNameSyntaxIncorrect:
                     m_message = PublisherViewModelStrings.IDS_CHANNEL_BADSYNTAX;
                     break;
 
-                case CreateChannelOperationStatusEnum.UNEXPECTED_ERROR:
+                case CreateChannelOperationStatusEnum.NotOk:
                     m_message = PublisherViewModelStrings.IDS_CHANNEL_UNKNOWN;
                     break;
 
-                case CreateChannelOperationStatusEnum.APP_QUOTA_EXCEEDED:
+                case CreateChannelOperationStatusEnum.ChannelQuotaFromAppReached:
                     m_message = PublisherViewModelStrings.IDS_CHANNEL_APPQUOTA;
                     break;
             }

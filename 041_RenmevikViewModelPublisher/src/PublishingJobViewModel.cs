@@ -1,4 +1,5 @@
 using Renmevik.Common;
+using Renmevik.Library;
 using Renmevik.Library.Publishing;
 using System;
 using System.ComponentModel;
@@ -60,7 +61,7 @@ namespace Renmevik.ViewModel.Publisher
 		}
 		public BackgroundWorkerState State
 		{
-			get{return PublishingJob != null ? PublishingJob.State : BackgroundWorkerState.Undefined;}
+			get{return PublishingJob != null ? PublishingJob.State : BackgroundWorkerState.NotReady;}
 		}
 		public double Progress
 		{
@@ -130,7 +131,7 @@ namespace Renmevik.ViewModel.Publisher
 		public bool CanCancel
 		{
 			get{return PublishingJob == null ? false : 
-				!( PublishingJob.State == BackgroundWorkerState.Canceling);}
+				!( PublishingJob.State == BackgroundWorkerState.Cancelling);}
 		}
 		/// <summary>
 		/// Detaches from the job so the job's events do not keep this disposed view model alive.
@@ -152,6 +153,11 @@ namespace Renmevik.ViewModel.Publisher
         {
             // Anything that is not an IPublishingJob detaches the view model.
             PublishingJob = aggregatingObject as IPublishingJob; 
+        }
+
+        public void NotifyPropertyChanged(string propertyName)
+        {
+            RaisePropertyChanged(propertyName);
         }
 
         #endregion

@@ -7,5 +7,9 @@ namespace Renmevik.DCPSecurity.Base
     {
         [DataMember(Name = "os", Order = 1, IsRequired = true)]
         public CreateActivationOperationStatusEnum OperationStatus { get; set; }
+
+        // The signed activation code the device keeps (see 042's ActivationCode).
+        [DataMember(Name = "ac", Order = 2, IsRequired = false)]
+        public string ActivationCode { get; set; }
     }
 }

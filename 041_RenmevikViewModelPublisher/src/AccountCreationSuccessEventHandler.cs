@@ -1,0 +1,4 @@
+namespace Renmevik.ViewModel.Publisher
+{
+    public delegate void AccountCreationSuccessEventHandler(object sender, AccountCreationSuccessEventArgs e);
+}
