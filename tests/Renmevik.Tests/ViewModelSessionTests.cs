@@ -9,6 +9,7 @@ using System.Threading.Tasks;
 using Moq;
 using Renmevik.DCPSecurity.Base;
 using Renmevik.Model.Session;
+using Renmevik.ViewModel.Presenter;
 using Renmevik.ViewModel.Session;
 using Xunit;
 
@@ -232,6 +233,30 @@ namespace Renmevik.Tests
             lister.Raise(l => l.PropertyChanged += null, new PropertyChangedEventArgs("ContentCount"));
             Assert.False(strategy.CanIncrementPageIndex());
             Assert.Throws<NotSupportedException>(() => strategy.DecrementPageIndex());
+        }
+
+        [Fact]
+        public void Settings_SavedAndLoadedAsTheSettingsPersisterDoes_KeepTheirValues()
+        {
+            // XmlVersionableSettingsPersister (043, on ViewModelBase) writes the concrete type with
+            // XmlSerializer, reads it back and validates it.
+            var saved = new EasyCaptureSettings { ShowHelp = true, RecordingProfile = RecordingProfileEnum.Custom, RecordingWidth = 1280, DefaultBrandedChannel = 42 };
+            saved.ShowIntro = false;
+            saved.Version = "0.9";
+            var serializer = new System.Xml.Serialization.XmlSerializer(typeof(EasyCaptureSettings));
+            var text = new StringWriter();
+            serializer.Serialize(text, saved);
+
+            var loaded = (EasyCaptureSettings)serializer.Deserialize(new StringReader(text.ToString()));
+            loaded.Validate();
+
+            Assert.True(loaded.ShowHelp);
+            Assert.False(loaded.ShowIntro);
+            Assert.Equal(RecordingProfileEnum.Custom, loaded.RecordingProfile);
+            Assert.Equal(1280, loaded.RecordingWidth);
+            Assert.Equal(42, loaded.DefaultBrandedChannel);
+            Assert.Equal("1.0", loaded.Version);
+            Assert.Throws<ArgumentException>(() => new RenmevikPlayerSettings { Version = "one" }.Validate());
         }
 
         /// <summary>
