@@ -1,0 +1,25 @@
+using System.ComponentModel;
+
+using Renmevik.ViewModel.Media;
+
+namespace Renmevik.ViewModel.Player
+{
+    /// <summary>
+    /// The player of the presenter (037's PlayerViewModel): its video player and match panel, and
+    /// the on-screen display the player control shows and hides.
+    /// </summary>
+    public interface IPlayerViewModel : INotifyPropertyChanged
+    {
+        IVideoPlayerViewModel VideoPlayerViewModel { get; }
+
+        IMatchPanelViewModel MatchPanelViewModel { get; }
+
+        bool IsMatchLoaded { get; }
+
+        bool IsOSDVisible { get; }
+
+        void ShowOSD2();
+
+        void HideOSD2(int millisecondsUntilHiding);
+    }
+}
