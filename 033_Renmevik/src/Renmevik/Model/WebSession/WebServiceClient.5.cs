@@ -548,5 +548,44 @@ namespace Renmevik.Model.WebSession
             retry.Try();
         }
         public event EventHandler<AsyncCompletedEventArgs<PoolCollectionInfo[]>> GetPoolCollectionInfoCompleted;
+        // The synchronisation operations 053 and 029 call on the facade.
+        public void DeleteDocumentInPool(long docId, string securityToken)
+        {
+            CreateAdapter().DeleteDocumentInPool(docId, securityToken, null);
+        }
+        public void DeleteDocumentInPoolAsync(long docId, string securityToken, DateTime? snapshotTime)
+        {
+            var adapter = CreateAdapter();
+            QueryRetry retry = null;
+            retry = new QueryRetry(securityToken, () => { adapter.DeleteDocumentInPoolAsync(docId, retry.GetSecurityToken(), snapshotTime, null); }, this.DeleteDocumentInPoolCompleted);
+            adapter.DeleteDocumentInPoolCompleted += retry.CompletedAsyncAction;
+            retry.Name = "DeleteDocumentInPoolAsync";
+            retry.Try();
+        }
+        public event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> DeleteDocumentInPoolCompleted;
+        public DocUploadUpdateSynchData SynchronizeDocument(string document, string securityToken, bool mediaDirectUpload)
+        {
+            return CreateAdapter().SynchronizeDocument(document, securityToken, mediaDirectUpload);
+        }
+        public void SynchronizeDocumentAsync(string document, string securityToken, bool mediaDirectUpload)
+        {
+            var adapter = CreateAdapter();
+            QueryRetry<DocUploadUpdateSynchData> retry = null;
+            retry = new QueryRetry<DocUploadUpdateSynchData>(securityToken, () => { adapter.SynchronizeDocumentAsync(document, retry.GetSecurityToken(), mediaDirectUpload, null); }, this.SynchronizeDocumentCompleted);
+            adapter.SynchronizeDocumentCompleted += retry.CompletedAsyncAction;
+            retry.Name = "SynchronizeDocumentAsync";
+            retry.Try();
+        }
+        public event EventHandler<AsyncCompletedEventArgs<DocUploadUpdateSynchData>> SynchronizeDocumentCompleted;
+        public void SynchronizeDocumentCollectionLinksAsync(CollDocLinksUpdateSynchInfo data, string securityToken)
+        {
+            var adapter = CreateAdapter();
+            QueryRetry retry = null;
+            retry = new QueryRetry(securityToken, () => { adapter.SynchronizeDocumentCollectionLinksAsync(data, retry.GetSecurityToken(), null); }, this.SynchronizeDocumentCollectionLinksCompleted);
+            adapter.SynchronizeDocumentCollectionLinksCompleted += retry.CompletedAsyncAction;
+            retry.Name = "SynchronizeDocumentCollectionLinksAsync";
+            retry.Try();
+        }
+        public event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SynchronizeDocumentCollectionLinksCompleted;
     }
 }
