@@ -65,11 +65,11 @@ namespace Renmevik.Tests
             }
         }
 
-        private static ServiceHost Host(TestService service, Type contract, string address, BasicHttpSecurityMode mode)
+        private static System.ServiceModel.ServiceHost Host(TestService service, Type contract, string address, BasicHttpSecurityMode mode)
         {
             BasicHttpBinding binding = new BasicHttpBinding(mode);
             binding.Security.Transport.ClientCredentialType = HttpClientCredentialType.None;
-            ServiceHost host = new ServiceHost(service, new Uri(address));
+            System.ServiceModel.ServiceHost host = new System.ServiceModel.ServiceHost(service, new Uri(address));
             host.AddServiceEndpoint(contract, binding, "");
             host.Open();
             return host;
@@ -143,7 +143,7 @@ namespace Renmevik.Tests
             TestService service = new TestService { Version = "2.1.0.0" };
             string baseUrl = "http://127.0.0.1:" + VersionMgmtTests.FreePort();
             string previous = WebServiceClientSilverlightAdapter.ServerBaseUrl;
-            ServiceHost host = Host(service, typeof(ITestWebPlayerDataService), baseUrl + "/WebPlayerDataServiceWCF", BasicHttpSecurityMode.None);
+            System.ServiceModel.ServiceHost host = Host(service, typeof(ITestWebPlayerDataService), baseUrl + "/WebPlayerDataServiceWCF", BasicHttpSecurityMode.None);
             try
             {
                 WebServiceClientSilverlightAdapter.ServerBaseUrl = baseUrl;
@@ -175,7 +175,7 @@ namespace Renmevik.Tests
             using (HttpsPort https = new HttpsPort())
             {
                 string baseUrl = "https://127.0.0.1:" + https.Port;
-                ServiceHost host = Host(service, typeof(ITestMobileDeviceService), baseUrl + "/DFMDService", BasicHttpSecurityMode.Transport);
+                System.ServiceModel.ServiceHost host = Host(service, typeof(ITestMobileDeviceService), baseUrl + "/DFMDService", BasicHttpSecurityMode.Transport);
                 try
                 {
                     WebServiceClientMobileAdapter.ServerBaseUrl = baseUrl;
@@ -206,7 +206,7 @@ namespace Renmevik.Tests
             {
                 // The adapter keeps the scheme, host and port of ServerBaseUrl and puts the
                 // platform service's path under it.
-                ServiceHost host = Host(service, typeof(ITestJalveTraService), "https://127.0.0.1:" + https.Port + "/RenmevikLibraryServiceFull/Platform", BasicHttpSecurityMode.Transport);
+                System.ServiceModel.ServiceHost host = Host(service, typeof(ITestJalveTraService), "https://127.0.0.1:" + https.Port + "/RenmevikLibraryServiceFull/Platform", BasicHttpSecurityMode.Transport);
                 try
                 {
                     WebServiceClient.ServerBaseUrl = "https://127.0.0.1:" + https.Port + "/ignored/path";

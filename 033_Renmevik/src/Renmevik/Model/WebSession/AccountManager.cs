@@ -90,7 +90,7 @@ namespace Renmevik.Model.WebSession
                 {
                     m_freezeManager.Unfreeze(FreezeContext.AccountCreation);
                 }
-                NotifyAccountCreationFailed(MCommon.CreateAccountOperationStatusEnum.Errored, exception);
+                NotifyAccountCreationFailed(MCommon.CreateAccountOperationStatusEnum.AccountNotOk, exception);
             }
         }
 
@@ -121,7 +121,7 @@ namespace Renmevik.Model.WebSession
                 {
                     m_freezeManager.Unfreeze(FreezeContext.AccountCreation);
                 }
-                NotifyAccountCreationFailed(MCommon.CreateAccountOperationStatusEnum.Errored, exception);
+                NotifyAccountCreationFailed(MCommon.CreateAccountOperationStatusEnum.AccountNotOk, exception);
             }
         }
 
@@ -179,12 +179,12 @@ namespace Renmevik.Model.WebSession
 
             if (exceptionToReport != null)
             {
-                NotifyAccountCreationFailed(MCommon.CreateAccountOperationStatusEnum.Errored, exceptionToReport);
+                NotifyAccountCreationFailed(MCommon.CreateAccountOperationStatusEnum.AccountNotOk, exceptionToReport);
             }
             else
             {
                 MCommon.CreateAccountResult result = e.Result as MCommon.CreateAccountResult;
-                if (result.OperationStatus == MCommon.CreateAccountOperationStatusEnum.Success)
+                if (result.OperationStatus == MCommon.CreateAccountOperationStatusEnum.AccountOk)
                 {
                     // The session is told about the new account before subscribers are notified.
                     m_sessionManager.AccountCreated(result);
@@ -208,7 +208,7 @@ namespace Renmevik.Model.WebSession
 
             // A non-success status raises neither completion nor failure; the flag and handlers
             // are still reset.
-            if (loginResponse.OperationStatusFromInt == MCommon.CreateSecurityTokenOperationStatusEnum.Success)
+            if (loginResponse.OperationStatusFromInt == MCommon.CreateSecurityTokenOperationStatusEnum.TokenOk)
             {
                 // This raises ExternalAccountCreationCompleted, not AccountCreationCompleted.
                 NotifyAccountCreationCompleted(loginResponse);
@@ -225,8 +225,8 @@ namespace Renmevik.Model.WebSession
                 m_freezeManager.Unfreeze(FreezeContext.AccountCreation);
             }
 
-            // Always reports Errored whatever status the login response carries.
-            NotifyAccountCreationFailed(MCommon.CreateAccountOperationStatusEnum.Errored, exception);
+            // Always reports AccountNotOk whatever status the login response carries.
+            NotifyAccountCreationFailed(MCommon.CreateAccountOperationStatusEnum.AccountNotOk, exception);
 
             m_isCreatingAccount = false;
             m_sessionManager.LoggedIn -= sessionManager_LoggedIn;

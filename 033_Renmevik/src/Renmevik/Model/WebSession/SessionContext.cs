@@ -127,8 +127,8 @@ namespace Renmevik.Model.WebSession
         {
             get 
             {
-                // True maps to Target and false maps to Source.
-                return DocumentIsTarget ? Library.Base.IFilter.FilterSourceFlags.Target : Library.Base.IFilter.FilterSourceFlags.Source;
+                // True maps to SameAsTarget and false maps to Document.
+                return DocumentIsTarget ? Library.Base.IFilter.FilterSourceFlags.SameAsTarget : Library.Base.IFilter.FilterSourceFlags.Document;
             }
         }        
 
