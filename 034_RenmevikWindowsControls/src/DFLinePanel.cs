@@ -4,6 +4,7 @@ using System.Windows.Controls;
 
 namespace Renmevik.Windows.Controls
 {
+	using Math = System.Math;
 	/// <summary>
 	/// Lays children in one row, left to right, with no wrapping. When they don't fit, the
 	/// non-separator children share the width left after the separators.

@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Renmevik.Windows.Input;
+using RoutedCommand = System.Windows.Input.RoutedCommand;
 using System.Windows.Threading;
 
 

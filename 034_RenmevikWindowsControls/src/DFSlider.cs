@@ -7,6 +7,7 @@ using Renmevik.Windows.Controls;
 
 namespace Renmevik.Windows.Controls
 {
+    using Math = System.Math;
     /// <summary>
     /// Templated slider whose Value is a fraction clamped to ValidRangeIn..ValidRangeOut, both
     /// inside 0..1; the thumb is centred on the value, so the usable track is the active region
@@ -16,7 +17,7 @@ namespace Renmevik.Windows.Controls
     [TemplatePart(Name = "ThumbExtra", Type = typeof(FrameworkElement))]
     [TemplatePart(Name = "ActiveRegion", Type = typeof(FrameworkElement))]
     [TemplateVisualState(GroupName = "CommonStates", Name = "Normal")]
-    public class DFSlider : Control
+    public class DFSlider : System.Windows.Controls.Control
     {
         /// <summary>
         /// Never set by the shown code, so the slider is horizontal unless a subclass changes it;

@@ -7,6 +7,7 @@ using Renmevik.Windows.Input;
 
 namespace Renmevik.Windows.Controls
 {
+    using Math = System.Math;
     /// <summary>
     /// Panel that hosts an items control and optional left and right scroll buttons; it only
     /// measures children, so their arrangement is left to the base Panel.

@@ -113,7 +113,7 @@ namespace Renmevik.Windows.Controls
 		protected override Size ArrangeOverride(Size finalSize)
 		{
 			// The tooltip is given at least 150 units of width, even for a narrow control.
-			m_tooltipWidth = Math.Max(finalSize.Width, 150);
+			m_tooltipWidth = System.Math.Max(finalSize.Width, 150);
 
 			m_grid.Arrange(new Rect(new Point(0, 0), finalSize));
 

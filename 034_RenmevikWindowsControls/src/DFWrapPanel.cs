@@ -9,6 +9,7 @@ using System.Windows.Automation.Peers;
 
 namespace Renmevik.Windows.Controls
 {
+    using Math = System.Math;
    /// <summary>
     /// Displays its children in order, wrapping them to the next "line" when the display can no 
     /// longer fit on a single line. The orientation of a WrapPanel can be set to specify whether

@@ -1,0 +1,7 @@
+namespace Renmevik.Windows.Controls
+{
+    /// <summary>
+    /// Raised by a control once its template is applied.
+    /// </summary>
+    public delegate void TemplateAppliedHandler(object sender);
+}
