@@ -4,6 +4,7 @@ using System.Windows.Media.Animation;
 
 namespace Renmevik.Control.Common
 {
+    using Math = System.Math;
     /// <summary>
     /// Helper class to animate a UI element, e.g. for moving or transitioning
     /// </summary>

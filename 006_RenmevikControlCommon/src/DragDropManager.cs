@@ -7,6 +7,7 @@ using Renmevik.Windows.Controls;
 
 namespace Renmevik.Control.Common
 {
+    using Math = System.Math;
     public static class DragDropManager
     {
         // -------- Attached Properties.
@@ -231,7 +232,7 @@ namespace Renmevik.Control.Common
             // stands in so its ghost can be looked up.
             if (m_draggedElt == null)
             {
-                m_draggedElt = Application.Current.MainWindow;
+                m_draggedElt = System.Windows.Application.Current.MainWindow;
             }
 
             IDropTargetAdvisor advisor = DragDropManager.GetDropTargetAdvisor(sender as DependencyObject);
@@ -398,7 +399,7 @@ namespace Renmevik.Control.Common
         private static UIElement GetTopContainer()
         {
             // Use the content of the main window as the top level container.
-            return (Application.Current.MainWindow.Content as UIElement);
+            return (System.Windows.Application.Current.MainWindow.Content as UIElement);
         }
 
         // Show the ghost UI while dragging.

@@ -7,6 +7,7 @@ using System.ComponentModel;
 
 namespace Renmevik.Control.Common
 {
+    using Math = System.Math;
     /// <summary>
     /// Component for animating IExpandable elements
     /// </summary>

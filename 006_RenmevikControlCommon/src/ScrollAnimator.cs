@@ -4,6 +4,7 @@ using System;
 
 namespace Renmevik.Control.Common
 {
+    using Math = System.Math;
     /// <summary>
     /// Animate scrollview smoothly, in complement to MouseWheelController
     /// </summary>
