@@ -45,10 +45,10 @@ namespace Renmevik.Windows.Controls
             border.BorderBrush = Brushes.Gray;
             border.BorderThickness = new Thickness(1);
             border.Child = m_textBlock;
+            border.IsHitTestVisible = false;
 
             Child = border;
             Placement = PlacementMode.Relative;
-            IsHitTestVisible = false;
 
             m_showTimer = new DispatcherTimer();
             m_showTimer.Interval = TimeSpan.FromMilliseconds(500);

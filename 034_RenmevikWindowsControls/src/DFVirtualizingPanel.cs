@@ -86,20 +86,28 @@ namespace Renmevik.Windows.Controls
 
         private void UpdateScrollInfo(Size availableSize)
         {
+            bool changed = (availableSize != m_viewport);
             m_viewport = availableSize;
+            Point offset = m_offset;
 
             int rows = 0;
             int itemCount = ItemCount;
             if (itemCount > 0)
                 rows = (itemCount - 1) / ItemsPerRow + 1;
 
-            m_extent = new Size(System.Math.Min(itemCount, ItemsPerRow) * m_itemSize.Width, rows * m_itemSize.Height);
+            Size extent = new Size(System.Math.Min(itemCount, ItemsPerRow) * m_itemSize.Width, rows * m_itemSize.Height);
 
             // The offset follows a shrinking extent, so no empty space is left at the bottom.
-            m_offset.Y = System.Math.Max(0, System.Math.Min(m_offset.Y, m_extent.Height - m_viewport.Height));
+            offset.Y = System.Math.Max(0, System.Math.Min(offset.Y, extent.Height - m_viewport.Height));
 
-            if (ScrollOwner != null)
-                ScrollOwner.InvalidateScrollInfo();
+            // The scroll viewer is told only of changes, or each layout pass would start another.
+            if (changed || extent != m_extent || offset != m_offset)
+            {
+                m_extent = extent;
+                m_offset = offset;
+                if (ScrollOwner != null)
+                    ScrollOwner.InvalidateScrollInfo();
+            }
         }
 
         protected override Size MeasureOverride(Size availableSize)
@@ -200,9 +208,6 @@ namespace Renmevik.Windows.Controls
                 case NotifyCollectionChangedAction.Replace:
                 case NotifyCollectionChangedAction.Move:
                     RemoveInternalChildRange(args.Position.Index, args.ItemUICount);
-                    break;
-                case NotifyCollectionChangedAction.Reset:
-                    m_offset.Y = 0;
                     break;
             }
             base.OnItemsChanged(sender, args);
