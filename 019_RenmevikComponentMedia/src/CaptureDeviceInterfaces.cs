@@ -18,7 +18,7 @@ namespace Renmevik.Component.Media
 		OnVifCamera = 1,
 		RTSPFeed = 2,
 		All = 3,
-		ONVIF, RTSP, NetworkCamera
+		ONVIF = OnVifCamera, RTSP = RTSPFeed, NetworkCamera = OnVifCamera
 	}
 
 	/// <summary>
@@ -66,7 +66,7 @@ namespace Renmevik.Component.Media
 		/// </summary>
 		OutOfSynch,		// date/time
 		Alive,
-		NotInitialized
+		NotInitialized = None
 	}
 
 	/// <summary>

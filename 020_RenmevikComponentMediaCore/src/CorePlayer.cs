@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Renmevik.Common;
 using Renmevik.Component.Media;
 using VideoOrientationEnum = Renmevik.Component.Media.VideoOrientationEnum;
-using IMediaPropertiesRetriever = Renmevik.Component.Media.IMediaPropertiesRetriever;
 using Renmevik.Math;
 using Renmevik.Model.Drawing;
 using Renmevik.Model.Session;

@@ -81,7 +81,7 @@ public interface ISessionContext : INotifyPropertyChanged
     /// Meduia properties retriever
     /// </summary>
     [System.Obsolete]
-    IMediaPropertiesRetriever MediaPropertiesRetriever { get; set; }
+    Renmevik.Component.Media.IMediaPropertiesRetriever MediaPropertiesRetriever { get; set; }
     /// <summary>
     /// Manage the media (video) for the session; And also keep associated renmevik content; So as to save the bandwith and improve performance;
     /// </summary>
