@@ -3,7 +3,6 @@ using System;
 using Renmevik.Common;
 using Renmevik.Component.Media;
 using Renmevik.Model.Presenter;
-using Renmevik.ViewModel.ViewModelCommon;
 
 namespace Renmevik.ViewModel.Media
 {

@@ -1,12 +1,6 @@
-using Renmevik.Presenter.Data;
-using Renmevik.Storage.Services;
 
 using Renmevik.Common;
-using Renmevik.Common.Reporter;
 
-using Renmevik.Model.App;
-using Renmevik.Model.Document;
-using Renmevik.Model.Media;
 using Renmevik.Model.Presenter;
 
 using Renmevik.Component.Media;

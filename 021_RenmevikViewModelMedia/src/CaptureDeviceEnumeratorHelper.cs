@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using Renmevik.Component.Media;
 using Renmevik.Common;
-using Renmevik.Component.Common;
 
 namespace Renmevik.ViewModel.Media
 {

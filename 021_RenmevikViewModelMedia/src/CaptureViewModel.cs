@@ -3,6 +3,7 @@ using Renmevik.Component.Media;
 using Renmevik.Library.Base;
 using Renmevik.Math;
 using Renmevik.Model.Drawing;
+using VideoOrientationEnum = Renmevik.Component.Media.VideoOrientationEnum;
 using Renmevik.Model.Presenter;
 using System;
 
@@ -501,7 +502,7 @@ namespace Renmevik.ViewModel.Media
                 m_currentDocument.MediaAreLocal = true;
 
                 // persist
-                m_currentDocument.UpdateDB(PresenterItemPropertyEnum.PropNone);
+                m_currentDocument.UpdateDB(PresenterItemPropertyEnum.None);
 
                 LastRecordedDocument = m_currentDocument;
 

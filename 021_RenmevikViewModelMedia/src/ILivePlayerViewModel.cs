@@ -1,4 +1,3 @@
-using Renmevik.Storage.Services;
 
 namespace Renmevik.ViewModel.Media
 {

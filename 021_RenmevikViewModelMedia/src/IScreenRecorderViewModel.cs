@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Threading.Tasks;
 using Renmevik.Component.Media;
-using Renmevik.Drawing;
 using Renmevik.Math;
 using Renmevik.Model.Presenter;
 

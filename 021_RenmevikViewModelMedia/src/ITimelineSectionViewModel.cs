@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using Renmevik.Common;
 using Renmevik.Model.Presenter;
-using Renmevik.TapeUtil;
 using Renmevik.Library.Base;
 using Renmevik.Component;
 using Renmevik.Component.Media;

@@ -6,6 +6,7 @@ using Renmevik.Component.Media;
 using Renmevik.Math;
 using Renmevik.Model.Data;
 using Renmevik.Model.Drawing;
+using VideoOrientationEnum = Renmevik.Model.Drawing.VideoOrientationEnum;
 
 namespace Renmevik.ViewModel.Media
 {
@@ -523,7 +524,7 @@ namespace Renmevik.ViewModel.Media
             m_livePreviewDrawingDocument.RemoveChild(m_drawingDocument);
             // Marking the children dirty tells the live document its child list changed after the
             // removal.
-            m_livePreviewDrawingDocument.TempFlags |= TempNodeFlags.CHILDREN_DIRTY;
+            m_livePreviewDrawingDocument.TempFlags |= TempNodeFlags.RemovedNodes;
         }
 
         protected IDataSourceRecorder DataSourceRecorder

@@ -3,13 +3,9 @@ using System.Diagnostics;
 using System.Windows.Input;
 
 using Renmevik.Common;
-using Renmevik.Common.Exceptions;
 using Renmevik.Component.Media;
-using Renmevik.Drawing.Base;
 using Renmevik.Library.Base;
 using Renmevik.Math;
-using Renmevik.MultiMedia;
-using Renmevik.Presenter;
 using Renmevik.Model.Presenter;
 using Renmevik.Model.Session;
 

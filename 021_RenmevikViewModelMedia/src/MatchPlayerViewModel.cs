@@ -1,7 +1,6 @@
 using System.Linq;
 
 using Renmevik.Component.Media;
-using Renmevik.Component.Media.Providers;
 using Renmevik.Model.Presenter;
 using Renmevik.Library.Base;
 

@@ -3,7 +3,6 @@ using System.Windows.Input;
 using Renmevik.Common;
 using Renmevik.Component.Media;
 using Renmevik.Model.Presenter;
-using Renmevik.UI;
 using Renmevik.ViewModel.Media;
 
 namespace Renmevik.ViewModel.Media
@@ -590,12 +589,12 @@ namespace Renmevik.ViewModel.Media
 
             // Calculate zoom range.
             long zoomRangeStart = m_zoomRangeCenter - zoomDuration / 2;
-            zoomRangeStart = Math.Max(zoomRangeStart, section.CueIn);
+            zoomRangeStart = System.Math.Max(zoomRangeStart, section.CueIn);
             long zoomRangeEnd = zoomRangeStart + zoomDuration;
 
             // Return values.
             zoomRangeCueIn = zoomRangeStart;
-            zoomRangeCueOut = Math.Min(zoomRangeEnd, section.CueOut);
+            zoomRangeCueOut = System.Math.Min(zoomRangeEnd, section.CueOut);
         }
 
         private void UpdateZoomRange()

@@ -103,7 +103,7 @@ namespace Renmevik.ViewModel.Media
         {
             // Never below 1, so callers can divide by it. For example, cueIn 100 and cueOut 100
             // give 1, not 0.
-            get { return Math.Max(m_cueOut - m_cueIn, 1); }
+            get { return System.Math.Max(m_cueOut - m_cueIn, 1); }
             // Moves CueOut and keeps CueIn. For example, cueIn 100 with Duration 50 gives cueOut
             // 150.
             set { m_cueOut = m_cueIn + value; }
@@ -113,13 +113,13 @@ namespace Renmevik.ViewModel.Media
         {
             // Clamped to the section. An unset range (MinValue) returns CueIn, and an in-point of
             // 50 with CueIn 100 also returns 100.
-            get { return Math.Max(m_playRangeCueIn, m_cueIn); }
+            get { return System.Math.Max(m_playRangeCueIn, m_cueIn); }
             set { m_playRangeCueIn = value; }
         }
 
         public long PlayRangeCueOut
         {
-            get { return Math.Min(m_playRangeCueOut, m_cueOut); }
+            get { return System.Math.Min(m_playRangeCueOut, m_cueOut); }
             set { m_playRangeCueOut = value; }
         }
 
@@ -133,14 +133,14 @@ namespace Renmevik.ViewModel.Media
         public long ZoomRangeCueIn
         {
             // Same clamping as the play range: an unset value returns CueIn.
-            get { return Math.Max(m_zoomRangeCueIn, m_cueIn); }
+            get { return System.Math.Max(m_zoomRangeCueIn, m_cueIn); }
             set { m_zoomRangeCueIn = value; }
         }
 
         public long ZoomRangeCueOut
         {
             // An unset value (MaxValue) returns CueOut.
-            get { return Math.Min(m_zoomRangeCueOut, m_cueOut); }
+            get { return System.Math.Min(m_zoomRangeCueOut, m_cueOut); }
             set { m_zoomRangeCueOut = value; }
         }
 

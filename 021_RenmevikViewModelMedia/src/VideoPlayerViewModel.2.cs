@@ -4,15 +4,11 @@ using System.Collections.ObjectModel;
 using System.Windows.Input;
 
 using Renmevik.Common;
-using Renmevik.Utils;
 using Renmevik.Model.Session;
 using Renmevik.Model.Presenter;
 using Renmevik.Library.Base;
-using Renmevik.Practice.Base;
 using Renmevik.Component;
 using Renmevik.Component.Media;
-using Renmevik.Drawing;
-using Renmevik.Data;
 
 
 

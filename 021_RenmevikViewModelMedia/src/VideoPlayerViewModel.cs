@@ -212,7 +212,7 @@ namespace Renmevik.ViewModel.Media
 
             //VideoPlayer events
             this.m_videoPlayerInterfaceProvider.VideoElementFullscreen.VideoElementFullscreenChanged +=
-                new VideoElementFullscreenChangedHandler(videoPlayer_VideoElementFullscreenChanged);
+                new Renmevik.Component.Media.VideoElementFullscreenChangedHandler(videoPlayer_VideoElementFullscreenChanged);
 
             var events = m_videoPlayerInterfaceProvider.VideoPlayerEvents;
             events.MediaReady += new VideoEventHandler(videoPlayer_MediaReady);
@@ -251,7 +251,7 @@ namespace Renmevik.ViewModel.Media
 
             //VideoPlayer events
             this.m_videoPlayerInterfaceProvider.VideoElementFullscreen.VideoElementFullscreenChanged -=
-                new VideoElementFullscreenChangedHandler(videoPlayer_VideoElementFullscreenChanged);
+                new Renmevik.Component.Media.VideoElementFullscreenChangedHandler(videoPlayer_VideoElementFullscreenChanged);
 
             var events = m_videoPlayerInterfaceProvider.VideoPlayerEvents;
             // Removing a newly created delegate works because delegates compare equal by target
@@ -376,11 +376,11 @@ namespace Renmevik.ViewModel.Media
                 this.PauseOnSectionNavigation = true;
                 this.PauseOnSectorNavigation = true;
 
-                // A special sector that is a segment of type Segment is dropped on entry. Other
+                // A special sector that is a segment of type Normal is dropped on entry. Other
                 // special sectors stay and become the sector being edited.
                 var segment = m_specialSector as IPresenterItemSegment;
                 if(segment != null &&
-                    segment.SegmentType == SegmentTypeEnum.Segment)
+                    segment.SegmentType == SegmentTypeEnum.Normal)
                 {
                     ClearSpecialSector();
                 }
@@ -1248,7 +1248,7 @@ namespace Renmevik.ViewModel.Media
                 double aspect = 16.0 / 9.0;
                 if(currentMediaProperties.Height != 0)
                 {
-                    aspect = Math.Abs((double)currentMediaProperties.Width / (double)currentMediaProperties.Height);
+                    aspect = System.Math.Abs((double)currentMediaProperties.Width / (double)currentMediaProperties.Height);
                 }
                 return aspect;
             }
@@ -1305,7 +1305,7 @@ namespace Renmevik.ViewModel.Media
                 double bufferingProgress = m_transportBasic.BufferingProgress;
                 // Returned as a whole percentage: 0.456 gives 45. Values outside 0..1 give 0.
                 if(bufferingProgress >= 0.0 && bufferingProgress <= 1.0)
-                    return Math.Floor(100.0 * bufferingProgress);
+                    return System.Math.Floor(100.0 * bufferingProgress);
                 else
                     return 0.0;
             }
@@ -3662,7 +3662,7 @@ namespace Renmevik.ViewModel.Media
                         // In the Single Sector Mode, the cue of the segment type is not processed by the
                         // player, so we reject the sector that represents the segment type to avoid
                         // re-load documents that may be heavy to load.
-                        if(segment.SegmentType == SegmentTypeEnum.Still)
+                        if(segment.SegmentType == SegmentTypeEnum.Annotation)
                             return false;
                     }
                 }
@@ -4851,7 +4851,7 @@ namespace Renmevik.ViewModel.Media
                 timelineSectionViewModel.CueIn = singleSectorCueIn;
                 // Cue-in is rounded backward; the cue-out never falls below it, so the span is
                 // never negative.
-                timelineSectionViewModel.CueOut = Math.Max(
+                timelineSectionViewModel.CueOut = System.Math.Max(
                     m_singleSector.CueOut, singleSectorCueIn);
                 timelineSectionViewModel.PlayRangeCueIn = timelineSectionViewModel.CueIn;
                 timelineSectionViewModel.PlayRangeCueOut = timelineSectionViewModel.CueOut;
@@ -5348,7 +5348,7 @@ namespace Renmevik.ViewModel.Media
                 {
                     var viewDescriptions = section.SectionViewMap;
                     // The first min(view count, m_maxViewCount) keys in map order.
-                    var viewCount = Math.Min(viewDescriptions.Keys.Count, m_maxViewCount);
+                    var viewCount = System.Math.Min(viewDescriptions.Keys.Count, m_maxViewCount);
                     var viewIndices = new int[viewCount];
                     int i = 0;
                     foreach(var kv in viewDescriptions)
@@ -5606,15 +5606,35 @@ namespace Renmevik.ViewModel.Media
                 var storyboardSector = sector as IStoryboardSector;
                 if(segment != null)
                 {
-                    // A new still segment drops the special sector unless
+                    // A new still (annotation) segment drops the special sector unless
                     // KeepSpecialSectorWhenAddingSector is set.
-                    if(segment.SegmentType == SegmentTypeEnum.Still && !KeepSpecialSectorWhenAddingSector)
+                    if(segment.SegmentType == SegmentTypeEnum.Annotation && !KeepSpecialSectorWhenAddingSector)
                         ClearSpecialSector();
                 }
                 else if(storyboardSector != null)
                 {
                     // A new storyboard sector is opened in pause.
                     GotoSector(sector, PlayModeEnum.Pause);
+                }
+
+                DoSectorCountChanged();
+            }
+        }
+
+        private void globalCache_PresenterItemRemoved(IPresenterItem presenterItem, int index)
+        {
+            var sector = presenterItem as IPresenterItemSector;
+            if(sector == null)
+                return;
+
+            // Matched by MatchId: a removed sector may have left its parent section.
+            if(m_document != null && sector.ContentReference.MatchId == m_document.ContentReference.MatchId)
+            {
+                // A removed single or special sector gives way to the next accepted sector.
+                if(sector == m_singleSector || sector == m_specialSector)
+                {
+                    int sectionIndex = GetSectionIndex(sector.ParentSection);
+                    NavigateToNextAcceptedSector(sectionIndex < 0 ? 0 : sectionIndex);
                 }
 
                 DoSectorCountChanged();

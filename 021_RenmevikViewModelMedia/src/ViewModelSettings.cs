@@ -1,5 +1,4 @@
 using Renmevik.Common;
-using Renmevik.Language;
 
 namespace Renmevik.ViewModel.Media
 {

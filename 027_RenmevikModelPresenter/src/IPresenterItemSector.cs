@@ -29,6 +29,11 @@ namespace Renmevik.Model.Presenter
         /// </summary>
         IPresenterItemSection ParentSection { get; }
 
+        /// <summary>
+        /// Whether the user may play the sector (sharing, rights); players skip it otherwise.
+        /// </summary>
+        bool IsPlayable { get; set; }
+
         #endregion Properties
 
         #region Methods

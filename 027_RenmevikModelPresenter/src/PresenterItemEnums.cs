@@ -29,9 +29,10 @@ namespace Renmevik.Model.Presenter
 		TotalViewCount = 1 << 5,
 		DrawingDocument = 1 << 6,
 		Color = 1 << 7,
+		Thumbnail = 1 << 8,
 		
 		/// <summary>
-		/// Bits 8 to 11 are unused; match-specific flags begin at bit 12.
+		/// Bits 9 to 11 are unused; match-specific flags begin at bit 12.
 		/// </summary>
 		MatchCustomOrderIndex = 1 << 12,
 		MatchIsPromoted = 1 << 13,

@@ -656,6 +656,11 @@ namespace Renmevik.Model.PresenterCommon
 
     public abstract class PresenterItemSectorBase : PresenterItemBase
     {
+        /// <summary>
+        /// A sector is playable unless a derived sector ties it to rights (see IPresenterItemSector).
+        /// </summary>
+        public virtual bool IsPlayable { get; set; } = true;
+
         #region IOverlayView
 
         public event SectorViewPropertyChangedHandler ViewPropertyChanged;
