@@ -45,7 +45,8 @@ namespace Renmevik.Model.Presenter
 		MatchAddScene = 1 << 16,
 		MatchAddSegment = 1 << 17,
 		TaggingTemplateAll = 1 << 18,		
-		TagginPanel = 1 << 19
+		TagginPanel = 1 << 19,
+		MatchInEditMode = 1 << 20
 	}
 
 	/// <summary>

@@ -11,7 +11,6 @@ using Renmevik.Model.Session;
 using Renmevik.ViewModel.Presenter;
 using Renmevik.ViewModel.Session;
 using Renmevik.DCPSecurity.Base;
-using Renmevik.Product.Base;
 using Renmevik.Library.Base;
 using System.Diagnostics.CodeAnalysis;
 using Renmevik.Common;

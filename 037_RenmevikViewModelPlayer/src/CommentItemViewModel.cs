@@ -1,21 +1,15 @@
 using System;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
-using System.Windows.Browser;
 
-using Renmevik.UI;
-using Renmevik.Foundation;
 using Renmevik.Common;
-using Renmevik.Model.Config;
 using Renmevik.Library.Base;
-using Renmevik.Product.Base;
 using Renmevik.ViewModel.Session;
 
 using Renmevik.Model.Presenter;
 using Renmevik.Model.Session;
 using Renmevik.ViewModel.Presenter;
 using Renmevik.DCPSecurity.Base;
-using Renmevik.Model.External;
 
 using Renmevik.ViewModel.Player.Resources;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Renmevik.Drawing;
 using Renmevik.Common;
 using Renmevik.Library.Base;
 using Renmevik.Model.Presenter;

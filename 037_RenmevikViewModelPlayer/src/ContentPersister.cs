@@ -4,9 +4,7 @@ using System.Diagnostics.CodeAnalysis;
 
 using Renmevik.Common;
 using Renmevik.ViewModel.Presenter;
-using Renmevik.UI;
 using Renmevik.Model.Presenter;
-using Renmevik.Region;
 using Renmevik.Model.Session;
 using Renmevik.ViewModel.Session;
 

@@ -9,22 +9,16 @@ using Renmevik.Common;
 using Renmevik.Component.Media;
 using Renmevik.Library.Base;
 using Renmevik.Math;
-using Renmevik.Drawing;
-using Renmevik.Security;
 
 using Renmevik.Library.Common;
 using Renmevik.Model.Drawing;
 using Renmevik.Model.Presenter;
-using Renmevik.Model.Service;
 using Renmevik.Model.Session;
-using Renmevik.SessionModel.DCP;
 
 using Renmevik.ViewModel.Media;
 using Renmevik.ViewModel.Session;
 using Renmevik.ViewModel.Player.Resources;
 using Renmevik.ViewModel.Presenter;
-using Renmevik.ViewModel.Service;
-using Renmevik.Media.Common;
 
 namespace Renmevik.ViewModel.Player
 {

@@ -11,7 +11,6 @@ namespace Renmevik.ViewModel.Player
     using Renmevik.Common;
     using Renmevik.Library.Common;
     using Renmevik.Model.Presenter;
-    using Renmevik.ViewModel.Common;
     using Renmevik.ViewModel.Session;
     using Renmevik.ViewModel.Player.Resources;
     #endregion

@@ -8,19 +8,11 @@ using System.Runtime.Serialization.Json;
 using System.Collections.Generic;
 
 using Renmevik.Common;
-using Renmevik.Presentation.ViewModel;
 using Renmevik.Library.Base;
-using Renmevik.Library.Base.Storage;
-using Renmevik.Library.Base.KeyValueStorage;
-using Renmevik.Model.Library;
 using Renmevik.Model.Session;
 using Renmevik.Model.Presenter;
 using Renmevik.ViewModel.Session;
 using Renmevik.ViewModel.Presenter;
-using Renmevik.Presentation.Commands;
-using Renmevik.Framework.Silverlight.Presentation;
-using Renmevik.Presentation.Commands.Presenter;
-using Renmevik.Model.LibraryCommon;
 
 namespace Renmevik.ViewModel.Player
 {
@@ -190,7 +182,7 @@ namespace Renmevik.ViewModel.Player
 
 		/// <summary>
 		/// Requires a non-null item with a non-null KeywordList. The ref parameter is overwritten
-		/// with NAME|DESCRIPTION, and KEYWORD_LIST and MATCH_IN_EDIT_MODE are OR-ed in when they
+		/// with Name|Description, and KeywordList and MatchInEditMode are OR-ed in when they
 		/// apply.
 		/// </summary>
 		public void SaveEditedContent(ref PresenterItemPropertyEnum presenterItemProperties)
@@ -205,7 +197,7 @@ namespace Renmevik.ViewModel.Player
 				m_presenterItem.Name = m_name;
 			}
 			m_presenterItem.Description = m_description;
-			presenterItemProperties = PresenterItemPropertyEnum.NAME | PresenterItemPropertyEnum.DESCRIPTION;
+			presenterItemProperties = PresenterItemPropertyEnum.Name | PresenterItemPropertyEnum.Description;
 
 			// Transfer the keywords
 			KeywordList oldKeywordList = new KeywordList();
@@ -238,7 +230,7 @@ namespace Renmevik.ViewModel.Player
 			// Update the Keyword Manager
 			if (!oldKeywordList.Equals(m_presenterItem.KeywordList))
 			{
-				presenterItemProperties |= PresenterItemPropertyEnum.KEYWORD_LIST;
+				presenterItemProperties |= PresenterItemPropertyEnum.KeywordList;
 				UpdateKeywordManager(oldKeywordList, m_presenterItem.KeywordList);
 				PresenterContext.FilterManager.NotifyFiltersModified();
 			}
@@ -246,7 +238,7 @@ namespace Renmevik.ViewModel.Player
 			// Apply the Edit mode if it's a match
 			if (m_presenterItem is IPresenterItemMatch)
 			{
-				presenterItemProperties |= PresenterItemPropertyEnum.MATCH_IN_EDIT_MODE;
+				presenterItemProperties |= PresenterItemPropertyEnum.MatchInEditMode;
 			}
 		}
 		public void DiscardEditedContent()

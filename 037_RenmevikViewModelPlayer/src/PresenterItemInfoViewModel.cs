@@ -3,19 +3,10 @@ using System.Windows.Controls;
 using System.ComponentModel;
 
 using Renmevik.Common;
-using Renmevik.Presentation.ViewModel;
 using Renmevik.Library.Base;
-using Renmevik.Library.Base.IFilter;
-using Renmevik.Library.Base.Storage;
-using Renmevik.Library.Base.KeyValueStorage;
-using Renmevik.Library.Base.XmlStorage;
-using Renmevik.Model.Library;
-using Renmevik.Model.LibraryCommon;
 using Renmevik.Model.Session;
 using Renmevik.Model.Presenter;
 using Renmevik.ViewModel.Media;
-using Renmevik.Presentation.Commands.Presenter;
-using Renmevik.Framework.Silverlight.Presentation;
 using Renmevik.ViewModel.Session;
 using Renmevik.ViewModel.Presenter;
 
