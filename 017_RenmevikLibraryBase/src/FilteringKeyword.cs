@@ -836,7 +836,8 @@ namespace Renmevik.Library.Base
             /// <summary>
             /// Search for keyword only in segments.
             /// </summary>
-            SearchInSegment = 2
+            SearchInSegment = 2,
+            Document = SearchInDocument, Match = SearchInDocument, Segment = SearchInSegment
         }
 
         /// <summary>
@@ -852,7 +853,8 @@ namespace Renmevik.Library.Base
             /// <summary>
             /// Will return segments matching navigation criteria results.
             /// </summary>
-            ReturnSegment
+            ReturnSegment,
+            MatchList = ReturnDocument, SceneList = ReturnSegment
         }
 
         #endregion Public enums

@@ -39,7 +39,8 @@ namespace Renmevik.Library.Base
             SameAsTarget = 1,
             Document = 2,
             Segment = 4,
-            TaggingTemplate = 8
+            TaggingTemplate = 8,
+            DocumentKeyword = Document, SegmentKeyword = Segment
         };
 
         /// <summary>

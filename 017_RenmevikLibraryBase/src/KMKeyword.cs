@@ -18,7 +18,8 @@ namespace Renmevik.Library.Base
         {
             None,
             IsOptional,
-            IsRequired
+            IsRequired,
+            NotRequired = None, SuggestedValue = IsOptional, Required = IsRequired
         };
 
         public KMKeyword()

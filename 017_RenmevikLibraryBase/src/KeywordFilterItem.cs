@@ -370,7 +370,9 @@ namespace Renmevik.Library.Base
             StartsWith,
             DoesNotStartsWith,
             IsExactly,
-            HasNone
+            HasNone,
+            NotEqual, PartUnassigned,
+            Contains = StartsWith, DoesNotContains = DoesNotStartsWith, NotContains = DoesNotStartsWith, Equal = IsExactly, Unassigned = HasNone
         }
         #endregion
         #endregion

@@ -409,6 +409,7 @@ namespace Renmevik.Library.Base
             /// </summary>
             DocumentNavigationSource = 0,
             SegmentNavigationSource = 1,
+            Document = DocumentNavigationSource, Segment = SegmentNavigationSource
         }
         #endregion
     }

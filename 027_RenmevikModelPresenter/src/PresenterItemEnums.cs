@@ -36,6 +36,7 @@ namespace Renmevik.Model.Presenter
 		MatchCustomOrderIndex = 1 << 12,
 		MatchIsPromoted = 1 << 13,
 		MatchIsFavorite = 1 << 14,
+		IsPromoted = MatchIsPromoted, IsFavorite = MatchIsFavorite,
 		/// <summary>
 		/// MatchAll is a bit of its own and not an OR of the match bits above, so testing for a
 		/// single match bit does not match it.

@@ -49,6 +49,7 @@ namespace Renmevik.Model.Presenter
 		/// <summary>
 		/// The item is inaccessible because of login or security issues
 		/// </summary>
-		Inaccessible
+		Inaccessible,
+		Adding = UpdatingData
 	}
 }

@@ -6,6 +6,7 @@ namespace Renmevik.Model.Session
     public enum FilteringKeywordTypeEnum
     {
         DocumentFilteringKeyword,
-        SegmentFilteringKeyword
+        SegmentFilteringKeyword,
+        Segment = SegmentFilteringKeyword
     }
 }

@@ -13,5 +13,6 @@ public delegate void KeywordManagerRetrievedHandler();
 public enum KeywordManagerType
 {
     Document,
-    Segment
+    Segment,
+    DocumentKeywordManager = Document, SegmentKeywordManager = Segment
 }

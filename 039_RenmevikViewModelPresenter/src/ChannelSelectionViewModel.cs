@@ -4,8 +4,6 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using Renmevik.Model.Presenter;
 using Renmevik.Model.Session;
-using Renmevik.Model.Timeline;
-using Renmevik.Model.Data.Base;
 
 namespace Renmevik.ViewModel.Presenter
 {

@@ -377,7 +377,7 @@ namespace Renmevik.ViewModel.Presenter
 			m_isInSearchMode = false;
 			foreach (IFilterViewModel flatFilter in m_flatFilters)
 			{
-				flatFilter.ExpandCollapse(isExpand: false);
+				flatFilter.ExpandCollapse(expand: false);
 				flatFilter.IsFound = false;
 			}
 		}
@@ -539,7 +539,7 @@ namespace Renmevik.ViewModel.Presenter
 			bool flag = false;
 			foreach (IFilterViewModel filter in filters)
 			{
-				filter.ExpandCollapse(isExpand: false);
+				filter.ExpandCollapse(expand: false);
 				filter.IsFound = filter.Name.ToLower().Contains(m_lowerSearchText);
 				if (filter.IsFound && m_firstFoundFilter == null)
 				{

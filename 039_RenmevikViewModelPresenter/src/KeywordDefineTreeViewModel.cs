@@ -9,6 +9,7 @@ using Renmevik.Model.Session;
 using Renmevik.ViewModel.Session;
 using Renmevik.ViewModel.Session.Resources;
 using Renmevik.ViewModel.Presenter.Resources;
+using KeywordManager = Renmevik.Model.Session.KeywordManager;
 
 namespace Renmevik.ViewModel.Presenter
 {

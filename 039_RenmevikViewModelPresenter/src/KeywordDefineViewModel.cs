@@ -4,8 +4,6 @@ namespace Renmevik.ViewModel.Presenter
     using System.Collections.Generic;
 
     using Renmevik.Library.Base;
-    using Renmevik.PresenterModel.Library;
-    using Renmevik.PresenterModel.Presenter;
 
     /// <summary>
     /// Tree node for one keyword; the keyword, edited and promoted paths are serialized, while the

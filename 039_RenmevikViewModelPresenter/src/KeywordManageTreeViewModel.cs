@@ -7,6 +7,7 @@ using Renmevik.Library.Base;
 using Renmevik.Model.Presenter;
 using Renmevik.Model.Session;
 using Renmevik.ViewModel.Presenter.Resources;
+using KeywordManager = Renmevik.Model.Session.KeywordManager;
 
 
 namespace Renmevik.ViewModel.Presenter

@@ -300,7 +300,7 @@ namespace Renmevik.ViewModel.Presenter
         // Subscribe before the call, because the updater may raise the event before
         // AddKeywordForMatches returns.
         m_presenterItemMatchListDataUpdater.PresenterItemMatchListKeywordAdded += new PresenterItemMatchListKeywordUpdatedHandler(OnPresenterItemMatchListKeywordAdded);
-        m_presenterItemMatchListDataUpdater.AddKeywordForMatches(PresenterContext.EditionContextFactory.CreateSessionEditionContext(), matchList, CleanKeyword);
+        m_presenterItemMatchListDataUpdater.AddKeywordForMatches(PresenterContext.EditionContextFactory.CreateSessionEditionContext(), matchList, CleanKeyword, QueryTokenGenerator.GenerateNewQueryToken());
 
         foreach (IPresenterItemMatch presenterItemMatch in matchList)
         {
@@ -331,7 +331,7 @@ namespace Renmevik.ViewModel.Presenter
         // As with assign, subscribing is one-shot and the unfreeze happens in
         // OnPresenterItemMatchListKeywordUnassigned.
         m_presenterItemMatchListDataUpdater.PresenterItemMatchListKeywordUnassigned += new PresenterItemMatchListKeywordUpdatedHandler(OnPresenterItemMatchListKeywordUnassigned);
-        m_presenterItemMatchListDataUpdater.UnassignKeywordForMatches(PresenterContext.EditionContextFactory.CreateSessionEditionContext(), matchList, CleanKeyword);
+        m_presenterItemMatchListDataUpdater.UnassignKeywordForMatches(PresenterContext.EditionContextFactory.CreateSessionEditionContext(), matchList, CleanKeyword, QueryTokenGenerator.GenerateNewQueryToken());
 
         foreach (IPresenterItemMatch presenterItemMatch in matchList)
         {

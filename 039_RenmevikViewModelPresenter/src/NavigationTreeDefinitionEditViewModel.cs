@@ -10,11 +10,9 @@ using Renmevik;
 using Renmevik.Common;
 
 using Renmevik.Library.Base;
-using Renmevik.PresenterModel.PresenterModel;
 
 using System.Collections.ObjectModel;
 
-using Renmevik.Library.Base.DeepCopy;
 
 namespace Renmevik.ViewModel.Presenter
 {
@@ -451,7 +449,7 @@ namespace Renmevik.ViewModel.Presenter
 				{
 					// The index is clamped so the selection never lands on an empty slot past the
 					// defined levels. When Levels is empty, Math.Max keeps it at 0.
-					index = Math.Min(index, Math.Max(0, m_navigationTreeDefinition.Levels.Count - 1));
+					index = System.Math.Min(index, System.Math.Max(0, m_navigationTreeDefinition.Levels.Count - 1));
 				}
 				else
 				{

@@ -791,7 +791,7 @@ namespace Renmevik.ViewModel.Presenter
 			// clears the selection.
 			if ((index >= 0) && (m_navigationTreeDefinitionVMList.Count > 0))
 			{
-				index = Math.Min(index, m_navigationTreeDefinitionVMList.Count - 1);
+				index = System.Math.Min(index, m_navigationTreeDefinitionVMList.Count - 1);
 				SelectedNavigationTreeDefinitionVM = m_navigationTreeDefinitionVMList[index];
 			}
 			else

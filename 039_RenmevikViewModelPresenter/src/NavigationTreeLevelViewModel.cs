@@ -4,11 +4,6 @@ using Renmevik.Library.Base;
 using Renmevik.Common;
 using Renmevik.Model.Session;
 using Renmevik.Model.Presenter;
-using Renmevik.Data.Presenter;
-using Renmevik.Library.WPFUserInterface.Shell;
-using Renmevik.Library.WPFUserInterface.MVCCore.Controller;
-using Renmevik.Library.WPFUserInterface.CrossDomainComponents.IconProvider;
-using Renmevik.Library.WPFUserInterface.Controller;
 using Renmevik.ViewModel.Presenter.Resources;
 using Renmevik.DCPSecurity.Base;
 

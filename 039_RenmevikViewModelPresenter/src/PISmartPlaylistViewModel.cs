@@ -1,7 +1,7 @@
 using Renmevik.Common;
+using Renmevik.Library;
 using Renmevik.Library.Base;
 using Renmevik.Model.Presenter;
-using Renmevik.System.Windows;
 using Renmevik.ViewModel.Presenter;
 
 namespace Renmevik.ViewModel.Presenter

@@ -64,7 +64,7 @@ namespace Renmevik.ViewModel.Presenter
 		/// Returns a new, empty view model. The caller attaches the model later through
 		/// InitAggregate.
 		/// </summary>
-		public virtual Common.IAggregatedObject Clone()
+		public virtual Library.IAggregatedObject Clone()
 		{
 			return new PIChannelViewModel();
 		}
@@ -149,7 +149,7 @@ namespace Renmevik.ViewModel.Presenter
 		}
 
 
-		public Common.IAggregatedObject Clone()
+		public Library.IAggregatedObject Clone()
 		{
 			return new PICollectionViewModel();
 		}
@@ -238,7 +238,7 @@ namespace Renmevik.ViewModel.Presenter
 		}
 
 
-		public abstract Common.IAggregatedObject Clone();
+		public abstract Library.IAggregatedObject Clone();
         #endregion
 
 		#region IPresenterItemViewModelPI Implementation
@@ -605,7 +605,7 @@ namespace Renmevik.ViewModel.Presenter
 
 		static public event CurrentMatchChangedHandler CurrentMatchChanged;
 		#endregion
-		public override Common.IAggregatedObject Clone()
+		public override Library.IAggregatedObject Clone()
 		{
 			return new WebPIMatchViewModel();
 		}
@@ -687,7 +687,7 @@ namespace Renmevik.ViewModel.Presenter
 
 		static public event CurrentMatchChangedHandler CurrentMatchChanged;
 		#endregion
-		public override Common.IAggregatedObject Clone()
+		public override Library.IAggregatedObject Clone()
 		{
 			return new LocalPIMatchViewModel();
 		}
@@ -747,7 +747,7 @@ namespace Renmevik.ViewModel.Presenter
 			InitCommandBindings();
 		}
 
-		public virtual Common.IAggregatedObject Clone()
+		public virtual Library.IAggregatedObject Clone()
 		{
 			return new PISceneViewModel();
 		}
@@ -844,7 +844,7 @@ namespace Renmevik.ViewModel.Presenter
 				m_segment.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(m_segment_PropertyChanged);
 		}
 
-		public abstract Common.IAggregatedObject Clone();
+		public abstract Library.IAggregatedObject Clone();
 		#endregion
 
 		#region IPresenterItemViewModelPI Implementation
@@ -1010,7 +1010,7 @@ namespace Renmevik.ViewModel.Presenter
 
 		static public event CurrentSegmentChangedHandler CurrentSegmentChanged;
 		#endregion
-		public override Common.IAggregatedObject Clone()
+		public override Library.IAggregatedObject Clone()
 		{
 			return new WebPISegmentViewModel();
 		}
@@ -1061,7 +1061,7 @@ namespace Renmevik.ViewModel.Presenter
 
 		static public event CurrentSegmentChangedHandler CurrentSegmentChanged;
 		#endregion
-		public override Common.IAggregatedObject Clone()
+		public override Library.IAggregatedObject Clone()
 		{
 			return new LocalPISegmentViewModel();
 		}
@@ -1111,7 +1111,7 @@ namespace Renmevik.ViewModel.Presenter
 			RaisePropertyChanged("PlaylistSection");
 		}
 
-		public virtual Common.IAggregatedObject Clone()
+		public virtual Library.IAggregatedObject Clone()
 		{
 			return new PIPlaylistSectionViewModel();
 		}
@@ -1187,7 +1187,7 @@ namespace Renmevik.ViewModel.Presenter
 			RaisePropertyChanged("PlaylistSector");
 		}
 
-		public virtual Common.IAggregatedObject Clone()
+		public virtual Library.IAggregatedObject Clone()
 		{
 			return new PIPlaylistSectorViewModel();
 		}

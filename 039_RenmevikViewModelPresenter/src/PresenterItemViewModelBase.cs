@@ -46,6 +46,16 @@ namespace Renmevik.ViewModel.Presenter
         }
         #endregion
 
+        #region IAggregatedObject
+        /// <summary>
+        /// Lets the aggregating presenter item raise a property change on its view model.
+        /// </summary>
+        public void NotifyPropertyChanged(string propertyName)
+        {
+            RaisePropertyChanged(propertyName);
+        }
+        #endregion
+
         #region Interface IPresenterItemViewModel
         public ICommand PresentCommandForward
         {

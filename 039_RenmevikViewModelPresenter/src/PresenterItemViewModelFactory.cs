@@ -1,4 +1,5 @@
 using Renmevik.Common;
+using Renmevik.Library;
 using Renmevik.Model.Presenter;
 
 namespace Renmevik.ViewModel.Presenter

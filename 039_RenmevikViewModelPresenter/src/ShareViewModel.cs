@@ -673,7 +673,7 @@ namespace Renmevik.ViewModel.Presenter
                     {
                         // Cut so the name plus "..." is exactly remainingChars long; Math.Max
                         // keeps Substring from getting a negative length.
-                        presentationName = presentationName.Substring(0, Math.Max(0, remainingChars - "...".Length));
+                        presentationName = presentationName.Substring(0, System.Math.Max(0, remainingChars - "...".Length));
                         presentationName += "...";
                     }
 

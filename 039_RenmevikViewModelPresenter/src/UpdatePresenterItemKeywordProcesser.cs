@@ -1,7 +1,6 @@
 using System;
 using Renmevik.Library.Base;
 using Renmevik.Model.Presenter;
-using Renmevik.Data.Presenter;
 
 namespace Renmevik.ViewModel.Presenter
 {
