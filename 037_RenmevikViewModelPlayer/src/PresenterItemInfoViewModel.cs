@@ -4,6 +4,7 @@ using System.ComponentModel;
 
 using Renmevik.Common;
 using Renmevik.Library.Base;
+using static Renmevik.Library.Base.IFilter;
 using Renmevik.Model.Session;
 using Renmevik.Model.Presenter;
 using Renmevik.ViewModel.Media;
@@ -248,9 +249,9 @@ namespace Renmevik.ViewModel.Player
 				// falls through to the segment flag.
 				if (IsMatch || IsScene)
 				{
-					return FilterSourceFlags.DOCUMENTS;
+					return FilterSourceFlags.Document;
 				}
-				return FilterSourceFlags.SEGMENT;
+				return FilterSourceFlags.Segment;
 			}
 		}
 		//Collection Btn
