@@ -33,5 +33,11 @@ namespace Renmevik.Library.Publishing
 		/// </summary>
 		AllButVideo = 0xFBF,
 		All = 0xFFF,
+
+		// The names the synchronisation jobs (053) give the same media.
+		Document = DocumentThumbnail, Thumbnail = DocumentThumbnail, Scene = SceneThumbnail, Segment = SegmentThumbnail, Media = MediaThumbnail,
+		Device = MediaThumbnail, Drawing = DrawingImage, Audio = AudioComment, FileDescriptionItem = FileAttachment, Attachment = FileAttachment,
+		VideoPreview = Video, PreviewPD = Video, DeviceVideo = Video, DocumentMedia = Unknown, DeviceMedia = Unknown,
+		DeviceTrackProperty = DataSource | ImageResource, DevicePreview = DataSource | ImageResource,
 	}
 }

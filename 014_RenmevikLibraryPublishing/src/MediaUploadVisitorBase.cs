@@ -88,6 +88,23 @@ namespace Renmevik.Library.Publishing
 		}
 
 		/// <summary>
+		/// False for media that are already on a server (http or https).
+		/// </summary>
+		protected bool IsPathLocal(string path)
+		{
+			if (!Path.IsPathRooted(path))
+				path = m_mediaManager.GetFullPath(path);
+			return !(path.StartsWith("http:") || path.StartsWith("https:"));
+		}
+
+		protected bool IsPathLocal(Uri uri)
+		{
+			if (!uri.IsAbsoluteUri)
+				uri = m_mediaManager.GetAbsoluteUri(uri);
+			return IsPathLocal(uri.OriginalString);
+		}
+
+		/// <summary>
 		/// A file URI gives its local path, any other URI its text.
 		/// </summary>
 		protected static string ToPath(Uri uri)

@@ -41,6 +41,15 @@ namespace Renmevik.Library.Publishing
 			return BackgroundTransferJobManager.IsNetworkException(exception) || BackgroundTransferJobManager.IsTimeOutException(exception);
 		}
 
+		/// <summary>
+		/// Calls the function again, at most NetworkCallAttempts times, while it fails on an
+		/// exception of the retry set.
+		/// </summary>
+		protected T RetryOnExceptionType<T>(Func<T> action, Predicate<Exception> retryOnException, Predicate<Exception> waitBeforeRetryOnException)
+		{
+			return RetryOnExceptionType(action, retryOnException, waitBeforeRetryOnException, NetworkCallAttempts);
+		}
+
 		#region Logging
 		protected override void LogError(Exception ex)
 		{

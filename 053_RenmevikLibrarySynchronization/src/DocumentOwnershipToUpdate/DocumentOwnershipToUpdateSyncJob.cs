@@ -26,7 +26,7 @@ namespace Renmevik.Library.Synchronization.DocumentOwnershipToUpdate
             RemoteSnapshot = snapshot;
             m_localPresenterContext = localPresenterContext;
             m_remoteSessionContext = remoteSessionContext;
-            State = BackgroundWorkerState.Idle;
+            State = BackgroundWorkerState.Pending;
 		}
 
         #region Interface ISynchronizationJob
@@ -48,7 +48,7 @@ namespace Renmevik.Library.Synchronization.DocumentOwnershipToUpdate
             protected set
             {
                 m_progress = value;
-                NotifyBackgroundWorkModified(PropertyName<PublishingJobImp>.For(p => p.Progress));
+                NotifyBackgroundWorkModified(Reflector<PublishingJobImp>.GetMember(p => p.Progress).Name);
             }
         }
         public Renmevik.LibraryCore.WebServices.SynchSnapshot RemoteSnapshot { get; set; }

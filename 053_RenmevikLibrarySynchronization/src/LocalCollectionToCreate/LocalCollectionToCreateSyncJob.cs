@@ -26,7 +26,7 @@ namespace Renmevik.Library.Synchronization.LocalCollectionToCreate
             m_localPresenterContext = localPresenterContext;
             m_remoteSessionContext = remoteSessionContext;
 
-            State = BackgroundWorkerState.Idle;
+            State = BackgroundWorkerState.Pending;
 		}
 
         #region Interface ISynchronizationJob

@@ -21,7 +21,7 @@ namespace Renmevik.Library.Synchronization.LocalCollectionToDelete
         {
             m_localReference = localReference;
             m_localPresenterContext = localPresenterContext;
-            State = BackgroundWorkerState.Idle;
+            State = BackgroundWorkerState.Pending;
         }
 
         #region Interface ISynchronizationJob

@@ -27,7 +27,7 @@ namespace Renmevik.Library.Synchronization.LocalCollectionToUpdate
             m_localPresenterContext = localPresenterContext;
             m_remoteSessionContext = remoteSessionContext;
 
-            State = BackgroundWorkerState.Idle;
+            State = BackgroundWorkerState.Pending;
         }
 
         #region Interface ISynchronizationJob

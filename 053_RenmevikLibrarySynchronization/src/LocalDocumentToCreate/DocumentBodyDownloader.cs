@@ -1,6 +1,5 @@
 using System;
 using System.ServiceModel;
-using Renmevik.Common.Base;
 using Renmevik.Component.ReporterLib;
 using Renmevik.Library.Publishing;
 using Renmevik.Model.Session;
@@ -21,13 +20,13 @@ namespace Renmevik.Library.Synchronization.LocalDocumentToCreate
 			m_sessionManager = sessionManager;
 
 			//Init  the job state
-			State = Common.BackgroundWorkerState.NEW;
+			State = Renmevik.Common.BackgroundWorkerState.Pending;
 		}
 
 		public override double Progress
 		{
 			// Progress is all or nothing: 0 before the job starts, 1 at any later state.
-			get { return (State == Common.BackgroundWorkerState.NEW) ? 0 : 1; }
+			get { return (State == Renmevik.Common.BackgroundWorkerState.Pending) ? 0 : 1; }
 		}
 
 		protected override void DoWorkInternal()

@@ -30,7 +30,7 @@ namespace Renmevik.Library.Synchronization.LocalDocumentToCreate
 			m_remoteSessionContext = remoteSessionContext;
 
 			//Init  the job state
-			State = Common.BackgroundWorkerState.NEW;
+			State = Common.BackgroundWorkerState.Pending;
 		}
 
 		public override SynchronizationJobType JobType

@@ -9,7 +9,6 @@ using Renmevik.Common;
 
 
 using Renmevik.Component.ReporterLib;
-using Renmevik.Model.CollectionManagement;
 
 
 namespace Renmevik.Library.Synchronization.LocalDocumentToCreate

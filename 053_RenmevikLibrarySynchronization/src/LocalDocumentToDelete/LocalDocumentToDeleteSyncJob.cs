@@ -31,7 +31,7 @@ namespace Renmevik.Library.Synchronization.LocalDocumentToDelete
 			LoadMatch();
 
 			//Init  the job state
-			State = Common.BackgroundWorkerState.NEW;
+			State = Common.BackgroundWorkerState.Pending;
 		}
 
 		public SynchronizationJobType JobType

@@ -20,7 +20,7 @@ namespace Renmevik.Library.Synchronization.LocalDocumentToUpdate
 			m_remoteReference = remoteReference;
 			m_sessionManager = sessionManager;
 			m_documentToUpdateId = documentToUpdateId;
-			State = BackgroundWorkerState.Paused;
+			State = BackgroundWorkerState.Pending;
 		}
 
 		public IDocument UpdatedDocument => m_updatedDocument;
@@ -31,7 +31,7 @@ namespace Renmevik.Library.Synchronization.LocalDocumentToUpdate
 			{
 				// Progress has only two values: 0 before the job starts and 1 once it has left the
 				// Paused state.
-				if (State == BackgroundWorkerState.Paused)
+				if (State == BackgroundWorkerState.Pending)
 				{
 					return 0.0;
 				}

@@ -4,6 +4,7 @@ using Renmevik.Component.ReporterLib;
 using Renmevik.Publishing.BackgroundTransferService;
 using Renmevik.Model.Session;
 using Renmevik.Library.Base;
+using Renmevik.Library.Publishing;
 
 namespace Renmevik.Library.Synchronization.LocalDocumentToUpdate
 {

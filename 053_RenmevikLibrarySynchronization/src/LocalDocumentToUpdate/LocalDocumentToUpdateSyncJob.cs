@@ -25,7 +25,7 @@ namespace Renmevik.Library.Synchronization.LocalDocumentToUpdate
 			m_remoteReference = remoteReference;
 			m_localPresenterContext = localPresenterContext;
 			m_remoteSessionContext = remoteSessionContext;
-			State = BackgroundWorkerState.Paused;
+			State = BackgroundWorkerState.Pending;
 		}
 
 		public override SynchronizationJobType JobType => SynchronizationJobType.LocalDocumentToUpdate;

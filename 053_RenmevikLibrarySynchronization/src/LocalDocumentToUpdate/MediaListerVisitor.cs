@@ -1,6 +1,5 @@
 using Renmevik.Library.Base;
 using Renmevik.Model.Session;
-using Renmevik.Model.Session.Base;
 using System.Collections.Generic;
 using System.IO;
 
@@ -90,6 +89,7 @@ namespace Renmevik.Library.Synchronization.LocalDocumentToUpdate
 			}
 		}
 
+		public virtual void VisitMarker(Marker marker) { }
 		public virtual void VisitGraphicDataOverlay(GraphicDataOverlay go) { }
 		#endregion
 

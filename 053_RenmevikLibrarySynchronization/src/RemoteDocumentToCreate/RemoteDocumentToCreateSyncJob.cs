@@ -57,7 +57,7 @@ namespace Renmevik.Library.Synchronization.RemoteDocumentToCreate
             m_remoteSessionContext      = remoteSessionContext;
 
             // Override the default state that is Idle
-            State = BackgroundWorkerState.Scheduled;
+            State = BackgroundWorkerState.Pending;
         }
 
         #region IPublishingJob members

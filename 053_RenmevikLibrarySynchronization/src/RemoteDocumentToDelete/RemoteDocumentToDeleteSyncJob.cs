@@ -1,25 +1,13 @@
 using System;
 using System.IO;
-using Renmevik.Log.Container.Statistics;
 using System.ServiceModel;
-using Renmevik.Common.Reporter;
 using Renmevik.Common;
 using Renmevik.Library.Base;
-using Renmevik.Library.LibraryService;
-using Renmevik.Library.Permissions;
 using Renmevik.Library.Common;
-using Renmevik.Library.Document;
-using Renmevik.Library.DocumentManager;
-using Renmevik.Library.Extensions;
-using Renmevik.Library.Media;
 using Renmevik.Library.Synchronization;
-using Renmevik.Library.Tracker;
 using Renmevik.Library.Publishing;
-using Renmevik.Library.DocumentHandlers;
 using Renmevik.Model;
-using Renmevik.Model.Document;
 using Renmevik.Model.Session;
-using Renmevik.Model.UserSession;
 using Renmevik.Model.WebSession;
 
 namespace Renmevik.Library.Synchronization.RemoteDocumentToDelete

@@ -2,16 +2,12 @@ using System;
 
 using Renmevik.Component;
 using Renmevik.LibraryCore.WebServices;
-using Renmevik.Library.ObjectStorageClient;
 using Renmevik.Library.Base;
-using Renmevik.SessionModel.WebSession;
 using Renmevik.Model.Session;
 using Renmevik.Publishing.BackgroundTransferService;
 using Renmevik.Common;
 using Renmevik.Publishing.MediaConversionService;
 using Renmevik.Library.Publishing;
-using Renmevik.LibraryClient;
-using Renmevik.LibraryCore.ObjectStorageClient;
 using Renmevik.Component.ReporterLib;
 
 namespace Renmevik.Library.Synchronization.RemoteDocumentToUpdate

@@ -1,9 +1,6 @@
-using Renmevik.Library.ObjectStorageClient;
 using Renmevik.Library.Base;
 using Renmevik.Model.Session;
 using Renmevik.Common;
-using Renmevik.LibraryClient;
-using Renmevik.LibraryCore.ObjectStorageClient;
 using Renmevik.LibraryCore.WebServices;
 using Renmevik.Publishing.BackgroundTransferService;
 
@@ -112,6 +109,10 @@ namespace Renmevik.Library.Synchronization.RemoteDocumentToUpdate
         /// Implements a method to visit a GraphicDataOverlay object
         /// </summary>
         /// <param name="go">A GraphicDataOverlay object</param>
+        public virtual void VisitMarker(Marker marker)
+        {
+        }
+
         public virtual void VisitGraphicDataOverlay(GraphicDataOverlay go)
         {
             ;

@@ -3,9 +3,7 @@ using System.IO;
 using System.Xml;
 
 using Renmevik.LibraryCore.WebServices;
-using Renmevik.Library.ObjectStorageClient;
 using Renmevik.Library.Base;
-using Renmevik.SessionModel.WebSession;
 using Renmevik.Model.Session;
 using Renmevik.Publishing.BackgroundTransferService;
 using Renmevik.Common;
@@ -92,7 +90,7 @@ namespace Renmevik.Library.Synchronization.RemoteDocumentToUpdate
         /// </summary>
         private void SerializeDocument()
         {
-            using (StringWriter documentBufferOutput = new StringWriter())
+            using (System.IO.StringWriter documentBufferOutput = new System.IO.StringWriter())
             {
                 using (XmlWriter xmlSerializationWriter = XmlWriter.Create(documentBufferOutput))
                 {

@@ -8,7 +8,6 @@ using Renmevik.Publishing.BackgroundTransferService;
 using Renmevik.Model.Session;
 using Renmevik.Model.WebSession;
 using Renmevik.Common;
-using Renmevik.SessionModel.WebSession;
 
 namespace Renmevik.Library.Synchronization.RemoteDocumentToUpdate
 {

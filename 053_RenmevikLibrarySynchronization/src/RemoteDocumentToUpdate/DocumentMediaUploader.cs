@@ -3,13 +3,9 @@ using System.ServiceModel;
 
 using Renmevik.Component.ReporterLib;
 using Renmevik.LibraryCore.WebServices;
-using Renmevik.LibraryCore.ObjectStorageClient;
-using Renmevik.Library.ObjectStorageClient;
 using Renmevik.Library.Base;
-using Renmevik.SessionModel.WebSession;
 using Renmevik.Model.Session;
 using Renmevik.Publishing.BackgroundTransferService;
-using Renmevik.LibraryClient;
 using Renmevik.Common;
 using Renmevik.Library.Publishing;
 using Renmevik.Publishing.MediaConversionService;

@@ -1,5 +1,6 @@
 using System;
 
+using Renmevik.Common;
 using Renmevik.Library.Base;
 using Renmevik.Library.Publishing;
 
@@ -111,14 +112,14 @@ namespace Renmevik.Library.Synchronization.RemoteDocumentToUpdate
 				!this.IsJobScheduledFor(media.Thumbnail))
 			{
 				// Create thumbnail job
-				var encodingProfile = this.GetEncodingProfileFor(media.GetType(), Renmevik.Publishing.MediaConversionService.MediaType.JPG);
+				var encodingProfile = this.GetEncodingProfileFor(media.GetType(), Renmevik.Publishing.MediaConversionService.MediaType.Image);
 				// A missing JPG profile for this media type means no job is created, and the
 				// thumbnail stays unconverted.
 				if (encodingProfile != null)
 				{
 					// The base visitor is not called here, so only the thumbnail is scheduled and
 					// this path never converts the media file itself.
-					var job = this.CreateJobFor(media.Thumbnail, Renmevik.Publishing.MediaConversionService.MediaType.JPG);
+					var job = this.CreateJobFor(media.Thumbnail, Renmevik.Publishing.MediaConversionService.MediaType.Image);
 					job.EncodingProfile = encodingProfile;
 				}
 

@@ -13,7 +13,7 @@ namespace Renmevik.Library.Synchronization.RemoteDocumentToUpdate
 	/// Upload visitor for updating an existing remote document: each local file is queued once, and
 	/// only when its remote counterpart is still empty.
 	/// </summary>
-	public class MediaUploadVisitor : Renmevik.Library.Synchronization.MediaUploadVisitorBase
+	public class MediaUploadVisitor : Renmevik.Library.Publishing.MediaUploadVisitorBase
 	{
 		#region Public Constructors
 
@@ -79,7 +79,7 @@ namespace Renmevik.Library.Synchronization.RemoteDocumentToUpdate
 			{
 				// Report more gracefully
 				if (ex is BackgroundTransferException &&
-					((BackgroundTransferException)ex).Code == BackgroundTransferExceptionCode.InputFileNotFound)
+					((BackgroundTransferException)ex).Code == BackgroundTransferExceptionCode.SourceFileError)
 				{
 					// Tolerated since not part of merge
 					Renmevik.Component.ReporterLib.LogHelper.LogException(Logger, "Drawing image will not be uploaded since reported missing", ex);
@@ -167,7 +167,7 @@ namespace Renmevik.Library.Synchronization.RemoteDocumentToUpdate
 			{
 				// Report more gracefully
 				if (ex is BackgroundTransferException &&
-					((BackgroundTransferException)ex).Code == BackgroundTransferExceptionCode.InputFileNotFound)
+					((BackgroundTransferException)ex).Code == BackgroundTransferExceptionCode.SourceFileError)
 				{
 					// Tolerated since not part of merge
 					Renmevik.Component.ReporterLib.LogHelper.LogException(Logger, "Thumbnail image will not be uploaded since reported missing", ex);

@@ -43,7 +43,7 @@ namespace Renmevik.Library.Synchronization.RemoteDocumentToUpdate
 			m_remoteSessionContext = remoteSessionContext;
 
 			// Block execution until started from parent
-			this.State = BackgroundWorkerState.Blocked;
+			this.State = BackgroundWorkerState.Pending;
 		}
 
 		#endregion

@@ -2,22 +2,13 @@ using System;
 using System.Security;
 using System.Net.Security;
 
-using Renmevik.Security;
 
 using Renmevik.Common;
 using Renmevik.Library.Base;
 using Renmevik.Model;
-using Renmevik.Model.Document;
 using Renmevik.Model.Session;
-using Renmevik.Library.Permissions;
-using Renmevik.Library.LibraryService;
 
 using Renmevik.Library.Common;
-using Renmevik.Library.Media;
-using Renmevik.Library.Extensions;
-using Renmevik.Library.DocumentManager;
-using Renmevik.Model.UserSession;
-using Renmevik.Common.Reporter;
 using Renmevik.Component.ReporterLib;
 using Renmevik.Library.Publishing;
 using Renmevik.Publishing.MediaConversionService;
