@@ -221,7 +221,7 @@ namespace Renmevik.Library.Synchronization.RemoteDocumentToCreate
                 (m_localDocument as Document).DeepCopyTo(m_remoteDocument);
                 m_remoteDocument.ModifiedDate = m_localPresenterContext.LibrarySession.DocumentSnapshotTimestamp.UtcDateTime;
                         
-                var vis = new MapRemoteToLocalVisitor(m_localPresenterContext.MediaManager);
+                var vis = new RemoteDocumentToUpdate.CopyLocalToRemoteVisitor(m_localPresenterContext.MediaManager);
                 (m_localDocument as Document).Accept(vis);
             }
             else if (job is IConversionSettingsRetriever)
