@@ -162,11 +162,18 @@ namespace Renmevik.Tests
         public class MediaEngine : IVideoConverter, IImageConverter, IImageCreator
         {
             public ConcurrentQueue<string> Converted = new ConcurrentQueue<string>();
+            public Exception Failure;
             private IConversionDocument m_document;
 
             public void Start(IConversionDocument conversionDocument)
             {
                 m_document = conversionDocument;
+                if (Failure != null)
+                {
+                    State = MediaConverterState.Failed;
+                    StateChanged?.Invoke(this, m_document, MediaConverterState.Ready, State);
+                    return;
+                }
                 File.Copy(conversionDocument.InputPath.LocalPath, conversionDocument.OutputPath.LocalPath, true);
                 Converted.Enqueue(Path.GetFileName(conversionDocument.InputPath.LocalPath));
                 var old = State;
@@ -191,7 +198,7 @@ namespace Renmevik.Tests
             public void Reset() { State = MediaConverterState.Ready; }
             public MediaConverterState State { get; private set; }
             public Progress Progress { get { return new Progress(1, 1); } }
-            public Exception Error { get { return null; } }
+            public Exception Error { get { return Failure; } }
             public event MediaConverterStateChangedHandler StateChanged;
             public event MediaConverterProgressChangedHandler ProgressChanged { add { } remove { } }
             public void Dispose() { }
@@ -303,6 +310,37 @@ namespace Renmevik.Tests
                     Assert.Contains(key.Substring("media-bucket/root42/".Length), platform.PublishedDocument);
                 // The local copies are gone
                 Assert.Empty(Directory.GetFiles(m_root));
+            }
+        }
+
+        [Fact]
+        public void FailedConversionFailsThePublishingUploadsNothingAndDropsTheDownloadedMedia()
+        {
+            var engine = new MediaEngine { Failure = new InvalidDataException("unknown codec") };
+            MediaConversionManager.Instance.VideoComponentFactory = Engine(engine);
+            MediaGenerationManager.Instance.VideoComponentFactory = Engine(engine);
+            m_s3.Files["final.mp4"] = new byte[] { 1, 2, 3, 4 };
+            var mediaFolder = new MediaFolder { Root = m_root };
+
+            using (var platform = new TestPlatformService())
+            {
+                DocumentPublisherScheduler scheduler = DocumentPublisherScheduler.Instance;
+                scheduler.Initialize(Session(mediaFolder), Session(mediaFolder), new Mock<IApplicationLifeCycle>().Object);
+                Guid id = scheduler.SchedulePublishingFor(RemoteMediaDocument(m_s3.Url + "/files/final.mp4"), 43, 7);
+                PublishingJobItem item = scheduler.PublishingJobs.Single(j => j.Id == id);
+                try
+                {
+                    SpinWait.SpinUntil(() => item.State == BackgroundWorkerState.Error, TimeSpan.FromSeconds(60));
+                    Assert.Equal(BackgroundWorkerState.Error, item.State);
+                    Assert.Contains("unknown codec", item.PublisherJob.Error.ToString());
+                }
+                finally
+                {
+                    scheduler.Clear();
+                }
+                Assert.DoesNotContain(platform.Calls, c => c.StartsWith("CreateMediaUploadSessionContext") || c.StartsWith("AddDocumentToCollection"));
+                Assert.DoesNotContain(m_s3.Objects.Keys, k => k.StartsWith("media-bucket/root43/"));
+                Assert.False(File.Exists(Path.Combine(m_root, "final.mp4")));
             }
         }
     }
