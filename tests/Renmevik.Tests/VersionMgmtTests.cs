@@ -14,6 +14,7 @@ namespace Renmevik.Tests
     /// 005: the software-update and service-repository clients against services the tests host on
     /// 127.0.0.1 over the part's own contracts.
     /// </summary>
+    [Collection("WCF services hosted on 127.0.0.1")]
     public class VersionMgmtTests
     {
         /// <summary>

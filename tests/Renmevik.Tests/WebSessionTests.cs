@@ -35,6 +35,9 @@ namespace Renmevik.Tests
         [OperationContract(Action = "http://www.renmevik.example/2013/PlatformServices2013/IJalveTraService/GetServiceVersion", ReplyAction = "http://www.renmevik.example/2013/PlatformServices2013/IJalveTraService/GetServiceVersionResponse")]
         [FaultContract(typeof(RenmevikLibraryServiceFault), Action = "http://www.renmevik.example/2013/PlatformServices2013/IJalveTraService/GetServiceVersionRenmevikLibraryServiceFaultFault", Name = "RenmevikLibraryServiceFault")]
         string GetServiceVersion();
+
+        [OperationContract(Action = "http://www.renmevik.example/2013/PlatformServices2013/IJalveTraService/CreateSecurityTokenExt", ReplyAction = "http://www.renmevik.example/2013/PlatformServices2013/IJalveTraService/CreateSecurityTokenExtResponse")]
+        string CreateSecurityTokenExt(string allTheStuff, string securityMagic);
     }
 
     /// <summary>
@@ -42,6 +45,7 @@ namespace Renmevik.Tests
     /// the mobile adapter, the WebServiceClient facade), against a service the test hosts on
     /// 127.0.0.1 at the address the project's ServerBaseUrl setting gives.
     /// </summary>
+    [Collection("WCF services hosted on 127.0.0.1")]
     public class WebSessionTests
     {
         /// <summary>
@@ -62,6 +66,16 @@ namespace Renmevik.Tests
             public string GetServiceVersion()
             {
                 return GetWebServiceVersion();
+            }
+
+            public string LoginInfo;
+            public string LoginKey;
+
+            public string CreateSecurityTokenExt(string allTheStuff, string securityMagic)
+            {
+                LoginInfo = allTheStuff;
+                LoginKey = securityMagic;
+                return "not in the session's cipher";
             }
         }
 
@@ -92,27 +106,59 @@ namespace Renmevik.Tests
         /// </summary>
         private sealed class HttpsPort : IDisposable
         {
-            private readonly string m_cer;
-            private readonly string m_pvk;
-            private readonly RemoteCertificateCheck m_check;
-
-            private delegate bool RemoteCertificateCheck(object sender, X509Certificate certificate, X509Chain chain, System.Net.Security.SslPolicyErrors errors);
+            private string m_cer;
+            private string m_pvk;
 
             public HttpsPort()
             {
-                Port = VersionMgmtTests.FreePort();
                 string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), ".mono", "httplistener");
                 Directory.CreateDirectory(folder);
-                string pem = Path.Combine(Path.GetTempPath(), "web-test-" + Port);
-                m_cer = Path.Combine(folder, Port + ".cer");
-                m_pvk = Path.Combine(folder, Port + ".pvk");
-                OpenSsl("req -x509 -newkey rsa:2048 -nodes -days 1 -subj /CN=127.0.0.1 -keyout " + pem + ".key -out " + pem + ".crt");
-                OpenSsl("x509 -in " + pem + ".crt -outform DER -out " + m_cer);
-                OpenSsl("rsa -in " + pem + ".key -outform PVK -pvk-none -out " + m_pvk);
-                File.Delete(pem + ".key");
-                File.Delete(pem + ".crt");
-                string thumbprint = new X509Certificate2(m_cer).Thumbprint;
-                ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, errors) => new X509Certificate2(certificate).Thumbprint == thumbprint;
+                // Mono's TLS server cannot use some of the keys openssl makes (about one in eight):
+                // a key is kept once a handshake with it has worked.
+                for (int attempt = 0; ; attempt++)
+                {
+                    Port = VersionMgmtTests.FreePort();
+                    string pem = Path.Combine(Path.GetTempPath(), "web-test-" + Port);
+                    m_cer = Path.Combine(folder, Port + ".cer");
+                    m_pvk = Path.Combine(folder, Port + ".pvk");
+                    OpenSsl("req -x509 -newkey rsa:2048 -nodes -days 1 -subj /CN=127.0.0.1 -keyout " + pem + ".key -out " + pem + ".crt");
+                    OpenSsl("x509 -in " + pem + ".crt -outform DER -out " + m_cer);
+                    OpenSsl("rsa -in " + pem + ".key -outform PVK -pvk-none -out " + m_pvk);
+                    File.Delete(pem + ".key");
+                    File.Delete(pem + ".crt");
+                    string thumbprint = new X509Certificate2(m_cer).Thumbprint;
+                    ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, errors) => new X509Certificate2(certificate).Thumbprint == thumbprint;
+                    if (Handshakes(Port) || attempt == 10)
+                    {
+                        return;
+                    }
+                    File.Delete(m_cer);
+                    File.Delete(m_pvk);
+                }
+            }
+
+            private static bool Handshakes(int port)
+            {
+                string address = "https://127.0.0.1:" + port + "/probe/";
+                HttpListener listener = new HttpListener();
+                listener.Prefixes.Add(address);
+                listener.Start();
+                listener.BeginGetContext(result => { try { listener.EndGetContext(result).Response.Close(); } catch (Exception) { } }, null);
+                try
+                {
+                    WebRequest request = WebRequest.Create(address);
+                    request.Timeout = 10000;
+                    request.GetResponse().Close();
+                    return true;
+                }
+                catch (WebException e)
+                {
+                    return e.Response != null;
+                }
+                finally
+                {
+                    listener.Close();
+                }
             }
 
             public int Port { get; private set; }
@@ -226,6 +272,49 @@ namespace Renmevik.Tests
                     Assert.Equal(ServiceRemoteException.RemoteExceptionTypeEnum.FaultException_SecurityIndentificationFailedFault, remote.RemoteExceptionType);
                     Assert.Contains("SecurityErrInvalidToken", remote.Message);
                     Assert.Contains("expired", remote.Message);
+                }
+                finally
+                {
+                    WebServiceClient.ServerBaseUrl = previous;
+                    host.Abort();
+                }
+            }
+        }
+    
+        /// <summary>
+        /// The login sends the credentials encrypted with a session key that travels sealed with the
+        /// platform's RSA public key. The matching private key is not in the tree, so the test
+        /// service can read neither; it answers in clear, which the client cannot decode: the
+        /// session stays logged out and LoginFailed carries the error. That is as far as the
+        /// project's own code lets a test go.
+        /// </summary>
+        [Fact]
+        public void SessionManagerLoginSendsSealedCredentialsAndFailsOnAnUndecodableReply()
+        {
+            SynchronizationContext.SetSynchronizationContext(null);
+            TestService service = new TestService();
+            string previous = WebServiceClient.ServerBaseUrl;
+            using (HttpsPort https = new HttpsPort())
+            {
+                System.ServiceModel.ServiceHost host = Host(service, typeof(ITestJalveTraService), "https://127.0.0.1:" + https.Port + "/RenmevikLibraryServiceFull/Platform", BasicHttpSecurityMode.Transport);
+                try
+                {
+                    WebServiceClient.ServerBaseUrl = "https://127.0.0.1:" + https.Port + "/";
+                    SessionManager session = new SessionManager(null, null, false);
+                    Exception failure = null;
+                    ManualResetEvent done = new ManualResetEvent(false);
+                    session.LoginFailed += (sender, response, exception) => { failure = exception; done.Set(); };
+                    session.LoggedIn += (sender, response) => done.Set();
+
+                    session.Login(new LoginInfo { UserNameOrEmail = "coach", Password = "secret-password" });
+                    Assert.True(done.WaitOne(20000), "no login outcome");
+                    Assert.NotNull(failure);
+                    Assert.False(session.IsUserLoggedIn);
+                    Assert.Null(session.SecurityToken);
+                    Assert.False(string.IsNullOrEmpty(service.LoginInfo));
+                    Assert.DoesNotContain("secret-password", service.LoginInfo);
+                    Assert.DoesNotContain("coach", service.LoginInfo);
+                    Assert.Equal(256, Convert.FromBase64String(service.LoginKey).Length);
                 }
                 finally
                 {
