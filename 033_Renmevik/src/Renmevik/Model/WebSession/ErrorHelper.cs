@@ -1,6 +1,7 @@
 using System;
 using Renmevik.Component.ReporterLib;
 using Renmevik.Model.Session;
+using Renmevik.ViewModel;
 
 namespace Renmevik.Model.WebSession
 {
@@ -33,6 +34,16 @@ namespace Renmevik.Model.WebSession
             return exception;
         }
 
+        private static ISystemUIHandler g_systemUIHandler;
+
+        /// <summary>
+        /// The handler that shows the reported exceptions (and logs them).
+        /// </summary>
+        public static void Init(ISystemUIHandler systemUIHandler)
+        {
+            g_systemUIHandler = systemUIHandler;
+        }
+
         public static void ReportException(Exception exception)
         {
             ReportException(exception, null);
@@ -40,10 +51,14 @@ namespace Renmevik.Model.WebSession
 
         public static void ReportException(Exception exception, string context)
         {
-            IComponentLogger logger = QueryRetryStrategy.Instance.ComponentLogger;
+            IComponentLogger logger = g_systemUIHandler ?? QueryRetryStrategy.Instance.ComponentLogger;
             if (logger != null)
             {
                 LogHelper.LogException(logger, context, exception);
+            }
+            if (g_systemUIHandler != null)
+            {
+                g_systemUIHandler.ReportException(exception);
             }
         }
     }

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using Renmevik.Common;
 using Renmevik.Component.ReporterLib;
 using Renmevik.Model.Session;
+using Renmevik.ViewModel;
 
 namespace Renmevik.Model.WebSession
 {
@@ -37,8 +38,8 @@ namespace Renmevik.Model.WebSession
         public string Name { get; set; }
 
         /// <summary>
-        /// When true, a retry waits for the user's consent; no way to ask is set up on this side,
-        /// so such a call is not tried again.
+        /// When true, a retry waits for the user's consent, asked through
+        /// QueryRetryStrategy.ErrorReporter; without one the call is not tried again.
         /// </summary>
         public bool AskUserBeforeRetry { get; set; }
 
@@ -67,11 +68,15 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         protected bool RetryOn(AsyncCompletedEventArgs e)
         {
-            if (e.Error == null || e.Cancelled || AskUserBeforeRetry || m_attempts >= MAX_ATTEMPTS)
+            if (e.Error == null || e.Cancelled || m_attempts >= MAX_ATTEMPTS)
             {
                 return false;
             }
             QueryRetryStrategy strategy = QueryRetryStrategy.Instance;
+            if (AskUserBeforeRetry && strategy.ErrorReporter == null)
+            {
+                return false;
+            }
             Exception exception = WebServiceClientResultException.GetResultException(e.Error);
             ServiceRemoteException remoteException = exception as ServiceRemoteException;
             if (remoteException != null
@@ -81,21 +86,61 @@ namespace Renmevik.Model.WebSession
                 {
                     return false;
                 }
-                RefreshTokenAndRetry(strategy.SessionManager);
-                return true;
+                return AskThen(exception, e, () => RefreshTokenAndRetry(strategy.SessionManager));
             }
             if (exception is ServiceConnectionException)
             {
                 bool isTimeout = e.Error is TimeoutException;
                 if ((isTimeout && strategy.DoRetryOnTimeout) || (!isTimeout && strategy.DoRetryOnNetworkError))
                 {
-                    Log("retry after " + e.Error.GetType().Name);
-                    Try();
-                    return true;
+                    return AskThen(exception, e, () =>
+                    {
+                        Log("retry after " + e.Error.GetType().Name);
+                        Try();
+                    });
                 }
             }
             return false;
         }
+
+        /// <summary>
+        /// Retries at once, or once the user has confirmed it; when the user declines, the failed
+        /// completion is raised after all.
+        /// </summary>
+        private bool AskThen(Exception exception, AsyncCompletedEventArgs e, Action retry)
+        {
+            if (!AskUserBeforeRetry)
+            {
+                retry();
+                return true;
+            }
+            IErrorReporter reporter = QueryRetryStrategy.Instance.ErrorReporter;
+            EventHandler<UserExceptionConfirmationEventArgs> handler = null;
+            handler = (sender, args) =>
+            {
+                if (args.UserState != this)
+                {
+                    return;
+                }
+                reporter.UserExceptionConfirmed -= handler;
+                if (args.Confirmation == UserExceptionConfirmation.Confirmed)
+                {
+                    retry();
+                }
+                else
+                {
+                    Raise(e);
+                }
+            };
+            reporter.UserExceptionConfirmed += handler;
+            reporter.ConfirmException(exception, this);
+            return true;
+        }
+
+        /// <summary>
+        /// Raises the caller's completed event with the given completion.
+        /// </summary>
+        protected abstract void Raise(AsyncCompletedEventArgs e);
 
         private void RefreshTokenAndRetry(ISessionManager sessionManager)
         {
@@ -146,6 +191,7 @@ namespace Renmevik.Model.WebSession
     public class QueryRetry : QueryRetryBase
     {
         private readonly EventHandler<AsyncCompletedEventArgs> m_completed;
+        private object m_sender;
 
         public QueryRetry(string securityToken, Action query, EventHandler<AsyncCompletedEventArgs> completed)
             : base(securityToken, query)
@@ -163,9 +209,18 @@ namespace Renmevik.Model.WebSession
 
         public void CompletedAsyncAction(object sender, AsyncCompletedEventArgs e)
         {
-            if (!RetryOn(e) && m_completed != null)
+            m_sender = sender;
+            if (!RetryOn(e))
             {
-                Notify(() => m_completed(sender, e));
+                Raise(e);
+            }
+        }
+
+        protected override void Raise(AsyncCompletedEventArgs e)
+        {
+            if (m_completed != null)
+            {
+                Notify(() => m_completed(m_sender, e));
             }
         }
     }
@@ -176,6 +231,7 @@ namespace Renmevik.Model.WebSession
     public class QueryRetry<T> : QueryRetryBase
     {
         private readonly EventHandler<AsyncCompletedEventArgs<T>> m_completed;
+        private object m_sender;
 
         public QueryRetry(string securityToken, Action query, EventHandler<AsyncCompletedEventArgs<T>> completed)
             : base(securityToken, query)
@@ -193,9 +249,18 @@ namespace Renmevik.Model.WebSession
 
         public void CompletedAsyncAction(object sender, AsyncCompletedEventArgs<T> e)
         {
-            if (!RetryOn(e) && m_completed != null)
+            m_sender = sender;
+            if (!RetryOn(e))
             {
-                Notify(() => m_completed(sender, e));
+                Raise(e);
+            }
+        }
+
+        protected override void Raise(AsyncCompletedEventArgs e)
+        {
+            if (m_completed != null)
+            {
+                Notify(() => m_completed(m_sender, (AsyncCompletedEventArgs<T>)e));
             }
         }
     }

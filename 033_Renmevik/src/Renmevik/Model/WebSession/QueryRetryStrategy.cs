@@ -1,5 +1,6 @@
 using Renmevik.Component.ReporterLib;
 using Renmevik.Model.Session;
+using Renmevik.ViewModel;
 
 namespace Renmevik.Model.WebSession
 {
@@ -34,7 +35,8 @@ namespace Renmevik.Model.WebSession
         public bool DoRetryOnInvalidToken { get; set; }
 
         /// <summary>
-        /// The default of QueryRetry.AskUserBeforeRetry.
+        /// The default of QueryRetry.AskUserBeforeRetry: a retry waits for the user's consent,
+        /// asked through ErrorReporter.
         /// </summary>
         public bool AskUserBeforeRetry { get; set; }
 
@@ -45,5 +47,10 @@ namespace Renmevik.Model.WebSession
         public bool WantSynchronousNotifications { get; set; }
 
         public IComponentLogger ComponentLogger { get; set; }
+
+        /// <summary>
+        /// Asks the user whether a failed call is tried again (when AskUserBeforeRetry).
+        /// </summary>
+        public IErrorReporter ErrorReporter { get; set; }
     }
 }
