@@ -7,5 +7,27 @@ namespace Renmevik.DCPSecurity.Base
     {
         [DataMember(Name = "os", Order = 1, IsRequired = true)]
         public CreateActivationOperationStatusEnum OperationStatus { get; set; }
+
+        /// <summary>
+        /// The signed activation the client stores and verifies later.
+        /// </summary>
+        [DataMember(Name = "ac", Order = 2)]
+        public string ActivationCode { get; set; }
+
+        [DataMember(Name = "osai", Order = 3)]
+        public int OperationStatusAsInt { get; set; }
+
+        /// <summary>
+        /// The status as its number says, CreateActivationNotOk for a number the enum lacks.
+        /// </summary>
+        public CreateActivationOperationStatusEnum OperationStatusFromInt
+        {
+            get
+            {
+                return System.Enum.IsDefined(typeof(CreateActivationOperationStatusEnum), OperationStatusAsInt)
+                    ? (CreateActivationOperationStatusEnum)OperationStatusAsInt
+                    : CreateActivationOperationStatusEnum.CreateActivationNotOk;
+            }
+        }
     }
 }
