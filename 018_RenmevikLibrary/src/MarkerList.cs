@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Renmevik.Library.Base;
-using Renmevik.Library.Helper;
-using Renmevik.Library.Document.MobileWorkspace;
 
 namespace Renmevik.Library
 {
@@ -38,7 +36,7 @@ namespace Renmevik.Library
 		{
 			for (int i = 0; i < Count; i++)
 			{
-				yield return this[i];
+				yield return (IMarker)this[i];
 			}
 		}
 
@@ -65,7 +63,7 @@ namespace Renmevik.Library
 			for (int i = 0; i < Count; i++)
 			{
 				// No bounds check here; the array must have room for Count items from arrayIndex.
-				array[arrayIndex + i] = this[i];
+				array[arrayIndex + i] = (IMarker)this[i];
 			}
 		}
 
@@ -103,7 +101,7 @@ namespace Renmevik.Library
 		{
 			get
 			{
-				return this[index];
+				return (IMarker)this[index];
 			}
 			set
 			{

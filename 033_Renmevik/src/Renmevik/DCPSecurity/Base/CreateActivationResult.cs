@@ -8,26 +8,8 @@ namespace Renmevik.DCPSecurity.Base
         [DataMember(Name = "os", Order = 1, IsRequired = true)]
         public CreateActivationOperationStatusEnum OperationStatus { get; set; }
 
-        /// <summary>
-        /// The signed activation the client stores and verifies later.
-        /// </summary>
-        [DataMember(Name = "ac", Order = 2)]
+        // The signed activation code the device keeps (see 042's ActivationCode).
+        [DataMember(Name = "ac", Order = 2, IsRequired = false)]
         public string ActivationCode { get; set; }
-
-        [DataMember(Name = "osai", Order = 3)]
-        public int OperationStatusAsInt { get; set; }
-
-        /// <summary>
-        /// The status as its number says, CreateActivationNotOk for a number the enum lacks.
-        /// </summary>
-        public CreateActivationOperationStatusEnum OperationStatusFromInt
-        {
-            get
-            {
-                return System.Enum.IsDefined(typeof(CreateActivationOperationStatusEnum), OperationStatusAsInt)
-                    ? (CreateActivationOperationStatusEnum)OperationStatusAsInt
-                    : CreateActivationOperationStatusEnum.CreateActivationNotOk;
-            }
-        }
     }
 }
