@@ -14,14 +14,13 @@ namespace Renmevik.Library.Web
 {
 	public partial class WebPlayerDataServiceWCFClient : System.ServiceModel.ClientBase<WebPlayerDataServiceWCF>, WebPlayerDataServiceWCF {
         /// <summary>
-        /// Each event below forwards subscriptions to the field named in its accessors, so
-        /// subscribing with += adds the handler to that field's delegate and subscribing again with
-        /// the same handler makes it run twice per completion.
+        /// Each event below keeps its own handlers, so subscribing again with the same handler makes
+        /// it run twice per completion.
         /// </summary>
         public event EventHandler<GetMatchInfoListFromIdCompletedEventArgs> GetMatchInfoListFromIdCompleted;
         
         /// <summary>
-        /// The list, count and page events each have their own field, so a handler for one is never
+        /// The list, count and page events are separate events, so a handler for one is never
         /// raised by a request of another kind.
         /// </summary>
         public event EventHandler<GetMatchInfoListCompletedEventArgs> GetMatchInfoListCompleted;
@@ -47,8 +46,8 @@ namespace Renmevik.Library.Web
         public event EventHandler<GetSegmentExtendedInfoCompletedEventArgs> GetSegmentExtendedInfoCompleted;
         
         /// <summary>
-        /// The single-segment and segment-list extended info requests use distinct fields pv and pw
-        /// and must stay distinct.
+        /// The single-segment and segment-list extended info requests use distinct events and must
+        /// stay distinct.
         /// </summary>
         public event EventHandler<GetSegmentExtendedInfoListCompletedEventArgs> GetSegmentExtendedInfoListCompleted;
         
@@ -77,7 +76,7 @@ namespace Renmevik.Library.Web
         public event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> IncrementMatchViewCountCompleted;
         
         /// <summary>
-        /// Works like IncrementMatchViewCountCompleted but is stored in its own field qh.
+        /// Works like IncrementMatchViewCountCompleted but is an event of its own.
         /// </summary>
         public event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> IncrementSegmentViewCountCompleted;
     }
