@@ -14,6 +14,6 @@ namespace Renmevik.Model.Drawing
         /// <summary>
         /// Link back to the owner of the drawing document this item belongs to.
         /// </summary>
-        IDrawingDocumentOwner DrawingDocumentOwner { get; set; }
+        IMultiViewDrawingDocumentOwner DrawingDocumentOwner { get; set; }
     }
 }

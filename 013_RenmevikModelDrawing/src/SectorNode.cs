@@ -14,7 +14,7 @@ namespace Renmevik.Model.Drawing
 		//===============================================================
 		private int m_referenceId;
 		
-		private IDrawingDocumentOwner m_drawingDocumentOwner;
+		private IMultiViewDrawingDocumentOwner m_drawingDocumentOwner;
 		
 		//===============================================================
 		// Construction
@@ -35,7 +35,7 @@ namespace Renmevik.Model.Drawing
 			set { m_referenceId = value; }
 		}
 		
-		public IDrawingDocumentOwner DrawingDocumentOwner 
+		public IMultiViewDrawingDocumentOwner DrawingDocumentOwner 
 		{
 			get { return m_drawingDocumentOwner; }
 			set { m_drawingDocumentOwner = value; }
