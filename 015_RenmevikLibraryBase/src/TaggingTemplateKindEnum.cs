@@ -10,6 +10,8 @@ namespace Renmevik.Library.Base
         TaggingPanelModel,
         // The local library's (018) kinds: a plain template and a video zones template.
         Normal,
-        VideoZones
+        VideoZones,
+        // A tagging panel kept as its serialized text (054's TaggingPanelProWrapper).
+        RenmevikPro
     }
 }
