@@ -1,14 +1,12 @@
 #region Using Directives
 
 using Renmevik.Common;
-using Renmevik.Common.ExtendedDispatcher;
 using Renmevik.Component.ReporterLib;
 using Renmevik.DCPSecurity.Base;
 using Renmevik.Library;
 using Renmevik.Library.Base;
 using Renmevik.Model.Presenter;
 using Renmevik.Model.PresenterCommon;
-using Renmevik.Model.PresenterDC;
 using Renmevik.Model.Session;
 using System;
 using System.Collections.Generic;
@@ -59,13 +57,13 @@ namespace Renmevik.Model.LocalPresenter
             {
                 foreach (PIMatchUpdateOwnerAction result in visitor.Result)
                 {
-                    if (result.OwnerAction == PIMatchUpdateOwnerAction.OwnerActionEnum.Add)
+                    if (result.OwnerAction == OwnerAction.Add)
                     {
                         // Check if there is a similar remove to it as well
-                        Predicate<PIMatchUpdateOwnerAction> removeForce = obj => obj.OwnerAction == PIMatchUpdateOwnerAction.OwnerActionEnum.Remove && Object.ReferenceEquals(obj.PIMatch, result.PIMatch);
+                        Predicate<PIMatchUpdateOwnerAction> removeForce = obj => obj.OwnerAction == OwnerAction.Remove && Object.ReferenceEquals(obj.PIMatch, result.PIMatch);
 
                         // Check if there another add in the list as well
-                        Predicate<PIMatchUpdateOwnerAction> otherAdd = obj => (obj.OwnerAction == PIMatchUpdateOwnerAction.OwnerActionEnum.Add) && Object.ReferenceEquals(obj.PIMatch, result.PIMatch) && (!Object.ReferenceEquals(obj, result));
+                        Predicate<PIMatchUpdateOwnerAction> otherAdd = obj => (obj.OwnerAction == OwnerAction.Add) && Object.ReferenceEquals(obj.PIMatch, result.PIMatch) && (!Object.ReferenceEquals(obj, result));
 
                         // FindAll returns an empty list, not null, when nothing matches, so the
                         // Count check is the test that decides the branch.
@@ -87,10 +85,10 @@ namespace Renmevik.Model.LocalPresenter
                     else
                     {
                         // Check if there is a similar add to it as well
-                        Predicate<PIMatchUpdateOwnerAction> addForce = obj => (obj.OwnerAction == PIMatchUpdateOwnerAction.OwnerActionEnum.Add) && Object.ReferenceEquals(obj.PIMatch, result.PIMatch);
+                        Predicate<PIMatchUpdateOwnerAction> addForce = obj => (obj.OwnerAction == OwnerAction.Add) && Object.ReferenceEquals(obj.PIMatch, result.PIMatch);
 
                         // Check if there another remove in the list as well
-                        Predicate<PIMatchUpdateOwnerAction> otherRemove = obj => obj.OwnerAction == PIMatchUpdateOwnerAction.OwnerActionEnum.Remove && Object.ReferenceEquals(obj.PIMatch, result.PIMatch) && (!Object.ReferenceEquals(obj, result));
+                        Predicate<PIMatchUpdateOwnerAction> otherRemove = obj => obj.OwnerAction == OwnerAction.Remove && Object.ReferenceEquals(obj.PIMatch, result.PIMatch) && (!Object.ReferenceEquals(obj, result));
 
                         List<PIMatchUpdateOwnerAction> forcedAdd = visitor.Result.FindAll(addForce);
 
@@ -368,7 +366,7 @@ namespace Renmevik.Model.LocalPresenter
         {
             // Losing user rights clears the bond. The next GetUserCollectionBond rebuilds the
             // restricted default.
-            if ((invalidateFlags & Model.Presenter.PresenterItemInvalidateEnum.NoUserRights) != 0)
+            if ((invalidateFlags & Model.Presenter.PresenterItemInvalidateEnum.UserDependentData) != 0)
             {
                 UserCollectionBond = null;
             }
@@ -486,7 +484,7 @@ namespace Renmevik.Model.LocalPresenter
                     return PresenterItemStateEnum.Temporary;
                 }
                 
-                return PresenterItemStateEnum.Retrieved;
+                return PresenterItemStateEnum.Complete;
             }
         }
 

@@ -8,7 +8,6 @@ using System.Collections.ObjectModel;
 using Renmevik.Component.ReporterLib;
 using Renmevik.Library;
 using Renmevik.Library.Base;
-using Renmevik.Model.IO;
 using Renmevik.Model.Presenter;
 using Renmevik.Model.Session;
 using Renmevik.Common;
@@ -1179,15 +1178,15 @@ namespace Renmevik.Model.LocalPresenter
 				}
 				else if (m_match == null)
 				{
-					return PresenterItemStateEnum.MatchNotRetrieved;
+					return PresenterItemStateEnum.Incomplete;
 				}
 				else if (m_isTemporaryIncomplete)
 				{
-					return PresenterItemStateEnum.MatchNotRetrieved;
+					return PresenterItemStateEnum.Incomplete;
 				}
 				else
 				{
-					return PresenterItemStateEnum.Normal;
+					return PresenterItemStateEnum.Complete;
 				}
 			}
 		}
@@ -1311,7 +1310,7 @@ namespace Renmevik.Model.LocalPresenter
 					// The library document kind must match the flag so it is saved with the right
 					// kind. Before load, only the flag is stored, and CreateFromLibraryDocument
 					// then overwrites it from the document.
-					m_match.Kind = m_isContainerForStoryboard ? Document.KindEnum.Storyboard : Document.KindEnum.Match;
+					m_match.Kind = m_isContainerForStoryboard ? Document.KindEnum.Composition : Document.KindEnum.Document;
 				}
 			}
 		}
@@ -2299,7 +2298,7 @@ namespace Renmevik.Model.LocalPresenter
 
 			m_isRetrievingMatchAsync = true;
 
-			var worker = new BackgroundWorker();
+			var worker = new System.ComponentModel.BackgroundWorker();
 			worker.DoWork += (sender, e) =>
 			{
 				e.Result = TxManager.Instance.GetMatch(this);
@@ -2510,7 +2509,7 @@ namespace Renmevik.Model.LocalPresenter
 
 				m_isTemporaryIncomplete = true;
 
-				m_isContainerForStoryboard = document.Kind == Document.KindEnum.Storyboard;
+				m_isContainerForStoryboard = document.Kind == Document.KindEnum.Composition;
 
 				// get the document from the global cache
 				if (checkDocumentInGlobalCache)
@@ -2758,7 +2757,7 @@ namespace Renmevik.Model.LocalPresenter
 				var sceneAsPresenterItem = scene as IPresenterItem;
 				if (sceneAsPresenterItem != null)
 				{
-					var sceneReferenceId = sceneAsPresenterItem.ReferenceId;
+					var sceneReferenceId = scene.ReferenceId;
 					if (referenceId == sceneReferenceId)
 					{
 						return scene;
@@ -2772,7 +2771,7 @@ namespace Renmevik.Model.LocalPresenter
 					var segmentAsPresenterItem = segment as IPresenterItem;
 					if (segmentAsPresenterItem != null)
 					{
-						var segmentReferenceId = segmentAsPresenterItem.ReferenceId;
+						var segmentReferenceId = segment.ReferenceId;
 						if (referenceId == segmentReferenceId)
 						{
 							return segment;

@@ -3,14 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using Renmevik.Library;
 using Renmevik.Library.Base;
-using Renmevik.UI;
 using Renmevik.Model.Session;
 using Renmevik.Model.Presenter;
-using Renmevik.Model.Team;
-using Renmevik.Model.Video;
 using Renmevik.Model.Tagging;
 using Renmevik.Model.Drawing;
-using Renmevik.Model.Session.Local;
 
 namespace Renmevik.Model.LocalPresenter
 {

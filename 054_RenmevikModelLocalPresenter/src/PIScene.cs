@@ -350,7 +350,7 @@ namespace Renmevik.Model.LocalPresenter
 
 		public override void InvalidateData(PresenterItemInvalidateEnum invalidateFlags)
 		{
-			if ((invalidateFlags & PresenterItemInvalidateEnum.Children) != 0)
+			if ((invalidateFlags & PresenterItemInvalidateEnum.SceneKeywordList) != 0)
 			{
 				Scene = null;
 			}
@@ -651,8 +651,8 @@ namespace Renmevik.Model.LocalPresenter
 		public override PresenterItemStateEnum State
 		{
 			get { return (m_scene != null) ?
-					PresenterItemStateEnum.Valid :
-					PresenterItemStateEnum.PartialValid; }
+					PresenterItemStateEnum.Complete :
+					PresenterItemStateEnum.PartiallyComplete; }
 		}
 		public override bool IsUpdatingData
 		{
@@ -668,7 +668,7 @@ namespace Renmevik.Model.LocalPresenter
 			{
 				// A scene is saved as part of its match, so the match's children are always
 				// written whatever flags are passed. Only the update notice depends on the flags.
-				match.UpdateDB(PresenterItemPropertyEnum.Children);
+				match.UpdateDB(PresenterItemPropertyEnum.MatchAll);
 			}
 
 			if (presenterItemPropertyEnumCombination != PresenterItemPropertyEnum.None)
@@ -682,7 +682,7 @@ namespace Renmevik.Model.LocalPresenter
 			PIMatch match = Parent as PIMatch;
 			if (match != null)
 			{
-				match.UpdateDB(PresenterItemPropertyEnum.Children, hint);
+				match.UpdateDB(PresenterItemPropertyEnum.MatchAll, hint);
 			}
 
 			if (presenterItemPropertyEnumCombination != PresenterItemPropertyEnum.None)

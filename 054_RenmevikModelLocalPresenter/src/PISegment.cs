@@ -14,7 +14,7 @@ using Renmevik.Model.LibraryExtension;
 using System.IO;
 using System.ComponentModel;
 using System.Collections.Specialized;
-using Renmevik.SessionModel.Media;
+using IDocument = Renmevik.Library.IDocument;
 
 namespace Renmevik.Model.LocalPresenter
 {
@@ -45,7 +45,7 @@ namespace Renmevik.Model.LocalPresenter
 
 		internal PISegment()
 		{
-			m_segmentType = SegmentTypeEnum.Marker;
+			m_segmentType = SegmentTypeEnum.Normal;
 		}
 
 		/// <summary>
@@ -222,7 +222,7 @@ namespace Renmevik.Model.LocalPresenter
 		public override void InvalidateData(PresenterItemInvalidateEnum invalidateFlags)
 		{
 			// Invalidate extra properties
-			if((invalidateFlags & PresenterItemInvalidateEnum.InvalidateWeb) != 0)
+			if((invalidateFlags & PresenterItemInvalidateEnum.SegmentKeywordList) != 0)
 				Segment = null;
 		}
 
@@ -490,7 +490,7 @@ namespace Renmevik.Model.LocalPresenter
         }
 
 
-		public override IDocument GetViewDrawingDocument(int viewIndex)
+		public override Renmevik.Model.Drawing.IDocument GetViewDrawingDocument(int viewIndex)
 		{
 			if (m_segment != null)
 			{
@@ -525,7 +525,7 @@ namespace Renmevik.Model.LocalPresenter
 		}
 
 
-		public override void SetViewDrawingDocument(int viewIndex, IDocument document)
+		public override void SetViewDrawingDocument(int viewIndex, Renmevik.Model.Drawing.IDocument document)
 		{
 			if (m_segment != null)
 			{
@@ -536,7 +536,7 @@ namespace Renmevik.Model.LocalPresenter
 				PISegmentView view = GetTempView(viewIndex, true);
 				// The wrapper belongs to the library drawing document. Assigning the document
 				// through it stores the document on the segment as well as on the view.
-				view.m_drawingDocumentWrapper = (DrawingDocumentWrapper)drawing.DrawingDocument.Document;
+				view.m_drawingDocumentWrapper = (LibraryExtension.DrawingDocumentWrapper)drawing.DrawingDocument.Document;
 				view.m_drawingDocumentWrapper.DrawingDocument = document;
 				RaiseViewPropertyChanged(viewIndex, "DrawingDocument");
 
@@ -561,7 +561,7 @@ namespace Renmevik.Model.LocalPresenter
 
 					// The view is refreshed only when the library already has a document. Nothing
 					// is created here, so views with no drawing are left unchanged.
-					view.m_drawingDocumentWrapper = (DrawingDocumentWrapper)drawing.DrawingDocument.Document;
+					view.m_drawingDocumentWrapper = (LibraryExtension.DrawingDocumentWrapper)drawing.DrawingDocument.Document;
 					hasChanged = true;
 				}
 			}
@@ -593,7 +593,7 @@ namespace Renmevik.Model.LocalPresenter
         {
             get
             {
-                return Color != ColorTag.Undefined;
+                return Color != ColorTag.ColorUndefined;
             }
         }
 
@@ -619,7 +619,7 @@ namespace Renmevik.Model.LocalPresenter
 			get
 			{
                 // Return the 'Undefined' color if no manually assigned color is available
-                ColorTag colorTag = ColorTag.Undefined;
+                ColorTag colorTag = ColorTag.ColorUndefined;
 
 				if (m_segment != null)
 				{
@@ -641,7 +641,7 @@ namespace Renmevik.Model.LocalPresenter
 				{
 					// Undefined is stored as null, so ResetColor and HasColor treat the two the
 					// same way.
-					if (value == ColorTag.Undefined)
+					if (value == ColorTag.ColorUndefined)
 						m_segment.Color = null;
 					else
 						m_segment.Color = value.ToString();
@@ -758,7 +758,7 @@ namespace Renmevik.Model.LocalPresenter
 							ModifiedDate = DateTime.UtcNow;
 
 							if (updateDB)
-								piMatch.UpdateDB(PresenterItemPropertyEnum.SegmentInformation);
+								piMatch.UpdateDB(PresenterItemPropertyEnum.MatchAll);
 						}
 					}
 				}
@@ -804,7 +804,7 @@ namespace Renmevik.Model.LocalPresenter
 							ModifiedDate = DateTime.UtcNow;
 
 							if (updateDB)
-								piMatch.UpdateDB(PresenterItemPropertyEnum.SegmentInformation);
+								piMatch.UpdateDB(PresenterItemPropertyEnum.MatchAll);
 
 							// The audio file is deleted only after the list and the database
 							// update, and only when it sits directly in the media root directory.
@@ -984,7 +984,7 @@ namespace Renmevik.Model.LocalPresenter
 				else if (m_segment == null)
 					return PresenterItemStateEnum.Invalid;
 				else
-					return PresenterItemStateEnum.Ready;
+					return PresenterItemStateEnum.Complete;
 			}
 		}
 
@@ -1005,10 +1005,10 @@ namespace Renmevik.Model.LocalPresenter
 				PIMatch pmatch = pscene.Parent as PIMatch;
 				if (pmatch != null)
 				{
-					if((presenterItemPropertyEnumCombination & PresenterItemPropertyEnum.SegmentDrawingDocument) != 0)
+					if((presenterItemPropertyEnumCombination & PresenterItemPropertyEnum.DrawingDocument) != 0)
                         TxManager.Instance.IsDirty(pmatch, DBChange.UpdateSegmentDrawingDocument);
 
-                    pmatch.UpdateDB(PresenterItemPropertyEnum.SegmentInformation);
+                    pmatch.UpdateDB(PresenterItemPropertyEnum.MatchAll);
 				}
 			}
 
@@ -1029,10 +1029,10 @@ namespace Renmevik.Model.LocalPresenter
 				PIMatch pmatch = pscene.Parent as PIMatch;
 				if (pmatch != null)
 				{
-					if((presenterItemPropertyEnumCombination & PresenterItemPropertyEnum.SegmentDrawingDocument) != 0)
+					if((presenterItemPropertyEnumCombination & PresenterItemPropertyEnum.DrawingDocument) != 0)
                         TxManager.Instance.IsDirty(pmatch, DBChange.UpdateSegmentDrawingDocument);
 
-                    pmatch.UpdateDB(PresenterItemPropertyEnum.SegmentInformation, hint);
+                    pmatch.UpdateDB(PresenterItemPropertyEnum.MatchAll, hint);
 				}
 			}
 
@@ -1050,7 +1050,7 @@ namespace Renmevik.Model.LocalPresenter
 		{
 			if (m_segment != null)
 			{
-				IKeyword newKeyword = TxManager.Instance.LibrarySession.Factory.CreateKeyword();
+				IKeywordList newKeyword = TxManager.Instance.LibrarySession.Factory.CreateKeyword();
 				// A library-created copy is added instead of the caller's object, so later changes
 				// to the caller's keyword do not reach the segment.
 				keyword.DeepCopyTo((Keyword)newKeyword);
@@ -1068,7 +1068,7 @@ namespace Renmevik.Model.LocalPresenter
 			{
 				// Removal uses a fresh copy of the keyword, so it relies on the keyword list
 				// matching entries by value rather than by reference.
-				IKeyword key = TxManager.Instance.LibrarySession.Factory.CreateKeyword();
+				IKeywordList key = TxManager.Instance.LibrarySession.Factory.CreateKeyword();
 				keyword.DeepCopyTo((Keyword)key);
 				m_segment.Keywords.Remove(key);
 				UpdateModifiedDate(DBChange.RemoveSegmentKeyword);
@@ -1410,10 +1410,10 @@ namespace Renmevik.Model.LocalPresenter
 			segmentInfo.Name=segment.Name;
 			segmentInfo.Description=segment.Description;
 			// Set the segment type
-			if (segment.SegmentType == SegmentTypeEnum.Marker)
-				segmentInfo.SegmentType=SegmentBasic.SegmentTypeEnum.Marker;
-			else if (segment.SegmentType == SegmentTypeEnum.Labeled)
-				segmentInfo.SegmentType=SegmentBasic.SegmentTypeEnum.Labeled;
+			if (segment.SegmentType == SegmentTypeEnum.Normal)
+				segmentInfo.SegmentType=SegmentBasic.SegmentTypeEnum.Normal;
+			else if (segment.SegmentType == SegmentTypeEnum.Annotation)
+				segmentInfo.SegmentType=SegmentBasic.SegmentTypeEnum.Annotation;
 			// Keywords
 			segmentInfo.Keywords=segment.KeywordList;
 

@@ -10,7 +10,6 @@ using Renmevik.Model.LibraryExtension;
 using Renmevik.Model.PresenterCommon;
 using Renmevik.Model.Data;
 using Renmevik.Common;
-using Renmevik.BLL.Result;
 
 namespace Renmevik.Model.LocalPresenter
 {
@@ -29,12 +28,12 @@ namespace Renmevik.Model.LocalPresenter
 
             if (item.ContentReference == contentReference)
             {
-                // A pair of Reserved references, the item with collection 0 and the requested one
+                // A pair of pool references, the item with collection 0 and the requested one
                 // with -1, counts as an unset tagging template pool and is not returned as a hit.
                 if( // treat unset tagging template pool as invalid
-                    item.ContentReference.Kind != DCPReference.KindEnum.Reserved ||
+                    item.ContentReference.Kind != DCPReference.KindEnum.ContentPool ||
                     item.ContentReference.CollectionId != 0 ||
-                    contentReference.Kind != DCPReference.KindEnum.Reserved ||
+                    contentReference.Kind != DCPReference.KindEnum.ContentPool ||
                     contentReference.CollectionId != -1)
                     return item;
             }
@@ -121,7 +120,7 @@ namespace Renmevik.Model.LocalPresenter
             TxManager.Instance.StartSession();
             
             PIMatch piMatch = (PIMatch)m_presenterContext.GlobalCacheManager.PresenterDataGlobalCache.FindPresenterItem(m_contentReference);
-            if (piMatch != null && piMatch.State == PresenterItemStateEnum.UpToDate)
+            if (piMatch != null && piMatch.State == PresenterItemStateEnum.Complete)
             {
                 this.Finished(piMatch, m_userState);
             }
@@ -142,7 +141,7 @@ namespace Renmevik.Model.LocalPresenter
 
                 if (matchId != -1)
                 {
-                    BackgroundWorker bw = new BackgroundWorker();
+                    var bw = new System.ComponentModel.BackgroundWorker();
                     bw.DoWork += (sender, e) =>
                     {
                         e.Result = TxManager.Instance.GetMatch(matchId);
@@ -161,8 +160,8 @@ namespace Renmevik.Model.LocalPresenter
                                         piMatch = (PIMatch)m_presenterContext.GlobalCacheManager.PresenterDataGlobalCache.FindOrCreatePresenterItem(m_contentReference);
 
                                     // An item already up to date is not rebuilt from the document.
-                                    if (piMatch.State != PresenterItemStateEnum.UpToDate)
-                                        piMatch.CreateFromLibraryDocument((IDocument)e.Result);
+                                    if (piMatch.State != PresenterItemStateEnum.Complete)
+                                        piMatch.CreateFromLibraryDocument((Renmevik.Library.IDocument)e.Result);
 
                                     Finished(piMatch, m_userState);
                                 }

@@ -10,7 +10,7 @@ namespace Renmevik.Model.LocalPresenter
     {
         public PresenterItemStatusInfoEnum StatusInfo
         {
-            get { return PresenterItemStatusInfoEnum.Recording; }
+            get { return PresenterItemStatusInfoEnum.RecordingMedia; }
         }
         public double ProgressPercent
         {

@@ -6,7 +6,6 @@ using Renmevik.Library;
 using Renmevik.Model.LibraryExtension;
 using Renmevik.Model.Session;
 using Renmevik.Common;
-using Data = Renmevik.Model.LocalSession.Data;
 using Renmevik.Model.Presenter;
 using System.IO;
 
@@ -41,7 +40,7 @@ namespace Renmevik.Model.LocalPresenter
 
             LayoutDeviceTrack(dv);
 
-            DataSourceWrapper dsw = dv.Extension as DataSourceWrapper;
+            LibraryExtension.DataSourceWrapper dsw = dv.Extension as LibraryExtension.DataSourceWrapper;
             dsw.MediaRootDir = m_presenterItemScene.MediaRootDir;
             dsw.DataSource = dataSource;
             m_presenterItemScene.DeviceTrackList.Add(dv as DeviceTrack);
@@ -62,7 +61,7 @@ namespace Renmevik.Model.LocalPresenter
         /// for example tag "hr" in scene 12 gives "hr_scene12.csv", overwriting any earlier file.
         /// Any exception is swallowed, so a failed write leaves no attached file.
         /// </summary>
-        protected override void OnDataSourceWrapperDataWritten(DataSourceWrapper dsw, string filePath)
+        protected override void OnDataSourceWrapperDataWritten(LibraryExtension.DataSourceWrapper dsw, string filePath)
         {
             if (dsw == null || m_presenterItemScene == null)
                 return;
@@ -93,7 +92,7 @@ namespace Renmevik.Model.LocalPresenter
         /// Removes at most one device track whose extension is this wrapper. The scene is marked
         /// dirty even when the wrapper was not registered.
         /// </summary>
-        protected override void RemoveDataSource(DataSourceWrapper dsw)
+        protected override void RemoveDataSource(LibraryExtension.DataSourceWrapper dsw)
         {
             DeviceTrackList devices = m_presenterItemScene.DeviceTrackList;
             foreach (DeviceTrack dt in devices)

@@ -5,7 +5,6 @@ using Renmevik.Library.Base;
 using Renmevik.Library;
 using Renmevik.Model.LibraryExtension;
 using Renmevik.Model.Session;
-using Data = Renmevik.Model.LocalSession.Data;
 
 namespace Renmevik.Model.LocalPresenter
 {
@@ -41,7 +40,7 @@ namespace Renmevik.Model.LocalPresenter
 
             LayoutDeviceTrack(deviceTrack);
 
-            ImageResourceWrapper irw = deviceTrack.Extension as ImageResourceWrapper;
+            LibraryExtension.ImageResourceWrapper irw = deviceTrack.Extension as LibraryExtension.ImageResourceWrapper;
             irw.MediaRootDir = m_presenterItemScene.MediaRootDir;
             irw.ImageResource = imageResource;
             m_presenterItemScene.DeviceTrackList.Add(deviceTrack as DeviceTrack);
@@ -56,7 +55,7 @@ namespace Renmevik.Model.LocalPresenter
         /// When a matching device track is found, the method returns straight after removing it, so
         /// the list and ImageResource below are only touched when no track matched.
         /// </summary>
-        protected override void RemoveImageResource(ImageResourceWrapper irw)
+        protected override void RemoveImageResource(LibraryExtension.ImageResourceWrapper irw)
         {
             DeviceTrackList devices = m_presenterItemScene.DeviceTrackList;
             foreach (DeviceTrack dt in devices)

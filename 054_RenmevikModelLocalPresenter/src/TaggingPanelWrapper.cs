@@ -30,7 +30,7 @@ namespace Renmevik.Model.LocalPresenter
 
         public TaggingTemplateKindEnum Kind
         {
-            get { return TaggingTemplateKindEnum.Renmevik;  }
+            get { return TaggingTemplateKindEnum.TaggingPanelModel;  }
         }
 
         /// <summary>
