@@ -66,6 +66,10 @@ namespace Renmevik.Library
         public override Base.SegmentList CreateSegmentList() { return new SegmentList(); }
         public override Base.Marker CreateMarker() { return new Marker(); }
         public override Base.Media CreateMedia() { return new Media(); }
+        public override Base.MediaList CreateMediaList() { return new MediaList(); }
+        public override Base.DeviceTrack CreateDeviceTrack() { return new DeviceTrack(Guid.Empty); }
+        public override Base.DeviceTrack CreateDeviceTrack(Guid kind) { return new DeviceTrack(kind); }
+        public override Base.DeviceTrackList CreateDeviceTrackList() { return new DeviceTrackList(); }
         public override Base.TrimmedMedia CreateTrimmedMedia() { return new TrimmedMedia(); }
         public override Base.TrimmedMediaList CreateTrimmedMediaList() { return new TrimmedMediaList(); }
         public override Base.Keyword CreateKeyword() { return new Keyword(); }
@@ -75,7 +79,7 @@ namespace Renmevik.Library
         public override FileDescriptionItem CreateFileDescriptionItem() { return new AttachedFile(); }
         public override FileDescriptionList CreateFileDescriptionItemList() { return new AttachedFileList(); }
         public override Base.Drawing CreateDrawing() { return new Drawing(); }
-        public override Base.DeviceTrackProperty CreateDeviceTrackProperty() { return new Data.DeviceTrackProperty(); }
+        public override Base.DeviceTrackProperty CreateDeviceTrackProperty() { return new DeviceTrackProperty(); }
         public override DeviceTrackProperties CreateDeviceTrackProperties() { return new DeviceTrackPropertyList(); }
         public override Base.GraphicDataOverlay CreateGraphicDataOverlay() { return new GraphicDataOverlay(); }
         public override Base.TaggingTemplate CreateTaggingTemplate() { return new TaggingTemplate(); }

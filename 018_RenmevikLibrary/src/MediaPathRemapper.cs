@@ -69,7 +69,7 @@ namespace Renmevik.Library
       }
     }
 
-    public void VisitDeviceTrackProperty(DeviceTrackProperty dtp)
+    public void VisitDeviceTrackProperty(Base.DeviceTrackProperty dtp)
     {
       dtp.Thumbnail = RemapPath(dtp.Thumbnail);
     }
