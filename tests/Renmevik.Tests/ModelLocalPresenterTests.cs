@@ -177,5 +177,26 @@ namespace Renmevik.Tests
             IDocument stored = m_session.GetMatch(id, null);
             Assert.Equal(DataSourceWrapper.sKind, stored.Scenes.Single().DeviceTracks.Single().Kind);
         }
+
+        [Fact]
+        public void NewMatchIsAddedOnCommitAndDeletedWithItsMediaFolder()
+        {
+            // A downloaded copy is not in the library yet: its commit adds it and gives it its id.
+            IDocument document = m_session.Factory.CreateDocument();
+            document.Name = "Downloaded";
+            document.MediaRootDir = "Downloaded";
+            Directory.CreateDirectory(Path.Combine(m_mediaRoot, "Downloaded"));
+            var match = new PIMatch { PresenterContext = m_context, ContentReference = new DCPReference(-1L, -1L, -1L) };
+            match.CreateFromDownloadedDocument(document);
+            match.UpdateDB(PresenterItemPropertyEnum.MatchAll);
+            Assert.True(match.Id > 0);
+            Assert.Equal("Downloaded", m_session.GetMatch(match.Id, null).Name);
+
+            long id = match.Id;
+            match.DeleteMatch();
+            Assert.Equal(PresenterItemStateEnum.Deleted, match.State);
+            Assert.Null(m_session.GetMatch(id, null));
+            Assert.False(Directory.Exists(Path.Combine(m_mediaRoot, "Downloaded")));
+        }
     }
 }
