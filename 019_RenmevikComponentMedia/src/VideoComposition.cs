@@ -1,12 +1,13 @@
 using System;
 using System.Diagnostics;
-using Renmevik.Base;
 using Renmevik.Common;
 using Renmevik.Library.Base;
 using Renmevik.Math;
 using Renmevik.Model.Data;
 using Renmevik.Model.Drawing;
 using Renmevik.Model.Presenter;
+using IStoryboard = Renmevik.Model.Drawing.IStoryboard;
+using IStoryboardItem = Renmevik.Model.Drawing.IStoryboardItem;
 
 
 namespace Renmevik.Component.Media
