@@ -167,7 +167,7 @@ namespace Renmevik.Model.PresenterCommon
 		/// <summary>
 		/// Name property
 		/// </summary>
-		public string Name
+		public virtual string Name
 		{
 			get { return m_segment.Name; }
 			set { throw new NotSupportedException(); }

@@ -1,6 +1,5 @@
 using Renmevik.Model.PresenterCommon;
 using Renmevik.Library.Base;
-using Renmevik.Common.Xml;
 using System.Xml.Serialization;
 using Renmevik.Model.Presenter;
 using Renmevik.Model.RemotePresenter;

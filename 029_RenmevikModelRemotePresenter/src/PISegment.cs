@@ -5,7 +5,6 @@ using Renmevik.Common;
 using Renmevik.Library.Base;
 using Renmevik.DCPSecurity.Base;
 using Renmevik.Library.Base;
-using Renmevik.LibraryCore.Base;
 using Renmevik.Model.Session;
 using Renmevik.Model.Presenter;
 using Renmevik.Model.PresenterCommon;

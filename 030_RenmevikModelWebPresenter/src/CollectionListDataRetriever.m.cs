@@ -2,7 +2,6 @@ using System;
 using Renmevik.Model.Presenter;
 using Renmevik.Model.Session;
 using Renmevik.Library.Base;
-using Renmevik.Model.Common;
 using System.ComponentModel;
 using Renmevik.Model.WebSession;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Renmevik.Model.Common;
 using Renmevik.Model.Session;
 using Renmevik.Model.WebSession;
 using Renmevik.Model.PresenterCommon;

@@ -36,7 +36,7 @@ namespace Renmevik.Model.WebPresenter
         }
 
         #region "private methods"
-        protected override void RetrieveMatchIfRequiredAndNotify(PIMatch piMatch, object userState, bool bCheckContentAccess)
+        protected override void RetrieveMatchIfRequiredAndNotify(PresenterCommon.PIMatch piMatch, object userState, bool bCheckContentAccess)
         {
             // An already retrieved match is reported at once, on the caller's thread. Otherwise
             // the notification arrives later through the retriever's Finished or Error event.
@@ -74,7 +74,7 @@ namespace Renmevik.Model.WebPresenter
             }
         }
 
-        protected override void RetrieveMatchListIfRequiredAndNotify(List<PIMatch> piMatchs, object userState, bool bCheckContentAccess)
+        protected override void RetrieveMatchListIfRequiredAndNotify(List<PresenterCommon.PIMatch> piMatchs, object userState, bool bCheckContentAccess)
         {
             // A new client is created per request, so the completed handler attached below fires
             // only for this request's reply.
@@ -98,7 +98,7 @@ namespace Renmevik.Model.WebPresenter
             // notification below.
             Exception exception = ErrorHelper.ValidateDataServiceWCFClientResult(e);
 
-            List<PIMatch> retrievedPiMatchs = new List<PIMatch>();
+            List<PresenterCommon.PIMatch> retrievedPiMatchs = new List<PresenterCommon.PIMatch>();
             if (exception == null)
             {
                 if (e.Result == null)
@@ -137,7 +137,7 @@ namespace Renmevik.Model.WebPresenter
         /// </summary>
         /// <param name="piScenes"></param>
         /// <param name="userState"></param>
-        protected override void RetrieveSceneListIfRequiredAndNotify(List<PIScene> piScenes, object userState, bool bCheckContentAccess)
+        protected override void RetrieveSceneListIfRequiredAndNotify(List<PresenterCommon.PIScene> piScenes, object userState, bool bCheckContentAccess)
         {
             // A separate client per request keeps this completed handler tied to this scene
             // request only.
@@ -159,7 +159,7 @@ namespace Renmevik.Model.WebPresenter
             // The same three failure sources as the match list lead to one error notification.
             Exception exception = ErrorHelper.ValidateDataServiceWCFClientResult(e);
 
-            List<PIScene> retrievedPiScenes = new List<PIScene>();
+            List<PresenterCommon.PIScene> retrievedPiScenes = new List<PresenterCommon.PIScene>();
             if (exception == null)
             {
                 if (e.Result == null)
@@ -195,7 +195,7 @@ namespace Renmevik.Model.WebPresenter
         /// </summary>
         /// <param name="piSegments"></param>
         /// <param name="userState"></param>
-        protected override void RetrieveSegmentListIfRequiredAndNotify(List<PISegment> piSegments, object userState, bool bCheckContentAccess)
+        protected override void RetrieveSegmentListIfRequiredAndNotify(List<PresenterCommon.PISegment> piSegments, object userState, bool bCheckContentAccess)
         {
 			throw new NotImplementedException("RetrieveSegmentListIfRequiredAndNotify");
         }
@@ -206,7 +206,7 @@ namespace Renmevik.Model.WebPresenter
 			// result, then cache filling.
 			Exception exception = ErrorHelper.ValidateDataServiceWCFClientResult(e);
 
-			List<PISegment> retrievedPiSegments = new List<PISegment>();
+			List<PresenterCommon.PISegment> retrievedPiSegments = new List<PresenterCommon.PISegment>();
 
             if (exception == null)
             {
@@ -276,7 +276,7 @@ namespace Renmevik.Model.WebPresenter
 
         }
 
-        protected override void RetrieveTaggingTemplateIfRequiredAndNotify(PITaggingTemplate piTaggingTemplate, object userState, bool bCheckContentAccess)
+        protected override void RetrieveTaggingTemplateIfRequiredAndNotify(PresenterCommon.PITaggingTemplate piTaggingTemplate, object userState, bool bCheckContentAccess)
         {
           throw new NotImplementedException();
         }

@@ -16,9 +16,10 @@ using Renmevik.Model.WebSession;
 using Renmevik.Model.SessionCommon;
 
 using Renmevik.Common;
-using Renmevik.Common.Extensions;
 
 using Renmevik.Model;
+using ILocationManager = Renmevik.Model.Presenter.ILocationManager;
+using IEditionContextFactory = Renmevik.Model.Presenter.IEditionContextFactory;
 
 #endregion
 
@@ -186,7 +187,7 @@ namespace Renmevik.Model.WebPresenter
             get { return null; }
         }
 
-        public ILocationManager SessionLocationManager
+        public Session.ILocationManager SessionLocationManager
         {
             get { return this.LocationManager; }
         }
@@ -256,7 +257,7 @@ namespace Renmevik.Model.WebPresenter
             }
         }
 
-        public IEditionContextFactory SessionEditionContextFactory
+        public Session.IEditionContextFactory SessionEditionContextFactory
         {
             get { return this.EditionContextFactory; }
         }

@@ -419,11 +419,11 @@ namespace Renmevik.Model.WebPresenter
             return null;
         }
 
-        protected override void NotifyGrown(IPlaylistBase sender,
+        protected override void NotifyGrown(ISmartPlaylist sender,
             List<IPlaylistSection> newPlaylistSections, PlaylistGrowPosition growPosition)
         {
             m_isGrowing = false;
-            m_growPosition = PlaylistGrowPosition.none;
+            m_growPosition = PlaylistGrowPosition.Invalid;
 
             if (Grown != null)
             {
@@ -447,7 +447,7 @@ namespace Renmevik.Model.WebPresenter
             }
 
             m_isGrowing = false;
-            m_growPosition = PlaylistGrowPosition.none;
+            m_growPosition = PlaylistGrowPosition.Invalid;
 
             if (GrowFailed != null)
             {
@@ -487,7 +487,7 @@ namespace Renmevik.Model.WebPresenter
                     IPlaylistSection playlistSection = GetPlaylistSectionFromId(newlyAdded.Id);
                     if (playlistSection != null)
                     {
-                        foreach (IPlaylistSector playlistSector in playlistSection.PlaylistSectorList)
+                        foreach (PIStaticPlaylistSector playlistSector in playlistSection.PlaylistSectorList)
                         {
                             playlistSector.IsPlayable = false;
                         }
@@ -545,7 +545,7 @@ namespace Renmevik.Model.WebPresenter
 
         }
 
-        public override bool IsPlayable
+        public virtual bool IsPlayable
         {
             set
             {

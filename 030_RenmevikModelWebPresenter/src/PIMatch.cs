@@ -9,12 +9,7 @@ using System.IO;
 using Renmevik.Library;
 using Renmevik.Library.Web;
 using Renmevik.Library.Base;
-using Renmevik.Library.Extension;
-using Renmevik.Library.Drawing.Base;
 using Renmevik.Library.Common;
-using Renmevik.Library.DualView;
-using Renmevik.Library.StandardTagEvents;
-using Renmevik.Model.Common;
 using Renmevik.Model.Drawing;
 using Renmevik.Model.WebSession;
 using Renmevik.Model.Session;
@@ -594,7 +589,7 @@ namespace Renmevik.Model.WebPresenter
             get { return m_matchExtended == null; }
         }
 
-        public override IDocument DrawingDocument
+        public override Renmevik.Model.Drawing.IDocument DrawingDocument
         {
             get { return null; }
             set { throw new NotImplementedException(); }

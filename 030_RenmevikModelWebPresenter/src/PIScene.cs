@@ -6,12 +6,10 @@ using System.Xml;
 using Renmevik.Common;
 using Renmevik.Library.Base;
 using Renmevik.Library.Web;
-using Renmevik.LibraryTools.LibraryExtension;
 
 using Renmevik.Model.Drawing;
 using Renmevik.Model.Presenter;
 using Renmevik.Model.Session;
-using Renmevik.Model.LibraryCommon;
 using Renmevik.Model.LibraryExtension;
 using Renmevik.Model.WebSession;
 using Renmevik.Model.Data;

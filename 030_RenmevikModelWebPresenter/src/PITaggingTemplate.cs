@@ -344,7 +344,7 @@ namespace Renmevik.Model.WebPresenter
             }
         }
 
-        public override ITaggingPanel TaggingPanel
+        public override Renmevik.Model.Tagging.ITaggingPanel TaggingPanel
         {
             set
             {

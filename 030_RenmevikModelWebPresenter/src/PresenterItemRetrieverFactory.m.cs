@@ -1,5 +1,4 @@
 using System;
-using Renmevik.Model.Common;
 using Renmevik.Model.Session;
 using Renmevik.Model.PresenterCommon;
 using Renmevik.Model.Presenter;

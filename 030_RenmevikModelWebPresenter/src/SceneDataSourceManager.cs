@@ -1,11 +1,8 @@
 using Renmevik.Common;
-using Renmevik.Library.Query;
 using Renmevik.Library.Base;
 using Renmevik.Model.Presenter;
 using Renmevik.Model.PresenterCommon;
-using Renmevik.Drawing.Base;
 using Renmevik.Model.Session;
-using Renmevik.Model.LibraryCommon;
 
 namespace Renmevik.Model.WebPresenter
 {

@@ -1,5 +1,4 @@
 using Renmevik.Common;
-using Renmevik.Library.Query;
 using Renmevik.Model.Presenter;
 
 namespace Renmevik.Model.WebPresenter

@@ -6,6 +6,7 @@ using Renmevik.Model.WebSession;
 using Renmevik.Model.Presenter;
 using Renmevik.Model.PresenterCommon;
 using Renmevik.Library.Web;
+using ILocationManager = Renmevik.Model.Presenter.ILocationManager;
 
 namespace Renmevik.Model.WebPresenter
 {
