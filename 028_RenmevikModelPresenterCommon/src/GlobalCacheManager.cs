@@ -6,6 +6,9 @@ using Renmevik.DCPSecurity.Base;
 
 namespace Renmevik.Model.PresenterCommon
 {
+    public delegate void SegmentListLoadedHandler(List<IPresenterItemSegment> piSegmentList, object userState);
+    public delegate void SegmentListLoadErrorHandler(List<IPresenterItemSegment> piSegmentList, object userState, Exception exception);
+
     /// <summary>
     /// Base for loading matches, scene lists, tagging templates and avatar info through the shared
     /// presenter cache. Subclasses do the retrieval and report back through the Notify methods,
@@ -129,6 +132,41 @@ namespace Renmevik.Model.PresenterCommon
             }
         }
 
+        /// <summary>
+        /// Each returned match is refreshed in the cache (or created there) and appended to
+        /// piMatches in the order of matchBasics.
+        /// </summary>
+        protected void DoMatchListRetrieved(MatchBasic[] matchBasics, List<PIMatch> piMatches)
+        {
+            for (int i = 0; i < matchBasics.Length; i++)
+            {
+                PIMatch piMatch = m_presenterDataGlobalCache.UpdateOrCreatePresenterItem(matchBasics[i]) as PIMatch;
+                if (piMatch != null)
+                    piMatches.Add(piMatch);
+            }
+        }
+
+        /// <summary>
+        /// Each returned segment that is found in the segment map is removed, refreshed and
+        /// appended to piSegments in the order of segmentBasics, as DoSceneListRetrieved does for
+        /// scenes.
+        /// </summary>
+        protected void DoSegmentListRetrieved(SegmentBasic[] segmentBasics, List<PISegment> piSegments)
+        {
+            for (int i = 0; i < segmentBasics.Length; i++)
+            {
+                PISegment piSegment;
+                if (m_segmentMap.TryGetValue(segmentBasics[i].Id, out piSegment))
+                {
+                    m_segmentMap.Remove(segmentBasics[i].Id);
+
+                    piSegment.Invalidate(segmentBasics[i]);
+
+                    piSegments.Add(piSegment);
+                }
+            }
+        }
+
         public void LoadAvatarInfoList(List<long> userIds, object userState)
         {
             RetrieveAvatarInfoList(userIds, userState);
@@ -244,6 +282,41 @@ namespace Renmevik.Model.PresenterCommon
                 AvatarInfoListLoadError(userState, exception);
         }
 
+        /// <summary>
+        /// A match list is reported match by match through MatchLoaded.
+        /// </summary>
+        protected void NotifyMatchListLoaded(List<PIMatch> piMatches, object userState)
+        {
+            foreach (PIMatch piMatch in piMatches)
+                NotifyMatchLoaded(piMatch, userState);
+        }
+
+        /// <summary>
+        /// Without a list, the error is reported once through MatchLoadError with no match.
+        /// </summary>
+        protected void NotifyMatchListLoadError(List<PIMatch> piMatches, object userState, Exception exception)
+        {
+            if (piMatches == null)
+            {
+                NotifyMatchLoadError(null, userState, exception);
+                return;
+            }
+            foreach (PIMatch piMatch in piMatches)
+                NotifyMatchLoadError(piMatch, userState, exception);
+        }
+
+        protected void NotifySegmentListLoaded(List<PISegment> piSegments, object userState)
+        {
+            if (SegmentListLoaded != null)
+                SegmentListLoaded(new List<IPresenterItemSegment>(piSegments), userState);
+        }
+
+        protected void NotifySegmentListLoadError(List<PISegment> piSegments, object userState, Exception exception)
+        {
+            if (SegmentListLoadError != null)
+                SegmentListLoadError(piSegments == null ? null : new List<IPresenterItemSegment>(piSegments), userState, exception);
+        }
+
         protected void NotifyTaggingTemplateLoaded(PITaggingTemplate piTaggingTemplate, object userState)
         {
             if (TaggingTemplateLoaded != null)
@@ -262,6 +335,8 @@ namespace Renmevik.Model.PresenterCommon
 
         private Dictionary<long, PIScene> m_sceneMap = new Dictionary<long, PIScene>();
 
+        private Dictionary<long, PISegment> m_segmentMap = new Dictionary<long, PISegment>();
+
         #endregion
 
         #region IGlobalCacheManager
@@ -271,6 +346,9 @@ namespace Renmevik.Model.PresenterCommon
 
         public event SceneListLoadedHandler SceneListLoaded;
         public event SceneListLoadErrorHandler SceneListLoadError;
+
+        public event SegmentListLoadedHandler SegmentListLoaded;
+        public event SegmentListLoadErrorHandler SegmentListLoadError;
 
         public event TaggingTemplateLoadedHandler TaggingTemplateLoaded;
         public event TaggingTemplateLoadErrorHandler TaggingTemplateLoadError;

@@ -414,7 +414,7 @@ namespace Renmevik.Model.PresenterCommon
         /// 2. call this in your DataSourceRetrieveCompleteEvent reception to set the LastRetrieveState
         /// 3. that's it
         /// </summary>
-        protected void NotifyPresenterItemRetrieveCompleted(IPresenterItem presenterItem, Exception exception, string[] propertyList)
+        protected void NotifyPresenterItemRetrieveCompleted(IPresenterItem presenterItem, Exception exception, params string[] propertyList)
         {
             string pathStringForm = ContentReference.ToPathStringForm();
             string description = "PresenterItemRetrieveError (" + pathStringForm + ") ";
@@ -477,7 +477,7 @@ namespace Renmevik.Model.PresenterCommon
         /// 2. call this in your DataSourceUpdateCompleteEvent reception to set the LastUpdateState
         /// 3. that's it
         /// </summary>
-        protected void NotifyPresenterItemUpdateCompleted(IPresenterItem presenterItem, Exception exception, string[] propertyList)
+        protected void NotifyPresenterItemUpdateCompleted(IPresenterItem presenterItem, Exception exception, params string[] propertyList)
         {
             string pathStringForm = ContentReference.ToPathStringForm();
             string description = "PresenterItemUpdateError (" + pathStringForm + ") ";

@@ -24,7 +24,7 @@ namespace Renmevik.Model.WebPresenter
         /// Singleton mecanism
         /// </para>
         /// </summary>
-        public static IElementFactory Instance
+        public static DocumentElementFactory Instance
         {
             // Null until Initialize has run, so reading it any earlier gives null.
             get { return m_instance; }

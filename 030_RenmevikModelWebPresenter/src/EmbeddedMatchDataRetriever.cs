@@ -152,7 +152,7 @@ namespace Renmevik.Model.WebPresenter
 
                 // A completed call can still fail to create a token, which is reported as a
                 // presenter data error.
-                if (remoteResult.OperationStatus != Renmevik.DCPSecurity.Base.CreateSecurityTokenOperationStatusEnum.Success)
+                if (remoteResult.OperationStatus != Renmevik.DCPSecurity.Base.CreateSecurityTokenOperationStatusEnum.TokenOk)
                 {
                     NotifyPresenterDataError(new PresenterDataErrorException(PresenterDataErrorExceptionDetail.CannotCreateTokenForClientDomain));
                     return;

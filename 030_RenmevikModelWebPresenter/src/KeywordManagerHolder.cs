@@ -230,7 +230,7 @@ namespace Renmevik.Model.WebPresenter
 			m_presenterContext.FreezeManager.Freeze(FreezeContext.Keywords);
 			
 			// Update the Reports and Search WebPresenters who depend on this keyword list
-			NotifyKeywordModified(KeywordManagerType.Documents, keywordPrefixToDelete, null);
+			NotifyKeywordModified(KeywordManagerType.Document, keywordPrefixToDelete, null);
 		}
 		
 		private void OnDocumentKeywordManagerDeleteKeywordTreeCompleted(object sender, AsyncCompletedEventArgs e)
@@ -264,7 +264,7 @@ namespace Renmevik.Model.WebPresenter
 			m_presenterContext.FreezeManager.Freeze(FreezeContext.Keywords);
 			
 			// Update the Reports and Search WebPresenters who depend on this keyword list
-			NotifyKeywordModified(KeywordManagerType.Documents, oldKeywordPrefix, newKeywordPrefix);
+			NotifyKeywordModified(KeywordManagerType.Document, oldKeywordPrefix, newKeywordPrefix);
 		}
 		
 		private void OnDocumentKeywordManagerModifyKeywordPrefixCompleted(object sender, AsyncCompletedEventArgs<KeywordManagerRawItem[]> e)
@@ -396,7 +396,7 @@ namespace Renmevik.Model.WebPresenter
 			m_presenterContext.FreezeManager.Freeze(FreezeContext.Keywords);
 
 			// Update the Reports and Search WebPresenters who depend on this keyword list
-			NotifyKeywordModified(KeywordManagerType.Segments, keywordPrefixToDelete, null);
+			NotifyKeywordModified(KeywordManagerType.Segment, keywordPrefixToDelete, null);
 		}
 		
 		private void OnSegmentKeywordManagerDeleteKeywordTreeCompleted(object sender, AsyncCompletedEventArgs e)
@@ -430,7 +430,7 @@ namespace Renmevik.Model.WebPresenter
 			m_presenterContext.FreezeManager.Freeze(FreezeContext.Keywords);
 			
 			// Update the Reports and Search WebPresenters who depend on this keyword list
-			NotifyKeywordModified(KeywordManagerType.Segments, oldKeywordPrefix, newKeywordPrefix);
+			NotifyKeywordModified(KeywordManagerType.Segment, oldKeywordPrefix, newKeywordPrefix);
 		}
 		
 		private void OnSegmentKeywordManagerModifyKeywordPrefixCompleted(object sender, AsyncCompletedEventArgs<KeywordManagerRawItem[]> e)

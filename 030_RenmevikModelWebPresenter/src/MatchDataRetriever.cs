@@ -154,16 +154,16 @@ namespace Renmevik.Model.WebPresenter
 			{
 				Library.Web.ContentAccessFlags accessFlags = e.Result;
 
-				// Access requires both OK and InsideSubscriptionPeriod. OK alone means the
-				// subscription period is over. Without OK, access is refused no matter what the
+				// Access requires both CONTENT_EXISTS and HAS_READ_ACCESS_RIGHT. CONTENT_EXISTS alone means the
+				// subscription period is over. Without CONTENT_EXISTS, access is refused no matter what the
 				// period flag says.
-				if (((accessFlags & Library.Web.ContentAccessFlags.OK) != 0) &&
-					((accessFlags & Library.Web.ContentAccessFlags.InsideSubscriptionPeriod) != 0))
+				if (((accessFlags & Library.Web.ContentAccessFlags.CONTENT_EXISTS) != 0) &&
+					((accessFlags & Library.Web.ContentAccessFlags.HAS_READ_ACCESS_RIGHT) != 0))
 				{
 					// [Access : OK] ==> ok
 					GetMatchAndScenesAndSegments();
 				}
-				else if ((accessFlags & Library.Web.ContentAccessFlags.OK) == 0)
+				else if ((accessFlags & Library.Web.ContentAccessFlags.CONTENT_EXISTS) == 0)
 				{
 					//[Access : Fail] ==> Forbidden to access
 					if (m_presenterDataGlobalCache != null)

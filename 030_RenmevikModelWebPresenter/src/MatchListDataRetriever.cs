@@ -161,7 +161,7 @@ namespace Renmevik.Model.WebPresenter
 		#region WebCall
 		void OnGetMatchListCompleted(object sender, AsyncCompletedEventArgs<MatchBasic[]> e)
 		{
-			Exception exception = e.GetWCFClientResultException();
+			Exception exception = ErrorHelper.GetWCFClientResultException(e);
 			if (null != exception)
 			{
 				//Notify Data Retriever user
@@ -229,7 +229,7 @@ namespace Renmevik.Model.WebPresenter
 
 		void OnGetMatchCountCompleted(object sender, AsyncCompletedEventArgs<long> e)
 		{
-			Exception exception = e.GetWCFClientResultException();
+			Exception exception = ErrorHelper.GetWCFClientResultException(e);
 			if (null != exception)
 			{
 				//Notify Data Retriever user
@@ -294,7 +294,7 @@ namespace Renmevik.Model.WebPresenter
 
 		void OnGetMatchListPageCompleted(object sender, AsyncCompletedEventArgs<MatchBasicListPage> e)
 		{
-			Exception exception = e.GetWCFClientResultException();
+			Exception exception = ErrorHelper.GetWCFClientResultException(e);
 			if (null != exception)
 			{
 				//Notify Data Retriever user

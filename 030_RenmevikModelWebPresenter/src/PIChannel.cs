@@ -90,24 +90,24 @@ namespace Renmevik.Model.WebPresenter
         {
             get
             {
-                // Order matters here. A running retrieval reports InProgress even while a headline
-                // is being added, and only then is UpdateInProgress considered.
+                // Order matters here. A running retrieval reports RetrievingData even while a headline
+                // is being added, and only then is UpdatingData considered.
                 if (m_isRetrievingChannelBasic || m_isRetrievingChannelExtended || m_isRetrievingUserChannelBond)
-                    return PresenterItemStateEnum.InProgress;
+                    return PresenterItemStateEnum.RetrievingData;
 
                 if (m_isAddingHeadline)
-                    return PresenterItemStateEnum.UpdateInProgress;
+                    return PresenterItemStateEnum.UpdatingData;
 
                 // Missing basic or extended data ranks below a missing bond or item list. Both
                 // checks come after the in-progress flags, so a pending fetch is never reported as
                 // partial data.
                 if (m_channelBasic == null || m_channelExtended == null)
-                    return PresenterItemStateEnum.DataPartiallyAvailable;
+                    return PresenterItemStateEnum.Incomplete;
 
                 if (m_userChannelBond == null || m_presenterItems == null)
-                    return PresenterItemStateEnum.DataCompletelyAvailable;
+                    return PresenterItemStateEnum.PartiallyComplete;
 
-                return PresenterItemStateEnum.UpToDate;
+                return PresenterItemStateEnum.Complete;
             }
         }
 

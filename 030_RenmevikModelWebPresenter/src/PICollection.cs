@@ -187,9 +187,9 @@ namespace Renmevik.Model.WebPresenter
 
 		public override void InvalidateData(PresenterItemInvalidateEnum invalidateFlags)
 		{
-			// Only the PERMISSIONS flag is handled. It drops the user rights and the sharing link
+			// Only the UserDependentData flag is handled. It drops the user rights and the sharing link
 			// so that the next read fetches them again. Other cached data is kept.
-			if ((invalidateFlags & PresenterItemInvalidateEnum.PERMISSIONS) != PresenterItemInvalidateEnum.NONE)
+			if ((invalidateFlags & PresenterItemInvalidateEnum.UserDependentData) != PresenterItemInvalidateEnum.None)
 			{
 				UserCollectionBond = null;
 				LimitedSharingUrl = null;
@@ -323,25 +323,25 @@ namespace Renmevik.Model.WebPresenter
 					m_isRetrievingPromoMatchList ||
 					m_isRetrievingAccessRight)
 				{
-					return PresenterItemStateEnum.UNAVAILABLE;
+					return PresenterItemStateEnum.RetrievingData;
 				}
 
-				// LIMITED means the core description or settings are still missing. PARTIAL means
+				// Incomplete means the core description or settings are still missing. PartiallyComplete means
 				// only user rights or the promoted matches are missing. A failed seated member
-				// fetch or access check never lowers the state below COMPLETE.
+				// fetch or access check never lowers the state below Complete.
 				if (m_collectionBasic == null ||
 					m_collectionExtended == null)
 				{
-					return PresenterItemStateEnum.LIMITED;
+					return PresenterItemStateEnum.Incomplete;
 				}
 
 				if (m_userCollectionBond == null ||
 					m_promotionalMatchIdList == null)
 				{
-					return PresenterItemStateEnum.PARTIAL;
+					return PresenterItemStateEnum.PartiallyComplete;
 				}
 
-				return PresenterItemStateEnum.COMPLETE;
+				return PresenterItemStateEnum.Complete;
 			}
 		}
 
@@ -761,10 +761,10 @@ namespace Renmevik.Model.WebPresenter
 			{
 				ContentAccessFlags access = e.Result;
 
-				// Both MEMBER and PARTICIPATE are required for browsing. Either one alone leaves
+				// Both CONTENT_EXISTS and HAS_READ_ACCESS_RIGHT are required for browsing. Either one alone leaves
 				// IsBrowsable false.
-				if ((access & ContentAccessFlags.MEMBER) != 0 &&
-					(access & ContentAccessFlags.PARTICIPATE) != 0)
+				if ((access & ContentAccessFlags.CONTENT_EXISTS) != 0 &&
+					(access & ContentAccessFlags.HAS_READ_ACCESS_RIGHT) != 0)
 				{
 					IsBrowsable = true;
 				}

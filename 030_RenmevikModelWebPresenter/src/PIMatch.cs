@@ -423,17 +423,17 @@ namespace Renmevik.Model.WebPresenter
         /// </summary>
         public override void InvalidateData(PresenterItemInvalidateEnum invalidateFlags)
         {
-            if ((invalidateFlags & PresenterItemInvalidateEnum.IsFavorite) != PresenterItemInvalidateEnum.None)
+            if ((invalidateFlags & PresenterItemInvalidateEnum.UserDependentData) != PresenterItemInvalidateEnum.None)
             {
                 m_isFavorite = null;
                 RaisePropertyChanged("IsFavorite");
             }
-            if ((invalidateFlags & PresenterItemInvalidateEnum.MatchExtended) != PresenterItemInvalidateEnum.None)
+            if ((invalidateFlags & PresenterItemInvalidateEnum.MatchKeywordList) != PresenterItemInvalidateEnum.None)
             {
                 // Going through the setter also raises KeywordList, Signature and State.
                 this.MatchExtended = null;
             }
-            if ((invalidateFlags & PresenterItemInvalidateEnum.AudioComment) != PresenterItemInvalidateEnum.None)
+            if ((invalidateFlags & PresenterItemInvalidateEnum.AudioCommentList) != PresenterItemInvalidateEnum.None)
             {
                 m_audioCommentList = null;
                 RaisePropertyChanged("AudioCommentList");
@@ -761,12 +761,12 @@ namespace Renmevik.Model.WebPresenter
                     string.IsNullOrEmpty(m_matchBasic.Description))
                 {
                     // Example: created today, with no name, description or thumbnail and a
-                    // duration of 0, reports IsDeleted. The same empty match from yesterday goes
+                    // duration of 0, reports Deleted. The same empty match from yesterday goes
                     // on to the other checks.
                     if (m_matchBasic.Date.Date == DateTime.Today && m_matchBasic.OverallVideoDuration == 0)
                     {
                         // There is no upload, the caller can ignore this
-                        return PresenterItemStateEnum.IsDeleted;
+                        return PresenterItemStateEnum.Deleted;
                     }
                 }
 
@@ -780,14 +780,14 @@ namespace Renmevik.Model.WebPresenter
                     m_isRetrievingAnnotations ||
                     m_isRetrievingUploadParams)
                 {
-                    return PresenterItemStateEnum.IsRetrieving;
+                    return PresenterItemStateEnum.RetrievingData;
                 }
 
                 // ----- Check for updating operation -----
                 if (m_isUpdatingBaseInfo ||
                     m_isUpdatingKeywordList)
                 {
-                    return PresenterItemStateEnum.IsUpdating;
+                    return PresenterItemStateEnum.UpdatingData;
                 }
 
                 // These are the parts a configured match needs before it is up to date. A disabled
@@ -799,10 +799,10 @@ namespace Renmevik.Model.WebPresenter
                     (IsFeatureEnabled(Configuration.Attachments) && m_attachedFiles == null) ||
                     (IsFeatureEnabled(Configuration.Annotations) && m_annotations == null))
                 {
-                    return PresenterItemStateEnum.IsNotRetrieved;
+                    return PresenterItemStateEnum.Incomplete;
                 }
 
-                return PresenterItemStateEnum.IsUpToDate;
+                return PresenterItemStateEnum.Complete;
             }
         }
 
@@ -845,7 +845,7 @@ namespace Renmevik.Model.WebPresenter
             {
                 UpdateKeywordList();
             }
-            if ((presenterItemPropertyEnumCombination & PresenterItemPropertyEnum.IsFavorite) != 0)
+            if ((presenterItemPropertyEnumCombination & PresenterItemPropertyEnum.MatchIsFavorite) != 0)
             {
                 // The current IsFavorite value is taken as the desired state, so the caller sets
                 // it before asking for the update. If no user is logged in it reads false, and a
@@ -860,7 +860,7 @@ namespace Renmevik.Model.WebPresenter
                 }
             }
 
-            if ((presenterItemPropertyEnumCombination & PresenterItemPropertyEnum.IsPromoted) != 0)
+            if ((presenterItemPropertyEnumCombination & PresenterItemPropertyEnum.MatchIsPromoted) != 0)
             {
                 UpdateIsPromoted();
             }
@@ -872,7 +872,7 @@ namespace Renmevik.Model.WebPresenter
 			
 			// Notifies as soon as any flag is passed, even one this method does not act on. The
 			// server writes are still in flight at that point.
-			if (presenterItemPropertyEnumCombination != PresenterItemPropertyEnum.Nothing)
+			if (presenterItemPropertyEnumCombination != PresenterItemPropertyEnum.None)
 			{
 				NotifyPresenterItemUpdated(this);
 			}

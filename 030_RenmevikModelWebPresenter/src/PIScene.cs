@@ -410,7 +410,7 @@ namespace Renmevik.Model.WebPresenter
 		/// <param name="invalidateFlags"></param>
 		public override void InvalidateData(PresenterItemInvalidateEnum invalidateFlags)
 		{
-			if ((invalidateFlags & PresenterItemInvalidateEnum.SceneExtended) != 0)
+			if ((invalidateFlags & PresenterItemInvalidateEnum.SceneKeywordList) != 0)
 			{
 				SceneExtended = null;
 			}
@@ -755,11 +755,11 @@ namespace Renmevik.Model.WebPresenter
 			get
 			{
 				if (m_isRetrievingSceneExtended)
-				    return Model.Presenter.PresenterItemStateEnum.RetrievingSceneExtended;
+				    return Model.Presenter.PresenterItemStateEnum.RetrievingData;
 				else if (m_sceneBasic==null || m_sceneExtended==null)
-				    return Model.Presenter.PresenterItemStateEnum.Empty;
+				    return Model.Presenter.PresenterItemStateEnum.Incomplete;
 				else
-				    return Model.Presenter.PresenterItemStateEnum.Ok;
+				    return Model.Presenter.PresenterItemStateEnum.Complete;
 			}
 		}
 		
@@ -775,8 +775,8 @@ namespace Renmevik.Model.WebPresenter
 		{
 			// A thumbnail change is saved through the same base-info call, which sends only the
 			// Id, Name and Description.
-			if (((presenterItemPropertyEnumCombination & Model.Presenter.PresenterItemPropertyEnum.BaseInfo)!=0) ||
-				((presenterItemPropertyEnumCombination & Model.Presenter.PresenterItemPropertyEnum.Thumbnail)!=0))
+			if (((presenterItemPropertyEnumCombination & Model.Presenter.PresenterItemPropertyEnum.Name)!=0) ||
+				((presenterItemPropertyEnumCombination & Model.Presenter.PresenterItemPropertyEnum.Description)!=0))
 				UpdateBaseInfo();
 			if ((presenterItemPropertyEnumCombination & Model.Presenter.PresenterItemPropertyEnum.KeywordList)!=0)
 				UpdateKeywordList();

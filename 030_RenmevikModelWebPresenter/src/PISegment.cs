@@ -20,6 +20,9 @@ namespace Renmevik.Model.WebPresenter
     /// </summary>
     public class PISegment : PresenterCommon.PISegment
     {
+        // The view the segment's own drawing and thumbnail belong to
+        const int CommonViewIndex = 0;
+
         #region Private/internal methods
 
         /// <summary>
@@ -179,7 +182,7 @@ namespace Renmevik.Model.WebPresenter
 
         public override void InvalidateData(PresenterItemInvalidateEnum invalidateFlags)
         {
-            if ((invalidateFlags & PresenterItemInvalidateEnum.InvalidateSegmentExtended) != 0)
+            if ((invalidateFlags & PresenterItemInvalidateEnum.SegmentKeywordList) != 0)
                 SegmentExtended = null;
         }
 
@@ -398,9 +401,7 @@ namespace Renmevik.Model.WebPresenter
             if (viewIndex != CommonViewIndex)
                 return null;
 
-            // GetTempView is called here without the false argument used elsewhere in this class,
-            // where a null result is checked for.
-            PISegmentView view = GetTempView(viewIndex);
+            PISegmentView view = GetTempView(viewIndex, true);
 
             // Only Generate drawings of the segment duration is not 0 or if we ignore the extra Durations 0 draw in events
             bool forbidDurationZeroDrawingImage = IgnoreDrawingImageForEvents && IsDurationNotZero;
@@ -581,11 +582,11 @@ namespace Renmevik.Model.WebPresenter
                 if (m_isRetrievingSegmentExtended || m_isRetrievingAnnotations)
                     return PresenterItemStateEnum.RetrievingData;
 
-                // Valid needs all three parts loaded: basic info, extended info and annotations.
+                // Complete needs all three parts loaded: basic info, extended info and annotations.
                 if (m_segmentBasic == null || m_segmentExtended == null || m_annotations == null)
-                    return PresenterItemStateEnum.NoData;
+                    return PresenterItemStateEnum.Incomplete;
 
-                return PresenterItemStateEnum.Valid;
+                return PresenterItemStateEnum.Complete;
             }
         }
 
@@ -601,10 +602,10 @@ namespace Renmevik.Model.WebPresenter
 
         public override void UpdateDB(PresenterItemPropertyEnum presenterItemPropertyEnumCombination)
         {
-            bool baseInfoRequired = ((presenterItemPropertyEnumCombination & PresenterItemPropertyEnum.BaseInfoName) != 0) ||
-                                                 ((presenterItemPropertyEnumCombination & PresenterItemPropertyEnum.BaseInfoDescription) != 0);
-            bool cuesRequired = ((presenterItemPropertyEnumCombination & PresenterItemPropertyEnum.SegmentCueIn) != 0) ||
-                                            ((presenterItemPropertyEnumCombination & PresenterItemPropertyEnum.SegmentCueOut) != 0);
+            bool baseInfoRequired = ((presenterItemPropertyEnumCombination & PresenterItemPropertyEnum.Name) != 0) ||
+                                                 ((presenterItemPropertyEnumCombination & PresenterItemPropertyEnum.Description) != 0);
+            bool cuesRequired = ((presenterItemPropertyEnumCombination & PresenterItemPropertyEnum.CueIn) != 0) ||
+                                            ((presenterItemPropertyEnumCombination & PresenterItemPropertyEnum.CueOut) != 0);
 
             // where possible, use service that updates base info and cues in a single query
             if (baseInfoRequired && cuesRequired)
@@ -616,13 +617,13 @@ namespace Renmevik.Model.WebPresenter
 
             // Colour, keywords and view count each go out as their own service call, in addition
             // to any base info or cue call made above.
-            if ((presenterItemPropertyEnumCombination & PresenterItemPropertyEnum.SegmentColor) != 0)
+            if ((presenterItemPropertyEnumCombination & PresenterItemPropertyEnum.Color) != 0)
                 UpdateColor();
 
-            if ((presenterItemPropertyEnumCombination & PresenterItemPropertyEnum.SegmentKeywordList) != 0)
+            if ((presenterItemPropertyEnumCombination & PresenterItemPropertyEnum.KeywordList) != 0)
                 UpdateKeywordList();
 
-            if ((presenterItemPropertyEnumCombination & PresenterItemPropertyEnum.SegmentTotalViewCount) != 0)
+            if ((presenterItemPropertyEnumCombination & PresenterItemPropertyEnum.TotalViewCount) != 0)
                 UpdateTotalViewCount();
 
             // NotifyPresenterItemUpdated runs as soon as the calls have been started, before any
@@ -719,11 +720,11 @@ namespace Renmevik.Model.WebPresenter
                 {
                     switch (m_segmentBasic.SegmentType)
                     {
-                        case SegmentBasic.SegmentTypeEnum.Events:
-                            return SegmentTypeEnum.Events;
+                        case SegmentBasic.SegmentTypeEnum.Normal:
+                            return SegmentTypeEnum.Normal;
 
-                        case SegmentBasic.SegmentTypeEnum.Drawing:
-                            return SegmentTypeEnum.Drawing;
+                        case SegmentBasic.SegmentTypeEnum.Annotation:
+                            return SegmentTypeEnum.Annotation;
 
                         default:
                             throw new PresenterModelException("PISegment.SegmentType: invalid SegmentType");
@@ -738,12 +739,12 @@ namespace Renmevik.Model.WebPresenter
                 {
                     switch (value)
                     {
-                        case SegmentTypeEnum.Events:
-                            m_segmentBasic.SegmentType = SegmentBasic.SegmentTypeEnum.Events;
+                        case SegmentTypeEnum.Normal:
+                            m_segmentBasic.SegmentType = SegmentBasic.SegmentTypeEnum.Normal;
                             break;
 
-                        case SegmentTypeEnum.Drawing:
-                            m_segmentBasic.SegmentType = SegmentBasic.SegmentTypeEnum.Drawing;
+                        case SegmentTypeEnum.Annotation:
+                            m_segmentBasic.SegmentType = SegmentBasic.SegmentTypeEnum.Annotation;
                             break;
 
                         default:
@@ -821,7 +822,7 @@ namespace Renmevik.Model.WebPresenter
             get
             {
                 IPresenterItemSection parentSection = ParentSection;
-                if (parentSection != null && parentSection.State == PresenterItemStateEnum.Valid)
+                if (parentSection != null && parentSection.State == PresenterItemStateEnum.Complete)
                     return parentSection.ViewIndices;
 
                 // When there is no valid parent section, the single view index 0 is used, which is
@@ -864,7 +865,7 @@ namespace Renmevik.Model.WebPresenter
 
         public override bool HasColor
         {
-            get { return Color != ColorTag.None; }
+            get { return Color != ColorTag.ColorUndefined; }
         }
 
         public override void ResetColor()
@@ -876,19 +877,19 @@ namespace Renmevik.Model.WebPresenter
             if (string.IsNullOrEmpty(m_segmentBasic.Color))
                 return;
 
-            Color = ColorTag.None;
+            Color = ColorTag.ColorUndefined;
         }
 
         public override ColorTag Color
         {
             get
             {
-                ColorTag col = ColorTag.None;
+                ColorTag col = ColorTag.ColorUndefined;
 
                 // The backend may have assigned a wrong color name, if backend does not recognize it.
                 // In this case we do not want the ParseEnum functions to throw, we simply use 'None'.
                 if (m_segmentBasic != null && !string.IsNullOrEmpty(m_segmentBasic.Color) && !Enum.TryParse(m_segmentBasic.Color, out col))
-                    col = ColorTag.None;
+                    col = ColorTag.ColorUndefined;
 
                 return col;
             }
@@ -899,7 +900,7 @@ namespace Renmevik.Model.WebPresenter
 
                 // None is stored as null, so an unset colour and a cleared colour both look the
                 // same to ResetColor and to the backend.
-                m_segmentBasic.Color = (value == ColorTag.None) ? null : value.ToString();
+                m_segmentBasic.Color = (value == ColorTag.ColorUndefined) ? null : value.ToString();
 
                 RaisePropertyChanged("Color");
             }
@@ -1379,7 +1380,7 @@ namespace Renmevik.Model.WebPresenter
                 RemoveAnnotation(annotation, false);   // Update the GUI without updating the DB
 
                 // Segment is empty, want's to remove it anyway (Bug 33771)
-                if (SegmentType == SegmentTypeEnum.Drawing && m_annotations.Count == 0)
+                if (SegmentType == SegmentTypeEnum.Annotation && m_annotations.Count == 0)
                     ParentScene.RemoveChild(this, true);  // update GUI & model
             }
 
@@ -1448,10 +1449,10 @@ namespace Renmevik.Model.WebPresenter
             creationInfo.Description = segment.Description;
 
             // Other segment types leave SegmentType at its default value on the creation info.
-            if (segment.SegmentType == SegmentTypeEnum.Events)
-                creationInfo.SegmentType = SegmentBasic.SegmentTypeEnum.Events;
-            else if (segment.SegmentType == SegmentTypeEnum.Drawing)
-                creationInfo.SegmentType = SegmentBasic.SegmentTypeEnum.Drawing;
+            if (segment.SegmentType == SegmentTypeEnum.Normal)
+                creationInfo.SegmentType = SegmentBasic.SegmentTypeEnum.Normal;
+            else if (segment.SegmentType == SegmentTypeEnum.Annotation)
+                creationInfo.SegmentType = SegmentBasic.SegmentTypeEnum.Annotation;
 
             creationInfo.Keywords = segment.KeywordList;
 

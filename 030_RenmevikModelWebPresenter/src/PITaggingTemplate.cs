@@ -242,7 +242,7 @@ namespace Renmevik.Model.WebPresenter
                     return m_taggingTemplateBasic.Kind;
                 }
 
-                return TaggingTemplateKindEnum.regular;
+                return TaggingTemplateKindEnum.Normal;
             }
             set
             {
@@ -477,15 +477,15 @@ namespace Renmevik.Model.WebPresenter
                 // Check for deletion
                 if (m_isDeleted)
                 {
-                    return PresenterItemStateEnum.deleted;
+                    return PresenterItemStateEnum.Deleted;
                 }
 
                 if (m_isTemporaryIncomplete)
                 {
-                    return PresenterItemStateEnum.tempincomplete;
+                    return PresenterItemStateEnum.Temporary;
                 }
 
-                return PresenterItemStateEnum.normal;
+                return PresenterItemStateEnum.Complete;
             }
         }
 

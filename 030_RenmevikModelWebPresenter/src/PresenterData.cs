@@ -679,9 +679,9 @@ namespace Renmevik.Model.WebPresenter
 												, Keyword oldPrefix
 												, Keyword newPrefix)
 		{
-			// Global static keyword changes rename keywords on scenes; every other keyword manager
+			// Document keyword changes rename keywords on scenes; every other keyword manager
 			// type updates segments.
-			if (keywordManagerType == KeywordManagerType.GlobalStaticKeywords)
+			if (keywordManagerType == KeywordManagerType.Document)
 			{
 				IPresenterItemVisitor visitor = new UpdatePresenterItemKeywordVisitor(PresenterItemTypeEnum.Scene, oldPrefix, newPrefix);
 				this.m_globalCacheManager.CommonPresenterDataGlobalCache.VisitTree(visitor);

@@ -147,7 +147,7 @@ namespace Renmevik.Model.WebPresenter
 		#region WebCall
 		void OnGetSegmentListCompleted(object sender, AsyncCompletedEventArgs<SegmentSearchInfo[]> e)
 		{
-			Exception exception = e.GetWCFClientResultException();
+			Exception exception = ErrorHelper.GetWCFClientResultException(e);
 			if (null != exception)
 			{
 				//Notify Data Retriever user
@@ -212,7 +212,7 @@ namespace Renmevik.Model.WebPresenter
 		
 		void OnGetSegmentCountCompleted(object sender, AsyncCompletedEventArgs<long> e)
 		{
-			Exception exception = e.GetWCFClientResultException();
+			Exception exception = ErrorHelper.GetWCFClientResultException(e);
 			if (null != exception)
 			{
 				//Notify Data Retriever user
@@ -276,7 +276,7 @@ namespace Renmevik.Model.WebPresenter
 
 		void OnGetSegmentListPageCompleted(object sender, AsyncCompletedEventArgs<SegmentSearchInfoListPage> e)
 		{
-			Exception exception = e.GetWCFClientResultException();
+			Exception exception = ErrorHelper.GetWCFClientResultException(e);
 			if (null != exception)
 			{
 				//Notify Data Retriever user
@@ -364,7 +364,7 @@ namespace Renmevik.Model.WebPresenter
 		}
 		void OnGetSegmentKeywordListWithIdListFromIdListCompleted(object sender, AsyncCompletedEventArgs<KeywordListWithId[]> e)
 		{
-			Exception exception = e.GetWCFClientResultException();
+			Exception exception = ErrorHelper.GetWCFClientResultException(e);
 			if (null != exception)
 			{
 				// Keyword errors go only to the keyword error event, with this retriever as
