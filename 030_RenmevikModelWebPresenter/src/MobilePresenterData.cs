@@ -20,6 +20,8 @@ using Renmevik.Common;
 using Renmevik.Model;
 using ILocationManager = Renmevik.Model.Presenter.ILocationManager;
 using IEditionContextFactory = Renmevik.Model.Presenter.IEditionContextFactory;
+using LocationManager = Renmevik.Model.PresenterCommon.LocationManager;
+using EditionContextFactory = Renmevik.Model.PresenterCommon.EditionContextFactory;
 
 #endregion
 
@@ -207,14 +209,14 @@ namespace Renmevik.Model.WebPresenter
         public bool DocumentIsTarget
         {
             // While a navigation is applied, the stored flag is ignored. The document is the
-            // target unless the current navigation node yields child items.
+            // target unless the current navigation node yields segments.
             get {
 
                 //disable document filter when Navigation is applied
                 if ((this.SearchContext != null) && (this.NavigationManager != null) && 
                     (this.SearchContext.NavigationContext != null) && this.SearchContext.NavigationContext.HasNavigation == true)
                 {
-                    if (NavigationManager.GetCurrentNavigationSearchResultType() != NavigationTreeDefinitionItem.SearchResultTypeEnum.ChildItem)
+                    if (NavigationManager.GetCurrentNavigationSearchResultType() != NavigationTreeDefinitionItem.SearchResultTypeEnum.ReturnSegment)
                         return true;
                     else
                         return false;
@@ -244,15 +246,15 @@ namespace Renmevik.Model.WebPresenter
         {
             get
             {
-                // A targeted document restricts filtering to the current item and its selection;
-                // otherwise every source is filtered.
+                // A targeted document filters on the same source as the target; otherwise the
+                // filters apply to the documents.
                 if (this.DocumentIsTarget)
                 {
-                    return IFilter.FilterSourceFlags.Current | IFilter.FilterSourceFlags.CurrentSelection;
+                    return IFilter.FilterSourceFlags.SameAsTarget;
                 }
                 else
                 {
-                    return IFilter.FilterSourceFlags.All;
+                    return IFilter.FilterSourceFlags.Document;
                 }
             }
         }

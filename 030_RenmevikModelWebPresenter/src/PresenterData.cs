@@ -10,6 +10,9 @@ using Renmevik.Model.PresenterCommon;
 using Renmevik.Model.Session;
 using Renmevik.Model.SessionCommon;
 using Renmevik.Model.WebSession;
+using Renmevik.DCPSecurity.Base;
+using LocationManager = Renmevik.Model.PresenterCommon.LocationManager;
+using EditionContextFactory = Renmevik.Model.PresenterCommon.EditionContextFactory;
 
 namespace Renmevik.Model.WebPresenter
 {
@@ -142,13 +145,13 @@ namespace Renmevik.Model.WebPresenter
 		{
 			get 
 			{
-				// Active navigation overrides the stored flag: a sub-category result makes the
+				// Active navigation overrides the stored flag: a segment result makes the
 				// document part of the search, any other result type makes it the target.
 				if (this.SearchContext != null && this.NavigationManager != null && this.SearchContext.NavigationContext != null )
 				{
 					if (SearchContext.NavigationContext.HasNavigation == true)
 					{
-						if (NavigationManager.GetCurrentNavigationSearchResultType() == NavigationTreeDefinitionItem.SearchResultTypeEnum.SubCategory)
+						if (NavigationManager.GetCurrentNavigationSearchResultType() == NavigationTreeDefinitionItem.SearchResultTypeEnum.ReturnSegment)
 						{
 							return false;
 						}
@@ -178,13 +181,13 @@ namespace Renmevik.Model.WebPresenter
 				if (this.DocumentIsTarget)
 				{
 					// Document is the target of the search
-					return IFilter.FilterSourceFlags.Targeted | IFilter.FilterSourceFlags.Restricted;
+					return IFilter.FilterSourceFlags.SameAsTarget;
 				}
 				else
 				{
 					// Document is part of the search,
-					// we only want untargeted documents
-					return IFilter.FilterSourceFlags.UnTargeted;
+					// the filters apply to the documents
+					return IFilter.FilterSourceFlags.Document;
 				}
 			}
 		}
