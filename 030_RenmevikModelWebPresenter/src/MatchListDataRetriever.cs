@@ -6,6 +6,7 @@ using Renmevik.Model.WebSession;
 using Renmevik.Model.Presenter;
 using Renmevik.Model.PresenterCommon;
 using Renmevik.Library.Web;
+using ILocationManager = Renmevik.Model.Presenter.ILocationManager;
 
 namespace Renmevik.Model.WebPresenter
 {
@@ -160,7 +161,7 @@ namespace Renmevik.Model.WebPresenter
 		#region WebCall
 		void OnGetMatchListCompleted(object sender, AsyncCompletedEventArgs<MatchBasic[]> e)
 		{
-			Exception exception = e.GetWCFClientResultException();
+			Exception exception = ErrorHelper.GetWCFClientResultException(e);
 			if (null != exception)
 			{
 				//Notify Data Retriever user
@@ -228,7 +229,7 @@ namespace Renmevik.Model.WebPresenter
 
 		void OnGetMatchCountCompleted(object sender, AsyncCompletedEventArgs<long> e)
 		{
-			Exception exception = e.GetWCFClientResultException();
+			Exception exception = ErrorHelper.GetWCFClientResultException(e);
 			if (null != exception)
 			{
 				//Notify Data Retriever user
@@ -293,7 +294,7 @@ namespace Renmevik.Model.WebPresenter
 
 		void OnGetMatchListPageCompleted(object sender, AsyncCompletedEventArgs<MatchBasicListPage> e)
 		{
-			Exception exception = e.GetWCFClientResultException();
+			Exception exception = ErrorHelper.GetWCFClientResultException(e);
 			if (null != exception)
 			{
 				//Notify Data Retriever user
