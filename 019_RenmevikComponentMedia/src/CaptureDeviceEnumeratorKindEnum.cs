@@ -9,6 +9,6 @@ namespace Renmevik.Component.Media
 		Local,
 		IPCamera,
         Data,
-        System, IP, DataSource, GenericCaptureDevices, IPCaptureDevice
+        System = Local, IP = IPCamera, DataSource = Data, GenericCaptureDevices = Local, IPCaptureDevice = IPCamera
 	}
 }
