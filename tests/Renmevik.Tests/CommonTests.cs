@@ -7,6 +7,9 @@ using System.Threading;
 using Renmevik.Common;
 using Xunit;
 
+// Several test classes host services on loopback, which Mono's HttpListener does not take in parallel.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Renmevik.Tests
 {
     public class CommonTests

@@ -127,8 +127,8 @@ namespace Renmevik.Model.WebSession
         {
             get 
             {
-                // True maps to Target and false maps to Source.
-                return DocumentIsTarget ? Library.Base.IFilter.FilterSourceFlags.Target : Library.Base.IFilter.FilterSourceFlags.Source;
+                // True maps to SameAsTarget and false maps to Document.
+                return DocumentIsTarget ? Library.Base.IFilter.FilterSourceFlags.SameAsTarget : Library.Base.IFilter.FilterSourceFlags.Document;
             }
         }        
 
@@ -169,7 +169,7 @@ namespace Renmevik.Model.WebSession
                 return m_librarydataRetrieverFactory;
             }
         }
-        public virtual IMediaPropertiesRetriever MediaPropertiesRetriever
+        public virtual Renmevik.Component.Media.IMediaPropertiesRetriever MediaPropertiesRetriever
         {
             get { throw new NotSupportedException("MediaPropertiesRetriever moved to MediaComponent"); }
             set { throw new NotSupportedException("MediaPropertiesRetriever moved to MediaComponent"); }
