@@ -169,7 +169,7 @@ namespace Renmevik.Model.WebSession
                 return m_librarydataRetrieverFactory;
             }
         }
-        public virtual IMediaPropertiesRetriever MediaPropertiesRetriever
+        public virtual Renmevik.Component.Media.IMediaPropertiesRetriever MediaPropertiesRetriever
         {
             get { throw new NotSupportedException("MediaPropertiesRetriever moved to MediaComponent"); }
             set { throw new NotSupportedException("MediaPropertiesRetriever moved to MediaComponent"); }
