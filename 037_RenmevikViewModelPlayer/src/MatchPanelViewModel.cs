@@ -188,8 +188,8 @@ namespace Renmevik.ViewModel.Player
                     m_match.ParentCollection.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(ParentCollection_PropertyChanged);
 
                     // Check PresenterView rights
-                    if (m_match.ParentCollection.State == PresenterItemStateEnum.Locked ||
-                        m_match.ParentCollection.State == PresenterItemStateEnum.Virtual)
+                    if (m_match.ParentCollection.State == PresenterItemStateEnum.Inaccessible ||
+                        m_match.ParentCollection.State == PresenterItemStateEnum.Temporary)
                     {
                         LeaveUnavailableViewIfRequired();
                     }
@@ -258,7 +258,7 @@ namespace Renmevik.ViewModel.Player
                 IPresenterItemSegment segment = m_presenterItem as IPresenterItemSegment;
                 // Only a match, a native segment or null gets the info and edit views; other
                 // segment types clear them, so save and discard cannot execute for those items.
-                if (segment == null || segment.SegmentType == SegmentTypeEnum.Native)
+                if (segment == null || segment.SegmentType == SegmentTypeEnum.Normal)
                 {
                     this.m_presenterItemInfoViewModel.PresenterItem = this.m_presenterItem;
                     this.m_presenterItemInfoEditViewModel.PresenterItem = this.m_presenterItem;

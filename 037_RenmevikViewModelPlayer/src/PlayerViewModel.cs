@@ -36,7 +36,7 @@ namespace Renmevik.ViewModel.Player
             // The MatchPlayerViewModel must exist first, because the panel, the audio player and
             // the event subscriptions all take it or its events.
             var playbackSettings = settingsManager.PlaybackSettings as IPlaybackSettings;
-            m_matchPlayerViewModel = new MatchPlayerViewModel(basicVideoComponentFactory, null, presenterContext, playbackSettings);
+            m_matchPlayerViewModel = new MatchPlayerViewModel(basicVideoComponentFactory, null, playbackSettings);
 
             m_matchPanelViewModel = new MatchPanelViewModel(
                 presenterContext,
@@ -530,7 +530,7 @@ namespace Renmevik.ViewModel.Player
                 {
                     IPresenterItemScene scene = match.SceneList[0];
 
-                    IDocument doc = scene.DrawingDocument;
+                    IDocument doc = scene.GetViewDrawingDocument(0);
                     Rect2 viewBox = new Rect2(false);
                     if (doc != null)
                     {
@@ -624,7 +624,7 @@ namespace Renmevik.ViewModel.Player
                     }
                     else
                     {
-                        m_matchPlayerViewModel.GotoSection(segment.ParentScene, PlayModeEnum.CheckTimingOptionOnly);
+                        m_matchPlayerViewModel.GotoSection(segment.ParentScene, PlayModeEnum.PlayerLogic);
                     }
                 }
                 else
@@ -635,7 +635,7 @@ namespace Renmevik.ViewModel.Player
                     }
                     else
                     {
-                        m_matchPlayerViewModel.GotoSection(segment.ParentScene, PlayModeEnum.CheckTimingOptionOnly);
+                        m_matchPlayerViewModel.GotoSection(segment.ParentScene, PlayModeEnum.PlayerLogic);
                     }
                 }
             }
@@ -812,7 +812,7 @@ namespace Renmevik.ViewModel.Player
         public void AddNormalSegment()
         {
             m_matchPlayerViewModel.Pause();
-            IPresenterItemSegment newSegment = CreateSegmentAtCurrentPosition(SegmentTypeEnum.NormalSegment);
+            IPresenterItemSegment newSegment = CreateSegmentAtCurrentPosition(SegmentTypeEnum.Normal);
             if (newSegment == null)
             {
                 SystemUIHandler.LocalShellHandler.Alert(PlayerViewModelStrings.IDS_MsgInvalidVideoPositionForNewSegment);
@@ -858,7 +858,7 @@ namespace Renmevik.ViewModel.Player
         public void AddAnnotationSegment()
         {
             m_matchPlayerViewModel.Pause();
-            IPresenterItemSegment newSegment = CreateSegmentAtCurrentPosition(SegmentTypeEnum.AnnotateSegment);
+            IPresenterItemSegment newSegment = CreateSegmentAtCurrentPosition(SegmentTypeEnum.Annotation);
             if (newSegment == null)
             {
                 SystemUIHandler.LocalShellHandler.Alert(PlayerViewModelStrings.IDS_MsgInvalidVideoPositionForNewSegment);

@@ -802,7 +802,7 @@ namespace Renmevik.ViewModel.Player
             m_initParams.PlayListPlayAll = false;
             m_initParams.MatchPanelBelow = true;
             m_initParams.LogErrorOnServer = true;
-            m_initParams.PreviewVideoSource = SettingsManager.PlaybackSettings.PreviewVideoSource;
+            m_initParams.PreviewVideoSource = ((Renmevik.ViewModel.Media.IPlaybackSettings)SettingsManager.PlaybackSettings).PreviewVideoSource;
             m_initParams.Threshold = 0;
 
             // The parameters may already depend on a Match or SingleSegment assigned before Init,
@@ -988,7 +988,7 @@ namespace Renmevik.ViewModel.Player
                 Uri url = new Uri(this.PresenterContext.WebUrlBuilder.BuildEmbedPreviewUrl(varName, newWindowWidth, newWindowHeight));
 
                 // Show the embed preview window
-                base.SystemUIHandler.BrowserManager.Navigate(url, Library.Base.NavigateTarget.NewWindow, newWindowWidth, newWindowHeight, false, false);
+                base.SystemUIHandler.BrowserManager.Navigate(url, NavigateTarget.NewWindow, newWindowWidth, newWindowHeight, false, false);
             }
             catch (Exception ex1)
             {

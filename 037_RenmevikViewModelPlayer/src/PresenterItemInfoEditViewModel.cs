@@ -333,7 +333,7 @@ namespace Renmevik.ViewModel.Player
 		}
 		private void UpdateKeywordManager(KeywordList oldKeywordList, KeywordList newKeywordList)
 		{
-			KeywordManager keywordMgr = null;
+			Renmevik.Model.Session.KeywordManager keywordMgr = null;
 			// Segments count against the segment keyword manager; matches and scenes count against
 			// the document manager.
 			if (m_presenterItem is IPresenterItemSegment)
