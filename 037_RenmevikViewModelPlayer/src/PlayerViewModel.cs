@@ -736,9 +736,8 @@ namespace Renmevik.ViewModel.Player
             }
             else
             {
-                // Example: 1500 ms gives 1500 * 10,000 = 15,000,000 ticks, i.e. 1.5 s. The
-                // multiplication is done in int, so delays above about 214,748 ms overflow before
-                // the TimeSpan is built.
+                // Example: 1500 ms gives 1500 * 10,000 = 15,000,000 ticks, i.e. 1.5 s (TicksPerMillisecond
+                // is a long, so the product is one too).
                 TimeSpan delta = new TimeSpan(millisecondsUntilHiding * TimeSpan.TicksPerMillisecond);
                 m_osd2HiderTargetTime = DateTime.Now + delta;
                 if (m_osd2HiderTimer == null)
