@@ -4,7 +4,6 @@ using Renmevik.Common;
 using Renmevik.Component.Media;
 using Renmevik.ViewModel.Media;
 using Renmevik.Model.Presenter;
-using Renmevik.ViewModel.Command;
 using Renmevik.ViewModel.Presenter;
 
 using System.Windows.Threading;

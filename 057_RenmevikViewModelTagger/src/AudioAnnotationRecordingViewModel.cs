@@ -5,7 +5,6 @@ using Renmevik.Component.Media;
 using Renmevik.ViewModel.Media;
 using Renmevik.Model.Presenter;
 using Renmevik.Model.Drawing;
-using Renmevik.ViewModel.Command;
 
 namespace Renmevik.ViewModel.Tagger
 {

@@ -1,6 +1,5 @@
 using System;
 using Renmevik.Model.Presenter;
-using Renmevik.VisualObject.Presenter;
 
 namespace Renmevik.ViewModel.Tagger
 {

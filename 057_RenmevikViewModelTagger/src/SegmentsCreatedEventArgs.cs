@@ -1,6 +1,5 @@
 using System;
 using Renmevik.Model.Presenter;
-using Renmevik.VisualObject.Presenter;
 using System.Collections.Generic;
 
 namespace Renmevik.ViewModel.Tagger

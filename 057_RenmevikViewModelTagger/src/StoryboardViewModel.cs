@@ -1,6 +1,5 @@
 using System;
 
-using Renmevik.LibraryCore.Metadata;
 using Renmevik.Model.Drawing;
 using Renmevik.ViewModel.Media;
 

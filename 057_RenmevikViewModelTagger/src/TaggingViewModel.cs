@@ -9,31 +9,19 @@ namespace Renmevik.ViewModel.Tagger
  using System.Collections.Generic;
 
 
- using Renmevik.Controls;
  using Renmevik.Common;
  using Renmevik.Component.Media;
  using Renmevik.Component.ReporterLib;
- using Renmevik.Component.ImageResource;
 
  using Renmevik.Library.Base;
- using Renmevik.Drawing.Drawer;
- using Renmevik.Drawing.Session;
- using Renmevik.DrawingObjects;
 
 
- using Renmevik.Library.WebServicesCommon;
- using Renmevik.Model.Media;
 
  using Renmevik.Model.Session;
- using Renmevik.Presenter;
- using Renmevik.Document;
  using Renmevik.Model.Presenter;
  using Renmevik.Model.Drawing;
- using Renmevik.Model.Drawing.Objects;
  using Renmevik.Model.Data;
 
- using Renmevik.ViewModel.Presenter.Player;
- using Renmevik.ViewModel.Presenter.Drawing;
 
  public class TaggingViewModel : DisposableViewModelBase, ITaggingViewModel
  {
