@@ -37,6 +37,10 @@ namespace Renmevik.Model.Drawing
 		/// </summary>
 		TextLocked = 8,
 		Locked = 16, StrongBackground = 32,
+		/// <summary>
+		/// The text of this text node has been evaluated to a constant.
+		/// </summary>
+		TextNodeContentResolved = 64,
 	};
 
 	/// <summary>

@@ -401,7 +401,14 @@ namespace Renmevik.ViewModel.Media
 		/// This is the only mode whose name asks for a pause first and a play later.
 		/// </summary>
 		PauseThenPlayDelayed,
-		KeepCurrentTransportStateAndClearSelection
+		KeepCurrentTransportStateAndClearSelection,
+		// Names the tagger (057) gives modes, as the nearest mode above.
+		PlayUntilEnd = Play,
+		PlayAndPause = PlayRangePlay,
+		Still = Pause,
+		CurrentSector = KeepCurrentTransportState,
+		BackAndForth = Pause,
+		BackPlayToggle = Pause
 	}
 
 	public delegate void PlayToSectorReachedHandler(IPresenterItemSector sector);

@@ -45,7 +45,11 @@ namespace Renmevik.Model.Presenter
 		MatchAddScene = 1 << 16,
 		MatchAddSegment = 1 << 17,
 		TaggingTemplateAll = 1 << 18,		
-		TagginPanel = 1 << 19
+		TagginPanel = 1 << 19,
+		/// <summary>
+		/// Every property an item has (the match-specific ones aside).
+		/// </summary>
+		All = Name | Description | KeywordList | CueIn | CueOut | TotalViewCount | DrawingDocument | Color | Thumbnail
 	}
 
 	/// <summary>
