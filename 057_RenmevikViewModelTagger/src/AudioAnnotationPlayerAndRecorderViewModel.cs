@@ -251,7 +251,7 @@ namespace Renmevik.ViewModel.Tagger
 				// Dependency chain: IsRecordingEnabled -> IsPlaying -> IsPlayingEnabled ->
 				// IsRecording. Making IsRecording read either enabled flag would recurse without
 				// end.
-				return m_audioPlayerViewModel != null && this.IsPlayingEnabled && m_audioPlayerViewModel.PlayStopState == PlayStopState.Play;
+				return m_audioPlayerViewModel != null && this.IsPlayingEnabled && m_audioPlayerViewModel.PlayStopState == 1;
 			}
 		}
 

@@ -5,6 +5,8 @@ using Renmevik.Component.Media;
 using Renmevik.ViewModel.Media;
 using Renmevik.Model.Presenter;
 using Renmevik.Model.Drawing;
+using AudioAnnotationRecorderStateChangedHandler = Renmevik.ViewModel.Media.AudioAnnotationRecorderStateChangedHandler;
+using AudioAnnotationRecorderRecordingStoppedHandler = Renmevik.ViewModel.Media.AudioAnnotationRecorderRecordingStoppedHandler;
 
 namespace Renmevik.ViewModel.Tagger
 {

@@ -83,7 +83,7 @@ namespace Renmevik.ViewModel.Tagger
 		private void AudioPlayer_AudioPlayerStateChanged(object sender, AudioEventArgs audioEventArgs)
 		{
 			// Every player state change, not only the end of playback, sets the node back to Idle.
-			m_audioAnnotationNode.State = AudioAnnotationNodeState.Idle;
+			m_audioAnnotationNode.State = AudioAnnotationNodeState.Paused;
 		}
 		#endregion
 

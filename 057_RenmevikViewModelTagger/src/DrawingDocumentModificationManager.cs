@@ -36,6 +36,28 @@ namespace Renmevik.ViewModel.Tagger
             get { return true; }
         }
 
+        /// <summary>
+        /// The one document, as view 0.
+        /// </summary>
+        public DrawingDocumentMap DrawingDocumentMap
+        {
+            get
+            {
+                DrawingDocumentMap map = new DrawingDocumentMap();
+                map.Add(0, m_drawingDocument);
+                return map;
+            }
+        }
+
+        /// <summary>
+        /// The document cannot be replaced, so the map never changes.
+        /// </summary>
+        public event DrawingDocumentMapChangedHandler DrawingDocumentMapChanged
+        {
+            add { }
+            remove { }
+        }
+
         #endregion
     }
 

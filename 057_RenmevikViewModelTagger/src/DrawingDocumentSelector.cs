@@ -55,6 +55,9 @@ namespace Renmevik.ViewModel.Tagger
                 if (m_multiViewDrawingDocumentOwner == null)
                     return;
 				m_multiViewDrawingDocumentOwner.SetViewDrawingDocument(m_viewIndex, value);
+
+				if (DrawingDocumentMapChanged != null)
+					DrawingDocumentMapChanged(this);
             }
 		}
 
@@ -67,6 +70,25 @@ namespace Renmevik.ViewModel.Tagger
 				return m_multiViewDrawingDocumentOwner.HasViewDrawingDocument(m_viewIndex);
             }
 		}
+
+		/// <summary>
+		/// The selected view's document under its view index; empty when there is none.
+		/// </summary>
+		public DrawingDocumentMap DrawingDocumentMap
+		{
+			get
+			{
+				DrawingDocumentMap map = new DrawingDocumentMap();
+				if (HasDrawingDocument)
+					map.Add(m_viewIndex, DrawingDocument);
+				return map;
+			}
+		}
+
+		/// <summary>
+		/// Raised when the selected view's document is replaced through this selector.
+		/// </summary>
+		public event DrawingDocumentMapChangedHandler DrawingDocumentMapChanged;
 
 		#endregion
 

@@ -5,6 +5,7 @@ namespace Renmevik.ViewModel.Tagger
 	using System;
 	using System.Collections.Generic;
 	using System.ComponentModel;
+	using Renmevik.Common;
 
 
 	/// <summary>
@@ -130,7 +131,7 @@ namespace Renmevik.ViewModel.Tagger
 						// This subscription is dropped again once the document reaches Complete.
 						this.RegisterDocumentPropertiesChanged();
 						if(this.m_presenterItemDocument != null && this.m_presenterItemDocument.PresenterContext != null && this.m_presenterItemDocument.PresenterContext.IsWeb) {
-							List<IKeyword> keywordList = this.m_presenterItemDocument.KeywordList;
+							Renmevik.Library.Base.KeywordList keywordList = this.m_presenterItemDocument.KeywordList;
 						}
 					}
 					if(this.m_filterStatsViewModel != null) {
@@ -375,9 +376,9 @@ namespace Renmevik.ViewModel.Tagger
 			bool hasStillshots = this.HasStillshots;
 			bool hasEvents = this.HasEvents;
 			List<IPresenterItem> list = new List<IPresenterItem>();
-			if(growPosition == PlaylistGrowPosition.After) {
+			if(growPosition == PlaylistGrowPosition.EndOfList) {
 				this.AddSectionsToPresenterItemList(newSections, this.m_presenterItemList, list, ref hasStillshots, ref hasEvents, false, addSectionItems);
-			} else if(growPosition == PlaylistGrowPosition.Before) {
+			} else if(growPosition == PlaylistGrowPosition.FrontOfList) {
 				List<IPresenterItem> list2 = new List<IPresenterItem>();
 				list2.AddRange(this.m_presenterItemList);
 				this.m_presenterItemList.Clear();
@@ -698,7 +699,7 @@ namespace Renmevik.ViewModel.Tagger
 			this.HasEvents = hasEvents;
 			this.UpdateFilteredPresenterItemList();
 			if(this.DocumentGrown != null) {
-				this.DocumentGrown(null, PlaylistGrowPosition.None);
+				this.DocumentGrown(null, PlaylistGrowPosition.Invalid);
 			}
 		}
 

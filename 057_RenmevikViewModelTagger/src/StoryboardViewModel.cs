@@ -3,8 +3,6 @@ using System;
 using Renmevik.Model.Drawing;
 using Renmevik.ViewModel.Media;
 
-using Structures = Renmevik.Model.TaggerPresentation.Structures;
-
 using IScene = Renmevik.Model.Presenter.IPresenterItemScene;
 using ISegment = Renmevik.Model.Presenter.IPresenterItemSegment;
 using ISector = Renmevik.Model.Presenter.IPresenterItemSector;
@@ -117,7 +115,7 @@ namespace Renmevik.ViewModel.Tagger
                 m_storyboardContainer.ExternalSerialization = filename;
 
             // Only the content property is written back to the store.
-            m_storyboardContainer.UpdateDB(Renmevik.Model.Presenter.PresenterItemPropertyEnum.Content);
+            m_storyboardContainer.UpdateDB(Renmevik.Model.Presenter.PresenterItemPropertyEnum.MatchAll);
         }
 
         #endregion
@@ -580,7 +578,7 @@ namespace Renmevik.ViewModel.Tagger
             Renmevik.Math.Vector2 MinCorner = document.ViewBox.P00;
             Renmevik.Math.Vector2 maxCorner = document.ViewBox.P11;
             // Each drawing gets a random B0 component, so successive stillshots differ in color.
-            color.B0 = g_random.NextDouble();
+            color.B = new Renmevik.Model.Data.DoubleConstData(g_random.NextDouble());
             // The crossing point lies at fraction f of the view box. For a box from (0,0) to
             // (100,56.25) with f = 0.25, it is (25, 14.0625).
             double xm = MinCorner.X + (maxCorner.X - MinCorner.X) * f;

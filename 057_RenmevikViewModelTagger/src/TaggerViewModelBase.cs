@@ -579,6 +579,33 @@ namespace Renmevik.ViewModel.Tagger
 			return bResult;
 		}
 
+		/// <summary>
+		/// Presents again the sector the player holds as its special sector.
+		/// </summary>
+		public virtual void PresentCurrentSector(PlayModeEnum playMode)
+		{
+			GotoSector(m_documentPlayerViewModel.SpecialSector, playMode);
+		}
+
+		public virtual bool CanPresentCurrentSector(PlayModeEnum playMode)
+		{
+			return CanPresentSector(m_documentPlayerViewModel.SpecialSector, playMode);
+		}
+
+		/// <summary>
+		/// Plays the sectors of the document one after the other (the player's multi-play).
+		/// </summary>
+		public virtual void PlayAllSectors(bool eventsOnly)
+		{
+			m_documentPlayerViewModel.IsMultiPlay = true;
+			m_documentPlayerViewModel.Play();
+		}
+
+		public virtual bool CanPlayAllSectors(bool eventsOnly)
+		{
+			return IsCurrentPresenterItemDocumentComplete;
+		}
+
 		public ICommand DeleteSectorCommand
 		{
 			get { return PresenterCommands.DeleteSegmentCommand; }
@@ -606,11 +633,11 @@ namespace Renmevik.ViewModel.Tagger
 					{
 						// if the parent match is not a web match, update the DB
 						if (m_fastUpdateHintFactory == null)
-							presenterItemMatch.UpdateDB(PresenterItemPropertyEnum.Children);
+							presenterItemMatch.UpdateDB(PresenterItemPropertyEnum.MatchAll);
 						else
 						{
-							presenterItemMatch.UpdateDB(PresenterItemPropertyEnum.Children, m_fastUpdateHintFactory.CreateSegmentDeletedHint(presenterItemSegment));
-							presenterItemMatch.UpdateDB(PresenterItemPropertyEnum.Children, m_fastUpdateHintFactory.CreateMatchModifiedHint());
+							presenterItemMatch.UpdateDB(PresenterItemPropertyEnum.MatchAll, m_fastUpdateHintFactory.CreateSegmentDeletedHint(presenterItemSegment));
+							presenterItemMatch.UpdateDB(PresenterItemPropertyEnum.MatchAll, m_fastUpdateHintFactory.CreateMatchModifiedHint());
 						}
 					}
 				}
@@ -1079,8 +1106,8 @@ namespace Renmevik.ViewModel.Tagger
 		private void UpdatePlaybackMode()
 		{
 			// The playback mode maps to PauseOnKeyPosition. The player's PropertyChanged handler
-			// maps Pause and PauseAtKeyPosition back to true when saving the settings.
-			m_documentPlayerViewModel.PlaybackMode = m_pauseOnKeyPosition ? PlaybackModeEnum.PauseAtKeyPosition : PlaybackModeEnum.PlayPauseAtEnd;
+			// maps PauseOnNextSector and PauseOnNextSectionOrSector back to true when saving the settings.
+			m_documentPlayerViewModel.PlaybackMode = m_pauseOnKeyPosition ? PlaybackModeEnum.PauseOnNextSector : PlaybackModeEnum.Normal;
 		}
 
 
@@ -1139,7 +1166,7 @@ namespace Renmevik.ViewModel.Tagger
 			// Handlers are detached from the previous document before the field is replaced.
 			// Without this, a discarded playlist would keep raising Grown and GrowFailed into this
 			// view model. Passing null only detaches.
-			IPlaylistBase playlist = m_currentPresenterItemDocument as IPlaylistBase;
+			ISmartPlaylist playlist = m_currentPresenterItemDocument as ISmartPlaylist;
 			if (playlist != null)
 			{
 				playlist.Grown -= Playlist_Grown;
@@ -1148,7 +1175,7 @@ namespace Renmevik.ViewModel.Tagger
 
 			m_currentPresenterItemDocument = presenterItemDocument;
 
-			playlist = m_currentPresenterItemDocument as IPlaylistBase;
+			playlist = m_currentPresenterItemDocument as ISmartPlaylist;
 			if (playlist != null)
 			{
 				playlist.Grown += Playlist_Grown;
@@ -1162,7 +1189,7 @@ namespace Renmevik.ViewModel.Tagger
 		/// <param name="playlist">The playlist</param>
 		/// <param name="newSections">List of new sections</param>
 		/// <param name="position">Position of new sections</param>
-		protected virtual void Playlist_Grown(IPlaylistBase playlist, List<IPlaylistSection> newSections, PlaylistGrowPosition position)
+		protected virtual void Playlist_Grown(ISmartPlaylist playlist, List<IPlaylistSection> newSections, PlaylistGrowPosition position)
 		{
 		}
 
@@ -1170,7 +1197,7 @@ namespace Renmevik.ViewModel.Tagger
 		/// Notification of a playlist grow attempt that failed.
 		/// </summary>
 		/// <param name="playlist">The playlist</param>
-		protected virtual void Playlist_GrowFailed(IPlaylistBase playlist)
+		protected virtual void Playlist_GrowFailed(ISmartPlaylist playlist)
 		{
 		}
 
@@ -1274,7 +1301,7 @@ namespace Renmevik.ViewModel.Tagger
 			}
 
 			// let presenter item handle this
-			match.UpdateDB(PresenterItemPropertyEnum.Children);
+			match.UpdateDB(PresenterItemPropertyEnum.MatchAll);
 
 			return true;
 		}
@@ -1335,7 +1362,7 @@ namespace Renmevik.ViewModel.Tagger
 			{
 				if (m_taggerSettings != null)
 				{
-					m_taggerSettings.PauseOnKeyPosition = m_documentPlayerViewModel.PlaybackMode == PlaybackModeEnum.PauseAtKeyPosition || m_documentPlayerViewModel.PlaybackMode == PlaybackModeEnum.Pause;
+					m_taggerSettings.PauseOnKeyPosition = m_documentPlayerViewModel.PlaybackMode == PlaybackModeEnum.PauseOnNextSector || m_documentPlayerViewModel.PlaybackMode == PlaybackModeEnum.PauseOnNextSectionOrSector;
 				}
 			}
 		}

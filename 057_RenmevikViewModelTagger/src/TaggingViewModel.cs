@@ -123,7 +123,7 @@ namespace Renmevik.ViewModel.Tagger
    {
     // Without an event button, a zero-length key position is created at the playhead with no color
     // or keywords.
-    this.CreateSegment("KeyPosition", position, 0, 0, ColorTag.NoColorTag, (List<List<string>>)null, false, false, false);
+    this.CreateSegment("KeyPosition", position, 0, 0, ColorTag.ColorUndefined, (List<List<string>>)null, false, false, false);
    }
   }
 
@@ -540,7 +540,7 @@ namespace Renmevik.ViewModel.Tagger
      mediaProperties = section.MediaProperties;
     }
    }
-   Document document = new Document();
+   Renmevik.Model.Drawing.Document document = new Renmevik.Model.Drawing.Document();
    document.ViewBox = ViewBoxHelper.ComputeViewBoxFromMediaProperties(mediaProperties);
    return document;
   }

@@ -8,6 +8,7 @@ using Renmevik.Model.Presenter;
 using Renmevik.Model.Session;
 using Renmevik.ViewModel.Media;
 using Renmevik.Windows.Input;
+using RoutedCommand = Renmevik.Windows.Input.RoutedCommand;
 
 namespace Renmevik.ViewModel.Tagger
 {

@@ -1,0 +1,13 @@
+namespace Renmevik.ViewModel.Tagger
+{
+	/// <summary>
+	/// Identifies a drawing tool.
+	/// </summary>
+	public enum DrawingToolIdsEnum
+	{
+		Line,
+		Rectangle,
+		Ellipse,
+		Scribble
+	}
+}

@@ -1,0 +1,10 @@
+namespace Renmevik.ViewModel.Tagger
+{
+	/// <summary>
+	/// What a drawing document owner accepts besides its document.
+	/// </summary>
+	public interface IDrawingDocumentOwnerExtended
+	{
+		bool AcceptsTimeCodeDrawingTool { get; }
+	}
+}
