@@ -114,7 +114,7 @@ namespace Renmevik.ViewModel.Tagger
             if (filename != null)
                 m_storyboardContainer.ExternalSerialization = filename;
 
-            // Only the content property is written back to the store.
+            // The match properties are written back to the store.
             m_storyboardContainer.UpdateDB(Renmevik.Model.Presenter.PresenterItemPropertyEnum.MatchAll);
         }
 
