@@ -1,4 +1,5 @@
 using System;
+using Renmevik.ViewModel.Player;
 namespace Renmevik.ViewModel.Tagger
 {
 	/// <summary>
