@@ -47,7 +47,11 @@ namespace Renmevik.Model.Presenter
 		MatchAddSegment = 1 << 17,
 		TaggingTemplateAll = 1 << 18,		
 		TagginPanel = 1 << 19,
-		MatchInEditMode = 1 << 20
+		MatchInEditMode = 1 << 20,
+		/// <summary>
+		/// Every property an item has (the match-specific ones aside).
+		/// </summary>
+		All = Name | Description | KeywordList | CueIn | CueOut | TotalViewCount | DrawingDocument | Color | Thumbnail
 	}
 
 	/// <summary>

@@ -3,7 +3,6 @@ using Renmevik.Component.Media;
 using Renmevik.ViewModel.Media;
 using Renmevik.Model.Presenter;
 using Renmevik.Model.Drawing;
-using Renmevik.ViewModel.Command;
 
 namespace Renmevik.ViewModel.Tagger
 {
@@ -84,7 +83,7 @@ namespace Renmevik.ViewModel.Tagger
 		private void AudioPlayer_AudioPlayerStateChanged(object sender, AudioEventArgs audioEventArgs)
 		{
 			// Every player state change, not only the end of playback, sets the node back to Idle.
-			m_audioAnnotationNode.State = AudioAnnotationNodeState.Idle;
+			m_audioAnnotationNode.State = AudioAnnotationNodeState.Paused;
 		}
 		#endregion
 

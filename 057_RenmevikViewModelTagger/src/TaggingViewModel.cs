@@ -9,31 +9,19 @@ namespace Renmevik.ViewModel.Tagger
  using System.Collections.Generic;
 
 
- using Renmevik.Controls;
  using Renmevik.Common;
  using Renmevik.Component.Media;
  using Renmevik.Component.ReporterLib;
- using Renmevik.Component.ImageResource;
 
  using Renmevik.Library.Base;
- using Renmevik.Drawing.Drawer;
- using Renmevik.Drawing.Session;
- using Renmevik.DrawingObjects;
 
 
- using Renmevik.Library.WebServicesCommon;
- using Renmevik.Model.Media;
 
  using Renmevik.Model.Session;
- using Renmevik.Presenter;
- using Renmevik.Document;
  using Renmevik.Model.Presenter;
  using Renmevik.Model.Drawing;
- using Renmevik.Model.Drawing.Objects;
  using Renmevik.Model.Data;
 
- using Renmevik.ViewModel.Presenter.Player;
- using Renmevik.ViewModel.Presenter.Drawing;
 
  public class TaggingViewModel : DisposableViewModelBase, ITaggingViewModel
  {
@@ -135,7 +123,7 @@ namespace Renmevik.ViewModel.Tagger
    {
     // Without an event button, a zero-length key position is created at the playhead with no color
     // or keywords.
-    this.CreateSegment("KeyPosition", position, 0, 0, ColorTag.NoColorTag, (List<List<string>>)null, false, false, false);
+    this.CreateSegment("KeyPosition", position, 0, 0, ColorTag.ColorUndefined, (List<List<string>>)null, false, false, false);
    }
   }
 
@@ -552,7 +540,7 @@ namespace Renmevik.ViewModel.Tagger
      mediaProperties = section.MediaProperties;
     }
    }
-   Document document = new Document();
+   Renmevik.Model.Drawing.Document document = new Renmevik.Model.Drawing.Document();
    document.ViewBox = ViewBoxHelper.ComputeViewBoxFromMediaProperties(mediaProperties);
    return document;
   }
