@@ -54,7 +54,8 @@ namespace Renmevik.Library.Base
             OrderByDocName,
             OrderByDocDate,
             OrderByOverallVideoDuration,
-            OrderByOverallMediaSizeInBytes
+            OrderByOverallMediaSizeInBytes,
+            ByName = OrderByName, NAME = OrderByName, ByDate = OrderByDate, DATE_CREATION = OrderByDate, DATE_MODIFICATION = OrderByModifiedDate
         };
 
         #endregion

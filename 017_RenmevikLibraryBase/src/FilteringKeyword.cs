@@ -496,7 +496,8 @@ namespace Renmevik.Library.Base
         {
             MainQuerySource,
             Document,
-            Segment
+            Segment,
+            Unknown
         }
 
         #endregion Local classes / interfaces / struct / enums

@@ -50,6 +50,7 @@ namespace Renmevik.Model.Presenter
 		/// The item is inaccessible because of login or security issues
 		/// </summary>
 		Inaccessible,
-		Adding = UpdatingData
+		Adding = UpdatingData,
+		Unknown = 0
 	}
 }

@@ -1,7 +1,7 @@
-using Renmevik.Model.Base;
 using Renmevik.Common;
 using Renmevik.Library.Base;
 using Renmevik.Model.Presenter;
+using Renmevik.ViewModel.Presenter;
 using Renmevik.ViewModel.Session;
 
 namespace Renmevik.ViewModel.Organizer

@@ -1,13 +1,11 @@
 using System.Windows;
 using System.Windows.Input;
 
-using Fluent;
 
 using Renmevik.Library.Base;
 using Renmevik.Model.Session;
 using Renmevik.Model.Presenter;
 using Renmevik.ViewModel.Presenter;
-using Renmevik.ViewModel.Player;
 using Renmevik.ViewModel.Session;
 
 namespace Renmevik.ViewModel.Organizer

@@ -5,7 +5,6 @@ using Renmevik.Library.Base;
 
 using Renmevik.Model.Presenter;
 using Renmevik.ViewModel.Session;
-using Renmevik.ViewModel.Player;
 using Renmevik.ViewModel.Presenter;
 
 namespace Renmevik.ViewModel.Organizer

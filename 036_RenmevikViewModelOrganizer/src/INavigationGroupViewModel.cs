@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Windows.Input;
 using Renmevik.Library.Base;
 using System.Windows;
-using Renmevik.Library.Presenter;
-using Renmevik.LibraryCore.Base;
 using Renmevik.Model.Presenter;
 using Renmevik.Model.Session;
 using Renmevik.ViewModel.Presenter;

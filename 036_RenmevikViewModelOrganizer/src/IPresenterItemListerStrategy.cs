@@ -1,7 +1,7 @@
 using Renmevik.Library.Base;
-using Renmevik.Library.Presenter;
 using Renmevik.Model.Presenter;
 using Renmevik.Model.Session;
+using ILocationManager = Renmevik.Model.Presenter.ILocationManager;
 using System.Collections.Generic;
 using System.ComponentModel;
 

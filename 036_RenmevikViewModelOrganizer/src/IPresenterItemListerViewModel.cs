@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Renmevik.Common;
 using Renmevik.Library.Common;
-using Renmevik.Library.Presenter;
 using Renmevik.Library.Base;
 using Renmevik.Model.Presenter;
 using Renmevik.Model.Session;

@@ -1,5 +1,4 @@
 using Renmevik.Library.Base;
-using Renmevik.Libraries.Reporter;
 using Renmevik.Library.Common;
 using Renmevik.Model.Presenter;
 using Renmevik.ViewModel.Presenter;

@@ -1,4 +1,3 @@
-using Renmevik.Common.Common;
 using Renmevik.Model.Presenter;
 using System.ComponentModel;
 

@@ -5,7 +5,6 @@ namespace Renmevik.ViewModel.Organizer
     using Renmevik.ViewModel.Session;
     using Model.Presenter;
     using Model.Session;
-    using ControlButtonBar;
 
     public class LocalBrowsingViewModel : BrowsingViewModelBase
     {

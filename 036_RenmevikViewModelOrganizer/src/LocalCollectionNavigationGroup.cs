@@ -3,7 +3,6 @@ using System;
 using Renmevik.Common;
 using Renmevik.Model.Presenter;
 using Renmevik.Library.Base;
-using Renmevik.Model.Base;
 
 namespace Renmevik.ViewModel.Organizer
 {

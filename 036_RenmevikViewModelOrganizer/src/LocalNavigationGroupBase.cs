@@ -1,5 +1,4 @@
 using System;
-using Renmevik.ViewModel.Common;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -7,7 +6,6 @@ using Renmevik.Library.Base;
 using Renmevik.Common;
 using Renmevik.Model.Presenter;
 using System.Windows.Input;
-using Renmevik.Model.Base;
 
 namespace Renmevik.ViewModel.Organizer
 {

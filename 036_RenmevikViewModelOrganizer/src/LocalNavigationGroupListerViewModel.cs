@@ -126,6 +126,63 @@ namespace Renmevik.ViewModel.Organizer
 
 
 
+        #region IContentListerViewModel actions
+
+        /// <summary>
+        /// The groups are built from the items of the item lister: displaying builds them again,
+        /// resetting empties them, and activating activates the item lister, whose new list
+        /// rebuilds them.
+        /// </summary>
+        public void DisplayContent()
+        {
+            this.ClearNavigationGroups();
+            if (this.m_itemLister.PresenterItemList.Count() != 0)
+            {
+                this.ComputeNavigationGroups();
+            }
+
+            RaisePropertyChanged("NavigationGroupList");
+            RaisePropertyChanged("HasContentData");
+            RaisePropertyChanged("ContentCount");
+        }
+
+        public void ClearContent()
+        {
+            this.ClearNavigationGroups();
+            RaisePropertyChanged("NavigationGroupList");
+            RaisePropertyChanged("HasContentData");
+            RaisePropertyChanged("ContentCount");
+        }
+
+        public void Reset()
+        {
+            ClearContent();
+        }
+
+        public void Activate(bool isActive)
+        {
+            this.m_itemLister.Activate(isActive);
+        }
+
+        public void RefreshCurrentPage()
+        {
+            Refresh();
+        }
+
+        /// <summary>
+        /// Local groups are not retrieved from a library search, so no retriever and no context
+        /// are used.
+        /// </summary>
+        public void InitNavigationGroupListDataRetriever(INavigationGroupListDataRetriever navigationGroupListDataRetriever)
+        {
+        }
+
+        public void InitPresenterContext(IPresenterContext presenterContext)
+        {
+        }
+
+        #endregion
+
         #region IContentListerWithPagingViewModel Members
 
         public IPagingViewModel PagingViewModel { get; set; }

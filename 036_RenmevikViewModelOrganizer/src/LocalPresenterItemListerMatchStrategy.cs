@@ -3,14 +3,11 @@ using System.Collections;
 using System.Collections.Generic;
 
 using Renmevik.Common;
-using Renmevik.Common.UI;
 
 using Renmevik.Model.Session;
 using Renmevik.Model.Presenter;
 
 using Renmevik.Library.Base;
-using Renmevik.Library.ViewModel;
-using Renmevik.Library.ViewModel.Resources;
 
 using Renmevik.ViewModel.Session;
 using Renmevik.ViewModel.Presenter;

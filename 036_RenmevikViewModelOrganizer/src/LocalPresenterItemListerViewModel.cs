@@ -1,8 +1,6 @@
 using Renmevik.Common;
 
 using Renmevik.Library.Base;
-using Renmevik.Library.ViewModel;
-using Renmevik.Library.ViewModel.Resources;
 
 using Renmevik.Model.Session;
 using Renmevik.Model.Presenter;

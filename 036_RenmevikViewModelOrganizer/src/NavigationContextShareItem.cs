@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using Renmevik.Model.Presenter;
 using Renmevik.Model.Session;
-using Renmevik.Utils;
 using Renmevik.ViewModel.Organizer.Resources;
 using Renmevik.ViewModel.Presenter;
 using Renmevik.Common;

@@ -11,6 +11,7 @@ namespace Renmevik.ViewModel.Organizer
         /// <summary>
         /// As a [Flags] enum, new members need distinct powers of two; zero means no flags set.
         /// </summary>
+        Default = 0,
         ShowTopicRightThumbnail = 1
     }
 }

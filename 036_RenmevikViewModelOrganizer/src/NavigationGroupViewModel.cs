@@ -5,10 +5,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Windows.Input;
 using Renmevik.Library.Base;
-using Renmevik.Library.Security;
 using Renmevik.SessionModel;
-using Renmevik.System.Collections.Specialized;
-using Renmevik.System.Windows;
 
 namespace Renmevik.ViewModel.Organizer
 {
@@ -285,6 +282,19 @@ namespace Renmevik.ViewModel.Organizer
                 return false;
             }
         }
+        #endregion
+
+        #region IComparable
+
+        /// <summary>
+        /// Groups are ordered by name.
+        /// </summary>
+        public virtual int CompareTo(object obj)
+        {
+            INavigationGroupViewModel other = obj as INavigationGroupViewModel;
+            return string.Compare(GroupName, other != null ? other.GroupName : null, StringComparison.CurrentCulture);
+        }
+
         #endregion
     }
 }

@@ -1,5 +1,4 @@
 using System.Windows;
-using Renmevik.Common.Common;
 
 namespace Renmevik.ViewModel.Organizer
 {

@@ -8,6 +8,7 @@ namespace Renmevik.ViewModel.Organizer
         Browsing,
         Navigation,
         Playlist,
-        Favorite
+        Favorite,
+        BrowseMode, CaptureMode, UploadMode, Local, Tree = Navigation
     }
 }

@@ -3,7 +3,6 @@
 using Renmevik.Common;
 using Renmevik.Model.Presenter;
 using Renmevik.Model.Session;
-using Renmevik.ViewModel.Base;
 using Renmevik.DCPSecurity.Base;
 using DF_ChannelRights = Renmevik.DCPSecurity.Base.UserChannelRights;
 using DF_CollectionRights = Renmevik.DCPSecurity.Base.UserCollectionRights;

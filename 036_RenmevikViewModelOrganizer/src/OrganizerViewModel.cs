@@ -1,9 +1,7 @@
 #region
 
 using Renmevik.Model.Session;
-using Renmevik.Reporter;
 using Renmevik.ViewModel.Session;
-using Renmevik.System.Setting;
 
 #endregion
 

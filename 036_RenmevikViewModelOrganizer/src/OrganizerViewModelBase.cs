@@ -19,6 +19,14 @@ namespace Renmevik.ViewModel.Organizer
         }
 
         /// <summary>
+        /// Takes the presenter context of the parameters; subclasses create their view models.
+        /// </summary>
+        public virtual void Init(OrganizerInitParams organizerInitParams)
+        {
+            m_presenterContext = organizerInitParams.PresenterContext;
+        }
+
+        /// <summary>
         /// Refresh the browsing view model
         /// </summary>
         public virtual void Refresh()

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Renmevik.Model.Session;
-using Renmevik.Library.ViewModel.Resources;
 using Renmevik.Model.Presenter;
 using Renmevik.ViewModel.Presenter;
 using Renmevik.ViewModel.Organizer.Resources;

@@ -4,6 +4,7 @@ using Renmevik.Common;
 using Renmevik.Library.Base;
 using Renmevik.Model.Presenter;
 using Renmevik.Model.Session;
+using ILocationManager = Renmevik.Model.Presenter.ILocationManager;
 
 namespace Renmevik.ViewModel.Organizer
 {

@@ -1,7 +1,7 @@
 using Renmevik.Common;
 using Renmevik.Model.Presenter;
+using Renmevik.ViewModel.Presenter;
 using Renmevik.ViewModel.Session;
-using Renmevik.Model.Base;
 
 namespace Renmevik.ViewModel.Organizer
 {

@@ -1,9 +1,7 @@
 using Renmevik.Common;
 using Renmevik.DCPSecurity.Base;
 using Renmevik.Library.Base;
-using Renmevik.Model.Base;
 using Renmevik.Model.Presenter;
-using Renmevik.ViewModel.Common;
 using Renmevik.ViewModel.Presenter;
 using Renmevik.ViewModel.Session;
 

@@ -54,5 +54,7 @@ namespace Renmevik.ViewModel.Presenter
 		Playlist,
 		Match,
 		Segment,
+		NavigationContextKeyword,
+		NavigationContextShareItem,
 	}
 }
