@@ -1,0 +1,35 @@
+using Renmevik.Common;
+using Xunit;
+
+namespace Renmevik.Tests
+{
+    /// <summary>
+    /// 039: the recipients typed in the share panel (DataValidator). The share, keyword-tree and
+    /// filter-set view models derive from ViewModelBase and need PresentationCore, which Mono lacks.
+    /// </summary>
+    public class ViewModelPresenterTests
+    {
+        [Theory]
+        [InlineData("", false, true)]
+        [InlineData("  ", true, false)]
+        [InlineData("coach@club.org", true, true)]
+        [InlineData("coach@club.org; analyst@club.org,\tboard@club.org", true, true)]
+        [InlineData("coach@club.org, analyst", true, false)]
+        [InlineData("coach@@club.org", false, false)]
+        [InlineData("coach@club", false, false)]
+        public void EmailAddressList_IsValidOnlyWhenEveryAddressIs(string typed, bool mustHaveOneAddress, bool expected)
+        {
+            Assert.Equal(expected, DataValidator.IsValidEmailAddressList(typed, mustHaveOneAddress));
+        }
+
+        [Fact]
+        public void EmailAddressList_IsNormalizedWithCommas()
+        {
+            Assert.Equal("coach@club.org,board@club.org", DataValidator.GetNormalizedValidEmailAddressString(" coach@club.org ;board@club.org ", false));
+            Assert.Equal(string.Empty, DataValidator.GetNormalizedValidEmailAddressString("", false));
+            Assert.Null(DataValidator.GetNormalizedValidEmailAddressString("coach", false));
+            Assert.True(DataValidator.IsValidEmailAddress(" sender@mail.com "));
+            Assert.False(DataValidator.IsValidEmailAddress(null));
+        }
+    }
+}
