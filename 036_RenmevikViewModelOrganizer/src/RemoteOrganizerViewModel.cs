@@ -170,6 +170,11 @@ namespace Renmevik.ViewModel.Organizer
         /// </summary>
         public void EnterOrganizerMode(OrganizerModeEnum organizerMode)
         {
+            if (organizerMode == m_organizerMode)
+            {
+                ActivateModules();
+                return;
+            }
             if (!CanEnterOrganizerMode(organizerMode))
                 return;
 
