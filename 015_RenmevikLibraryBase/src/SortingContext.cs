@@ -54,8 +54,7 @@ namespace Renmevik.Library.Base
             OrderByDocName,
             OrderByDocDate,
             OrderByOverallVideoDuration,
-            OrderByOverallMediaSizeInBytes,
-            ByName = OrderByName, NAME = OrderByName, ByDate = OrderByDate, DATE_CREATION = OrderByDate, DATE_MODIFICATION = OrderByModifiedDate
+            OrderByOverallMediaSizeInBytes
         };
 
         #endregion

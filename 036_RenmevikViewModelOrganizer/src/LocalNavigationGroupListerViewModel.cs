@@ -58,11 +58,11 @@ namespace Renmevik.ViewModel.Organizer
 
             if (!this.ShowCollection)
             {
-                if (m_queryManager.SearchContext.SortingContext.SortOrder == SortingContext.SortOrderEnum.ByDate)
+                if (m_queryManager.SearchContext.SortingContext.SortOrder == SortingContext.SortOrderEnum.OrderByDate)
                 {
                     this.AddPresenterItemToLocalDateNavigationGroup(piMatch);
                 }
-                else if (m_queryManager.SearchContext.SortingContext.SortOrder == SortingContext.SortOrderEnum.ByName)
+                else if (m_queryManager.SearchContext.SortingContext.SortOrder == SortingContext.SortOrderEnum.OrderByName)
                 {
                     this.AddPresenterItemToLocalNameNavigationGroup(piMatch);
                 }
@@ -320,11 +320,11 @@ namespace Renmevik.ViewModel.Organizer
 
             if (!this.ShowCollection)
             {
-                if (m_queryManager.SearchContext.SortingContext.SortOrder == SortingContext.SortOrderEnum.ByDate)
+                if (m_queryManager.SearchContext.SortingContext.SortOrder == SortingContext.SortOrderEnum.OrderByDate)
                 {
                     this.ComputeDateNavigationGroups();
                 }
-                else if (m_queryManager.SearchContext.SortingContext.SortOrder == SortingContext.SortOrderEnum.ByName)
+                else if (m_queryManager.SearchContext.SortingContext.SortOrder == SortingContext.SortOrderEnum.OrderByName)
                 {
                     this.ComputeNameNavigationGroups();
                 }

@@ -60,7 +60,7 @@ namespace Renmevik.ViewModel.Organizer
                     {
                         // The new item goes before the first item with an older creation date, so
                         // a newest-first list stays in order.
-                        case SortingContext.SortOrderEnum.DATE_CREATION:
+                        case SortingContext.SortOrderEnum.OrderByDate:
                             IPresenterItem piMatch1 = null;
                             bool isFoundInsertionIndex = false;
 
@@ -95,8 +95,8 @@ namespace Renmevik.ViewModel.Organizer
 
                             break;
 
-                        // Same newest-first rule as DATE_CREATION, applied to ModifiedDate.
-                        case SortingContext.SortOrderEnum.DATE_MODIFICATION:
+                        // Same newest-first rule as OrderByDate, applied to ModifiedDate.
+                        case SortingContext.SortOrderEnum.OrderByModifiedDate:
                             IPresenterItem piMatch2 = null;
                             bool isFoundInsertionIndex2 = false;
 
@@ -126,7 +126,7 @@ namespace Renmevik.ViewModel.Organizer
 
                             break;
 
-                        case SortingContext.SortOrderEnum.NAME:
+                        case SortingContext.SortOrderEnum.OrderByName:
                             IPresenterItem piMatch3 = null;
                             // Diacritics are removed from both sides so accented and plain names
                             // sort together.

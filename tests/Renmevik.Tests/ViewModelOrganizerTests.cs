@@ -56,7 +56,7 @@ namespace Renmevik.Tests
             Assert.Equal(1, owner.RefreshCount);
 
             owner.CanRefresh = false;
-            queryManager.Sort(new SortingContext(SortingContext.SortOrderEnum.ByName, true));
+            queryManager.Sort(new SortingContext(SortingContext.SortOrderEnum.OrderByName, true));
 
             Assert.Equal(SortingContext.SortOrderEnum.OrderByName, queryManager.SearchContext.SortingContext.SortOrder);
             Assert.Equal(1, owner.RefreshCount);
