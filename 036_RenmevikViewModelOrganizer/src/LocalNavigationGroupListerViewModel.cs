@@ -58,11 +58,11 @@ namespace Renmevik.ViewModel.Organizer
 
             if (!this.ShowCollection)
             {
-                if (m_queryManager.SearchContext.SortingContext.SortOrder == SortingContext.SortOrderEnum.ByDate)
+                if (m_queryManager.SearchContext.SortingContext.SortOrder == SortingContext.SortOrderEnum.OrderByDate)
                 {
                     this.AddPresenterItemToLocalDateNavigationGroup(piMatch);
                 }
-                else if (m_queryManager.SearchContext.SortingContext.SortOrder == SortingContext.SortOrderEnum.ByName)
+                else if (m_queryManager.SearchContext.SortingContext.SortOrder == SortingContext.SortOrderEnum.OrderByName)
                 {
                     this.AddPresenterItemToLocalNameNavigationGroup(piMatch);
                 }
@@ -125,6 +125,63 @@ namespace Renmevik.ViewModel.Organizer
 
 
 
+
+        #region IContentListerViewModel actions
+
+        /// <summary>
+        /// The groups are built from the items of the item lister: displaying builds them again,
+        /// resetting empties them, and activating activates the item lister, whose new list
+        /// rebuilds them.
+        /// </summary>
+        public void DisplayContent()
+        {
+            this.ClearNavigationGroups();
+            if (this.m_itemLister.PresenterItemList.Count() != 0)
+            {
+                this.ComputeNavigationGroups();
+            }
+
+            RaisePropertyChanged("NavigationGroupList");
+            RaisePropertyChanged("HasContentData");
+            RaisePropertyChanged("ContentCount");
+        }
+
+        public void ClearContent()
+        {
+            this.ClearNavigationGroups();
+            RaisePropertyChanged("NavigationGroupList");
+            RaisePropertyChanged("HasContentData");
+            RaisePropertyChanged("ContentCount");
+        }
+
+        public void Reset()
+        {
+            ClearContent();
+        }
+
+        public void Activate(bool isActive)
+        {
+            this.m_itemLister.Activate(isActive);
+        }
+
+        public void RefreshCurrentPage()
+        {
+            Refresh();
+        }
+
+        /// <summary>
+        /// Local groups are not retrieved from a library search, so no retriever and no context
+        /// are used.
+        /// </summary>
+        public void InitNavigationGroupListDataRetriever(INavigationGroupListDataRetriever navigationGroupListDataRetriever)
+        {
+        }
+
+        public void InitPresenterContext(IPresenterContext presenterContext)
+        {
+        }
+
+        #endregion
 
         #region IContentListerWithPagingViewModel Members
 
@@ -263,11 +320,11 @@ namespace Renmevik.ViewModel.Organizer
 
             if (!this.ShowCollection)
             {
-                if (m_queryManager.SearchContext.SortingContext.SortOrder == SortingContext.SortOrderEnum.ByDate)
+                if (m_queryManager.SearchContext.SortingContext.SortOrder == SortingContext.SortOrderEnum.OrderByDate)
                 {
                     this.ComputeDateNavigationGroups();
                 }
-                else if (m_queryManager.SearchContext.SortingContext.SortOrder == SortingContext.SortOrderEnum.ByName)
+                else if (m_queryManager.SearchContext.SortingContext.SortOrder == SortingContext.SortOrderEnum.OrderByName)
                 {
                     this.ComputeNameNavigationGroups();
                 }
