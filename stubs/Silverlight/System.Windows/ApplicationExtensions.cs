@@ -1,0 +1,31 @@
+// Stands in for the Silverlight members of System.Windows.Application that WPF's Application
+// lacks: IsRunningOutOfBrowser and Host.
+using System.Windows.Interop;
+
+namespace System.Windows
+{
+	public static class ApplicationExtensions
+	{
+		private static readonly SilverlightHost s_host = new SilverlightHost();
+
+		extension(Application application)
+		{
+			/// <summary>
+			/// The program runs in no browser plug-in here, and as no installed out-of-browser
+			/// application either: false.
+			/// </summary>
+			public bool IsRunningOutOfBrowser
+			{
+				get { return false; }
+			}
+
+			/// <summary>
+			/// The one host of the (one) running application.
+			/// </summary>
+			public SilverlightHost Host
+			{
+				get { return s_host; }
+			}
+		}
+	}
+}
