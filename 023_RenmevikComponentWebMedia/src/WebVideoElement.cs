@@ -1,3 +1,4 @@
+extern alias silverlight;
 using System;
 using System.Windows;
 using System.Windows.Media;
@@ -8,6 +9,7 @@ using Renmevik.Common;
 
 using Renmevik.Component.Media;
 using Renmevik.Component.MediaCore;
+using MediaElement = silverlight::System.Windows.Controls.MediaElement;
 
 namespace Renmevik.Component.WebMedia
 {
@@ -120,10 +122,15 @@ namespace Renmevik.Component.WebMedia
         /// <summary>
         /// Only the capability check is done; no stepping is carried out here in either case.
         /// </summary>
-        public void StepFields(long nFields)
+        public void StepFields(long nFields, PositioningMode positioningMode)
         {
             if (!SupportsNativeStepping)
                 return;
+        }
+
+        public void SetPosition(long position, PositioningMode positioningMode)
+        {
+            Position = position;
         }
 
         public bool SupportsNativeStepping
@@ -174,6 +181,17 @@ namespace Renmevik.Component.WebMedia
             get
             {
                 return m_platformVideoCapabilities.CorrectionForPositioning; 
+            }
+        }
+
+        /// <summary>
+        /// The media is a file of fixed length.
+        /// </summary>
+        public bool HasVariableDuration
+        {
+            get
+            {
+                return false;
             }
         }
 
@@ -246,28 +264,26 @@ namespace Renmevik.Component.WebMedia
         {
             get
             {
-                // A disposed wrapper has no player; it reports Closed, which maps to
-                // UnknownNotReady, instead of throwing.
+                // A disposed wrapper has no player; it reports Closed instead of throwing.
                 var mediaElementState = m_videoElement != null ? m_videoElement.CurrentState : MediaElementState.Closed;
                 var ts = TransportState.Unknown;
-                // Paused maps to NotPlaying while Stopped maps to UnknownNotBuffering; any state
-                // not listed here, such as Opening or AcquiringLicense, reports Unknown.
+                // Any state not listed here, such as Opening or AcquiringLicense, reports Unknown.
                 switch (mediaElementState)
                 {
                     case MediaElementState.Buffering:
-                        ts = TransportState.UnknownBuffering;
+                        ts = TransportState.Buffering;
                         break;
                     case MediaElementState.Closed:
-                        ts = TransportState.UnknownNotReady;
+                        ts = TransportState.Closed;
                         break;
                     case MediaElementState.Paused:
-                        ts = TransportState.NotPlaying;
+                        ts = TransportState.Paused;
                         break;
                     case MediaElementState.Playing:
                         ts = TransportState.Playing;
                         break;
                     case MediaElementState.Stopped:
-                        ts =  TransportState.UnknownNotBuffering;
+                        ts =  TransportState.Stopped;
                         break;
                     default:
                         break;
