@@ -6,7 +6,6 @@ using Renmevik.Windows;
 using Renmevik.Windows.Controls;
 using Renmevik.Control.Common;
 using Renmevik.Common;
-using Renmevik.Common.Diagnostics;
 using Renmevik.Component.Media;
 using Renmevik.Model.Presenter;
 using Renmevik.ViewModel;
@@ -44,7 +43,7 @@ namespace Renmevik.Control.Player
 				this.m_matchPanelContainer.VerticalAlignment = VerticalAlignment.Top;
 			}
 			playerViewModel.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler (playerViewModel_PropertyChanged);
-			if (Application.Current.IsRunningOutOfBrowser)
+			if (System.Windows.Application.Current.IsRunningOutOfBrowser)
 			{
 				// Registered with handledEventsToo so Escape still leaves full screen after a
 				// child has marked the key handled; only added when running out of browser.

@@ -1,6 +1,7 @@
 using System.ComponentModel;
 
 using Renmevik.ViewModel.Media;
+using Renmevik.ViewModel.Presenter;
 
 namespace Renmevik.ViewModel.Player
 {
@@ -8,7 +9,7 @@ namespace Renmevik.ViewModel.Player
     /// The player of the presenter (037's PlayerViewModel): its video player and match panel, and
     /// the on-screen display the player control shows and hides.
     /// </summary>
-    public interface IPlayerViewModel : INotifyPropertyChanged
+    public interface IPlayerViewModel : INotifyPropertyChanged, IPresenterContextProvider, IActivatableViewModel
     {
         IVideoPlayerViewModel VideoPlayerViewModel { get; }
 
