@@ -141,7 +141,7 @@ namespace Renmevik.Model.RemotePresenter
 		{
 			lock(m_lock) {
 				foreach(DocumentUpdateJob job in m_updateJobs) {
-					if (job.State == BackgroundWorkerState.Suspended || job.State == BackgroundWorkerState.SuspendPending) {
+					if (job.State == BackgroundWorkerState.Suspended || job.State == BackgroundWorkerState.Suspending) {
 						job.Resume();
 					}
 					else if (job.State == BackgroundWorkerState.Initialized) {

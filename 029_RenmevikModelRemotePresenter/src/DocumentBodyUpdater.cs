@@ -39,7 +39,7 @@ namespace Renmevik.Model.RemotePresenter
 			
 			// Serialization happens once; only the upload is retried, and only for network
 			// exceptions.
-			RetryOnExceptionType(UploadDocumentBody, IsNetworkException);
+			RetryOnExceptionType(UploadDocumentBody, IsNetworkException, IsNetworkException, NetworkCallAttempts);
 			// The source document takes the remote media prefix only after the server accepted the
 			// body; a failed upload leaves it untouched.
 			UpdateSourceDocumentBody();
@@ -49,7 +49,7 @@ namespace Renmevik.Model.RemotePresenter
 		#region implementation 
 		private void SerializeDocument()
 		{
-			using (StringWriter sw = new StringWriter()) {
+			using (System.IO.StringWriter sw = new System.IO.StringWriter()) {
 				using (XmlWriter xw = XmlWriter.Create (sw)){
 					m_remoteDocument.WriteXml (xw);
 					xw.Flush();

@@ -159,7 +159,7 @@ namespace Renmevik.Model.RemotePresenter
 		private void OnMatchPropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
 			// Wakes the waiter only when lock2 is released and the copy has not been done.
-			if (IsProperty(sender, e, "IsLocked2") && !m_match.IsLocked2 && !m_documentCopied) {
+			if (BindableObject.IsProperty(sender, e, "IsLocked2") && !m_match.IsLocked2 && !m_documentCopied) {
 				lock (m_lock) {
 					m_match.PropertyChanged -= OnMatchPropertyChanged;
 					AcknowledgeAsyncCallResponse();

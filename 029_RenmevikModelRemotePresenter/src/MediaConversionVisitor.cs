@@ -33,7 +33,7 @@ namespace Renmevik.Model.RemotePresenter
 			base.VisitDocument (document);
 		}
 
-		public override void VisitDrawing (Drawing drawing)
+		public override void VisitDrawing (Renmevik.Library.Base.Drawing drawing)
 		{
 			if ((drawing.ImageUri == null) || (!IsPathLocal(drawing.ImageUri)))
 				return;
@@ -54,9 +54,9 @@ namespace Renmevik.Model.RemotePresenter
 			// A thumbnail is queued at most once even when several items share it, and only when a
 			// profile exists.
 			if (ConvertThumbnails && !IsJobScheduledFor(media.Thumbnail)) {
-				var profiles = GetEncodingProfileFor (media.GetType(), MediaType.Thumbnail);
+				var profiles = GetEncodingProfileFor (media.GetType(), MediaType.Image);
 				if (profiles != null) {
-					var job = CreateJobFor (media.Thumbnail, MediaType.Thumbnail);
+					var job = CreateJobFor (media.Thumbnail, MediaType.Image);
 					job.EncodingProfile = profiles;
 				}
 			}

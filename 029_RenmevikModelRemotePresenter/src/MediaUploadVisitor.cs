@@ -38,7 +38,7 @@ namespace Renmevik.Model.RemotePresenter
 			}
 		}
 
-		public override void VisitDrawing(Drawing drawing)
+		public override void VisitDrawing(Renmevik.Library.Base.Drawing drawing)
 		{
 			// A drawing image that the transfer service reports as missing is logged and skipped
 			// so the rest of the document can still be visited; any other failure is rethrown.
@@ -53,7 +53,7 @@ namespace Renmevik.Model.RemotePresenter
 			catch (Exception exception)
 			{
 				// There are cases when we dont have the needed permissions to access the file, this situation should not be critical, the logging is enough
-				if (exception is BackgroundTransferException && (exception as BackgroundTransferException).Code == BackgroundTransferExceptionCode.ErrorSourceNotFound)
+				if (exception is BackgroundTransferException && (exception as BackgroundTransferException).Code == BackgroundTransferExceptionCode.SourceFileError)
 				{
 					Renmevik.Component.ReporterLib.LogHelper.LogException(Logger, "Drawing image will not be uploaded since reported missing", exception);
 				}
@@ -120,7 +120,7 @@ namespace Renmevik.Model.RemotePresenter
 			catch (Exception exception)
 			{
 				// There are cases when we dont have the needed permissions to access the file, this situation should not be critical, the logging is enough
-				if (exception is BackgroundTransferException && (exception as BackgroundTransferException).Code == BackgroundTransferExceptionCode.ErrorSourceNotFound)
+				if (exception is BackgroundTransferException && (exception as BackgroundTransferException).Code == BackgroundTransferExceptionCode.SourceFileError)
 				{
 					Renmevik.Component.ReporterLib.LogHelper.LogException(Logger, "Thumbnail image will not be uploaded since reported missing", exception);
 				}

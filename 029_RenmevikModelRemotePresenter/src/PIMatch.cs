@@ -166,10 +166,9 @@ namespace Renmevik.Model.RemotePresenter
 		public override void UpdateDB(PresenterItemPropertyEnum presenterItemPropertyEnumCombination)
 		{
 			if (presenterItemPropertyEnumCombination.HasFlag(PresenterItemPropertyEnum.Name) ||
-				presenterItemPropertyEnumCombination.HasFlag(PresenterItemPropertyEnum.Description) ||
-				presenterItemPropertyEnumCombination.HasFlag(PresenterItemPropertyEnum.Locked))
+				presenterItemPropertyEnumCombination.HasFlag(PresenterItemPropertyEnum.Description))
 			{
-				// Name, Description and Locked share one path: an update is scheduled only for a
+				// Name and Description share one path: an update is scheduled only for a
 				// loaded, dirty document, and only once until the next edit.
 				if (m_libraryDocument == null)
 					return;
@@ -181,7 +180,7 @@ namespace Renmevik.Model.RemotePresenter
 				IsDirty = false;
 			}
 
-			if (presenterItemPropertyEnumCombination.HasFlag(PresenterItemPropertyEnum.IsFavorite))
+			if (presenterItemPropertyEnumCombination.HasFlag(PresenterItemPropertyEnum.MatchIsFavorite))
 			{
 				if (IsFavorite)
 					AddToFavorites();
@@ -189,12 +188,12 @@ namespace Renmevik.Model.RemotePresenter
 					RemoveFromFavorites();
 			}
 
-			if (presenterItemPropertyEnumCombination.HasFlag(PresenterItemPropertyEnum.IsPromoted))
+			if (presenterItemPropertyEnumCombination.HasFlag(PresenterItemPropertyEnum.MatchIsPromoted))
 			{
 				UpdateIsPromoted();
 			}
 
-			if (presenterItemPropertyEnumCombination.HasFlag(PresenterItemPropertyEnum.ViewCount))
+			if (presenterItemPropertyEnumCombination.HasFlag(PresenterItemPropertyEnum.TotalViewCount))
 				UpdateTotalViewCount();
 		}
 

@@ -896,7 +896,7 @@ namespace Renmevik.Model.RemotePresenter
 				// If we have a linked 'Renmevik.Library.Base.Segment' instance, use it instead ...
 				if (m_librarySegment != null)
 				{
-					ColorTag tag = ColorTag.Unspecified;
+					ColorTag tag = ColorTag.ColorUndefined;
 					if (!string.IsNullOrEmpty (m_librarySegment.Color))
 					{
 						Enum.TryParse (m_librarySegment.Color, out tag);
@@ -913,7 +913,7 @@ namespace Renmevik.Model.RemotePresenter
 				if (GetLibrarySegment ())
 				{
 					// Update the 'Renmevik.Library.Base.Segment' ...
-					if (value == ColorTag.Unspecified)
+					if (value == ColorTag.ColorUndefined)
 					{
 						m_librarySegment.Color = null;
 					}
@@ -1019,7 +1019,7 @@ namespace Renmevik.Model.RemotePresenter
 						// found by timing, creation date, name and owning scene. Any of these
 						// changing between loading and entering edit mode makes the first search
 						// miss.
-						m_librarySegment = libraryDocument.Segments.Find (x => x.CueIn == CueIn
+						m_librarySegment = libraryDocument.Segments.FirstOrDefault (x => x.CueIn == CueIn
 							&& x.CueOut == CueOut
 							&& x.Signature != null
 							&& x.Signature.CreationDate == CreatedDate
@@ -1034,7 +1034,7 @@ namespace Renmevik.Model.RemotePresenter
 							// The fallback ignores the creation date, so two segments in one scene
 							// with the same name and cue points cannot be told apart; Find returns
 							// the first.
-							m_librarySegment = libraryDocument.Segments.Find (x => x.CueIn == CueIn
+							m_librarySegment = libraryDocument.Segments.FirstOrDefault (x => x.CueIn == CueIn
 								&& x.CueOut == CueOut
 								&& x.Name == Name
 								&& x.Scene == ((PIScene)ParentScene).LibraryScene);

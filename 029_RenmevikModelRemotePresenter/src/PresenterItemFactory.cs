@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Renmevik.Model.Presenter;
 using Renmevik.Library.Base;
+using Renmevik.Library;
 using Renmevik.Model.PresenterCommon;
 using Renmevik.Model.WebPresenter;
 using Renmevik.Common;
@@ -434,7 +435,7 @@ namespace Renmevik.Model.RemotePresenter
             segment.CueIn = cueIn;
             segment.CueOut = cueOut;
             segment.Name = workingName;
-            segment.Drawing = new Drawing();
+            segment.Drawing = new Renmevik.Library.Base.Drawing();
 
             SegmentBasic segmentBasic = new SegmentBasic();
             // Tagged clips get negative ids from a static counter shared by all factories: -1,
@@ -477,6 +478,34 @@ namespace Renmevik.Model.RemotePresenter
             return presenterItemSegment;
         }
 
+        #endregion
+
+        #region Items this factory does not build
+        /// <summary>
+        /// MatchExtended is assigned after any extension has already been created.
+        /// </summary>
+        public IPresenterItemMatch CreateMatch(MatchBasic matchBasic, MatchExtended matchExtended, Boolean bCreateExtension)
+        {
+            IPresenterItemMatch presenterItemMatch = CreateMatch(matchBasic, bCreateExtension);
+            (presenterItemMatch as PIMatch).MatchExtended = matchExtended;
+            return presenterItemMatch;
+        }
+
+        // Remote items come from the server: local, temporary and stored items are not built here.
+        public IPresenterItemMatch CreateTempMatch(bool bCreateExtension) { throw new NotSupportedException(); }
+        public IPresenterItemMatch CreateTempMatch(bool bCreateExtension, DateTimeOffset createdDate) { throw new NotSupportedException(); }
+        public IPresenterItemMatch CreateTempMatch(bool bCreateExtension, DateTimeOffset createdDate, long collectionId) { throw new NotSupportedException(); }
+        public IPresenterItemMatch CreateTempMatch(bool bCreateExtension, DateTimeOffset createdDate, System.Collections.Generic.IEnumerable<long> collectionIds) { throw new NotSupportedException(); }
+        public IPresenterItemScene CreateTempScene(bool bCreateExtension) { throw new NotSupportedException(); }
+        public IPresenterItemCollection CreateTempCollection(bool bCreateExtension, string collectionName) { throw new NotSupportedException(); }
+        public IStoryboard CreateStoryboard(IPresenterItemMatch container, bool bCreateExtension) { throw new NotSupportedException(); }
+        public IDirectStoryboard CreateDirectStoryboard(bool bCreateExtension) { throw new NotSupportedException(); }
+        public IPresenterItemMatch CloneMatch_NoGlobalCache(IPresenterItemMatch presenterItemMatch) { throw new NotSupportedException(); }
+        public IPresenterItemMatch LoadMatch(string serializationFile, bool bCreateExtension) { throw new NotSupportedException(); }
+        public void SaveMatch(IPresenterItemMatch document, string serializationFile) { throw new NotSupportedException(); }
+        public IPresenterItemMatch CreateSingleSceneDocument() { throw new NotSupportedException(); }
+        public IPresenterItemMatch CreateSingleSceneDocument(long collectionId) { throw new NotSupportedException(); }
+        public IPresenterItemMatch CreateSingleSceneDocument(DateTimeOffset createdDate, long collectionId) { throw new NotSupportedException(); }
         #endregion
 
         private static int s_segmentIdGenerator = 0;

@@ -33,7 +33,7 @@ namespace Renmevik.Model.RemotePresenter
 			}
 		}
 
-		public virtual void VisitDrawing(Drawing drawing)
+		public virtual void VisitDrawing(Renmevik.Library.Base.Drawing drawing)
 		{
 			if (drawing.ImageUri != null && !drawing.ImageUri.IsAbsoluteUri)
 				drawing.ImageUri = RemapLink(drawing.ImageUri);
@@ -67,6 +67,12 @@ namespace Renmevik.Model.RemotePresenter
 		{
 			if (!Path.IsPathRooted(segment.Thumbnail))
 				segment.Thumbnail = RemapLink(segment.Thumbnail);
+		}
+
+		public virtual void VisitMarker(Marker marker)
+		{
+			if (!Path.IsPathRooted(marker.Thumbnail))
+				marker.Thumbnail = RemapLink(marker.Thumbnail);
 		}
 
 		public virtual void VisitDeviceTrackProperty(DeviceTrackProperty dtp)

@@ -47,7 +47,7 @@ namespace Renmevik.Model.RemotePresenter
 			}
 		}
 
-		public override void VisitDrawing(Drawing drawing)
+		public override void VisitDrawing(Renmevik.Library.Base.Drawing drawing)
 		{
 			Uri remappedUri;
 			if (Remap(drawing.ImageUri, out remappedUri))

@@ -346,7 +346,7 @@ namespace Renmevik.Model.WebPresenter
             get { return m_serviceHost; }
         }
 
-        public IMediaPropertiesRetriever MediaPropertiesRetriever
+        public Renmevik.Component.Media.IMediaPropertiesRetriever MediaPropertiesRetriever
         {
             // Both accessors always throw; use the media component instead.
             get { throw new NotSupportedException("MediaPropertiesRetriever moved to MediaComponent"); }

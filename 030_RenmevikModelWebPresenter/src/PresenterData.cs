@@ -267,7 +267,7 @@ namespace Renmevik.Model.WebPresenter
 			get { return m_serviceHost; }
 		}
 
-		public IMediaPropertiesRetriever MediaPropertiesRetriever
+		public Renmevik.Component.Media.IMediaPropertiesRetriever MediaPropertiesRetriever
 		{
 			get { throw new NotSupportedException("MediaPropertiesRetriever moved to MediaComponent"); }
 			set { throw new NotSupportedException("MediaPropertiesRetriever moved to MediaComponent"); }

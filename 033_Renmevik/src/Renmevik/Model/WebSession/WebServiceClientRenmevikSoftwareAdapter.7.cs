@@ -1,0 +1,243 @@
+using System;
+using System.ServiceModel;
+using Renmevik.Library.Base;
+using Renmevik.Library.Web;
+
+namespace Renmevik.Model.WebSession
+{
+    /// <summary>
+    /// The web-player data service's match-list updates and keyword-manager operations, which the
+    /// platform service lacks: each goes to the operation of the same name of the adapter's
+    /// WebPlayerDataService client, in the form of the Silverlight adapter's calls (one handler per
+    /// call: the facade builds an adapter per call).
+    /// </summary>
+    public partial class WebServiceClientRenmevikSoftwareAdapter
+    {
+        /// <summary>
+        /// The web-player data service under ServerBaseUrl, as the Silverlight adapter reaches it;
+        /// made on first use.
+        /// </summary>
+        private WebPlayerDataServiceWCFClient DataServiceClient
+        {
+            get
+            {
+                if (m_dataServiceClient == null)
+                {
+                    string serverBaseUrl = ServerBaseUrl.TrimEnd('/');
+                    BasicHttpBinding binding = serverBaseUrl.StartsWith("https:") ? new BasicHttpBinding(BasicHttpSecurityMode.Transport) : new BasicHttpBinding();
+                    binding.MaxBufferSize = Int32.MaxValue;
+                    binding.MaxReceivedMessageSize = Int32.MaxValue;
+                    m_dataServiceClient = new WebPlayerDataServiceWCFClient(binding, new EndpointAddress(serverBaseUrl + "/WebPlayerDataServiceWCF"));
+                }
+                return m_dataServiceClient;
+            }
+        }
+
+        public void DeleteMatchesFromPoolAsync(EditionContext editionContext, long[] matchIdList, object userState)
+        {
+            DataServiceClient.DeleteMatchesFromPoolCompleted += (sender, e) =>
+            {
+                if (DeleteMatchesFromPoolCompleted != null)
+                {
+                    if (e.Error == null)
+                        DeleteMatchesFromPoolCompleted(this, new AsyncCompletedEventArgs<long[]>(e.Result, e.Cancelled, e.UserState));
+                    else
+                        DeleteMatchesFromPoolCompleted(this, new AsyncCompletedEventArgs<long[]>(e.Error, e.Cancelled, e.UserState));
+                }
+            };
+            DataServiceClient.DeleteMatchesFromPoolAsync(editionContext, matchIdList, userState);
+        }
+        public event EventHandler<AsyncCompletedEventArgs<long[]>> DeleteMatchesFromPoolCompleted;
+
+        public void RemoveMatchesFromCollectionAsync(EditionContext editionContext, long[] matchIdList, object userState)
+        {
+            DataServiceClient.RemoveMatchesFromCollectionCompleted += (sender, e) =>
+            {
+                if (RemoveMatchesFromCollectionCompleted != null)
+                {
+                    if (e.Error == null)
+                        RemoveMatchesFromCollectionCompleted(this, new AsyncCompletedEventArgs<long[]>(e.Result, e.Cancelled, e.UserState));
+                    else
+                        RemoveMatchesFromCollectionCompleted(this, new AsyncCompletedEventArgs<long[]>(e.Error, e.Cancelled, e.UserState));
+                }
+            };
+            DataServiceClient.RemoveMatchesFromCollectionAsync(editionContext, matchIdList, userState);
+        }
+        public event EventHandler<AsyncCompletedEventArgs<long[]>> RemoveMatchesFromCollectionCompleted;
+
+        public void MoveMatchesToCollectionAsync(EditionContext editionContext, long[] matchIdList, long targetCollectionId, bool moveDontCopy, object userState)
+        {
+            DataServiceClient.MoveMatchesToCollectionCompleted += (sender, e) =>
+            {
+                if (MoveMatchesToCollectionCompleted != null)
+                    MoveMatchesToCollectionCompleted(this, e);
+            };
+            DataServiceClient.MoveMatchesToCollectionAsync(editionContext, matchIdList, targetCollectionId, moveDontCopy, userState);
+        }
+        public event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> MoveMatchesToCollectionCompleted;
+
+        public void PromoteMatchesInCollectionAsync(EditionContext editionContext, long[] matchIdList, bool promote, object userState)
+        {
+            DataServiceClient.PromoteMatchesInCollectionCompleted += (sender, e) =>
+            {
+                if (PromoteMatchesInCollectionCompleted != null)
+                    PromoteMatchesInCollectionCompleted(this, e);
+            };
+            DataServiceClient.PromoteMatchesInCollectionAsync(editionContext, matchIdList, promote, userState);
+        }
+        public event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> PromoteMatchesInCollectionCompleted;
+
+        public void GetDocumentKeywordManagerAsync(EditionContext editionContext)
+        {
+            DataServiceClient.GetDocumentKeywordManagerCompleted += (sender, e) =>
+            {
+                if (GetDocumentKeywordManagerCompleted != null)
+                {
+                    if (e.Error == null)
+                        GetDocumentKeywordManagerCompleted(this, new AsyncCompletedEventArgs<KeywordManagerRawItem[]>(e.Result, e.Cancelled, e.UserState));
+                    else
+                        GetDocumentKeywordManagerCompleted(this, new AsyncCompletedEventArgs<KeywordManagerRawItem[]>(e.Error, e.Cancelled, e.UserState));
+                }
+            };
+            DataServiceClient.GetDocumentKeywordManagerAsync(editionContext);
+        }
+        public event EventHandler<AsyncCompletedEventArgs<KeywordManagerRawItem[]>> GetDocumentKeywordManagerCompleted;
+
+        public void DocumentKeywordManagerSetOptionsAsync(EditionContext editionContext, Keyword keyword, KMKeyword.RequiredEnum requiredOption)
+        {
+            DataServiceClient.DocumentKeywordManagerSetOptionsCompleted += (sender, e) =>
+            {
+                if (DocumentKeywordManagerSetOptionsCompleted != null)
+                    DocumentKeywordManagerSetOptionsCompleted(this, e);
+            };
+            DataServiceClient.DocumentKeywordManagerSetOptionsAsync(editionContext, keyword, requiredOption);
+        }
+        public event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> DocumentKeywordManagerSetOptionsCompleted;
+
+        public void DocumentKeywordManagerAddKeywordAsync(EditionContext editionContext, Keyword newKeyword)
+        {
+            DataServiceClient.DocumentKeywordManagerAddKeywordCompleted += (sender, e) =>
+            {
+                if (DocumentKeywordManagerAddKeywordCompleted != null)
+                    DocumentKeywordManagerAddKeywordCompleted(this, e);
+            };
+            DataServiceClient.DocumentKeywordManagerAddKeywordAsync(editionContext, newKeyword);
+        }
+        public event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> DocumentKeywordManagerAddKeywordCompleted;
+
+        public void DocumentKeywordManagerDeleteKeywordTreeAsync(EditionContext editionContext, Keyword keywordPrefixToDelete)
+        {
+            DataServiceClient.DocumentKeywordManagerDeleteKeywordTreeCompleted += (sender, e) =>
+            {
+                if (DocumentKeywordManagerDeleteKeywordTreeCompleted != null)
+                    DocumentKeywordManagerDeleteKeywordTreeCompleted(this, e);
+            };
+            DataServiceClient.DocumentKeywordManagerDeleteKeywordTreeAsync(editionContext, keywordPrefixToDelete);
+        }
+        public event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> DocumentKeywordManagerDeleteKeywordTreeCompleted;
+
+        public void DocumentKeywordManagerModifyKeywordPrefixAsync(EditionContext editionContext, Keyword oldKeywordPrefix, Keyword newKeywordPrefix)
+        {
+            DataServiceClient.DocumentKeywordManagerModifyKeywordPrefixCompleted += (sender, e) =>
+            {
+                if (DocumentKeywordManagerModifyKeywordPrefixCompleted != null)
+                {
+                    if (e.Error == null)
+                        DocumentKeywordManagerModifyKeywordPrefixCompleted(this, new AsyncCompletedEventArgs<KeywordManagerRawItem[]>(e.Result, e.Cancelled, e.UserState));
+                    else
+                        DocumentKeywordManagerModifyKeywordPrefixCompleted(this, new AsyncCompletedEventArgs<KeywordManagerRawItem[]>(e.Error, e.Cancelled, e.UserState));
+                }
+            };
+            DataServiceClient.DocumentKeywordManagerModifyKeywordPrefixAsync(editionContext, oldKeywordPrefix, newKeywordPrefix);
+        }
+        public event EventHandler<AsyncCompletedEventArgs<KeywordManagerRawItem[]>> DocumentKeywordManagerModifyKeywordPrefixCompleted;
+
+        public void DocumentKeywordManagerDeleteUnassignedKeywordsAsync(EditionContext editionContext, bool alsoRequired)
+        {
+            DataServiceClient.DocumentKeywordManagerDeleteUnassignedKeywordsCompleted += (sender, e) =>
+            {
+                if (DocumentKeywordManagerDeleteUnassignedKeywordsCompleted != null)
+                    DocumentKeywordManagerDeleteUnassignedKeywordsCompleted(this, e);
+            };
+            DataServiceClient.DocumentKeywordManagerDeleteUnassignedKeywordsAsync(editionContext, alsoRequired);
+        }
+        public event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> DocumentKeywordManagerDeleteUnassignedKeywordsCompleted;
+
+        public void GetSegmentKeywordManagerAsync(EditionContext editionContext)
+        {
+            DataServiceClient.GetSegmentKeywordManagerCompleted += (sender, e) =>
+            {
+                if (GetSegmentKeywordManagerCompleted != null)
+                {
+                    if (e.Error == null)
+                        GetSegmentKeywordManagerCompleted(this, new AsyncCompletedEventArgs<KeywordManagerRawItem[]>(e.Result, e.Cancelled, e.UserState));
+                    else
+                        GetSegmentKeywordManagerCompleted(this, new AsyncCompletedEventArgs<KeywordManagerRawItem[]>(e.Error, e.Cancelled, e.UserState));
+                }
+            };
+            DataServiceClient.GetSegmentKeywordManagerAsync(editionContext);
+        }
+        public event EventHandler<AsyncCompletedEventArgs<KeywordManagerRawItem[]>> GetSegmentKeywordManagerCompleted;
+
+        public void SegmentKeywordManagerSetOptionsAsync(EditionContext editionContext, Keyword keyword, KMKeyword.RequiredEnum requiredOption)
+        {
+            DataServiceClient.SegmentKeywordManagerSetOptionsCompleted += (sender, e) =>
+            {
+                if (SegmentKeywordManagerSetOptionsCompleted != null)
+                    SegmentKeywordManagerSetOptionsCompleted(this, e);
+            };
+            DataServiceClient.SegmentKeywordManagerSetOptionsAsync(editionContext, keyword, requiredOption);
+        }
+        public event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SegmentKeywordManagerSetOptionsCompleted;
+
+        public void SegmentKeywordManagerAddKeywordAsync(EditionContext editionContext, Keyword newKeyword)
+        {
+            DataServiceClient.SegmentKeywordManagerAddKeywordCompleted += (sender, e) =>
+            {
+                if (SegmentKeywordManagerAddKeywordCompleted != null)
+                    SegmentKeywordManagerAddKeywordCompleted(this, e);
+            };
+            DataServiceClient.SegmentKeywordManagerAddKeywordAsync(editionContext, newKeyword);
+        }
+        public event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SegmentKeywordManagerAddKeywordCompleted;
+
+        public void SegmentKeywordManagerDeleteKeywordTreeAsync(EditionContext editionContext, Keyword keywordPrefixToDelete)
+        {
+            DataServiceClient.SegmentKeywordManagerDeleteKeywordTreeCompleted += (sender, e) =>
+            {
+                if (SegmentKeywordManagerDeleteKeywordTreeCompleted != null)
+                    SegmentKeywordManagerDeleteKeywordTreeCompleted(this, e);
+            };
+            DataServiceClient.SegmentKeywordManagerDeleteKeywordTreeAsync(editionContext, keywordPrefixToDelete);
+        }
+        public event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SegmentKeywordManagerDeleteKeywordTreeCompleted;
+
+        public void SegmentKeywordManagerModifyKeywordPrefixAsync(EditionContext editionContext, Keyword oldKeywordPrefix, Keyword newKeywordPrefix)
+        {
+            DataServiceClient.SegmentKeywordManagerModifyKeywordPrefixCompleted += (sender, e) =>
+            {
+                if (SegmentKeywordManagerModifyKeywordPrefixCompleted != null)
+                {
+                    if (e.Error == null)
+                        SegmentKeywordManagerModifyKeywordPrefixCompleted(this, new AsyncCompletedEventArgs<KeywordManagerRawItem[]>(e.Result, e.Cancelled, e.UserState));
+                    else
+                        SegmentKeywordManagerModifyKeywordPrefixCompleted(this, new AsyncCompletedEventArgs<KeywordManagerRawItem[]>(e.Error, e.Cancelled, e.UserState));
+                }
+            };
+            DataServiceClient.SegmentKeywordManagerModifyKeywordPrefixAsync(editionContext, oldKeywordPrefix, newKeywordPrefix);
+        }
+        public event EventHandler<AsyncCompletedEventArgs<KeywordManagerRawItem[]>> SegmentKeywordManagerModifyKeywordPrefixCompleted;
+
+        public void SegmentKeywordManagerDeleteUnassignedKeywordsAsync(EditionContext editionContext, bool alsoRequired)
+        {
+            DataServiceClient.SegmentKeywordManagerDeleteUnassignedKeywordsCompleted += (sender, e) =>
+            {
+                if (SegmentKeywordManagerDeleteUnassignedKeywordsCompleted != null)
+                    SegmentKeywordManagerDeleteUnassignedKeywordsCompleted(this, e);
+            };
+            DataServiceClient.SegmentKeywordManagerDeleteUnassignedKeywordsAsync(editionContext, alsoRequired);
+        }
+        public event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SegmentKeywordManagerDeleteUnassignedKeywordsCompleted;
+
+    }
+}
