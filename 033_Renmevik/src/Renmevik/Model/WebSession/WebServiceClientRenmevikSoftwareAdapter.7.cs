@@ -33,7 +33,7 @@ namespace Renmevik.Model.WebSession
             }
         }
 
-        public void DeleteMatchesFromPoolAsync(EditionContext editionContext, long[] matchIdList, object userState)
+        public override void DeleteMatchesFromPoolAsync(EditionContext editionContext, long[] matchIdList, object userState)
         {
             DataServiceClient.DeleteMatchesFromPoolCompleted += (sender, e) =>
             {
@@ -47,9 +47,9 @@ namespace Renmevik.Model.WebSession
             };
             DataServiceClient.DeleteMatchesFromPoolAsync(editionContext, matchIdList, userState);
         }
-        public event EventHandler<AsyncCompletedEventArgs<long[]>> DeleteMatchesFromPoolCompleted;
+        public override event EventHandler<AsyncCompletedEventArgs<long[]>> DeleteMatchesFromPoolCompleted;
 
-        public void RemoveMatchesFromCollectionAsync(EditionContext editionContext, long[] matchIdList, object userState)
+        public override void RemoveMatchesFromCollectionAsync(EditionContext editionContext, long[] matchIdList, object userState)
         {
             DataServiceClient.RemoveMatchesFromCollectionCompleted += (sender, e) =>
             {
@@ -63,9 +63,9 @@ namespace Renmevik.Model.WebSession
             };
             DataServiceClient.RemoveMatchesFromCollectionAsync(editionContext, matchIdList, userState);
         }
-        public event EventHandler<AsyncCompletedEventArgs<long[]>> RemoveMatchesFromCollectionCompleted;
+        public override event EventHandler<AsyncCompletedEventArgs<long[]>> RemoveMatchesFromCollectionCompleted;
 
-        public void MoveMatchesToCollectionAsync(EditionContext editionContext, long[] matchIdList, long targetCollectionId, bool moveDontCopy, object userState)
+        public override void MoveMatchesToCollectionAsync(EditionContext editionContext, long[] matchIdList, long targetCollectionId, bool moveDontCopy, object userState)
         {
             DataServiceClient.MoveMatchesToCollectionCompleted += (sender, e) =>
             {
@@ -74,9 +74,9 @@ namespace Renmevik.Model.WebSession
             };
             DataServiceClient.MoveMatchesToCollectionAsync(editionContext, matchIdList, targetCollectionId, moveDontCopy, userState);
         }
-        public event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> MoveMatchesToCollectionCompleted;
+        public override event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> MoveMatchesToCollectionCompleted;
 
-        public void PromoteMatchesInCollectionAsync(EditionContext editionContext, long[] matchIdList, bool promote, object userState)
+        public override void PromoteMatchesInCollectionAsync(EditionContext editionContext, long[] matchIdList, bool promote, object userState)
         {
             DataServiceClient.PromoteMatchesInCollectionCompleted += (sender, e) =>
             {
@@ -85,9 +85,9 @@ namespace Renmevik.Model.WebSession
             };
             DataServiceClient.PromoteMatchesInCollectionAsync(editionContext, matchIdList, promote, userState);
         }
-        public event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> PromoteMatchesInCollectionCompleted;
+        public override event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> PromoteMatchesInCollectionCompleted;
 
-        public void GetDocumentKeywordManagerAsync(EditionContext editionContext)
+        public override void GetDocumentKeywordManagerAsync(EditionContext editionContext)
         {
             DataServiceClient.GetDocumentKeywordManagerCompleted += (sender, e) =>
             {
@@ -101,9 +101,9 @@ namespace Renmevik.Model.WebSession
             };
             DataServiceClient.GetDocumentKeywordManagerAsync(editionContext);
         }
-        public event EventHandler<AsyncCompletedEventArgs<KeywordManagerRawItem[]>> GetDocumentKeywordManagerCompleted;
+        public override event EventHandler<AsyncCompletedEventArgs<KeywordManagerRawItem[]>> GetDocumentKeywordManagerCompleted;
 
-        public void DocumentKeywordManagerSetOptionsAsync(EditionContext editionContext, Keyword keyword, KMKeyword.RequiredEnum requiredOption)
+        public override void DocumentKeywordManagerSetOptionsAsync(EditionContext editionContext, Keyword keyword, KMKeyword.RequiredEnum requiredOption)
         {
             DataServiceClient.DocumentKeywordManagerSetOptionsCompleted += (sender, e) =>
             {
@@ -112,9 +112,9 @@ namespace Renmevik.Model.WebSession
             };
             DataServiceClient.DocumentKeywordManagerSetOptionsAsync(editionContext, keyword, requiredOption);
         }
-        public event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> DocumentKeywordManagerSetOptionsCompleted;
+        public override event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> DocumentKeywordManagerSetOptionsCompleted;
 
-        public void DocumentKeywordManagerAddKeywordAsync(EditionContext editionContext, Keyword newKeyword)
+        public override void DocumentKeywordManagerAddKeywordAsync(EditionContext editionContext, Keyword newKeyword)
         {
             DataServiceClient.DocumentKeywordManagerAddKeywordCompleted += (sender, e) =>
             {
@@ -123,9 +123,9 @@ namespace Renmevik.Model.WebSession
             };
             DataServiceClient.DocumentKeywordManagerAddKeywordAsync(editionContext, newKeyword);
         }
-        public event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> DocumentKeywordManagerAddKeywordCompleted;
+        public override event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> DocumentKeywordManagerAddKeywordCompleted;
 
-        public void DocumentKeywordManagerDeleteKeywordTreeAsync(EditionContext editionContext, Keyword keywordPrefixToDelete)
+        public override void DocumentKeywordManagerDeleteKeywordTreeAsync(EditionContext editionContext, Keyword keywordPrefixToDelete)
         {
             DataServiceClient.DocumentKeywordManagerDeleteKeywordTreeCompleted += (sender, e) =>
             {
@@ -134,9 +134,9 @@ namespace Renmevik.Model.WebSession
             };
             DataServiceClient.DocumentKeywordManagerDeleteKeywordTreeAsync(editionContext, keywordPrefixToDelete);
         }
-        public event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> DocumentKeywordManagerDeleteKeywordTreeCompleted;
+        public override event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> DocumentKeywordManagerDeleteKeywordTreeCompleted;
 
-        public void DocumentKeywordManagerModifyKeywordPrefixAsync(EditionContext editionContext, Keyword oldKeywordPrefix, Keyword newKeywordPrefix)
+        public override void DocumentKeywordManagerModifyKeywordPrefixAsync(EditionContext editionContext, Keyword oldKeywordPrefix, Keyword newKeywordPrefix)
         {
             DataServiceClient.DocumentKeywordManagerModifyKeywordPrefixCompleted += (sender, e) =>
             {
@@ -150,9 +150,9 @@ namespace Renmevik.Model.WebSession
             };
             DataServiceClient.DocumentKeywordManagerModifyKeywordPrefixAsync(editionContext, oldKeywordPrefix, newKeywordPrefix);
         }
-        public event EventHandler<AsyncCompletedEventArgs<KeywordManagerRawItem[]>> DocumentKeywordManagerModifyKeywordPrefixCompleted;
+        public override event EventHandler<AsyncCompletedEventArgs<KeywordManagerRawItem[]>> DocumentKeywordManagerModifyKeywordPrefixCompleted;
 
-        public void DocumentKeywordManagerDeleteUnassignedKeywordsAsync(EditionContext editionContext, bool alsoRequired)
+        public override void DocumentKeywordManagerDeleteUnassignedKeywordsAsync(EditionContext editionContext, bool alsoRequired)
         {
             DataServiceClient.DocumentKeywordManagerDeleteUnassignedKeywordsCompleted += (sender, e) =>
             {
@@ -161,9 +161,9 @@ namespace Renmevik.Model.WebSession
             };
             DataServiceClient.DocumentKeywordManagerDeleteUnassignedKeywordsAsync(editionContext, alsoRequired);
         }
-        public event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> DocumentKeywordManagerDeleteUnassignedKeywordsCompleted;
+        public override event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> DocumentKeywordManagerDeleteUnassignedKeywordsCompleted;
 
-        public void GetSegmentKeywordManagerAsync(EditionContext editionContext)
+        public override void GetSegmentKeywordManagerAsync(EditionContext editionContext)
         {
             DataServiceClient.GetSegmentKeywordManagerCompleted += (sender, e) =>
             {
@@ -177,9 +177,9 @@ namespace Renmevik.Model.WebSession
             };
             DataServiceClient.GetSegmentKeywordManagerAsync(editionContext);
         }
-        public event EventHandler<AsyncCompletedEventArgs<KeywordManagerRawItem[]>> GetSegmentKeywordManagerCompleted;
+        public override event EventHandler<AsyncCompletedEventArgs<KeywordManagerRawItem[]>> GetSegmentKeywordManagerCompleted;
 
-        public void SegmentKeywordManagerSetOptionsAsync(EditionContext editionContext, Keyword keyword, KMKeyword.RequiredEnum requiredOption)
+        public override void SegmentKeywordManagerSetOptionsAsync(EditionContext editionContext, Keyword keyword, KMKeyword.RequiredEnum requiredOption)
         {
             DataServiceClient.SegmentKeywordManagerSetOptionsCompleted += (sender, e) =>
             {
@@ -188,9 +188,9 @@ namespace Renmevik.Model.WebSession
             };
             DataServiceClient.SegmentKeywordManagerSetOptionsAsync(editionContext, keyword, requiredOption);
         }
-        public event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SegmentKeywordManagerSetOptionsCompleted;
+        public override event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SegmentKeywordManagerSetOptionsCompleted;
 
-        public void SegmentKeywordManagerAddKeywordAsync(EditionContext editionContext, Keyword newKeyword)
+        public override void SegmentKeywordManagerAddKeywordAsync(EditionContext editionContext, Keyword newKeyword)
         {
             DataServiceClient.SegmentKeywordManagerAddKeywordCompleted += (sender, e) =>
             {
@@ -199,9 +199,9 @@ namespace Renmevik.Model.WebSession
             };
             DataServiceClient.SegmentKeywordManagerAddKeywordAsync(editionContext, newKeyword);
         }
-        public event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SegmentKeywordManagerAddKeywordCompleted;
+        public override event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SegmentKeywordManagerAddKeywordCompleted;
 
-        public void SegmentKeywordManagerDeleteKeywordTreeAsync(EditionContext editionContext, Keyword keywordPrefixToDelete)
+        public override void SegmentKeywordManagerDeleteKeywordTreeAsync(EditionContext editionContext, Keyword keywordPrefixToDelete)
         {
             DataServiceClient.SegmentKeywordManagerDeleteKeywordTreeCompleted += (sender, e) =>
             {
@@ -210,9 +210,9 @@ namespace Renmevik.Model.WebSession
             };
             DataServiceClient.SegmentKeywordManagerDeleteKeywordTreeAsync(editionContext, keywordPrefixToDelete);
         }
-        public event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SegmentKeywordManagerDeleteKeywordTreeCompleted;
+        public override event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SegmentKeywordManagerDeleteKeywordTreeCompleted;
 
-        public void SegmentKeywordManagerModifyKeywordPrefixAsync(EditionContext editionContext, Keyword oldKeywordPrefix, Keyword newKeywordPrefix)
+        public override void SegmentKeywordManagerModifyKeywordPrefixAsync(EditionContext editionContext, Keyword oldKeywordPrefix, Keyword newKeywordPrefix)
         {
             DataServiceClient.SegmentKeywordManagerModifyKeywordPrefixCompleted += (sender, e) =>
             {
@@ -226,9 +226,9 @@ namespace Renmevik.Model.WebSession
             };
             DataServiceClient.SegmentKeywordManagerModifyKeywordPrefixAsync(editionContext, oldKeywordPrefix, newKeywordPrefix);
         }
-        public event EventHandler<AsyncCompletedEventArgs<KeywordManagerRawItem[]>> SegmentKeywordManagerModifyKeywordPrefixCompleted;
+        public override event EventHandler<AsyncCompletedEventArgs<KeywordManagerRawItem[]>> SegmentKeywordManagerModifyKeywordPrefixCompleted;
 
-        public void SegmentKeywordManagerDeleteUnassignedKeywordsAsync(EditionContext editionContext, bool alsoRequired)
+        public override void SegmentKeywordManagerDeleteUnassignedKeywordsAsync(EditionContext editionContext, bool alsoRequired)
         {
             DataServiceClient.SegmentKeywordManagerDeleteUnassignedKeywordsCompleted += (sender, e) =>
             {
@@ -237,7 +237,7 @@ namespace Renmevik.Model.WebSession
             };
             DataServiceClient.SegmentKeywordManagerDeleteUnassignedKeywordsAsync(editionContext, alsoRequired);
         }
-        public event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SegmentKeywordManagerDeleteUnassignedKeywordsCompleted;
+        public override event EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SegmentKeywordManagerDeleteUnassignedKeywordsCompleted;
 
     }
 }
