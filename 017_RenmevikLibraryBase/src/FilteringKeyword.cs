@@ -496,7 +496,8 @@ namespace Renmevik.Library.Base
         {
             MainQuerySource,
             Document,
-            Segment
+            Segment,
+            Unknown
         }
 
         #endregion Local classes / interfaces / struct / enums
@@ -836,7 +837,8 @@ namespace Renmevik.Library.Base
             /// <summary>
             /// Search for keyword only in segments.
             /// </summary>
-            SearchInSegment = 2
+            SearchInSegment = 2,
+            Document = SearchInDocument, Match = SearchInDocument, Segment = SearchInSegment
         }
 
         /// <summary>
@@ -852,7 +854,8 @@ namespace Renmevik.Library.Base
             /// <summary>
             /// Will return segments matching navigation criteria results.
             /// </summary>
-            ReturnSegment
+            ReturnSegment,
+            MatchList = ReturnDocument, SceneList = ReturnSegment
         }
 
         #endregion Public enums

@@ -49,6 +49,8 @@ namespace Renmevik.Model.Presenter
 		/// <summary>
 		/// The item is inaccessible because of login or security issues
 		/// </summary>
-		Inaccessible
+		Inaccessible,
+		Adding = UpdatingData,
+		Unknown = 0
 	}
 }

@@ -11,7 +11,6 @@ namespace Renmevik.ViewModel.Player
     using Renmevik.Common;
     using Renmevik.Library.Common;
     using Renmevik.Model.Presenter;
-    using Renmevik.ViewModel.Common;
     using Renmevik.ViewModel.Session;
     using Renmevik.ViewModel.Player.Resources;
     #endregion
@@ -803,7 +802,7 @@ namespace Renmevik.ViewModel.Player
             m_initParams.PlayListPlayAll = false;
             m_initParams.MatchPanelBelow = true;
             m_initParams.LogErrorOnServer = true;
-            m_initParams.PreviewVideoSource = SettingsManager.PlaybackSettings.PreviewVideoSource;
+            m_initParams.PreviewVideoSource = ((Renmevik.ViewModel.Media.IPlaybackSettings)SettingsManager.PlaybackSettings).PreviewVideoSource;
             m_initParams.Threshold = 0;
 
             // The parameters may already depend on a Match or SingleSegment assigned before Init,
@@ -989,7 +988,7 @@ namespace Renmevik.ViewModel.Player
                 Uri url = new Uri(this.PresenterContext.WebUrlBuilder.BuildEmbedPreviewUrl(varName, newWindowWidth, newWindowHeight));
 
                 // Show the embed preview window
-                base.SystemUIHandler.BrowserManager.Navigate(url, Library.Base.NavigateTarget.NewWindow, newWindowWidth, newWindowHeight, false, false);
+                base.SystemUIHandler.BrowserManager.Navigate(url, NavigateTarget.NewWindow, newWindowWidth, newWindowHeight, false, false);
             }
             catch (Exception ex1)
             {
