@@ -7,6 +7,7 @@ using Renmevik.ViewModel;
 
 namespace Renmevik.Control.Presenter
 {
+    using Application = System.Windows.Application;
     /// <summary>
     /// In-browser size and zoom, read from the hosting page and the root visual.
     /// </summary>

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using RectEx = Renmevik.Common.RectEx;
 using Renmevik.Component.Media;
 
 namespace Renmevik.Control.Presenter

@@ -34,7 +34,7 @@ namespace Renmevik.Control.Presenter
             // While this flag is set, leaving does not restore the saved brush, so the pressed
             // colour stays.
             m_buttonDown = true;
-            m_layoutRoot.Background = new SolidColorBrush(Color.FromArgb(255, 160, 160, 160));
+            m_layoutRoot.Background = new SolidColorBrush(System.Windows.Media.Color.FromArgb(255, 160, 160, 160));
         }
 
         private void ChannelSelectionChannelControl_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
@@ -52,7 +52,7 @@ namespace Renmevik.Control.Presenter
         {
             // Saved before it is replaced so that MouseLeave can put the original background back.
             m_brush = m_layoutRoot.Background;
-            m_layoutRoot.Background = new SolidColorBrush(Color.FromArgb(255, 127, 127, 127));
+            m_layoutRoot.Background = new SolidColorBrush(System.Windows.Media.Color.FromArgb(255, 127, 127, 127));
         }
         #endregion
     }

@@ -5,10 +5,8 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 
 using Renmevik.Control.Common;
-using Renmevik.DataModel.Library;
 using Renmevik.ViewModel.Presenter;
 using System.ComponentModel;
-using Renmevik.PresenterModel.Library;
 
 namespace Renmevik.Control.Presenter
 {

@@ -51,7 +51,7 @@ namespace Renmevik.Control.Presenter
             {
                 // Only FilterSource changes here. Which keyword tree is shown is left to the view
                 // model and the markup bindings.
-                filterDefineSetViewModelModel.FilterSource = FilterSourceEnum.Document;
+                filterDefineSetViewModelModel.FilterSource = FilterSourceEnum.DocumentKeyword;
             }
         }
 
@@ -60,7 +60,7 @@ namespace Renmevik.Control.Presenter
             IFilterDefineSetViewModel filterDefineSetViewModelModel = this.DataContext as IFilterDefineSetViewModel;
             if (filterDefineSetViewModelModel != null)
             {
-                filterDefineSetViewModelModel.FilterSource = FilterSourceEnum.Segment;
+                filterDefineSetViewModelModel.FilterSource = FilterSourceEnum.SegmentKeyword;
             }
         }
     }

@@ -62,7 +62,7 @@ namespace Renmevik.Control.Presenter
             IFilterManageSetViewModel filterManageSetViewModel = this.DataContext as IFilterManageSetViewModel;
             if (filterManageSetViewModel != null)
             {
-                filterManageSetViewModel.FilterSource = FilterSourceEnum.Document;
+                filterManageSetViewModel.FilterSource = FilterSourceEnum.DocumentKeyword;
             }
         }
 

@@ -5,6 +5,7 @@ using Renmevik.ViewModel;
 
 namespace Renmevik.Control.Presenter
 {
+	using Application = System.Windows.Application;
 	/// <summary>
 	/// Tracks plugin full screen on the host content; the monitor index is always 0 and video
 	/// screen mode is always reported as false.

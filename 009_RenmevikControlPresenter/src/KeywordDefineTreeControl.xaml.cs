@@ -3,10 +3,8 @@ using System.Windows.Controls;
 using Renmevik.ViewModel.Presenter;
 using System.Windows;
 using Renmevik.Control.Common;
-using Renmevik.MediaCommon.Helper;
 using Renmevik.Windows.Controls;
 using Renmevik.Common;
-using Renmevik.Common.Helper;
 
 namespace Renmevik.Control.Presenter
 {

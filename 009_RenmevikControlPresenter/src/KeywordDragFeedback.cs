@@ -3,13 +3,9 @@
 using System.Windows;
 using System.Windows.Controls;
 using Renmevik.Library.Base;
-using Renmevik.Player.Base;
-using Renmevik.PlayerDevice.Base;
 using Renmevik.Common;
 using System.Windows.Controls.Primitives;
 using Renmevik.Library;
-using Renmevik.UI.Controls;
-using Renmevik.Base.Playlist;
 using System.Linq;
 
 

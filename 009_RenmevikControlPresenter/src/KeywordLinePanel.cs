@@ -38,14 +38,14 @@ namespace Renmevik.Control.Presenter
         public static readonly DependencyProperty TextStyleProperty =
             DependencyProperty.Register(
             "TextStyle",
-            typeof(Style),
+            typeof(System.Windows.Style),
             typeof(KeywordLinePanel),
             new PropertyMetadata(new PropertyChangedCallback(TextStylePropertyChanged)));
 
         public static readonly DependencyProperty HyperlinkButtonStyleProperty =
             DependencyProperty.Register(
             "HyperlinkButtonStyle",
-            typeof(Style),
+            typeof(System.Windows.Style),
             typeof(KeywordLinePanel),
             new PropertyMetadata(new PropertyChangedCallback(HyperlinkButtonStylePropertyChanged)));
 
@@ -83,7 +83,7 @@ namespace Renmevik.Control.Presenter
             double fontSize = 11;
             if (m_textStyle == null)
             {
-                if (VisualSearch.FindParent<System.Windows.Controls.Control>(this) is System.Windows.Controls.Control control)
+                if (DFVisualUtilities.FindParent<System.Windows.Controls.Control>(this) is System.Windows.Controls.Control control)
                 {
                     fontFamily = control.FontFamily;
                     fontSize = control.FontSize;
@@ -254,11 +254,11 @@ namespace Renmevik.Control.Presenter
             }
         }
 
-        public Style TextStyle
+        public System.Windows.Style TextStyle
         {
             get
             {
-                return (Style)GetValue(TextStyleProperty);
+                return (System.Windows.Style)GetValue(TextStyleProperty);
             }
             set
             {
@@ -270,11 +270,11 @@ namespace Renmevik.Control.Presenter
         {
             if (d is KeywordLinePanel linePanel)
             {
-                linePanel.TextStyle_private = (Style)e.NewValue;
+                linePanel.TextStyle_private = (System.Windows.Style)e.NewValue;
             }
         }
 
-        protected Style TextStyle_private
+        protected System.Windows.Style TextStyle_private
         {
             set
             {
@@ -283,11 +283,11 @@ namespace Renmevik.Control.Presenter
             }
         }
 
-        public Style HyperlinkButtonStyle
+        public System.Windows.Style HyperlinkButtonStyle
         {
             get
             {
-                return (Style)GetValue(HyperlinkButtonStyleProperty);
+                return (System.Windows.Style)GetValue(HyperlinkButtonStyleProperty);
             }
             set
             {
@@ -299,11 +299,11 @@ namespace Renmevik.Control.Presenter
         {
             if (d is KeywordLinePanel linePanel)
             {
-                linePanel.HyperlinkButtonStyle_private = (Style)e.NewValue;
+                linePanel.HyperlinkButtonStyle_private = (System.Windows.Style)e.NewValue;
             }
         }
 
-        protected Style HyperlinkButtonStyle_private
+        protected System.Windows.Style HyperlinkButtonStyle_private
         {
             set
             {
@@ -326,7 +326,7 @@ namespace Renmevik.Control.Presenter
         Keyword m_keyword = null;
         bool m_hasActiveKeyword = false;
         IFilter.FilterSourceFlags m_filterSourceFlags = IFilter.FilterSourceFlags.Swiss;
-        Style m_textStyle = null;
-        Style m_hyperlinkButtonStyle = null;
+        System.Windows.Style m_textStyle = null;
+        System.Windows.Style m_hyperlinkButtonStyle = null;
     }
 }

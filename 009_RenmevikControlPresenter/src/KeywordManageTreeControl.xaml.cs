@@ -4,10 +4,8 @@ using System.Windows.Markup;
 using System.Windows;
 using Renmevik.ViewModel.Presenter;
 using Renmevik.Control.Common;
-using Renmevik.MediaCommon.Helper;
 using Renmevik.Windows.Controls;
 using Renmevik.Common;  
-using Renmevik.Common.Helper;
 
 namespace Renmevik.Control.Presenter
 {  

@@ -81,6 +81,16 @@ namespace Renmevik.Control.Presenter
         }
 
         /// <summary>
+        /// Asks as the four-argument Confirm does and hands the answer to the handler.
+        /// </summary>
+        public void Confirm(string title, string confirmText, string button1Text, string button2Text, ConfirmHandler confirmHandler)
+        {
+            bool confirm = Confirm(title, confirmText, button1Text, button2Text);
+            if (confirmHandler != null)
+                confirmHandler(confirm);
+        }
+
+        /// <summary>
         /// Not available in the browser; always returns null
         /// </summary>
         /// <param name="multiSelect">If the dialog allows the user to select more than one file</param>

@@ -78,6 +78,16 @@ namespace Renmevik.Control.Presenter
         }
 
         /// <summary>
+        /// Asks as the four-argument Confirm does and hands the answer to the handler.
+        /// </summary>
+        public void Confirm(string title, string confirmText, string button1Text, string button2Text, ConfirmHandler confirmHandler)
+        {
+            bool confirm = Confirm(title, confirmText, button1Text, button2Text);
+            if (confirmHandler != null)
+                confirmHandler(confirm);
+        }
+
+        /// <summary>
         /// Opens a modal window allowing the user to select a specific file from their local machine
         /// </summary>
         /// <param name="multiSelect">If the dialog allows the user to select more than one file</param>

@@ -27,17 +27,38 @@ namespace Renmevik.Control.Presenter
             m_serverErrorHandler = new ServerErrorHandler();
         }
 
+        /// <summary>
+        /// The shell, browser and application-size handlers of the web page, or of the installed
+        /// (out-of-browser) application; full screen is handled the same way in both.
+        /// </summary>
+        public PresenterUIHandler(bool isOutOfBrowser) : this()
+        {
+            if (isOutOfBrowser)
+            {
+                m_localShellHandler = new OutOfBrowserLocalShellHandler();
+                m_browserManager = new OutOfBrowserBrowserManager();
+                m_applicationInfo = new OutOfBrowserApplicationInfo();
+            }
+            else
+            {
+                m_localShellHandler = new LocalShellHandler();
+                m_browserManager = new BrowserManager();
+                m_applicationInfo = new ApplicationInfo();
+            }
+            m_fullscreenHandler = new FullscreenHandler();
+        }
+
         #endregion
         //############################################################
         #region ISystemUIHandler implementation
 
         public IServerErrorHandler ServerErrorHandler => m_serverErrorHandler;
 
-        public ILocalShellHandler LocalShellHandler => null;
+        public ILocalShellHandler LocalShellHandler => m_localShellHandler;
 
-        public IFullscreenHandler FullscreenHandler => null;
+        public IFullscreenHandler FullscreenHandler => m_fullscreenHandler;
 
-        public IBrowserManager BrowserManager => null;
+        public IBrowserManager BrowserManager => m_browserManager;
 
         /// <summary>
         /// Opaque information that will be part of the error report to help identify more precisely the context
@@ -60,7 +81,7 @@ namespace Renmevik.Control.Presenter
 
         public ISystemInfo SystemInfo => null;
 
-        public IApplicationInfo ApplicationInfo => null;
+        public IApplicationInfo ApplicationInfo => m_applicationInfo;
 
         #endregion
         //############################################################
@@ -172,7 +193,7 @@ namespace Renmevik.Control.Presenter
 		private void ReportExceptionOnClient(Exception exception)
 		{
 			// Connection errors take their own throttled path; every other error is alerted only
-			// when a local shell handler exists, which here is never.
+			// when a local shell handler exists (none without the isOutOfBrowser constructor).
 			if (HasAnExceptionOfType(exception, typeof(ServiceConnectionException)))
 				ReportServiceConnectionExceptionOnClient();
 			else if (this.LocalShellHandler != null)
@@ -342,6 +363,10 @@ namespace Renmevik.Control.Presenter
         private DependencyObject m_commandHandler;
 		private bool m_showServiceConnectionError;
 		private IServerErrorHandler m_serverErrorHandler;
+		private ILocalShellHandler m_localShellHandler;
+		private IFullscreenHandler m_fullscreenHandler;
+		private IBrowserManager m_browserManager;
+		private IApplicationInfo m_applicationInfo;
         #endregion
     }
 }

@@ -5,7 +5,6 @@ using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Markup;
 
-using Renmevik.Reporter;
 using Renmevik.Windows;
 using Renmevik.Control.Common;
 

@@ -1,7 +1,6 @@
 using System.Windows.Controls;
 
 using Renmevik.Common;
-using Renmevik.Reporter;
 using Renmevik.Windows;
 
 using Renmevik.ViewModel.Media;

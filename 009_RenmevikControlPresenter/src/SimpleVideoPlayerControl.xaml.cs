@@ -4,7 +4,6 @@ using System.Windows.Input;
 
 using Renmevik.Control.Common;
 using Renmevik.ViewModel.Media;
-using Renmevik.Reporter;
 
 namespace Renmevik.Control.Presenter
 {

@@ -16,6 +16,7 @@ using Renmevik.Control.Common;
 
 namespace Renmevik.Control.Presenter
 {
+  using Math = System.Math;
   /// <summary>
   /// Interaction logic for TimelineControl.xaml
   /// </summary>

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Controls;
 using System.Windows;
 using System.Windows.Shapes;
-using Renmevik.Component.Common;
 using Renmevik.Component.Media;
 using Renmevik.Windows;
 
@@ -10,6 +9,7 @@ using Renmevik.ViewModel.Media;
 
 namespace Renmevik.Control.Presenter
 {
+    using Math = System.Math;
     /// <summary>
     /// A simple section or range for media
     /// </summary>

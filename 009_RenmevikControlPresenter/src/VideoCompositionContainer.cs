@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using Util = Renmevik.Common.Common.Util;
 
 using System.Windows.Media.Effects;
 

@@ -1,10 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 
-using Renmevik.ViewModel.Common;
 using Renmevik.ViewModel.Media;
-using Renmevik.Component.Common;
-using Renmevik.Component.Common.CollectionWrapper;
 using System.Windows.Input;
 
 namespace Renmevik.Control.Presenter

@@ -7,7 +7,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Media.Animation;
 using Renmevik.Windows;
 using Renmevik.Common;
-using Renmevik.Common.Reporter;
 
 namespace Renmevik.Control.Presenter
 {

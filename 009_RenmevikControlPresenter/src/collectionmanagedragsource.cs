@@ -1,7 +1,6 @@
 using Renmevik.Windows;
 using Renmevik.Windows.Controls;
 using Renmevik.Control.Common;
-using Renmevik.Control.Controls;
 using System.Windows;
 using System.Windows.Controls;
 using Renmevik.Common;

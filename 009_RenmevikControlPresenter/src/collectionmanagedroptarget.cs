@@ -6,7 +6,6 @@ using Renmevik.Windows;
 using Renmevik.Windows.Controls;
 using Renmevik.Model.Session;
 using Renmevik.Control.Common;
-using Renmevik.Control.Controls;
 using Renmevik.Control.Presenter;
 using Renmevik.Model.Presenter;
 using Renmevik.Control.Presenter.Resources;

@@ -2,7 +2,6 @@ using Renmevik.Windows;
 using Renmevik.Windows.Controls;
 using Renmevik.Control.Presenter;
 using Renmevik.Control.Common;
-using Renmevik.Control.Controls;
 using System.Windows;
 using System.Windows.Controls;
 using Renmevik.Common;

@@ -4,7 +4,6 @@ using Renmevik.Windows;
 using Renmevik.Windows.Controls;
 using Renmevik.Control.Common;
 using Renmevik.Control.Presenter;
-using Renmevik.Control.Controls;
 using Renmevik.Common;
 
 namespace Renmevik.Control.Presenter

@@ -5,10 +5,8 @@ using Renmevik.Windows;
 using Renmevik.Windows.Controls;
 using Renmevik.Control.Common;
 using Renmevik.Control.Presenter;
-using Renmevik.Control.Controls;
 using Renmevik.ViewModel.Session;
 using Renmevik.Common;
-using Renmevik.Control.Session;
 
 namespace Renmevik.Control.Presenter
 {

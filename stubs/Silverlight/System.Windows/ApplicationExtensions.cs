@@ -1,5 +1,5 @@
 // Stands in for the Silverlight members of System.Windows.Application that WPF's Application
-// lacks: IsRunningOutOfBrowser and Host.
+// lacks: IsRunningOutOfBrowser, Host and RootVisual.
 using System.Windows.Interop;
 
 namespace System.Windows
@@ -7,6 +7,7 @@ namespace System.Windows
 	public static class ApplicationExtensions
 	{
 		private static readonly SilverlightHost s_host = new SilverlightHost();
+		private static UIElement s_rootVisual;
 
 		extension(Application application)
 		{
@@ -25,6 +26,16 @@ namespace System.Windows
 			public SilverlightHost Host
 			{
 				get { return s_host; }
+			}
+
+			/// <summary>
+			/// The application's main visual, as the application sets it (the main window until
+			/// then).
+			/// </summary>
+			public UIElement RootVisual
+			{
+				get { return s_rootVisual ?? application.MainWindow; }
+				set { s_rootVisual = value; }
 			}
 		}
 	}

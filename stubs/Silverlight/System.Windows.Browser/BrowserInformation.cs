@@ -1,0 +1,12 @@
+// Stands in for Silverlight's System.Windows.Browser.BrowserInformation: there is no browser
+// here, so its user agent string is empty.
+namespace System.Windows.Browser
+{
+	public class BrowserInformation
+	{
+		public string UserAgent
+		{
+			get { return string.Empty; }
+		}
+	}
+}

@@ -1,0 +1,12 @@
+// Stands in for Silverlight's System.Windows.Browser.HttpUtility: URL encoding (spaces as '+'),
+// as System.Net.WebUtility does it.
+namespace System.Windows.Browser
+{
+	public static class HttpUtility
+	{
+		public static string UrlEncode(string url)
+		{
+			return System.Net.WebUtility.UrlEncode(url);
+		}
+	}
+}
