@@ -54,8 +54,8 @@ namespace Renmevik.Control.Presenter
             Loaded += new RoutedEventHandler(KeywordLinePanel_Loaded);
 
             // Matches the field's initial value, so this assignment raises no change callback and
-            // the field stays Swiss.
-            this.FilterSourceFlags = IFilter.FilterSourceFlags.Swiss;
+            // the field stays SameAsTarget.
+            this.FilterSourceFlags = IFilter.FilterSourceFlags.SameAsTarget;
         }
 
         private void KeywordLinePanel_Loaded(object sender, RoutedEventArgs e)
@@ -325,7 +325,7 @@ namespace Renmevik.Control.Presenter
 
         Keyword m_keyword = null;
         bool m_hasActiveKeyword = false;
-        IFilter.FilterSourceFlags m_filterSourceFlags = IFilter.FilterSourceFlags.Swiss;
+        IFilter.FilterSourceFlags m_filterSourceFlags = IFilter.FilterSourceFlags.SameAsTarget;
         System.Windows.Style m_textStyle = null;
         System.Windows.Style m_hyperlinkButtonStyle = null;
     }

@@ -36,12 +36,12 @@ namespace Renmevik.Control.Presenter
 		/// </summary>
 		public static string FormatLoginResponse(CreateSecurityTokenOperationStatusEnum operationStatus, Exception loginResponseException)
 		{
-			if (operationStatus == CreateSecurityTokenOperationStatusEnum.ExtraSigninNotAllowed)
+			if (operationStatus == CreateSecurityTokenOperationStatusEnum.AccountIsLocked)
 			{
 				return PresenterCommonStrings.IDS_LOGINSTATUS_LOCKED;
 			}
 
-			if (operationStatus == CreateSecurityTokenOperationStatusEnum.MaintenanceMode)
+			if (operationStatus == CreateSecurityTokenOperationStatusEnum.SqlServerNotAccessible || operationStatus == CreateSecurityTokenOperationStatusEnum.SqlServerLoginDisabled)
 			{
 				return PresenterCommonStrings.IDS_LOGINSTATUS_MAINTENANCE;
 			}
@@ -61,10 +61,10 @@ namespace Renmevik.Control.Presenter
 				return PresenterCommonStrings.IDS_LOGINSTATUS_INVALIDUSERNAME;
 			}
 
-			// Unknown with no exception means nothing has been attempted, so the text is "not
+			// TokenInvalid with no exception means nothing has been attempted, so the text is "not
 			// signed in". A connection failure gets a network message, and any other exception
 			// shows its own Message.
-			if (operationStatus == CreateSecurityTokenOperationStatusEnum.Unknown)
+			if (operationStatus == CreateSecurityTokenOperationStatusEnum.TokenInvalid)
 			{
 				if (loginResponseException != null)
 				{
@@ -83,12 +83,12 @@ namespace Renmevik.Control.Presenter
 				}
 			}
 
-			if (operationStatus == CreateSecurityTokenOperationStatusEnum.InvalidEmail)
+			if (operationStatus == CreateSecurityTokenOperationStatusEnum.ExternalLoginEmailIncorrectSyntax)
 			{
 				return PresenterCommonStrings.IDS_LOGINSTATUS_EMAILINVALID;
 			}
 
-			if (operationStatus == CreateSecurityTokenOperationStatusEnum.Success)
+			if (operationStatus == CreateSecurityTokenOperationStatusEnum.TokenOk)
 			{
 				return PresenterCommonStrings.IDS_LOGINSTATUS_SIGNEDIN;
 			}
@@ -102,16 +102,16 @@ namespace Renmevik.Control.Presenter
 		/// </summary>
 		public static string FormatLoginResponse(CreateSecurityTokenResult createSecurityTokenResult, Exception loginResponseException)
 		{
-			// Deactivated, NotUploaded and any status not listed in the switch all keep this
-			// untranslated fallback.
+			// Any status not listed in the switch keeps this untranslated fallback.
 			string loginResponseString = "Unknown status";
 			// A null result throws NullReferenceException here.
 			switch (createSecurityTokenResult.OperationStatusFromInt)
 			{
-				case CreateSecurityTokenOperationStatusEnum.Success:
+				case CreateSecurityTokenOperationStatusEnum.TokenOk:
 					loginResponseString = PresenterCommonStrings.IDS_LOGINSTATUS_SIGNEDIN;
 					break;
-				case CreateSecurityTokenOperationStatusEnum.MaintenanceMode:
+				case CreateSecurityTokenOperationStatusEnum.SqlServerNotAccessible:
+				case CreateSecurityTokenOperationStatusEnum.SqlServerLoginDisabled:
 					loginResponseString = PresenterCommonStrings.IDS_LOGINSTATUS_MAINTENANCE;
 					break;
 				case CreateSecurityTokenOperationStatusEnum.InvalidUserName:
@@ -127,13 +127,13 @@ namespace Renmevik.Control.Presenter
 						loginResponseString = PresenterCommonStrings.IDS_LOGINSTATUS_NOPASSWORDDEFINED;
 					}
 					break;
-				case CreateSecurityTokenOperationStatusEnum.ExtraSigninNotAllowed:
+				case CreateSecurityTokenOperationStatusEnum.AccountIsLocked:
 					loginResponseString = PresenterCommonStrings.IDS_LOGINSTATUS_LOCKED;
 					break;
 				case CreateSecurityTokenOperationStatusEnum.InvalidDomain:
 					loginResponseString = PresenterCommonStrings.IDS_LOGINSTATUS_INVALIDDOMAIN;
 					break;
-				case CreateSecurityTokenOperationStatusEnum.Unknown:
+				case CreateSecurityTokenOperationStatusEnum.TokenInvalid:
 					if (loginResponseException != null)
 					{
 						if (loginResponseException is ServiceConnectionException)
@@ -153,11 +153,8 @@ namespace Renmevik.Control.Presenter
 				case CreateSecurityTokenOperationStatusEnum.AutomaticLoginFailed:
 					loginResponseString = PresenterCommonStrings.IDS_LOGINSTATUS_AUTOMATICLOGINFAILED;
 					break;
-				case CreateSecurityTokenOperationStatusEnum.InvalidEmail:
+				case CreateSecurityTokenOperationStatusEnum.ExternalLoginEmailIncorrectSyntax:
 					loginResponseString = PresenterCommonStrings.IDS_LOGINSTATUS_EMAILINVALID;
-					break;
-				case CreateSecurityTokenOperationStatusEnum.Deactivated:
-				case CreateSecurityTokenOperationStatusEnum.NotUploaded:
 					break;
 			}
 			return loginResponseString;

@@ -37,13 +37,13 @@ namespace Renmevik.Control.Presenter
             {
                 switch (searchTarget.Value)
                 {
-                    case SearchTargetEnum.Videos:
+                    case SearchTargetEnum.Match:
                         return PresenterCommonStrings.IDS_SEARCH_VIDEOS;
 
-                    case SearchTargetEnum.Events:
+                    case SearchTargetEnum.Segment:
                         return PresenterCommonStrings.IDS_SEARCH_EVENTS;
 
-                    // Enum values other than Videos and Events get this fixed, unlocalised text.
+                    // Enum values other than Match and Segment get this fixed, unlocalised text.
                     default:
                         return "Undefined sorting";
                 }

@@ -34,38 +34,38 @@ namespace Renmevik.Control.Presenter
             {
                 switch (sortingContext.SortOrder)
                 {
-                    case SortingContext.SortOrderEnum.Alphabetical:
-                    case SortingContext.SortOrderEnum.Markup_Alphabetical:
+                    case SortingContext.SortOrderEnum.OrderByName:
+                    case SortingContext.SortOrderEnum.OrderByDocName:
                         // Descending is the primary direction for most orders below, and ascending
                         // is the fallback branch; alphabetical descending reads as Z to A.
                         if (!sortingContext.IsAscending)
                             return PresenterCommonStrings.IDS_SORT_ZA;
                         return PresenterCommonStrings.IDS_SORT_AZ;
-                    case SortingContext.SortOrderEnum.EventCount:
+                    case SortingContext.SortOrderEnum.OrderByViewCount:
                         if (!sortingContext.IsAscending)
                             return PresenterCommonStrings.IDS_SORT_MOST_VIEWED;
                         // Ascending labels here and below are fixed English text, not localized
                         // resources, so they do not follow the UI culture.
                         return "Less popular";
-                    case SortingContext.SortOrderEnum.ImportDate:
+                    case SortingContext.SortOrderEnum.OrderByDate:
                         if (!sortingContext.IsAscending)
                             return PresenterCommonStrings.IDS_SORT_MOST_RECENT;
                         return "Oldest";
-                    case SortingContext.SortOrderEnum.ModificationDate:
+                    case SortingContext.SortOrderEnum.OrderByModifiedDate:
                         if (!sortingContext.IsAscending)
                             return PresenterCommonStrings.IDS_SORT_LAST_MODIFED;
                         return "Oldest modified";
-                    case SortingContext.SortOrderEnum.ReviewsCount:
+                    case SortingContext.SortOrderEnum.OrderByMostDiscussed:
                         if (!sortingContext.IsAscending)
                             return PresenterCommonStrings.IDS_SORT_MOST_DISCUSSED;
                         return "Less discussed";
-                    case SortingContext.SortOrderEnum.ShownCount:
+                    case SortingContext.SortOrderEnum.OrderByDocCount:
                         if (!sortingContext.IsAscending)
                             return PresenterCommonStrings.IDS_SORT_MOST_CONTENT;
                         return "Less content";
-                    // Custom is the exception: ascending maps to the localized label and
+                    // Custom order is the exception: ascending maps to the localized label and
                     // descending to the fixed text.
-                    case SortingContext.SortOrderEnum.Custom:
+                    case SortingContext.SortOrderEnum.OrderByCustomOrder:
                         if (!sortingContext.IsAscending)
                             return "Reverse custom order";
                         return PresenterCommonStrings.IDS_SORT_CUSTOM_ORDER;

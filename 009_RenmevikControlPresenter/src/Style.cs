@@ -191,67 +191,67 @@ namespace Renmevik.Control.Presenter
             // from any one of them throws.
             m_defaultStyle = new Style () {
                 m_standardColors = new Dictionary<ColorTag, Control.Presenter.Color>() {
-                    { ColorTag.Red, Colors.Red },
-                    { ColorTag.Orange, Colors.Orange },
-                    { ColorTag.Yellow, Colors.Yellow },
-                    { ColorTag.Green, Colors.Green },
-                    { ColorTag.Cyan, Colors.Cyan },
-                    { ColorTag.Blue, Colors.Blue },
-                    { ColorTag.Violet, Colors.Violet },
-                    { ColorTag.Magenta, Colors.Magenta }
+                    { ColorTag.Color1, Colors.Red },
+                    { ColorTag.Color2, Colors.Orange },
+                    { ColorTag.Color3, Colors.Yellow },
+                    { ColorTag.Color4, Colors.Green },
+                    { ColorTag.Color5, Colors.Cyan },
+                    { ColorTag.Color6, Colors.Blue },
+                    { ColorTag.Color7, Colors.Violet },
+                    { ColorTag.Color8, Colors.Magenta }
                 },
                 m_darkColors = new Dictionary<ColorTag, Control.Presenter.Color>() {
-                    { ColorTag.Red, Colors.RedDark },
-                    { ColorTag.Orange, Colors.OrangeDark },
-                    { ColorTag.Yellow, Colors.YellowDark },
-                    { ColorTag.Green, Colors.GreenDark },
-                    { ColorTag.Cyan, Colors.CyanDark },
-                    { ColorTag.Blue, Colors.BlueDark },
-                    { ColorTag.Violet, Colors.VioletDark },
-                    { ColorTag.Magenta, Colors.MagentaDark }
+                    { ColorTag.Color1, Colors.RedDark },
+                    { ColorTag.Color2, Colors.OrangeDark },
+                    { ColorTag.Color3, Colors.YellowDark },
+                    { ColorTag.Color4, Colors.GreenDark },
+                    { ColorTag.Color5, Colors.CyanDark },
+                    { ColorTag.Color6, Colors.BlueDark },
+                    { ColorTag.Color7, Colors.VioletDark },
+                    { ColorTag.Color8, Colors.MagentaDark }
                 },
                 m_lightColors = new Dictionary<ColorTag, Control.Presenter.Color>() {
-                    { ColorTag.Red, Colors.RedLight },
-                    { ColorTag.Orange, Colors.OrangeLight },
-                    { ColorTag.Yellow, Colors.YellowLight },
-                    { ColorTag.Green, Colors.GreenLight },
-                    { ColorTag.Cyan, Colors.CyanLight },
-                    { ColorTag.Blue, Colors.BlueLight },
-                    { ColorTag.Violet, Colors.VioletLight },
-                    { ColorTag.Magenta, Colors.MagentaLight }
+                    { ColorTag.Color1, Colors.RedLight },
+                    { ColorTag.Color2, Colors.OrangeLight },
+                    { ColorTag.Color3, Colors.YellowLight },
+                    { ColorTag.Color4, Colors.GreenLight },
+                    { ColorTag.Color5, Colors.CyanLight },
+                    { ColorTag.Color6, Colors.BlueLight },
+                    { ColorTag.Color7, Colors.VioletLight },
+                    { ColorTag.Color8, Colors.MagentaLight }
                 }
             };
 
             m_highContrastStyle = new Style() {
                 m_standardColors = new Dictionary<ColorTag, Control.Presenter.Color>() {
-                    { ColorTag.Red, Colors.HighContrastRed },
-                    { ColorTag.Orange, Colors.HighContrastOrange },
-                    { ColorTag.Yellow, Colors.HighContrastYellow },
-                    { ColorTag.Green, Colors.HighContrastGreen },
-                    { ColorTag.Cyan, Colors.HighContrastCyan },
-                    { ColorTag.Blue, Colors.HighContrastBlue },
-                    { ColorTag.Violet, Colors.HighContrastViolet },
-                    { ColorTag.Magenta, Colors.HighContrastMagenta }
+                    { ColorTag.Color1, Colors.HighContrastRed },
+                    { ColorTag.Color2, Colors.HighContrastOrange },
+                    { ColorTag.Color3, Colors.HighContrastYellow },
+                    { ColorTag.Color4, Colors.HighContrastGreen },
+                    { ColorTag.Color5, Colors.HighContrastCyan },
+                    { ColorTag.Color6, Colors.HighContrastBlue },
+                    { ColorTag.Color7, Colors.HighContrastViolet },
+                    { ColorTag.Color8, Colors.HighContrastMagenta }
                 },
                 m_darkColors = new Dictionary<ColorTag, Control.Presenter.Color>() {
-                    { ColorTag.Red, Colors.HighContrastRedDark },
-                    { ColorTag.Orange, Colors.HighContrastOrangeDark },
-                    { ColorTag.Yellow, Colors.HighContrastYellowDark },
-                    { ColorTag.Green, Colors.HighContrastGreenDark },
-                    { ColorTag.Cyan, Colors.HighContrastCyanDark },
-                    { ColorTag.Blue, Colors.HighContrastBlueDark },
-                    { ColorTag.Violet, Colors.HighContrastVioletDark },
-                    { ColorTag.Magenta, Colors.HighContrastMagentaDark }
+                    { ColorTag.Color1, Colors.HighContrastRedDark },
+                    { ColorTag.Color2, Colors.HighContrastOrangeDark },
+                    { ColorTag.Color3, Colors.HighContrastYellowDark },
+                    { ColorTag.Color4, Colors.HighContrastGreenDark },
+                    { ColorTag.Color5, Colors.HighContrastCyanDark },
+                    { ColorTag.Color6, Colors.HighContrastBlueDark },
+                    { ColorTag.Color7, Colors.HighContrastVioletDark },
+                    { ColorTag.Color8, Colors.HighContrastMagentaDark }
                 },
                 m_lightColors = new Dictionary<ColorTag, Control.Presenter.Color>() {
-                    { ColorTag.Red, Colors.HighContrastRedLight },
-                    { ColorTag.Orange, Colors.HighContrastOrangeLight },
-                    { ColorTag.Yellow, Colors.HighContrastYellowLight },
-                    { ColorTag.Green, Colors.HighContrastGreenLight },
-                    { ColorTag.Cyan, Colors.HighContrastCyanLight },
-                    { ColorTag.Blue, Colors.HighContrastBlueLight },
-                    { ColorTag.Violet, Colors.HighContrastVioletLight },
-                    { ColorTag.Magenta, Colors.HighContrastMagentaLight }
+                    { ColorTag.Color1, Colors.HighContrastRedLight },
+                    { ColorTag.Color2, Colors.HighContrastOrangeLight },
+                    { ColorTag.Color3, Colors.HighContrastYellowLight },
+                    { ColorTag.Color4, Colors.HighContrastGreenLight },
+                    { ColorTag.Color5, Colors.HighContrastCyanLight },
+                    { ColorTag.Color6, Colors.HighContrastBlueLight },
+                    { ColorTag.Color7, Colors.HighContrastVioletLight },
+                    { ColorTag.Color8, Colors.HighContrastMagentaLight }
                 }
             };
         }
@@ -313,7 +313,7 @@ namespace Renmevik.Control.Presenter
         }
 
         /// <summary>
-        /// Accepts an enum member name such as "Red", matched case-sensitively. A string of digits
+        /// Accepts an enum member name such as "Color1", matched case-sensitively. A string of digits
         /// also parses, because Enum.TryParse takes numeric text, but it then throws at the
         /// dictionary lookup unless it names one of the eight tags.
         /// </summary>

@@ -106,8 +106,8 @@ namespace Renmevik.Control.Presenter
                     double x = segmentStart * maxWidth;
                     double width = (segmentEnd - segmentStart) * maxWidth;
 
-                    downloadRect.SetX(x);
-                    downloadRect.SetY(0);
+                    UIHelper.SetX(downloadRect, x);
+                    UIHelper.SetY(downloadRect, 0);
                     downloadRect.Width = width;
                     downloadRect.Height = canvasHeight;
                 }
@@ -116,8 +116,8 @@ namespace Renmevik.Control.Presenter
                     // A segment that lies entirely outside the cue window, or has no valid window,
                     // is collapsed to zero size rather than removed, which keeps the child count
                     // equal to the segment count.
-                    downloadRect.SetX(0);
-                    downloadRect.SetY(0);
+                    UIHelper.SetX(downloadRect, 0);
+                    UIHelper.SetY(downloadRect, 0);
                     downloadRect.Width = 0.0;
                     downloadRect.Height = 0.0;
                 }

@@ -101,7 +101,7 @@ namespace Renmevik.Control.Presenter
                         popup.ClickOutside += new MouseEventHandler(popup_ClickOutside);     // Close Popup
 
                         // Show Popup
-                        popup.Show(DialogStyle.ContainerPopup);
+                        popup.Show(DialogStyle.Modal);
                     }
                 }
             }
