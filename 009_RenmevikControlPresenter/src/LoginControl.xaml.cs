@@ -18,8 +18,14 @@ namespace Renmevik.Control.Presenter
             m_passwordBox.PasswordChanged += new RoutedEventHandler(m_passwordBox_PasswordChanged);
         }
 
+        /// <summary>
+        /// WPF's PasswordBox cannot bind its password, so it is handed to the view model here.
+        /// </summary>
         void m_passwordBox_PasswordChanged(object sender, RoutedEventArgs e)
         {
+            ILoginViewModel loginViewModel = base.DataContext as ILoginViewModel;
+            if (loginViewModel != null)
+                loginViewModel.Password = m_passwordBox.Password;
         }
 
         void OnKeyDown(object sender, KeyEventArgs e)
