@@ -6,7 +6,6 @@ using Renmevik.Component.ReporterLib;
 using Renmevik.Library.Base;
 using Renmevik.Model.LocalPresenter;
 using Renmevik.Model.Presenter;
-using Renmevik.Model.PresenterCommon;
 using Renmevik.Model.Session;
 
 namespace Renmevik.Library.Synchronization.LocalDocumentToCreate
@@ -30,7 +29,7 @@ namespace Renmevik.Library.Synchronization.LocalDocumentToCreate
 			m_remoteSessionContext = remoteSessionContext;
 
 			//Init  the job state
-			State = Common.BackgroundWorkerState.Pending;
+			State = BackgroundWorkerState.Pending;
 		}
 
 		public override SynchronizationJobType JobType
@@ -138,7 +137,7 @@ namespace Renmevik.Library.Synchronization.LocalDocumentToCreate
 
 				var localCollId = remoteToLocalCollIdMap[m_remoteReference.CollectionId];
 				LogHelper.LogInfo(Logger, string.Format("LocalDocumentToCreateSyncJob - Creating match in local collection {0}", localCollId));
-				m_match = m_localPresenterContext.GlobalCacheManager.PresenterItemFactory.CreateTempMatch(fromPhone: true, importDate: DateTime.UtcNow, parentCollectionId: localCollId) as PIMatch;
+				m_match = m_localPresenterContext.GlobalCacheManager.PresenterItemFactory.CreateTempMatch(true, DateTime.UtcNow, localCollId) as PIMatch;
 				// The name is only a placeholder; the real one arrives when the document body is
 				// copied in.
 				m_match.Name = DateTime.UtcNow.TimeOfDay.ToString();
@@ -205,7 +204,7 @@ namespace Renmevik.Library.Synchronization.LocalDocumentToCreate
 				// the commit fails.
 				m_ismyLock = true;
 				m_match.CreateFromLibraryDocument(m_match.Match);
-				m_match.UpdateDB(PresenterItemPropertyEnum.All);
+				m_match.UpdateDB(PresenterItemPropertyEnum.MatchAll);
 				// The match is released without deleting it, so the committed document stays in
 				// the database.
 				DiscardMatch(false);

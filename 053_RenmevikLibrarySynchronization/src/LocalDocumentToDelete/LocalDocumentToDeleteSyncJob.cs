@@ -6,7 +6,6 @@ using Renmevik.Library.Base;
 using Renmevik.Library.Publishing;
 using Renmevik.Model.LocalPresenter;
 using Renmevik.Model.Presenter;
-using Renmevik.Model.PresenterCommon;
 
 namespace Renmevik.Library.Synchronization.LocalDocumentToDelete
 {
@@ -31,7 +30,7 @@ namespace Renmevik.Library.Synchronization.LocalDocumentToDelete
 			LoadMatch();
 
 			//Init  the job state
-			State = Common.BackgroundWorkerState.Pending;
+			State = BackgroundWorkerState.Pending;
 		}
 
 		public SynchronizationJobType JobType

@@ -191,7 +191,7 @@ namespace Renmevik.Library.Synchronization.LocalDocumentToUpdate
 			{
 				LogHelper.LogInfo(Logger, "LocalDocumentToUpdateSyncJob - committing document");
 
-				m_localPresenterContext.LibrarySession.Commit(m_documentBodyUpdater.UpdatedDocument);
+				m_localPresenterContext.LibrarySession.Commit(m_documentBodyUpdater.UpdatedDocument, m_localPresenterContext.LibrarySession.SerializationFilePathFromDocument(m_documentBodyUpdater.UpdatedDocument));
 				// Resetting the match drops the cached old body so later readers load the
 				// committed version.
 				m_match.ResetMatch(false);

@@ -195,8 +195,8 @@ namespace Renmevik.Library.Synchronization.RemoteDocumentToCreate
             if (job is DocumentImageCreator)
             {
                 // Set the status to failed
-                TxManager.Instance.IsDirty(m_match, DBChange.General);
-                m_match.UpdateDB(PresenterItemPropertyEnum.UploadStateId);
+                TxManager.Instance.IsDirty(m_match, DBChange.SetMatchThumbnail);
+                m_match.UpdateDB(PresenterItemPropertyEnum.MatchAll);
             }
 
             // Do the mother's stuff
@@ -214,8 +214,8 @@ namespace Renmevik.Library.Synchronization.RemoteDocumentToCreate
             {
             	// Document image creator job completed
 				// Build the remote version of the media based document object. With the thumbnail, create the remote object.
-                TxManager.Instance.IsDirty(m_match, DBChange.General);
-                m_match.UpdateDB(PresenterItemPropertyEnum.UploadStateId);
+                TxManager.Instance.IsDirty(m_match, DBChange.SetMatchThumbnail);
+                m_match.UpdateDB(PresenterItemPropertyEnum.MatchAll);
 
                 // copy the local document into a new remote document
                 (m_localDocument as Document).DeepCopyTo(m_remoteDocument);

@@ -242,8 +242,8 @@ namespace Renmevik.Library.Synchronization.RemoteDocumentToUpdate
 			{
 				// Even when thumbnail creation fails, the match is flagged dirty and saved so its
 				// status and properties are persisted.
-				Model.LocalPresenter.TxManager.Instance.IsDirty(m_match, Renmevik.Model.LocalPresenter.DBChange.PIStatus | Renmevik.Model.LocalPresenter.DBChange.PIProperties);
-				m_match.UpdateDB(Renmevik.Model.Presenter.PresenterItemPropertyEnum.Detailed);
+				Model.LocalPresenter.TxManager.Instance.IsDirty(m_match, Renmevik.Model.LocalPresenter.DBChange.SetMatchThumbnail);
+				m_match.UpdateDB(Renmevik.Model.Presenter.PresenterItemPropertyEnum.MatchAll);
 			}
 			// Call base
 			base.OnSubcontractedJobFailed(job);
@@ -259,8 +259,8 @@ namespace Renmevik.Library.Synchronization.RemoteDocumentToUpdate
 			if (job is DocumentImageCreator)
 			{
 				// Write the thumbnail image in local match...
-				Model.LocalPresenter.TxManager.Instance.IsDirty(m_match, Renmevik.Model.LocalPresenter.DBChange.PIStatus | Renmevik.Model.LocalPresenter.DBChange.PIProperties);
-				m_match.UpdateDB(Renmevik.Model.Presenter.PresenterItemPropertyEnum.Detailed);
+				Model.LocalPresenter.TxManager.Instance.IsDirty(m_match, Renmevik.Model.LocalPresenter.DBChange.SetMatchThumbnail);
+				m_match.UpdateDB(Renmevik.Model.Presenter.PresenterItemPropertyEnum.MatchAll);
 				// Create a deep copy from local, 
 				(m_localDocument as Document).DeepCopyTo(m_remoteDocument as Document);
 				// And use a visitor to copy locale stuff into remote
