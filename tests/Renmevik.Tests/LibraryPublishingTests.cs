@@ -258,7 +258,7 @@ namespace Renmevik.Tests
             return document;
         }
 
-        [Fact(Skip = "needs AddDocumentToCollectionAsync in 033's platform adapter (WebServiceClientRenmevikSoftwareAdapter), from the web branch")]
+        [Fact]
         public void SchedulerPublishesADocumentThroughDownloadThumbnailConversionUploadAndLocalMediaRemoval()
         {
             var engine = new MediaEngine();
