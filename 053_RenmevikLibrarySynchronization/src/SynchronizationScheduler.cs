@@ -165,7 +165,28 @@ namespace Renmevik.Library.Synchronization
 			IsOutdated = false;
 			try
 			{
-				m_jobRunner.Run(CreateJobs());
+				int accountId = m_myRenmevikSubscription.AccountId;
+				long channelId = m_myRenmevikSubscription.ChannelId;
+				string securityToken = m_remotePresenterContext.SessionManager.SecurityToken;
+				ILibrarySession librarySession = m_localPresenterContext.LibrarySession;
+				WebServiceClient client = WebServiceClient.Create();
+				SynchSnapshot collections = client.GetLibraryItemSynchInfo(channelId, (int)SynchSnapshot.KindEnum.Collection, securityToken);
+				SynchSnapshot documents = client.GetLibraryItemSynchInfo(channelId, (int)SynchSnapshot.KindEnum.Document, securityToken);
+				// What the jobs write is stamped with the time of the cloud's snapshot
+				librarySession.CollectionSnapshotTimestamp = collections.SynchUTCTSRemote;
+				librarySession.DocumentSnapshotTimestamp = documents.SynchUTCTSRemote;
+
+				// Only a synchronisation whose jobs all succeeded moves the library's synchronisation
+				// time: an item a failed job left behind is still found different next time
+				if (m_jobRunner.Run(CreateJobs(accountId, channelId, librarySession, collections, documents)))
+				{
+					librarySession.MarkSynchronizationTimestamp(accountId, collections);
+					librarySession.MarkSynchronizationTimestamp(accountId, documents);
+				}
+				else
+				{
+					IsOutdated = true;
+				}
 			}
 			catch (Exception ex)
 			{
@@ -190,22 +211,17 @@ namespace Renmevik.Library.Synchronization
 		#endregion
 
 		/// <summary>
-		/// The collections first, then the documents, then the documents' collections.
+		/// The collections first, then the documents, then the documents' collections. Local items
+		/// are referred to in the local pool (-1), remote ones in the user's channel; a side an
+		/// item does not have yet is an empty reference.
 		/// </summary>
-		private List<ISynchronizationJob> CreateJobs()
+		private List<ISynchronizationJob> CreateJobs(int accountId, long channelId, ILibrarySession librarySession, SynchSnapshot collections, SynchSnapshot documents)
 		{
 			var jobs = new List<ISynchronizationJob>();
-			int accountId = m_myRenmevikSubscription.AccountId;
-			long channelId = m_myRenmevikSubscription.ChannelId;
-			string securityToken = m_remotePresenterContext.SessionManager.SecurityToken;
-			ILibrarySession librarySession = m_localPresenterContext.LibrarySession;
-			WebServiceClient client = WebServiceClient.Create();
-
-			SynchSnapshot collections = client.GetLibraryItemSynchInfo(channelId, (int)SynchSnapshot.KindEnum.Collection, securityToken);
 			foreach (ItemLocalSynchInfo item in librarySession.EvalLocalFullSynchStatus(accountId, collections))
 			{
-				DCPReference local = new DCPReference(channelId, item.LocalDBId);
-				DCPReference remote = new DCPReference(channelId, item.RemoteDBId);
+				DCPReference local = item.LocalDBId > 0 ? new DCPReference(DCPReference.LocalPoolId, item.LocalDBId) : new DCPReference();
+				DCPReference remote = item.RemoteDBId > 0 ? new DCPReference(channelId, item.RemoteDBId) : new DCPReference();
 				switch (item.SynchStatus)
 				{
 					case ItemLocalSynchInfo.SynchStatusEnum.RemoteIsNew: jobs.Add(CreateJob(SynchronizationJobType.LocalCollectionToCreate, local, remote, null)); break;
@@ -214,12 +230,11 @@ namespace Renmevik.Library.Synchronization
 				}
 			}
 
-			SynchSnapshot documents = client.GetLibraryItemSynchInfo(channelId, (int)SynchSnapshot.KindEnum.Document, securityToken);
 			foreach (ItemLocalSynchInfo item in librarySession.EvalLocalFullSynchStatus(accountId, documents))
 			{
-				long collectionId = item.CollectionLinks.Count > 0 ? item.CollectionLinks[0].RemoteCollectionId : 0;
-				DCPReference local = new DCPReference(channelId, 0, item.LocalDBId);
-				DCPReference remote = new DCPReference(channelId, collectionId, item.RemoteDBId);
+				long collectionId = item.CollectionLinks.Count > 0 ? item.CollectionLinks[0].RemoteCollectionId : DCPReference.LocalPoolId;
+				DCPReference local = item.LocalDBId > 0 ? new DCPReference(DCPReference.LocalPoolId, DCPReference.LocalPoolId, item.LocalDBId) : new DCPReference();
+				DCPReference remote = item.RemoteDBId > 0 ? new DCPReference(channelId, collectionId, item.RemoteDBId) : new DCPReference();
 				switch (item.SynchStatus)
 				{
 					case ItemLocalSynchInfo.SynchStatusEnum.LocalIsNew: jobs.Add(CreateJob(SynchronizationJobType.RemoteDocumentToCreate, local, remote, null)); break;
@@ -288,8 +303,12 @@ namespace Renmevik.Library.Synchronization
 			get { return m_jobs.Count == 0 ? 0.0 : (m_current + CurrentContractorProgress) / m_jobs.Count; }
 		}
 
-		public void Run(List<ISynchronizationJob> jobs)
+		/// <summary>
+		/// True when every job has completed.
+		/// </summary>
+		public bool Run(List<ISynchronizationJob> jobs)
 		{
+			bool allCompleted = true;
 			m_jobs = jobs;
 			for (m_current = 0; m_current < m_jobs.Count; m_current++)
 			{
@@ -311,7 +330,9 @@ namespace Renmevik.Library.Synchronization
 					job.BackgroundWorkFailed -= failed;
 					job.BackgroundWorkModified -= modified;
 				}
+				allCompleted &= job.State == BackgroundWorkerState.Completed;
 			}
+			return allCompleted;
 		}
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -38,6 +39,25 @@ namespace Renmevik.Tests
 
         [OperationContract(Action = "http://www.renmevik.example/2013/PlatformServices2013/IJalveTraService/DeleteDocumentInPool", ReplyAction = "http://www.renmevik.example/2013/PlatformServices2013/IJalveTraService/DeleteDocumentInPoolResponse")]
         void DeleteDocumentInPool(long docId, SessionSecurityToken securityToken);
+
+        // The synchronisation jobs' operations (053)
+        [OperationContract(Action = "http://www.renmevik.example/2013/PlatformServices2013/IJalveTraService/GetLibraryItemSynchInfo", ReplyAction = "http://www.renmevik.example/2013/PlatformServices2013/IJalveTraService/GetLibraryItemSynchInfoResponse")]
+        SynchSnapshot GetLibraryItemSynchInfo(long poolId, int target, SessionSecurityToken securityToken);
+
+        [OperationContract(Action = "http://www.renmevik.example/2013/PlatformServices2013/IJalveTraService/GetCollectionForSynchronization", ReplyAction = "http://www.renmevik.example/2013/PlatformServices2013/IJalveTraService/GetCollectionForSynchronizationResponse")]
+        CollectionFullSynchData[] GetCollectionForSynchronization(long[] coolIdList, SessionSecurityToken securityToken);
+
+        [OperationContract(Action = "http://www.renmevik.example/2013/PlatformServices2013/IJalveTraService/GetDocumentForSynchronization", ReplyAction = "http://www.renmevik.example/2013/PlatformServices2013/IJalveTraService/GetDocumentForSynchronizationResponse")]
+        string GetDocumentForSynchronization(long docId, SessionSecurityToken securityToken);
+
+        [OperationContract(Action = "http://www.renmevik.example/2013/PlatformServices2013/IJalveTraService/AddDocumentToCollectionsWithSynch", ReplyAction = "http://www.renmevik.example/2013/PlatformServices2013/IJalveTraService/AddDocumentToCollectionsWithSynchResponse")]
+        DocUploadUpdateSynchData AddDocumentToCollectionsWithSynch(long[] coolIdList, string document, SessionSecurityToken securityToken, bool directUpload);
+
+        [OperationContract(Action = "http://www.renmevik.example/2013/PlatformServices2013/IJalveTraService/SynchronizeDocument", ReplyAction = "http://www.renmevik.example/2013/PlatformServices2013/IJalveTraService/SynchronizeDocumentResponse")]
+        DocUploadUpdateSynchData SynchronizeDocument(string document, SessionSecurityToken securityToken, bool directUpload);
+
+        [OperationContract(Action = "http://www.renmevik.example/2013/PlatformServices2013/IJalveTraService/SynchronizeDocumentCollectionLinks", ReplyAction = "http://www.renmevik.example/2013/PlatformServices2013/IJalveTraService/SynchronizeDocumentCollectionLinksResponse")]
+        void SynchronizeDocumentCollectionLinks(CollDocLinksUpdateSynchInfo data, SessionSecurityToken securityToken);
     }
 
     /// <summary>
@@ -102,6 +122,50 @@ namespace Renmevik.Tests
         {
             Calls.Enqueue("DeleteDocumentInPool " + docId);
             if (Fault != null) throw Fault;
+        }
+
+        // The cloud library of the synchronisation tests: its snapshots by kind, its collections and
+        // its documents' bodies; a document it receives gets the id NextId and the time Now.
+        public SynchSnapshot[] Snapshots = new SynchSnapshot[2];
+        public Dictionary<long, CollectionFullSynchData> Collections = new Dictionary<long, CollectionFullSynchData>();
+        public Dictionary<long, string> Documents = new Dictionary<long, string>();
+        public long NextId = 100;
+        public DateTime Now = DateTime.UtcNow;
+
+        public SynchSnapshot GetLibraryItemSynchInfo(long poolId, int target, SessionSecurityToken securityToken)
+        {
+            return Snapshots[target];
+        }
+
+        public CollectionFullSynchData[] GetCollectionForSynchronization(long[] coolIdList, SessionSecurityToken securityToken)
+        {
+            Calls.Enqueue("GetCollectionForSynchronization " + string.Join(",", coolIdList));
+            return coolIdList.Where(Collections.ContainsKey).Select(id => Collections[id]).ToArray();
+        }
+
+        public string GetDocumentForSynchronization(long docId, SessionSecurityToken securityToken)
+        {
+            Calls.Enqueue("GetDocumentForSynchronization " + docId);
+            return Documents[docId];
+        }
+
+        public DocUploadUpdateSynchData AddDocumentToCollectionsWithSynch(long[] coolIdList, string document, SessionSecurityToken securityToken, bool directUpload)
+        {
+            Calls.Enqueue("AddDocumentToCollectionsWithSynch " + string.Join(",", coolIdList));
+            PublishedDocument = document;
+            return new DocUploadUpdateSynchData { CBSId = NextId, ModifiedDateRemote = Now };
+        }
+
+        public DocUploadUpdateSynchData SynchronizeDocument(string document, SessionSecurityToken securityToken, bool directUpload)
+        {
+            Calls.Enqueue("SynchronizeDocument");
+            PublishedDocument = document;
+            return new DocUploadUpdateSynchData { CBSId = NextId, ModifiedDateRemote = Now };
+        }
+
+        public void SynchronizeDocumentCollectionLinks(CollDocLinksUpdateSynchInfo data, SessionSecurityToken securityToken)
+        {
+            Calls.Enqueue("SynchronizeDocumentCollectionLinks");
         }
 
         public void Dispose()

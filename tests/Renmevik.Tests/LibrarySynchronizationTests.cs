@@ -1,66 +1,201 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.ServiceModel;
 using System.Threading;
+using Microsoft.Data.Sqlite;
 using Moq;
 using Renmevik.Common;
+using Renmevik.Library;
 using Renmevik.Library.Base;
 using Renmevik.Library.Synchronization;
 using Renmevik.Library.Synchronization.RemoteDocumentToDelete;
+using Renmevik.LibraryCore.WebServices;
+using Renmevik.Model.LocalPresenter;
+using Renmevik.Model.LocalSession;
+using Renmevik.Model.Presenter;
 using Renmevik.Model.Session;
 using Xunit;
+using ICommonPresenterItemFactory = Renmevik.Model.PresenterCommon.ICommonPresenterItemFactory;
+using PresenterDataGlobalCache = Renmevik.Model.PresenterCommon.PresenterDataGlobalCache;
 
 namespace Renmevik.Tests
 {
     /// <summary>
-    /// 053: the synchronisation jobs against the platform service hosted on 127.0.0.1. Only the
-    /// job on the remote side builds yet (the others work on 054's local presenter items).
+    /// 053: SynchronizationScheduler compares the local library (051 over 018, on a temporary
+    /// local application data folder) with the cloud library of the platform service hosted on
+    /// 127.0.0.1, and runs the job each difference calls for. The local presenter's cache and item
+    /// factory are not in the tree: the cache here finds or makes the items as they would.
     /// </summary>
     [Collection("LocalS3")]
-    public class LibrarySynchronizationTests
+    public class LibrarySynchronizationTests : IDisposable
     {
-        private static ISessionContext Session(DateTimeOffset snapshot)
+        private const int Account = 5;
+        private static readonly DateTime T0 = new DateTime(2020, 5, 1, 0, 0, 0, DateTimeKind.Utc);
+        private readonly string m_appData = Path.Combine(Path.GetTempPath(), "sync-" + Guid.NewGuid().ToString("N"));
+        private readonly string m_oldAppData = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+        private readonly LocalS3Fixture m_s3;
+        private readonly LibraryCoreHeimdallSession m_session;
+        private readonly IPresenterContext m_local;
+        private readonly IPresenterContext m_remote;
+        private readonly Dictionary<string, IPresenterItem> m_items = new Dictionary<string, IPresenterItem>();
+
+        public LibrarySynchronizationTests(LocalS3Fixture s3)
         {
+            m_s3 = s3;
+            m_s3.Gate = r => 0;
+            // Mono takes LocalApplicationData from XDG_DATA_HOME.
+            Directory.CreateDirectory(m_appData);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", m_appData);
+            var media = new LibraryPublishingTests.MediaFolder { Root = Path.Combine(m_appData, "media") };
+
+            m_session = new LibraryCoreHeimdallSession();
+            m_session.InitializeFactoryForDrawingDocument(new Renmevik.Model.LibraryExtension.DrawingDocumentWrapperFactory());
+            m_session.InitializeFactoryForDeviceTrackExtension(new Renmevik.Model.LibraryExtension.DeviceTrackExtensionFactory(media));
+            TxManager.Instance.LibrarySession = m_session;
+            TxManager.Instance.AccountId = Account;
+
+            // The scenes and segments of a loaded document are made as in ModelLocalPresenterTests
+            var factory = new Mock<ICommonPresenterItemFactory>();
+            factory.Setup(f => f.CreatePresenterItem(It.IsAny<DCPReference>(), It.IsAny<bool>(), It.IsAny<object>()))
+                .Returns((DCPReference reference, bool extension, object item) => item is IScene
+                    ? (IPresenterItem)new PIScene { PresenterContext = m_local, ContentReference = reference, Scene = (IScene)item }
+                    : new PISegment { PresenterContext = m_local, ContentReference = reference, Segment = (ISegment)item });
+            var cacheManager = new Mock<IGlobalCacheManager>();
+            cacheManager.Setup(c => c.PresenterItemFactory).Returns(factory.Object);
+            cacheManager.Setup(c => c.PresenterDataGlobalCache).Returns(new LocalCache(this, factory.Object));
+            var local = new Mock<IPresenterContext>();
+            local.Setup(c => c.GlobalCacheManager).Returns(cacheManager.Object);
+            local.Setup(c => c.MediaManager).Returns(media);
+            local.Setup(c => c.LibrarySession).Returns(m_session);
+            m_local = local.Object;
             var sessionManager = new Mock<ISessionManager>();
             sessionManager.SetupGet(s => s.SecurityToken).Returns(Guid.NewGuid().ToString());
-            var librarySession = new Mock<ILibrarySession>();
-            librarySession.SetupGet(s => s.DocumentSnapshotTimestamp).Returns(snapshot);
-            var context = new Mock<ISessionContext>();
-            context.SetupGet(c => c.SessionManager).Returns(sessionManager.Object);
-            context.SetupGet(c => c.LibrarySession).Returns(librarySession.Object);
-            return context.Object;
+            var remote = new Mock<IPresenterContext>();
+            remote.Setup(c => c.SessionManager).Returns(sessionManager.Object);
+            m_remote = remote.Object;
         }
 
-        private static BackgroundWorkerState Run(IBackgroundWorker job)
+        public void Dispose()
         {
-            var done = new ManualResetEventSlim();
-            job.BackgroundWorkCompleted += j => done.Set();
-            job.BackgroundWorkFailed += j => done.Set();
-            job.Resume();
-            Assert.True(done.Wait(TimeSpan.FromSeconds(60)), "the job did not end");
-            return job.State;
+            m_session.InitializeFactoryForDrawingDocument(null);
+            m_session.InitializeFactoryForDeviceTrackExtension(null);
+            TxManager.Instance.LibrarySession = null;
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", m_oldAppData);
+            SqliteConnection.ClearAllPools();
+            Directory.Delete(m_appData, true);
+        }
+
+        private class LocalCache : PresenterDataGlobalCache
+        {
+            private readonly LibrarySynchronizationTests m_test;
+            public LocalCache(LibrarySynchronizationTests test, ICommonPresenterItemFactory factory) : base(new Mock<ISessionManager>().Object, factory) { m_test = test; }
+            public override IPresenterItem FindOrCreatePresenterItem(DCPReference contentReference, object itemContext) { return m_test.Item(contentReference); }
+        }
+
+        private IPresenterItem Item(DCPReference reference)
+        {
+            IPresenterItem item;
+            if (!m_items.TryGetValue(reference.ToString(), out item))
+            {
+                item = reference.IsMatch
+                    ? new Renmevik.Model.LocalPresenter.PIMatch { PresenterContext = m_local, ContentReference = reference }
+                    : (IPresenterItem)new Renmevik.Model.LocalPresenter.PICollection { PresenterContext = m_local, ContentReference = reference };
+                m_items.Add(reference.ToString(), item);
+            }
+            return item;
+        }
+
+        private static SynchSnapshot Snapshot(SynchSnapshot.KindEnum kind, params RemoteSynchInfo[] items)
+        {
+            return new SynchSnapshot { Kind = kind, SynchInfoList = items, SynchUTCTSRemote = DateTime.UtcNow };
+        }
+
+        private static RemoteSynchInfo Remote(long id, DateTime modified, long collectionId)
+        {
+            var info = new RemoteSynchInfo { RemoteDBId = id, LastModifiedDateRemoteUTC = modified };
+            info.AddCollDocSynchInfo(collectionId, T0);
+            return info;
+        }
+
+        /// <summary>A collection of the cloud library kept here; returns its local id.</summary>
+        private int Collection(long remoteId)
+        {
+            return m_session.AddNewSynchronizedCollection(Account, new CollectionFullSynchData { Id = remoteId, Name = "Club " + remoteId, ModifiedDate = T0 });
+        }
+
+        /// <summary>A document of the cloud library kept here, as synchronised at T0.</summary>
+        private IDocument Document(string name, int collection, long remoteId)
+        {
+            IDocument document = m_session.Factory.CreateDocument();
+            document.Name = name;
+            document.MediaRootDir = name;
+            Directory.CreateDirectory(Path.Combine(m_appData, "media", name));
+            m_session.AddSynchronizedMatch(document, Account, new List<long> { collection });
+            m_session.UpdateDocumentWithSynchData(document, new DocUploadUpdateSynchData { CBSId = remoteId, ModifiedDateRemote = T0 });
+            return document;
+        }
+
+        private void Synchronize()
+        {
+            var subscription = new Mock<ImyRenmevikSubscription>();
+            subscription.SetupGet(s => s.IsValid).Returns(true);
+            subscription.SetupGet(s => s.AccountId).Returns(Account);
+            subscription.SetupGet(s => s.ChannelId).Returns(Account);
+            var logger = new Mock<Renmevik.Component.ReporterLib.IComponentLogger>();
+            logger.SetupGet(l => l.InternalLoggingLevel).Returns(Renmevik.Component.ReporterLib.LoggingLevel.Verbose);
+            SynchronizationScheduler.Instance.Initialize(m_local, m_remote, subscription.Object, new Mock<IApplicationLifeCycle>().Object, null, logger.Object);
+            SynchronizationScheduler.Instance.Synchronize();
+            File.AppendAllText("/tmp/sf_log.txt", string.Join("\n", logger.Invocations.Select(i => i.Method.Name + ": " + string.Join(" | ", i.Arguments))) + "\n");
         }
 
         [Fact]
-        public void RemoteDocumentToDeleteDeletesTheDocumentInThePoolAndAFaultFailsTheJob()
+        public void DeletionsOnEitherSideAreCarriedToTheOther()
+        {
+            int club = Collection(20);
+            int oldClub = Collection(21);
+            IDocument kept = Document("Kept", club, 31);
+            IDocument gone = Document("Gone", club, 32);
+            // Synchronised once, a minute after T0
+            var synchronized = Snapshot(SynchSnapshot.KindEnum.Document);
+            synchronized.SynchUTCTSRemote = T0.AddMinutes(1);
+            m_session.MarkSynchronizationTimestamp(Account, synchronized);
+
+            using (var platform = new TestPlatformService())
+            {
+                // The cloud lost collection 21 and document 32; document 33, known before, is no
+                // longer here
+                platform.Snapshots[(int)SynchSnapshot.KindEnum.Collection] = Snapshot(SynchSnapshot.KindEnum.Collection, Remote(20, T0, 0));
+                platform.Snapshots[(int)SynchSnapshot.KindEnum.Document] = Snapshot(SynchSnapshot.KindEnum.Document, Remote(31, T0, 20), Remote(33, T0, 20));
+                Synchronize();
+
+                Assert.Equal(new[] { "DeleteDocumentInPool 33" }, platform.Calls.Where(c => c.StartsWith("Delete")));
+                Assert.Null(m_session.GetMatch(gone.Id, null));
+                Assert.Equal("Kept", m_session.GetMatch(kept.Id, null).Name);
+                Assert.Null(m_session.GetCollectionInfo(Account, oldClub));
+                Assert.False(SynchronizationScheduler.Instance.IsOutdated);
+            }
+        }
+
+        [Fact]
+        public void RemoteDeleteRetriesAFaultOfTheServiceThenFails()
         {
             using (var platform = new TestPlatformService())
             {
-                ISessionContext session = Session(DateTimeOffset.UtcNow);
-                var job = new RemoteDocumentToDeleteSyncJob(new DCPReference(3, 5, 77), session, session);
-                Assert.Equal(SynchronizationJobType.RemoteDocumentToDelete, job.JobType);
-                Assert.Equal(-1, job.LocalId);
-                Assert.Equal(77, job.RemoteId);
-
-                Assert.Equal(BackgroundWorkerState.Completed, Run(job));
-                Assert.Equal(new[] { "DeleteDocumentInPool 77" }, platform.Calls.ToArray());
-
+                var session = new Mock<ISessionContext>();
+                session.SetupGet(c => c.LibrarySession).Returns(m_session);
+                session.SetupGet(c => c.SessionManager).Returns(m_remote.SessionManager);
                 // A fault of the service counts as a network fault: three more attempts, then the
                 // job fails with it
                 platform.Fault = new FaultException("busy");
-                job = new RemoteDocumentToDeleteSyncJob(new DCPReference(3, 5, 78), session, session);
+                var job = new RemoteDocumentToDeleteSyncJob(new DCPReference(3, 5, 78), session.Object, session.Object);
                 job.WaitRetryTimeOut = 10;
-                Assert.Equal(BackgroundWorkerState.Error, Run(job));
+                var done = new ManualResetEventSlim();
+                job.BackgroundWorkFailed += j => done.Set();
+                job.Resume();
+                Assert.True(done.Wait(TimeSpan.FromSeconds(60)), "the job did not end");
+                Assert.Equal(BackgroundWorkerState.Error, job.State);
                 Assert.IsAssignableFrom<FaultException>(job.Error);
                 Assert.Equal(4, platform.Calls.Count(c => c == "DeleteDocumentInPool 78"));
             }
