@@ -72,7 +72,8 @@ namespace Renmevik.Library.Publishing
 		}
 
 		/// <summary>
-		/// The root folder the session's files were uploaded to; null when the session has no job.
+		/// The root folder the session's files were uploaded to: the one the session was opened
+		/// with, also when it has no job (a document without media); null when it is unknown.
 		/// </summary>
 		protected string RemapRootDir()
 		{
@@ -81,7 +82,9 @@ namespace Renmevik.Library.Publishing
 				if (job.Credentials != null)
 					return job.Credentials.ValidatedRootFolder;
 			}
-			return null;
+			AmazonS3UploadManager s3 = m_transferManager as AmazonS3UploadManager;
+			AmazonS3TransferCredentials credentials = s3 != null ? s3.GetCredentialsFor(m_sessionId) : null;
+			return credentials != null ? credentials.ValidatedRootFolder : null;
 		}
 
 		private IBackgroundTransferJob FindJobWithSource(string source)

@@ -125,11 +125,13 @@ namespace Renmevik.Tests
         }
 
         // The cloud library of the synchronisation tests: its snapshots by kind, its collections and
-        // its documents' bodies; a document it receives gets the id NextId and the time Now.
+        // its documents' bodies; a document it receives gets the id NextId (an updated one keeps
+        // UpdatedId) and the time Now.
         public SynchSnapshot[] Snapshots = new SynchSnapshot[2];
         public Dictionary<long, CollectionFullSynchData> Collections = new Dictionary<long, CollectionFullSynchData>();
         public Dictionary<long, string> Documents = new Dictionary<long, string>();
         public long NextId = 100;
+        public long UpdatedId;
         public DateTime Now = DateTime.UtcNow;
 
         public SynchSnapshot GetLibraryItemSynchInfo(long poolId, int target, SessionSecurityToken securityToken)
@@ -160,7 +162,7 @@ namespace Renmevik.Tests
         {
             Calls.Enqueue("SynchronizeDocument");
             PublishedDocument = document;
-            return new DocUploadUpdateSynchData { CBSId = NextId, ModifiedDateRemote = Now };
+            return new DocUploadUpdateSynchData { CBSId = UpdatedId, ModifiedDateRemote = Now };
         }
 
         public void SynchronizeDocumentCollectionLinks(CollDocLinksUpdateSynchInfo data, SessionSecurityToken securityToken)

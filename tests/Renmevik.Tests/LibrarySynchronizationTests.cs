@@ -137,6 +137,17 @@ namespace Renmevik.Tests
             return document;
         }
 
+        /// <summary>The body of a document as the cloud library serves it.</summary>
+        private static string Body(IDocument document)
+        {
+            var text = new System.IO.StringWriter();
+            using (var writer = System.Xml.XmlWriter.Create(text))
+            {
+                ((Document)document).WriteXml(writer);
+            }
+            return text.ToString();
+        }
+
         private void Synchronize()
         {
             var subscription = new Mock<ImyRenmevikSubscription>();
@@ -174,6 +185,61 @@ namespace Renmevik.Tests
                 Assert.Null(m_session.GetMatch(gone.Id, null));
                 Assert.Equal("Kept", m_session.GetMatch(kept.Id, null).Name);
                 Assert.Null(m_session.GetCollectionInfo(Account, oldClub));
+                Assert.False(SynchronizationScheduler.Instance.IsOutdated);
+            }
+        }
+
+        [Fact]
+        public void ChangesOfTheCloudUpdateTheLocalCollectionAndDocument()
+        {
+            int club = Collection(20);
+            IDocument document = Document("Match", club, 31);
+            DateTime t1 = T0.AddHours(1);
+
+            using (var platform = new TestPlatformService())
+            {
+                platform.Collections[20] = new CollectionFullSynchData { Id = 20, Name = "Club renamed", ModifiedDate = t1 };
+                IDocument remote = m_session.Factory.CreateDocument();
+                remote.Name = "Final";
+                platform.Documents[31] = Body(remote);
+                platform.Snapshots[(int)SynchSnapshot.KindEnum.Collection] = Snapshot(SynchSnapshot.KindEnum.Collection, Remote(20, t1, 0));
+                platform.Snapshots[(int)SynchSnapshot.KindEnum.Document] = Snapshot(SynchSnapshot.KindEnum.Document, Remote(31, t1, 20));
+                Synchronize();
+
+                Assert.Contains("GetCollectionForSynchronization 20", platform.Calls);
+                Assert.Equal("Club renamed", m_session.GetCollectionInfo(Account, club).Name);
+                IDocument stored = m_session.GetMatch(document.Id, null);
+                Assert.Equal("Final", stored.Name);
+                Assert.False(SynchronizationScheduler.Instance.IsOutdated);
+            }
+        }
+
+        [Fact]
+        public void LocalChangesAndNewDocumentsAreSentToTheCloud()
+        {
+            int club = Collection(20);
+            IDocument edited = Document("Match", club, 31);
+            edited.Name = "Match edited";
+            edited.ModifiedDate = T0.AddMinutes(5);
+            m_session.Commit(edited, null);
+            IDocument fresh = m_session.Factory.CreateDocument();
+            fresh.Name = "Training";
+            fresh.MediaRootDir = "Training";
+            Directory.CreateDirectory(Path.Combine(m_appData, "media", "Training"));
+            m_session.AddSynchronizedMatch(fresh, Account, new List<long> { club });
+
+            using (var platform = new TestPlatformService())
+            {
+                platform.Collections[20] = new CollectionFullSynchData { Id = 20, Name = "Club 20", ModifiedDate = T0 };
+                platform.UpdatedId = 31;
+                platform.Snapshots[(int)SynchSnapshot.KindEnum.Collection] = Snapshot(SynchSnapshot.KindEnum.Collection, Remote(20, T0, 0));
+                platform.Snapshots[(int)SynchSnapshot.KindEnum.Document] = Snapshot(SynchSnapshot.KindEnum.Document, Remote(31, T0, 20));
+                Synchronize();
+
+                Assert.Contains("SynchronizeDocument", platform.Calls);
+                Assert.Contains("Match edited", platform.PublishedDocument);
+                Assert.Contains("AddDocumentToCollectionsWithSynch 20", platform.Calls);
+                Assert.Equal(100, m_session.GetMatch(fresh.Id, null).RemoteDBId);
                 Assert.False(SynchronizationScheduler.Instance.IsOutdated);
             }
         }
