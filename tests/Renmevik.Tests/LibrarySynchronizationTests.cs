@@ -26,7 +26,8 @@ namespace Renmevik.Tests
     /// 053: SynchronizationScheduler compares the local library (051 over 018, on a temporary
     /// local application data folder) with the cloud library of the platform service hosted on
     /// 127.0.0.1, and runs the job each difference calls for. The local presenter's cache and item
-    /// factory are not in the tree: the cache here finds or makes the items as they would.
+    /// factory are not in the tree: the cache here finds or makes the items as they would, and
+    /// stores a new collection it is given.
     /// </summary>
     [Collection("LocalS3")]
     public class LibrarySynchronizationTests : IDisposable
@@ -62,6 +63,7 @@ namespace Renmevik.Tests
                 .Returns((DCPReference reference, bool extension, object item) => item is IScene
                     ? (IPresenterItem)new PIScene { PresenterContext = m_local, ContentReference = reference, Scene = (IScene)item }
                     : new PISegment { PresenterContext = m_local, ContentReference = reference, Segment = (ISegment)item });
+            factory.Setup(f => f.CreateCollection(true)).Returns(() => new Renmevik.Model.LocalPresenter.PICollection { PresenterContext = m_local });
             var cacheManager = new Mock<IGlobalCacheManager>();
             cacheManager.Setup(c => c.PresenterItemFactory).Returns(factory.Object);
             cacheManager.Setup(c => c.PresenterDataGlobalCache).Returns(new LocalCache(this, factory.Object));
@@ -92,6 +94,14 @@ namespace Renmevik.Tests
             private readonly LibrarySynchronizationTests m_test;
             public LocalCache(LibrarySynchronizationTests test, ICommonPresenterItemFactory factory) : base(new Mock<ISessionManager>().Object, factory) { m_test = test; }
             public override IPresenterItem FindOrCreatePresenterItem(DCPReference contentReference, object itemContext) { return m_test.Item(contentReference); }
+
+            // A new collection of the cloud library is stored with its synchronisation data
+            public override void AddPresenterItem(IPresenterItem presenterItem, bool updateDB)
+            {
+                var collection = (Renmevik.Model.LocalPresenter.PICollection)presenterItem;
+                int id = TxManager.Instance.LibrarySession.AddNewSynchronizedCollection(TxManager.Instance.AccountId, collection.CollectionFullSynchData);
+                collection.ContentReference = new DCPReference(DCPReference.LocalPoolId, id);
+            }
         }
 
         private IPresenterItem Item(DCPReference reference)
@@ -154,11 +164,8 @@ namespace Renmevik.Tests
             subscription.SetupGet(s => s.IsValid).Returns(true);
             subscription.SetupGet(s => s.AccountId).Returns(Account);
             subscription.SetupGet(s => s.ChannelId).Returns(Account);
-            var logger = new Mock<Renmevik.Component.ReporterLib.IComponentLogger>();
-            logger.SetupGet(l => l.InternalLoggingLevel).Returns(Renmevik.Component.ReporterLib.LoggingLevel.Verbose);
-            SynchronizationScheduler.Instance.Initialize(m_local, m_remote, subscription.Object, new Mock<IApplicationLifeCycle>().Object, null, logger.Object);
+            SynchronizationScheduler.Instance.Initialize(m_local, m_remote, subscription.Object, new Mock<IApplicationLifeCycle>().Object, null, null);
             SynchronizationScheduler.Instance.Synchronize();
-            File.AppendAllText("/tmp/sf_log.txt", string.Join("\n", logger.Invocations.Select(i => i.Method.Name + ": " + string.Join(" | ", i.Arguments))) + "\n");
         }
 
         [Fact]
@@ -210,6 +217,22 @@ namespace Renmevik.Tests
                 Assert.Equal("Club renamed", m_session.GetCollectionInfo(Account, club).Name);
                 IDocument stored = m_session.GetMatch(document.Id, null);
                 Assert.Equal("Final", stored.Name);
+                Assert.False(SynchronizationScheduler.Instance.IsOutdated);
+            }
+        }
+
+        [Fact]
+        public void NewCollectionOfTheCloudIsCreatedHere()
+        {
+            using (var platform = new TestPlatformService())
+            {
+                platform.Collections[22] = new CollectionFullSynchData { Id = 22, Name = "Academy", ModifiedDate = T0 };
+                platform.Snapshots[(int)SynchSnapshot.KindEnum.Collection] = Snapshot(SynchSnapshot.KindEnum.Collection, Remote(22, T0, 0));
+                platform.Snapshots[(int)SynchSnapshot.KindEnum.Document] = Snapshot(SynchSnapshot.KindEnum.Document);
+                Synchronize();
+
+                int local = m_session.GetRemoteCollIdsToLocalMap(new long[] { 22 })[22];
+                Assert.Equal("Academy", m_session.GetCollectionInfo(Account, local).Name);
                 Assert.False(SynchronizationScheduler.Instance.IsOutdated);
             }
         }
