@@ -100,6 +100,12 @@ namespace Renmevik.Library.Base
         }
 
         /// <summary>
+        /// Audio comments associated with this segment
+        /// </summary>
+        [DataMember]
+        public AudioCommentList AudioCommentList { get; set; }
+
+        /// <summary>
         /// Note that m_drawingUrl is not initialized here, so it stays null until DrawingUrl is
         /// set.
         /// </summary>
