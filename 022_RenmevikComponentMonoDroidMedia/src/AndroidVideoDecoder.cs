@@ -1,11 +1,8 @@
-using Renmevik.Media.Descriptors;
 using Android.Media;
 using Renmevik.Component.Media;
 using Android.Graphics;
 using Java.Nio;
 using Android.OS;
-using Info.Native;
-using Renmevik.Drawing;
 
 namespace Renmevik.Component.MonoDroidMedia
 {

@@ -1,11 +1,9 @@
 using Android.Content;
 using Renmevik.Component.MediaCore;
 using Renmevik.Component.Media;
-using Android.Hardware.Display;
 using Renmevik.Component.MonoDroidMedia.Classic;
 using System.ComponentModel;
 using System;
-using Renmevik.Component.MonoDroidMedia.Implementations.Capture;
 using Renmevik.Component.MonoDroidMedia.Implementations.Conversion;
 
 namespace Renmevik.Component.MonoDroidMedia

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Renmevik.Component.Media;
 using Renmevik.Component.MediaCore;
-using Renmevik.Drawing;
 using Renmevik.Math;
 
 #if __ANDROID__

@@ -3,7 +3,6 @@ using AndroidX.Lifecycle;
 using Renmevik.Common;
 using Renmevik.Component.MediaCore;
 using Java.Lang;
-using Java.Util.Concurrent;
 
 namespace Renmevik.Component.MonoDroidMedia
 {

@@ -6,7 +6,6 @@ using Android.Views;
 using Android.Graphics;
 using Android.Content;
 using Android.Util;
-using Android.Content.Res;
 using Java.Interop;
 using Renmevik.Component.Media;
 using System.Runtime.InteropServices;

@@ -6,7 +6,6 @@ using Android.Views;
 using Android.Widget;
 using Renmevik.Common;
 using Renmevik.Component.Media;
-using Renmevik.Drawing;
 using Renmevik.Math;
 using System;
 

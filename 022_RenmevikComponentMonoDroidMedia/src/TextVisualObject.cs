@@ -3,7 +3,6 @@ using MediaComponentCore = Renmevik.Component.MediaCore;
 using Android.Graphics.Drawables;
 using Android.Widget;
 using Renmevik.Component.Media;
-using Renmevik.Drawing;
 using Android.Graphics;
 
 namespace Renmevik.Component.MonoDroidMedia

@@ -1,5 +1,4 @@
 using Renmevik.Component.Media;
-using Renmevik.Component.Media.Implementations.Conversion;
 using Renmevik.Component.MonoDroidMedia.Implementations.Conversion;
 using Renmevik.Library.Base;
 using Renmevik.Model.Data;

@@ -10,7 +10,6 @@ using Android.Widget;
 using Android.Util;
 
 using Renmevik.Common;
-using Renmevik.Drawing;
 using Renmevik.Math;
 
 using Renmevik.Model;

@@ -1,5 +1,4 @@
 using System;
-using Renmevik.Drawing;
 using Renmevik.Model.Drawing;
 
 namespace Renmevik.Component.MonoDroidMedia.Glx

@@ -4,7 +4,6 @@ using Android.Content;
 using Android.Graphics;
 using Renmevik.Common;
 using Renmevik.Component.MonoDroidMedia.Classic;
-using Renmevik.Drawing;
 using Renmevik.Math;
 using Exception = System.Exception;
 using Math = System.Math;

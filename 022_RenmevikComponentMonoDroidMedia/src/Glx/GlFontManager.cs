@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading;
 using Renmevik.Common;
 using Renmevik.Component.MonoDroidMedia.Classic;
-using Renmevik.Drawing;
 using Renmevik.Math;
 using static Android.Opengl.GLES20;
 

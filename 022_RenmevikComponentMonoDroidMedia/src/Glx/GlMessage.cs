@@ -1,7 +1,6 @@
 using Android.Graphics;
 using Android.Runtime;
 using Android.Views;
-using Java.Lang.Ref;
 
 namespace Renmevik.Component.MonoDroidMedia.Glx
 {

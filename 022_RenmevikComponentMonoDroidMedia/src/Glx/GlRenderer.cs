@@ -6,7 +6,6 @@ using Android.Util;
 using Android.Views;
 using Renmevik.Component.Media;
 using Renmevik.Model.Drawing;
-using Renmevik.Player.Generic;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using AM = Android.Media;
 using Java.Nio;
-using Renmevik.LibraryCore.Gpu;
 using MU = Android.Util.Log;
 using System.Threading;
 

@@ -1,14 +1,11 @@
 using System;
 using System.Threading;
 using Android.Media;
-using Android.Media.Effect;
 using Android.Graphics;
 using Android.Views;
 using Android.Opengl;
-using Android.Content.Res;
 using Java.Nio;
 using GL = Android.Opengl.GLES20;
-using Renmevik.MediaComponent.MediaComponentCore;
 
 
 #pragma warning disable 0168 // disable warn var declared but not used

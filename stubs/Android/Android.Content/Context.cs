@@ -27,6 +27,15 @@ namespace Android.Content
             get { return new ApplicationInfo(Build.VERSION.SdkInt); }
         }
 
+        /// <summary>
+        /// The app's cache directory on external storage: here a folder named after the package
+        /// in this machine's temporary directory.
+        /// </summary>
+        public virtual Java.IO.File ExternalCacheDir
+        {
+            get { return new Java.IO.File(System.IO.Path.Combine(System.IO.Path.GetTempPath(), PackageName, "cache")); }
+        }
+
         public virtual PackageManager PackageManager
         {
             get { return new PackageManager(); }

@@ -1,0 +1,11 @@
+// Stands in for Android.Util.DisplayMetrics (Mono.Android, android.util.DisplayMetrics): the size
+// and density of a display.
+namespace Android.Util
+{
+    public class DisplayMetrics : Java.Lang.Object
+    {
+        public int WidthPixels;
+        public int HeightPixels;
+        public float Density;
+    }
+}

@@ -1,0 +1,13 @@
+// Stands in for Java.IO.File (Mono.Android, java.io.File): a path.
+namespace Java.IO
+{
+    public class File : Java.Lang.Object
+    {
+        public File(string path)
+        {
+            Path = path;
+        }
+
+        public string Path { get; private set; }
+    }
+}

@@ -1,0 +1,15 @@
+// Stands in for Java.IO.IOException (Mono.Android, java.io.IOException).
+namespace Java.IO
+{
+    public class IOException : Java.Lang.Exception
+    {
+        public IOException()
+        {
+        }
+
+        public IOException(string message)
+            : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,72 @@
+// Stands in for the Java exceptions bound by Mono.Android (java.lang.Throwable, Exception,
+// RuntimeException, IllegalStateException, IllegalArgumentException): .NET exceptions, as there.
+namespace Java.Lang
+{
+    public class Throwable : System.Exception
+    {
+        public Throwable()
+        {
+        }
+
+        public Throwable(string message)
+            : base(message)
+        {
+        }
+
+        /// <summary>
+        /// The exception that caused this one (java's getCause()).
+        /// </summary>
+        public Throwable Cause
+        {
+            get { return InnerException as Throwable; }
+        }
+    }
+
+    public class Exception : Throwable
+    {
+        public Exception()
+        {
+        }
+
+        public Exception(string message)
+            : base(message)
+        {
+        }
+    }
+
+    public class RuntimeException : Exception
+    {
+        public RuntimeException()
+        {
+        }
+
+        public RuntimeException(string message)
+            : base(message)
+        {
+        }
+    }
+
+    public class IllegalStateException : RuntimeException
+    {
+        public IllegalStateException()
+        {
+        }
+
+        public IllegalStateException(string message)
+            : base(message)
+        {
+        }
+    }
+
+    public class IllegalArgumentException : RuntimeException
+    {
+        public IllegalArgumentException()
+        {
+        }
+
+        public IllegalArgumentException(string message)
+            : base(message)
+        {
+        }
+    }
+}
