@@ -2,6 +2,7 @@ using Android.Util;
 using Renmevik.Component.Media;
 using System;
 using System.Threading;
+using Renmevik.Component.MonoDroidMedia.VideoComposition;
 
 namespace Renmevik.Component.MonoDroidMedia
 {

@@ -9,6 +9,7 @@ using System.Linq;
 using System.Threading;
 using Long = System.Int64;
 using AM = Android.Media;
+using Renmevik.Component.MonoDroidMedia.VideoComposition;
 
 namespace Renmevik.Component.MonoDroidMedia
 {

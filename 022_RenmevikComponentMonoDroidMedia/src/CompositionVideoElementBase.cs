@@ -11,7 +11,7 @@ using AVRational = System.Int64 ;
 
 namespace Renmevik.Component.MonoDroidMedia
 {
-  public abstract class CompositionVideoElementBase : Renmevik.Common.DisposableObject, IVideoElement
+  public abstract class CompositionVideoElementBase : Renmevik.Common.DisposableObject, IVideoElement, IVideoElementComposition
   {
     private class TrackInfo
     {

@@ -1,5 +1,6 @@
 using Android.Graphics.Drawables;
 using MediaComponentCore = Renmevik.Component.MediaCore;
+using Renmevik.Component.MonoDroidMedia.Classic;
 
 namespace Renmevik.Component.MonoDroidMedia
 {

@@ -1,3 +1,4 @@
+using Renmevik.Component.MonoDroidMedia.VideoComposition;
 namespace Renmevik.Component.MonoDroidMedia
 {
     /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using AM = Android.Media;
 using J = Java;
+using Renmevik.Component.MonoDroidMedia.VideoComposition;
 
 namespace Renmevik.Component.MonoDroidMedia
 {

@@ -5,6 +5,7 @@ using AU = Android.Util;
 using AM = Android.Media;
 using AOG = Android.Opengl;
 using Java.Nio;
+using Renmevik.Component.MonoDroidMedia.VideoComposition;
 
 namespace Renmevik.Component.MonoDroidMedia
 {

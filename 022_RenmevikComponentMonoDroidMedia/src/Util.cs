@@ -1,6 +1,7 @@
 using System;
 using AU = Android.Util;
 using Android.Media;
+using Renmevik.Component.MonoDroidMedia.VideoComposition;
 
 namespace Renmevik.Component.MonoDroidMedia
 {

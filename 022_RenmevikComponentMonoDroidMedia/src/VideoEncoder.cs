@@ -4,6 +4,7 @@ using AM = Android.Media;
 using AV = Android.Views;
 using J = Java;
 using System.Linq;
+using Renmevik.Component.MonoDroidMedia.VideoComposition;
 
 namespace Renmevik.Component.MonoDroidMedia
 {

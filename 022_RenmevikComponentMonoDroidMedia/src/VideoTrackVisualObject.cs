@@ -1,5 +1,6 @@
 using MediaComponentCore = Renmevik.Component.MediaCore;
 using Renmevik.Component.Media;
+using Renmevik.Component.MonoDroidMedia.Classic;
 
 namespace Renmevik.Component.MonoDroidMedia
 {

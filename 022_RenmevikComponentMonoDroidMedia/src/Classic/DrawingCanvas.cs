@@ -480,9 +480,9 @@ namespace Renmevik.Component.MonoDroidMedia.Classic
 				{
 					boundingBox = boundingBox.Shift(new Vector2(0, -boundingBox.Height * 0.5));
 				}
-				else if (textAttribute.VerticalAlignment == Model.Drawing.VerticalAlignment.BottomBaseline)
+				else if (textAttribute.VerticalAlignment == Model.Drawing.VerticalAlignment.BaseLine)
 				{
-					// BottomBaseline lifts the box by three quarters of its height. For a box
+					// BaseLine lifts the box by three quarters of its height. For a box
 					// height of 40, that is 30.
 					boundingBox = boundingBox.Shift(new Vector2(0, -boundingBox.Height*0.75));
 				}
@@ -542,7 +542,7 @@ namespace Renmevik.Component.MonoDroidMedia.Classic
 				{
 					p.Y -= height * 0.5;
 				}
-				else if (textAttribute.VerticalAlignment == Model.Drawing.VerticalAlignment.BottomBaseline)
+				else if (textAttribute.VerticalAlignment == Model.Drawing.VerticalAlignment.BaseLine)
 				{
 				}
 				else if (textAttribute.VerticalAlignment == Model.Drawing.VerticalAlignment.Bottom)
@@ -572,7 +572,7 @@ namespace Renmevik.Component.MonoDroidMedia.Classic
 				{
 					yOffset = -(fontHeight * 0.5);
 				}
-				else if (textAttribute.VerticalAlignment == Model.Drawing.VerticalAlignment.BottomBaseline)
+				else if (textAttribute.VerticalAlignment == Model.Drawing.VerticalAlignment.BaseLine)
 				{
 					yOffset = -(height * BaselineOffsetFactor);
 				}

@@ -16,6 +16,7 @@ using Renmevik.Model;
 using Renmevik.Model.Drawing;
 using Renmevik.Component.Media;
 using Renmevik.Component.MediaCore;
+using Matrix = Android.Graphics.Matrix;
 
 namespace Renmevik.Component.MonoDroidMedia.Classic
 {

@@ -789,11 +789,11 @@ namespace Renmevik.Component.MonoDroidMedia.Glx
 
             // Take into account the horizontal alignment of the text in the evaluation of the first char position
             var shift = new Vector2(0, 0);
-            if (textAttribute.HorizontalAlignment == Model.Drawing.HorizontalAlignment.CENTER)
+            if (textAttribute.HorizontalAlignment == Model.Drawing.HorizontalAlignment.Center)
             {
                 shift.X = -textBoundingBox.Width*0.5;
             }
-            else if (textAttribute.HorizontalAlignment == Model.Drawing.HorizontalAlignment.RIGHT)
+            else if (textAttribute.HorizontalAlignment == Model.Drawing.HorizontalAlignment.Right)
             {
                 shift.X = -textBoundingBox.Width;
             }
@@ -944,32 +944,32 @@ namespace Renmevik.Component.MonoDroidMedia.Glx
 
 
             // Align with the horizontal alignment
-            if (textAttribute.HorizontalAlignment != Model.Drawing.HorizontalAlignment.LEFT)
+            if (textAttribute.HorizontalAlignment != Model.Drawing.HorizontalAlignment.Left)
             {
-                if (textAttribute.HorizontalAlignment == Model.Drawing.HorizontalAlignment.CENTER)
+                if (textAttribute.HorizontalAlignment == Model.Drawing.HorizontalAlignment.Center)
                 {
                     boundingBox = boundingBox.Shift(new Vector2(-boundingBox.Width*0.5, 0));
                 }
-                else if (textAttribute.HorizontalAlignment == Model.Drawing.HorizontalAlignment.RIGHT)
+                else if (textAttribute.HorizontalAlignment == Model.Drawing.HorizontalAlignment.Right)
                 {
                     boundingBox = boundingBox.Shift(new Vector2(-boundingBox.Width, 0));
                 }
             }
 
             // Align with the vertical alignment
-            if (textAttribute.VerticalAlignment != VerticalAlignment.TOP)
+            if (textAttribute.VerticalAlignment != VerticalAlignment.Top)
             {
-                if (textAttribute.VerticalAlignment == VerticalAlignment.CENTER)
+                if (textAttribute.VerticalAlignment == VerticalAlignment.Center)
                 {
                     boundingBox = boundingBox.Shift(new Vector2(0, -boundingBox.Height*0.5));
                 }
-                else if (textAttribute.VerticalAlignment == VerticalAlignment.BASELINE)
+                else if (textAttribute.VerticalAlignment == VerticalAlignment.BaseLine)
                 {
                     // Baseline alignment assumes the baseline lies at three quarters of the box
                     // height.
                     boundingBox = boundingBox.Shift(new Vector2(0, -boundingBox.Height*0.75));
                 }
-                else if (textAttribute.VerticalAlignment == VerticalAlignment.BOTTOM)
+                else if (textAttribute.VerticalAlignment == VerticalAlignment.Bottom)
                 {
                     boundingBox = boundingBox.Shift(new Vector2(0, -boundingBox.Height));
                 }

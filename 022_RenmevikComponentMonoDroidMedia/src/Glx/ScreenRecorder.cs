@@ -16,6 +16,7 @@ using Android.OS;
 using Android.Views;
 
 using Java.Nio;
+using Renmevik.Component.MonoDroidMedia.VideoComposition;
 
 namespace Renmevik.Component.MonoDroidMedia.Glx
 {

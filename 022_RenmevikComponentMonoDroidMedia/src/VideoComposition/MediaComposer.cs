@@ -152,7 +152,7 @@ namespace Renmevik.Component.MonoDroidMedia.VideoComposition
 			m_outputPath    = outputPath;
 			m_muxer         = new MediaMuxer(m_outputPath, MuxerOutputType.Mpeg4);
 			m_isMuxerStarted = false;
-			m_videoEncoder  = new VideoEncoder(this, m_threadManager, 0.1);
+			m_videoEncoder  = new VideoEncoder(this, m_threadManager);
 			m_audioEncoder  = new AudioEncoder(this, m_threadManager);
 			m_outputDurationUs = outputDurationUs;
 			for (int i = 0; i < m_mediaExtractorAndDecoders.Length; i++) {
@@ -381,14 +381,13 @@ namespace Renmevik.Component.MonoDroidMedia.VideoComposition
 			         // The encoder surface is created and made current on this thread. An EGL
 			         // context is bound to the thread that makes it current, so every Draw and
 			         // SwapBuffers below must stay on this thread.
-			         Surface encodingSurface = m_videoEncoder.Create(
+			         m_inputSurface = m_videoEncoder.Create(
 									m_videoWidth, 
 									m_videoHeight, 
 									(float)m_frameRate, 
 									(float)m_iFrameIntervalSecs, 
 							    		m_videoKbps);
 										         
-		         	m_inputSurface = new InputSurface (encodingSurface);
 		         	m_inputSurface.MakeCurrent();
 
 				//  start decoding threads

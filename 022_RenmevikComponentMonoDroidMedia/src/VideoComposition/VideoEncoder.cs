@@ -146,7 +146,7 @@ namespace Renmevik.Component.MonoDroidMedia.VideoComposition
                 DumpMediaCodecInfo(info, mimeType);
             }
 
-            int colorFormat = (int)MediaCodecCapabilities.FormatYUV420Planar;
+            int colorFormat = (int)MediaCodecCapabilities.Formatyuv420planar;
 
             MediaFormat encoderOutputVideoFormat = MediaFormat.CreateVideoFormat(MIME_TYPE, m_width, m_height);
             encoderOutputVideoFormat.SetInteger(MediaFormat.KeyColorFormat, (int)MediaCodecCapabilities.Formatsurface);

@@ -30,6 +30,7 @@ namespace Android.Opengl
         public const int GlSamples = 0x80A9;
 
         public const int GlTexture2d = 0x0DE1;
+        public const int GlMaxTextureSize = 0x0D33;
         public const int GlTexture0 = 0x84C0;
         public const int GlTexture1 = 0x84C1;
         public const int GlTextureMagFilter = 0x2800;

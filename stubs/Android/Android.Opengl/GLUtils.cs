@@ -8,6 +8,10 @@ namespace Android.Opengl
         {
         }
 
+        public static void TexImage2D(int target, int level, int internalformat, Android.Graphics.Bitmap bitmap, int type, int border)
+        {
+        }
+
         public static void TexSubImage2D(int target, int level, int xoffset, int yoffset, Android.Graphics.Bitmap bitmap)
         {
         }
