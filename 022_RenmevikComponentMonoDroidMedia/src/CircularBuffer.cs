@@ -2,6 +2,7 @@ using System;
 
 namespace Renmevik.Component.MonoDroidMedia
 {
+    using Math = System.Math;
     /// <summary>
     /// Fixed-capacity byte ring. m_byteCount tells full from empty, so the whole array is usable
     /// and nothing is ever overwritten.

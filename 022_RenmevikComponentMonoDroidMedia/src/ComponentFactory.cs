@@ -109,6 +109,14 @@ namespace Renmevik.Component.MonoDroidMedia
             return m_encodingProfileEnumerator;
         }
 
+        /// <summary>
+        /// The screen recorder: the OpenGL output and the microphone to an MP4 file.
+        /// </summary>
+        public IVideoRecorder CreateVideoRecorder(ICaptureDocument captureDocument)
+        {
+            return new Glx.ScreenRecorder(captureDocument);
+        }
+
         #endregion
 
         /// <summary>

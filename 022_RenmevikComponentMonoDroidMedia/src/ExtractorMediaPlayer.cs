@@ -20,6 +20,7 @@ using Java.Nio;
 using Exception = System.Exception;
 using Thread = System.Threading.Thread;
 using Uri = Android.Net.Uri;
+using Renmevik.Component.MediaCore;
 
 namespace Renmevik.Component.MonoDroidMedia
 {
@@ -1386,7 +1387,7 @@ namespace Renmevik.Component.MonoDroidMedia
                             // a share of the full duration, held in [0, 1]. It never goes down
                             // until the next seek resets m_lastDownloadProgress.
                             double downloadProgress = (double)(USecsToReferenceTime(refTime) + USecsToReferenceTime(cachedDuration)) / (double)(duration);
-                            downloadProgress = Math.Max(0.0, Math.Min(1.0, downloadProgress));
+                            downloadProgress = System.Math.Max(0.0, System.Math.Min(1.0, downloadProgress));
                             // Progress only moves forward between seeks.
                             if (m_lastDownloadProgress >= 0 && downloadProgress < m_lastDownloadProgress)
                             {

@@ -8,7 +8,7 @@ namespace Renmevik.Component.MonoDroidMedia
     /// A video element that plays one track of a two-track composition; the composition reads its
     /// positioning mode and jog direction to keep the tracks in step.
     /// </summary>
-    public interface IInternalTrackVideoElement : IVideoElement
+    public interface IInternalTrackVideoElement : IVideoElement, IInternalVideoElementEvents
     {
         PositioningMode PositioningMode { get; }
 

@@ -11,6 +11,7 @@ using Renmevik.Component.MonoDroidMedia.Implementations.AndroidComponents;
 
 namespace Renmevik.Component.MonoDroidMedia
 {
+  using Math = System.Math;
   /// <summary>
   /// Pulls one still frame from a video by decoding to an off-screen surface on a worker thread.
   /// Instances hold per-call state, so only one ExtractImage may run at a time.

@@ -4,6 +4,7 @@ using Android.Graphics;
 using Java.IO;
 using Renmevik.Common;
 using Renmevik.Component.Media;
+using Android.Media;
 
 namespace Renmevik.Component.MonoDroidMedia
 {

@@ -137,7 +137,7 @@ namespace Renmevik.Component.MonoDroidMedia
 			var ratio = m_progress.Ratio;
 			// Notifies at 0, at 1, or after a change of at least 0.01, e.g. after 0.10 the next
 			// event comes at 0.11.
-			if ((ratio == 0 || ratio == 1 || Math.Abs(ratio - m_lastNotifiedProgressRatio) >= 0.01) && ProgressChanged != null)
+			if ((ratio == 0 || ratio == 1 || System.Math.Abs(ratio - m_lastNotifiedProgressRatio) >= 0.01) && ProgressChanged != null)
 			{
                 Logger.Log($"MediaConverter.UpdateProgress={m_progress.Current}/{m_progress.Total}");
 				Logger.Log("MediaConverter.UpdateProgress before notification");

@@ -174,10 +174,10 @@ namespace Renmevik.Component.MonoDroidMedia
         mediaProperties.Width = width;
         mediaProperties.Height = height;
 
-        mediaProperties.FrameType = MediaProperties.FrameTypeKind.eProgressive;
+        mediaProperties.FrameType = MediaProperties.FrameTypeKind.Progressive;
         mediaProperties.FrameRateNumerator = frameRate.Numerator;
         mediaProperties.FrameRateDenominator = frameRate.Denominator;
-        mediaProperties.AverageTimePerFrame = (long)Math.Round(frameRate.AverageTimePerFrame);
+        mediaProperties.AverageTimePerFrame = (long)System.Math.Round(frameRate.AverageTimePerFrame);
         mediaProperties.Duration = duration;
         mediaProperties.PixelAspectRatio = 1.0;
         Logger.LogInfo(string.Format("GetMediaProperties: {0}x{1} duration={2} avgTimePerFrame={3} ({4}/{5}) path={6}",

@@ -57,7 +57,7 @@ namespace Renmevik.Component.MonoDroidMedia
                 // Headroom of 30% with a floor means that a 200000 byte video sample gets 260000
                 // bytes, and that a 500 byte audio sample gets 1000 bytes.
                 int minSize = MediaType == MediaType.Video ? 100000 : 1000;
-                int allocSize = Math.Max((int)(bufferInfo.Size * 1.3), minSize);
+                int allocSize = System.Math.Max((int)(bufferInfo.Size * 1.3), minSize);
                 Buf = new byte[allocSize];
                 Buffer = J.Nio.ByteBuffer.Allocate(allocSize);
             }

@@ -38,5 +38,13 @@ namespace Renmevik.Component.MonoDroidMedia
         {
             return new VideoTrackTimelineObject(id, mediaDescriptor, previewSource);
         }
+
+        /// <summary>
+        /// No live video source is given on Android (the capture device enumerator is null).
+        /// </summary>
+        public ILiveVideoTimelineObject CreateLiveVideoTimelineObject(string captureDevicePath, VideoOrientation orientation)
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

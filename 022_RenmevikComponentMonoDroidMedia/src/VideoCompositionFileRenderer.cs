@@ -10,6 +10,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Threading;
+using Renmevik.Component.MonoDroidMedia.Classic;
 
 namespace Renmevik.Component.MonoDroidMedia
 {

@@ -6,7 +6,7 @@ using System;
 
 namespace Renmevik.Component.MonoDroidMedia
 {
-    public class VideoConverter : ConverterBase
+    public class VideoConverter : ConverterBase, IVideoConverter
     {
         public VideoConverter()
         {
@@ -60,11 +60,11 @@ namespace Renmevik.Component.MonoDroidMedia
             {
                 try
                 {
-                    mConversionDocument.OutputMediaProperties = mediaPropertiesRetriever.GetMediaProperties(mConversionDocument.OutputPath.LocalPath);
+                    m_conversionDocument.OutputMediaProperties = mediaPropertiesRetriever.GetMediaProperties(m_conversionDocument.OutputPath.LocalPath);
                 }
                 catch (Exception)
                 {
-                    mConversionDocument.OutputMediaProperties = null;
+                    m_conversionDocument.OutputMediaProperties = null;
                 }
             }
 

@@ -17,10 +17,11 @@ using Renmevik.Model.Drawing;
 using Renmevik.Component.Media;
 using Renmevik.Component.MediaCore;
 using Matrix = Android.Graphics.Matrix;
+using Color = Android.Graphics.Color;
 
 namespace Renmevik.Component.MonoDroidMedia.Classic
 {
-	public class DrawingDevice : Renmevik.Common.DisposableObject, Renmevik.Component.MediaCore.IDrawingDevice
+	public class DrawingDevice : Renmevik.Common.DisposableObject, Renmevik.Component.MediaCore.IDrawingDevice, Renmevik.Component.MediaCore.IVisualObjectFactory
 	{
 		public DrawingDevice(
 			ICompositionView compositionView, 

@@ -4,6 +4,7 @@ using Renmevik.Component.Media;
 
 namespace Renmevik.Component.MonoDroidMedia.Glx
 {
+	using Math = System.Math;
 	/// <summary>
 	/// Drop or duplicate frames to enforce the correct output frame rate.
 	/// A timestamp is pushed to the frame rate converter for each (input) frame.

@@ -88,7 +88,7 @@ namespace Renmevik.Component.MonoDroidMedia.Glx
 
 			// Drops messages left over from a previous run so a stale ExitLoop or frame cannot
 			// reach the new thread.
-			m_messageQueue.Clear();
+			while (m_messageQueue.TryDequeue(out _)) { }
 
 			CreateDisplaySurfaceView();
 

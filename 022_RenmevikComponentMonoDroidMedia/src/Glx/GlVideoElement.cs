@@ -27,7 +27,7 @@ namespace Renmevik.Component.MonoDroidMedia.Glx
 		private double m_bufferingProgress = 0;
 		private MediaPathList m_source = null;
 		private MediaPathList m_lastSource = null;
-		private FrameRate m_frameRate = null;
+		private FrameRate m_frameRate;
 		private PlatformVideoCapabilites m_platformVideoCapabilites = new PlatformVideoCapabilites();
 		private bool m_isReady = false;
 		private object m_setSourceLock = new object(); // To prevent multiple concurrent calls into SetSourceToInnerMediaPlayer, and destruction in the middle

@@ -122,6 +122,8 @@ namespace Renmevik.Component.MonoDroidMedia.Glx
 			m_threadManager = new ThreadManager();
 
 			m_lifecycleObserver = new LifecycleObserver(this);
+			// The render thread draws each frame again into the first renderer of the pool.
+			FrameRendererPool.StaticFrameRendererPool.AddRenderer(this);
 
 			RecordMicrophoneAudio = true;
 		}
@@ -129,6 +131,7 @@ namespace Renmevik.Component.MonoDroidMedia.Glx
 		protected override void DisposeDerived()
 		{
 			m_lifecycleObserver.Destroy();
+			FrameRendererPool.StaticFrameRendererPool.RemoveRenderer(this);
 		}
 
 		public void Destroy()

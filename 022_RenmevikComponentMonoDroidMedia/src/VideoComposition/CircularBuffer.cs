@@ -3,6 +3,7 @@ using System.Linq;
 
 namespace Renmevik.Component.MonoDroidMedia.VideoComposition
 {
+	using Math = System.Math;
 	/// <summary>
 	/// Fixed-size thread-safe byte ring. Writes that would overflow throw, and reads larger than
 	/// the stored count throw.

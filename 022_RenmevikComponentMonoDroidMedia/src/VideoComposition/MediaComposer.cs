@@ -12,6 +12,7 @@ using GL = Android.Opengl.GLES20;
 
 namespace Renmevik.Component.MonoDroidMedia.VideoComposition
 {
+	using Math = System.Math;
 	/// <summary>
 	/// Combines two source clips into one MP4: the video frames of both are drawn onto one encoder
 	/// surface, their 16-bit PCM audio is summed, and both encoded streams are handed to a

@@ -6,6 +6,7 @@ using System;
 using System.Threading;
 
 namespace Renmevik.Component.MonoDroidMedia.VideoComposition {
+	using Math = System.Math;
 	public class MediaExtractorAndDecoder {
 		MediaExtractor m_mediaExtractor;
 		MediaCodec m_videoDecoder;
@@ -400,8 +401,8 @@ namespace Renmevik.Component.MonoDroidMedia.VideoComposition {
 						if (hasSentVideoEosToDecoder) {
 							Log("  DoExtraction.Video already finished, just advancing extractor. isVideoFinished={0} isAudioFinished={1} hasSentVideoEosToDecoder={2} hasSentAudioEosToDecoder={3} extractor.Time={4}", isVideoFinished, isAudioFinished, hasSentVideoEosToDecoder, hasSentAudioEosToDecoder, m_mediaExtractor.SampleTime);
 
-							bool ok2 = m_mediaExtractor.Advance();
-							if (!ok2) {
+							bool ok3 = m_mediaExtractor.Advance();
+							if (!ok3) {
 								Log("  DoExtraction.Video already finished, !ok2 trackIndex = {0}", m_mediaExtractor.SampleTrackIndex);
 							}
 							if (m_mediaExtractor.SampleTrackIndex >= 0) {
@@ -528,8 +529,8 @@ namespace Renmevik.Component.MonoDroidMedia.VideoComposition {
 						if (hasSentAudioEosToDecoder) {
 							Log("  DoExtraction.Audio already finished, just advancing extractor. isVideoFinished={0} isAudioFinished={1} hasSentVideoEosToDecoder={2} hasSentAudioEosToDecoder={3} extractor.Time={4}", isVideoFinished, isAudioFinished, hasSentVideoEosToDecoder, hasSentAudioEosToDecoder, m_mediaExtractor.SampleTime);
 
-							bool ok2 = m_mediaExtractor.Advance();
-							if (!ok2) {
+							bool ok3 = m_mediaExtractor.Advance();
+							if (!ok3) {
 								Log("  ******************* DoExtraction.Audio already finished, !ok2 trackIndex = {0}", m_mediaExtractor.SampleTrackIndex);
 							}
 							if (m_mediaExtractor.SampleTrackIndex >= 0) {

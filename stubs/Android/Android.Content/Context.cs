@@ -36,6 +36,14 @@ namespace Android.Content
             get { return new Java.IO.File(System.IO.Path.Combine(System.IO.Path.GetTempPath(), PackageName, "cache")); }
         }
 
+        /// <summary>
+        /// Broadcasts the intent to the receivers registered for it; no other app runs here, so
+        /// none receives it.
+        /// </summary>
+        public virtual void SendBroadcast(Intent intent)
+        {
+        }
+
         public virtual PackageManager PackageManager
         {
             get { return new PackageManager(); }

@@ -1,6 +1,6 @@
-// Stands in for Android.Graphics.Canvas and PorterDuff (Mono.Android, android.graphics): the 2D
-// drawing surface of a Bitmap or a view. There is no rasteriser here: the draw calls draw nothing
-// and the clip is not kept; Save/Restore give Android's save counts.
+// Stands in for Android.Graphics.Canvas, SaveFlags, PorterDuff, ColorFilter and Format (Mono.Android,
+// android.graphics): the 2D drawing surface of a Bitmap or a view. There is no rasteriser here: the
+// draw calls draw nothing and the clip is not kept; Save/Restore give Android's save counts.
 namespace Android.Graphics
 {
     public class Canvas : Java.Lang.Object
@@ -24,6 +24,11 @@ namespace Android.Graphics
         public int Save()
         {
             return m_saveCount++;
+        }
+
+        public int Save(SaveFlags saveFlags)
+        {
+            return Save();
         }
 
         public void Restore()
@@ -92,6 +97,14 @@ namespace Android.Graphics
             Dst = 2,
             SrcOver = 3,
         }
+    }
+
+    [System.Flags]
+    public enum SaveFlags
+    {
+        Matrix = 1,
+        Clip = 2,
+        All = 31,
     }
 
     public class ColorFilter : Java.Lang.Object

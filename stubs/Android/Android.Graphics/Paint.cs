@@ -37,6 +37,11 @@ namespace Android.Graphics
 
         public PathEffect PathEffect { get; private set; }
 
+        public void SetARGB(int a, int r, int g, int b)
+        {
+            Color = Color.Argb(a, r, g, b);
+        }
+
         public void SetStyle(Style style)
         {
             m_style = style;

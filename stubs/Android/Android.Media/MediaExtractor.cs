@@ -18,7 +18,7 @@ namespace Android.Media
     public enum MediaExtractorSampleFlags
     {
         None = 0,
-        Sync = 1,
+        SyncFrame = 1,
         Encrypted = 2,
     }
 
@@ -57,6 +57,14 @@ namespace Android.Media
         public MediaExtractorSampleFlags SampleFlags
         {
             get { return MediaExtractorSampleFlags.None; }
+        }
+
+        /// <summary>
+        /// Whether the network cache holds the source up to its end; there is no cache here.
+        /// </summary>
+        public bool HasCacheReachedEndOfStream()
+        {
+            return false;
         }
 
         public long CachedDuration

@@ -29,5 +29,16 @@ namespace Renmevik.Common
                 m_objects.Push(obj);
             }
         }
+
+        /// <summary>
+        /// Drops the kept objects.
+        /// </summary>
+        public void Clear()
+        {
+            lock (m_objects)
+            {
+                m_objects.Clear();
+            }
+        }
     }
 }
