@@ -62,9 +62,9 @@ namespace Android.Media
         /// <summary>
         /// Whether the network cache holds the source up to its end; there is no cache here.
         /// </summary>
-        public bool HasCacheReachedEndOfStream()
+        public bool HasCacheReachedEndOfStream
         {
-            return false;
+            get { return false; }
         }
 
         public long CachedDuration
