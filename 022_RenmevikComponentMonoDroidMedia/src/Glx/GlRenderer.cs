@@ -350,6 +350,11 @@ namespace Renmevik.Component.MonoDroidMedia.Glx
 		{
 			m_displaySurfaceCreated = true;
 			PrepareGl(surface);
+
+			// The GL output can be drawn from now on, so the frame renderer may record it.
+			GlMessage msg = new GlMessage();
+			msg.EventType = GlEventTypeEnum.VideoReady;
+			QueueMessage(msg);
 		}
 
 		void DoSurfaceChanged(Surface surface, Android.Graphics.Format format, int width, int height)
