@@ -37,6 +37,7 @@ namespace Renmevik.Model.Presenter
 		MatchCustomOrderIndex = 1 << 12,
 		MatchIsPromoted = 1 << 13,
 		MatchIsFavorite = 1 << 14,
+		IsPromoted = MatchIsPromoted, IsFavorite = MatchIsFavorite,
 		/// <summary>
 		/// MatchAll is a bit of its own and not an OR of the match bits above, so testing for a
 		/// single match bit does not match it.
@@ -45,7 +46,12 @@ namespace Renmevik.Model.Presenter
 		MatchAddScene = 1 << 16,
 		MatchAddSegment = 1 << 17,
 		TaggingTemplateAll = 1 << 18,		
-		TagginPanel = 1 << 19
+		TagginPanel = 1 << 19,
+		MatchInEditMode = 1 << 20,
+		/// <summary>
+		/// Every property an item has (the match-specific ones aside).
+		/// </summary>
+		All = Name | Description | KeywordList | CueIn | CueOut | TotalViewCount | DrawingDocument | Color | Thumbnail
 	}
 
 	/// <summary>

@@ -9,22 +9,16 @@ using Renmevik.Common;
 using Renmevik.Component.Media;
 using Renmevik.Library.Base;
 using Renmevik.Math;
-using Renmevik.Drawing;
-using Renmevik.Security;
 
 using Renmevik.Library.Common;
 using Renmevik.Model.Drawing;
 using Renmevik.Model.Presenter;
-using Renmevik.Model.Service;
 using Renmevik.Model.Session;
-using Renmevik.SessionModel.DCP;
 
 using Renmevik.ViewModel.Media;
 using Renmevik.ViewModel.Session;
 using Renmevik.ViewModel.Player.Resources;
 using Renmevik.ViewModel.Presenter;
-using Renmevik.ViewModel.Service;
-using Renmevik.Media.Common;
 
 namespace Renmevik.ViewModel.Player
 {
@@ -42,7 +36,7 @@ namespace Renmevik.ViewModel.Player
             // The MatchPlayerViewModel must exist first, because the panel, the audio player and
             // the event subscriptions all take it or its events.
             var playbackSettings = settingsManager.PlaybackSettings as IPlaybackSettings;
-            m_matchPlayerViewModel = new MatchPlayerViewModel(basicVideoComponentFactory, null, presenterContext, playbackSettings);
+            m_matchPlayerViewModel = new MatchPlayerViewModel(basicVideoComponentFactory, null, playbackSettings);
 
             m_matchPanelViewModel = new MatchPanelViewModel(
                 presenterContext,
@@ -536,7 +530,7 @@ namespace Renmevik.ViewModel.Player
                 {
                     IPresenterItemScene scene = match.SceneList[0];
 
-                    IDocument doc = scene.DrawingDocument;
+                    IDocument doc = scene.GetViewDrawingDocument(0);
                     Rect2 viewBox = new Rect2(false);
                     if (doc != null)
                     {
@@ -630,7 +624,7 @@ namespace Renmevik.ViewModel.Player
                     }
                     else
                     {
-                        m_matchPlayerViewModel.GotoSection(segment.ParentScene, PlayModeEnum.CheckTimingOptionOnly);
+                        m_matchPlayerViewModel.GotoSection(segment.ParentScene, PlayModeEnum.PlayerLogic);
                     }
                 }
                 else
@@ -641,7 +635,7 @@ namespace Renmevik.ViewModel.Player
                     }
                     else
                     {
-                        m_matchPlayerViewModel.GotoSection(segment.ParentScene, PlayModeEnum.CheckTimingOptionOnly);
+                        m_matchPlayerViewModel.GotoSection(segment.ParentScene, PlayModeEnum.PlayerLogic);
                     }
                 }
             }
@@ -742,9 +736,8 @@ namespace Renmevik.ViewModel.Player
             }
             else
             {
-                // Example: 1500 ms gives 1500 * 10,000 = 15,000,000 ticks, i.e. 1.5 s. The
-                // multiplication is done in int, so delays above about 214,748 ms overflow before
-                // the TimeSpan is built.
+                // Example: 1500 ms gives 1500 * 10,000 = 15,000,000 ticks, i.e. 1.5 s (TicksPerMillisecond
+                // is a long, so the product is one too).
                 TimeSpan delta = new TimeSpan(millisecondsUntilHiding * TimeSpan.TicksPerMillisecond);
                 m_osd2HiderTargetTime = DateTime.Now + delta;
                 if (m_osd2HiderTimer == null)
@@ -818,7 +811,7 @@ namespace Renmevik.ViewModel.Player
         public void AddNormalSegment()
         {
             m_matchPlayerViewModel.Pause();
-            IPresenterItemSegment newSegment = CreateSegmentAtCurrentPosition(SegmentTypeEnum.NormalSegment);
+            IPresenterItemSegment newSegment = CreateSegmentAtCurrentPosition(SegmentTypeEnum.Normal);
             if (newSegment == null)
             {
                 SystemUIHandler.LocalShellHandler.Alert(PlayerViewModelStrings.IDS_MsgInvalidVideoPositionForNewSegment);
@@ -864,7 +857,7 @@ namespace Renmevik.ViewModel.Player
         public void AddAnnotationSegment()
         {
             m_matchPlayerViewModel.Pause();
-            IPresenterItemSegment newSegment = CreateSegmentAtCurrentPosition(SegmentTypeEnum.AnnotateSegment);
+            IPresenterItemSegment newSegment = CreateSegmentAtCurrentPosition(SegmentTypeEnum.Annotation);
             if (newSegment == null)
             {
                 SystemUIHandler.LocalShellHandler.Alert(PlayerViewModelStrings.IDS_MsgInvalidVideoPositionForNewSegment);

@@ -4,7 +4,6 @@ using Renmevik.Common;
 using Renmevik.Component.Media;
 using Renmevik.ViewModel.Media;
 using Renmevik.Model.Presenter;
-using Renmevik.ViewModel.Command;
 using Renmevik.ViewModel.Presenter;
 
 using System.Windows.Threading;
@@ -252,7 +251,7 @@ namespace Renmevik.ViewModel.Tagger
 				// Dependency chain: IsRecordingEnabled -> IsPlaying -> IsPlayingEnabled ->
 				// IsRecording. Making IsRecording read either enabled flag would recurse without
 				// end.
-				return m_audioPlayerViewModel != null && this.IsPlayingEnabled && m_audioPlayerViewModel.PlayStopState == PlayStopState.Play;
+				return m_audioPlayerViewModel != null && this.IsPlayingEnabled && m_audioPlayerViewModel.PlayStopState == 1;
 			}
 		}
 
