@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Renmevik.Component.Media;
 using Renmevik.Component.MediaCore;
-using Renmevik.Drawing;
 using Renmevik.Math;
 
 #if __ANDROID__
@@ -12,7 +11,7 @@ using AVRational = System.Int64 ;
 
 namespace Renmevik.Component.MonoDroidMedia
 {
-  public abstract class CompositionVideoElementBase : Renmevik.Common.DisposableObject, IVideoElement
+  public abstract class CompositionVideoElementBase : Renmevik.Common.DisposableObject, IVideoElement, IVideoElementComposition
   {
     private class TrackInfo
     {
