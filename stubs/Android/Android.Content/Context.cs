@@ -27,6 +27,23 @@ namespace Android.Content
             get { return new ApplicationInfo(Build.VERSION.SdkInt); }
         }
 
+        /// <summary>
+        /// The app's cache directory on external storage: here a folder named after the package
+        /// in this machine's temporary directory.
+        /// </summary>
+        public virtual Java.IO.File ExternalCacheDir
+        {
+            get { return new Java.IO.File(System.IO.Path.Combine(System.IO.Path.GetTempPath(), PackageName, "cache")); }
+        }
+
+        /// <summary>
+        /// Broadcasts the intent to the receivers registered for it; no other app runs here, so
+        /// none receives it.
+        /// </summary>
+        public virtual void SendBroadcast(Intent intent)
+        {
+        }
+
         public virtual PackageManager PackageManager
         {
             get { return new PackageManager(); }
