@@ -88,14 +88,15 @@ namespace Renmevik.Library.Synchronization.RemoteDocumentToDelete
         protected void DeleteDocument()
         {
             Exception asyncException = null;
-            // A new handler is attached on every attempt, and none is removed. Each run creates a
-            // fresh client, so within one run a retry adds one more handler to the same client.
-            m_cbsService.DeleteDocumentInPoolCompleted += (sender, e) =>
+            // The handler is detached after the wait, so a retry's answer is not released by an
+            // earlier attempt's handler.
+            EventHandler<System.ComponentModel.AsyncCompletedEventArgs> completed = (sender, e) =>
                                                           {
                                                               if (e.Error != null)
                                                                   asyncException = WebServiceClientResultException.EnsureExceptionWithMessage(e.Error);
                                                               AcknowledgeAsyncCallResponse();
                                                           };
+            m_cbsService.DeleteDocumentInPoolCompleted += completed;
             LogInfo(string.Format("RemoteDocumentToDelete: Deleting document with remoteId {0}", m_remoteReference.MatchId));
             // The local snapshot time is sent with the delete, in UTC.
             DateTime dbTimeStamp = m_localSessionContext.LibrarySession.DocumentSnapshotTimestamp.UtcDateTime;
@@ -104,6 +105,7 @@ namespace Renmevik.Library.Synchronization.RemoteDocumentToDelete
             ResetAsyncCallResponse();
             m_cbsService.DeleteDocumentInPoolAsync(m_remoteReference.MatchId, m_remoteSessionContext.SessionManager.SecurityToken, dbTimeStamp);
             WaitAsyncCallResponse(true);
+            m_cbsService.DeleteDocumentInPoolCompleted -= completed;
 
             if (asyncException != null)
             {
