@@ -20,7 +20,9 @@ namespace Renmevik.ViewModel.Presenter
     /// <summary>
     /// The presenter modes
     /// </summary>
-    public enum PresenterModeEnum { Organizer, Player }
+    public enum PresenterModeEnum { Organizer, Player,
+        // The names 001's key handler gives the modes.
+        Organizer_Mode = Organizer, Player_Mode = Player }
 
     /// <summary>
     /// Signature for the NoDefaultMatchLoaded event, which takes no arguments.
