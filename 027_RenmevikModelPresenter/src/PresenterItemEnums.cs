@@ -48,6 +48,8 @@ namespace Renmevik.Model.Presenter
 		TaggingTemplateAll = 1 << 18,		
 		TagginPanel = 1 << 19,
 		MatchInEditMode = 1 << 20,
+		// The match's media (046), made local (041's multi-document importer).
+		Media = 1 << 21, MediaLocal = Media,
 		/// <summary>
 		/// Every property an item has (the match-specific ones aside).
 		/// </summary>

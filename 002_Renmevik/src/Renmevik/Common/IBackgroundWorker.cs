@@ -26,6 +26,8 @@ namespace Renmevik.Common
         // The same states as other parts spell them (049's transfer jobs).
         Initialized = Pending, readyToRun = Pending, onHold = NotReady, Busy = Running, Processing = Running, Working = Running, running = Running,
         suspended = Suspended, canceling = Cancelling, canceled = Cancelled, completed = Completed, COMPLETED = Completed, aborted = Error,
+        // 041's multi-document importer.
+        Undefined = NotReady, Canceled = Cancelled,
         // 014's publishing jobs (IDLE: booked and startable); TryLater: a job set aside to be retried later.
         IDLE = Pending, WIP = Pending, Unbooked = NotReady, Unavailable = NotReady, Finished = Completed, RUNNING = Running,
         RESUMING = Resuming, SUSPENDING = Suspending, SUSPENDED = Suspended, CANCELLING = Cancelling, CANCELLED = Cancelled, TryLater = Error + 1
