@@ -640,8 +640,9 @@ namespace Renmevik.ViewModel.Presenter
             bool isMatchReference = initContentReference != null &&
                 (initContentReference.IsMatch || initContentReference.IsScene || initContentReference.IsSegment);
 
-            // Frozen before Init, since the init match may come out of the cache at once.
-            if (isMatchReference)
+            // A hosted presenter loads the init match within Init, maybe at once out of the cache,
+            // so it is frozen before; an embedded one may load playlists instead, later.
+            if (isMatchReference && !m_presenterContext.IsEmbedded)
                 BeginRetrievingMatch();
 
             bool hasMatch = m_initManager.Init();
@@ -737,11 +738,15 @@ namespace Renmevik.ViewModel.Presenter
 
             if (loadDefaultMatch)
             {
-                BeginRetrievingMatch();
                 if (m_presenterContext.IsEmbedded)
+                {
                     m_initManager.LoadInitEmbeddedMatchOrPlaylistContext();
+                }
                 else
+                {
+                    BeginRetrievingMatch();
                     m_initManager.LoadInitHostedMatch();
+                }
             }
         }
 
@@ -1445,7 +1450,9 @@ namespace Renmevik.ViewModel.Presenter
         void FreezeManager_FreezeContextChanged(object sender, FreezeContextChangedArgs e)
         {
             int combinedFreezeContext = m_presenterContext.FreezeManager.CombinedFreezeContext;
-            IsFrozen = (combinedFreezeContext & (int)(FreezeContext.PresenterRetrievingMatch | FreezeContext.PresenterLoggingIn)) != 0;
+            bool isFrozen = (combinedFreezeContext & (int)(FreezeContext.PresenterRetrievingMatch | FreezeContext.PresenterLoggingIn)) != 0;
+            if (isFrozen != IsFrozen)
+                IsFrozen = isFrozen;
         }
 
         void SessionManager_PropertyChanged(object sender, PropertyChangedEventArgs e)
