@@ -11,6 +11,8 @@ namespace Renmevik.ViewModel.Publisher
     {
         IPresenterItem PresenterItem { get; set; }
 
+        LinkToShare LinkToShare { get; set; }
+
         State Status { get; }
 
         /// <summary>The share link; null until Status is Ready.</summary>

@@ -46,6 +46,8 @@ namespace Renmevik.ViewModel.Publisher
             }
         }
 
+        public LinkToShare LinkToShare { get; set; }
+
         public State Status
         {
             get { return m_status; }
