@@ -11,7 +11,7 @@ using Renmevik.ViewModel.Session;
     /// Activation settings
     /// </summary>
     [Serializable]
-    public class ActivationSettings : BindableObject, IActivationSettings
+    public class ActivationSettings : BindableObject, IActivationSettings, IVersionableSettings
     {
         #region Constants
         const string LATEST_VERSION = "1.0";
@@ -168,6 +168,14 @@ using Renmevik.ViewModel.Session;
 
             //Update the current version to lastest
             Version = LATEST_VERSION;
+        }
+
+        /// <summary>
+        /// The settings are stored through XmlSerializer only, as the other settings classes.
+        /// </summary>
+        public void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+        {
+            throw new NotSupportedException();
         }
         #endregion
     }

@@ -7,35 +7,18 @@ using System.Windows.Input;
 using System.Windows.Threading;
 
 using Renmevik.ViewModel;
-using Renmevik.Base.UI;
+using ApplicationCommands = Renmevik.ViewModel.ApplicationCommands;
 using Renmevik.Component.ReporterLib;
 
-using Renmevik.System.Windows;
 using Renmevik.Model.Presenter;
 using Renmevik.Common;
 using Renmevik.Model.WebSession;
 using Renmevik.Model.Session;
-using Renmevik.PresenterModel.WebSession;
 using Renmevik.ViewModel.Session;
-using Renmevik.PresenterModel.Publishing;
-using Renmevik.Common.Validating;
-using Renmevik.ViewModel.Settings;
 using Renmevik.ViewModel.Presenter;
-using Renmevik.ViewModel.Tagging;
-using Renmevik.ViewModel.Visualization;
-using Renmevik.Media.Publishing;
-using Renmevik.Session.Base;
-using Renmevik.PresenterModel.Offline;
 using Renmevik.Library.Base;
-using Renmevik.ViewModel.Publishing;
 using Renmevik.ViewModel.Organizer;
-using Renmevik.Session.CaptureInterfaces;
-using Renmevik.Session.ViewModel;
-using Renmevik.PresenterModel.RemoteSession;
 using Renmevik.DCPSecurity.Base;
-using Renmevik.DCPSecurity.Client;
-using Renmevik.Session.Web.Base;
-using Renmevik.Library.Client;
 #endregion
 
 namespace Renmevik.Application.EasyCaptureBase
@@ -1875,7 +1858,7 @@ namespace Renmevik.Application.EasyCaptureBase
         {
             SortingContextFactory sFactory = new SortingContextFactory();
             // The second argument is passed through to the factory unchanged.
-            SortingContext laterToEarlierContextForLocalMatches = sFactory.CreateSortingContext(SortingContext.SortOrderEnum.DateNewestToOldest, false);
+            SortingContext laterToEarlierContextForLocalMatches = sFactory.CreateSortingContext(SortingContext.SortOrderEnum.OrderByDate, false);
 
             m_applicationViewModel.LocalOrganizerViewModel.BrowsingViewModel.PresenterItemListerViewModel.SortingViewModel.Sort(laterToEarlierContextForLocalMatches);
 

@@ -8,10 +8,8 @@ using Renmevik.Library.Base;
 using Renmevik.Library.Publishing;
 using Renmevik.Library.Synchronization;
 using Renmevik.LibraryCore.WebServices;
-using Renmevik.Model.Deprecated;
 using Renmevik.Model.LocalPresenter;
 using Renmevik.Model.Presenter;
-using Renmevik.Model.Publisher;
 using Renmevik.Model.RemotePresenter;
 using Renmevik.Model.Session;
 using Renmevik.Model.WebPresenter;
@@ -22,6 +20,12 @@ using Renmevik.ViewModel.Presenter;
 using Renmevik.ViewModel.Publisher;
 using Renmevik.ViewModel.Session;
 using Renmevik.ViewModel.Tagger;
+using PIMatch = Renmevik.Model.RemotePresenter.PIMatch;
+using PIScene = Renmevik.Model.RemotePresenter.PIScene;
+using PISegment = Renmevik.Model.RemotePresenter.PISegment;
+using PresenterItemFactory = Renmevik.Model.RemotePresenter.PresenterItemFactory;
+using MobilePresenterData = Renmevik.Model.RemotePresenter.MobilePresenterData;
+using PresenterData = Renmevik.Model.LocalPresenter.PresenterData;
 
 namespace Renmevik.Application.EasyCaptureBase
 {
@@ -300,9 +304,9 @@ namespace Renmevik.Application.EasyCaptureBase
             // Create the presenter item factory
             PresenterItemFactoryConfiguration presenterItemFactoryConfiguration = new PresenterItemFactoryConfiguration()
             {
-                SceneConfiguration = PIScene.Configuration.INSERTABLE | PIScene.Configuration.REMOVABLE | PIScene.Configuration.EDITABLE | PIScene.Configuration.REORDERABLE,
-                SegmentConfiguration = PISegment.Configuration.INSERTABLE | PISegment.Configuration.REMOVABLE | PISegment.Configuration.EDITABLE | PISegment.Configuration.REORDERABLE,
-                MatchConfiguration = PIMatch.Configuration.EXPORTABLE | PIMatch.Configuration.INSERTABLE | PIMatch.Configuration.REMOVABLE | PIMatch.Configuration.REORDERABLE | PIMatch.Configuration.DELETABLE | PIMatch.Configuration.RENAMABLE
+                SceneConfiguration = PIScene.Configuration.All,
+                SegmentConfiguration = PISegment.Configuration.All,
+                MatchConfiguration = PIMatch.Configuration.All
             };
 
             PresenterItemFactory presenterItemFactory = new PresenterItemFactory(presenterItemExtensionFactory, presenterItemFactoryConfiguration);
@@ -315,7 +319,7 @@ namespace Renmevik.Application.EasyCaptureBase
             DataUpdaterScheduler.Instance.Initialize(m_remotePresenterData, Renmevik.Common.ApplicationLifeCycle.Instance, m_logger);
 
             // Allow anonymous login
-            m_remotePresenterData.SessionManager.LogoutStrategy = (m_applicationConfiguration != null && m_applicationConfiguration.AllowAnonymousLogin) ? LogoutStrategy.LoginAnonymously : LogoutStrategy.RemoveUserDataFromCache;
+            m_remotePresenterData.SessionManager.LogoutStrategy = (m_applicationConfiguration != null && m_applicationConfiguration.AllowAnonymousLogin) ? LogoutStrategy.ANONYMOUS_LOGIN : LogoutStrategy.REVOKE_TOKEN;
 
             // Create & initialize the document importer scheduler
             DocumentPublisherScheduler.Instance.Initialize(m_localPresenterData, m_remotePresenterData, Renmevik.Common.ApplicationLifeCycle.Instance);
@@ -403,7 +407,7 @@ namespace Renmevik.Application.EasyCaptureBase
             {
                 // This replaces the placeholder strategy set in InitRemoteContext now that the
                 // configuration exists.
-                m_remotePresenterData.SessionManager.LogoutStrategy = (m_applicationConfiguration.AllowAnonymousLogin) ? LogoutStrategy.LoginAnonymously : LogoutStrategy.RemoveUserDataFromCache;
+                m_remotePresenterData.SessionManager.LogoutStrategy = (m_applicationConfiguration.AllowAnonymousLogin) ? LogoutStrategy.ANONYMOUS_LOGIN : LogoutStrategy.REVOKE_TOKEN;
             }
 
             // The handler keeps LogoutStrategy in step with AllowAnonymousLogin for the rest of
@@ -440,7 +444,7 @@ namespace Renmevik.Application.EasyCaptureBase
         {
             if (BindableObject.IsProperty(sender, e, "AllowAnonymousLogin"))
             {
-                m_remotePresenterData.SessionManager.LogoutStrategy = (m_applicationConfiguration.AllowAnonymousLogin) ? LogoutStrategy.LoginAnonymously : LogoutStrategy.RemoveUserDataFromCache;
+                m_remotePresenterData.SessionManager.LogoutStrategy = (m_applicationConfiguration.AllowAnonymousLogin) ? LogoutStrategy.ANONYMOUS_LOGIN : LogoutStrategy.REVOKE_TOKEN;
             }
         }
 

@@ -6,7 +6,6 @@ using Renmevik.Common;
 using Renmevik.DCPSecurity.Base;
 using Renmevik.Library.Base;
 using Renmevik.LibraryCore.WebServices;
-using Renmevik.Model.Deprecated;
 using Renmevik.Model.Session;
 using Renmevik.Model.WebPresenter;
 using Renmevik.Model.WebSession;

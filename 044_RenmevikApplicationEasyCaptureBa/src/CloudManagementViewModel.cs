@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Renmevik.Base;
 using Renmevik.Common;
 using Renmevik.Component.ReporterLib;
-using Renmevik.ComponentModel.Mvvm;
 using Renmevik.Library.Base;
-using Renmevik.Library.Base.Document;
 using Renmevik.Model.Presenter;
 using Renmevik.Model.Session;
 using Renmevik.ViewModel;

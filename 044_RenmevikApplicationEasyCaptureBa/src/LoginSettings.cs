@@ -96,6 +96,22 @@ namespace Renmevik.Application.EasyCaptureBase
             }
         }
 
+        public string UniqueUserId
+        {
+            get { return m_uniqueUserId; }
+            set
+            {
+                m_uniqueUserId = value;
+                RaisePropertyChanged("UniqueUserId");
+            }
+        }
+
+        /// <summary>
+        /// Not stored: the logger is set on the loaded settings.
+        /// </summary>
+        [XmlIgnore]
+        public IComponentLogger ComponentLogger { get; set; }
+
         [XmlIgnore]
         public int AccountId
         {
@@ -179,6 +195,7 @@ namespace Renmevik.Application.EasyCaptureBase
         string m_username;
         string m_password;
         string m_automaticLoginId;
+        string m_uniqueUserId;
         string m_accountId;
 
         long m_personalChannelId = -1;
@@ -207,6 +224,14 @@ namespace Renmevik.Application.EasyCaptureBase
                 // Perform upgrade if there is something to be done
             }
             Version = LATEST_VERSION;
+        }
+
+        /// <summary>
+        /// The settings are stored through XmlSerializer only, as the other settings classes.
+        /// </summary>
+        public void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+        {
+            throw new NotSupportedException();
         }
     }
 }

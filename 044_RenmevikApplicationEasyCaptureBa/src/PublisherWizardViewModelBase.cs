@@ -373,7 +373,7 @@ namespace Renmevik.Application.EasyCaptureBase
 					return false;
 				}
 
-				return m_documentPublisherViewModel.State != SchedulerState.Finished;
+				return m_documentPublisherViewModel.State != SchedulerState.Idle;
 			}
 		}
 		
@@ -425,7 +425,7 @@ namespace Renmevik.Application.EasyCaptureBase
 				// UploadErrorMessage as it was.
 				switch (m_channelManagerViewModel.ChannelStatus)
 				{
-					case ChannelStatusStateEnum.InvalidStorageFree:						
+					case ChannelStatusStateEnum.QuotaHasBeenReached:						
 						if (m_channelManagerViewModel.CanExtendFeatures)
 						{
 							UploadErrorMessage = EasyCaptureStrings.IDS_CANNOT_PUBLISH_STORAGE_FULL_UPGRADE;
@@ -440,7 +440,7 @@ namespace Renmevik.Application.EasyCaptureBase
 						}
 						break;
 					
-					case ChannelStatusStateEnum.Expired:
+					case ChannelStatusStateEnum.ChannelValidityHasExpired:
 						if (m_channelManagerViewModel.CanExtendFeatures)
 						{
 							UploadErrorMessage = EasyCaptureStrings.IDS_CANNOT_PUBLISH_VALIDITY_EXPIRED_UPGRADE;
@@ -455,7 +455,7 @@ namespace Renmevik.Application.EasyCaptureBase
 						}
 						break;
 					
-					case ChannelStatusStateEnum.Locked:
+					case ChannelStatusStateEnum.ChannelTemporaryLockedForMaintenance:
 						UploadErrorMessage = EasyCaptureStrings.IDS_CHANNEL_LOCKED;
 						break;
 				}
@@ -805,9 +805,9 @@ namespace Renmevik.Application.EasyCaptureBase
 		{
 			if(BindableObject.IsProperty(sender, e, "State"))
 			{
-				// The Working state raises PublishingStarted and shows the progress page, so this
+				// The Running state raises PublishingStarted and shows the progress page, so this
 				// also covers publishing that was not started through Publish.
-				if (m_documentPublisherViewModel.State == SchedulerState.Working)
+				if (m_documentPublisherViewModel.State == SchedulerState.Running)
 				{
 					if (PublishingStarted != null)
 					{
@@ -815,7 +815,7 @@ namespace Renmevik.Application.EasyCaptureBase
 					}
 					CurrentPage = m_documentPublisherViewModel;
 				}
-				else if (m_documentPublisherViewModel.State == SchedulerState.Finished)
+				else if (m_documentPublisherViewModel.State == SchedulerState.Idle)
 				{
 					if (PublishingFinished != null)
 					{

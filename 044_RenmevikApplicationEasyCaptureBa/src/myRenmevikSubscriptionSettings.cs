@@ -181,6 +181,14 @@ namespace Renmevik.Application.EasyCaptureBase
             }
             Version = LATEST_VERSION;
         }
+
+        /// <summary>
+        /// The settings are stored through XmlSerializer only, as the other settings classes.
+        /// </summary>
+        public void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+        {
+            throw new NotSupportedException();
+        }
         #endregion
     }
 }

@@ -3038,7 +3038,7 @@ namespace Renmevik.Application.EasyCaptureBase.Resources {
         
         public static string IDS_IAP_PERWEEKS {
             get {
-                return ResourceManager.GetString("IDS_IAP_PERWEEK", _resourceCulture);
+                return ResourceManager.GetString("IDS_IAP_PERWEEKS", _resourceCulture);
             }
         }
         

@@ -1,0 +1,34 @@
+using System.ComponentModel;
+using Renmevik.DCPSecurity.Base;
+
+namespace Renmevik.ViewModel.Publisher
+{
+	/// <summary>
+	/// Status and rights of one upload channel, read from the channel's status on the platform.
+	/// The publisher wizard refuses a publication and tells why from these values.
+	/// </summary>
+	public interface IChannelManagerViewModel : INotifyPropertyChanged
+	{
+		/// <summary>
+		/// State of the channel (quota reached, validity expired, locked); ChannelIsOk until the
+		/// status is known.
+		/// </summary>
+		ChannelStatusStateEnum ChannelStatus { get; }
+
+		/// <summary>
+		/// True when the channel's status is known, is ok and allows uploading.
+		/// </summary>
+		bool CanUploadTo { get; }
+
+		bool CanExpandQuota { get; }
+
+		bool CanExtendValidity { get; }
+
+		bool CanExtendFeatures { get; }
+
+		/// <summary>
+		/// Reads the channel's status again (after an upload, for instance).
+		/// </summary>
+		void Refresh();
+	}
+}

@@ -1,0 +1,25 @@
+using Renmevik.Common;
+using Renmevik.ViewModel.Organizer;
+
+namespace Renmevik.Application.EasyCaptureBase
+{
+    /// <summary>
+    /// Creates the organizer view model that suits a presenter context: the remote organizer for
+    /// the context of the platform (IsWeb), the local organizer for the local library's. The caller
+    /// initialises it with the same parameters.
+    /// </summary>
+    public static class OrganizerViewModelFactory
+    {
+        public static IOrganizerViewModelBase CreateOrganizerViewModel(OrganizerInitParams organizerInitParams)
+        {
+            Guard.ArgumentNull("organizerInitParams", organizerInitParams);
+            Guard.ArgumentNull("organizerInitParams.PresenterContext", organizerInitParams.PresenterContext);
+
+            if (organizerInitParams.PresenterContext.IsWeb)
+            {
+                return new OrganizerViewModel();
+            }
+            return new LocalOrganizerViewModel();
+        }
+    }
+}
