@@ -265,7 +265,7 @@ namespace Renmevik.Application.EasyCaptureBase
 			// PropertyChanged instead.
 			if (propertyName == "State")
 			{
-				if (m_videoImporter.State == BackgroundWorkerState.Cancelled)
+				if (m_videoImporter.State == BackgroundWorkerState.Canceled)
 				{
 					// Importer callbacks can come from a background thread, so UI work and events
 					// are marshalled through the dispatcher.
