@@ -1090,7 +1090,7 @@ namespace Renmevik.Application.EasyCaptureBase
         {
             if (e.Parameter is int)
             {
-                e.CanExecute = (int)e.Parameter > 0 && (int)e.Parameter < this.NavigationRoots.Count;
+                e.CanExecute = (int)e.Parameter >= 0 && (int)e.Parameter < this.NavigationRoots.Count;
                 return;
             }
             else if (e.Parameter is NavigationRoot)
