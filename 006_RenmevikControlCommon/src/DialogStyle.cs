@@ -3,5 +3,5 @@ namespace Renmevik.Control.Common
     /// <summary>
     /// Different style supported by the PopupDialog component
     /// </summary>
-    public enum DialogStyle { NonModal, Modal, ModalDimmed };
+    public enum DialogStyle { NonModal, Modal, ModalDimmed, WithBackGround = ModalDimmed };
 }

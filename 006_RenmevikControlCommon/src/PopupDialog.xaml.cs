@@ -199,7 +199,7 @@ namespace Renmevik.Control.Common
 		/// The result is relative to the overlay canvas. Sender must be a Button, because its size
 		/// is read.
 		/// </summary>
-		public static Point ComputePopupPosition(object sender, double popupWidth, double popupHeight, int delta)
+		public static Point ComputePopupPosition(object sender, double popupWidth, double popupHeight, int delta = 0)
 		{
 			Button senderButton = sender as Button;
 

@@ -10,7 +10,6 @@ namespace Renmevik.Control.Organizer {
     using ViewModel;
     using Windows.Controls;
     using ViewModel.Organizer;
-    using ViewModel.PresenterCommon;
     using Renmevik.Common;
 
     // Subclass that adds item selection capability
@@ -76,8 +75,8 @@ namespace Renmevik.Control.Organizer {
                 var presenterItem = item as IPresenterItem;
                 if (presenterItem != null) {
                     if (!listerViewModel.IsItemSelected(presenterItem)) {
-                        if (listerViewModel.CanSelectPresenterItem(presenterItem)) {
-                            listerViewModel.SelectPresenterItem(presenterItem);
+                        if (listerViewModel.IsSelectionAllowed) {
+                            listerViewModel.SelectItem(presenterItem);
                         }
                     }
                 }
@@ -121,9 +120,9 @@ namespace Renmevik.Control.Organizer {
                 }
                 // Deselect remaining items, meaning the ones initially selected
                 foreach (var presenterItem in itemsCurrentlySelected) {
-                    // Calls the view model directly and skips the CanDeselectPresenterItem check
-                    // that DeselectItem applies.
-                    listerViewModel.DeselectPresenterItem(presenterItem);
+                    // Calls the view model directly and skips the IsSelectionAllowed check that
+                    // DeselectItem applies.
+                    listerViewModel.DeselectItem(presenterItem);
                 }
             }
         }
@@ -169,8 +168,8 @@ namespace Renmevik.Control.Organizer {
                     // Deselection is attempted only for items that are selected and that the view
                     // model allows to be deselected.
                     if (listerViewModel.IsItemSelected(presenterItem)) {
-                        if (listerViewModel.CanDeselectPresenterItem(presenterItem)) {
-                            listerViewModel.DeselectPresenterItem(presenterItem);
+                        if (listerViewModel.IsSelectionAllowed) {
+                            listerViewModel.DeselectItem(presenterItem);
                         }
                     }
                 }

@@ -1,10 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.ComponentModel;
-using Renmevik.UI.Input;
 using Renmevik.Windows.Input;
-using Renmevik.UI.Session;
-using Renmevik.UI.Organizer;
 using Renmevik.Windows.Controls;
 using Renmevik.Control.Common;
 using Renmevik.ViewModel.Organizer;
@@ -59,7 +56,7 @@ namespace Renmevik.Control.Organizer
         {
             if (m_browsingViewModel != null)
             {
-                m_browsingViewModel.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(BrowsingViewModel_PropertyChanged);
+                ((INotifyPropertyChanged)m_browsingViewModel).PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(BrowsingViewModel_PropertyChanged);
             }
         }
 

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using Renmevik.Windows.Controls;
 using System.Windows.Markup;
-using Renmevik.Maths.Geometry;
 using System.Windows.Data;
 using Renmevik.Common;
 using Renmevik.Control.Common;
@@ -82,8 +81,8 @@ namespace Renmevik.Control.Organizer
             if (item is ContentListLayoutEnum)
             {
                 ContentListLayoutEnum layout = (ContentListLayoutEnum)item;
-                // Only LibraryLayout counts as large; every other layout gives SmallStyle.
-                bDisplayLarge = (layout == ContentListLayoutEnum.LibraryLayout);
+                // Only Block counts as large; every other layout gives SmallStyle.
+                bDisplayLarge = (layout == ContentListLayoutEnum.Block);
             }
             else if (item is bool)
             {

@@ -27,7 +27,7 @@ namespace Renmevik.Control.Organizer
 
             // The cast throws when the value is not null and not a ContentListLayoutEnum.
             ContentListLayoutEnum pil = (ContentListLayoutEnum)value;
-            if (pil == ContentListLayoutEnum.ListLayout)
+            if (pil == ContentListLayoutEnum.MiniList)
             {
                 opacity = 1.0;
             }

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.ComponentModel;
 using Renmevik.Common;
-using Renmevik.UI.Input;
 using Renmevik.Windows.Input;
 using Renmevik.Windows.Controls;
 using Renmevik.Control.Common;
@@ -51,11 +50,11 @@ namespace Renmevik.Control.Organizer
             // template is used.
             if (m_navigationGroupViewModel.ShowNameRightThumbnail)
             {
-                m_contentControl.ContentTemplate = m_navigationGroupStacked_DataTemplate;
+                m_contentControl.ContentTemplate = (DataTemplate)Resources["m_navigationGroupStacked_DataTemplate"];
             }
             else
             {
-                m_contentControl.ContentTemplate = m_navigationGroupTiled_DataTemplate;
+                m_contentControl.ContentTemplate = (DataTemplate)Resources["m_navigationGroupTiled_DataTemplate"];
             }
         }
     }

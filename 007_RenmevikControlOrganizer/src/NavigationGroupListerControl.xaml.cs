@@ -1,12 +1,9 @@
 using System.Windows;
 using System.Windows.Controls;
-using Renmevik.UI.Session;
-using Renmevik.UI.Input;
 using Renmevik.Windows.Input;
 using Renmevik.Control.Common;
 using Renmevik.ViewModel.Organizer;
 using Renmevik.ViewModel.Session;
-using Renmevik.UI.Controls;
 
 namespace Renmevik.Control.Organizer
 {

@@ -1,4 +1,3 @@
-using Renmevik.UI.Input;
 using Renmevik.Windows.Controls;
 using System.Windows.Controls;
 

@@ -1,11 +1,9 @@
 using System.Windows.Controls;
 using Renmevik.Control.Common;
 using Renmevik.Control.Presenter;
-using Renmevik.ViewModel.Common;
 using Renmevik.ViewModel.Organizer;
 using System.Windows.Input;
 using System.Windows;
-using Renmevik.PresenterModel;
 using System.Windows.Controls.Primitives;
 using Renmevik.Windows;
 using Renmevik.ViewModel.Presenter;

@@ -1,5 +1,3 @@
-using Renmevik.UI.Input;
-using Renmevik.UI.Organizer;
 using Renmevik.Windows.Controls;
 using Renmevik.Windows.Input;
 using System.Windows.Controls;

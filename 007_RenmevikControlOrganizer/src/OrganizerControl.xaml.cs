@@ -1,8 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Renmevik.UI.Controls;
-using Renmevik.UI.Input;
-using Renmevik.UI.Organizer;
 using Renmevik.Windows.Input;
 using Renmevik.Windows.Controls;
 using Renmevik.ViewModel.Organizer;

@@ -6,7 +6,6 @@ using System.Windows.Media.Animation;
 using Renmevik.Control.Organizer;
 using Renmevik.Windows.Controls;
 using Renmevik.Control.Common;
-using Renmevik.ViewModel.Common;
 using Renmevik.ViewModel.Organizer;
 using Renmevik.ViewModel.Presenter;
 using Renmevik.Common;

@@ -52,8 +52,8 @@ namespace Renmevik.Control.Organizer {
         private void KeywordsPopupButton_Click(object sender, RoutedEventArgs e) {
             IPresenterItemMatch presenterItemMatch = this.DataContext as IPresenterItemMatch;
             if (presenterItemMatch != null) {
-                // Source_Match tells the keyword panels the keywords come from a match.
-                var listControl = new PopupKeywordListControl{ FilterSourceFlags = IFilter.FilterSourceFlags.Source_Match}; 
+                // Document tells the keyword panels the keywords come from a match (its document).
+                var listControl = new PopupKeywordListControl{ FilterSourceFlags = IFilter.FilterSourceFlags.Document}; 
                 listControl.Init(presenterItemMatch, this.CommandBindings);
                 PopupDialog popup = new PopupDialog() {
                     Width = 240,

@@ -48,9 +48,9 @@ namespace Renmevik.Control.Organizer {
         private void KeywordsPopupButton_Click(object sender, RoutedEventArgs e) {
             IPresenterItemSegment presenterItemSegment = this.DataContext as IPresenterItemSegment;
             if (presenterItemSegment != null) {
-                // Source_Segment marks these keywords as coming from a segment, unlike the match
+                // Segment marks these keywords as coming from a segment, unlike the match
                 // popup.
-                var listControl = new PopupKeywordListControl { FilterSourceFlags = IFilter.FilterSourceFlags.Source_Segment }; 
+                var listControl = new PopupKeywordListControl { FilterSourceFlags = IFilter.FilterSourceFlags.Segment }; 
                 listControl.Init(presenterItemSegment, this.CommandBindings);
                 PopupDialog popup = new PopupDialog() {
                     Width = 240,

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Renmevik.UI.Input;
 using Renmevik.Windows.Input;
 using Renmevik.Control.Common;
 using Renmevik.ViewModel.Session;

@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Renmevik.UI.Organizer;
-using Renmevik.UI.Input;
 using Renmevik.Windows.Input;
 using Renmevik.Windows.Controls;
 using Renmevik.Control.Common;
@@ -48,7 +46,7 @@ namespace Renmevik.Control.Organizer
         {
             if (m_playlistListViewModel != null)
             {
-                m_playlistListViewModel.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(playlistListViewModel_PropertyChanged);
+                ((System.ComponentModel.INotifyPropertyChanged)m_playlistListViewModel).PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(playlistListViewModel_PropertyChanged);
             }
         }
 

@@ -10,7 +10,6 @@ namespace Renmevik.Control.Organizer {
     using Renmevik.ViewModel;
     using SessionModel = Model.Session;
     using SessionViewModel = ViewModel.Session;
-    using Helpers;
     using Common;
 
     /// <summary>

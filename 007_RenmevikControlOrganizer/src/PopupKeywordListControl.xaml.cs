@@ -11,7 +11,6 @@ namespace Renmevik.Control.Organizer {
     using SessionModel = Model.Session;
     using SessionViewModel = ViewModel.Session;
     using Control.Presenter;
-    using Helpers;
     using Common;
     using Library.Base;
 

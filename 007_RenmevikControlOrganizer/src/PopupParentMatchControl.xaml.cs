@@ -8,7 +8,6 @@ namespace Renmevik.Control.Organizer {
     using Renmevik.ViewModel;
     using SessionModel = Model.Session;
     using SessionViewModel = ViewModel.Session;
-    using Helpers;
     using Common;
     using Renmevik.Windows.Input;
 
@@ -54,7 +53,7 @@ namespace Renmevik.Control.Organizer {
         private void DFHyperlinkButton_Click(object sender, RoutedEventArgs e) {
             // Closing is deferred so the button's command can finish before the popup and this
             // control are removed.
-            Dispatcher.BeginInvoke(delegate {
+            Dispatcher.BeginInvoke((System.Action)delegate {
                 PopupDialog.CloseContainerPopup(this);
             });
         }

@@ -6,7 +6,6 @@ using System.Windows.Media.Animation;
 using Renmevik.ViewModel;
 using Renmevik.ViewModel.Presenter;
 using Renmevik.Windows.Controls;
-using Renmevik.Maths.Geometry;
 using Renmevik.Control.Common;
 
 namespace Renmevik.Control.Organizer

@@ -53,11 +53,11 @@ namespace Renmevik.Control.Organizer {
     }
 
     /// <summary>
-    /// Exactly one of the tiled and stacked lists is visible; any layout other than Tiled shows the
+    /// Exactly one of the tiled and stacked lists is visible; any layout other than Block shows the
     /// stacked list.
     /// </summary>
     private void UpdateLayout(IPresenterItemListerViewModel presenterItemListerViewModel) {
-      if (presenterItemListerViewModel.ContentListLayout == ContentListLayoutEnum.Tiled) {
+      if (presenterItemListerViewModel.ContentListLayout == ContentListLayoutEnum.Block) {
         this.m_presenterItemsTitled.Visibility = System.Windows.Visibility.Visible;
         this.m_presenterItemsStacked.Visibility = System.Windows.Visibility.Collapsed;
       }

@@ -2,7 +2,6 @@ using System.Windows.Controls;
 using Renmevik.ViewModel.Organizer;
 using System.Windows.Input;
 using Renmevik.Control.Common;
-using Renmevik.PresenterModel;
 
 namespace Renmevik.Control.Organizer
 {

@@ -10,7 +10,6 @@ using Renmevik.Model.Session;
 using Renmevik.Model.Presenter;
 using Renmevik.Windows.Controls;
 using Renmevik.Control.Common;
-using Renmevik.Maths.Geometry;
 
 namespace Renmevik.Control.Organizer
 {

@@ -58,9 +58,9 @@ namespace Renmevik.Control.Organizer
                 SortingListLayoutEnum layout = (SortingListLayoutEnum)item;
                 switch (layout)
                 {
-                    case SortingListLayoutEnum.VerticalLayout:
+                    case SortingListLayoutEnum.Vertical:
                         return VerticalLayoutTemplate;
-                    case SortingListLayoutEnum.HorizontalLayout:
+                    case SortingListLayoutEnum.Horizontal:
                     // Any layout value other than vertical falls back to the horizontal template.
                     default:
                         return HorizontalLayoutTemplate;

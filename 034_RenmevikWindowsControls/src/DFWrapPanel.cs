@@ -1196,7 +1196,7 @@ namespace Renmevik.Windows.Controls
         /// Depth-first search over the visual tree that returns the first descendant of the given
         /// type, excluding obj itself. The result is null when none is found.
         /// </summary>
-        public static childItem FindChild<childItem> (DependencyObject obj)
+        public static childItem FindChild<childItem> (this DependencyObject obj)
             where childItem : DependencyObject
         {
             if (obj == null)

@@ -10,7 +10,7 @@ namespace Renmevik.ViewModel.Presenter
     /// <summary>
     /// View model aggregated as the Extension of a presenter item (see PresenterItemViewModelFactory).
     /// </summary>
-    public interface IPresenterItemViewModel : IAggregatedObject, INotifyPropertyChanged
+    public interface IPresenterItemViewModel : IAggregatedObject, INotifyPropertyChanged, ISystemUIHandlerClient
     {
         IPresenterItem PresenterItem { get; }
         DCPReference PresentContentReference { get; }
