@@ -58,7 +58,7 @@ namespace Renmevik.Control.Organizer
 
         /// <summary>
         /// Only a press on an item card drags; a press on the empty space of the list starts the
-        /// lasso instead.
+        /// lasso instead, and a press on a tool button of a card locks the list's left button.
         /// </summary>
         public bool IsDraggable(UIElement draggedElt, UIElement originalSource)
         {
@@ -67,6 +67,7 @@ namespace Renmevik.Control.Organizer
             BrowsingItemsControl itemsControl = draggedElt as BrowsingItemsControl;
             return itemsControl != null
                 && itemsControl.IsSelectionAllowed()
+                && !DFItemsControl.m_isMouseLeftButtonLocked
                 && DFVisualUtilities.FindParent<PresenterItemTiledGenericControl>(originalSource) != null;
         }
 
