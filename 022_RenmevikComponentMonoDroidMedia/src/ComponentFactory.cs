@@ -1,11 +1,9 @@
 using Android.Content;
 using Renmevik.Component.MediaCore;
 using Renmevik.Component.Media;
-using Android.Hardware.Display;
 using Renmevik.Component.MonoDroidMedia.Classic;
 using System.ComponentModel;
 using System;
-using Renmevik.Component.MonoDroidMedia.Implementations.Capture;
 using Renmevik.Component.MonoDroidMedia.Implementations.Conversion;
 
 namespace Renmevik.Component.MonoDroidMedia
@@ -109,6 +107,14 @@ namespace Renmevik.Component.MonoDroidMedia
                 m_encodingProfileEnumerator = new CaptureEncodingProfileEnumerator();
             }
             return m_encodingProfileEnumerator;
+        }
+
+        /// <summary>
+        /// The screen recorder: the OpenGL output and the microphone to an MP4 file.
+        /// </summary>
+        public IVideoRecorder CreateVideoRecorder(ICaptureDocument captureDocument)
+        {
+            return new Glx.ScreenRecorder(captureDocument);
         }
 
         #endregion

@@ -6,7 +6,6 @@ using Android.Util;
 using Android.Views;
 using Renmevik.Component.Media;
 using Renmevik.Model.Drawing;
-using Renmevik.Player.Generic;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -89,7 +88,7 @@ namespace Renmevik.Component.MonoDroidMedia.Glx
 
 			// Drops messages left over from a previous run so a stale ExitLoop or frame cannot
 			// reach the new thread.
-			m_messageQueue.Clear();
+			while (m_messageQueue.TryDequeue(out _)) { }
 
 			CreateDisplaySurfaceView();
 
@@ -351,6 +350,11 @@ namespace Renmevik.Component.MonoDroidMedia.Glx
 		{
 			m_displaySurfaceCreated = true;
 			PrepareGl(surface);
+
+			// The GL output can be drawn from now on, so the frame renderer may record it.
+			GlMessage msg = new GlMessage();
+			msg.EventType = GlEventTypeEnum.VideoReady;
+			QueueMessage(msg);
 		}
 
 		void DoSurfaceChanged(Surface surface, Android.Graphics.Format format, int width, int height)
