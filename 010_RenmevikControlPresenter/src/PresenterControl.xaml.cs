@@ -15,7 +15,6 @@ using Renmevik.Control.Player;
 using Renmevik.ViewModel;
 using Renmevik.Model.Presenter;
 using Renmevik.ViewModel.Presenter;
-using Renmevik.ViewModel.ViewModelCommon;
 using Renmevik.Model.Session;
 using Renmevik.ViewModel.Session;
 
@@ -272,7 +271,7 @@ namespace Renmevik.Control.Presenter
 			{
 				// The player is never narrower than 381, so a 320 wide video still gets a 381 wide
 				// player.
-				m_playerControl.Width = Math.Max(pvs.VideoWidth, 381);
+				m_playerControl.Width = System.Math.Max(pvs.VideoWidth, 381);
 			}
 
 			// The returned width is the player width plus the playlist, e.g. 640 + 300 = 940.
