@@ -6,11 +6,12 @@ using System.Windows.Input;
 namespace Renmevik.Windows
 {
     /// <summary>
-    /// Places elements on their parent canvas and finds the focused element.
+    /// Places elements on their parent canvas (SetX also as element.SetX(x), as 010 calls it) and
+    /// finds the focused element.
     /// </summary>
     public static class UIHelper
     {
-        public static void SetX(UIElement element, double x)
+        public static void SetX(this UIElement element, double x)
         {
             Canvas.SetLeft(element, x);
         }
