@@ -1,7 +1,7 @@
 using Android.App;
 using Android.OS;
 using AndroidX.AppCompat.App;
-using Renmevik.Common.ExtendedDispatcher;
+using static Renmevik.Common.ExtendedDispatcher;
 using Renmevik.Component.ReporterLib;
 using Renmevik.DCPSecurity.Base;
 using Renmevik.MonoDroidControl.Resources;
@@ -255,7 +255,7 @@ namespace Renmevik.MonoDroidControl.Activities
 			LoginViewModel.TryExternalLogin(new ExternalLoginInfo
 			{
 				ClientAppInfo = callback.ClientAppInfo,
-				ProviderName = ExternalLoginProviderEnum.FACEBOOK,
+				ProviderName = ExternalLoginProviderEnum.facebook,
 				UserEmail = email,
 				UserId = id
 			});

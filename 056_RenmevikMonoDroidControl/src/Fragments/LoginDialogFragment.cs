@@ -8,6 +8,7 @@ namespace Renmevik.MonoDroidControl.Fragments
 {
     using Android.Content.Res;
     using Common;
+    using MonoX;
     using Control.Presenter;
     using Resources;
     using ViewModel.Session;

@@ -2,7 +2,7 @@
 // with its window manager (the screen stand-in of Android.Views.Display).
 namespace Android.App
 {
-    public class Activity : Android.Content.Context
+    public partial class Activity : Android.Content.Context
     {
         private readonly DefaultWindowManager m_windowManager = new DefaultWindowManager();
 

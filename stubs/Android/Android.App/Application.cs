@@ -1,7 +1,7 @@
 // Stands in for Android.App.Application (Mono.Android): the static application context.
 namespace Android.App
 {
-    public class Application : Android.Content.Context
+    public partial class Application : Android.Content.Context
     {
         private static readonly Application s_context = new Application();
 

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Android.Content
 {
-    public class Intent : Java.Lang.Object
+    public partial class Intent : Java.Lang.Object
     {
         private readonly Dictionary<string, string> m_extras = new Dictionary<string, string>();
 

@@ -3,7 +3,7 @@
 // draw calls draw nothing and the clip is not kept; Save/Restore give Android's save counts.
 namespace Android.Graphics
 {
-    public class Canvas : Java.Lang.Object
+    public partial class Canvas : Java.Lang.Object
     {
         private int m_saveCount = 1;
 

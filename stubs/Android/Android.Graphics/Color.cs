@@ -1,7 +1,7 @@
 // Stands in for Android.Graphics.Color (Mono.Android): a 32-bit ARGB colour.
 namespace Android.Graphics
 {
-    public struct Color
+    public partial struct Color
     {
         private readonly int m_argb;
 

@@ -12,7 +12,7 @@ namespace Android.Views
         Gone = 8,
     }
 
-    public class View : Java.Lang.Object
+    public partial class View : Java.Lang.Object
     {
         private readonly Android.Content.Context m_context;
 
@@ -73,7 +73,7 @@ namespace Android.Views
     {
     }
 
-    public class ViewGroup : View, IViewParent
+    public partial class ViewGroup : View, IViewParent
     {
         private readonly List<View> m_children = new List<View>();
 

@@ -1,7 +1,6 @@
 using System;
 using Renmevik.Common;
 using Renmevik.ViewModel;
-using Renmevik.Reporter;
 
 namespace Renmevik.Control.MonoDroid.Presenter
 {

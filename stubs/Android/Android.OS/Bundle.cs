@@ -1,0 +1,36 @@
+// Stands in for Android.OS.Bundle and Android.OS.Handler (Mono.Android): a map of saved values, and
+// a poster of actions to the thread of a looper (run at once here: there is one thread).
+using System;
+using System.Collections.Generic;
+
+namespace Android.OS
+{
+    public class Bundle : Java.Lang.Object
+    {
+        private readonly Dictionary<string, string> m_strings = new Dictionary<string, string>();
+
+        public void PutString(string key, string value)
+        {
+            m_strings[key] = value;
+        }
+
+        public string GetString(string key)
+        {
+            string value;
+            return m_strings.TryGetValue(key, out value) ? value : null;
+        }
+    }
+
+    public class Handler : Java.Lang.Object
+    {
+        public Handler(Looper looper)
+        {
+        }
+
+        public bool Post(Action action)
+        {
+            action();
+            return true;
+        }
+    }
+}
