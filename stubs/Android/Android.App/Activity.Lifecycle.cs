@@ -79,3 +79,20 @@ namespace Android.App
         }
     }
 }
+
+namespace Android.App
+{
+    public partial class Activity
+    {
+        /// <summary>
+        /// The activity's window manager for Context.WindowService; the other services as for
+        /// any context.
+        /// </summary>
+        public override Java.Lang.Object GetSystemService(string name)
+        {
+            if (name == WindowService)
+                return (Java.Lang.Object)WindowManager;
+            return base.GetSystemService(name);
+        }
+    }
+}

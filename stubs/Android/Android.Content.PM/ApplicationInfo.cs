@@ -4,7 +4,7 @@ using Android.OS;
 
 namespace Android.Content.PM
 {
-    public class ApplicationInfo : Java.Lang.Object
+    public partial class ApplicationInfo : Java.Lang.Object
     {
         internal ApplicationInfo(BuildVersionCodes targetSdkVersion)
         {

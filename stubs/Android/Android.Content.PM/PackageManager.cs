@@ -21,7 +21,7 @@ namespace Android.Content.PM
         public string VersionName { get; private set; }
     }
 
-    public class PackageManager : Java.Lang.Object
+    public partial class PackageManager : Java.Lang.Object
     {
         public virtual PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags)
         {

@@ -36,6 +36,11 @@ namespace Android.OS
 
         public class VERSION : Java.Lang.Object
         {
+            public static string Release
+            {
+                get { return "9"; }
+            }
+
             public static BuildVersionCodes SdkInt
             {
                 get { return BuildVersionCodes.P; }

@@ -1,5 +1,5 @@
 // Stands in for Android.OS.Bundle and Android.OS.Handler (Mono.Android): a map of saved values, and
-// a poster of actions to the thread of a looper (run at once here: there is one thread).
+// a poster of actions to the thread of its creator's looper (run at once here).
 using System;
 using System.Collections.Generic;
 
@@ -23,9 +23,12 @@ namespace Android.OS
 
     public class Handler : Java.Lang.Object
     {
-        public Handler(Looper looper)
+        public Handler()
         {
+            Looper = Looper.MyLooper();
         }
+
+        public Looper Looper { get; private set; }
 
         public bool Post(Action action)
         {

@@ -5,7 +5,7 @@ using System.Diagnostics;
 
 namespace Android.Util
 {
-    public static class Log
+    public static partial class Log
     {
         public static int Error(string tag, string msg)
         {

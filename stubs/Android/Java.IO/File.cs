@@ -1,7 +1,7 @@
 // Stands in for Java.IO.File (Mono.Android, java.io.File): a path.
 namespace Java.IO
 {
-    public class File : Java.Lang.Object
+    public partial class File : Java.Lang.Object
     {
         public File(string path)
         {

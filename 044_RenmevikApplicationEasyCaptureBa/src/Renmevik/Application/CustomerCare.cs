@@ -61,7 +61,7 @@ namespace Renmevik.Application
 	public class CustomerCare : BindableObject
 	{
 		private  ISoftwareUpdate m_softwareUpdate;
-		private IServiceRepository m_serviceRepository;
+		private Renmevik.VersionMgmt.IServiceRepository m_serviceRepository;
 
 		private bool m_isEndOfLife;
 		private  bool m_isInitialized;
@@ -254,7 +254,7 @@ namespace Renmevik.Application
 			}
 		}
 			
-		public IServiceRepository ServiceRepository {
+		public Renmevik.VersionMgmt.IServiceRepository ServiceRepository {
 			get {
 				return m_serviceRepository;
 			}

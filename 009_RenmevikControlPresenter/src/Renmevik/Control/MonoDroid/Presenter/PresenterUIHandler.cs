@@ -50,7 +50,7 @@ namespace Renmevik.Control.MonoDroid.Presenter
             // Created on the constructing thread, so construction must happen on the UI thread.
             uiHandler = new Android.OS.Handler ();
 
-            m_internalLoggingLevel = Renmevik.Component.ReporterLib.LoggingLevel.Info;
+            m_internalLoggingLevel = Renmevik.Component.ReporterLib.LoggingLevel.Information;
             // File logging starts at Info level; changing InternalLoggingLevel later does not
             // reach this logger.
             m_fileComponentLogger = new FileComponentLogger(m_internalLoggingLevel, "MonoDroid");
@@ -186,7 +186,7 @@ namespace Renmevik.Control.MonoDroid.Presenter
 
         bool ServiceRemoteExceptionHasRemoteAccessRightsException(ServiceRemoteException serviceRemoteException)
         {
-            return serviceRemoteException != null && serviceRemoteException.RemoteExceptionType == ServiceRemoteException.RemoteExceptionTypeEnum.RemoteAccessRight;
+            return serviceRemoteException != null && serviceRemoteException.RemoteExceptionType == ServiceRemoteException.RemoteExceptionTypeEnum.RemoteAccessRightsException;
         }
 
         /// <summary>
