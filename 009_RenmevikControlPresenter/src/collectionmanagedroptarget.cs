@@ -6,7 +6,6 @@ using Renmevik.Windows;
 using Renmevik.Windows.Controls;
 using Renmevik.Model.Session;
 using Renmevik.Control.Common;
-using Renmevik.Control.Controls;
 using Renmevik.Control.Presenter;
 using Renmevik.Model.Presenter;
 using Renmevik.Control.Presenter.Resources;
@@ -102,7 +101,7 @@ namespace Renmevik.Control.Presenter
                         popup.ClickOutside += new MouseEventHandler(popup_ClickOutside);     // Close Popup
 
                         // Show Popup
-                        popup.Show(DialogStyle.ContainerPopup);
+                        popup.Show(DialogStyle.Modal);
                     }
                 }
             }
