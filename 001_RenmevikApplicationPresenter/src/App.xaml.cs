@@ -10,7 +10,7 @@ using System.Windows.Input;
 using Renmevik.Application.Presenter.Resources;
 
 using Renmevik.Common;
-using Renmevik.Common.StatisticsHelper;
+using static Renmevik.Common.StatisticsHelper;
 
 using Renmevik.Component.Media;
 using Renmevik.Component.MediaCore;
@@ -46,8 +46,8 @@ namespace Renmevik.Application.Presenter
         /// </summary>
         public App()
         {
-            bool isOutOfBrowser = IsRunningOutOfBrowser;
-            bool hasElevatedPermission = HasElevatedPermissions;
+            bool isOutOfBrowser = this.IsRunningOutOfBrowser;
+            bool hasElevatedPermission = this.HasElevatedPermissions;
 
                 m_askReloadPageOnError = true;
 
@@ -163,7 +163,7 @@ namespace Renmevik.Application.Presenter
 
                 StartupControl startupControl = new StartupControl();
 
-                IPresenterItemChannelListDataRetriever channelListDataRetriever = new ChannelListDataRetriever(m_presenterData.GlobalCacheManager.PresenterItemFactory);
+                IPresenterItemChannelListDataRetriever channelListDataRetriever = new Model.WebPresenter.ChannelListDataRetriever((Model.PresenterCommon.ICommonPresenterItemFactory)m_presenterData.GlobalCacheManager.PresenterItemFactory);
                 IStartupViewModel startupViewModel = new StartupViewModel(m_presenterData, channelListDataRetriever);
 
                 m_mainPageContainer.SetControl(startupControl);
@@ -291,7 +291,7 @@ namespace Renmevik.Application.Presenter
             if (e.Error == null)
             {
                 String securityToken = e.Result.SecurityToken.ToString();
-                if (e.Result.OperationStatus == DCPSecurity.Base.CreateSecurityTokenOperationStatusEnum.OperationSucceed)
+                if (e.Result.OperationStatus == DCPSecurity.Base.CreateSecurityTokenOperationStatusEnum.TokenOk)
                 {
                     m_initParams.SecurityToken = securityToken;
                     m_initParams.IsUserLoggedIn = true;
@@ -411,7 +411,7 @@ namespace Renmevik.Application.Presenter
             initParams.UICulture = Thread.CurrentThread.CurrentUICulture.ToString();
             initParams.Culture = Thread.CurrentThread.CurrentCulture.ToString();
 
-            if (IsRunningOutOfBrowser)
+            if (this.IsRunningOutOfBrowser)
             {
                 initParams.ApplicationType = ApplicationType.OutOfBrowser;
             }
@@ -503,10 +503,10 @@ namespace Renmevik.Application.Presenter
                 {
                     if (m_presenterViewModel.PresenterContext.SessionManager.IsUserLoggedIn)
                     {
-                        return StatisticsUserType.Displayed;
+                        return StatisticsUserType.SignedIn;
                     }
                 }
-                return StatisticsUserType.Undisplayed;
+                return StatisticsUserType.Anonymous;
             }
         }
 
@@ -534,7 +534,7 @@ namespace Renmevik.Application.Presenter
 
         private void UpdateStatistics(IPresenterItemMatch newMatchLoaded)
         {
-            if (IsRunningOutOfBrowser == true)
+            if (this.IsRunningOutOfBrowser == true)
             {
                 return;
             }

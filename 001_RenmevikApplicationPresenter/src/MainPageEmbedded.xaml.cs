@@ -200,9 +200,9 @@ namespace Renmevik.Application.Presenter
             double ZoomFactorY = (pageSize.Height > 0 ? (areaNeededHeight / pageSize.Height) : 1);
 
             // Take the smaller one so that we definitely fit both width and height
-            ZoomTransform.ScaleX = Math.Min(ZoomFactorX, ZoomFactorY);
+            ZoomTransform.ScaleX = System.Math.Min(ZoomFactorX, ZoomFactorY);
             // Both axes use one factor so that the page keeps its aspect ratio.
-            ZoomTransform.ScaleY = Math.Min(ZoomFactorX, ZoomFactorY);
+            ZoomTransform.ScaleY = System.Math.Min(ZoomFactorX, ZoomFactorY);
 
             // Saved so that leaving fullscreen can return to this scale.
             m_normalScreenZoomX = ZoomTransform.ScaleX;

@@ -3,7 +3,6 @@ using System.Windows.Browser;
 using System.ComponentModel;
 using Renmevik.Common;
 using Renmevik.Library.Common;
-using Renmevik.Library.Session;
 using Renmevik.Library.Base;
 using Renmevik.ViewModel.Organizer;
 using Renmevik.ViewModel.Presenter;
@@ -126,8 +125,8 @@ namespace Renmevik.Application.Presenter
 					navigationContext.DeepCopyTo(searchContext.NavigationContext);					
 				}
 
-				ContentContext contentContext = new ContentContext(searchContext, true);
-				ApplicationContext applicationContext = new ApplicationContext(channelID, ApplicationMode.ViewModeEnum.Browsing, contentContext);
+				ContentContext contentContext = new ContentContext(searchContext, true, null);
+				ApplicationContext applicationContext = new ApplicationContext(channelID, ApplicationMode.ViewModeEnum.Organizer, contentContext, null);
 
 				// The context is loaded first and persisted second, so history is saved only for a
 				// context that has already been applied.

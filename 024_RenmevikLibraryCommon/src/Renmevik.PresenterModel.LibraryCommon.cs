@@ -15,7 +15,7 @@ namespace Renmevik.Library.Common {
     /// Out-of-browser could be a client installed on the users machine or a session hosted on a server that is  
     ///  accessible by the client over the LAN/WAN
     /// </summary>
-    public enum ApplicationType { Hosted, Embedded, OutOfBrowser };
+    public enum ApplicationType { Hosted, Embedded, OutOfBrowser, StandAlone = Hosted };
 
 
     public interface IContextBase

@@ -23,9 +23,9 @@ namespace Renmevik.ViewModel
     {
         void ClearCookie(string key);
         /// <summary>
-        /// expDays gives the cookie lifetime in days from now.
+        /// expDays gives the cookie lifetime in days from now; 28 when not given.
         /// </summary>
-        void SetCookie(string key, string value, int expDays);
+        void SetCookie(string key, string value, int expDays = 28);
         void SetCookie(string key, string value, int expDays, bool escape);
         string GetCookie(string key);
 

@@ -11,6 +11,15 @@ namespace System.Windows.Browser
 	{
 		private readonly Dictionary<string, KeyValuePair<string, DateTime>> m_cookies = new Dictionary<string, KeyValuePair<string, DateTime>>();
 
+		/// <summary>
+		/// The address of the page: there is no page, so the running program's own file (opening it
+		/// starts the program again, as reloading the page does).
+		/// </summary>
+		public Uri DocumentUri
+		{
+			get { return new Uri(Reflection.Assembly.GetEntryAssembly().Location); }
+		}
+
 		public string Cookies
 		{
 			get

@@ -10,6 +10,17 @@ namespace System.Windows.Browser
 		private static readonly HtmlDocument s_document = new HtmlDocument();
 		private static readonly BrowserInformation s_browserInformation = new BrowserInformation();
 
+		private static readonly Collections.Generic.Dictionary<string, object> s_scriptableObjects = new Collections.Generic.Dictionary<string, object>();
+
+		/// <summary>
+		/// Registers the object under the name page script would reach it by; there is no page
+		/// script here, so it is only kept.
+		/// </summary>
+		public static void RegisterScriptableObject(string scriptKey, object instance)
+		{
+			s_scriptableObjects[scriptKey] = instance;
+		}
+
 		public static HtmlElement Plugin
 		{
 			get { return s_plugin; }

@@ -7,6 +7,12 @@ namespace System.Windows.Browser
 {
 	public class HtmlWindow : ScriptObject
 	{
+		/// <summary>
+		/// The bookmark of the page's address (after '#'): kept for the running program, empty at
+		/// the start.
+		/// </summary>
+		public string CurrentBookmark { get; set; } = string.Empty;
+
 		public void Navigate(Uri navigateToUri)
 		{
 			OpenInBrowser(navigateToUri);

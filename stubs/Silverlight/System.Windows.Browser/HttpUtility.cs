@@ -1,4 +1,4 @@
-// Stands in for Silverlight's System.Windows.Browser.HttpUtility: URL encoding (spaces as '+'),
+// Stands in for Silverlight's System.Windows.Browser.HttpUtility: URL encoding (spaces as '+') and decoding,
 // as System.Net.WebUtility does it.
 namespace System.Windows.Browser
 {
@@ -7,6 +7,11 @@ namespace System.Windows.Browser
 		public static string UrlEncode(string url)
 		{
 			return System.Net.WebUtility.UrlEncode(url);
+		}
+
+		public static string UrlDecode(string url)
+		{
+			return System.Net.WebUtility.UrlDecode(url);
 		}
 	}
 }

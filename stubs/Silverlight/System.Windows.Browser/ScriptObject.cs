@@ -1,15 +1,26 @@
 // Stands in for Silverlight's System.Windows.Browser.ScriptObject: a JavaScript object of the
-// hosting page. There is no script engine here: the object has no properties and no methods.
+// hosting page. There is no script engine here: the object has no methods, and only the
+// properties the program set on it.
+using System.Collections.Generic;
+
 namespace System.Windows.Browser
 {
 	public class ScriptObject
 	{
+		private readonly Dictionary<string, object> m_properties = new Dictionary<string, object>();
+
 		/// <summary>
-		/// No script property exists here: null.
+		/// The value the program set, or null when none was set.
 		/// </summary>
 		public object GetProperty(string name)
 		{
-			return null;
+			object value;
+			return m_properties.TryGetValue(name, out value) ? value : null;
+		}
+
+		public void SetProperty(string name, object value)
+		{
+			m_properties[name] = value;
 		}
 
 		public object Invoke(string name, params object[] args)

@@ -10,5 +10,10 @@ namespace System.Windows.Interop
 		{
 			get { return m_content; }
 		}
+
+		/// <summary>
+		/// The browser's bookmark changed (back, forward). No browser raises it here.
+		/// </summary>
+		public event EventHandler<NavigationStateChangedEventArgs> NavigationStateChanged;
 	}
 }
