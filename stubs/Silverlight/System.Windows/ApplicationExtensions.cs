@@ -30,12 +30,22 @@ namespace System.Windows
 
 			/// <summary>
 			/// The application's main visual, as the application sets it (the main window until
-			/// then).
+			/// then). Setting it shows it as the content of the main window, opened at the first
+			/// set when the application has none.
 			/// </summary>
 			public UIElement RootVisual
 			{
 				get { return s_rootVisual ?? application.MainWindow; }
-				set { s_rootVisual = value; }
+				set
+				{
+					s_rootVisual = value;
+					if (application.MainWindow == null)
+					{
+						application.MainWindow = new Window();
+						application.MainWindow.Show();
+					}
+					application.MainWindow.Content = value;
+				}
 			}
 		}
 	}
