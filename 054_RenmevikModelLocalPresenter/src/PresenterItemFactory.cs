@@ -1,0 +1,285 @@
+using System;
+using System.Collections.Generic;
+using Renmevik.Library;
+using Renmevik.Library.Base;
+using Renmevik.Model.Presenter;
+using Renmevik.Model.PresenterCommon;
+
+namespace Renmevik.Model.LocalPresenter
+{
+    /// <summary>
+    /// The local presenter's item factory: makes the local PIMatch, PIScene, PISegment and
+    /// PICollection, over the local library's documents (the web one is 030's PresenterItemFactory).
+    /// A scene or segment made for a loaded document is given its library object as item context
+    /// (PIMatch.CreateFromLibraryDocument). A temporary match is a new library document, not yet
+    /// stored: it is marked dirty as a new match, so the next TxManager commit adds it.
+    /// Channels, playlists, storyboards, tagging templates and serialised matches are not local.
+    /// </summary>
+    public class PresenterItemFactory : ICommonPresenterItemFactory, IPresenterItemFactory
+    {
+        internal PresenterItemFactory(IPresenterItemExtensionFactory presenterItemExtensionFactory, IPresenterContext presenterContext)
+        {
+            _presenterItemExtensionFactory = presenterItemExtensionFactory;
+            _presenterContext = presenterContext;
+        }
+
+        #region ICommonPresenterItemFactory members
+
+        public IPresenterItem CreatePresenterItem(DCPReference contentReference, bool bCreateExtension)
+        {
+            return CreatePresenterItem(contentReference, bCreateExtension, null);
+        }
+
+        public IPresenterItem CreatePresenterItem(DCPReference contentReference, bool bCreateExtension, object itemContext)
+        {
+            IPresenterItem pi = null;
+            if (contentReference != null)
+            {
+                if (contentReference.IsCollection)
+                    pi = CreateCollection(bCreateExtension);
+                else if (contentReference.IsMatch)
+                    pi = CreateMatch(bCreateExtension);
+                else if (contentReference.IsScene)
+                {
+                    PIScene scene = new PIScene { PresenterContext = _presenterContext };
+                    scene.Scene = itemContext as IScene;
+                    pi = WithExtension(scene, bCreateExtension);
+                }
+                else if (contentReference.IsSegment)
+                {
+                    PISegment segment = new PISegment { PresenterContext = _presenterContext };
+                    segment.Segment = itemContext as ISegment;
+                    pi = WithExtension(segment, bCreateExtension);
+                }
+                else
+                    throw new ArgumentException("Unsupported contentReference in PresenterItemFactory.CreatePresenterItem");
+
+                pi.ContentReference = contentReference;
+            }
+
+            return pi;
+        }
+
+        public IPresenterItem CreatePresenterItem(ContentBase contentBase, bool bCreateExtension)
+        {
+            if (contentBase is MatchBasic)
+            {
+                return CreateMatch(contentBase as MatchBasic, bCreateExtension);
+            }
+            throw new ArgumentException("Cannot CreatePresenterItem for contentBase different than match in the local library.");
+        }
+
+        public IPresenterItemChannel CreateChannel(ChannelBasic channelBasic, bool bCreateExtension)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IPresenterItemCollection CreateCollection(CollectionBasic collectionBasic, bool bCreateExtension)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IPresenterItemMatch CreateMatch(MatchBasic matchBasic, bool bCreateExtension)
+        {
+            return WithExtension(new PIMatch(matchBasic) { PresenterContext = _presenterContext }, bCreateExtension);
+        }
+
+        public IPresenterItemMatch CreateMatch(MatchBasic matchBasic, MatchExtended matchExtended, bool bCreateExtension)
+        {
+            return CreateMatch(matchBasic, bCreateExtension);
+        }
+
+        public IPresenterItemScene CreateScene(SceneBasic sceneBasic, long poolId, long collectionId, long matchId, bool bCreateExtension)
+        {
+            return WithExtension(new PIScene(sceneBasic, poolId, collectionId, matchId) { PresenterContext = _presenterContext }, bCreateExtension);
+        }
+
+        public IPresenterItemSegment CreateSegment(SegmentBasic segmentBasic, long poolId, long collectionId, bool bCreateExtension)
+        {
+            return WithExtension(new PISegment(segmentBasic, poolId, collectionId) { PresenterContext = _presenterContext }, bCreateExtension);
+        }
+
+        public IPresenterItemChannel CreateChannel(bool bCreateExtension)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IPresenterItemCollection CreateCollection(bool bCreateExtension)
+        {
+            return WithExtension(new PICollection { PresenterContext = _presenterContext }, bCreateExtension);
+        }
+
+        public IPresenterItemMatch CreateMatch(bool bCreateExtension)
+        {
+            return WithExtension(new PIMatch { PresenterContext = _presenterContext }, bCreateExtension);
+        }
+
+        public IPresenterItemScene CreateScene(bool bCreateExtension)
+        {
+            return WithExtension(new PIScene { PresenterContext = _presenterContext }, bCreateExtension);
+        }
+
+        public IPresenterItemSegment CreateSegment(bool bCreateExtension)
+        {
+            return WithExtension(new PISegment { PresenterContext = _presenterContext }, bCreateExtension);
+        }
+
+        #endregion //ICommonPresenterItemFactory members
+
+        #region IPresenterItemFactory members
+
+        public Func<IPresenterItemMatch, string> DefaultNameSetterForPIMatch { get; set; }
+
+        public Func<IPresenterItemMatch, bool> DefaultNameCheckerForPIMatch { get; set; }
+
+        public Func<IPresenterItemScene, string> DefaultNameSetterForPIScene { get; set; }
+
+        public Func<IPresenterItemScene, bool> DefaultNameCheckerForPIScene { get; set; }
+
+        public Func<IPresenterItemSegment, string> DefaultNameSetterForPISegment { get; set; }
+
+        public Func<IPresenterItemSegment, bool> DefaultNameCheckerForPISegment { get; set; }
+
+        public IPresenterItemExtensionFactory PresenterItemExtensionFactory
+        {
+            get { return _presenterItemExtensionFactory; }
+            set { _presenterItemExtensionFactory = value; }
+        }
+
+        public IPresenterItemMatch CreateTempMatch(bool bCreateExtension)
+        {
+            return CreateTempMatch(bCreateExtension, DateTimeOffset.Now, new long[0]);
+        }
+
+        public IPresenterItemMatch CreateTempMatch(bool bCreateExtension, DateTimeOffset createdDate)
+        {
+            return CreateTempMatch(bCreateExtension, createdDate, new long[0]);
+        }
+
+        public IPresenterItemMatch CreateTempMatch(bool bCreateExtension, DateTimeOffset createdDate, long collectionId)
+        {
+            return CreateTempMatch(bCreateExtension, createdDate, new[] { collectionId });
+        }
+
+        /// <summary>
+        /// A new, empty library document in the given collections (local ids), dated createdDate.
+        /// </summary>
+        public IPresenterItemMatch CreateTempMatch(bool bCreateExtension, DateTimeOffset createdDate, IEnumerable<long> collectionIds)
+        {
+            IDocument document = _presenterContext.LibrarySession.Factory.CreateDocument();
+            document.Date = createdDate.UtcDateTime;
+            document.ModifiedDate = createdDate.UtcDateTime;
+
+            PIMatch match = (PIMatch)CreateMatch(bCreateExtension);
+            match.ContentReference = new DCPReference(-1L, -1L);
+            match.ContentReference.MatchUuid = document.Guid;
+            match.InitOwnerCollectionList(collectionIds);
+            match.CreateFromLibraryDocument(document, false);
+            TxManager.Instance.IsDirty(match, DBChange.CreateMatch);
+            return match;
+        }
+
+        public IPresenterItemScene CreateTempScene(bool bCreateExtension)
+        {
+            PIScene scene = (PIScene)CreateScene(bCreateExtension);
+            scene.Scene = _presenterContext.LibrarySession.Factory.CreateScene();
+            return scene;
+        }
+
+        public IPresenterItemSegment CreateTempSegment(bool bCreateExtension)
+        {
+            PISegment segment = (PISegment)CreateSegment(bCreateExtension);
+            segment.Segment = _presenterContext.LibrarySession.Factory.CreateSegment();
+            return segment;
+        }
+
+        public IPresenterItemCollection CreateTempCollection(bool bCreateExtension, string collectionName)
+        {
+            throw new NotSupportedException();
+        }
+
+        public ISmartPlaylist CreateSegmentSmartPlaylist(SearchContext searchContext, int totalItemsCount, int contentStartIndex, int itemsPerpage, bool bCreateExtension)
+        {
+            throw new NotSupportedException();
+        }
+
+        public ISmartPlaylist CreateMatchSmartPlaylist(SearchContext searchContext, int totalItemsCount, int contentStartIndex, int itemsPerpage, bool bCreateExtension)
+        {
+            throw new NotSupportedException();
+        }
+
+        public ISmartPlaylist CreateSegmentSmartPlaylist(SearchContext searchContext, int totalItemsCount, SegmentSearchInfo[] firstPageSegmentList, bool bCreateExtension)
+        {
+            throw new NotSupportedException();
+        }
+
+        public ISmartPlaylist CreateMatchSmartPlaylist(SearchContext searchContext, int totalItemsCount, MatchBasic[] firstPageVideoList, bool bCreateExtension)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IStoryboard CreateStoryboard(IPresenterItemMatch container, bool bCreateExtension)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IDirectStoryboard CreateDirectStoryboard(bool bCreateExtension)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IPresenterItemMatch LoadMatch(string serializationFile, bool bCreateExtension)
+        {
+            throw new NotSupportedException();
+        }
+
+        public void SaveMatch(IPresenterItemMatch document, string serializationFile)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IPresenterItemMatch CloneMatch_NoGlobalCache(IPresenterItemMatch presenterItemMatch)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IPresenterItemSegment CreateSegment(IPresenterItemScene scene, long cueIn, long cueOut, string name)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IPresenterItemMatch CreateSingleSceneDocument()
+        {
+            throw new NotSupportedException();
+        }
+
+        public IPresenterItemMatch CreateSingleSceneDocument(long collectionId)
+        {
+            throw new NotSupportedException();
+        }
+
+        public IPresenterItemMatch CreateSingleSceneDocument(DateTimeOffset createdDate, long collectionId)
+        {
+            throw new NotSupportedException();
+        }
+
+        #endregion //IPresenterItemFactory members
+
+        private T WithExtension<T>(T pi, bool bCreateExtension) where T : IPresenterItem
+        {
+            if (bCreateExtension && _presenterItemExtensionFactory != null)
+            {
+                pi.Extension = _presenterItemExtensionFactory.CreateExtension(pi);
+            }
+            return pi;
+        }
+
+        #region Private fields
+
+        IPresenterItemExtensionFactory _presenterItemExtensionFactory = null;
+
+        IPresenterContext _presenterContext = null;
+
+        #endregion //Private fields
+    }
+}
