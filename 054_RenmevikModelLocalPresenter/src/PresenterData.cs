@@ -60,7 +60,11 @@ namespace Renmevik.Model.LocalPresenter
                 CachedMediaDirBasePath = librarySession.CachedMediaBasePath,
                 DataCaptureTemplateDirPath = librarySession.DataCaptureTemplateBasePath,
             };
-            TxManager.Instance.MediaManager = m_mediaManager;
+
+            // The library builds the drawings and device tracks of its documents as the local
+            // presenter's wrappers.
+            librarySession.InitializeFactoryForDrawingDocument(new Renmevik.Model.LibraryExtension.DrawingDocumentWrapperFactory());
+            librarySession.InitializeFactoryForDeviceTrackExtension(new Renmevik.Model.LibraryExtension.DeviceTrackExtensionFactory(m_mediaManager));
 
             // A culture the application does not support falls back to English.
             string resolvedUICulture = (!string.IsNullOrEmpty(uiCulture) && supportedUICultures != null && supportedUICultures.Contains(uiCulture)) ? uiCulture : "en";

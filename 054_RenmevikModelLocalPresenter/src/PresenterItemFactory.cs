@@ -13,7 +13,8 @@ namespace Renmevik.Model.LocalPresenter
     /// A scene or segment made for a loaded document is given its library object as item context
     /// (PIMatch.CreateFromLibraryDocument). A temporary match is a new library document, not yet
     /// stored: it is marked dirty as a new match, so the next TxManager commit adds it.
-    /// Channels, playlists, storyboards, tagging templates and serialised matches are not local.
+    /// The only channel is the local pool; playlists, storyboards, tagging templates and
+    /// serialised matches are not local.
     /// </summary>
     public class PresenterItemFactory : ICommonPresenterItemFactory, IPresenterItemFactory
     {
@@ -35,7 +36,9 @@ namespace Renmevik.Model.LocalPresenter
             IPresenterItem pi = null;
             if (contentReference != null)
             {
-                if (contentReference.IsCollection)
+                if (contentReference.IsPool)
+                    pi = CreateChannel(bCreateExtension);
+                else if (contentReference.IsCollection)
                     pi = CreateCollection(bCreateExtension);
                 else if (contentReference.IsMatch)
                     pi = CreateMatch(bCreateExtension);
@@ -101,7 +104,7 @@ namespace Renmevik.Model.LocalPresenter
 
         public IPresenterItemChannel CreateChannel(bool bCreateExtension)
         {
-            throw new NotSupportedException();
+            return WithExtension(new PIChannel { PresenterContext = _presenterContext }, bCreateExtension);
         }
 
         public IPresenterItemCollection CreateCollection(bool bCreateExtension)

@@ -126,6 +126,12 @@ namespace Renmevik.Model.LocalPresenter
         {
             long collectionId = (locationManager != null && locationManager.LocationContext != null) ? locationManager.LocationContext.CollectionId : 0;
             MatchBasic[] found = m_presenterContext.LibrarySession.SearchMatches(searchContext, startIndex, endIndex, true, null, collectionId != 0 ? (int?)collectionId : null);
+            // The library's matches carry no pool or collection: they are referenced in the local pool.
+            foreach (MatchBasic matchBasic in found)
+            {
+                if (matchBasic.ContentPoolId == 0) matchBasic.ContentPoolId = DCPReference.LocalPoolId;
+                if (matchBasic.CollectionId == 0) matchBasic.CollectionId = DCPReference.LocalPoolId;
+            }
             return ((Renmevik.Model.PresenterCommon.ICommonGlobalCacheManager)m_presenterContext.GlobalCacheManager).CommonPresenterDataGlobalCache.UpdateOrCreatePresenterItemMatchList(found).ToList();
         }
 

@@ -11,16 +11,13 @@ using Renmevik.Model.LocalSession;
 using Renmevik.Model.Presenter;
 using Renmevik.Model.Session;
 using Xunit;
-using ICommonPresenterItemFactory = Renmevik.Model.PresenterCommon.ICommonPresenterItemFactory;
-using PresenterDataGlobalCache = Renmevik.Model.PresenterCommon.PresenterDataGlobalCache;
 
 namespace Renmevik.Tests
 {
     /// <summary>
     /// 054: local matches opened from the local library (051 over 018, on a temporary local
-    /// application data folder), edited and saved through TxManager. The local presenter's item
-    /// factory is not in the tree: the one here makes the scenes and segments of a loaded document
-    /// the way PIMatch.CreateFromLibraryDocument asks for them.
+    /// application data folder), edited and saved through TxManager, their items made by the local
+    /// presenter's item factory; and listed through the local presenter context.
     /// </summary>
     [Collection("LocalApplicationData")]
     public class ModelLocalPresenterTests : IDisposable
@@ -48,14 +45,10 @@ namespace Renmevik.Tests
             m_session.InitializeFactoryForDeviceTrackExtension(new Renmevik.Model.LibraryExtension.DeviceTrackExtensionFactory(media.Object));
             TxManager.Instance.LibrarySession = m_session;
 
-            var factory = new Mock<ICommonPresenterItemFactory>();
-            factory.Setup(f => f.CreatePresenterItem(It.IsAny<DCPReference>(), It.IsAny<bool>(), It.IsAny<object>()))
-                .Returns((DCPReference reference, bool extension, object item) => Item(reference, item));
-            var cacheManager = new Mock<IGlobalCacheManager>();
-            cacheManager.Setup(c => c.PresenterItemFactory).Returns(factory.Object);
-            cacheManager.Setup(c => c.PresenterDataGlobalCache).Returns(new PresenterDataGlobalCache(new Mock<ISessionManager>().Object, factory.Object));
             var context = new Mock<IPresenterContext>();
-            context.Setup(c => c.GlobalCacheManager).Returns(cacheManager.Object);
+            context.Setup(c => c.SessionManager).Returns(new SessionManager());
+            var cacheManager = new GlobalCacheManager(context.Object, new PresenterItemFactory(null, context.Object));
+            context.Setup(c => c.GlobalCacheManager).Returns(cacheManager);
             context.Setup(c => c.MediaManager).Returns(media.Object);
             m_context = context.Object;
         }
@@ -68,15 +61,6 @@ namespace Renmevik.Tests
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", m_oldAppData);
             SqliteConnection.ClearAllPools();
             Directory.Delete(m_appData, true);
-        }
-
-        private IPresenterItem Item(DCPReference reference, object item)
-        {
-            if (item is IScene)
-            {
-                return new PIScene { PresenterContext = m_context, ContentReference = reference, Scene = (IScene)item };
-            }
-            return new PISegment { PresenterContext = m_context, ContentReference = reference, Segment = (ISegment)item };
         }
 
         /// <summary>A match of one 45-minute scene, stored in the library; returns its id.</summary>
@@ -197,6 +181,24 @@ namespace Renmevik.Tests
             Assert.Equal(PresenterItemStateEnum.Deleted, match.State);
             Assert.Null(m_session.GetMatch(id, null));
             Assert.False(Directory.Exists(Path.Combine(m_mediaRoot, "Downloaded")));
+        }
+    
+        [Fact]
+        public void LocalPresenterDataListsTheLibrarysMatches()
+        {
+            Store("Derby", "First half");
+            Store("Final", "First half");
+            var presenterData = new PresenterData("fr", new[] { "en", "fr" }, m_session);
+            IPresenterItemMatchListDataRetriever retriever = presenterData.PresenterItemRetrieverFactory.CreatePresenterItemMatchListDataRetriever();
+            IPresenterItemMatch[] listed = null;
+            retriever.PresenterItemMatchListRetrieved += (list, token) => listed = list.ToArray();
+            retriever.PresenterItemMatchListDataRetrieverError += ex => Assert.Fail(ex.ToString());
+
+            retriever.RetrievePresenterItemMatchList(presenterData.SessionManager, presenterData.LocationManager, presenterData.SearchContext, 0, 10, null, null);
+
+            Assert.False(presenterData.IsWeb);
+            Assert.Equal(new[] { "Derby", "Final" }, listed.Select(m => m.Name).OrderBy(n => n));
+            Assert.All(listed, m => Assert.Same(presenterData, ((PIMatch)m).PresenterContext));
         }
     }
 }
