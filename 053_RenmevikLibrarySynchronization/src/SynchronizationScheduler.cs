@@ -39,6 +39,7 @@ namespace Renmevik.Library.Synchronization
 		bool IsOutdated { get; }
 		ImyRenmevikSubscription myRenmevikSubscription { get; }
 		SynchronizationJobScheduler SynchronizationJobScheduler { get; }
+		SynchronizationManager SynchronizationManager { get; }
 		void ScheduleSynchronization();
 		void Synchronize();
 	}
@@ -64,6 +65,7 @@ namespace Renmevik.Library.Synchronization
 		private bool m_isOutdated;
 		private int m_scheduled;
 		private SynchronizationJobScheduler m_jobRunner = new SynchronizationJobScheduler();
+		private SynchronizationManager m_synchronizationManager;
 
 		public static SynchronizationScheduler Instance
 		{
@@ -72,6 +74,7 @@ namespace Renmevik.Library.Synchronization
 
 		private SynchronizationScheduler()
 		{
+			m_synchronizationManager = new SynchronizationManager(this);
 		}
 
 		public void Initialize(IPresenterContext localPresenterContext, IPresenterContext remotePresenterContext, ImyRenmevikSubscription myRenmevikSubscription,
@@ -140,6 +143,14 @@ namespace Renmevik.Library.Synchronization
 		public SynchronizationJobScheduler SynchronizationJobScheduler
 		{
 			get { return m_jobRunner; }
+		}
+
+		/// <summary>
+		/// Offline availability of the synchronized matches.
+		/// </summary>
+		public SynchronizationManager SynchronizationManager
+		{
+			get { return m_synchronizationManager; }
 		}
 
 		/// <summary>
@@ -255,7 +266,7 @@ namespace Renmevik.Library.Synchronization
 		/// <summary>
 		/// The job of a type, on the local and remote contexts of the scheduler.
 		/// </summary>
-		private ISynchronizationJob CreateJob(SynchronizationJobType jobType, DCPReference local, DCPReference remote, SynchSnapshot snapshot)
+		internal ISynchronizationJob CreateJob(SynchronizationJobType jobType, DCPReference local, DCPReference remote, SynchSnapshot snapshot)
 		{
 			ISynchronizationJob job;
 			switch (jobType)
