@@ -40,7 +40,6 @@ using Renmevik.ViewModel.Media;
 using Renmevik.Application.EasyCaptureBase;
 using Renmevik.Model.WebSession;
 using Renmevik.Library.Web;
-using Renmevik.LibraryCore.WebServices.Business;
 using Square.Picasso;
 
 namespace Renmevik.Application.EasyCapture

@@ -2,7 +2,6 @@ using Android.Graphics;
 using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
-using Renmevik.Application.EasyCapture.Helper;
 using Renmevik.Application.EasyCaptureBase.Resources;
 using Renmevik.Library.Synchronization;
 

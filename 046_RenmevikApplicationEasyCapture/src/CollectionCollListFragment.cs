@@ -17,7 +17,6 @@ using Renmevik.Common.Statistics;
 using Renmevik.Control.Presenter;
 using Renmevik.Library.Synchronization;
 using Renmevik.ViewModel;
-using Renmevik.ViewModel.BindingSource;
 using Renmevik.ViewModel.Organizer;
 using Renmevik.ViewModel.Presenter;
 
@@ -291,11 +290,11 @@ namespace Renmevik.Application.EasyCapture
 				Android.Views.View snackBarView = m_snackbar.View;
                 if (snackBarView != null)
                 {
-					snackBarView.SetBackgroundColor (UIHelper.GetColor (snackBarView.Context, Renmevik.Application.EasyCaptureAndroid.Resource.Color.synchronizingbackground));
-					Android.Widget.TextView textView = snackBarView.FindViewById<Android.Widget.TextView> (Renmevik.Application.EasyCaptureAndroid.Resource.Id.snackbar_text);
+					snackBarView.SetBackgroundColor (UIHelper.GetColor (snackBarView.Context, Renmevik.Application.EasyCapture.Resource.Color.synchronizingbackground));
+					Android.Widget.TextView textView = snackBarView.FindViewById<Android.Widget.TextView> (Renmevik.Application.EasyCapture.Resource.Id.snackbar_text);
 					if (textView != null)
 					{
-						textView.SetTextColor (UIHelper.GetColor (Activity, Renmevik.Application.EasyCaptureAndroid.Resource.Color.synchronizingtextcolor));
+						textView.SetTextColor (UIHelper.GetColor (Activity, Renmevik.Application.EasyCapture.Resource.Color.synchronizingtextcolor));
                     }
 				}
                 m_snackbar.Show();
@@ -400,7 +399,7 @@ namespace Renmevik.Application.EasyCapture
 
 		private void DeletePICollection(Renmevik.Model.Presenter.IPresenterItemCollection piCollection)
 		{
-			using (var dialog = new AlertDialog.Builder (Context, Renmevik.Application.EasyCaptureAndroid.Resource.Style.ECTheme_AlertDialog)) {
+			using (var dialog = new AlertDialog.Builder (Context, Renmevik.Application.EasyCapture.Resource.Style.ECTheme_AlertDialog)) {
 				dialog.SetTitle (EasyCaptureStrings.IDS_DELETE_ITEM);
 				dialog.SetMessage (EasyCaptureStrings.IDS_DELETE_CLOUD_COLLECTION_CONFIRMATIONFormat (piCollection.Name));
 				dialog.SetCancelable (true);
@@ -420,7 +419,7 @@ namespace Renmevik.Application.EasyCapture
 				using (var editText = view.FindViewById<EditText>(Resource.Id.newName)) {
 					editText.Text = piCollection.Name;
 					editText.Hint = EasyCaptureStrings.IDS_COLLECTION_NAME;
-					using (var dialogBuilder = new AlertDialog.Builder (Context, Renmevik.Application.EasyCaptureAndroid.Resource.Style.ECTheme_AlertDialog)) {
+					using (var dialogBuilder = new AlertDialog.Builder (Context, Renmevik.Application.EasyCapture.Resource.Style.ECTheme_AlertDialog)) {
 						dialogBuilder.SetTitle (EasyCaptureStrings.IDS_RENAME_COLLECTION);
 						dialogBuilder.SetView (view);
 						dialogBuilder.SetCancelable (true);
@@ -437,7 +436,7 @@ namespace Renmevik.Application.EasyCapture
 									// already in use; the existing name of the collection itself
 									// also matches, so keeping the same name reports a conflict.
 									if (m_collectionListerViewModel.PresenterItemCollectionList.FirstOrDefault (x => DataFormatter.RemoveDiacritics (x.Name).ToLowerInvariant () == newCollectionNameWithoutDiacritics.ToLowerInvariant ()) != null) {
-										using (var alert = new AlertDialog.Builder (Activity, Renmevik.Application.EasyCaptureAndroid.Resource.Style.ECTheme_AlertDialog)) {
+										using (var alert = new AlertDialog.Builder (Activity, Renmevik.Application.EasyCapture.Resource.Style.ECTheme_AlertDialog)) {
 											alert.SetTitle (EasyCaptureStrings.IDS_RENAME_COLLECTION);
 											alert.SetMessage (EasyCaptureStrings.IDS_COLLECTION_NAME_ALREADY_IN_USE);
 											alert.SetCancelable (false);

@@ -6,7 +6,6 @@ using Android.Views;
 using Android.Widget;
 
 using Renmevik.Model.Drawing;
-using Renmevik.UI;
 using Renmevik.ViewModel.Tagger;
 
 using Color = Android.Graphics.Color;

@@ -11,8 +11,6 @@ using AndroidX.AppCompat.App;
 
 using Renmevik.Application.EasyCaptureBase;
 using Renmevik.Application.EasyCaptureBase.Resources;
-using Renmevik.Control.MonoDroid.Controls;
-using Renmevik.Control.MonoDroid.Common;
 using Renmevik.Common;
 using Renmevik.ViewModel.Publisher;
 

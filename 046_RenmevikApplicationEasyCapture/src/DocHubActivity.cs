@@ -14,7 +14,6 @@ using AndroidX.AppCompat.Widget;
 using Renmevik.Common.Statistics;
 using Renmevik.Model.Presenter;
 using Renmevik.Model.Session;
-using Renmevik.ViewModel.IO;
 using Renmevik.ViewModel.Organizer;
 using Renmevik.ViewModel.Presenter;
 using Renmevik.Library.Synchronization;
@@ -22,7 +21,7 @@ using Renmevik.Library.Synchronization;
 using Renmevik.Application.EasyCaptureBase.Resources;
 using Renmevik.Application.EasyCaptureBase;
 
-using Resource = Renmevik.Application.EasyCaptureAndroid.Resource;
+using Resource = Renmevik.Application.EasyCapture.Resource;
 
 
 

@@ -11,7 +11,7 @@ using Renmevik.Common.Statistics;
 using Renmevik.Component.ReporterLib;
 using Renmevik.Model.Presenter;
 
-using Resource = Renmevik.Application.EasyCaptureAndroid.Resource;
+using Resource = Renmevik.Application.EasyCapture.Resource;
 
 namespace Renmevik.Application.EasyCapture
 {

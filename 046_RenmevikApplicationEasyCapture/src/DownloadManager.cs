@@ -1,18 +1,14 @@
 using Renmevik.Common;
 using Renmevik.Library.Base;
-using Renmevik.Library.Models;
-using Renmevik.Library.ViewModels;
 using Renmevik.ViewModel.Organizer;
 
 using Renmevik.Library.Web;
-using Renmevik.Application.EasyCapture.Model;
 using Android.App;
 using Android.Content;
 using AndroidX.Fragment.App;
 
 namespace Renmevik.Application.EasyCapture
 {
-	public delegate void DownloadFinishedHandler (FragmentActivity activity, bool result);
 	public class DownloadViewModel {
 		public long DestinationCollection;
 		public AppLinkParser m_appLinkParser;

@@ -11,7 +11,6 @@ using AndroidX.AppCompat.Widget;
 using AndroidX.Core.Content;
 using Renmevik.Application.EasyCaptureBase.Resources;
 using Renmevik.Common;
-using Renmevik.Drawing.DataLib;
 using Renmevik.ViewModel.Tagger;
 
 namespace Renmevik.Application.EasyCapture

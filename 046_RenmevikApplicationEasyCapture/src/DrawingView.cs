@@ -8,21 +8,17 @@ using Android.Views;
 using AndroidX.AppCompat.App;
 using Renmevik.Application.EasyCaptureBase.Resources;
 using Renmevik.Common;
-using Renmevik.Drawing.DataLib;
 using Renmevik.Model.Data;
 using Renmevik.Model.Drawing;
 using Renmevik.Math;
 using Renmevik.Model;
 using Renmevik.ViewModel.Tagger;
-using Renmevik.Drawing.DrawingLib;
-using Renmevik.Drawing;
 
 using DataHelper = Renmevik.Model.Data.DataHelper;
 using Renmevik.Component.Media;
 using Android.Widget;
 using Renmevik.MonoX;
 using System.Globalization;
-using Renmevik.Drawing.DataLib.Nodes;
 
 namespace Renmevik.Application.EasyCapture
 {

@@ -1,6 +1,4 @@
-using Renmevik.Application.EasyCapture.Presenter.DocumentHub.Activity;
 using Renmevik.Model.Presenter;
-using Renmevik.Foundation.Store;
 using Android.BillingClient.Api;
 
 namespace Renmevik.Application.EasyCapture

@@ -9,7 +9,6 @@ using Android.Widget;
 using AndroidX.AppCompat.App;
 using AndroidX.Core.Content;
 using AndroidX.DrawerLayout.Widget;
-using Renmevik.Application.EasyCapture.UI.Common;
 using Renmevik.Common;
 using Renmevik.Common.Statistics;
 using Renmevik.Model.Presenter;

@@ -9,9 +9,6 @@ using AndroidX.ViewPager.Widget;
 using Renmevik.Application.EasyCaptureBase;
 using Renmevik.Application.EasyCaptureBase.Resources;
 using Renmevik.Common;
-using Renmevik.Model.Organizer;
-using Renmevik.PresenterModel.Presenter;
-using Renmevik.ViewModel.DocHub;
 using Renmevik.ViewModel.Organizer;
 using static Android.Views.View;
 

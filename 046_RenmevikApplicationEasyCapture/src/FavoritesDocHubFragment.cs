@@ -4,17 +4,13 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.Fragment.App;
 using Renmevik.Application.EasyCaptureBase.Resources;
-using Renmevik.Base.WindowsX;
 using Renmevik.Common.Statistics;
 using Renmevik.Library.Base;
 using Renmevik.Library.Synchronization;
-using Renmevik.MonoX.Drawing;
-using Renmevik.MonoX.Library;
 using Renmevik.Model.Presenter;
 using Renmevik.Model.Session;
 using Renmevik.ViewModel.Organizer;
 using Renmevik.ViewModel.Presenter;
-using Renmevik.WebService.Tags;
 using System.Collections.Generic;
 
 namespace Renmevik.Application.EasyCapture

@@ -9,9 +9,6 @@ using Android.Widget;
 
 namespace Renmevik.Application.EasyCapture
 {
-	public delegate void JogScrollViewScrolledHandler (int l, int t, int oldl, int oldt);
-	public delegate void JogScrollViewDraggingStartedHandler ();
-	public delegate void JogScrollViewDraggingEndedHandler ();
 	public class JogScrollView : HorizontalScrollView, View.IOnTouchListener
 	{
 		public event JogScrollViewScrolledHandler Scrolled;

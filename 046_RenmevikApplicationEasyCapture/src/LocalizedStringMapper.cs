@@ -1,7 +1,6 @@
 using Android.Views;
 using Android.App;
 using Android.Widget;
-using Renmevik.Widget.Common.Resources;
 
 namespace Renmevik.Application.EasyCapture
 {

@@ -13,7 +13,6 @@ using Renmevik.Model.Presenter;
 using Renmevik.Control.Presenter;
 
 using ColorAndroid = Android.Graphics.Color;
-using Renmevik.Common.BindableExt;
 using UICommon;
 using UICommon.ExtendedAndroid.Graphics;
 

@@ -12,7 +12,6 @@ using Android.Runtime;
 using System.Windows;
 using Renmevik.Model.Presenter;
 using Renmevik.ViewModel.Presenter;
-using Renmevik.WindowsX;
 using Renmevik.Common;
 using Renmevik.ViewModel.Tagger;
 

@@ -9,7 +9,6 @@ using Android.Graphics.Drawables;
 using Android.OS;
 using Android.Transitions;
 using Android.Runtime;
-using Renmevik.UI.UIAbstraction;
 using Renmevik.Model.Presenter;
 using System.ComponentModel;
 using System.Windows;
@@ -17,7 +16,6 @@ using System.Windows.Input;
 using Renmevik.ViewModel.Presenter;
 using Renmevik.ViewModel;
 using Renmevik.ViewModel.Tagger;
-using Renmevik.WindowsX;
 using Renmevik.Common;
 using Renmevik.Application.EasyCaptureBase.Resources;
 

@@ -8,8 +8,6 @@ using Android.Graphics;
 using Android.Content.Res;
 using Java.Lang;
 using System.Collections.Generic;
-using Renmevik.UI;
-using Renmevik.UI.UIAbstraction;
 using Renmevik.Model.Presenter;
 using Renmevik.ViewModel.Tagger;
 

@@ -8,14 +8,11 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using Renmevik.Common;
-using Renmevik.Common.Xml;
 using Renmevik.Component.Media;
 using Renmevik.Control.Presenter;
 using Renmevik.Model.Presenter;
 using Renmevik.ViewModel.Tagger;
 using Renmevik.ViewModel.Presenter;
-using Renmevik.WindowsX;
-using Renmevik.EasyCapture;
 using Renmevik.Application.EasyCaptureBase.Resources;
 
 namespace Renmevik.Application.EasyCapture

@@ -7,8 +7,6 @@ using Renmevik.Common;
 using Renmevik.ViewModel;
 using Renmevik.ViewModel.Presenter;
 using Renmevik.ViewModel.Tagger;
-using Renmevik.WindowsX;
-using Renmevik.Common.Reporter;
 
 namespace Renmevik.Application.EasyCapture
 {

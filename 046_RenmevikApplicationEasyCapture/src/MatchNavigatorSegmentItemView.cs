@@ -12,10 +12,8 @@ using Renmevik.Application.EasyCaptureBase.Resources;
 using Renmevik.Common;
 using Renmevik.Control.Presenter;
 using Renmevik.Model.Presenter;
-using Renmevik.UI;
 using Renmevik.ViewModel;
 using Renmevik.ViewModel.Tagger;
-using Renmevik.WindowsX;
 using Color = Android.Graphics.Color;
 
 namespace Renmevik.Application.EasyCapture

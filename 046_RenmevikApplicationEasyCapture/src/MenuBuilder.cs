@@ -3,7 +3,7 @@ using Android.Content;
 using Android.Graphics;
 using Android.Views;
 
-using Resource = Renmevik.Application.EasyCaptureAndroid.Resource;
+using Resource = Renmevik.Application.EasyCapture.Resource;
 
 namespace Renmevik.Application.EasyCapture
 {

@@ -7,7 +7,6 @@ using Android.Widget;
 using AndroidX.AppCompat.App;
 using Renmevik.Application.EasyCapture;
 using Renmevik.Application.EasyCaptureBase;
-using Renmevik.Application.EasyCaptureBase.Helpers;
 using Renmevik.Application.EasyCaptureBase.Resources;
 using Renmevik.Common;
 using Renmevik.Library.Synchronization;

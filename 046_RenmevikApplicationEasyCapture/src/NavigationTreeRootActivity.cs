@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using Android.Runtime;
 using Renmevik.Application.EasyCaptureBase;
-using Resource = global::Renmevik.Application.EasyCaptureAndroid.Resource;
+using Resource = global::Renmevik.Application.EasyCapture.Resource;
 
 namespace Renmevik.Application.EasyCapture
 {
@@ -12,7 +12,7 @@ namespace Renmevik.Application.EasyCapture
 [global::Android.App.IntentFilterAttribute (new string[] { "android.intent.action.SEARCH" })]
 [global::Android.App.MetaDataAttribute ("android.app.searchable", Resource="@xml/searchable")]
 [global::Android.App.MetaDataAttribute ("android.app.default_searchable", Value="com.myapp.android.control.NavigationTreeRootActivity")]
-public class NavigationTreeRootActivity : global::Renmevik.Application.EasyCaptureBase.RemoteContentActivityBase, global::Square.Picasso.ITarget, global::Android.Runtime.IJavaObject, global::System.IDisposable, global::Renmevik.Application.EasyCapture.IDocHubCurrentItem, global::Renmevik.Application.EasyCapture.IActivityUpdateDrawer
+public class NavigationTreeRootActivity : global::Renmevik.Application.EasyCapture.RemoteContentActivityBase, global::Square.Picasso.ITarget, global::Android.Runtime.IJavaObject, global::System.IDisposable, global::Renmevik.Application.EasyCapture.IDocHubCurrentItem, global::Renmevik.Application.EasyCapture.IActivityUpdateDrawer
 {
 	private BrandedNavigationController? m_brandedNavCtrlModel;
 	private global::Renmevik.ViewModel.Organizer.IPresenterItemListerViewModel? m_oldPresenterItemListerViewModel;
@@ -36,33 +36,33 @@ public class NavigationTreeRootActivity : global::Renmevik.Application.EasyCaptu
 		global::Android.OS.StrictMode.SetVmPolicy (new global::Android.OS.StrictMode.VmPolicy.Builder ().DetectActivityLeaks ().PenaltyLog ().Build ());
 		base.OnCreate (savedInstanceState);
 
-		m_brandedNavCtrlModel = global::Renmevik.Application.EasyCaptureBase.ApplicationCoreState.Instance.ApplicationController.FullBrandedNavigationController;
-		this.SetContentView (global::Renmevik.Application.EasyCaptureAndroid.Resource.Layout.activity_main);
-		m_mainBodyLayout = FindViewById (global::Renmevik.Application.EasyCaptureAndroid.Resource.Id.fragmentContainer);
-		m_alternateBodyLayout = FindViewById (global::Renmevik.Application.EasyCaptureAndroid.Resource.Id.docListContainer);
-		m_docHubLayout = FindViewById (global::Renmevik.Application.EasyCaptureAndroid.Resource.Id.docHubContainer);
-		var toolbar = FindViewById<global::AndroidX.AppCompat.Widget.Toolbar> (global::Renmevik.Application.EasyCaptureAndroid.Resource.Id.toolbar);
-		toolbar.SetTitleTextColor (global::AndroidX.Core.Content.ContextCompat.GetColor (this, global::Renmevik.Application.EasyCaptureAndroid.Resource.Color.White));
+		m_brandedNavCtrlModel = global::Renmevik.Application.EasyCapture.ApplicationCoreState.Instance.ApplicationController.FullBrandedNavigationController;
+		this.SetContentView (global::Renmevik.Application.EasyCapture.Resource.Layout.activity_main);
+		m_mainBodyLayout = FindViewById (global::Renmevik.Application.EasyCapture.Resource.Id.fragmentContainer);
+		m_alternateBodyLayout = FindViewById (global::Renmevik.Application.EasyCapture.Resource.Id.docListContainer);
+		m_docHubLayout = FindViewById (global::Renmevik.Application.EasyCapture.Resource.Id.docHubContainer);
+		var toolbar = FindViewById<global::AndroidX.AppCompat.Widget.Toolbar> (global::Renmevik.Application.EasyCapture.Resource.Id.toolbar);
+		toolbar.SetTitleTextColor (global::AndroidX.Core.Content.ContextCompat.GetColor (this, global::Renmevik.Application.EasyCapture.Resource.Color.White));
 		SetSupportActionBar (toolbar);
-		m_tabLayout = FindViewById<global::Google.Android.Material.Tabs.TabLayout> (global::Renmevik.Application.EasyCaptureAndroid.Resource.Id.remoteUITabLayout);
-		m_drawerLayout = FindViewById<global::AndroidX.DrawerLayout.Widget.DrawerLayout> (global::Renmevik.Application.EasyCaptureAndroid.Resource.Id.drawer_layout);
-		m_drawerToggle = new global::AndroidX.AppCompat.App.ActionBarDrawerToggle (this, m_drawerLayout, global::Renmevik.Application.EasyCaptureAndroid.Resource.String.CloseDrawer, global::Renmevik.Application.EasyCaptureAndroid.Resource.String.CloseDrawer);
+		m_tabLayout = FindViewById<global::Google.Android.Material.Tabs.TabLayout> (global::Renmevik.Application.EasyCapture.Resource.Id.remoteUITabLayout);
+		m_drawerLayout = FindViewById<global::AndroidX.DrawerLayout.Widget.DrawerLayout> (global::Renmevik.Application.EasyCapture.Resource.Id.drawer_layout);
+		m_drawerToggle = new global::AndroidX.AppCompat.App.ActionBarDrawerToggle (this, m_drawerLayout, global::Renmevik.Application.EasyCapture.Resource.String.CloseDrawer, global::Renmevik.Application.EasyCapture.Resource.String.CloseDrawer);
 		m_drawerLayout.AddDrawerListener (m_drawerToggle);
 		SupportActionBar.SetHomeButtonEnabled (true);
 		SupportActionBar.SetDisplayHomeAsUpEnabled (true);
-		this.BuildDrawer (global::Renmevik.Application.EasyCaptureAndroid.Resource.Id.nav_view_drawer);
-		global::AndroidX.Fragment.App.Fragment navGroupListFragment = SupportFragmentManager.FindFragmentById (global::Renmevik.Application.EasyCaptureAndroid.Resource.Id.fragmentContainer);
+		this.BuildDrawer (global::Renmevik.Application.EasyCapture.Resource.Id.nav_view_drawer);
+		global::AndroidX.Fragment.App.Fragment navGroupListFragment = SupportFragmentManager.FindFragmentById (global::Renmevik.Application.EasyCapture.Resource.Id.fragmentContainer);
 
 		if (navGroupListFragment is null) {
 			if (global::Renmevik.MonoX.ScreenLayout.IsSmallOrNormal (Resources)) {
 				m_rootListFragment = new global::Renmevik.Application.EasyCapture.NavigationTreeRootListFragment ();
 				var fragmentTransaction = SupportFragmentManager.BeginTransaction ();
-				fragmentTransaction.Add (global::Renmevik.Application.EasyCaptureAndroid.Resource.Id.fragmentContainer, m_rootListFragment);
+				fragmentTransaction.Add (global::Renmevik.Application.EasyCapture.Resource.Id.fragmentContainer, m_rootListFragment);
 				fragmentTransaction.Commit ();
 			} else {
 				m_navGroupListFragment = new global::Renmevik.Application.EasyCapture.NavigationGroupListFragment ();
 				var fragmentTransaction = SupportFragmentManager.BeginTransaction ();
-				fragmentTransaction.Add (global::Renmevik.Application.EasyCaptureAndroid.Resource.Id.fragmentContainer, m_navGroupListFragment);
+				fragmentTransaction.Add (global::Renmevik.Application.EasyCapture.Resource.Id.fragmentContainer, m_navGroupListFragment);
 				fragmentTransaction.Commit ();
 			}
 		} else {
@@ -73,13 +73,13 @@ public class NavigationTreeRootActivity : global::Renmevik.Application.EasyCaptu
 			}
 		}
 
-		global::AndroidX.Fragment.App.Fragment docListFragment = SupportFragmentManager.FindFragmentById (global::Renmevik.Application.EasyCaptureAndroid.Resource.Id.docListContainer);
+		global::AndroidX.Fragment.App.Fragment docListFragment = SupportFragmentManager.FindFragmentById (global::Renmevik.Application.EasyCapture.Resource.Id.docListContainer);
 
 		if (docListFragment is null) {
 			if (!global::Renmevik.MonoX.ScreenLayout.IsSmallOrNormal (Resources)) {
 				m_docListFragment = new global::Renmevik.Application.EasyCapture.RemoteContentDocListFragment ();
 				var fragmentTransaction = SupportFragmentManager.BeginTransaction ();
-				fragmentTransaction.Add (global::Renmevik.Application.EasyCaptureAndroid.Resource.Id.docListContainer, m_docListFragment);
+				fragmentTransaction.Add (global::Renmevik.Application.EasyCapture.Resource.Id.docListContainer, m_docListFragment);
 				fragmentTransaction.Commit ();
 			}
 		} else {
@@ -88,13 +88,13 @@ public class NavigationTreeRootActivity : global::Renmevik.Application.EasyCaptu
 			}
 		}
 
-		global::AndroidX.Fragment.App.Fragment docHubFragment = SupportFragmentManager.FindFragmentById (global::Renmevik.Application.EasyCaptureAndroid.Resource.Id.docHubContainer);
+		global::AndroidX.Fragment.App.Fragment docHubFragment = SupportFragmentManager.FindFragmentById (global::Renmevik.Application.EasyCapture.Resource.Id.docHubContainer);
 
 		if (docHubFragment is null) {
 			if (!global::Renmevik.MonoX.ScreenLayout.IsSmallOrNormal (Resources)) {
 				m_docHubFragment = new global::Renmevik.Application.EasyCapture.RemoteContentDocHubFragment ();
 				var fragmentTransaction = SupportFragmentManager.BeginTransaction ();
-				fragmentTransaction.Add (global::Renmevik.Application.EasyCaptureAndroid.Resource.Id.docHubContainer, m_docHubFragment);
+				fragmentTransaction.Add (global::Renmevik.Application.EasyCapture.Resource.Id.docHubContainer, m_docHubFragment);
 				fragmentTransaction.Commit ();
 			}
 		} else {
@@ -493,8 +493,8 @@ public class NavigationTreeRootActivity : global::Renmevik.Application.EasyCaptu
 	{
 		global::Renmevik.Common.ExtendedDispatcher.Dispatcher.BeginInvoke (new Action (() => {
 			var leanIntent = new global::Android.Content.Intent (this, typeof (global::Renmevik.Application.EasyCapture.RemoteContentActivity));
-			global::Renmevik.Application.EasyCaptureBase.ApplicationCoreState.Instance.RemoteContentActivityIsTaskRoot = true;
-			global::Renmevik.Application.EasyCaptureBase.ApplicationCoreState.Instance.RemoteContentActivityForNavigation = false;
+			global::Renmevik.Application.EasyCapture.ApplicationCoreState.Instance.RemoteContentActivityIsTaskRoot = true;
+			global::Renmevik.Application.EasyCapture.ApplicationCoreState.Instance.RemoteContentActivityForNavigation = false;
 			leanIntent.AddFlags (global::Android.Content.ActivityFlags.ClearTop | global::Android.Content.ActivityFlags.NewTask);
 			Finish ();
 			StartActivity (leanIntent);
@@ -528,7 +528,7 @@ public class NavigationTreeRootActivity : global::Renmevik.Application.EasyCaptu
 			} else {
 				Renmevik.Common.ExtendedDispatcher.Dispatcher.TimedInvoke (250, () => {
 
-					using (var noChannelDialog = new AndroidX.AppCompat.App.AlertDialog.Builder (this, global::Renmevik.Application.EasyCaptureAndroid.Resource.Style.EasyCaptureDialogStyle)) {
+					using (var noChannelDialog = new AndroidX.AppCompat.App.AlertDialog.Builder (this, global::Renmevik.Application.EasyCapture.Resource.Style.EasyCaptureDialogStyle)) {
 						noChannelDialog.SetMessage (global::Renmevik.Application.EasyCaptureBase.Resources.EasyCaptureStrings.IDS_NO_BRANDED_CHANNEL);
 						noChannelDialog.SetNegativeButton (global::Renmevik.Application.EasyCaptureBase.Resources.EasyCaptureStrings.IDS_CANCEL, (global::Android.Content.IDialogInterfaceOnClickListener?)null);
 						noChannelDialog.SetCancelable (false);
@@ -813,8 +813,8 @@ public class NavigationTreeRootActivity : global::Renmevik.Application.EasyCaptu
 		if (ShouldHonorTVContextRecreationIntent ()) {
 			IsRecreationIntentConsumed = true;
 			UpdateDrawer ();
-			var applicationContext = global::Renmevik.Application.EasyCaptureBase.TvContextRecreationHelper.IntentToTvContext (Intent);
-			var organizerViewModel = global::Renmevik.Application.EasyCaptureBase.ApplicationCoreState.Instance.ApplicationController.ApplicationViewModel.RemoteOrganizerViewModel!;
+			var applicationContext = global::Renmevik.Application.EasyCapture.TvContextRecreationHelper.IntentToTvContext (Intent);
+			var organizerViewModel = global::Renmevik.Application.EasyCapture.ApplicationCoreState.Instance.ApplicationController.ApplicationViewModel.RemoteOrganizerViewModel!;
 
 			if (organizerViewModel.BrowsingViewModel!.PresenterItemListerViewModel!.IsRetrievingData) {
 				organizerViewModel.BrowsingViewModel!.PresenterItemListerViewModel!.PropertyChanged += OnPresenterItemListerViewModelPropertyChanged;
@@ -832,7 +832,7 @@ public class NavigationTreeRootActivity : global::Renmevik.Application.EasyCaptu
 			global::Renmevik.Application.EasyCapture.HetakusoNaVM.RemoteContentTitle = global::Renmevik.ViewModel.Organizer.Resources.OrganizerViewModelStrings.IDS_NAVIGATION_ALL_VIDEOS;
 
 			var loanIntent = new global::Android.Content.Intent (this, typeof (global::Renmevik.Application.EasyCapture.RemoteContentActivity));
-			global::Renmevik.Application.EasyCaptureBase.TvContextRecreationHelper.CopyTvContextToFrom (loanIntent, Intent);
+			global::Renmevik.Application.EasyCapture.TvContextRecreationHelper.CopyTvContextToFrom (loanIntent, Intent);
 
 			((global::Renmevik.Application.EasyCapture.RenmevikExpressApplication)Application).RemoteContentActivityIsTaskRoot = false;
 			((global::Renmevik.Application.EasyCapture.RenmevikExpressApplication)Application).RemoteContentActivityForNavigation = true;
@@ -1022,7 +1022,7 @@ public class NavigationTreeRootActivity : global::Renmevik.Application.EasyCaptu
 	private void OnPresenterItemListerViewModelPropertyChanged (object? sender, global::System.ComponentModel.PropertyChangedEventArgs e)
 	{
 		if (global::Renmevik.Common.BindableObject.IsProperty (sender, e, "IsRetrievingData")) {
-			var organizerViewModel = global::Renmevik.Application.EasyCaptureBase.ApplicationCoreState.Instance.ApplicationController.ApplicationViewModel.RemoteOrganizerViewModel!;
+			var organizerViewModel = global::Renmevik.Application.EasyCapture.ApplicationCoreState.Instance.ApplicationController.ApplicationViewModel.RemoteOrganizerViewModel!;
 
 			if (!organizerViewModel.BrowsingViewModel!.PresenterItemListerViewModel!.IsRetrievingData) {
 				if (DeferredRecreationContext is not null) {

@@ -7,7 +7,6 @@ using Android.Views;
 using Android.Content.Res;
 using System.Collections.Generic;
 using Android.Graphics.Drawables;
-using Renmevik.UI.UIAbstraction;
 using Renmevik.Model.Presenter;
 using Renmevik.ViewModel.Presenter;
 using Renmevik.Common;

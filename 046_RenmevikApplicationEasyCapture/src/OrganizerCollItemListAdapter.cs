@@ -1,7 +1,6 @@
 using Android.Views;
 using Android.Widget;
 
-using Renmevik.LibraryCore.MonoDroid;
 using Renmevik.Model.Presenter;
 using Renmevik.ViewModel.Presenter;
 

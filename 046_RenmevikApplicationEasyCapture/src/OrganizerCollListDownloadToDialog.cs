@@ -14,7 +14,6 @@ using Renmevik.Application.EasyCaptureBase.Resources;
 using Renmevik.Common;
 using Renmevik.ViewModel.Presenter;
 using Renmevik.Model.Presenter;
-using Renmevik.Common.Permissions;
 using Renmevik.Library.Synchronization;
 using Renmevik.Model.Session;
 

@@ -6,7 +6,6 @@ using Android.Widget;
 using Renmevik.Application.EasyCaptureBase;
 using Renmevik.Library.Base;
 using System.Linq;
-using Renmevik.Common.Helper;
 using AndroidX.Core.Content;
 
 namespace Renmevik.Application.EasyCapture

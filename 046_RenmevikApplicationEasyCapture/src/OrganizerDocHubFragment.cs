@@ -22,7 +22,6 @@ using Renmevik.Model.Session;
 using Renmevik.Common;
 using Renmevik.Library.Synchronization;
 using Renmevik.Model.Presenter;
-using Renmevik.MonoX.Widget;
 using Renmevik.ViewModel.Presenter;
 using Renmevik.Application.EasyCaptureBase.Resources;
 

@@ -22,7 +22,6 @@ using Renmevik.Library.Base;
 using Renmevik.Library.Synchronization;
 
 using Renmevik.Common;
-using Renmevik.Common.Synchronization;
 using Renmevik.Common.Statistics;
 
 using Renmevik.Model.Presenter;

@@ -12,7 +12,6 @@ using Renmevik.ViewModel.Organizer;
 using Renmevik.Model.Session;
 using Renmevik.ViewModel.Session;
 using Renmevik.Model.Presenter;
-using Renmevik.Model.Basic;
 using Renmevik.ViewModel.Presenter;
 using Renmevik.Model.PresenterCommon;
 using Renmevik.Common;

@@ -7,7 +7,6 @@ using Android.Views;
 using Android.Widget;
 using Renmevik.Application.EasyCaptureBase;
 using Renmevik.Application.EasyCaptureBase.Resources;
-using Renmevik.Library.Config;
 using Renmevik.Model.Session;
 using Renmevik.Library.Synchronization;
 

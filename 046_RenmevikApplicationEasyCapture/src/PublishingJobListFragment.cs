@@ -7,7 +7,6 @@ using Android.Widget;
 using Android.Content.PM;
 using AndroidX.Core.Content;
 
-using Renmevik.Control.MonoDroid.Common;
 using Renmevik.Library.Publishing;
 
 using Renmevik.Application.EasyCaptureBase.Resources;

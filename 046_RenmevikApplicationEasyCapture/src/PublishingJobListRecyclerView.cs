@@ -5,7 +5,6 @@ using Android.Views;
 using Android.Widget;
 using Android.Graphics;
 
-using Renmevik.Control.MonoDroid.Common;
 using Renmevik.Library.Publishing;
 
 using AndroidX.RecyclerView.Widget;

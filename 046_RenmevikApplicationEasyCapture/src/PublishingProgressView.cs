@@ -10,11 +10,8 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 
-using Renmevik.Application.EasyCaptureBase.Publishing;
 using Renmevik.Application.EasyCaptureBase.Resources;
 using Renmevik.Common;
-using Renmevik.Storage;
-using Renmevik.UI;
 using Renmevik.ViewModel;
 using Renmevik.ViewModel.Publisher;
 

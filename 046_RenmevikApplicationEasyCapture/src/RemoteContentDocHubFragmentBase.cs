@@ -13,33 +13,16 @@ using AndroidX.Fragment.App;
 using System;
 using System.Linq;
 
-using Renmevik.Application.EasyCaptureBase.Constants;
-using Renmevik.Application.EasyCapture.Model.DocHub;
-using Renmevik.Application.EasyCapture.Model.RemoteContent;
-using Renmevik.Application.EasyCapture.Storage;
 
 using Renmevik.Application.EasyCaptureBase.Resources;
-using Renmevik.Application.EasyCaptureBase.RESTAPI;
 
 using Renmevik.Common;
-using Renmevik.Common.Common;
 using Renmevik.Common.Statistics;
-using Renmevik.Dcp.Security.Restricted;
-using Renmevik.DCPSecurity.Restricted;
 using Renmevik.Library.Base;
 using Renmevik.Library.Publishing;
 using Renmevik.Library.Synchronization;
-using Renmevik.Library.Synchronization.Protocols.Restricted;
-using Renmevik.Model.Base.Restricted;
 using Renmevik.Model.Presenter;
-using Renmevik.Model.Presenter.Restricted;
-using Renmevik.Model.RemoteContent;
-using Renmevik.Model.RemoteContent.Restricted;
-using Renmevik.Presentation.DragAndDrop;
 using Renmevik.SessionModel;
-using Renmevik.SessionModel.Restricted;
-using Renmevik.Thread;
-using Renmevik.Video;
 using Renmevik.ViewModel.Presenter;
 
 using Exception = System.Exception;
@@ -48,13 +31,9 @@ using Uri = Android.Net.Uri;
 using RectF = Android.Graphics.RectF;
 using Fragment = AndroidX.Fragment.App.Fragment;
 using FragmentTransaction = AndroidX.Fragment.App.FragmentTransaction;
-using Renmevik.Common.Presentation.Restricted;
-using Renmevik.PresenterCommon.Statistics;
 using TSession = Renmevik.Model.Session;
-using Renmevik.Library.Base.Restricted;
 using Renmevik.Control.Presenter.Resources;
-using Renmevik.Control.Presenter.Style;
-using Renmevik.Control.Presenter.Dialog.KeywordsEditorLib.Restricted;
+using static Renmevik.Control.Presenter.Style;
 
 namespace Renmevik.Application.EasyCapture
 {

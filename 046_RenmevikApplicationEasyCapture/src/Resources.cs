@@ -6,7 +6,6 @@ namespace Renmevik.Application.EasyCapture
     /// <summary>
     /// Xamarin <see cref="Resource"/> class
     /// </summary>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "12.2.8.165")]
     public partial class Resource
     {
         public partial class Styleable

@@ -11,10 +11,10 @@ using Android.Widget;
 using Renmevik.Common;
 using Renmevik.Control.Presenter;
 using Renmevik.Model.Presenter;
-using Renmevik.Presenter;
 using Renmevik.ViewModel.Presenter;
 
 using Color = Renmevik.Control.Presenter.Color;
+using Style = Renmevik.Control.Presenter.Style;
 
 namespace Renmevik.Application.EasyCapture
 {

@@ -9,17 +9,13 @@ using Android.Widget;
 using AndroidX.AppCompat.App;
 using AndroidX.Fragment.App;
 using Renmevik.Application.EasyCaptureBase;
-using Renmevik.Application.EasyCaptureBase.Controller;
 using Renmevik.Application.EasyCaptureBase.Resources;
-using Renmevik.Application.EasyCaptureBase.UI;
 using Renmevik.Common;
 using Renmevik.Common.Statistics;
 using Renmevik.Library.Synchronization;
 using Renmevik.Library.Publishing;
 using Renmevik.Model.Presenter;
 using Renmevik.MonoX;
-using Renmevik.PresenterModel.Local;
-using Renmevik.PresenterModel.Remote;
 using AlertDialog = AndroidX.AppCompat.App.AlertDialog;
 
 namespace Renmevik.Application.EasyCapture

@@ -20,7 +20,7 @@ namespace Renmevik.Application.EasyCapture
 	using Renmevik.ViewModel.Statistics;
 	using Renmevik.ViewModel.Grid;
 	using Renmevik.Component.Media;
-	using Renmevik.Common.ExtendedDispatcher;
+	using static Renmevik.Common.ExtendedDispatcher;
 	
 	public class TimelineView : FrameLayout
 	{

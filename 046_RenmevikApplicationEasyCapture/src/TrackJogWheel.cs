@@ -13,7 +13,7 @@ namespace Renmevik.Application.EasyCapture
 	/// <summary>
 	/// A jog wheel that shifts one track's start while the composition is unlocked.
 	/// </summary>
-	public class TrackJogWheel : global::JogWheel
+	public class TrackJogWheel : JogWheel
 	{
 		#region Member Variables
 

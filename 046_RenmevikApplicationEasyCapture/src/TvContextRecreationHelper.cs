@@ -1,7 +1,6 @@
 using System;
 using Android.Content;
 using Renmevik.Library.Common;
-using Renmevik.Library.WebServicesCommon;
 
 namespace Renmevik.Application.EasyCapture
 {

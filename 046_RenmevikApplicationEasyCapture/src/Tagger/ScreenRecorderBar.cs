@@ -10,7 +10,6 @@ using Android.Widget;
 using AndroidX.AppCompat.App;
 using Renmevik.Common;
 using Renmevik.Component.Media;
-using Renmevik.PresenterModel;
 using Renmevik.ViewModel;
 using Renmevik.ViewModel.Media;
 using Renmevik.ViewModel.Tagger;

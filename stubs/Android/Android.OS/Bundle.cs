@@ -35,5 +35,11 @@ namespace Android.OS
             action();
             return true;
         }
+
+        // Posting later needs a message loop, which this stand-in has none of: the action is dropped.
+        public bool PostDelayed(Action action, long delayMillis)
+        {
+            return true;
+        }
     }
 }

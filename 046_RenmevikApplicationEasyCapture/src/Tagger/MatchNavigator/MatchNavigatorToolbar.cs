@@ -6,9 +6,7 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using Renmevik.Common;
-using Renmevik.MediaComponent.MonoDroid.ViewModel;
 using Renmevik.ViewModel.Tagger;
-using Renmevik.ViewModel.Video;
 using EasyCaptureAndroid;
 using Java.Util;
 
