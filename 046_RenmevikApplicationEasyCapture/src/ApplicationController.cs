@@ -12,12 +12,9 @@ using Android.Views;
 using Android.App;
 using Android.Content;
 using Android.Widget;
-using Android.Views.Animations;
 using Android.Graphics;
 using Android.Content.PM;
-using Android.Views.InputMethods;
 using Android.Text;
-using Android.Database;
 using Android.Graphics.Drawables;
 using Renmevik.LibraryCore.WebServices;
 using Renmevik.Component.Media;
@@ -40,7 +37,6 @@ using Renmevik.ViewModel.Media;
 using Renmevik.Application.EasyCaptureBase;
 using Renmevik.Model.WebSession;
 using Renmevik.Library.Web;
-using Square.Picasso;
 
 namespace Renmevik.Application.EasyCapture
 {
@@ -206,6 +202,14 @@ namespace Renmevik.Application.EasyCapture
         intent.AddFlags(ActivityFlags.NewTask);
         m_applicationContext.StartActivity(intent);
       }
+    }
+
+    /// <summary>
+    /// The connection dialog is the sign-in screen: it is open when sign-in is the current activity.
+    /// </summary>
+    public override bool IsConnectionDialogOpen()
+    {
+      return SystemUIHandlerStatic.ActivityContext is Renmevik.MonoDroidControl.Activities.SignInActivity;
     }
 
     /// <summary>
@@ -397,7 +401,7 @@ namespace Renmevik.Application.EasyCapture
     /// Handlers are detached first so a smart playlist reports growth only once; a later growth of
     /// the same playlist will not reopen the tagger.
     /// </summary>
-    void SmartPlaylist_Grown(IPlaylistBase playlist, List<IPlaylistSection> newSections, PlaylistGrowPosition growPosition)
+    void SmartPlaylist_Grown(ISmartPlaylist playlist, List<IPlaylistSection> newSections, PlaylistGrowPosition growPosition)
     {
       // Cleaning
       playlist.Grown -= SmartPlaylist_Grown;
@@ -423,7 +427,7 @@ namespace Renmevik.Application.EasyCapture
     /// A failed growth only detaches the handlers; the tagger is not opened and the user sees no
     /// message here.
     /// </summary>
-    void SmartPlaylist_GrowFailed(IPlaylistBase playlist)
+    void SmartPlaylist_GrowFailed(ISmartPlaylist playlist)
     {
       // Cleaning
       playlist.Grown -= SmartPlaylist_Grown;
@@ -535,7 +539,7 @@ namespace Renmevik.Application.EasyCapture
         presenterItemMatch = presenterItem as IPresenterItemMatch;
         presenterItemDocument = presenterItemMatch as IPresenterItemDocument;
       }
-      else if (presenterItem is IPlaylistBase)
+      else if (presenterItem is ISmartPlaylist)
       {
         // It is a playlist
         presenterItemDocument = presenterItem as IPresenterItemDocument;
@@ -647,7 +651,7 @@ namespace Renmevik.Application.EasyCapture
         filterViewModel.KeepKeywordFiltersWhenColorFiltering = true;
       }
 
-      var playlist = presenterItemDocument as IPlaylistBase;
+      var playlist = presenterItemDocument as ISmartPlaylist;
 
       // Starts true and becomes false only when the first scene's media is taller than wide
       // (absolute values, so negative sizes still compare). With no scene found, the video is

@@ -10,7 +10,6 @@ namespace Renmevik.Application.EasyCapture
     using Renmevik.ViewModel.Media;
     using Renmevik.ViewModel.Session;
     using Renmevik.ViewModel.Tagger;
-    using Renmevik.ViewModel.Tagger.Player;
     using Firebase.Analytics;
     using Microsoft.AppCenter;
     using Microsoft.AppCenter.Analytics;

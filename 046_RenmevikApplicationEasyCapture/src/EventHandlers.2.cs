@@ -1,7 +1,6 @@
 using System;
 using AndroidX.Fragment.App;
 using Renmevik.Model.Presenter;
-using EasyCaptureAndroid;
 
 namespace Renmevik.Application.EasyCapture
 {

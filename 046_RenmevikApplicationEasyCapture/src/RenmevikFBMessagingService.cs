@@ -11,7 +11,6 @@ using Android.OS;
 using Renmevik.Application.EasyCaptureBase.Resources;
 using Java.Util;
 using AndroidX.Core.App;
-using EasyCapture;
 
 namespace Renmevik.Application.EasyCapture
 {

@@ -6,5 +6,7 @@ namespace Android.Content.PM
         Unspecified = -1,
         Landscape = 0,
         Portrait = 1,
+        SensorLandscape = 6,
+        Locked = 14,
     }
 }

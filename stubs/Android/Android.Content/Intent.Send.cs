@@ -10,6 +10,14 @@ namespace Android.Content
     public enum ActivityFlags
     {
         GrantReadUriPermission = 1,
+        GrantWriteUriPermission = 2,
+        LaunchedFromHistory = 1048576,
+        ClearWhenTaskReset = 524288,
+        NewDocument = 524288,
+        SingleTop = 536870912,
+        NoHistory = 1073741824,
+        ClearTop = 67108864,
+        ClearTask = 32768,
         NewTask = 268435456,
     }
 

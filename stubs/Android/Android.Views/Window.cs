@@ -47,6 +47,7 @@ namespace Android.Views
         StateUnspecified = 0,
         StateHidden = 2,
         AdjustResize = 16,
+        AdjustPan = 32,
     }
 
     public enum KeyEventActions

@@ -1,0 +1,11 @@
+// Stand-in for Mono.Android's Android.Runtime.ResourceIdManager (called members only).
+namespace Android.Runtime
+{
+    public static class ResourceIdManager
+    {
+        // On a device this rewrites library resource ids to the app's; the stand-in has no resources to rewrite.
+        public static void UpdateIdValues()
+        {
+        }
+    }
+}
