@@ -13,7 +13,6 @@ using Renmevik.Component.Media;
 using Renmevik.ViewModel;
 using Renmevik.ViewModel.Media;
 using Renmevik.ViewModel.Tagger;
-using EasyCaptureAndroid;
 using Java.IO;
 using Renmevik.Application.EasyCaptureBase.Resources;
 

@@ -7,7 +7,6 @@ using Android.Views;
 using Android.Widget;
 using Renmevik.Common;
 using Renmevik.ViewModel.Tagger;
-using EasyCaptureAndroid;
 using Java.Util;
 
 namespace Renmevik.Application.EasyCapture.Tagger.MatchNavigator
