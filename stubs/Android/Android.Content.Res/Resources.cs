@@ -2,7 +2,7 @@
 // display metrics and screen size class of the device, here a normal-size screen of density 1.
 namespace Android.Content.Res
 {
-    public class Resources : Java.Lang.Object
+    public partial class Resources : Java.Lang.Object
     {
         private readonly Android.Util.DisplayMetrics m_displayMetrics = new Android.Util.DisplayMetrics { Density = 1f };
         private readonly Configuration m_configuration = new Configuration { ScreenLayout = ScreenLayout.SizeNormal };

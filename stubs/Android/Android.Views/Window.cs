@@ -18,7 +18,7 @@ namespace Android.Views
         }
     }
 
-    public class LayoutInflater : Java.Lang.Object
+    public partial class LayoutInflater : Java.Lang.Object
     {
         private readonly Android.Content.Context m_context;
 

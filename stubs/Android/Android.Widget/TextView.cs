@@ -48,7 +48,7 @@ namespace Android.Widget
         }
     }
 
-    public class ProgressBar : Android.Views.View
+    public partial class ProgressBar : Android.Views.View
     {
         public ProgressBar(Android.Content.Context context)
             : base(context)

@@ -1,0 +1,158 @@
+// Stands in for Android.Widget.ImageButton, BaseAdapter(<T>), AbsListView, ListView, ProgressBar.Progress,
+// Android.Views.MotionEvent(Actions), View.MeasureSpec/RequestLayout/Alpha, IMenu, IMenuItem,
+// LayoutInflater.From/FromContext and Resources.GetString/GetBoolean (Mono.Android), called members only.
+// No resource table stands here: strings read empty and booleans false.
+using System;
+using Android.Content;
+using Android.Util;
+
+namespace Android.Widget
+{
+    public class ImageButton : ImageView
+    {
+        public ImageButton(Context context) : base(context) { }
+        public ImageButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public ImageButton(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { }
+        public ImageButton(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer) { }
+    }
+
+    public abstract class BaseAdapter : Java.Lang.Object
+    {
+        public abstract int Count { get; }
+        public abstract Java.Lang.Object GetItem(int position);
+        public abstract long GetItemId(int position);
+        public abstract Android.Views.View GetView(int position, Android.Views.View convertView, Android.Views.ViewGroup parent);
+
+        public event EventHandler DataSetChanged;
+
+        public void NotifyDataSetChanged()
+        {
+            DataSetChanged?.Invoke(this, EventArgs.Empty);
+        }
+    }
+
+    public abstract class BaseAdapter<T> : BaseAdapter
+    {
+        public abstract T this[int position] { get; }
+
+        public override Java.Lang.Object GetItem(int position)
+        {
+            return null;
+        }
+    }
+
+    public class AbsListView : Android.Views.ViewGroup
+    {
+        public AbsListView(Context context) : base(context) { }
+        public AbsListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public AbsListView(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { }
+        public AbsListView(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer) { }
+    }
+
+    public class ListView : AbsListView
+    {
+        public ListView(Context context) : base(context) { }
+        public ListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public ListView(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { }
+        public ListView(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer) { }
+    }
+
+    public partial class ProgressBar
+    {
+        public int Progress { get; set; }
+        public int Max { get; set; }
+    }
+}
+
+namespace Android.Views
+{
+    public enum MotionEventActions
+    {
+        Down = 0,
+        Up = 1,
+        Move = 2,
+        Cancel = 3,
+        Pointer2Down = 261,
+    }
+
+    public sealed class MotionEvent : Java.Lang.Object
+    {
+        private float m_x;
+        private float m_y;
+
+        public MotionEventActions Action { get; private set; }
+        public int PointerCount { get; private set; } = 1;
+
+        public static MotionEvent Obtain(long downTime, long eventTime, MotionEventActions action, float x, float y, int metaState)
+        {
+            return new MotionEvent { Action = action, m_x = x, m_y = y };
+        }
+
+        public float GetX() { return m_x; }
+        public float GetY() { return m_y; }
+        public float GetX(int pointerIndex) { return m_x; }
+        public float GetY(int pointerIndex) { return m_y; }
+    }
+
+    public interface IMenuItem
+    {
+        int ItemId { get; }
+    }
+
+    public interface IMenu
+    {
+        IMenuItem FindItem(int id);
+    }
+
+    public partial class View
+    {
+        public float Alpha { get; set; } = 1f;
+
+        public void RequestLayout()
+        {
+        }
+
+        public static class MeasureSpec
+        {
+            public static int GetSize(int measureSpec) { return measureSpec & 0x3fffffff; }
+            public static MeasureSpecMode GetMode(int measureSpec) { return (MeasureSpecMode)(measureSpec & unchecked((int)0xc0000000)); }
+            public static int MakeMeasureSpec(int size, MeasureSpecMode mode) { return (size & 0x3fffffff) | (int)mode; }
+        }
+    }
+
+    public enum MeasureSpecMode
+    {
+        Unspecified = 0,
+        Exactly = 1073741824,
+        AtMost = int.MinValue,
+    }
+
+    public partial class LayoutInflater
+    {
+        public static LayoutInflater From(Context context)
+        {
+            return new LayoutInflater(context);
+        }
+
+        public static LayoutInflater FromContext(Context context)
+        {
+            return new LayoutInflater(context);
+        }
+    }
+}
+
+namespace Android.Content.Res
+{
+    public partial class Resources
+    {
+        public string GetString(int id)
+        {
+            return string.Empty;
+        }
+
+        public bool GetBoolean(int id)
+        {
+            return false;
+        }
+    }
+}
