@@ -56,6 +56,12 @@ namespace Android.Graphics
             return new Bitmap(width, height, config);
         }
 
+        // A region of the source: here a blank bitmap of the region's size (no pixels are copied).
+        public static Bitmap CreateBitmap(Bitmap source, int x, int y, int width, int height)
+        {
+            return new Bitmap(width, height, source.GetConfig());
+        }
+
         /// <summary>
         /// A new bitmap of the given size in the source's format (no pixels are resampled: there is
         /// no rasteriser here).

@@ -6,7 +6,7 @@ using Android.Util;
 
 namespace Android.Widget
 {
-    public class ImageView : Android.Views.View
+    public partial class ImageView : Android.Views.View
     {
         public ImageView(Context context) : base(context) { }
         public ImageView(Context context, IAttributeSet attrs) : base(context, attrs) { }

@@ -14,6 +14,8 @@ namespace Android.Widget
 
         public string Hint { get; set; }
 
+        public float TextSize { get; set; }
+
         public string Error { get; set; }
 
         public Android.Text.PaintFlags PaintFlags { get; set; }

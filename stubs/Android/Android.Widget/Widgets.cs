@@ -156,3 +156,40 @@ namespace Android.Content.Res
         }
     }
 }
+
+namespace Android.Views
+{
+    public partial class View
+    {
+        public Java.Lang.Object Tag { get; set; }
+
+        public View FindViewById(int id)
+        {
+            return FindViewTraversal(id);
+        }
+    }
+}
+
+namespace Android.Widget
+{
+    public partial class ImageView
+    {
+        public Android.Graphics.Drawables.Drawable Drawable { get; private set; }
+        public int ImageResource { get; private set; }
+
+        public void SetImageResource(int resId) { ImageResource = resId; Drawable = null; }
+        public void SetImageDrawable(Android.Graphics.Drawables.Drawable drawable) { Drawable = drawable; ImageResource = 0; }
+        public void SetImageBitmap(Android.Graphics.Bitmap bitmap) { Drawable = null; ImageResource = 0; }
+    }
+}
+
+namespace Android.Graphics
+{
+    public partial struct Color
+    {
+        public Color(int r, int g, int b, int a)
+            : this((a & 0xff) << 24 | (r & 0xff) << 16 | (g & 0xff) << 8 | (b & 0xff))
+        {
+        }
+    }
+}
