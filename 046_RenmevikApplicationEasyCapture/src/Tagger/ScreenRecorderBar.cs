@@ -10,11 +10,9 @@ using Android.Widget;
 using AndroidX.AppCompat.App;
 using Renmevik.Common;
 using Renmevik.Component.Media;
-using Renmevik.PresenterModel;
 using Renmevik.ViewModel;
 using Renmevik.ViewModel.Media;
 using Renmevik.ViewModel.Tagger;
-using EasyCaptureAndroid;
 using Java.IO;
 using Renmevik.Application.EasyCaptureBase.Resources;
 

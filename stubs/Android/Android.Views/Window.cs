@@ -18,7 +18,7 @@ namespace Android.Views
         }
     }
 
-    public class LayoutInflater : Java.Lang.Object
+    public partial class LayoutInflater : Java.Lang.Object
     {
         private readonly Android.Content.Context m_context;
 
@@ -47,6 +47,7 @@ namespace Android.Views
         StateUnspecified = 0,
         StateHidden = 2,
         AdjustResize = 16,
+        AdjustPan = 32,
     }
 
     public enum KeyEventActions

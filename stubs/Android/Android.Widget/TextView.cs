@@ -14,6 +14,8 @@ namespace Android.Widget
 
         public string Hint { get; set; }
 
+        public float TextSize { get; set; }
+
         public string Error { get; set; }
 
         public Android.Text.PaintFlags PaintFlags { get; set; }
@@ -48,7 +50,7 @@ namespace Android.Widget
         }
     }
 
-    public class ProgressBar : Android.Views.View
+    public partial class ProgressBar : Android.Views.View
     {
         public ProgressBar(Android.Content.Context context)
             : base(context)
