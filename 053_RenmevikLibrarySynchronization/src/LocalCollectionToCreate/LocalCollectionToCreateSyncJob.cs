@@ -90,9 +90,9 @@ namespace Renmevik.Library.Synchronization.LocalCollectionToCreate
 		{
             Exception asyncException = null;
             CollectionFullSynchData[] synchData = null;
-            // The service client is kept across retries, so every attempt adds another completion
-            // handler to it. All of those handlers then run on each completion.
-            m_cbsService.GetCollectionForSynchronizationCompleted += (object sender, AsyncCompletedEventArgs<CollectionFullSynchData[]> e) =>
+            // The service client is kept across retries: the handler is detached after the wait, so
+            // an earlier attempt's handler does not release a retry's wait.
+            EventHandler<AsyncCompletedEventArgs<CollectionFullSynchData[]>> completed = (object sender, AsyncCompletedEventArgs<CollectionFullSynchData[]> e) =>
                 {
                     if (e.Error == null && e.Result != null)
                     {
@@ -111,6 +111,7 @@ namespace Renmevik.Library.Synchronization.LocalCollectionToCreate
                     }
                     AcknowledgeAsyncCallResponse();
                 };
+            m_cbsService.GetCollectionForSynchronizationCompleted += completed;
 
             // Remote IDs must be positive. Zero or a negative ID fails before any network call is
             // made.
@@ -127,6 +128,7 @@ namespace Renmevik.Library.Synchronization.LocalCollectionToCreate
             ResetAsyncCallResponse();
 			m_cbsService.GetCollectionForSynchronizationAsync(remoteCollectionIds, m_remoteSessionContext.SessionManager.SecurityToken);
             WaitAsyncCallResponse(true); // throwIfTimeout = true
+            m_cbsService.GetCollectionForSynchronizationCompleted -= completed;
 
             if (asyncException != null)
                 throw asyncException;
