@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace Microsoft.AppCenter
 {
-    public static class AppCenter
+    public static partial class AppCenter
     {
         private static readonly List<Type> g_started = new List<Type>();
 
@@ -19,14 +19,14 @@ namespace Microsoft.AppCenter
 
 namespace Microsoft.AppCenter.Analytics
 {
-    public class Analytics
+    public partial class Analytics
     {
     }
 }
 
 namespace Microsoft.AppCenter.Crashes
 {
-    public class Crashes
+    public partial class Crashes
     {
     }
 }

@@ -4,12 +4,12 @@ using System.Threading.Tasks;
 
 namespace MicroFlow
 {
-    public abstract class Activity
+    public abstract partial class Activity
     {
         internal abstract Task<object> Run();
     }
 
-    public abstract class Activity<TResult> : Activity
+    public abstract partial class Activity<TResult> : Activity
     {
         public abstract Task<TResult> Execute();
 

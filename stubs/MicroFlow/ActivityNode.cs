@@ -10,7 +10,7 @@ using System.Threading.Tasks;
 
 namespace MicroFlow
 {
-    public sealed class ActivityNode<TActivity> : FlowNode where TActivity : Activity, new()
+    public sealed partial class ActivityNode<TActivity> : FlowNode where TActivity : Activity, new()
     {
         private readonly Dictionary<string, Action<TActivity>> m_bindings = new Dictionary<string, Action<TActivity>>();
         private readonly List<Action<object>> m_resultHandlers = new List<Action<object>>();

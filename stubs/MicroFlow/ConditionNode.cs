@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 
 namespace MicroFlow
 {
-    public sealed class ConditionNode : FlowNode
+    public sealed partial class ConditionNode : FlowNode
     {
         private Func<bool> m_condition;
         private FlowNode m_whenTrue;

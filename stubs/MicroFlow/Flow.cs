@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 
 namespace MicroFlow
 {
-    public abstract class Flow
+    public abstract partial class Flow
     {
         public abstract string Name { get; }
 

@@ -3,7 +3,7 @@
 // cancellation handlers.
 namespace MicroFlow
 {
-    public sealed class FlowBuilder
+    public sealed partial class FlowBuilder
     {
         internal FlowBuilder()
         {

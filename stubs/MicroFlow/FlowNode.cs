@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 
 namespace MicroFlow
 {
-    public abstract class FlowNode
+    public abstract partial class FlowNode
     {
         internal FlowNode(string name)
         {

@@ -4,7 +4,7 @@ using System;
 
 namespace MicroFlow
 {
-    public interface IFaultHandlerActivity
+    public partial interface IFaultHandlerActivity
     {
         Exception Exception { get; set; }
     }

@@ -4,7 +4,7 @@ using System;
 
 namespace MicroFlow
 {
-    public interface ILogger
+    public partial interface ILogger
     {
         LogLevel Verbosity { get; set; }
 

@@ -5,7 +5,7 @@ using System.Reflection;
 
 namespace MicroFlow
 {
-    public sealed class PropertyBinding<TActivity, TProperty> where TActivity : Activity, new()
+    public sealed partial class PropertyBinding<TActivity, TProperty> where TActivity : Activity, new()
     {
         private readonly PropertyInfo m_property;
         private readonly Action<Action<TActivity>> m_register;

@@ -5,7 +5,7 @@ using System;
 namespace MicroFlow
 {
     [AttributeUsage(AttributeTargets.Property)]
-    public sealed class RequiredAttribute : Attribute
+    public sealed partial class RequiredAttribute : Attribute
     {
     }
 }

@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 
 namespace MicroFlow
 {
-    public abstract class SyncActivity : Activity<object>
+    public abstract partial class SyncActivity : Activity<object>
     {
         protected abstract void ExecuteActivity();
 

@@ -2,7 +2,7 @@
 // that takes the result of each activity node it is bound to, as that node completes.
 namespace MicroFlow
 {
-    public sealed class Variable<T>
+    public sealed partial class Variable<T>
     {
         internal Variable(T initialValue)
         {

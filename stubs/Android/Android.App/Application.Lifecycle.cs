@@ -19,7 +19,7 @@ namespace Android.App
             m_activityLifecycleCallbacks.Add(callback);
         }
 
-        public interface IActivityLifecycleCallbacks
+        public partial interface IActivityLifecycleCallbacks
         {
             void OnActivityCreated(Activity activity, Android.OS.Bundle savedInstanceState);
 

@@ -5,7 +5,7 @@ using System;
 
 namespace Android.App
 {
-    public class Dialog : Java.Lang.Object, Android.Content.IDialogInterface
+    public partial class Dialog : Java.Lang.Object, Android.Content.IDialogInterface
     {
         private readonly Android.Views.Window m_window = new Android.Views.Window();
 
@@ -62,7 +62,7 @@ namespace Android.App
         }
     }
 
-    public class AlertDialog : Dialog
+    public partial class AlertDialog : Dialog
     {
         protected AlertDialog(Android.Content.Context context)
             : base(context)
@@ -80,7 +80,7 @@ namespace Android.App
         {
         }
 
-        public class Builder : Java.Lang.Object
+        public partial class Builder : Java.Lang.Object
         {
             private readonly AlertDialog m_dialog;
 
@@ -133,14 +133,14 @@ namespace Android.App
 
 namespace Android.Content
 {
-    public interface IDialogInterface
+    public partial interface IDialogInterface
     {
         void Dismiss();
 
         void Cancel();
     }
 
-    public class DialogClickEventArgs : EventArgs
+    public partial class DialogClickEventArgs : EventArgs
     {
         public DialogClickEventArgs(int which)
         {

@@ -2,7 +2,7 @@
 // (Mono.Android), called members only.
 namespace Android.App
 {
-    public class Service : Android.Content.Context
+    public partial class Service : Android.Content.Context
     {
     }
 
@@ -12,7 +12,7 @@ namespace Android.App
         High = 4,
     }
 
-    public class NotificationChannel : Java.Lang.Object
+    public partial class NotificationChannel : Java.Lang.Object
     {
         public NotificationChannel(string id, string name, NotificationImportance importance)
         {

@@ -31,7 +31,7 @@ namespace Android.BillingClient.Api
         Pending = 2,
     }
 
-    public class BillingResult : Java.Lang.Object
+    public partial class BillingResult : Java.Lang.Object
     {
         public BillingResponseCode ResponseCode { get; private set; }
         public string DebugMessage { get; private set; }
@@ -41,7 +41,7 @@ namespace Android.BillingClient.Api
             return new Builder();
         }
 
-        public class Builder
+        public partial class Builder
         {
             private BillingResponseCode m_code;
             private string m_message = string.Empty;
@@ -52,7 +52,7 @@ namespace Android.BillingClient.Api
         }
     }
 
-    public class SkuDetails : Java.Lang.Object
+    public partial class SkuDetails : Java.Lang.Object
     {
         public SkuDetails(string sku, string title, string price, string subscriptionPeriod)
         {
@@ -68,7 +68,7 @@ namespace Android.BillingClient.Api
         public string SubscriptionPeriod { get; private set; }
     }
 
-    public class Purchase : Java.Lang.Object
+    public partial class Purchase : Java.Lang.Object
     {
         public Purchase(string originalJson, string signature)
         {
@@ -83,30 +83,30 @@ namespace Android.BillingClient.Api
         public IList<string> Skus { get; set; } = new List<string>();
     }
 
-    public class QuerySkuDetailsResult
+    public partial class QuerySkuDetailsResult
     {
         public BillingResult Result { get; set; }
         public IList<SkuDetails> SkuDetails { get; set; }
     }
 
-    public interface IPurchasesUpdatedListener
+    public partial interface IPurchasesUpdatedListener
     {
         void OnPurchasesUpdated(BillingResult result, IList<Purchase> purchases);
     }
 
-    public interface IPurchasesResponseListener
+    public partial interface IPurchasesResponseListener
     {
         void OnQueryPurchasesResponse(BillingResult result, IList<Purchase> purchases);
     }
 
-    public class SkuDetailsParams
+    public partial class SkuDetailsParams
     {
         public IList<string> Skus { get; private set; }
         public string Type { get; private set; }
 
         public static Builder NewBuilder() { return new Builder(); }
 
-        public class Builder
+        public partial class Builder
         {
             private readonly SkuDetailsParams m_params = new SkuDetailsParams();
             public Builder SetSkusList(IList<string> skus) { m_params.Skus = skus; return this; }
@@ -115,13 +115,13 @@ namespace Android.BillingClient.Api
         }
     }
 
-    public class BillingFlowParams
+    public partial class BillingFlowParams
     {
         public SkuDetails SkuDetails { get; private set; }
 
         public static Builder NewBuilder() { return new Builder(); }
 
-        public class Builder
+        public partial class Builder
         {
             private readonly BillingFlowParams m_params = new BillingFlowParams();
             public Builder SetSkuDetails(SkuDetails details) { m_params.SkuDetails = details; return this; }
@@ -129,13 +129,13 @@ namespace Android.BillingClient.Api
         }
     }
 
-    public class AcknowledgePurchaseParams
+    public partial class AcknowledgePurchaseParams
     {
         public string PurchaseToken { get; private set; }
 
         public static Builder NewBuilder() { return new Builder(); }
 
-        public class Builder
+        public partial class Builder
         {
             private readonly AcknowledgePurchaseParams m_params = new AcknowledgePurchaseParams();
             public Builder SetPurchaseToken(string token) { m_params.PurchaseToken = token; return this; }
@@ -143,9 +143,9 @@ namespace Android.BillingClient.Api
         }
     }
 
-    public class BillingClient : Java.Lang.Object
+    public partial class BillingClient : Java.Lang.Object
     {
-        public static class SkuType
+        public static partial class SkuType
         {
             public const string Inapp = "inapp";
             public const string Subs = "subs";
@@ -213,7 +213,7 @@ namespace Android.BillingClient.Api
             return BillingResult.NewBuilder().SetResponseCode(BillingResponseCode.Ok).Build();
         }
 
-        public class Builder
+        public partial class Builder
         {
             private readonly BillingClient m_client = new BillingClient();
             public Builder SetListener(IPurchasesUpdatedListener listener) { m_client.m_listener = listener; return this; }

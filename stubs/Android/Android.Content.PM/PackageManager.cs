@@ -11,7 +11,7 @@ namespace Android.Content.PM
     {
     }
 
-    public class PackageInfo : Java.Lang.Object
+    public partial class PackageInfo : Java.Lang.Object
     {
         internal PackageInfo(string versionName)
         {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Android.Content.PM
 {
-    public class ResolveInfo : Java.Lang.Object
+    public partial class ResolveInfo : Java.Lang.Object
     {
     }
 

@@ -18,7 +18,7 @@ namespace Android.Content.Res
         }
     }
 
-    public class Configuration : Java.Lang.Object
+    public partial class Configuration : Java.Lang.Object
     {
         public ScreenLayout ScreenLayout;
     }

@@ -6,13 +6,13 @@ using System.Runtime.CompilerServices;
 
 namespace Android.Gms.Common
 {
-    public static class ConnectionResult
+    public static partial class ConnectionResult
     {
         public const int Success = 0;
         public const int ServiceMissing = 1;
     }
 
-    public class GoogleApiAvailability : Java.Lang.Object
+    public partial class GoogleApiAvailability : Java.Lang.Object
     {
         public static GoogleApiAvailability Instance { get; } = new GoogleApiAvailability();
 
@@ -25,7 +25,7 @@ namespace Android.Gms.Common
 
 namespace Android.Gms.Tasks
 {
-    public class Task : Java.Lang.Object
+    public partial class Task : Java.Lang.Object
     {
         public Task(Exception exception)
         {
@@ -39,7 +39,7 @@ namespace Android.Gms.Tasks
 
 namespace Android.Gms.Extensions
 {
-    public static class TasksExtensions
+    public static partial class TasksExtensions
     {
         public static TaskAwaiter<Java.Lang.Object> GetAwaiter(this Android.Gms.Tasks.Task task)
         {

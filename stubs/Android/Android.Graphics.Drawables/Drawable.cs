@@ -3,7 +3,7 @@
 // bounds, shown or hidden.
 namespace Android.Graphics.Drawables
 {
-    public abstract class Drawable : Java.Lang.Object
+    public abstract partial class Drawable : Java.Lang.Object
     {
         private bool m_isVisible = true;
 
@@ -44,7 +44,7 @@ namespace Android.Graphics.Drawables
         }
     }
 
-    public class BitmapDrawable : Drawable
+    public partial class BitmapDrawable : Drawable
     {
         public BitmapDrawable(Bitmap bitmap)
         {
@@ -73,7 +73,7 @@ namespace Android.Graphics.Drawables
         }
     }
 
-    public class ShapeDrawable : Drawable
+    public partial class ShapeDrawable : Drawable
     {
         public ShapeDrawable()
         {

@@ -6,7 +6,7 @@ using System;
 
 namespace Android.Graphics
 {
-    public sealed class Bitmap : Java.Lang.Object
+    public sealed partial class Bitmap : Java.Lang.Object
     {
         public enum Config
         {
@@ -131,9 +131,9 @@ namespace Android.Graphics
         }
     }
 
-    public static class BitmapFactory
+    public static partial class BitmapFactory
     {
-        public class Options : Java.Lang.Object
+        public partial class Options : Java.Lang.Object
         {
             public Bitmap.Config InPreferredConfig;
         }

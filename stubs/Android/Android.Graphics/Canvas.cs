@@ -88,7 +88,7 @@ namespace Android.Graphics
         }
     }
 
-    public class PorterDuff : Java.Lang.Object
+    public partial class PorterDuff : Java.Lang.Object
     {
         public enum Mode
         {
@@ -107,7 +107,7 @@ namespace Android.Graphics
         All = 31,
     }
 
-    public class ColorFilter : Java.Lang.Object
+    public partial class ColorFilter : Java.Lang.Object
     {
     }
 

@@ -5,7 +5,7 @@ using System;
 
 namespace Android.Graphics
 {
-    public class Matrix : Java.Lang.Object
+    public partial class Matrix : Java.Lang.Object
     {
         private readonly float[] m_values = { 1, 0, 0, 0, 1, 0, 0, 0, 1 };
 

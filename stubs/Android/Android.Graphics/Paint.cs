@@ -3,7 +3,7 @@
 // bounds.
 namespace Android.Graphics
 {
-    public class Paint : Java.Lang.Object
+    public partial class Paint : Java.Lang.Object
     {
         public enum Style
         {
@@ -69,11 +69,11 @@ namespace Android.Graphics
         }
     }
 
-    public class PathEffect : Java.Lang.Object
+    public partial class PathEffect : Java.Lang.Object
     {
     }
 
-    public class DashPathEffect : PathEffect
+    public partial class DashPathEffect : PathEffect
     {
         public DashPathEffect(float[] intervals, float phase)
         {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Android.Graphics
 {
-    public class Path : Java.Lang.Object
+    public partial class Path : Java.Lang.Object
     {
         private readonly List<float[]> m_points = new List<float[]>();
 

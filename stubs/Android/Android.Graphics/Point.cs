@@ -2,7 +2,7 @@
 // Canvas.DrawCircle (Mono.Android, android.graphics).
 namespace Android.Graphics
 {
-    public class Point : Java.Lang.Object
+    public partial class Point : Java.Lang.Object
     {
         public int X;
         public int Y;

@@ -2,7 +2,7 @@
 // their edges.
 namespace Android.Graphics
 {
-    public class Rect : Java.Lang.Object
+    public partial class Rect : Java.Lang.Object
     {
         public int Left;
         public int Top;
@@ -32,7 +32,7 @@ namespace Android.Graphics
         }
     }
 
-    public class RectF : Java.Lang.Object
+    public partial class RectF : Java.Lang.Object
     {
         public float Left;
         public float Top;

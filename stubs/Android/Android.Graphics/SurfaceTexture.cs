@@ -3,9 +3,9 @@
 // here: no frame ever arrives, so the listener is never called; the transform stays the identity.
 namespace Android.Graphics
 {
-    public class SurfaceTexture : Java.Lang.Object
+    public partial class SurfaceTexture : Java.Lang.Object
     {
-        public interface IOnFrameAvailableListener
+        public partial interface IOnFrameAvailableListener
         {
             void OnFrameAvailable(SurfaceTexture surfaceTexture);
         }

@@ -75,7 +75,7 @@ namespace Android.Media
         ErrorDeadObject = -6,
     }
 
-    public class AudioFormat : Java.Lang.Object
+    public partial class AudioFormat : Java.Lang.Object
     {
         public AudioFormat(Encoding encoding, int sampleRate, int channelCount)
         {

@@ -4,7 +4,7 @@
 // ErrorInvalidOperation.
 namespace Android.Media
 {
-    public class AudioRecord : Java.Lang.Object
+    public partial class AudioRecord : Java.Lang.Object
     {
         public AudioRecord(AudioSource audioSource, int sampleRateInHz, ChannelIn channelConfig, Encoding audioFormat, int bufferSizeInBytes)
         {

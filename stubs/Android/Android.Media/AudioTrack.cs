@@ -4,7 +4,7 @@
 // ErrorInvalidOperation and the playback head stays at 0.
 namespace Android.Media
 {
-    public class AudioTrack : Java.Lang.Object
+    public partial class AudioTrack : Java.Lang.Object
     {
         private readonly int m_sampleRate;
         private int m_playbackRate;

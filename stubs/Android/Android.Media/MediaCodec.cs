@@ -32,7 +32,7 @@ namespace Android.Media
         OutputBuffersChanged = -3,
     }
 
-    public sealed class MediaCodec : Java.Lang.Object
+    public sealed partial class MediaCodec : Java.Lang.Object
     {
         public const int InfoTryAgainLater = -1;
         public const int InfoOutputFormatChanged = -2;
@@ -147,7 +147,7 @@ namespace Android.Media
         {
         }
 
-        public sealed class BufferInfo : Java.Lang.Object
+        public sealed partial class BufferInfo : Java.Lang.Object
         {
             public MediaCodecBufferFlags Flags;
             public int Offset;
@@ -163,7 +163,7 @@ namespace Android.Media
             }
         }
 
-        public abstract class Callback : Java.Lang.Object
+        public abstract partial class Callback : Java.Lang.Object
         {
             public abstract void OnError(MediaCodec codec, CodecException e);
 
@@ -174,7 +174,7 @@ namespace Android.Media
             public abstract void OnOutputFormatChanged(MediaCodec codec, MediaFormat format);
         }
 
-        public sealed class CodecException : Java.Lang.IllegalStateException
+        public sealed partial class CodecException : Java.Lang.IllegalStateException
         {
         }
     }
@@ -182,7 +182,7 @@ namespace Android.Media
     /// <summary>
     /// Stands in for Android.Media.MediaCrypto: never created here.
     /// </summary>
-    public sealed class MediaCrypto : Java.Lang.Object
+    public sealed partial class MediaCrypto : Java.Lang.Object
     {
         private MediaCrypto()
         {

@@ -28,7 +28,7 @@ namespace Android.Media
         Cbr = 2,
     }
 
-    public sealed class MediaCodecList : Java.Lang.Object
+    public sealed partial class MediaCodecList : Java.Lang.Object
     {
         public MediaCodecList(MediaCodecListKind kind)
         {
@@ -48,7 +48,7 @@ namespace Android.Media
         }
     }
 
-    public sealed class MediaCodecInfo : Java.Lang.Object
+    public sealed partial class MediaCodecInfo : Java.Lang.Object
     {
         private MediaCodecInfo()
         {
@@ -74,7 +74,7 @@ namespace Android.Media
             throw new Java.Lang.IllegalArgumentException("unsupported type " + type);
         }
 
-        public sealed class CodecCapabilities : Java.Lang.Object
+        public sealed partial class CodecCapabilities : Java.Lang.Object
         {
             private CodecCapabilities()
             {
@@ -106,13 +106,13 @@ namespace Android.Media
             }
         }
 
-        public sealed class CodecProfileLevel : Java.Lang.Object
+        public sealed partial class CodecProfileLevel : Java.Lang.Object
         {
             public int Level;
             public int Profile;
         }
 
-        public sealed class AudioCapabilities : Java.Lang.Object
+        public sealed partial class AudioCapabilities : Java.Lang.Object
         {
             private AudioCapabilities()
             {
@@ -124,7 +124,7 @@ namespace Android.Media
             }
         }
 
-        public sealed class VideoCapabilities : Java.Lang.Object
+        public sealed partial class VideoCapabilities : Java.Lang.Object
         {
             private VideoCapabilities()
             {
@@ -151,7 +151,7 @@ namespace Android.Media
             }
         }
 
-        public sealed class EncoderCapabilities : Java.Lang.Object
+        public sealed partial class EncoderCapabilities : Java.Lang.Object
         {
             private EncoderCapabilities()
             {

@@ -22,7 +22,7 @@ namespace Android.Media
         Encrypted = 2,
     }
 
-    public sealed class MediaExtractor : Java.Lang.Object
+    public sealed partial class MediaExtractor : Java.Lang.Object
     {
         public void SetDataSource(string path)
         {

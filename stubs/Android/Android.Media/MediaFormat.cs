@@ -6,7 +6,7 @@ using Java.Nio;
 
 namespace Android.Media
 {
-    public sealed class MediaFormat : Java.Lang.Object
+    public sealed partial class MediaFormat : Java.Lang.Object
     {
         public const string KeyMime = "mime";
         public const string KeyWidth = "width";

@@ -21,7 +21,7 @@ namespace Android.Media
         VideoRotation = 24,
     }
 
-    public class MediaMetadataRetriever : Java.Lang.Object
+    public partial class MediaMetadataRetriever : Java.Lang.Object
     {
         public void SetDataSource(string path)
         {

@@ -10,7 +10,7 @@ namespace Android.Media
         Mpeg4 = 0,
     }
 
-    public sealed class MediaMuxer : Java.Lang.Object
+    public sealed partial class MediaMuxer : Java.Lang.Object
     {
         public MediaMuxer(string path, MuxerOutputType format)
         {

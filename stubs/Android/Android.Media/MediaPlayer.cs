@@ -5,14 +5,14 @@ using System;
 
 namespace Android.Media
 {
-    public class MediaPlayer : Java.Lang.Object
+    public partial class MediaPlayer : Java.Lang.Object
     {
         public event EventHandler Prepared;
         public event EventHandler Completion;
         public event EventHandler<ErrorEventArgs> Error;
         public event EventHandler SeekComplete;
 
-        public class ErrorEventArgs : EventArgs
+        public partial class ErrorEventArgs : EventArgs
         {
             public bool Handled { get; set; }
 

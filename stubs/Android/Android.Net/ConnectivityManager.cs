@@ -7,7 +7,7 @@ using System.Threading;
 
 namespace Android.Net
 {
-    public class ConnectivityManager : Java.Lang.Object
+    public partial class ConnectivityManager : Java.Lang.Object
     {
         /// <summary>
         /// The default network, or null when there is none.
@@ -63,7 +63,7 @@ namespace Android.Net
             }
         }
 
-        public class NetworkCallback : Java.Lang.Object
+        public partial class NetworkCallback : Java.Lang.Object
         {
             public virtual void OnAvailable(Network network)
             {

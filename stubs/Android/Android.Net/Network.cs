@@ -1,7 +1,7 @@
 // Stands in for Android.Net.Network (Mono.Android): a network named to a NetworkCallback.
 namespace Android.Net
 {
-    public class Network : Java.Lang.Object
+    public partial class Network : Java.Lang.Object
     {
         internal Network()
         {

@@ -4,7 +4,7 @@ using System.Net.NetworkInformation;
 
 namespace Android.Net
 {
-    public class NetworkInfo : Java.Lang.Object
+    public partial class NetworkInfo : Java.Lang.Object
     {
         private readonly NetworkInterface m_interface;
 

@@ -2,13 +2,13 @@
 // network.
 namespace Android.Net
 {
-    public class NetworkRequest : Java.Lang.Object
+    public partial class NetworkRequest : Java.Lang.Object
     {
         internal NetworkRequest()
         {
         }
 
-        public class Builder : Java.Lang.Object
+        public partial class Builder : Java.Lang.Object
         {
             public virtual NetworkRequest Build()
             {

@@ -1,7 +1,7 @@
 // Stands in for Android.Net.Uri (Mono.Android, android.net.Uri): a parsed URI string.
 namespace Android.Net
 {
-    public class Uri : Java.Lang.Object, Android.OS.IParcelable
+    public partial class Uri : Java.Lang.Object, Android.OS.IParcelable
     {
         private readonly string m_uriString;
 

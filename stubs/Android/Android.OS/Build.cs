@@ -10,7 +10,7 @@ namespace Android.OS
         P = 28
     }
 
-    public class Build : Java.Lang.Object
+    public partial class Build : Java.Lang.Object
     {
         private const string Unknown = "unknown";
 
@@ -34,7 +34,7 @@ namespace Android.OS
             get { return Environment.MachineName; }
         }
 
-        public class VERSION : Java.Lang.Object
+        public partial class VERSION : Java.Lang.Object
         {
             public static string Release
             {

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace Android.OS
 {
-    public class Bundle : Java.Lang.Object
+    public partial class Bundle : Java.Lang.Object
     {
         private readonly Dictionary<string, string> m_strings = new Dictionary<string, string>();
 
@@ -21,7 +21,7 @@ namespace Android.OS
         }
     }
 
-    public class Handler : Java.Lang.Object
+    public partial class Handler : Java.Lang.Object
     {
         public Handler()
         {

@@ -1,7 +1,7 @@
 // Stands in for Android.OS.IParcelable (Mono.Android): a value an intent can carry.
 namespace Android.OS
 {
-    public interface IParcelable
+    public partial interface IParcelable
     {
     }
 }

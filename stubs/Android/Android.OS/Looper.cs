@@ -4,7 +4,7 @@ using System.Threading;
 
 namespace Android.OS
 {
-    public sealed class Looper : Java.Lang.Object
+    public sealed partial class Looper : Java.Lang.Object
     {
         [System.ThreadStatic]
         private static Looper s_myLooper;

@@ -9,7 +9,7 @@ namespace Android.OS
         UrgentAudio = -19,
     }
 
-    public class Process : Java.Lang.Object
+    public partial class Process : Java.Lang.Object
     {
         public static void SetThreadPriority(ThreadPriority priority)
         {

@@ -5,27 +5,27 @@
 // then EglSuccess, as EGL does.
 namespace Android.Opengl
 {
-    public abstract class EGLObjectHandle : Java.Lang.Object
+    public abstract partial class EGLObjectHandle : Java.Lang.Object
     {
     }
 
-    public class EGLDisplay : EGLObjectHandle
+    public partial class EGLDisplay : EGLObjectHandle
     {
     }
 
-    public class EGLContext : EGLObjectHandle
+    public partial class EGLContext : EGLObjectHandle
     {
     }
 
-    public class EGLSurface : EGLObjectHandle
+    public partial class EGLSurface : EGLObjectHandle
     {
     }
 
-    public class EGLConfig : EGLObjectHandle
+    public partial class EGLConfig : EGLObjectHandle
     {
     }
 
-    public class EGL14 : Java.Lang.Object
+    public partial class EGL14 : Java.Lang.Object
     {
         public const int EglDefaultDisplay = 0;
 
@@ -160,7 +160,7 @@ namespace Android.Opengl
         }
     }
 
-    public class EGLExt : Java.Lang.Object
+    public partial class EGLExt : Java.Lang.Object
     {
         public const int EglOpenglEs3BitKhr = 0x0040;
         public const int EglRecordableAndroid = 0x3142;

@@ -6,7 +6,7 @@ using Java.Nio;
 
 namespace Android.Opengl
 {
-    public class GLES20 : Java.Lang.Object
+    public partial class GLES20 : Java.Lang.Object
     {
         public const int GlNoError = 0;
         public const int GlTrue = 1;
@@ -98,7 +98,7 @@ namespace Android.Opengl
         public static void GlViewport(int x, int y, int width, int height) { }
     }
 
-    public class GLES11Ext : Java.Lang.Object
+    public partial class GLES11Ext : Java.Lang.Object
     {
         public const int GlTextureExternalOes = 0x8D65;
     }

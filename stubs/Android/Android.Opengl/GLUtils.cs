@@ -2,7 +2,7 @@
 // into the bound texture. There is no GPU here, so nothing is uploaded.
 namespace Android.Opengl
 {
-    public static class GLUtils
+    public static partial class GLUtils
     {
         public static void TexImage2D(int target, int level, Android.Graphics.Bitmap bitmap, int border)
         {

@@ -4,7 +4,7 @@ using System;
 
 namespace Android.Opengl
 {
-    public class Matrix : Java.Lang.Object
+    public partial class Matrix : Java.Lang.Object
     {
         public static void SetIdentityM(float[] sm, int smOffset)
         {

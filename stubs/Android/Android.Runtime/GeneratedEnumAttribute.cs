@@ -5,7 +5,7 @@ using System;
 namespace Android.Runtime
 {
     [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.ReturnValue)]
-    public sealed class GeneratedEnumAttribute : Attribute
+    public sealed partial class GeneratedEnumAttribute : Attribute
     {
     }
 }

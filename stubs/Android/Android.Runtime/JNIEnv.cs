@@ -4,7 +4,7 @@ using System;
 
 namespace Android.Runtime
 {
-    public static class JNIEnv
+    public static partial class JNIEnv
     {
         public static IntPtr Handle
         {

@@ -12,7 +12,7 @@ namespace Android.Runtime
 
 namespace Java.Lang
 {
-    public static class JavaObjectExtensions
+    public static partial class JavaObjectExtensions
     {
         public static TResult JavaCast<TResult>(this Java.Lang.Object instance) where TResult : class
         {

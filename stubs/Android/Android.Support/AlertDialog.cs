@@ -3,7 +3,7 @@
 // under its former name.
 namespace Android.Support.V7.App
 {
-    public class AlertDialog : AndroidX.AppCompat.App.AlertDialog
+    public partial class AlertDialog : AndroidX.AppCompat.App.AlertDialog
     {
         protected AlertDialog(Android.Content.Context context)
             : base(context)

@@ -17,12 +17,12 @@ namespace Android.Text
         UnderlineText = 8,
     }
 
-    public interface ISpannable : Java.Lang.ICharSequence
+    public partial interface ISpannable : Java.Lang.ICharSequence
     {
         void SetSpan(Java.Lang.Object what, int start, int end, SpanTypes flags);
     }
 
-    public class SpannableString : Java.Lang.Object, ISpannable
+    public partial class SpannableString : Java.Lang.Object, ISpannable
     {
         private readonly string m_text;
         private readonly List<Java.Lang.Object> m_spans = new List<Java.Lang.Object>();
@@ -61,7 +61,7 @@ namespace Android.Text
         }
     }
 
-    public static class TextUtils
+    public static partial class TextUtils
     {
         public static Java.Lang.ICharSequence ConcatFormatted(params Java.Lang.ICharSequence[] text)
         {
@@ -81,14 +81,14 @@ namespace Android.Text
         }
     }
 
-    public class TextPaint : Android.Graphics.Paint
+    public partial class TextPaint : Android.Graphics.Paint
     {
         public bool UnderlineText { get; set; }
 
         public int LinkColor;
     }
 
-    public class TextChangedEventArgs : System.EventArgs
+    public partial class TextChangedEventArgs : System.EventArgs
     {
         public TextChangedEventArgs(string text)
         {
@@ -101,7 +101,7 @@ namespace Android.Text
 
 namespace Android.Text.Style
 {
-    public class URLSpan : Java.Lang.Object
+    public partial class URLSpan : Java.Lang.Object
     {
         public URLSpan(string url)
         {
@@ -119,11 +119,11 @@ namespace Android.Text.Style
 
 namespace Android.Text.Method
 {
-    public interface IMovementMethod
+    public partial interface IMovementMethod
     {
     }
 
-    public class LinkMovementMethod : Java.Lang.Object, IMovementMethod
+    public partial class LinkMovementMethod : Java.Lang.Object, IMovementMethod
     {
         private static readonly LinkMovementMethod s_instance = new LinkMovementMethod();
 

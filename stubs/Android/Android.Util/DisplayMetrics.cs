@@ -2,7 +2,7 @@
 // and density of a display.
 namespace Android.Util
 {
-    public class DisplayMetrics : Java.Lang.Object
+    public partial class DisplayMetrics : Java.Lang.Object
     {
         public int WidthPixels;
         public int HeightPixels;

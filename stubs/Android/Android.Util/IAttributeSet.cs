@@ -1,7 +1,7 @@
 // Stands in for Android.Util.IAttributeSet (Mono.Android): the XML attributes a view is inflated with.
 namespace Android.Util
 {
-    public interface IAttributeSet
+    public partial interface IAttributeSet
     {
     }
 }

@@ -2,7 +2,7 @@
 // boxed numbers.
 namespace Android.Util
 {
-    public class Range : Java.Lang.Object
+    public partial class Range : Java.Lang.Object
     {
         public Range(Java.Lang.Integer lower, Java.Lang.Integer upper)
         {

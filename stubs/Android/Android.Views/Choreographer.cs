@@ -5,9 +5,9 @@ using System.Collections.Generic;
 
 namespace Android.Views
 {
-    public sealed class Choreographer : Java.Lang.Object
+    public sealed partial class Choreographer : Java.Lang.Object
     {
-        public interface IFrameCallback
+        public partial interface IFrameCallback
         {
             void DoFrame(long frameTimeNanos);
         }

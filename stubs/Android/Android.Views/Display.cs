@@ -2,7 +2,7 @@
 // There is none here: its metrics stay zero and its refresh rate is 0 (unknown).
 namespace Android.Views
 {
-    public class Display : Java.Lang.Object
+    public partial class Display : Java.Lang.Object
     {
         public float RefreshRate
         {
@@ -14,7 +14,7 @@ namespace Android.Views
         }
     }
 
-    public interface IWindowManager
+    public partial interface IWindowManager
     {
         Display DefaultDisplay { get; }
     }

@@ -2,7 +2,7 @@
 // producer (decoder, EGL window surface) draws into. There is no compositor here: it holds nothing.
 namespace Android.Views
 {
-    public class Surface : Java.Lang.Object
+    public partial class Surface : Java.Lang.Object
     {
         public Surface(Android.Graphics.SurfaceTexture surfaceTexture)
         {

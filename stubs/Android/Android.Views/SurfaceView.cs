@@ -7,7 +7,7 @@ using Android.Graphics;
 
 namespace Android.Views
 {
-    public interface ISurfaceHolder
+    public partial interface ISurfaceHolder
     {
         Surface Surface { get; }
 
@@ -22,7 +22,7 @@ namespace Android.Views
         void UnlockCanvasAndPost(Canvas canvas);
     }
 
-    public interface ISurfaceHolderCallback
+    public partial interface ISurfaceHolderCallback
     {
         void SurfaceChanged(ISurfaceHolder holder, Format format, int width, int height);
 
@@ -31,7 +31,7 @@ namespace Android.Views
         void SurfaceDestroyed(ISurfaceHolder holder);
     }
 
-    public class SurfaceView : View
+    public partial class SurfaceView : View
     {
         private readonly SurfaceHolder m_holder = new SurfaceHolder();
 

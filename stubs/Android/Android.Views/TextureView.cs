@@ -6,7 +6,7 @@ using Android.Graphics;
 
 namespace Android.Views
 {
-    public class TextureView : View
+    public partial class TextureView : View
     {
         public TextureView(Android.Content.Context context)
             : base(context)
@@ -44,7 +44,7 @@ namespace Android.Views
         {
         }
 
-        public class SurfaceTextureAvailableEventArgs : EventArgs
+        public partial class SurfaceTextureAvailableEventArgs : EventArgs
         {
             public SurfaceTexture Surface { get; set; }
 
@@ -53,14 +53,14 @@ namespace Android.Views
             public int Height { get; set; }
         }
 
-        public class SurfaceTextureDestroyedEventArgs : EventArgs
+        public partial class SurfaceTextureDestroyedEventArgs : EventArgs
         {
             public SurfaceTexture Surface { get; set; }
 
             public bool Handled { get; set; }
         }
 
-        public class SurfaceTextureSizeChangedEventArgs : EventArgs
+        public partial class SurfaceTextureSizeChangedEventArgs : EventArgs
         {
             public SurfaceTexture Surface { get; set; }
 
@@ -69,7 +69,7 @@ namespace Android.Views
             public int Height { get; set; }
         }
 
-        public class SurfaceTextureUpdatedEventArgs : EventArgs
+        public partial class SurfaceTextureUpdatedEventArgs : EventArgs
         {
             public SurfaceTexture Surface { get; set; }
         }

@@ -52,7 +52,7 @@ namespace Android.Views
             return args.Handled;
         }
 
-        public class KeyEventArgs : EventArgs
+        public partial class KeyEventArgs : EventArgs
         {
             public KeyEventArgs(KeyEvent e)
             {

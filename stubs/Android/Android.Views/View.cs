@@ -69,7 +69,7 @@ namespace Android.Views
         }
     }
 
-    public interface IViewParent
+    public partial interface IViewParent
     {
     }
 
@@ -125,7 +125,7 @@ namespace Android.Views
                 view.Parent = null;
         }
 
-        public class LayoutParams : Java.Lang.Object
+        public partial class LayoutParams : Java.Lang.Object
         {
             public const int MatchParent = -1;
             public const int WrapContent = -2;

@@ -5,7 +5,7 @@ using System;
 
 namespace Android.Views
 {
-    public class Window : Java.Lang.Object
+    public partial class Window : Java.Lang.Object
     {
         public int Width { get; private set; }
 
@@ -62,7 +62,7 @@ namespace Android.Views
         NavigateNext = 261,
     }
 
-    public class KeyEvent : Java.Lang.Object
+    public partial class KeyEvent : Java.Lang.Object
     {
         public KeyEvent(KeyEventActions action, Keycode code)
         {

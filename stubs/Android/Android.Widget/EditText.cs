@@ -2,7 +2,7 @@
 // view; its text is the TextView's plain string.
 namespace Android.Widget
 {
-    public class EditText : TextView
+    public partial class EditText : TextView
     {
         public EditText(Android.Content.Context context)
             : base(context)

@@ -14,7 +14,7 @@ namespace Android.Widget
         public ImageView(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer) { }
     }
 
-    public class FrameLayout : Android.Views.ViewGroup
+    public partial class FrameLayout : Android.Views.ViewGroup
     {
         public FrameLayout(Context context) : base(context) { }
         public FrameLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
@@ -22,7 +22,7 @@ namespace Android.Widget
         public FrameLayout(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer) { }
     }
 
-    public class RelativeLayout : Android.Views.ViewGroup
+    public partial class RelativeLayout : Android.Views.ViewGroup
     {
         public RelativeLayout(Context context) : base(context) { }
         public RelativeLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
@@ -30,7 +30,7 @@ namespace Android.Widget
         public RelativeLayout(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer) { }
     }
 
-    public class GridView : Android.Views.ViewGroup
+    public partial class GridView : Android.Views.ViewGroup
     {
         public GridView(Context context) : base(context) { }
         public GridView(Context context, IAttributeSet attrs) : base(context, attrs) { }

@@ -2,7 +2,7 @@
 // android.widget): text, hint, error and formatted text kept as values; nothing is drawn.
 namespace Android.Widget
 {
-    public class TextView : Android.Views.View
+    public partial class TextView : Android.Views.View
     {
         public TextView(Android.Content.Context context)
             : base(context)
@@ -42,7 +42,7 @@ namespace Android.Widget
         }
     }
 
-    public class Button : TextView
+    public partial class Button : TextView
     {
         public Button(Android.Content.Context context)
             : base(context)
@@ -58,7 +58,7 @@ namespace Android.Widget
         }
     }
 
-    public class LinearLayout : Android.Views.ViewGroup
+    public partial class LinearLayout : Android.Views.ViewGroup
     {
         public LinearLayout(Android.Content.Context context)
             : base(context)

@@ -8,7 +8,7 @@ using Android.Util;
 
 namespace Android.Widget
 {
-    public class ImageButton : ImageView
+    public partial class ImageButton : ImageView
     {
         public ImageButton(Context context) : base(context) { }
         public ImageButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
@@ -16,7 +16,7 @@ namespace Android.Widget
         public ImageButton(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer) { }
     }
 
-    public abstract class BaseAdapter : Java.Lang.Object
+    public abstract partial class BaseAdapter : Java.Lang.Object
     {
         public abstract int Count { get; }
         public abstract Java.Lang.Object GetItem(int position);
@@ -31,7 +31,7 @@ namespace Android.Widget
         }
     }
 
-    public abstract class BaseAdapter<T> : BaseAdapter
+    public abstract partial class BaseAdapter<T> : BaseAdapter
     {
         public abstract T this[int position] { get; }
 
@@ -41,7 +41,7 @@ namespace Android.Widget
         }
     }
 
-    public class AbsListView : Android.Views.ViewGroup
+    public partial class AbsListView : Android.Views.ViewGroup
     {
         public AbsListView(Context context) : base(context) { }
         public AbsListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
@@ -49,7 +49,7 @@ namespace Android.Widget
         public AbsListView(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer) { }
     }
 
-    public class ListView : AbsListView
+    public partial class ListView : AbsListView
     {
         public ListView(Context context) : base(context) { }
         public ListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
@@ -75,7 +75,7 @@ namespace Android.Views
         Pointer2Down = 261,
     }
 
-    public sealed class MotionEvent : Java.Lang.Object
+    public sealed partial class MotionEvent : Java.Lang.Object
     {
         private float m_x;
         private float m_y;
@@ -94,12 +94,12 @@ namespace Android.Views
         public float GetY(int pointerIndex) { return m_y; }
     }
 
-    public interface IMenuItem
+    public partial interface IMenuItem
     {
         int ItemId { get; }
     }
 
-    public interface IMenu
+    public partial interface IMenu
     {
         IMenuItem FindItem(int id);
     }
@@ -112,7 +112,7 @@ namespace Android.Views
         {
         }
 
-        public static class MeasureSpec
+        public static partial class MeasureSpec
         {
             public static int GetSize(int measureSpec) { return measureSpec & 0x3fffffff; }
             public static MeasureSpecMode GetMode(int measureSpec) { return (MeasureSpecMode)(measureSpec & unchecked((int)0xc0000000)); }

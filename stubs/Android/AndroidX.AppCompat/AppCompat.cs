@@ -5,7 +5,7 @@ using System;
 
 namespace AndroidX.AppCompat.App
 {
-    public class AppCompatActivity : AndroidX.Fragment.App.FragmentActivity
+    public partial class AppCompatActivity : AndroidX.Fragment.App.FragmentActivity
     {
         public AppCompatActivity()
         {
@@ -17,11 +17,11 @@ namespace AndroidX.AppCompat.App
         }
     }
 
-    public class AppCompatDialogFragment : AndroidX.Fragment.App.DialogFragment
+    public partial class AppCompatDialogFragment : AndroidX.Fragment.App.DialogFragment
     {
     }
 
-    public class AlertDialog : Android.App.Dialog
+    public partial class AlertDialog : Android.App.Dialog
     {
         protected AlertDialog(Android.Content.Context context)
             : base(context)
@@ -32,7 +32,7 @@ namespace AndroidX.AppCompat.App
 
         public Android.Views.View View { get; private set; }
 
-        public class Builder : Java.Lang.Object
+        public partial class Builder : Java.Lang.Object
         {
             private readonly AlertDialog m_dialog;
 

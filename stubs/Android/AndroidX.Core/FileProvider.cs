@@ -2,7 +2,7 @@
 // under the provider's authority.
 namespace AndroidX.Core.Content
 {
-    public class FileProvider : Java.Lang.Object
+    public partial class FileProvider : Java.Lang.Object
     {
         public static Android.Net.Uri GetUriForFile(Android.Content.Context context, string authority, Java.IO.File file)
         {

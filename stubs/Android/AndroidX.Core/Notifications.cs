@@ -7,9 +7,9 @@ using System.Collections.Generic;
 
 namespace AndroidX.Core.App
 {
-    public class NotificationCompat : Java.Lang.Object
+    public partial class NotificationCompat : Java.Lang.Object
     {
-        public class Builder : Java.Lang.Object
+        public partial class Builder : Java.Lang.Object
         {
             private readonly Android.App.Notification m_notification = new Android.App.Notification();
 
@@ -43,7 +43,7 @@ namespace AndroidX.Core.Content
 
 namespace Android.App
 {
-    public class Notification : Java.Lang.Object
+    public partial class Notification : Java.Lang.Object
     {
         public string ChannelId { get; set; }
         public string Title { get; set; }
@@ -59,7 +59,7 @@ namespace Android.App
         UpdateCurrent = 134217728,
     }
 
-    public sealed class PendingIntent : Java.Lang.Object
+    public sealed partial class PendingIntent : Java.Lang.Object
     {
         public Android.Content.Intent Intent { get; private set; }
 
@@ -86,7 +86,7 @@ namespace Firebase.Messaging
 {
     public partial class RemoteMessage
     {
-        public class Notification : Java.Lang.Object
+        public partial class Notification : Java.Lang.Object
         {
             public string Title { get; set; }
             public string Body { get; set; }

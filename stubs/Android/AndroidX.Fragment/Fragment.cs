@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 namespace AndroidX.Fragment.App
 {
-    public class FragmentActivity : Android.App.Activity
+    public partial class FragmentActivity : Android.App.Activity
     {
         private readonly FragmentManager m_supportFragmentManager;
 
@@ -28,7 +28,7 @@ namespace AndroidX.Fragment.App
         }
     }
 
-    public class Fragment : Java.Lang.Object
+    public partial class Fragment : Java.Lang.Object
     {
         public FragmentActivity Activity { get; internal set; }
 
@@ -61,7 +61,7 @@ namespace AndroidX.Fragment.App
         }
     }
 
-    public class DialogFragment : Fragment
+    public partial class DialogFragment : Fragment
     {
         public Android.App.Dialog Dialog { get; private set; }
 
@@ -71,7 +71,7 @@ namespace AndroidX.Fragment.App
         }
     }
 
-    public class FragmentManager : Java.Lang.Object
+    public partial class FragmentManager : Java.Lang.Object
     {
         private readonly FragmentActivity m_activity;
         private readonly List<Fragment> m_fragments = new List<Fragment>();
@@ -128,7 +128,7 @@ namespace AndroidX.Fragment.App
         }
     }
 
-    public class FragmentTransaction : Java.Lang.Object
+    public partial class FragmentTransaction : Java.Lang.Object
     {
         private readonly FragmentManager m_manager;
         private readonly List<Action> m_operations = new List<Action>();

@@ -7,11 +7,11 @@ using System.Collections.Generic;
 
 namespace AndroidX.Lifecycle
 {
-    public interface ILifecycleObserver
+    public partial interface ILifecycleObserver
     {
     }
 
-    public class Lifecycle : Java.Lang.Object
+    public partial class Lifecycle : Java.Lang.Object
     {
         private readonly List<ILifecycleObserver> m_observers = new List<ILifecycleObserver>();
 
@@ -32,25 +32,25 @@ namespace AndroidX.Lifecycle
             }
         }
 
-        public sealed class Event : Java.Lang.Object
+        public sealed partial class Event : Java.Lang.Object
         {
             private Event()
             {
             }
 
             [AttributeUsage(AttributeTargets.Method)]
-            public sealed class OnResumeAttribute : Attribute
+            public sealed partial class OnResumeAttribute : Attribute
             {
             }
 
             [AttributeUsage(AttributeTargets.Method)]
-            public sealed class OnPauseAttribute : Attribute
+            public sealed partial class OnPauseAttribute : Attribute
             {
             }
         }
     }
 
-    public sealed class ProcessLifecycleOwner : Java.Lang.Object
+    public sealed partial class ProcessLifecycleOwner : Java.Lang.Object
     {
         private static readonly ProcessLifecycleOwner s_instance = new ProcessLifecycleOwner();
 

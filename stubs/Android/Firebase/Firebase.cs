@@ -6,7 +6,7 @@ using System;
 
 namespace Firebase.Analytics
 {
-    public sealed class FirebaseAnalytics : Java.Lang.Object
+    public sealed partial class FirebaseAnalytics : Java.Lang.Object
     {
         public static FirebaseAnalytics GetInstance(Android.Content.Context context)
         {
@@ -21,7 +21,7 @@ namespace Firebase.Analytics
 
 namespace Firebase.Messaging
 {
-    public class FirebaseMessaging : Java.Lang.Object
+    public partial class FirebaseMessaging : Java.Lang.Object
     {
         public static FirebaseMessaging Instance { get; } = new FirebaseMessaging();
 
@@ -37,7 +37,7 @@ namespace Firebase.Messaging
         public System.Collections.Generic.IDictionary<string, string> Data { get; } = new System.Collections.Generic.Dictionary<string, string>();
     }
 
-    public class FirebaseMessagingService : Android.App.Service
+    public partial class FirebaseMessagingService : Android.App.Service
     {
         public virtual void OnNewToken(string token)
         {
@@ -51,14 +51,14 @@ namespace Firebase.Messaging
 
 namespace Firebase.Iid
 {
-    public class FirebaseInstanceId : Java.Lang.Object
+    public partial class FirebaseInstanceId : Java.Lang.Object
     {
         public static FirebaseInstanceId Instance { get; } = new FirebaseInstanceId();
 
         public string Token { get { return null; } }
     }
 
-    public class FirebaseInstanceIdService : Android.App.Service
+    public partial class FirebaseInstanceIdService : Android.App.Service
     {
         public virtual void OnTokenRefresh()
         {

@@ -6,7 +6,7 @@ using Java.Nio.Channels;
 
 namespace Java.IO
 {
-    public class FileOutputStream : Java.Lang.Object, IDisposable
+    public partial class FileOutputStream : Java.Lang.Object, IDisposable
     {
         private FileStream m_stream;
 

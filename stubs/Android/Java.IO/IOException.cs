@@ -1,7 +1,7 @@
 // Stands in for Java.IO.IOException (Mono.Android, java.io.IOException).
 namespace Java.IO
 {
-    public class IOException : Java.Lang.Exception
+    public partial class IOException : Java.Lang.Exception
     {
         public IOException()
         {

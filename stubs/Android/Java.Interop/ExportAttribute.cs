@@ -5,7 +5,7 @@ using System;
 namespace Java.Interop
 {
     [AttributeUsage(AttributeTargets.Method | AttributeTargets.Constructor, AllowMultiple = false)]
-    public sealed class ExportAttribute : Attribute
+    public sealed partial class ExportAttribute : Attribute
     {
         public ExportAttribute()
         {

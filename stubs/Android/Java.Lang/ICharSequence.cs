@@ -1,7 +1,7 @@
 // Stands in for Java.Lang.ICharSequence (Mono.Android, java.lang.CharSequence): readable text.
 namespace Java.Lang
 {
-    public interface ICharSequence
+    public partial interface ICharSequence
     {
     }
 }

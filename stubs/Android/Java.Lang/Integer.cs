@@ -4,7 +4,7 @@ using System.Globalization;
 
 namespace Java.Lang
 {
-    public sealed class Integer : Object
+    public sealed partial class Integer : Object
     {
         private readonly int m_value;
 
@@ -24,7 +24,7 @@ namespace Java.Lang
         }
     }
 
-    public sealed class Long : Object
+    public sealed partial class Long : Object
     {
         public static long ParseLong(string s)
         {

@@ -1,7 +1,7 @@
 // Stands in for Java.Lang.String (Mono.Android, java.lang.String): a .NET string as a Java object.
 namespace Java.Lang
 {
-    public sealed class String : Object, ICharSequence
+    public sealed partial class String : Object, ICharSequence
     {
         private readonly string m_value;
 

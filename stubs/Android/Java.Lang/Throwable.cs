@@ -2,7 +2,7 @@
 // RuntimeException, IllegalStateException, IllegalArgumentException): .NET exceptions, as there.
 namespace Java.Lang
 {
-    public class Throwable : System.Exception
+    public partial class Throwable : System.Exception
     {
         public Throwable()
         {
@@ -22,7 +22,7 @@ namespace Java.Lang
         }
     }
 
-    public class Exception : Throwable
+    public partial class Exception : Throwable
     {
         public Exception()
         {
@@ -34,7 +34,7 @@ namespace Java.Lang
         }
     }
 
-    public class RuntimeException : Exception
+    public partial class RuntimeException : Exception
     {
         public RuntimeException()
         {
@@ -46,7 +46,7 @@ namespace Java.Lang
         }
     }
 
-    public class IllegalStateException : RuntimeException
+    public partial class IllegalStateException : RuntimeException
     {
         public IllegalStateException()
         {
@@ -58,7 +58,7 @@ namespace Java.Lang
         }
     }
 
-    public class IllegalArgumentException : RuntimeException
+    public partial class IllegalArgumentException : RuntimeException
     {
         public IllegalArgumentException()
         {

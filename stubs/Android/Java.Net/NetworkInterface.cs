@@ -5,7 +5,7 @@ using Java.Util;
 
 namespace Java.Net
 {
-    public sealed class NetworkInterface : Java.Lang.Object
+    public sealed partial class NetworkInterface : Java.Lang.Object
     {
         private readonly System.Net.NetworkInformation.NetworkInterface m_interface;
 

@@ -5,7 +5,7 @@ using System.Net;
 
 namespace Java.Net
 {
-    public class URL : Java.Lang.Object
+    public partial class URL : Java.Lang.Object
     {
         private readonly string m_spec;
 

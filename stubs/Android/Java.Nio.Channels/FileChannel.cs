@@ -4,7 +4,7 @@ using System.IO;
 
 namespace Java.Nio.Channels
 {
-    public class FileChannel : Java.Lang.Object
+    public partial class FileChannel : Java.Lang.Object
     {
         private readonly FileStream m_stream;
 

@@ -4,7 +4,7 @@ using System;
 
 namespace Java.Nio
 {
-    public abstract class Buffer : Java.Lang.Object
+    public abstract partial class Buffer : Java.Lang.Object
     {
         private int m_position;
         private int m_limit;

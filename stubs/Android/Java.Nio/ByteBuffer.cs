@@ -5,7 +5,7 @@ using System;
 
 namespace Java.Nio
 {
-    public class ByteBuffer : Buffer
+    public partial class ByteBuffer : Buffer
     {
         internal readonly byte[] m_array;
         internal readonly int m_offset;

@@ -1,7 +1,7 @@
 // Stands in for Java.Nio.ByteOrder (Mono.Android, java.nio.ByteOrder): big- or little-endian.
 namespace Java.Nio
 {
-    public sealed class ByteOrder : Java.Lang.Object
+    public sealed partial class ByteOrder : Java.Lang.Object
     {
         public static readonly ByteOrder BigEndian = new ByteOrder("BIG_ENDIAN");
         public static readonly ByteOrder LittleEndian = new ByteOrder("LITTLE_ENDIAN");

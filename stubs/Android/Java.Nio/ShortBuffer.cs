@@ -2,7 +2,7 @@
 // remaining bytes of a ByteBuffer, in its byte order.
 namespace Java.Nio
 {
-    public class ShortBuffer : Buffer
+    public partial class ShortBuffer : Buffer
     {
         private readonly ByteBuffer m_bytes;
         private readonly int m_byteStart;

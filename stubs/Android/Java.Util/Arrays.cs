@@ -1,7 +1,7 @@
 // Stands in for Java.Util.Arrays (Mono.Android, java.util.Arrays): comparing and copying byte arrays.
 namespace Java.Util
 {
-    public static class Arrays
+    public static partial class Arrays
     {
         public static bool Equals(byte[] a, byte[] b)
         {

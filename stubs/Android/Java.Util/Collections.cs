@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace Java.Util
 {
-    public class Collections : Java.Lang.Object
+    public partial class Collections : Java.Lang.Object
     {
         /// <summary>
         /// The elements of the enumeration, in the order it returns them.

@@ -1,7 +1,7 @@
 // Stands in for Java.Util.IEnumeration (Mono.Android, java.util.Enumeration).
 namespace Java.Util
 {
-    public interface IEnumeration
+    public partial interface IEnumeration
     {
         bool HasMoreElements { get; }
 

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Org.Json
 {
-    public class JSONObject : Java.Lang.Object
+    public partial class JSONObject : Java.Lang.Object
     {
         private readonly Dictionary<string, string> m_values = new Dictionary<string, string>();
 

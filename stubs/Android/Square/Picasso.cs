@@ -6,29 +6,29 @@ using System.Collections.Generic;
 
 namespace Square.Picasso
 {
-    public interface ITransformation
+    public partial interface ITransformation
     {
         string Key { get; }
         Android.Graphics.Bitmap Transform(Android.Graphics.Bitmap source);
     }
 
-    public interface ITarget
+    public partial interface ITarget
     {
         void OnBitmapFailed(Android.Graphics.Drawables.Drawable errorDrawable);
         void OnBitmapLoaded(Android.Graphics.Bitmap bitmap, Picasso.LoadedFrom from);
         void OnPrepareLoad(Android.Graphics.Drawables.Drawable placeHolderDrawable);
     }
 
-    public class OkHttpDownloader : Java.Lang.Object
+    public partial class OkHttpDownloader : Java.Lang.Object
     {
         public OkHttpDownloader(Square.OkHttp.OkHttpClient client)
         {
         }
     }
 
-    public class Picasso : Java.Lang.Object
+    public partial class Picasso : Java.Lang.Object
     {
-        public sealed class LoadedFrom : Java.Lang.Object
+        public sealed partial class LoadedFrom : Java.Lang.Object
         {
             public static readonly LoadedFrom Memory = new LoadedFrom();
             public static readonly LoadedFrom Disk = new LoadedFrom();
@@ -48,7 +48,7 @@ namespace Square.Picasso
         {
         }
 
-        public class Builder : Java.Lang.Object
+        public partial class Builder : Java.Lang.Object
         {
             public Builder(Android.Content.Context context)
             {
@@ -59,7 +59,7 @@ namespace Square.Picasso
         }
     }
 
-    public class RequestCreator : Java.Lang.Object
+    public partial class RequestCreator : Java.Lang.Object
     {
         public RequestCreator Placeholder(int resourceId) { return this; }
         public RequestCreator Error(int resourceId) { return this; }
@@ -75,13 +75,13 @@ namespace Square.Picasso
 
 namespace Square.OkHttp
 {
-    public sealed class Protocol : Java.Lang.Object
+    public sealed partial class Protocol : Java.Lang.Object
     {
         public static readonly Protocol Http10 = new Protocol();
         public static readonly Protocol Http11 = new Protocol();
     }
 
-    public class OkHttpClient : Java.Lang.Object
+    public partial class OkHttpClient : Java.Lang.Object
     {
         public IList<Protocol> Protocols { get; private set; }
 

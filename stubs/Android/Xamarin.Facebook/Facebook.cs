@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace Xamarin.Facebook
 {
-    public interface IFacebookCallback
+    public partial interface IFacebookCallback
     {
         void OnCancel();
 
@@ -14,12 +14,12 @@ namespace Xamarin.Facebook
         void OnSuccess(Java.Lang.Object result);
     }
 
-    public interface ICallbackManager
+    public partial interface ICallbackManager
     {
         bool OnActivityResult(int requestCode, int resultCode, Android.Content.Intent data);
     }
 
-    public static class CallbackManagerFactory
+    public static partial class CallbackManagerFactory
     {
         public static ICallbackManager Create()
         {
@@ -35,7 +35,7 @@ namespace Xamarin.Facebook
         }
     }
 
-    public class FacebookException : Java.Lang.RuntimeException
+    public partial class FacebookException : Java.Lang.RuntimeException
     {
         public FacebookException(string message)
             : base(message)
@@ -43,35 +43,35 @@ namespace Xamarin.Facebook
         }
     }
 
-    public class FacebookRequestError : Java.Lang.Object
+    public partial class FacebookRequestError : Java.Lang.Object
     {
         public int ErrorCode { get; set; }
 
         public string ErrorMessage { get; set; }
     }
 
-    public class AccessToken : Java.Lang.Object
+    public partial class AccessToken : Java.Lang.Object
     {
         public static AccessToken CurrentAccessToken { get; set; }
 
         public ICollection<string> Permissions { get; set; }
     }
 
-    public class GraphResponse : Java.Lang.Object
+    public partial class GraphResponse : Java.Lang.Object
     {
         public FacebookRequestError Error { get; set; }
 
         public Org.Json.JSONObject JSONObject { get; set; }
     }
 
-    public class GraphRequest : Java.Lang.Object
+    public partial class GraphRequest : Java.Lang.Object
     {
-        public interface IGraphJSONObjectCallback
+        public partial interface IGraphJSONObjectCallback
         {
             void OnCompleted(Org.Json.JSONObject p0, GraphResponse p1);
         }
 
-        public interface ICallback
+        public partial interface ICallback
         {
             void OnCompleted(GraphResponse response);
         }
@@ -94,11 +94,11 @@ namespace Xamarin.Facebook
 
 namespace Xamarin.Facebook.Login
 {
-    public class LoginResult : Java.Lang.Object
+    public partial class LoginResult : Java.Lang.Object
     {
     }
 
-    public class LoginManager : Java.Lang.Object
+    public partial class LoginManager : Java.Lang.Object
     {
         private static readonly LoginManager s_instance = new LoginManager();
 

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace System.IO.IsolatedStorage
 {
-	public sealed class IsolatedStorageSettings
+	public sealed partial class IsolatedStorageSettings
 	{
 		private static readonly IsolatedStorageSettings s_applicationSettings = new IsolatedStorageSettings();
 		private readonly Dictionary<string, object> m_settings = new Dictionary<string, object>();

@@ -2,7 +2,7 @@
 // here, so its user agent string is empty.
 namespace System.Windows.Browser
 {
-	public class BrowserInformation
+	public partial class BrowserInformation
 	{
 		public string UserAgent
 		{

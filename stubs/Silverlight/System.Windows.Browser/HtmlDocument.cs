@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace System.Windows.Browser
 {
-	public class HtmlDocument : ScriptObject
+	public partial class HtmlDocument : ScriptObject
 	{
 		private readonly Dictionary<string, KeyValuePair<string, DateTime>> m_cookies = new Dictionary<string, KeyValuePair<string, DateTime>>();
 

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace System.Windows.Browser
 {
-	public class HtmlElement : ScriptObject
+	public partial class HtmlElement : ScriptObject
 	{
 		private readonly Dictionary<string, string> m_attributes = new Dictionary<string, string>();
 

@@ -3,7 +3,7 @@
 // document are the stand-ins beside this file.
 namespace System.Windows.Browser
 {
-	public static class HtmlPage
+	public static partial class HtmlPage
 	{
 		private static readonly HtmlElement s_plugin = new HtmlElement();
 		private static readonly HtmlWindow s_window = new HtmlWindow();

@@ -2,7 +2,7 @@
 // pop-up window opened by HtmlPage.PopupWindow.
 namespace System.Windows.Browser
 {
-	public class HtmlPopupWindowOptions
+	public partial class HtmlPopupWindowOptions
 	{
 		public int Width { get; set; }
 		public int Height { get; set; }

@@ -5,7 +5,7 @@ using System.Diagnostics;
 
 namespace System.Windows.Browser
 {
-	public class HtmlWindow : ScriptObject
+	public partial class HtmlWindow : ScriptObject
 	{
 		/// <summary>
 		/// The bookmark of the page's address (after '#'): kept for the running program, empty at

@@ -2,7 +2,7 @@
 // as System.Net.WebUtility does it.
 namespace System.Windows.Browser
 {
-	public static class HttpUtility
+	public static partial class HttpUtility
 	{
 		public static string UrlEncode(string url)
 		{

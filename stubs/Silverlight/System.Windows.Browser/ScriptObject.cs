@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace System.Windows.Browser
 {
-	public class ScriptObject
+	public partial class ScriptObject
 	{
 		private readonly Dictionary<string, object> m_properties = new Dictionary<string, object>();
 

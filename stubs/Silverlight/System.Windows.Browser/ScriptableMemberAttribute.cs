@@ -3,7 +3,7 @@
 namespace System.Windows.Browser
 {
 	[AttributeUsage(AttributeTargets.Method | AttributeTargets.Property | AttributeTargets.Event)]
-	public sealed class ScriptableMemberAttribute : Attribute
+	public sealed partial class ScriptableMemberAttribute : Attribute
 	{
 	}
 }

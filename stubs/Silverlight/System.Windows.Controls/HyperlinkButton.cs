@@ -6,7 +6,7 @@ using System.Windows.Controls.Primitives;
 
 namespace System.Windows.Controls
 {
-	public class HyperlinkButton : ButtonBase
+	public partial class HyperlinkButton : ButtonBase
 	{
 		public Uri NavigateUri { get; set; }
 

@@ -7,7 +7,7 @@ using System.Windows.Media;
 
 namespace System.Windows.Controls
 {
-	public class MediaElement : wpf::System.Windows.Controls.MediaElement
+	public partial class MediaElement : wpf::System.Windows.Controls.MediaElement
 	{
 		private MediaElementState m_currentState = MediaElementState.Closed;
 		private MediaElementState m_requestedState = MediaElementState.Stopped;

@@ -4,7 +4,7 @@ using System.IO;
 
 namespace System.Windows.Controls
 {
-	public class OpenFileDialog
+	public partial class OpenFileDialog
 	{
 		private readonly Microsoft.Win32.OpenFileDialog m_dialog = new Microsoft.Win32.OpenFileDialog();
 

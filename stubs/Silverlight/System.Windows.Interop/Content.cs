@@ -2,7 +2,7 @@
 // reached through Application.Host.Content.
 namespace System.Windows.Interop
 {
-	public class Content
+	public partial class Content
 	{
 		private bool m_isFullScreen;
 

@@ -2,7 +2,7 @@
 // browser's bookmark (the part of the address after '#') changed from one state to another.
 namespace System.Windows.Interop
 {
-	public class NavigationStateChangedEventArgs : EventArgs
+	public partial class NavigationStateChangedEventArgs : EventArgs
 	{
 		public NavigationStateChangedEventArgs(string previousNavigationState, string newNavigationState)
 		{

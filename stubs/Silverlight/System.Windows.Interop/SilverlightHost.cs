@@ -2,7 +2,7 @@
 // application, reached through Application.Host.
 namespace System.Windows.Interop
 {
-	public class SilverlightHost
+	public partial class SilverlightHost
 	{
 		private readonly Content m_content = new Content();
 

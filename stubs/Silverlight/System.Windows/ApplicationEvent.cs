@@ -4,7 +4,7 @@
 // "+=" and "-=" as an event does (the property is set back to the same list).
 namespace System.Windows
 {
-	public sealed class ApplicationEvent<TEventArgs> where TEventArgs : EventArgs
+	public sealed partial class ApplicationEvent<TEventArgs> where TEventArgs : EventArgs
 	{
 		private EventHandler<TEventArgs> m_handlers;
 

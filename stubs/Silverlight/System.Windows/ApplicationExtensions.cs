@@ -4,7 +4,7 @@ using System.Windows.Interop;
 
 namespace System.Windows
 {
-	public static class ApplicationExtensions
+	public static partial class ApplicationExtensions
 	{
 		private static readonly SilverlightHost s_host = new SilverlightHost();
 		private static UIElement s_rootVisual;

@@ -2,7 +2,7 @@
 // exception no code caught, and whether the application's handler dealt with it.
 namespace System.Windows
 {
-	public class ApplicationUnhandledExceptionEventArgs : EventArgs
+	public partial class ApplicationUnhandledExceptionEventArgs : EventArgs
 	{
 		public ApplicationUnhandledExceptionEventArgs(Exception exceptionObject, bool handled)
 		{

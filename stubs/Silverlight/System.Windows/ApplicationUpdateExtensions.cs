@@ -3,7 +3,7 @@
 // WPF's DispatcherUnhandledException), CheckAndDownloadUpdateAsync and its Completed event.
 namespace System.Windows
 {
-	public static class ApplicationUpdateExtensions
+	public static partial class ApplicationUpdateExtensions
 	{
 		private static ApplicationEvent<ApplicationUnhandledExceptionEventArgs> s_unhandledException;
 		private static readonly ApplicationEvent<CheckAndDownloadUpdateCompletedEventArgs> s_checkAndDownloadUpdateCompleted = new ApplicationEvent<CheckAndDownloadUpdateCompletedEventArgs>();

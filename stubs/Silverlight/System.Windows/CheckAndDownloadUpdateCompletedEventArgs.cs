@@ -2,7 +2,7 @@
 // outcome of Application.CheckAndDownloadUpdateAsync.
 namespace System.Windows
 {
-	public class CheckAndDownloadUpdateCompletedEventArgs : EventArgs
+	public partial class CheckAndDownloadUpdateCompletedEventArgs : EventArgs
 	{
 		public CheckAndDownloadUpdateCompletedEventArgs(bool updateAvailable, Exception error)
 		{

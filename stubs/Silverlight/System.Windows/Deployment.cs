@@ -4,7 +4,7 @@ using System.Windows.Threading;
 
 namespace System.Windows
 {
-	public class Deployment
+	public partial class Deployment
 	{
 		private static readonly Deployment s_current = new Deployment();
 

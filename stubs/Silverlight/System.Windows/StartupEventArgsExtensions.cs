@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace System.Windows
 {
-	public static class StartupEventArgsExtensions
+	public static partial class StartupEventArgsExtensions
 	{
 		extension(StartupEventArgs e)
 		{
