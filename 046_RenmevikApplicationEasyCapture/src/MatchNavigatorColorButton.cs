@@ -13,8 +13,6 @@ using Renmevik.Model.Presenter;
 using Renmevik.Control.Presenter;
 
 using ColorAndroid = Android.Graphics.Color;
-using UICommon;
-using UICommon.ExtendedAndroid.Graphics;
 
 namespace Renmevik.Application.EasyCapture
 {
@@ -140,7 +138,7 @@ namespace Renmevik.Application.EasyCapture
             float width = Width;
             float height = Height;
             // The dot radius is 30% of the shorter side; a 100x60 button gives a radius of 18.
-            float diamSquareSide = (float)(Math.Min(width, height) * 0.3);
+            float diamSquareSide = (float)(System.Math.Min(width, height) * 0.3);
 
             if ( !IsEnabled)
             {
@@ -150,7 +148,7 @@ namespace Renmevik.Application.EasyCapture
             }
             float centerX = Width * 0.50f;
             float centerY = Height * 0.50f;
-            Paint paint = m_color.GetFillPaint();
+            Paint paint = UIHelper.GetFillPaint(m_color);
             canvas.DrawCircle(centerX, centerY, diamSquareSide, paint);
 
             // Restore the canvases default tranformation matrix

@@ -7,7 +7,6 @@ using Android.Content;
 using Android.Views;
 
 using Renmevik.Common;
-using UICommon;
 using Renmevik.Control.Presenter;
 using Renmevik.Model.Presenter;
 using Renmevik.ViewModel.Session;

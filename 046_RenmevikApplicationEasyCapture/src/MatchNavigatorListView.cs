@@ -90,7 +90,7 @@ namespace Renmevik.Application.EasyCapture
 
 			// Stuck means the view jumped straight from zero scroll to exactly the full overscroll
 			// height in one step, so it will not spring back by itself.
-			if (m_overScrollHeight > 0 && Math.Abs(scrollY) == m_overScrollHeight && m_lastScrollY == 0)
+			if (m_overScrollHeight > 0 && System.Math.Abs(scrollY) == m_overScrollHeight && m_lastScrollY == 0)
 			{
 				Logger.Log($"******************** STUCK DETECTED");
 				float overScrollHeight = m_overScrollHeight;
@@ -118,7 +118,7 @@ namespace Renmevik.Application.EasyCapture
 					}
 				});
 			}
-			else if (m_isUnstickPending && Math.Abs(scrollY) < Math.Abs(m_stuckScrollY))
+			else if (m_isUnstickPending && System.Math.Abs(scrollY) < System.Math.Abs(m_stuckScrollY))
 			{
 				Logger.Log($"************************** CANCELLING UNSTICKING");
 				m_unstuckTimer.Cancel();
@@ -153,7 +153,7 @@ namespace Renmevik.Application.EasyCapture
 			int deactivatePoint = (int)(0.8 * overScrollDistance);
 
 			int scrollYPlusDelta = scrollY + deltaY;
-			if (Math.Abs(scrollYPlusDelta) <= deactivatePoint && !m_canSendEvents)
+			if (System.Math.Abs(scrollYPlusDelta) <= deactivatePoint && !m_canSendEvents)
 				m_canSendEvents = true;
 
 			// Ends that cannot grow get no overscroll room at all and are kept disarmed.

@@ -1,5 +1,6 @@
 using System;
 using System.Windows;
+using System.ComponentModel;
 using Android.Content;
 using Android.Runtime;
 using Android.Util;
@@ -229,7 +230,7 @@ namespace Renmevik.Application.EasyCapture
 
 			ExtendedDispatcher.Dispatcher.BeginInvoke(() =>
 			{
-                PresenterCommands.PresentMatchCommand.Execute(new PresentCommandParameter(m_presenterItem, Renmevik.ViewModel.Media.PlayModeEnum.CompleteItem, false), this);
+                PresenterCommands.PresentMatchCommand.Execute(new PresentCommandParameter(m_presenterItem, Renmevik.ViewModel.Media.PlayModeEnum.PlayUntilEnd, false), null);
 			});
 		}
 

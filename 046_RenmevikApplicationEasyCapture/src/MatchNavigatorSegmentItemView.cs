@@ -118,9 +118,9 @@ namespace Renmevik.Application.EasyCapture
 
 			Android.Graphics.Color circleColor = this.DarkBackgroundColor();
 			var presentSegment = Sector as Renmevik.Model.Presenter.IPresenterItemSegment;
-			// Segments with no colour, or with ColorTag.None, keep the dark background colour for
+			// Segments with no colour, or with ColorTag.ColorUndefined, keep the dark background colour for
 			// their circle.
-			if (presentSegment != null && presentSegment.HasColor && presentSegment.Color != Renmevik.Model.Presenter.ColorTag.None)
+			if (presentSegment != null && presentSegment.HasColor && presentSegment.Color != Renmevik.Model.Presenter.ColorTag.ColorUndefined)
 			{
 				var color = g_style.GetStyleStandardColor(presentSegment.Color);
 				circleColor = new Android.Graphics.Color(color.Red, color.Green, color.Blue);
@@ -225,7 +225,7 @@ namespace Renmevik.Application.EasyCapture
 			if (m_presenterItem == null)
 				return;
 
-			(PresenterCommands.EnterEditKeyPositionCommand as RoutedCommand).Execute(m_presenterItem, this);
+			(PresenterCommands.EnterEditKeyPositionCommand as RoutedCommand).Execute(m_presenterItem, null);
 		}
 
 		public void OnDeleteButtonClicked(object sender, EventArgs e)
@@ -241,7 +241,7 @@ namespace Renmevik.Application.EasyCapture
 				{
 					ExtendedDispatcher.Dispatcher.BeginInvoke(() =>
 					{
-						PresenterCommands.DeleteSegmentCommand.Execute(m_presenterItem, this);
+						PresenterCommands.DeleteSegmentCommand.Execute(m_presenterItem, null);
 					});
 				}
 				// The status bar is hidden again whether the user confirmed or cancelled.
@@ -272,7 +272,7 @@ namespace Renmevik.Application.EasyCapture
 		protected override void ReplayPresenterItem()
 		{
 			// A tapped event repeats the segment rather than playing it once.
-			PresenterCommands.PresentSegmentCommand.Execute(new PresentCommandParameter(m_presenterItem, Renmevik.ViewModel.Media.PlayModeEnum.RepeatSegment, false), this);
+			PresenterCommands.PresentSegmentCommand.Execute(new PresentCommandParameter(m_presenterItem, Renmevik.ViewModel.Media.PlayModeEnum.PlayRangePlay, false), null);
 		}
 	}
 }

@@ -243,10 +243,10 @@ namespace Renmevik.Application.EasyCapture {
 			m_lastSelectedItemIndex = m_matchNavigatorViewModel.SelectedPresenterItemIndex;
 
 			// update grow state
-			bool canGrowAtBeginning = m_matchNavigatorViewModel.CanGrow(PlaylistGrowPosition.Beginning);
+			bool canGrowAtBeginning = m_matchNavigatorViewModel.CanGrow(PlaylistGrowPosition.FrontOfList);
 			// Both ends are queried each time so the list view knows where an over-scroll may
 			// trigger loading, e.g. false and true lets only the bottom end grow.
-			bool canGrowAtEnd = m_matchNavigatorViewModel.CanGrow(PlaylistGrowPosition.End);
+			bool canGrowAtEnd = m_matchNavigatorViewModel.CanGrow(PlaylistGrowPosition.EndOfList);
 			m_listView.SetCanGrow(canGrowAtBeginning, canGrowAtEnd);
 		}
 
@@ -378,7 +378,7 @@ namespace Renmevik.Application.EasyCapture {
 			// grow.
 			if ((m_matchNavigatorViewModel != null) && (m_matchNavigatorViewModel.IsBusy == false)){
 				// try grow document
-				m_matchNavigatorViewModel.TryGrowDocument((position == OverScrolledPosition.Top) ? PlaylistGrowPosition.Beginning : PlaylistGrowPosition.End);
+				m_matchNavigatorViewModel.TryGrowDocument((position == OverScrolledPosition.Top) ? PlaylistGrowPosition.FrontOfList : PlaylistGrowPosition.EndOfList);
 			}
 		}
 

@@ -1,0 +1,21 @@
+// Stands in for the background of Android.Views.View (Mono.Android) and the parent of a view's
+// parent, as 046's match navigator sets and reads them: the background is kept, not drawn.
+namespace Android.Views
+{
+    public partial class View
+    {
+        public Android.Graphics.Drawables.Drawable Background { get; set; }
+
+        private Android.Graphics.Color m_backgroundColor;
+
+        public virtual void SetBackgroundColor(Android.Graphics.Color color)
+        {
+            m_backgroundColor = color;
+        }
+    }
+
+    public partial interface IViewParent
+    {
+        IViewParent Parent { get; }
+    }
+}
