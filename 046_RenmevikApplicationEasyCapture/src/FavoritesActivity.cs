@@ -15,6 +15,7 @@ using Renmevik.Model.Presenter;
 using Renmevik.Application.EasyCaptureBase;
 using System.ComponentModel;
 using Renmevik.ViewModel.Organizer;
+using Renmevik.ViewModel.Presenter;
 using Renmevik.ViewModel.Session;
 using Renmevik.ViewModel;
 using System.Threading;
@@ -176,7 +177,7 @@ namespace Renmevik.Application.EasyCapture
 			}
 			m_appViewModel.RemoteOrganizerViewModel.FavoritePresenterItemMatchViewModel.Refresh();
 
-			((RenmevikExpressApplication)Application).SendGoogleAnalyticsPageView(StatisticsTrackingEventPage.IDS_FAVORITES.ToString());
+			((RenmevikExpressApplication)Application).SendGoogleAnalyticsPageView(StatisticsTrackingEventPage.Favorites.ToString());
 		}
 		
 		protected override void OnStop()

@@ -5,7 +5,6 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.AppCompat.App;
 using AndroidX.Fragment.App;
-using AndroidX.ViewPager.Widget;
 using Renmevik.Application.EasyCaptureBase;
 using Renmevik.Application.EasyCaptureBase.Resources;
 using Renmevik.Common;

@@ -108,8 +108,8 @@ namespace Renmevik.Application.EasyCapture
                                 isCallAvailable = true;
                                 favoritePIMatchVm.RemoveMatchFavorite();
 
-                                var eventCategory = StatisticsTrackingEventCategory.RemoteContent.ToString();
-                                var eventAction = StatisticsTrackingEventAction.FavoriteRemoved.ToString();
+                                var eventCategory = StatisticsTrackingEventCategory.Favorite.ToString();
+                                var eventAction = StatisticsTrackingEventAction.Removed.ToString();
                                 // The content pool id is sent as the statistics tag for the
                                 // removal event.
                                 var tag = matchModel.ContentReference.PoolId.ToString();

@@ -23,15 +23,10 @@ using Android.App;
 using Renmevik.Common;
 using Renmevik.Common.Statistics;
 using ActionBar = AndroidX.AppCompat.App.ActionBar;
-using Thread = Java.Lang.Thread;
 using Android.Graphics;
-using Android.Views.InputMethods;
-using AndroidX.RecyclerView.Widget;
-using Android.Database;
 using Android.Provider;
 using Renmevik.ViewModel;
 using Fragment = AndroidX.Fragment.App.Fragment;
-using SearchView = AndroidX.AppCompat.Widget.SearchView;
 
 namespace Renmevik.Application.EasyCapture
 {
@@ -316,8 +311,8 @@ namespace Renmevik.Application.EasyCapture
                                     matchViewModel.RemoveMatchFavorite();
                                     
                                     ((RenmevikExpressApplication)Activity.Application).SendGoogleAnalyticsEvent(
-                                      StatisticsTrackingEventCategory.Favorites.ToString(),
-                                      StatisticsTrackingEventAction.Favorites_RemoveFavorite.ToString(),
+                                      StatisticsTrackingEventCategory.Favorite.ToString(),
+                                      StatisticsTrackingEventAction.Removed.ToString(),
                                       match.ContentReference.PoolId.ToString());
                                 }
                             }

@@ -68,7 +68,7 @@ namespace Renmevik.Application.EasyCapture
 			if (MonoX.ScreenLayout.IsSmallOrNormal(Resources))
 			{
 				var app = Activity.Application as RenmevikExpressApplication;
-				app.SendGoogleAnalyticsPageView(StatisticsTrackingEventPage.BrowseGroupPage.ToString());
+				app.SendGoogleAnalyticsPageView(StatisticsTrackingEventPage.NavigationGroups.ToString());
 			}
 		}
 

@@ -288,7 +288,7 @@ namespace Renmevik.Application.EasyCapture
 				if (m_brandedNavCtrlModel.OrganizerViewModel.IsOrganizerModeNavigation)
 				{
 					var app = Application as RenmevikExpressApplication;
-					app.SendGoogleAnalyticsPageView(StatisticsTrackingEventPage.BrowseGroupPage.ToString());
+					app.SendGoogleAnalyticsPageView(StatisticsTrackingEventPage.NavigationGroups.ToString());
 				}
 
 				if (m_brandedNavCtrlModel.OrganizerViewModel.IsOrganizerModeBrowsing)

@@ -146,7 +146,7 @@ public class NavigationTreeRootActivity : global::Renmevik.Application.EasyCaptu
 		// activity hands over to the remote content activity and finishes itself; otherwise it
 		// stays and reports the channels page view.
 		if (global::Renmevik.MonoX.ScreenLayout.IsSmallOrNormal (Resources)) {
-			if (m_brandedNavCtrlModel.NavigationMode == global::Renmevik.Application.EasyCaptureBase.NavigationMode.NavigationTree &&
+			if (m_brandedNavCtrlModel.NavigationMode == global::Renmevik.Application.EasyCaptureBase.NavigationMode.Tree &&
 				m_brandedNavCtrlModel.IsNavigationReady &&
 				global::System.Linq.Enumerable.Any (m_brandedNavCtrlModel.ChannelList) &&
 				m_brandedNavCtrlModel.ChannelList.Count > 0) {
@@ -154,7 +154,7 @@ public class NavigationTreeRootActivity : global::Renmevik.Application.EasyCaptu
 				// OnStart returns rather than in the middle of it.
 				this.EmptyNavigationTreeOnPhone ();
 			} else {
-				((RenmevikExpressApplication)Application).SendGoogleAnalyticsPageView (global::Renmevik.Common.Statistics.StatisticsTrackingEventPage.BrandedChannelsPage.ToString ());
+				((RenmevikExpressApplication)Application).SendGoogleAnalyticsPageView (global::Renmevik.Common.Statistics.StatisticsTrackingEventPage.NavigationTreeRoot.ToString ());
 			}
 		}
 	}
@@ -396,14 +396,14 @@ public class NavigationTreeRootActivity : global::Renmevik.Application.EasyCaptu
 			if (m_brandedNavCtrlModel.OrganizerViewModel is not null) {
 				if (register) {
 					m_brandedNavCtrlModel.OrganizerViewModel.PropertyChanged += this.OnHandlerOrganizerViewModel;
-					m_brandedNavCtrlModel.OrganizerViewModel.BrowsingViewModel!.PropertyChanged += this.OnHandlerBrowsingViewModel;
+					((global::System.ComponentModel.INotifyPropertyChanged)m_brandedNavCtrlModel.OrganizerViewModel.BrowsingViewModel!).PropertyChanged += this.OnHandlerBrowsingViewModel;
 					// Remembers the exact lister instance that was subscribed, so the same
 					// instance is unsubscribed later even after BrowsingViewModel swaps it.
 					m_oldPresenterItemListerViewModel = m_brandedNavCtrlModel.OrganizerViewModel.BrowsingViewModel.PresenterItemListerViewModel;
 					m_oldPresenterItemListerViewModel!.PropertyChanged += OnHandlerPresenterItemListerViewModel;
 				} else {
 					m_brandedNavCtrlModel.OrganizerViewModel.PropertyChanged -= this.OnHandlerOrganizerViewModel;
-					m_brandedNavCtrlModel.OrganizerViewModel.BrowsingViewModel!.PropertyChanged -= this.OnHandlerBrowsingViewModel;
+					((global::System.ComponentModel.INotifyPropertyChanged)m_brandedNavCtrlModel.OrganizerViewModel.BrowsingViewModel!).PropertyChanged -= this.OnHandlerBrowsingViewModel;
 
 					if (m_oldPresenterItemListerViewModel is not null) {
 						m_oldPresenterItemListerViewModel!.PropertyChanged -= OnHandlerPresenterItemListerViewModel;
@@ -543,7 +543,7 @@ public class NavigationTreeRootActivity : global::Renmevik.Application.EasyCaptu
 			UpdateUIWithWithLoadingIndicator ();
 
 			if (global::Renmevik.MonoX.ScreenLayout.IsSmallOrNormal (Resources)) {
-				if (m_brandedNavCtrlModel!.NavigationMode == global::Renmevik.Application.EasyCaptureBase.NavigationMode.NavigationTree &&
+				if (m_brandedNavCtrlModel!.NavigationMode == global::Renmevik.Application.EasyCaptureBase.NavigationMode.Tree &&
 					m_brandedNavCtrlModel.IsNavigationReady &&
 					global::System.Linq.Enumerable.Any (m_brandedNavCtrlModel.ChannelList) &&
 					m_brandedNavCtrlModel.ChannelList.Count > 0) {
@@ -553,7 +553,7 @@ public class NavigationTreeRootActivity : global::Renmevik.Application.EasyCaptu
 				if (m_tabLayout != null) {
 					// Tabs are hidden while in navigation tree mode and shown otherwise; this
 					// mirrors UpdateTabsInTabLayout.
-					m_tabLayout.Visibility = (m_brandedNavCtrlModel!.NavigationMode == global::Renmevik.Application.EasyCaptureBase.NavigationMode.NavigationTree) ? global::Android.Views.ViewStates.Gone : global::Android.Views.ViewStates.Visible;
+					m_tabLayout.Visibility = (m_brandedNavCtrlModel!.NavigationMode == global::Renmevik.Application.EasyCaptureBase.NavigationMode.Tree) ? global::Android.Views.ViewStates.Gone : global::Android.Views.ViewStates.Visible;
 				}
 			}
 		}
@@ -586,7 +586,7 @@ public class NavigationTreeRootActivity : global::Renmevik.Application.EasyCaptu
 			}
 
 			if (m_brandedNavCtrlModel!.OrganizerViewModel!.IsOrganizerModeNavigation) {
-				((RenmevikExpressApplication)Application).SendGoogleAnalyticsPageView (global::Renmevik.Common.Statistics.StatisticsTrackingEventPage.BrandedNavigationPage.ToString ());
+				((RenmevikExpressApplication)Application).SendGoogleAnalyticsPageView (global::Renmevik.Common.Statistics.StatisticsTrackingEventPage.NavigationGroups.ToString ());
 			}
 		}
 	}
@@ -602,9 +602,9 @@ public class NavigationTreeRootActivity : global::Renmevik.Application.EasyCaptu
 			if (!global::Renmevik.MonoX.ScreenLayout.IsSmallOrNormal (Resources) &&
 				m_brandedNavCtrlModel!.OrganizerViewModel!.IsOrganizerModeBrowsing && !m_brandedNavCtrlModel.OrganizerViewModel.BrowsingViewModel!.PresenterItemListerViewModel!.IsRefreshing) {
 				if (!string.IsNullOrEmpty (m_brandedNavCtrlModel.OrganizerViewModel!.SearchViewModel!.StringToSearch)) {
-					((RenmevikExpressApplication)Application).SendGoogleAnalyticsPageView (global::Renmevik.Common.Statistics.StatisticsTrackingEventPage.SearchResultsPage.ToString ());
+					((RenmevikExpressApplication)Application).SendGoogleAnalyticsPageView (global::Renmevik.Common.Statistics.StatisticsTrackingEventPage.AllVideosSearch.ToString ());
 				} else if (m_brandedNavCtrlModel.OrganizerViewModel.BrowsingViewModel.PresenterItemListerViewModel.ContentCount != 0) {
-					((RenmevikExpressApplication)Application).SendGoogleAnalyticsPageView (global::Renmevik.Common.Statistics.StatisticsTrackingEventPage.BrowsingResultsPage.ToString ());
+					((RenmevikExpressApplication)Application).SendGoogleAnalyticsPageView (global::Renmevik.Common.Statistics.StatisticsTrackingEventPage.AllVideos.ToString ());
 				}
 			}
 		} else if (e.PropertyName == "CurrentItem") {
@@ -786,7 +786,7 @@ public class NavigationTreeRootActivity : global::Renmevik.Application.EasyCaptu
 				m_tabLayout.AddTab (m_tabLayout.NewTab ().SetText (viewModel.Label));
 			}
 
-			m_tabLayout.Visibility = (m_brandedNavCtrlModel!.NavigationMode == global::Renmevik.Application.EasyCaptureBase.NavigationMode.NavigationTree) ? global::Android.Views.ViewStates.Gone : global::Android.Views.ViewStates.Visible;
+			m_tabLayout.Visibility = (m_brandedNavCtrlModel!.NavigationMode == global::Renmevik.Application.EasyCaptureBase.NavigationMode.Tree) ? global::Android.Views.ViewStates.Gone : global::Android.Views.ViewStates.Visible;
 		}
 	}
 
@@ -880,7 +880,7 @@ public class NavigationTreeRootActivity : global::Renmevik.Application.EasyCaptu
 			var context = m_brandedNavCtrlModel.NavigationViewModel!.NavigationContext;
 
 			if (context.NavigationPath is not null && context.NavigationPath.Count > 0) {
-				foreach (var item in context.NavigationPath) {
+				foreach (global::Renmevik.Library.Base.NavigationPathItem item in context.NavigationPath) {
 					sb.Append (" > ");
 					sb.Append (item.KeywordValue! [0]);
 				}
@@ -919,7 +919,7 @@ public class NavigationTreeRootActivity : global::Renmevik.Application.EasyCaptu
 				client.SetProtocols (new List<global::Square.OkHttp.Protocol>() { global::Square.OkHttp.Protocol.Http11 });
 				var picassoBuilder = new global::Square.Picasso.Picasso.Builder (this);
 				picassoBuilder.Downloader (new global::Square.Picasso.OkHttpDownloader (client));
-				picassoBuilder.Build ().Load (m_brandedNavCtrlModel.CurrentChannelInfo.LogoUrl).CenterInside ().Resize (global::Renmevik.Common.PixelConversion.DPToPixel (36, this), global::Renmevik.Common.PixelConversion.DPToPixel (36, this)).Into (this);
+				picassoBuilder.Build ().Load (m_brandedNavCtrlModel.CurrentChannelInfo.LogoUrl).CenterInside ().Resize (global::Renmevik.MonoX.PixelConversion.DPToPixel (36, Resources.DisplayMetrics.Density), global::Renmevik.MonoX.PixelConversion.DPToPixel (36, Resources.DisplayMetrics.Density)).Into (this);
 			}
 		}
 	}

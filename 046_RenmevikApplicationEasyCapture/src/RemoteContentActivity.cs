@@ -25,7 +25,6 @@ using Renmevik.Component.ReporterLib;
 using Renmevik.ViewModel.Session;
 using Renmevik.Model.Session;
 using Google.Android.Material.Navigation;
-using Google.Android.Material.TextField;
 using NavigationView = Google.Android.Material.Navigation.NavigationView;
 using Toolbar = AndroidX.AppCompat.Widget.Toolbar;
 using Fragment = AndroidX.Fragment.App.Fragment;
@@ -33,7 +32,6 @@ using FragmentTransaction = AndroidX.Fragment.App.FragmentTransaction;
 using AlertDialog = AndroidX.AppCompat.App.AlertDialog;
 using System.Threading;
 using Android.Graphics;
-using Android.OS.Strictmode;
 using Renmevik.ViewModel;
 
 namespace Renmevik.Application.EasyCapture

@@ -18,7 +18,6 @@ using Renmevik.ViewModel.Organizer;
 using Renmevik.ViewModel.Presenter;
 using Square.Picasso;
 using AlertDialog = AndroidX.AppCompat.App.AlertDialog;
-using Debug = Renmevik.Common.Debug;
 
 namespace Renmevik.Application.EasyCapture
 {

@@ -7,13 +7,10 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using Renmevik.Library.Base;
-using PresenterCommon;
 using Java.Lang;
-using EasyCapture;
 using Application = Android.App.Application;
 using Toast = Android.Widget.Toast;
 using Android.Graphics;
-using Environment = Android.OS.Environment;
 using Activity = Android.App.Activity;
 using Fragment = AndroidX.Fragment.App.Fragment;
 

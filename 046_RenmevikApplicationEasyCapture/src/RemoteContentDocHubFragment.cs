@@ -137,8 +137,8 @@ namespace Renmevik.Application.EasyCapture
 							match = true;
 							match_vm.AddMatchFavorite();
 							
-							string category = StatisticsTrackingEventCategory.ServerContentBrowser.ToString();
-							string action = StatisticsTrackingEventAction.AddToFav.ToString();
+							string category = StatisticsTrackingEventCategory.Favorite.ToString();
+							string action = StatisticsTrackingEventAction.Added.ToString();
 							// The analytics label is the pool id of the content reference, not the
 							// document name.
 							string label = pim.ContentReference.PoolId.ToString();
@@ -162,8 +162,8 @@ namespace Renmevik.Application.EasyCapture
 							match = true;
 							match_vm.RemoveMatchFavorite();
 							
-							string category = StatisticsTrackingEventCategory.ServerContentBrowser.ToString();
-							string action = StatisticsTrackingEventAction.RemoveFromFav.ToString();
+							string category = StatisticsTrackingEventCategory.Favorite.ToString();
+							string action = StatisticsTrackingEventAction.Removed.ToString();
 							string label = pim.ContentReference.PoolId.ToString();
 							((RenmevikExpressApplication)this.Activity.Application).SendGoogleAnalyticsEvent(category, action, label);
 						}

@@ -310,7 +310,7 @@ namespace Renmevik.Application.EasyCapture
 				if (piSegmentVM != null) {
 					if (m_segmentOverlay != null) {
 						m_segmentOverlay.Visibility = ViewStates.Visible;
-						if (piSegmentVM.Segment.Color != Renmevik.Model.Presenter.ColorTag.ColorTagNotApplicable) {
+						if (piSegmentVM.Segment.Color != Renmevik.Model.Presenter.ColorTag.ColorUndefined) {
 							m_segmentOverlay.SetBackgroundColor(ColorConverter.ToColor(DefaultStyle.GetStyleStandardColor(piSegmentVM.Segment.Color)));
 						} else {
 							m_segmentOverlay.SetBackgroundColor(Color.Black);

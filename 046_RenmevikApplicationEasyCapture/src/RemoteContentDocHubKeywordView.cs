@@ -2,7 +2,6 @@ using Android.Content;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using PresenterCommon;
 using Renmevik.Library.Base;
 
 namespace Renmevik.Application.EasyCapture

@@ -1,7 +1,6 @@
 using System;
 using Android.App;
 using Android.Content;
-using Android.Hardware.Display;
 using Android.OS;
 using AndroidX.AppCompat.App;
 using Renmevik.Library.Common;
@@ -42,7 +41,7 @@ namespace Renmevik.Application.EasyCapture
                 IsRecreationIntentConsumed = savedInstanceState.GetBoolean(RECREATION_INTENT_CONSUMED_KEY, IsRecreationIntentConsumed);
                 // Reads what OnSaveInstanceState writes below, so both must keep the same key and
                 // serializer.
-                DeferredRecreationContext = ApplicationContext.FromStringRepresentation(savedInstanceState.GetString(DEFERRED_RECREATION_CONTEXT_KEY, null));
+                DeferredRecreationContext = Renmevik.Library.Common.ApplicationContext.FromStringRepresentation(savedInstanceState.GetString(DEFERRED_RECREATION_CONTEXT_KEY, null));
             }
         }
 
@@ -51,7 +50,7 @@ namespace Renmevik.Application.EasyCapture
             base.OnSaveInstanceState(outState);
             outState.PutBoolean(RECREATION_INTENT_CONSUMED_KEY, IsRecreationIntentConsumed);
 
-            outState.PutString(DEFERRED_RECREATION_CONTEXT_KEY, ApplicationContext.ToStringRepresentation(DeferredRecreationContext));
+            outState.PutString(DEFERRED_RECREATION_CONTEXT_KEY, Renmevik.Library.Common.ApplicationContext.ToStringRepresentation(DeferredRecreationContext));
         }
 
         protected virtual bool ShouldHonorTVContextRecreationIntent()

@@ -11,11 +11,6 @@ namespace Android.Text
         ExclusiveExclusive = 33,
     }
 
-    [System.Flags]
-    public enum PaintFlags
-    {
-        UnderlineText = 8,
-    }
 
     public partial interface ISpannable : Java.Lang.ICharSequence
     {
@@ -131,5 +126,14 @@ namespace Android.Text.Method
         {
             get { return s_instance; }
         }
+    }
+}
+
+namespace Android.Graphics
+{
+    [System.Flags]
+    public enum PaintFlags
+    {
+        UnderlineText = 8,
     }
 }

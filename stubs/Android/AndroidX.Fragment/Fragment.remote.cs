@@ -1,0 +1,58 @@
+// Stands in for AndroidX.Fragment.App.Fragment's JNI constructor, options-menu flag, hidden state and
+// container id, and FragmentManager.FindFragmentById / FragmentTransaction.Add(int, Fragment), Show
+// and Hide (Xamarin.AndroidX.Fragment): kept as values.
+using System;
+
+namespace AndroidX.Fragment.App
+{
+    public partial class Fragment
+    {
+        public Fragment()
+        {
+        }
+
+        protected Fragment(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer)
+        {
+        }
+
+        public bool HasOptionsMenu { get; set; }
+
+        public bool IsHidden { get; internal set; }
+
+        public int Id { get; internal set; }
+
+        public Android.Content.Context Context
+        {
+            get { return Activity; }
+        }
+    }
+
+    public partial class FragmentManager
+    {
+        public Fragment FindFragmentById(int id)
+        {
+            return m_fragments.Find(f => f.Id == id);
+        }
+    }
+
+    public partial class FragmentTransaction
+    {
+        public FragmentTransaction Add(int containerViewId, Fragment fragment)
+        {
+            fragment.Id = containerViewId;
+            return Add(containerViewId, fragment, null);
+        }
+
+        public FragmentTransaction Show(Fragment fragment)
+        {
+            m_operations.Add(() => fragment.IsHidden = false);
+            return this;
+        }
+
+        public FragmentTransaction Hide(Fragment fragment)
+        {
+            m_operations.Add(() => fragment.IsHidden = true);
+            return this;
+        }
+    }
+}
