@@ -1,17 +1,19 @@
 using System.Globalization;
+using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Views;
 using Android.Widget;
 using Renmevik.Common;
+using Renmevik.Control.Presenter.Resources;
 using Renmevik.Model.Presenter;
 using Renmevik.ViewModel.Presenter;
 using Square.Picasso;
+using static Renmevik.Control.Presenter.Style;
 
 namespace Renmevik.Application.EasyCapture
 {
 	/// <summary>
-	/// Row of the remote document grid, filled from the item's view model the way FavoritesItemView
-	/// fills a favorites row. A segment row shows its parent match with the segment overlay; the
+	/// Row of the remote document grid, built the way FavoritesItemView builds a favorites row; the
 	/// placeholder row (items not loaded yet) shows only the loading progress.
 	/// </summary>
 	public static class RemoteContentDocItemView
@@ -50,8 +52,6 @@ namespace Renmevik.Application.EasyCapture
 			{
 				if (currentHolder.LoadingProgress != null)
 					currentHolder.LoadingProgress.Visibility = positionIsFake ? ViewStates.Visible : ViewStates.Gone;
-				if (currentHolder.SegmentOverlay != null)
-					currentHolder.SegmentOverlay.Visibility = mvm is IPresenterItemSegmentViewModel ? ViewStates.Visible : ViewStates.Gone;
 				if (positionIsFake)
 				{
 					if (currentHolder.Name != null)
@@ -60,6 +60,10 @@ namespace Renmevik.Application.EasyCapture
 						currentHolder.CreatedDate.Text = "";
 					if (currentHolder.OverallVideoDuration != null)
 						currentHolder.OverallVideoDuration.Text = "";
+					if (currentHolder.SegmentOverlay != null)
+						currentHolder.SegmentOverlay.Visibility = ViewStates.Invisible;
+					if (currentHolder.SegmentTitle != null)
+						currentHolder.SegmentTitle.Visibility = ViewStates.Invisible;
 				}
 			}
 
@@ -67,45 +71,66 @@ namespace Renmevik.Application.EasyCapture
 			return result;
 		}
 
+		/// <summary>
+		/// Fills the row the way the doc hub fills its details: name and thumbnail from the item,
+		/// the duration of the match or of the segment, and for a segment the event overlay in the
+		/// segment's colour.
+		/// </summary>
 		public static void UpdateViewWithViewModelData(View view, IPresenterItemViewModel data, string optPropertyName)
 		{
-			if (view == null || data == null)
+			if (view == null || data == null || data.PresenterItem == null)
 				return;
 			var currentHolder = view.Tag as RemoteContentDocItemViewHolder;
 			if (currentHolder == null)
 				return;
 
-			var svm = data as IPresenterItemSegmentViewModel;
-			IPresenterItemMatch match = svm != null ? svm.GetParentMatch() : (data is IPresenterItemMatchViewModel ? ((IPresenterItemMatchViewModel)data).Match : null);
-			if (match == null)
-				return;
+			var matchVM = data as IPresenterItemMatchViewModel;
+			var segmentVM = data as IPresenterItemSegmentViewModel;
 
 			if (optPropertyName == null || optPropertyName == "Thumbnail")
 			{
 				ImageView docImageView = view.FindViewById(Resource.Id.idItemThumb) as ImageView;
 				if (docImageView != null)
 				{
-					if (string.IsNullOrEmpty(match.Thumbnail))
+					if (string.IsNullOrEmpty(data.PresenterItem.Thumbnail))
 						docImageView.SetImageResource(Resource.Drawable.DefaultImage);
 					else
-						Picasso.With(docImageView.Context).Load(match.Thumbnail).Placeholder(Resource.Drawable.DefaultImage).Error(Resource.Drawable.BrokenFileImage).Into(docImageView);
+						Picasso.With(docImageView.Context).Load(data.PresenterItem.Thumbnail).Placeholder(Resource.Drawable.DefaultImage).Error(Resource.Drawable.BrokenFileImage).Into(docImageView);
 				}
 			}
 			if ((optPropertyName == null || optPropertyName == "Name") && currentHolder.Name != null)
 			{
-				currentHolder.Name.Text = match.Name != null ? match.Name : "";
+				currentHolder.Name.Text = data.PresenterItem.Name != null ? data.PresenterItem.Name : "";
 			}
-			if ((optPropertyName == null || optPropertyName == "CreatedDate") && currentHolder.CreatedDate != null)
+			if ((optPropertyName == null || optPropertyName == "CreatedDate") && currentHolder.CreatedDate != null && matchVM != null && matchVM.Match != null)
 			{
-				currentHolder.CreatedDate.Text = DataFormatter.FormatDateTime(match.CreatedDate, DataFormatter.YEAR_DATE_ON_2_DIGIT_FORMATTER, CultureInfo.CurrentCulture);
+				currentHolder.CreatedDate.Text = DataFormatter.FormatDateTime(matchVM.Match.CreatedDate, DataFormatter.YEAR_DATE_ON_2_DIGIT_FORMATTER, CultureInfo.CurrentCulture);
 			}
 			if ((optPropertyName == null || optPropertyName == "OverallVideoDuration") && currentHolder.OverallVideoDuration != null)
 			{
-				currentHolder.OverallVideoDuration.Text = DataFormatter.FormatReferenceTime(match.OverallVideoDuration, DataFormatter.DEFAULT_DURATION_DECIMALS_FORMATTER);
+				long duration = 0;
+				if (matchVM != null && matchVM.Match != null) { duration = matchVM.Match.OverallVideoDuration; }
+				if (segmentVM != null && segmentVM.Segment != null) { duration = segmentVM.Segment.Duration; }
+				currentHolder.OverallVideoDuration.Text = DataFormatter.FormatReferenceTime(duration, DataFormatter.DEFAULT_DURATION_DECIMALS_FORMATTER);
 			}
-			if (svm != null && svm.Segment != null && currentHolder.SegmentTitle != null)
+			// The segment overlay only changes on a full refresh.
+			if (optPropertyName == null)
 			{
-				currentHolder.SegmentTitle.Text = DataFormatter.FormatReferenceTime(svm.Segment.Duration, DataFormatter.DEFAULT_DURATION_DECIMALS_FORMATTER);
+				if (currentHolder.SegmentOverlay != null)
+				{
+					currentHolder.SegmentOverlay.Visibility = segmentVM != null ? ViewStates.Visible : ViewStates.Invisible;
+					if (segmentVM != null)
+					{
+						if (segmentVM.Segment.Color != ColorTag.ColorUndefined)
+							currentHolder.SegmentOverlay.SetBackgroundColor(ColorConverter.ToColor(DefaultStyle.GetStyleStandardColor(segmentVM.Segment.Color)));
+						else
+							currentHolder.SegmentOverlay.SetBackgroundColor(Color.Black);
+					}
+				}
+				if (currentHolder.SegmentTitle != null)
+				{
+					currentHolder.SegmentTitle.Visibility = segmentVM != null ? ViewStates.Visible : ViewStates.Invisible;
+				}
 			}
 			if (optPropertyName == null || optPropertyName == "DVM.IsSelected")
 			{
@@ -134,6 +159,8 @@ namespace Renmevik.Application.EasyCapture
 			holder.SelectionBorder = view.FindViewById(Resource.Id.idItemBorder) as ImageView;
 			holder.SegmentOverlay = view.FindViewById(Resource.Id.segmentOverlay) as FrameLayout;
 			holder.SegmentTitle = view.FindViewById(Resource.Id.segmentTitle) as TextView;
+			if (holder.SegmentTitle != null)
+				holder.SegmentTitle.Text = PresenterCommonStrings.IDS_TxtEvent;
 			return holder;
 		}
 	}

@@ -105,8 +105,6 @@ namespace Renmevik.Application.EasyCapture
 
 			if (m_loadingAnimation != null)
 				m_loadingAnimation.Visibility = lister.IsRefreshing ? ViewStates.Visible : ViewStates.Invisible;
-			if (m_swipeRefreshLayout != null && !lister.IsRefreshing)
-				m_swipeRefreshLayout.Refreshing = false;
 			if (View == null)
 				return;
 
@@ -144,10 +142,13 @@ namespace Renmevik.Application.EasyCapture
 		}
 
 		/// <summary>
-		/// Pulling the list down asks the activity to refresh it.
+		/// Pulling the list down asks the activity to refresh it; the layout's own spinner stops at
+		/// once, as progress shows in the loading panel.
 		/// </summary>
 		public void OnRefresh()
 		{
+			if (m_swipeRefreshLayout != null)
+				m_swipeRefreshLayout.Refreshing = false;
 			if (RefreshData != null)
 				RefreshData();
 		}
