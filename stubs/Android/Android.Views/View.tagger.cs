@@ -5,13 +5,6 @@ namespace Android.Views
     public partial class View
     {
         public Android.Graphics.Drawables.Drawable Background { get; set; }
-
-        private Android.Graphics.Color m_backgroundColor;
-
-        public virtual void SetBackgroundColor(Android.Graphics.Color color)
-        {
-            m_backgroundColor = color;
-        }
     }
 
     public partial interface IViewParent
