@@ -68,6 +68,8 @@ namespace Renmevik.Application.EasyCaptureBase
         public string ShareTheAppLinkiOS { get; set; }
         public string ShareTheAppLinkAndroid { get; set; }
         public bool AllowShareTheApp { get; set; }
+        public bool HasInAppPurchases { get; set; }
+        public string[] InAppProductIds { get; set; } = new string[0];
 
         public int AvailableSpaces
         {

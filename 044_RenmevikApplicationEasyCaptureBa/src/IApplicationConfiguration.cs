@@ -182,5 +182,11 @@ namespace Renmevik.Application.EasyCaptureBase
         /// Determines whether metadata stream recording is supported
         /// </summary>
         bool AllowMetadataRecording { get; }
+
+        /// <summary>
+        /// Determines whether subscriptions are sold in the app, and which store products they are
+        /// </summary>
+        bool HasInAppPurchases { get; }
+        string[] InAppProductIds { get; }
     }
 }

@@ -69,15 +69,13 @@ namespace Renmevik.Application.EasyCapture
       SettingsManager settingsManager) : base(clientAppInfo, systemUIHandler)
     {
       // The persister is created before anything else because the constructor and the settings
-      // phases after it read from m_persister; setting ActivityContext on it below needs it to
-      // exist.
+      // phases after it read from m_persister.
       InitSettingsPersister();
 
       Guard.ArgumentNull(nameof(applicationContext), applicationContext);
       m_applicationContext = applicationContext;
-      // The application context is used here, not an activity, so the persister and network
-      // information outlive any single screen.
-      m_persister.ActivityContext = applicationContext;
+      // The application context is used here, not an activity, so the network information
+      // outlives any single screen.
       NetworkInformation.Instance.ActivityContext = applicationContext;
 
       m_navigationRoots = new List<NavigationRoot>();
@@ -123,7 +121,7 @@ namespace Renmevik.Application.EasyCapture
     /// </summary>
     public void BackToMainActivity()
     {
-      var activityContext = (Context)SystemUIHandlerStatic.ActivityContext;
+      var activityContext = (Context)((Renmevik.Control.MonoDroid.Presenter.PresenterUIHandler)SystemUIHandlerStatic).ActivityContext;
 
       // A Java-side object whose Handle is zero has been released, so touching it further is
       // avoided; the null check alone is not enough.
@@ -180,7 +178,7 @@ namespace Renmevik.Application.EasyCapture
     public override void LoginDialog(bool allowCancel = false, Action completionHandler = null)
     {
 
-      Context context = (Context)SystemUIHandlerStatic.ActivityContext;
+      Context context = (Context)((Renmevik.Control.MonoDroid.Presenter.PresenterUIHandler)SystemUIHandlerStatic).ActivityContext;
       if (context!= null && context.Handle != IntPtr.Zero)
       {
           ApplicationViewModel.SystemUIHandler.LogInfo("ApplicationController --- LoginDialog, current activity: " + (context?.GetType()?.ToString() ?? "null"));
@@ -197,7 +195,7 @@ namespace Renmevik.Application.EasyCapture
       // duplicate sign-in screens when login events fire repeatedly.
       if (context == null || !(context is Renmevik.MonoDroidControl.Activities.SignInActivity))
       {
-        ((RenmevikExpressApplication)m_applicationContext).SendGoogleAnalyticsPageView(StatisticsTrackingEventPage.Login.ToString());
+        ((RenmevikExpressApplication)m_applicationContext).SendGoogleAnalyticsPageView(StatisticsTrackingEventPage.SignIn.ToString());
         Intent intent = new Intent(m_applicationContext, typeof(Renmevik.MonoDroidControl.Activities.SignInActivity));
         intent.AddFlags(ActivityFlags.NewTask);
         m_applicationContext.StartActivity(intent);
@@ -209,7 +207,7 @@ namespace Renmevik.Application.EasyCapture
     /// </summary>
     public override bool IsConnectionDialogOpen()
     {
-      return SystemUIHandlerStatic.ActivityContext is Renmevik.MonoDroidControl.Activities.SignInActivity;
+      return ((Renmevik.Control.MonoDroid.Presenter.PresenterUIHandler)SystemUIHandlerStatic).ActivityContext is Renmevik.MonoDroidControl.Activities.SignInActivity;
     }
 
     /// <summary>
@@ -229,7 +227,7 @@ namespace Renmevik.Application.EasyCapture
     /// </summary>
     public override void Resume()
     {
-      var activityContext = (Context)SystemUIHandlerStatic.ActivityContext;
+      var activityContext = (Context)((Renmevik.Control.MonoDroid.Presenter.PresenterUIHandler)SystemUIHandlerStatic).ActivityContext;
       if (activityContext != null && activityContext.Handle != IntPtr.Zero)
       {
           ApplicationViewModel.SystemUIHandler.LogInfo("ApplicationController --- Resume, current activity: " + (activityContext?.GetType()?.ToString() ?? "null"));
@@ -515,7 +513,7 @@ namespace Renmevik.Application.EasyCapture
     /// </summary>
     private void DoEnterTaggerMode(IPresenterItem presenterItem, IPlayerContext playerContext)
     {
-      var activity = (Context)SystemUIHandlerStatic.ActivityContext;
+      var activity = (Context)((Renmevik.Control.MonoDroid.Presenter.PresenterUIHandler)SystemUIHandlerStatic).ActivityContext;
 
       IPresenterItemDocument presenterItemDocument = null;
       var presenterItemMatch = presenterItem as IPresenterItemMatch;
@@ -915,7 +913,7 @@ namespace Renmevik.Application.EasyCapture
         m_previousTaggerViewModel = null;
       }
 
-      var activityContext = (Context)SystemUIHandlerStatic.ActivityContext;
+      var activityContext = (Context)((Renmevik.Control.MonoDroid.Presenter.PresenterUIHandler)SystemUIHandlerStatic).ActivityContext;
       UIHelper.ShowStatusBar(activityContext);
     }
 
@@ -956,7 +954,7 @@ namespace Renmevik.Application.EasyCapture
     public override void AlertUser(string title, string message, string buttonText)
     {
 
-      var context = (Context)SystemUIHandlerStatic.ActivityContext;
+      var context = (Context)((Renmevik.Control.MonoDroid.Presenter.PresenterUIHandler)SystemUIHandlerStatic).ActivityContext;
       if(context == null || context.Handle == IntPtr.Zero)
       {
           return;
@@ -987,7 +985,7 @@ namespace Renmevik.Application.EasyCapture
         return;
       }
 
-      var context = (Context)SystemUIHandlerStatic.ActivityContext;
+      var context = (Context)((Renmevik.Control.MonoDroid.Presenter.PresenterUIHandler)SystemUIHandlerStatic).ActivityContext;
 
       if (BindableObject.IsProperty(sender, e, "IsUserLoggedIn"))
       {
@@ -1214,7 +1212,7 @@ namespace Renmevik.Application.EasyCapture
 
       if (BindableObject.IsProperty(sender, e, "ShowAllVideosMenu"))
       {
-        var context = (Context)SystemUIHandlerStatic.ActivityContext;
+        var context = (Context)((Renmevik.Control.MonoDroid.Presenter.PresenterUIHandler)SystemUIHandlerStatic).ActivityContext;
         // Only activities that implement IActivityUpdateDrawer are asked to rebuild their drawer;
         // others ignore the change.
         if (context != null && context.Handle != IntPtr.Zero && context is IActivityUpdateDrawer)
@@ -1239,15 +1237,15 @@ namespace Renmevik.Application.EasyCapture
       {
         OnApplicationStateChange();
 
-        var categoryRef = StatisticsTrackingEventCategory.Product.ToString();
-        var actionRef = StatisticsTrackingEventAction.Valid.ToString();
-        var labelRef = StatisticsTrackingEventLabel.Undefined.ToString();
+        var categoryRef = StatisticsTrackingEventCategory.License.ToString();
+        var actionRef = StatisticsTrackingEventAction.AccessCloud.ToString();
+        var labelRef = StatisticsTrackingEventLabel.Automatic.ToString();
 
         AppCompatActivity currentActivity = null;
 
-        if (SystemUIHandlerStatic.ActivityContext is AppCompatActivity)
+        if (((Renmevik.Control.MonoDroid.Presenter.PresenterUIHandler)SystemUIHandlerStatic).ActivityContext is AppCompatActivity)
         {
-          currentActivity = SystemUIHandlerStatic.ActivityContext as AppCompatActivity;
+          currentActivity = ((Renmevik.Control.MonoDroid.Presenter.PresenterUIHandler)SystemUIHandlerStatic).ActivityContext as AppCompatActivity;
         }
 
         if (currentActivity != null && currentActivity.Handle != IntPtr.Zero)
@@ -1267,19 +1265,19 @@ namespace Renmevik.Application.EasyCapture
               // is invalid.
               if (!m_applicationViewModel.myRenmevikSubscription.HasSubscription)
               {
-                labelRef = StatisticsTrackingEventLabel.NoMyRenmevikSubscription.ToString();
+                labelRef = StatisticsTrackingEventLabel.ExpressPlanRequired.ToString();
               }
               else if (m_applicationViewModel.myRenmevikSubscription.HasExpired)
               {
-                labelRef = StatisticsTrackingEventLabel.SubscriptionHasExpired.ToString();
+                labelRef = StatisticsTrackingEventLabel.ExpressPlanExpired.ToString();
               }
               else if (m_applicationViewModel.myRenmevikSubscription.IsQuotaExceeded)
               {
-                labelRef = StatisticsTrackingEventLabel.SubscriptionQuotaHasBeenExceeded.ToString();
+                labelRef = StatisticsTrackingEventLabel.QuotaExceeded.ToString();
               }
               else
               {
-                labelRef = StatisticsTrackingEventLabel.UnspecifiedInvalidity.ToString();
+                labelRef = StatisticsTrackingEventLabel.Failure.ToString();
               }
 
               // Apps with in-app purchases send the user to the licence screen, where a purchase
@@ -1431,17 +1429,17 @@ namespace Renmevik.Application.EasyCapture
 
     /// <summary>
     /// Ok resumes routing. QuotaExceeded offers a device-management page before logging out. Other
-    /// failures show their message and then log out. SubscriptionPresent does nothing.
+    /// failures show their message and then log out.
     /// </summary>
     protected override void HandleActivationFinished(object sender, CreateActivationOperationStatusEnum status)
     {
       //If the status is ok, then mycom.myRenmevik.ServiceFramework.AuthenticationCore.Ticket.MyComError.Status == Success, simply go on
       //in all other cases, the user should be logged out because the account failed the activation process
-      if (status == CreateActivationOperationStatusEnum.Ok)
+      if (status == CreateActivationOperationStatusEnum.CreateActivationOk)
       {
         Resume();
       }
-      else if(status == CreateActivationOperationStatusEnum.QuotaExceeded)
+      else if(status == CreateActivationOperationStatusEnum.ActivationQuotaReached)
       {
         // The confirmation runs on a new thread so the caller is not blocked while it waits for
         // the user's answer.
@@ -1457,17 +1455,17 @@ namespace Renmevik.Application.EasyCapture
             // show browser to manage devices
             Common.ExtendedDispatcher.Dispatcher.BeginInvoke((Action)(() =>
             {
-              var baseContext = (AppCompatActivity)SystemUIHandlerStatic.ActivityContext;
+              var baseContext = (AppCompatActivity)((Renmevik.Control.MonoDroid.Presenter.PresenterUIHandler)SystemUIHandlerStatic).ActivityContext;
               // The link builder's flag is true whenever the server base URL does not contain
               // "dcpdev".
               var linkbuilder = new PermaLinkBuilder(!Model.WebSession.WebServiceClientMobileAdapter.ServerBaseUrl.Contains("dcpdev"));
-              var targettracking = new AppTrackingInfoBase(StatisticsAppType.EasyCaptureAndroidAPK)
+              var targettracking = new AppTrackingInfoBase(StatisticsAppType.RenmevikExpress)
               {
                 Edition = baseContext.PackageName,
                 AppVersion = baseContext.PackageManager.GetPackageInfo(baseContext.PackageName, 0).VersionName
               };
 
-              var url = linkbuilder.BuildPermaLink(PermaLinkTarget.Account, targettracking);
+              var url = linkbuilder.BuildPermaLink(PermaLinkTarget.ManageAccount, targettracking);
 
               Intent intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(url));
               // NoHistory keeps the browser page out of the back stack once the user leaves it.
@@ -1481,14 +1479,14 @@ namespace Renmevik.Application.EasyCapture
           });
         })).Start();
       }
-      else if(status != CreateActivationOperationStatusEnum.SubscriptionPresent)
+      else
       {
         new Thread(new ThreadStart(() =>
         {
           switch (status)
           {
-            // Unreachable here: QuotaExceeded is handled by the branch above.
-            case CreateActivationOperationStatusEnum.QuotaExceeded:
+            // Unreachable here: ActivationQuotaReached is handled by the branch above.
+            case CreateActivationOperationStatusEnum.ActivationQuotaReached:
               this.SystemUIHandler.LocalShellHandler.Confirm(null, ViewModel.Session.Resources.SessionCommonViewModelStrings.IDS_SIGNIN_ACTIVATIONQUOTAREACHED, ViewModel.Session.Resources.SessionCommonViewModelStrings.IDS_OK, null,
               (bool ok) =>
               {
@@ -1502,7 +1500,7 @@ namespace Renmevik.Application.EasyCapture
                 this.Logout();
               });
               break;
-            case CreateActivationOperationStatusEnum.Expired:
+            case CreateActivationOperationStatusEnum.LicenseExpired:
               this.SystemUIHandler.LocalShellHandler.Confirm(null, ViewModel.Session.Resources.SessionCommonViewModelStrings.IDS_SIGNIN_SUBSCRIPTIONEXPIRED, ViewModel.Session.Resources.SessionCommonViewModelStrings.IDS_OK, null,
               (bool ok) =>
               {
@@ -1523,7 +1521,7 @@ namespace Renmevik.Application.EasyCapture
                 this.Logout();
               });
               break;
-            case CreateActivationOperationStatusEnum.TrialQuotaExceeded:
+            case CreateActivationOperationStatusEnum.TrialQuotaReached:
               this.SystemUIHandler.LocalShellHandler.Confirm(null, ViewModel.Session.Resources.SessionCommonViewModelStrings.IDS_SIGNIN_TRIALQUOTAREACHED, ViewModel.Session.Resources.SessionCommonViewModelStrings.IDS_OK, null,
               (bool ok) =>
               {

@@ -331,8 +331,8 @@ namespace Renmevik.Application.EasyCapture
 
             // Other setting
             TaggerSettings taggerSettings = new TaggerSettings();
-            // Playback starts at speed setting 3 by default.
-            IPlaybackSettings playbackSettings = new PlaybackSettings(defaultSpeed: 3);
+            // Playback starts at setting 3 by default (the only numeric playback setting: the preview source).
+            IPlaybackSettings playbackSettings = new PlaybackSettings(playListPlayAll: false, autoPlay: false, previewVideoSource: 3);
 
             m_settingsManager.TaggerSettings = taggerSettings;
             m_settingsManager.PlaybackSettings = playbackSettings;

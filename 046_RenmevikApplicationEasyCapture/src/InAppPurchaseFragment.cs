@@ -67,7 +67,7 @@ namespace Renmevik.Application.EasyCapture
 		{
 			// Small and normal screens get the compact layout; every other size class inflates the
 			// large variant.
-			int layoutId = ScreenLayout.IsSmallOrNormal(Resources) ? Resource.Layout.InAppPurchaseFragment : Resource.Layout.InAppPurchaseFragmentLarge;
+			int layoutId = Renmevik.MonoX.ScreenLayout.IsSmallOrNormal(Resources) ? Resource.Layout.InAppPurchaseFragment : Resource.Layout.InAppPurchaseFragmentLarge;
 			View fragmentView = inflater.Inflate(layoutId, null);
 			SetupUx(fragmentView);
 
@@ -315,7 +315,7 @@ namespace Renmevik.Application.EasyCapture
 			m_cancelAnyTimeTitle.Text = ApplicationResources.Resources.EasyCaptureStrings.IDS_CANCELWHENTRIAL;
 
 			m_disclaimerTitle = fragmentView.FindViewById<TextView>(Resource.Id.disclaimerTitle);
-			m_disclaimerTitle.Text = ApplicationResources.Resources.EasyCaptureStrings.IDS_IAP_GOOGLEDISCLAIMER;
+			m_disclaimerTitle.Text = ApplicationResources.Resources.EasyCaptureStrings.IDS_IAP_DISCLAIMER;
 
 			m_privacyTitle = fragmentView.FindViewById<TextView>(Resource.Id.privacyTitle);
 			m_privacyTitle.TextFormatted = GetFormattedPrivacyText();

@@ -149,7 +149,7 @@ namespace Renmevik.Application.EasyCapture
             // result object, as it does when the connection fails.
             if (result.Result.ResponseCode != BillingResponseCode.Ok)
             {
-                Message = string.Format("{0} [Cannot query inapp produt details. Error code is '{1}' with internal message '{2}']", EasyCaptureBase.Resources.EasyCaptureStrings.IDS_IAP_ERRORGOOGLESTORE, result?.Result?.ResponseCode, result?.Result?.DebugMessage);
+                Message = string.Format("{0} [Cannot query inapp produt details. Error code is '{1}' with internal message '{2}']", EasyCaptureBase.Resources.EasyCaptureStrings.IDS_IAP_ERRORAPPSTORE, result?.Result?.ResponseCode, result?.Result?.DebugMessage);
                 return null;
             }
 
@@ -338,7 +338,7 @@ namespace Renmevik.Application.EasyCapture
             var connectionResult = await EnsureIsConnectedAsync();
             if (connectionResult.ResponseCode != BillingResponseCode.Ok)
             {
-                Exception googleStoreException = new Exception(string.Format("{0} [Cannot contact Google Store. Error code is '{1}' with internal message '{2}']", EasyCaptureBase.Resources.EasyCaptureStrings.IDS_IAP_ERRORGOOGLESTORE, connectionResult.ResponseCode, connectionResult.DebugMessage));
+                Exception googleStoreException = new Exception(string.Format("{0} [Cannot contact Google Store. Error code is '{1}' with internal message '{2}']", EasyCaptureBase.Resources.EasyCaptureStrings.IDS_IAP_ERRORAPPSTORE, connectionResult.ResponseCode, connectionResult.DebugMessage));
                 LogHelper.LogException(m_logger, googleStoreException);
 
                 IsPurchasing = false;
@@ -396,7 +396,7 @@ namespace Renmevik.Application.EasyCapture
             }
             else
             {
-                Exception googleStoreException = new Exception(string.Format("{0} [In InAppSubscriptionViewModel.OnPurchasesUpdated. Error code is '{1}' with internal message '{2}']", EasyCaptureBase.Resources.EasyCaptureStrings.IDS_IAP_ERRORGOOGLESTORE, result.ResponseCode, result.DebugMessage));
+                Exception googleStoreException = new Exception(string.Format("{0} [In InAppSubscriptionViewModel.OnPurchasesUpdated. Error code is '{1}' with internal message '{2}']", EasyCaptureBase.Resources.EasyCaptureStrings.IDS_IAP_ERRORAPPSTORE, result.ResponseCode, result.DebugMessage));
                 LogHelper.LogException(m_logger, googleStoreException);
 
                 // No SKU is known at this point, so listeners receive an empty product id.
@@ -537,7 +537,7 @@ namespace Renmevik.Application.EasyCapture
             var client = WebServiceClient.Create();
             client.ValidateReceiptCompleted += (object sender, AsyncCompletedEventArgs<ValidateReceiptResult> e) =>
                 {
-                    if ((e.Error == null) && (e.Result.OperationStatus == ValidateReceiptOperationStatusEnum.OK))
+                    if ((e.Error == null) && (e.Result.OperationStatus == ValidateReceiptOperationStatusEnum.ValidateReceiptOk))
                     {
                         LogHelper.LogInfo(m_logger, string.Format("InAppSubscriptionViewModel: The validation of the purchase {0} on the  Renmevik Server for account {1} has succeeded", productId, m_myRenmevikSubscription.AccountId));
                         tcs.TrySetResult(true);

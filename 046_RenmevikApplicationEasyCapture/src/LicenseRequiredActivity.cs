@@ -461,11 +461,11 @@ namespace Renmevik.Application.EasyCapture
                 return;
             UnregisterInAppPurchaseFragment(fragment);
 
-            // The full purchase page uses the 2015 layout; the read-only page uses the 2019
-            // layout. The decision reads CurrentPage at registration time.
+            // The full purchase page uses the pre-confirmation layout; the read-only page uses the
+            // final layout. The decision reads CurrentPage at registration time.
             fragment.Version = m_licenseRequiredViewModel.CurrentPage == LicenseRequiredViewModel.Page.InAppPurchase ?
-                InAppPurchaseFragment.LayoutVersion.Version2015 :
-                InAppPurchaseFragment.LayoutVersion.Version2019;
+                InAppPurchaseFragment.LayoutVersion.PreConfirmation :
+                InAppPurchaseFragment.LayoutVersion.Final;
 
             fragment.SubscribeClicked += OnInAppPurchaseFragmentSubscribeClicked;
             fragment.CancelClicked += OnInAppPurchaseFragmentCancelClicked;
@@ -537,9 +537,9 @@ namespace Renmevik.Application.EasyCapture
             Android.Content.Intent viewIntent = new Intent(Intent.ActionView, Android.Net.Uri.Parse("http://www.vendor.example/Plans?df_source=Android"));
             StartActivity(viewIntent);
 
-            var category = StatisticsTrackingEventCategory.Deliver.ToString();
-            var action = StatisticsTrackingEventAction.Promo.ToString();
-            var label = StatisticsTrackingEventLabel.TryProClicked.ToString();
+            var category = StatisticsTrackingEventCategory.License.ToString();
+            var action = StatisticsTrackingEventAction.TryExpressPlan.ToString();
+            var label = StatisticsTrackingEventLabel.FromCarousel.ToString();
             ((RenmevikExpressApplication)Application).SendGoogleAnalyticsEvent(category, action, label);
         }
 

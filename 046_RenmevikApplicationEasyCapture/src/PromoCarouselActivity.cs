@@ -310,9 +310,9 @@ namespace Renmevik.Application.EasyCapture
 			var intent = new Intent(Intent.ActionView, uri);
 			StartActivity(intent);
 
-			((RenmevikExpressApplication)(Application)).SendGoogleAnalyticsEvent(Renmevik.Common.Statistics.StatisticsTrackingEventCategory.Marketing.ToString(),
-																			Renmevik.Common.Statistics.StatisticsTrackingEventAction.LinkPressed.ToString(),
-																			Renmevik.Common.Statistics.StatisticsTrackingEventLabel.PromoActivity.ToString());
+			((RenmevikExpressApplication)(Application)).SendGoogleAnalyticsEvent(Renmevik.Common.Statistics.StatisticsTrackingEventCategory.License.ToString(),
+																			Renmevik.Common.Statistics.StatisticsTrackingEventAction.ExternalLink.ToString(),
+																			Renmevik.Common.Statistics.StatisticsTrackingEventLabel.FromPromoInDFExpress.ToString());
 		}
 
 		private void NavigateNextButton_Click(object sender, EventArgs e)

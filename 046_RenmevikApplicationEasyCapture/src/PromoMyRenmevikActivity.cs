@@ -145,7 +145,7 @@ namespace Renmevik.Application.EasyCapture
 			if (myRenmevikSubscription != null) {
 				if (myRenmevikSubscription.HasExpired) {
 					var uriBuilder = new Renmevik.Library.Web.PermaLinkBuilder(!Renmevik.Model.WebSession.WebServiceClientMobileAdapter.ServerBaseUrl.Contains ("dcpdev"));
-					var permaLink = uriBuilder.BuildPermaLink (Renmevik.Library.Web.PermaLinkTarget.Plans, new Renmevik.Common.Statistics.AppTrackingInfoBase (Common.Statistics.StatisticsAppType.eApp30)
+					var permaLink = uriBuilder.BuildPermaLink (Renmevik.Library.Web.PermaLinkTarget.RenewMyRenmevikPremium, new Renmevik.Common.Statistics.AppTrackingInfoBase (Common.Statistics.StatisticsAppType.RenmevikExpress)
 															  {
 						Edition = this.PackageName,
 															  AppVersion = this.PackageManager.GetPackageInfo (this.PackageName, 0).VersionName
@@ -153,17 +153,17 @@ namespace Renmevik.Application.EasyCapture
 					var uri = Android.Net.Uri.Parse (permaLink);
 					var intent = new Android.Content.Intent (Intent.ActionView,  uri);
 					StartActivity (intent);
-					var category = Common.Statistics.StatisticsTrackingEventCategory.eOrganizer.ToString();
-					var action = Common.Statistics.StatisticsTrackingEventAction.session_Redirect_CheckOut.ToString();
-					var label = Common.Statistics.StatisticsTrackingEventLabel.session_Redirect_CustomEvent_myRenmevikEdu.ToString();
+					var category = Common.Statistics.StatisticsTrackingEventCategory.License.ToString();
+					var action = Common.Statistics.StatisticsTrackingEventAction.RenewExpressPlan.ToString();
+					var label = Common.Statistics.StatisticsTrackingEventLabel.FromPromoInDFExpress.ToString();
 					(Application as RenmevikExpressApplication).SendGoogleAnalyticsEvent(category, action, label);
 					
 				} else {
 					var intent = new Android.Content.Intent(Intent.ActionView, Android.Net.Uri.Parse ("http://www.plans.example/Plans?df_source=Android"));
 					StartActivity (intent);
-					var category = Common.Statistics.StatisticsTrackingEventCategory.eOrganizer.ToString();
-					var action = Common.Statistics.StatisticsTrackingEventAction.session_Redirect_CustomEvent.ToString();
-					var label = Common.Statistics.StatisticsTrackingEventLabel.session_Redirect_CustomEvent_myRenmevikEdu.ToString();
+					var category = Common.Statistics.StatisticsTrackingEventCategory.License.ToString();
+					var action = Common.Statistics.StatisticsTrackingEventAction.TryExpressPlan.ToString();
+					var label = Common.Statistics.StatisticsTrackingEventLabel.FromPromoInDFExpress.ToString();
 					(Application as RenmevikExpressApplication).SendGoogleAnalyticsEvent(category, action, label);
 				}
 			}

@@ -249,7 +249,7 @@ namespace Renmevik.Application.EasyCapture
             {
                 // This reads the current foreground activity context and is null when none has
                 // been recorded.
-                var uiHandler = (Context)ViewModelBase.SystemUIHandlerStatic.ActivityContext;
+                var uiHandler = (Context)((Renmevik.Control.MonoDroid.Presenter.PresenterUIHandler)ViewModelBase.SystemUIHandlerStatic).ActivityContext;
 
                 // Cancel is allowed when login is not forced, or when it is forced but the
                 // license-required screen is in front. Throws if called before the controller

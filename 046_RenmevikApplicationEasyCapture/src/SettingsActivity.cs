@@ -75,7 +75,7 @@ namespace Renmevik.Application.EasyCapture
 		{
 			// Runs on every resume, so returning to this screen counts as another page view.
 			base.OnResume();
-			((RenmevikExpressApplication)this.Application).SendGoogleAnalyticsPageView(StatisticsTrackingEventPage.ApplicationSettings.ToString());
+			((RenmevikExpressApplication)this.Application).SendGoogleAnalyticsPageView(StatisticsTrackingEventPage.Settings.ToString());
 		}
 
 

@@ -409,7 +409,7 @@ namespace Renmevik.Application.EasyCapture
                     case LengthUnit.Yard:
                         unitText = "[yd]";
                         break;
-                    case LengthUnit.Foot:
+                    case LengthUnit.Feet:
                         unitText = "[ft]";
                         break;
                     default:

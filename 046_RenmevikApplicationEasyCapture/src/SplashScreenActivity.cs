@@ -142,7 +142,7 @@ namespace Renmevik.Application.EasyCapture
 				return false;
 			}
 
-			Renmevik.Library.Common.IApplicationContext applicationContext = Renmevik.Library.Common.PushNotificationToApplicationContext.CreateApplicationContext(contentNotification, SortingContext.SortOrderEnum.ByLatest, false);
+			Renmevik.Library.Common.IApplicationContext applicationContext = Renmevik.Library.Common.PushNotificationToApplicationContext.CreateApplicationContext(contentNotification, SortingContext.SortOrderEnum.OrderByDate, false);
 			if (applicationContext == null)
 			{
 				ApplicationCoreState.Instance.ApplicationController.SystemUIHandler.LogError(string.Format("Unable to retrieve application context from ContentPushNotification - Giving-up"));

@@ -119,9 +119,9 @@ namespace Renmevik.Application.EasyCapture
 							Android.Net.Uri uri = Android.Net.Uri.Parse("http://www.videoplans.example/Plans?df_source=Android");
 							Intent intent = new Intent(Intent.ActionView, uri);
 							StartActivity(intent);
-							string strActionString = Common.Statistics.StatisticsTrackingEventCategory.EasyCapture.ToString();
-							string strCategoryActionLabelString = Common.Statistics.StatisticsTrackingEventAction.Tap_Subscription_Purchase_Link.ToString();
-							string strCurrentScreenName = Common.Statistics.StatisticsTrackingEventLabel.IDS_TRACKING_SCREEN_MYRENMEVIK_LOGIN.ToString();
+							string strActionString = Common.Statistics.StatisticsTrackingEventCategory.License.ToString();
+							string strCategoryActionLabelString = Common.Statistics.StatisticsTrackingEventAction.TryExpressPlan.ToString();
+							string strCurrentScreenName = Common.Statistics.StatisticsTrackingEventLabel.FromSignIn.ToString();
 							((RenmevikExpressApplication)Activity.Application).SendGoogleAnalyticsEvent(strActionString, strCategoryActionLabelString, strCurrentScreenName);
 						};
 					}
@@ -133,7 +133,7 @@ namespace Renmevik.Application.EasyCapture
 							// The server base URL decides the argument passed to the builder:
 							// false when it contains "dcpdev", true otherwise.
 							var permaLinkBuilder = new Library.Web.PermaLinkBuilder(!webSessionServiceContext.Contains("dcpdev"));
-							var permaLinkUri = permaLinkBuilder.BuildPermaLink(Library.Web.PermaLinkTarget.MyRenmevikPaymentPage, new Common.Statistics.AppTrackingInfoBase(Common.Statistics.StatisticsAppType.EasyCapture)
+							var permaLinkUri = permaLinkBuilder.BuildPermaLink(Library.Web.PermaLinkTarget.RenewMyRenmevikPremium, new Common.Statistics.AppTrackingInfoBase(Common.Statistics.StatisticsAppType.RenmevikExpress)
 							{
 								Edition = Activity.PackageName,
 								AppVersion = Activity.PackageManager.GetPackageInfo(Activity.PackageName, 0).VersionName
@@ -141,9 +141,9 @@ namespace Renmevik.Application.EasyCapture
 							Android.Net.Uri uri = Android.Net.Uri.Parse(permaLinkUri);
 							Intent intent = new Intent(Intent.ActionView, uri);
 							StartActivity(intent);
-							string strActionString = Common.Statistics.StatisticsTrackingEventCategory.EasyCapture.ToString();
-							string strCategoryActionLabelString = Common.Statistics.StatisticsTrackingEventAction.Tap_Subscription_Renew_Link.ToString();
-							string strCurrentScreenName = Common.Statistics.StatisticsTrackingEventLabel.IDS_TRACKING_SCREEN_MYRENMEVIK_LOGIN.ToString();
+							string strActionString = Common.Statistics.StatisticsTrackingEventCategory.License.ToString();
+							string strCategoryActionLabelString = Common.Statistics.StatisticsTrackingEventAction.RenewExpressPlan.ToString();
+							string strCurrentScreenName = Common.Statistics.StatisticsTrackingEventLabel.FromSignIn.ToString();
 							((RenmevikExpressApplication)Activity.Application).SendGoogleAnalyticsEvent(strActionString, strCategoryActionLabelString, strCurrentScreenName);
 						};
 					}

@@ -1,0 +1,25 @@
+// Stands in for Android.Text.Style.StyleSpan and Android.Graphics.TypefaceStyle (Mono.Android): the
+// style is kept; nothing is drawn.
+namespace Android.Graphics
+{
+    public enum TypefaceStyle
+    {
+        Normal = 0,
+        Bold = 1,
+        Italic = 2,
+        BoldItalic = 3,
+    }
+}
+
+namespace Android.Text.Style
+{
+    public partial class StyleSpan : Java.Lang.Object
+    {
+        public StyleSpan(Android.Graphics.TypefaceStyle style)
+        {
+            Style = style;
+        }
+
+        public Android.Graphics.TypefaceStyle Style { get; private set; }
+    }
+}

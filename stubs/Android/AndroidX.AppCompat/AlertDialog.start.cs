@@ -1,0 +1,48 @@
+// Stands in for more of AndroidX.AppCompat.App.AlertDialog (Xamarin.AndroidX.AppCompat): the
+// themed Builder, the neutral button, a negative button with a listener, and GetButton (no button
+// view exists here); Android.Content's IDialogInterfaceOnClickListener and DialogButtonType.
+using System;
+
+namespace AndroidX.AppCompat.App
+{
+    public partial class AlertDialog
+    {
+        public Android.Widget.Button GetButton(int whichButton)
+        {
+            return null;
+        }
+
+        public partial class Builder
+        {
+            public Builder(Android.Content.Context context, int themeResId)
+                : this(new AlertDialog(context))
+            {
+            }
+
+            public Builder SetNeutralButton(string text, EventHandler<Android.Content.DialogClickEventArgs> handler)
+            {
+                return this;
+            }
+
+            public Builder SetNegativeButton(string text, Android.Content.IDialogInterfaceOnClickListener listener)
+            {
+                return this;
+            }
+        }
+    }
+}
+
+namespace Android.Content
+{
+    public partial interface IDialogInterfaceOnClickListener
+    {
+        void OnClick(IDialogInterface dialog, int which);
+    }
+
+    public enum DialogButtonType
+    {
+        Negative = -2,
+        Neutral = -3,
+        Positive = -1,
+    }
+}

@@ -1,0 +1,104 @@
+// Stands in for more of AndroidX.Fragment.App (Xamarin.AndroidX.Fragment): a fragment's context and
+// StartActivity, a dialog fragment's Cancelable, lookup by container id, and the transaction's Add
+// without tag, Replace and SetCustomAnimations (animations are not played here).
+using System;
+using System.Collections.Generic;
+
+namespace AndroidX.Fragment.App
+{
+    public partial class Fragment
+    {
+        internal int ContainerViewId { get; set; }
+
+        public Android.Content.Context Context
+        {
+            get { return Activity; }
+        }
+
+        public void StartActivity(Android.Content.Intent intent)
+        {
+            Activity.StartActivity(intent);
+        }
+    }
+
+    public partial class DialogFragment
+    {
+        public DialogFragment()
+        {
+        }
+
+        protected DialogFragment(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer)
+            : base(javaReference, transfer)
+        {
+        }
+
+        public bool Cancelable { get; set; } = true;
+
+        public void Show(FragmentManager manager, string tag)
+        {
+            manager.BeginTransaction().Add(0, this, tag).Commit();
+        }
+    }
+
+    public partial class Fragment
+    {
+        public Fragment()
+        {
+        }
+
+        protected Fragment(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer)
+            : base(javaReference, transfer)
+        {
+        }
+    }
+
+    public partial class FragmentManager
+    {
+        public Fragment FindFragmentById(int id)
+        {
+            return m_fragments.FindLast(f => f.ContainerViewId == id && !f.IsDetached);
+        }
+
+        internal void DoReplace(int containerViewId, Fragment fragment)
+        {
+            m_fragments.RemoveAll(f => f.ContainerViewId == containerViewId);
+            DoAdd(fragment, null);
+            fragment.ContainerViewId = containerViewId;
+        }
+    }
+
+    public partial class FragmentTransaction
+    {
+        public FragmentTransaction Add(int containerViewId, Fragment fragment)
+        {
+            m_operations.Add(() => { m_manager.DoAdd(fragment, null); fragment.ContainerViewId = containerViewId; });
+            return this;
+        }
+
+        public FragmentTransaction Replace(int containerViewId, Fragment fragment)
+        {
+            m_operations.Add(() => m_manager.DoReplace(containerViewId, fragment));
+            return this;
+        }
+
+        public FragmentTransaction SetCustomAnimations(int enter, int exit)
+        {
+            return this;
+        }
+    }
+}
+
+namespace AndroidX.AppCompat.App
+{
+    public partial class AppCompatDialogFragment
+    {
+        public AppCompatDialogFragment()
+        {
+        }
+
+        protected AppCompatDialogFragment(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer)
+            : base(javaReference, transfer)
+        {
+        }
+    }
+}
