@@ -190,6 +190,14 @@ namespace Renmevik.Application.EasyCaptureBase
         }
 
         /// <summary>
+        /// The screen recorder, created with the first tagger and kept for the later ones
+        /// </summary>
+        public Renmevik.ViewModel.Media.IScreenRecorderViewModel ScreenRecorderViewModel
+        {
+            get; set;
+        }
+
+        /// <summary>
         /// PublisherWizard
         /// </summary>
         public IPublisherWizardViewModel PublisherWizardViewModel

@@ -409,7 +409,7 @@ namespace Renmevik.Application.EasyCapture
 
       // Opens the tagger on the sector that holds the item currently selected in the remote
       // browser, falling back to the whole playlist when that item is not found in it.
-      var parentItem = playlist.FindPlaylistSectorFromPresenterItem(currentItem);
+      IPresenterItem parentItem = playlist.FindPlaylistSectorFromPresenterItem(currentItem);
 
       if (parentItem == null)
       {
@@ -679,7 +679,7 @@ namespace Renmevik.Application.EasyCapture
         // Assumes every scene is also an IPresenterItemSection; another type makes the cast null
         // and the property access throws.
         MediaProperties mediaProperties = (scene as IPresenterItemSection).MediaProperties;
-        if (Math.Abs(mediaProperties.Height) > Math.Abs(mediaProperties.Width))
+        if (System.Math.Abs(mediaProperties.Height) > System.Math.Abs(mediaProperties.Width))
         {
           verticalVideo = false;
         }
@@ -716,7 +716,7 @@ namespace Renmevik.Application.EasyCapture
       float maxScreenSize = m_applicationContext.Resources.DisplayMetrics.WidthPixels; // WidthPixels is for portrait orientation
       float h = m_applicationContext.Resources.DisplayMetrics.HeightPixels;            // HeightPixels for portrait orientation
 
-      float dim = Math.Max(maxScreenSize, h);
+      float dim = System.Math.Max(maxScreenSize, h);
 
 
       double anchorPresentSize = 100f;
@@ -879,11 +879,11 @@ namespace Renmevik.Application.EasyCapture
 
       smartPlaylist.ItemsPerPage = 60;
 
-      // Handlers go on before AddPresenterItems so a growth reported during the call is not
+      // Handlers go on before GrowAndRetrieveMissingSceneInfosAsync so a growth reported during the call is not
       // missed.
       smartPlaylist.Grown += SmartPlaylist_Grown;
       smartPlaylist.GrowFailed += SmartPlaylist_GrowFailed;
-      smartPlaylist.AddPresenterItems(piList, PlaylistGrowPosition.Tail, false, true);
+      smartPlaylist.GrowAndRetrieveMissingSceneInfosAsync(piList, PlaylistGrowPosition.EndOfList, true);
       
     }
 
@@ -1159,7 +1159,7 @@ namespace Renmevik.Application.EasyCapture
     {
       // A change in the channel list can make a deferred deep link openable, so pending actions
       // are retried.
-      if(BindableObject.IsProperty(sender, e, nameof(IBrandedNavigationController.ChannelList)))
+      if(BindableObject.IsProperty(sender, e, nameof(BrandedNavigationControllerBase.ChannelList)))
       {
         OnApplicationStateChange();
       }
@@ -1615,9 +1615,9 @@ namespace Renmevik.Application.EasyCapture
         var hasRightsToContent = true;
 
         var accessMask = await contextRetriever.RetrieveContextAccesRightsAsync();
-        // Any mask other than exactly Read counts as no access, including masks that contain Read
+        // Any mask other than exactly exists-and-readable counts as no access, including masks that contain both
         // combined with other flags.
-        if (accessMask != ContentAccessFlags.Read)
+        if (accessMask != (ContentAccessFlags.CONTENT_EXISTS | ContentAccessFlags.HAS_READ_ACCESS_RIGHT))
         {
           hasRightsToContent = false;
 
@@ -1691,7 +1691,7 @@ namespace Renmevik.Application.EasyCapture
           ApplicationViewModel.RemotePresenterContext.SessionManager,
           applicationContext);
 
-        if (accessMask != ContentAccessFlags.Read)
+        if (accessMask != (ContentAccessFlags.CONTENT_EXISTS | ContentAccessFlags.HAS_READ_ACCESS_RIGHT))
         {
           AlertUser(string.Empty, Application.EasyCaptureBase.Resources.EasyCaptureStrings.IDS_ERROR_SHARELINK_NO_RIGHTS, Application.EasyCaptureBase.Resources.EasyCaptureStrings.IDS_OK);
           return;

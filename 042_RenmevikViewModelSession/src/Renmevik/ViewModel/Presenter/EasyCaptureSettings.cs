@@ -10,7 +10,7 @@ namespace Renmevik.ViewModel.Presenter
     /// Holds the capture options as bindable properties; each setter raises a change notification
     /// named after the property so bound views refresh.
     /// </summary>
-    public class EasyCaptureSettings : BindableObject, Renmevik.ViewModel.Session.IEasyCaptureSettings
+    public class EasyCaptureSettings : BindableObject, Renmevik.ViewModel.Session.IEasyCaptureSettings, IVersionableSettings
     {
         #region Settings properties
 
