@@ -879,7 +879,7 @@ namespace Renmevik.Application.EasyCapture
 
       smartPlaylist.ItemsPerPage = 60;
 
-      // Handlers go on before GrowAndRetrieveMissingSceneInfosAsync so a growth reported during the call is not
+      // Handlers go on before the items are added so a growth reported during the call is not
       // missed.
       smartPlaylist.Grown += SmartPlaylist_Grown;
       smartPlaylist.GrowFailed += SmartPlaylist_GrowFailed;
@@ -1615,8 +1615,8 @@ namespace Renmevik.Application.EasyCapture
         var hasRightsToContent = true;
 
         var accessMask = await contextRetriever.RetrieveContextAccesRightsAsync();
-        // Any mask other than exactly exists-and-readable counts as no access, including masks that contain both
-        // combined with other flags.
+        // Any mask other than exactly CONTENT_EXISTS | HAS_READ_ACCESS_RIGHT counts as no access,
+        // including masks that contain them combined with other flags.
         if (accessMask != (ContentAccessFlags.CONTENT_EXISTS | ContentAccessFlags.HAS_READ_ACCESS_RIGHT))
         {
           hasRightsToContent = false;
