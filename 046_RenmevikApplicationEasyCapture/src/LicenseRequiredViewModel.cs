@@ -28,7 +28,6 @@ namespace Renmevik.Application.EasyCapture
 
         private Page m_currentPage = Page.Promotion;
         private IApplicationViewModel m_applicationViewModel;
-        private ClientAppInfo m_clientAppInfo;
 
         public IApplicationViewModel ApplicationViewModel
         {
@@ -70,12 +69,12 @@ namespace Renmevik.Application.EasyCapture
 
         /// <summary>
         /// A signed-in user goes straight to the purchase page (or out, when access is already
-        /// granted); anyone else starts on the promotion.
+        /// granted); anyone else starts on the promotion. The client's details are not needed to
+        /// choose a page.
         /// </summary>
         public void Initialize(IApplicationViewModel applicationViewModel, ClientAppInfo clientAppInfo)
         {
             m_applicationViewModel = applicationViewModel;
-            m_clientAppInfo = clientAppInfo;
 
             if (LoginViewModel != null)
             {

@@ -1,8 +1,7 @@
 // Stands in for AndroidX.Preference (Xamarin.AndroidX.Preference): PreferenceFragmentCompat and the
 // Preference, PreferenceCategory, ListPreference and CheckBoxPreference it finds by key, with their
-// click and change events. Preferences are kept as objects; no screen is inflated from XML.
+// click and change events. Preferences keep their values; no screen is inflated from XML.
 using System;
-using System.Collections.Generic;
 
 namespace AndroidX.Preference
 {
@@ -10,12 +9,7 @@ namespace AndroidX.Preference
     {
         public Preference(Android.Content.Context context)
         {
-            Context = context;
         }
-
-        public Android.Content.Context Context { get; private set; }
-
-        public string Key { get; set; }
 
         public string Title { get; set; }
 
@@ -116,19 +110,16 @@ namespace AndroidX.Preference
 
     public abstract partial class PreferenceFragmentCompat : AndroidX.Fragment.App.Fragment
     {
-        private readonly Dictionary<string, Preference> m_preferences = new Dictionary<string, Preference>();
-
         public abstract void OnCreatePreferences(Android.OS.Bundle savedInstanceState, string rootKey);
 
-        // No XML is inflated here: the screen holds the preferences added by key only.
+        // No XML is inflated here, so the screen holds no preference and none is found by key.
         public void AddPreferencesFromResource(int preferencesResId)
         {
         }
 
         public Preference FindPreference(string key)
         {
-            Preference preference;
-            return m_preferences.TryGetValue(key, out preference) ? preference : null;
+            return null;
         }
     }
 }
