@@ -6,8 +6,6 @@ namespace Android.App
     {
         private Android.Views.Window m_window;
 
-        public virtual Android.Content.Intent Intent { get; set; }
-
         public Android.Content.Context BaseContext
         {
             get { return this; }
@@ -18,15 +16,6 @@ namespace Android.App
             get { return m_window ?? (m_window = new Android.Views.Window()); }
         }
 
-        public Android.Views.View FindViewById(int id)
-        {
-            return null;
-        }
-
-        public T FindViewById<T>(int id) where T : Android.Views.View
-        {
-            return null;
-        }
     }
 
     public partial class Dialog
@@ -56,10 +45,6 @@ namespace Android.App
 
 namespace Android.Content
 {
-    public partial class ContentResolver : Java.Lang.Object
-    {
-    }
-
     public abstract partial class Context
     {
         public const string LayoutInflaterService = "layout_inflater";
@@ -134,75 +119,13 @@ namespace Android.Views
     }
 }
 
-namespace Android.Provider
-{
-    // Stands in for Android.Provider.Settings.Secure (Mono.Android): no device id is held here.
-    public partial class Settings
-    {
-        public partial class Secure
-        {
-            public const string AndroidId = "android_id";
-
-            public static string GetString(Android.Content.ContentResolver resolver, string name)
-            {
-                return null;
-            }
-        }
-    }
-}
-
 namespace Android.Widget
 {
     public partial class TextView
     {
-        public Android.Graphics.Color CurrentTextColor { get; private set; }
 
-        public void SetTextColor(Android.Graphics.Color color)
-        {
-            CurrentTextColor = color;
-        }
     }
 
-    public enum ToastLength
-    {
-        Short = 0,
-        Long = 1,
-    }
-
-    // Stands in for Android.Widget.Toast: the text is kept; nothing is shown.
-    public partial class Toast : Java.Lang.Object
-    {
-        public string Text { get; private set; }
-
-        public static Toast MakeText(Android.Content.Context context, string text, ToastLength duration)
-        {
-            return new Toast { Text = text };
-        }
-
-        public void Show()
-        {
-        }
-    }
-}
-
-namespace Android
-{
-    // Stands in for Android.Resource (Mono.Android): the platform ids and animations the app names.
-    public partial class Resource
-    {
-        public partial class Id
-        {
-            public const int Home = 16908332;
-        }
-
-        public partial class Animation
-        {
-            public const int FadeIn = 17432576;
-            public const int FadeOut = 17432577;
-            public const int SlideInLeft = 17432578;
-            public const int SlideOutRight = 17432579;
-        }
-    }
 }
 
 namespace Android.Widget

@@ -4,6 +4,5 @@ namespace Android.Content
 {
     public abstract partial class Context
     {
-        public const string LayoutInflaterService = "layout_inflater";
     }
 }

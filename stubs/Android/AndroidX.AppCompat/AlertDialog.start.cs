@@ -14,20 +14,12 @@ namespace AndroidX.AppCompat.App
 
         public partial class Builder
         {
-            public Builder(Android.Content.Context context, int themeResId)
-                : this(new AlertDialog(context))
-            {
-            }
 
             public Builder SetNeutralButton(string text, EventHandler<Android.Content.DialogClickEventArgs> handler)
             {
                 return this;
             }
 
-            public Builder SetNegativeButton(string text, Android.Content.IDialogInterfaceOnClickListener listener)
-            {
-                return this;
-            }
         }
     }
 }
@@ -36,7 +28,6 @@ namespace Android.Content
 {
     public partial interface IDialogInterfaceOnClickListener
     {
-        void OnClick(IDialogInterface dialog, int which);
     }
 
     public enum DialogButtonType

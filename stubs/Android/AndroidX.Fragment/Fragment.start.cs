@@ -10,11 +10,6 @@ namespace AndroidX.Fragment.App
     {
         internal int ContainerViewId { get; set; }
 
-        public Android.Content.Context Context
-        {
-            get { return Activity; }
-        }
-
         public void StartActivity(Android.Content.Intent intent)
         {
             Activity.StartActivity(intent);
@@ -42,22 +37,11 @@ namespace AndroidX.Fragment.App
 
     public partial class Fragment
     {
-        public Fragment()
-        {
-        }
 
-        protected Fragment(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer)
-            : base(javaReference, transfer)
-        {
-        }
     }
 
     public partial class FragmentManager
     {
-        public Fragment FindFragmentById(int id)
-        {
-            return m_fragments.FindLast(f => f.ContainerViewId == id && !f.IsDetached);
-        }
 
         internal void DoReplace(int containerViewId, Fragment fragment)
         {
@@ -69,11 +53,6 @@ namespace AndroidX.Fragment.App
 
     public partial class FragmentTransaction
     {
-        public FragmentTransaction Add(int containerViewId, Fragment fragment)
-        {
-            m_operations.Add(() => { m_manager.DoAdd(fragment, null); fragment.ContainerViewId = containerViewId; });
-            return this;
-        }
 
         public FragmentTransaction Replace(int containerViewId, Fragment fragment)
         {

@@ -1,7 +1,7 @@
 // Stands in for Android.Content.ContentResolver (Mono.Android): no content provider stands here.
 namespace Android.Content
 {
-    public abstract partial class ContentResolver : Java.Lang.Object
+    public partial class ContentResolver : Java.Lang.Object
     {
     }
 }
