@@ -332,7 +332,7 @@ namespace Renmevik.Application.EasyCapture
             // Other setting
             TaggerSettings taggerSettings = new TaggerSettings();
             // Playback starts at setting 3 by default (the only numeric playback setting: the preview source).
-            IPlaybackSettings playbackSettings = new PlaybackSettings(playListPlayAll: false, autoPlay: false, previewVideoSource: 3);
+            IPlaybackSettings playbackSettings = new PlaybackSettings(playListPlayAll: false, autoPlay: false, previewVideoSource: 0);
 
             m_settingsManager.TaggerSettings = taggerSettings;
             m_settingsManager.PlaybackSettings = playbackSettings;
