@@ -41,7 +41,7 @@ namespace Renmevik.Application.EasyCapture
         public System.Windows.Input.CommandBinding FindBinding(System.Windows.Input.ICommand command)
         {
             // Called by the command routing to find the binding for a command on this layout.
-            return CommandBindings.FindMatch(command);
+            return System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OfType<System.Windows.Input.CommandBinding>(CommandBindings), b => b.Command == command);
         }
 
         // Needs to be called from the ViewController of the view, once the non-serialized

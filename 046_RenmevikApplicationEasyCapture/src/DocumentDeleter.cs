@@ -104,9 +104,9 @@ namespace Renmevik.Application.EasyCapture
         {
             // Items that are still downloading or whose source is not ready are rejected by the
             // guards before any tracking or deletion happens.
-            Guard.ArgumentInvalid("piMatch.State", piMatch.State, PresenterItemStateEnum.PENDING_DOWNLOAD);
-            Guard.ArgumentInvalid("piMatch.State", piMatch.State, PresenterItemStateEnum.IN_PROGRESS_DOWNLOAD);
-            Guard.ArgumentInvalid("piMatch.State", piMatch.State, PresenterItemStateEnum.SOURCE_NOT_READY);
+            Guard.ArgumentInvalid("piMatch.State", piMatch.State, PresenterItemStateEnum.PartiallyComplete);
+            Guard.ArgumentInvalid("piMatch.State", piMatch.State, PresenterItemStateEnum.RetrievingData);
+            Guard.ArgumentInvalid("piMatch.State", piMatch.State, PresenterItemStateEnum.Adding);
 
             if (!s_registeredToGlobalCache)
             {
@@ -117,11 +117,11 @@ namespace Renmevik.Application.EasyCapture
             try
             {
                 var sApp = (RenmevikExpressApplication)activity.Application;
-                string category = StatisticsTrackingEventCategory.DOCUMENTS.ToString();
-                string action = StatisticsTrackingEventAction.DELETE.ToString();
+                string category = StatisticsTrackingEventCategory.Deleted.ToString();
+                string action = StatisticsTrackingEventAction.Document.ToString();
                 // A CollectionId of -1 marks an item from the local organizer; any other value
                 // counts as a cloud collection.
-                string label = piMatch.ContentReference.CollectionId == -1 ? StatisticsTrackingEventLabel.FROM_LOCAL_ORGANIZER.ToString() : StatisticsTrackingEventLabel.FROM_CLOUD_COLLECTION.ToString();
+                string label = piMatch.ContentReference.CollectionId == -1 ? StatisticsTrackingEventLabel.FromLocal.ToString() : StatisticsTrackingEventLabel.FromCloud.ToString();
                 sApp.SendGoogleAnalyticsEvent(category, action, label);
 
                 sApp.ApplicationController.ApplicationViewModel.DeleteDocument(piMatch);

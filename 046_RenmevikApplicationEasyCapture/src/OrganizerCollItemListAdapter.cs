@@ -56,6 +56,19 @@ namespace Renmevik.Application.EasyCapture
             get { return this.GetPresenterItemCollectionFromPosition(index); }
         }
 
+        /// <summary>
+        /// The row of the lister's selected collection is checked; the local row is enabled by
+        /// LocalCollectionEnabled, and the row of PresenterItemMatch's own collection is disabled.
+        /// </summary>
+        public override View GetView(int position, View convertView, ViewGroup parent)
+        {
+            var pic = this.GetPresenterItemCollectionFromPosition(position);
+            var isSelected = pic != null && this.PresenterItemCollectionListerViewModel.SelectedPICollection == pic;
+            var isEnabled = (this.ShowLocalCollection && position == 0) ? this.LocalCollectionEnabled :
+                (this.PresenterItemMatch == null || this.PresenterItemMatch.ParentCollection != pic);
+            return OrganizerCollItemView.CreateViewFromCollectionItem(pic, isSelected, isEnabled, parent, convertView);
+        }
+
         #region Private Methods
         /// <summary>
         /// Gets the collection at the given position.

@@ -12,6 +12,7 @@ using Renmevik.Math;
 using Renmevik.Model.Presenter;
 using Renmevik.ViewModel.Tagger;
 using Renmevik.ViewModel.Media;
+using Renmevik.ViewModel.Player;
 
 namespace Renmevik.Application.EasyCapture
 {

@@ -97,7 +97,7 @@ namespace Renmevik.Application.EasyCapture
 			// go straight to the synchronization test.
 			if (itemSynch is IPresenterItemMatch && !itemSynch.IsInSyncCollection)
 			{
-				((context as Android.App.Activity).Application as RenmevikExpressApplication).SendGoogleAnalyticsEvent(Renmevik.Common.Statistics.StatisticsTrackingEventCategory.Ui.ToString(), Renmevik.Common.Statistics.StatisticsTrackingEventAction.Share.ToString(), Renmevik.Common.Statistics.StatisticsTrackingEventLabel.MoveToCollectionToShare.ToString());
+				((context as Android.App.Activity).Application as RenmevikExpressApplication).SendGoogleAnalyticsEvent(Renmevik.Common.Statistics.StatisticsTrackingEventCategory.Shared.ToString(), Renmevik.Common.Statistics.StatisticsTrackingEventAction.ShareVideo.ToString(), Renmevik.Common.Statistics.StatisticsTrackingEventLabel.MoveToCloudRequired.ToString());
 
 				using (AndroidX.AppCompat.App.AlertDialog.Builder builder = new AndroidX.AppCompat.App.AlertDialog.Builder(context, Resource.Style.AppCompatAlertDialogStyle))
 				{
@@ -125,7 +125,7 @@ namespace Renmevik.Application.EasyCapture
 
 			if (!itemSynch.HasBeenSynchronized)
 			{
-				((context as Android.App.Activity).Application as RenmevikExpressApplication).SendGoogleAnalyticsEvent(Renmevik.Common.Statistics.StatisticsTrackingEventCategory.Ui.ToString(), Renmevik.Common.Statistics.StatisticsTrackingEventAction.Share.ToString(), Renmevik.Common.Statistics.StatisticsTrackingEventLabel.ScheduleSynchroBeforeShare.ToString());
+				((context as Android.App.Activity).Application as RenmevikExpressApplication).SendGoogleAnalyticsEvent(Renmevik.Common.Statistics.StatisticsTrackingEventCategory.Shared.ToString(), Renmevik.Common.Statistics.StatisticsTrackingEventAction.ShareVideo.ToString(), Renmevik.Common.Statistics.StatisticsTrackingEventLabel.NotYetSynced.ToString());
 
 				using (AndroidX.AppCompat.App.AlertDialog.Builder builder = new AndroidX.AppCompat.App.AlertDialog.Builder(context, Resource.Style.AppCompatAlertDialogStyle))
 				{
@@ -154,7 +154,7 @@ namespace Renmevik.Application.EasyCapture
 			// message to the user.
 			if (lsi.Status == State.Ready)
 			{
-				((context as Android.App.Activity).Application as RenmevikExpressApplication).SendGoogleAnalyticsEvent(Renmevik.Common.Statistics.StatisticsTrackingEventCategory.Ui.ToString(), Renmevik.Common.Statistics.StatisticsTrackingEventAction.Share.ToString(), Renmevik.Common.Statistics.StatisticsTrackingEventLabel.Shared.ToString());
+				((context as Android.App.Activity).Application as RenmevikExpressApplication).SendGoogleAnalyticsEvent(Renmevik.Common.Statistics.StatisticsTrackingEventCategory.Shared.ToString(), Renmevik.Common.Statistics.StatisticsTrackingEventAction.ShareVideo.ToString(), Renmevik.Common.Statistics.StatisticsTrackingEventLabel.Success.ToString());
 
 				var intent = new Intent(Intent.ActionSend);
 				// NewDocument lets the chooser open as its own document task instead of inside the

@@ -28,7 +28,7 @@ namespace Renmevik.Application.EasyCapture
 
             // Requires SynchronizationScheduler to have an active subscription, or this line
             // throws.
-            int myRenmevikId        = SynchronizationScheduler.Instance.myRenmevikSubscription.ChannelId;
+            long myRenmevikId       = SynchronizationScheduler.Instance.myRenmevikSubscription.ChannelId;
             bool result             = false;
             return result;
         }

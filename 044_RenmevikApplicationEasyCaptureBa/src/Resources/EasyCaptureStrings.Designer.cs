@@ -3,7 +3,7 @@ namespace Renmevik.Application.EasyCaptureBase.Resources {
         "Ex", "3.0.0.0")]
     [System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [System.Reflection.ObfuscationAttribute(Exclude=true, ApplyToMembers=true)]
-    public class EasyCaptureStrings {
+    public partial class EasyCaptureStrings {
         
         private static System.Resources.ResourceManager _resourceManager;
         

@@ -56,6 +56,10 @@ namespace Android.Content
         {
             if (name == ConnectivityService)
                 return new ConnectivityManager();
+            if (name == LayoutInflaterService)
+                return new Android.Views.LayoutInflater(this);
+            if (name == InputMethodService)
+                return new Android.Views.InputMethods.InputMethodManager();
             return null;
         }
     }

@@ -96,6 +96,7 @@ namespace Android.Graphics
             Src = 1,
             Dst = 2,
             SrcOver = 3,
+            SrcAtop = 9,
         }
     }
 

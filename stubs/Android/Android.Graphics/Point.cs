@@ -21,7 +21,7 @@ namespace Android.Graphics
         {
         }
 
-        public static explicit operator int(Color color)
+        public static implicit operator int(Color color)
         {
             return color.m_argb;
         }

@@ -30,7 +30,7 @@ namespace Android.Widget
         public RelativeLayout(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer) { }
     }
 
-    public partial class GridView : Android.Views.ViewGroup
+    public partial class GridView : AbsListView
     {
         public GridView(Context context) : base(context) { }
         public GridView(Context context, IAttributeSet attrs) : base(context, attrs) { }

@@ -41,7 +41,7 @@ namespace Android.Widget
         }
     }
 
-    public partial class AbsListView : Android.Views.ViewGroup
+    public partial class AbsListView : AdapterView<IListAdapter>
     {
         public AbsListView(Context context) : base(context) { }
         public AbsListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
