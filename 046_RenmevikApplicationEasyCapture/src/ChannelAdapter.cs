@@ -473,7 +473,7 @@ namespace Renmevik.Application.EasyCapture
             {
                 m_originalEndDateTextColor = m_channelEndDateTextView.CurrentTextColor;
             }
-            if (m_channelManager != null && m_channelManager.ChannelStatus == Renmevik.DCPSecurity.Base.ChannelStatusStateEnum.Expired)
+            if (m_channelManager != null && m_channelManager.ChannelStatus == Renmevik.DCPSecurity.Base.ChannelStatusStateEnum.ChannelValidityHasExpired)
             {
                 m_channelEndDateTextView.SetTextColor(Android.Graphics.Color.Red);
             }

@@ -152,9 +152,9 @@ namespace Renmevik.Application.EasyCapture
 
             // The analytics page differs when the list is a search result.
             if (!string.IsNullOrEmpty(((RenmevikExpressApplication)Activity.Application).ApplicationController.ApplicationViewModel.LocalOrganizerViewModel.SearchViewModel.StringToSearch))
-                ((RenmevikExpressApplication)Activity.Application).SendGoogleAnalyticsPageView(StatisticsTrackingEventPage.OrganizerVideoListSearchResult.ToString());
+                ((RenmevikExpressApplication)Activity.Application).SendGoogleAnalyticsPageView(StatisticsTrackingEventPage.AllVideosSearch.ToString());
             else
-                ((RenmevikExpressApplication)Activity.Application).SendGoogleAnalyticsPageView(StatisticsTrackingEventPage.OrganizerVideoList.ToString());
+                ((RenmevikExpressApplication)Activity.Application).SendGoogleAnalyticsPageView(StatisticsTrackingEventPage.AllVideos.ToString());
         }
 
         public override void OnResume()
@@ -634,15 +634,15 @@ namespace Renmevik.Application.EasyCapture
             {
                 switch (sortingContext.SortOrder)
                 {
-                    case SortingContext.SortOrderEnum.DateTimeCreation:
+                    case SortingContext.SortOrderEnum.OrderByDate:
                         // "Oldest" and "Oldest modified" have no entry in SORT_SPINNER_MENU, so
                         // ascending date orders find no spinner position.
                         return sortingContext.IsAscending ? "Oldest" : EasyCaptureStrings.IDS_SORT_MOSTRECENT;
 
-                    case SortingContext.SortOrderEnum.DateTimeLastModification:
+                    case SortingContext.SortOrderEnum.OrderByModifiedDate:
                         return sortingContext.IsAscending ? "Oldest modified" : EasyCaptureStrings.IDS_SORT_LASTMODIFIED;
 
-                    case SortingContext.SortOrderEnum.Name:
+                    case SortingContext.SortOrderEnum.OrderByName:
                         return sortingContext.IsAscending ? EasyCaptureStrings.IDS_SORT_AZ : EasyCaptureStrings.IDS_SORT_ZA;
 
                     default:
@@ -984,17 +984,17 @@ namespace Renmevik.Application.EasyCapture
             switch (a.Position)
             {
                 case 0:
-                    sortingContext = sortingContextFactory.CreateSortingContext(SortingContext.SortOrderEnum.DateTimeCreation, false); // Most recent first
+                    sortingContext = sortingContextFactory.CreateSortingContext(SortingContext.SortOrderEnum.OrderByDate, false); // Most recent first
                     break;
                 case 1:
                     // Most recently modified first.
-                    sortingContext = sortingContextFactory.CreateSortingContext(SortingContext.SortOrderEnum.DateTimeLastModification, false); 
+                    sortingContext = sortingContextFactory.CreateSortingContext(SortingContext.SortOrderEnum.OrderByModifiedDate, false); 
                     break;
                 case 2:
-                    sortingContext = sortingContextFactory.CreateSortingContext(SortingContext.SortOrderEnum.Name, true); // Alphabetical A-Z (ascending)
+                    sortingContext = sortingContextFactory.CreateSortingContext(SortingContext.SortOrderEnum.OrderByName, true); // Alphabetical A-Z (ascending)
                     break;
                 case 3:
-                    sortingContext = sortingContextFactory.CreateSortingContext(SortingContext.SortOrderEnum.Name, false); // Alphabetical Z-A (descending)
+                    sortingContext = sortingContextFactory.CreateSortingContext(SortingContext.SortOrderEnum.OrderByName, false); // Alphabetical Z-A (descending)
                     break;
                 default:
                     sortingContext = sortingContextFactory.DefaultMatchSorting;

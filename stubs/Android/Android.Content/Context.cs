@@ -60,6 +60,8 @@ namespace Android.Content
                 return new Android.Views.LayoutInflater(this);
             if (name == InputMethodService)
                 return new Android.Views.InputMethods.InputMethodManager();
+            if (name == SearchService)
+                return new Android.App.SearchManager();
             return null;
         }
     }
