@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using Renmevik.Common;
 using Renmevik.DCPSecurity.Base;
@@ -18,6 +19,7 @@ namespace Renmevik.ViewModel.Publisher
 		{
 			m_channelManager = Guard.ArgumentNull("channelManager", channelManager);
 			m_channelManager.PropertyChanged += OnChannelManagerPropertyChanged;
+			m_channelManager.ChannelStatusRetrieveFailed += OnChannelStatusRetrieveFailed;
 		}
 
 		public ChannelStatusStateEnum ChannelStatus
@@ -79,7 +81,77 @@ namespace Renmevik.ViewModel.Publisher
 				RaisePropertyChanged("CanExpandQuota");
 				RaisePropertyChanged("CanExtendValidity");
 				RaisePropertyChanged("CanExtendFeatures");
+				RaisePropertyChanged("CurrentQuotaInBytes");
+				RaisePropertyChanged("ExpirationDate");
+				RaisePropertyChanged("ChannelLogoUrl");
 			}
+		}
+
+		private Exception m_error;
+
+		/// <summary>
+		/// The error of the last failed channel-status retrieval.
+		/// </summary>
+		public Exception Error
+		{
+			get { return m_error; }
+			private set
+			{
+				m_error = value;
+				RaisePropertyChanged("Error");
+			}
+		}
+
+		/// <summary>
+		/// The quotas in bytes, or -1 while the channel status is unknown.
+		/// </summary>
+		public long CurrentQuotaInBytes
+		{
+			get
+			{
+				ChannelStatus status = m_channelManager.ChannelStatus;
+				return status != null ? status.CurrentQuotaInMB * 1024L * 1024L : -1L;
+			}
+		}
+
+		public long MaximalQuotaInBytes
+		{
+			get
+			{
+				ChannelStatus status = m_channelManager.ChannelStatus;
+				return status != null ? status.MaximalQuotaInMB * 1024L * 1024L : -1L;
+			}
+		}
+
+		/// <summary>
+		/// The used part of the quota in percent: above 100 the channel is over its quota.
+		/// </summary>
+		public double PercentQuota
+		{
+			get { return MaximalQuotaInBytes > 0 ? CurrentQuotaInBytes * 100.0 / MaximalQuotaInBytes : 0.0; }
+		}
+
+		public DateTime ExpirationDate
+		{
+			get
+			{
+				ChannelStatus status = m_channelManager.ChannelStatus;
+				return status != null ? status.ExpirationDate : DateTime.MinValue;
+			}
+		}
+
+		public string ChannelLogoUrl
+		{
+			get
+			{
+				ChannelStatus status = m_channelManager.ChannelStatus;
+				return status != null ? status.ChannelLogoUrl : null;
+			}
+		}
+
+		private void OnChannelStatusRetrieveFailed(object sender, Exception exception)
+		{
+			Error = exception;
 		}
 	}
 }

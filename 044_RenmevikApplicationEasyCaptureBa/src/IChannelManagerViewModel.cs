@@ -30,5 +30,17 @@ namespace Renmevik.ViewModel.Publisher
 		/// Reads the channel's status again (after an upload, for instance).
 		/// </summary>
 		void Refresh();
+
+		System.Exception Error { get; }
+
+		long CurrentQuotaInBytes { get; }
+
+		long MaximalQuotaInBytes { get; }
+
+		double PercentQuota { get; }
+
+		System.DateTime ExpirationDate { get; }
+
+		string ChannelLogoUrl { get; }
 	}
 }

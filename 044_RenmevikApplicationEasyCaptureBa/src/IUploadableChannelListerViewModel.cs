@@ -27,5 +27,9 @@ namespace Renmevik.ViewModel.Publisher
 		bool ChainCollectionRetrieval { get; set; }
 
 		void RetrieveChannelList();
+
+		IUploadableChannelViewModel SelectedChannel { get; }
+
+		long SelectedChannelId { get; set; }
 	}
 }

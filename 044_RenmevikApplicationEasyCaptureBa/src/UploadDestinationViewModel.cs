@@ -40,6 +40,11 @@ namespace Renmevik.ViewModel.Publisher
 					m_destinationChannel.UploadableCollectionListViewModel.PropertyChanged -= OnCollectionListerPropertyChanged;
 				}
 				m_destinationChannel = value;
+				// The channel lister shows the destination as its selected channel.
+				if (m_channelListerViewModel != null && m_destinationChannel != null)
+				{
+					m_channelListerViewModel.SelectedChannelId = m_destinationChannel.Id;
+				}
 				if (m_destinationChannel != null && m_destinationChannel.UploadableCollectionListViewModel != null)
 				{
 					m_destinationChannel.UploadableCollectionListViewModel.PropertyChanged += OnCollectionListerPropertyChanged;
@@ -119,6 +124,10 @@ namespace Renmevik.ViewModel.Publisher
 			if (IsProperty(sender, e, "UploadableChannelList"))
 			{
 				SelectDefaultChannel();
+			}
+			else if (IsProperty(sender, e, "SelectedChannel"))
+			{
+				DestinationChannel = m_channelListerViewModel.SelectedChannel;
 			}
 		}
 

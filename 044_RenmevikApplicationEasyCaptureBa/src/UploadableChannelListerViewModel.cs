@@ -21,6 +21,7 @@ namespace Renmevik.ViewModel.Publisher
 		private readonly ISessionContext m_sessionContext;
 		private List<IUploadableChannelViewModel> m_channels;
 		private bool m_isRetrievingData;
+		private IUploadableChannelViewModel m_selectedChannel;
 
 		public UploadableChannelListerViewModel(ISessionContext sessionContext)
 		{
@@ -86,6 +87,27 @@ namespace Renmevik.ViewModel.Publisher
 				IsRetrievingData = false;
 			};
 			retriever.RetrieveChannelList(ContentPoolInfoServiceKind.DocumentUploadToChannels, m_sessionContext.SessionManager, 0, Int32.MaxValue);
+		}
+
+		public IUploadableChannelViewModel SelectedChannel
+		{
+			get { return m_selectedChannel; }
+		}
+
+		/// <summary>
+		/// Selects the listed channel of that id; an id that is not listed clears the selection.
+		/// </summary>
+		public long SelectedChannelId
+		{
+			get { return m_selectedChannel != null ? m_selectedChannel.Id : -1; }
+			set
+			{
+				IUploadableChannelViewModel channel = m_channels != null ? m_channels.Find(x => x.Id == value) : null;
+				if (m_selectedChannel == channel)
+					return;
+				m_selectedChannel = channel;
+				RaisePropertyChanged("SelectedChannel");
+			}
 		}
 	}
 }
