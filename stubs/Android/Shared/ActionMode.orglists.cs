@@ -1,32 +1,5 @@
-// Stands in for Android.Views.ActionMode and AndroidX.AppCompat.View.ActionMode (Mono.Android,
-// Xamarin.AndroidX.AppCompat): a contextual action bar with a title and a menu; Finish hands the mode
-// back to its callback's OnDestroyActionMode hook.
-namespace Android.Views
-{
-    public abstract partial class ActionMode : Java.Lang.Object
-    {
-        public virtual string Title { get; set; }
-
-        public virtual string Subtitle { get; set; }
-
-        public abstract IMenu Menu { get; }
-
-        public abstract void Finish();
-
-        public virtual void Invalidate()
-        {
-        }
-
-        public partial interface ICallback
-        {
-            bool OnActionItemClicked(ActionMode mode, IMenuItem item);
-            bool OnCreateActionMode(ActionMode mode, IMenu menu);
-            void OnDestroyActionMode(ActionMode mode);
-            bool OnPrepareActionMode(ActionMode mode, IMenu menu);
-        }
-    }
-}
-
+// Stands in for AndroidX.AppCompat.View.ActionMode (Xamarin.AndroidX.AppCompat): a contextual action bar
+// with a title and a menu; Finish hands the mode back to its callback's OnDestroyActionMode hook.
 namespace AndroidX.AppCompat.View
 {
     public abstract partial class ActionMode : Java.Lang.Object
