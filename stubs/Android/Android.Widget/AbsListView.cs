@@ -2,7 +2,6 @@
 // its checked items, and Android.Widget.ScrollState (Mono.Android). Nothing scrolls here: the checked
 // positions and the listeners are kept as values.
 using System;
-using System.Collections.Generic;
 using Android.Views;
 
 namespace Android.Widget
@@ -16,7 +15,7 @@ namespace Android.Widget
 
     public partial class AbsListView
     {
-        private readonly HashSet<int> m_checkedPositions = new HashSet<int>();
+        private readonly Android.Util.SparseBooleanArray m_checkedItemPositions = new Android.Util.SparseBooleanArray();
         private IOnScrollListener m_onScrollListener;
         private IMultiChoiceModeListener m_multiChoiceModeListener;
 
@@ -26,17 +25,33 @@ namespace Android.Widget
 
         public int CheckedItemCount
         {
-            get { return m_checkedPositions.Count; }
+            get
+            {
+                int count = 0;
+                for (int i = 0; i < m_checkedItemPositions.Size(); i++)
+                    if (m_checkedItemPositions.ValueAt(i))
+                        count++;
+                return count;
+            }
         }
 
         public int CheckedItemPosition
         {
             get
             {
-                foreach (int position in m_checkedPositions)
-                    return position;
+                for (int i = 0; i < m_checkedItemPositions.Size(); i++)
+                    if (m_checkedItemPositions.ValueAt(i))
+                        return m_checkedItemPositions.KeyAt(i);
                 return InvalidPosition;
             }
+        }
+
+        /// <summary>
+        /// Every position whose checked state was set, unchecked ones kept with false, as Android does.
+        /// </summary>
+        public Android.Util.SparseBooleanArray CheckedItemPositions
+        {
+            get { return m_checkedItemPositions; }
         }
 
         public void SetOnScrollListener(IOnScrollListener l)
@@ -51,20 +66,17 @@ namespace Android.Widget
 
         public void SetItemChecked(int position, bool value)
         {
-            if (value)
-                m_checkedPositions.Add(position);
-            else
-                m_checkedPositions.Remove(position);
+            m_checkedItemPositions.Put(position, value);
         }
 
         public bool IsItemChecked(int position)
         {
-            return m_checkedPositions.Contains(position);
+            return m_checkedItemPositions.Get(position);
         }
 
         public void ClearChoices()
         {
-            m_checkedPositions.Clear();
+            m_checkedItemPositions.Clear();
         }
 
         public void SmoothScrollToPosition(int position)

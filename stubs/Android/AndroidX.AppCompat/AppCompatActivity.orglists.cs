@@ -23,9 +23,16 @@ namespace AndroidX.AppCompat.App
                 m_callback = callback;
             }
 
+            public override string Title { get; set; }
+
             public override Android.Views.IMenu Menu
             {
                 get { return null; }
+            }
+
+            public override void Invalidate()
+            {
+                m_callback.OnPrepareActionMode(this, Menu);
             }
 
             public override void Finish()
