@@ -56,6 +56,12 @@ namespace Android.Content
         {
             if (name == ConnectivityService)
                 return new ConnectivityManager();
+            if (name == LayoutInflaterService)
+                return new Android.Views.LayoutInflater(this);
+            if (name == InputMethodService)
+                return new Android.Views.InputMethods.InputMethodManager();
+            if (name == SearchService)
+                return new Android.App.SearchManager();
             return null;
         }
     }

@@ -6,14 +6,8 @@ namespace Android.Views
 {
     public partial class View
     {
-        public Android.Graphics.Color BackgroundColor { get; private set; }
 
         public event EventHandler<LayoutChangeEventArgs> LayoutChange;
-
-        public virtual void SetBackgroundColor(Android.Graphics.Color color)
-        {
-            BackgroundColor = color;
-        }
 
         public partial class LayoutChangeEventArgs : EventArgs
         {

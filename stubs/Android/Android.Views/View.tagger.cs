@@ -4,7 +4,6 @@ namespace Android.Views
 {
     public partial class View
     {
-        public Android.Graphics.Drawables.Drawable Background { get; set; }
     }
 
     public partial interface IViewParent

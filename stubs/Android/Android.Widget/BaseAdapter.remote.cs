@@ -5,13 +5,7 @@ namespace Android.Widget
 {
     public abstract partial class BaseAdapter
     {
-        protected BaseAdapter()
-        {
-        }
 
-        protected BaseAdapter(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer)
-        {
-        }
     }
 
     public abstract partial class BaseAdapter<T>

@@ -4,12 +4,7 @@ namespace Android.Widget
 {
     public partial class ImageView
     {
-        public Android.Graphics.ColorFilter ColorFilter { get; private set; }
 
-        public void SetColorFilter(Android.Graphics.ColorFilter cf)
-        {
-            ColorFilter = cf;
-        }
     }
 }
 
@@ -17,14 +12,6 @@ namespace Android.Graphics
 {
     public partial class PorterDuffColorFilter : ColorFilter
     {
-        public PorterDuffColorFilter(Color color, PorterDuff.Mode mode)
-        {
-            Color = color;
-            Mode = mode;
-        }
 
-        public Color Color { get; private set; }
-
-        public PorterDuff.Mode Mode { get; private set; }
     }
 }

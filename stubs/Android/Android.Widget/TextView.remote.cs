@@ -10,8 +10,6 @@ namespace Android.Widget
 
         public int TextWidth { get; private set; }
 
-        public Android.Graphics.Color CurrentTextColor { get; private set; }
-
         public void SetLines(int lines)
         {
             Lines = lines;
@@ -27,10 +25,6 @@ namespace Android.Widget
             TextWidth = pixels;
         }
 
-        public void SetTextColor(Android.Graphics.Color color)
-        {
-            CurrentTextColor = color;
-        }
     }
 }
 

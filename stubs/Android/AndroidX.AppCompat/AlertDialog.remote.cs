@@ -6,20 +6,7 @@ namespace AndroidX.AppCompat.App
     {
         public partial class Builder
         {
-            public Builder(Android.Content.Context context, int themeResId)
-                : this(context)
-            {
-            }
 
-            public Builder SetPositiveButton(string text, Android.Content.IDialogInterfaceOnClickListener listener)
-            {
-                return this;
-            }
-
-            public Builder SetNegativeButton(string text, Android.Content.IDialogInterfaceOnClickListener listener)
-            {
-                return this;
-            }
         }
     }
 }
@@ -28,6 +15,5 @@ namespace Android.Content
 {
     public partial interface IDialogInterfaceOnClickListener
     {
-        void OnClick(IDialogInterface dialog, int which);
     }
 }

@@ -15,11 +15,6 @@ namespace AndroidX.AppCompat.App
         public partial class Builder
         {
 
-            public Builder SetNeutralButton(string text, EventHandler<Android.Content.DialogClickEventArgs> handler)
-            {
-                return this;
-            }
-
         }
     }
 }

@@ -7,24 +7,11 @@ namespace AndroidX.Fragment.App
 {
     public partial class Fragment
     {
-        public Fragment()
-        {
-        }
-
-        protected Fragment(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer)
-        {
-        }
-
-        public bool HasOptionsMenu { get; set; }
 
         public bool IsHidden { get; internal set; }
 
         public int Id { get; internal set; }
 
-        public Android.Content.Context Context
-        {
-            get { return Activity; }
-        }
     }
 
     public partial class FragmentManager

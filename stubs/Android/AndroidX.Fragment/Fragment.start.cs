@@ -10,10 +10,6 @@ namespace AndroidX.Fragment.App
     {
         internal int ContainerViewId { get; set; }
 
-        public void StartActivity(Android.Content.Intent intent)
-        {
-            Activity.StartActivity(intent);
-        }
     }
 
     public partial class DialogFragment
