@@ -6,6 +6,7 @@ using Android.OS;
 using Android.App;
 using Android.Content.PM;
 using Android.Content;
+using Environment = System.Environment;
 
 namespace Renmevik.Component.ReporterLib
 {

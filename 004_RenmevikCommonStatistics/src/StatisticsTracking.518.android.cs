@@ -55,6 +55,10 @@ namespace Renmevik.Common.Statistics
         SignUp = 46,
         FBSignup = 47,
         AppleSignup = 48,
-        CreateAccount = 49
+        CreateAccount = 49,
+        CreateLocalVideo = 50,
+        ImportGalleryVideo = 51,
+        GalleryImport = 52,
+        Synchronization_Click = 53
     }
 }

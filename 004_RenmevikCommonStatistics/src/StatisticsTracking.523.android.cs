@@ -20,7 +20,11 @@ namespace Renmevik.Common.Statistics
 		StillShotShared = 12,
 		SplitScreen = 13,
 		Synchronization = 14,
-		License = 15
+		License = 15,
+		CameraWhenLoggedin = 16,
+		CameraWhenInVitro = 17,
+		LocalProCapture = 18,
+		LocalFreeCapture = 19
     }
 
 	/// <summary>
@@ -90,7 +94,12 @@ namespace Renmevik.Common.Statistics
 		FailureAppStore = 58,
 		FailureRenmevik = 59, 
 		FailureTryAgain = 60,
-		ClosePurchase = 61
+		ClosePurchase = 61,
+		CreateVideoInUserCollection = 62,
+		CreateVideoInGlobalCollection = 63,
+		GalleryImportToFolder = 64,
+		GalleryImportToNewFolder = 65,
+		Synchronization_Click_Requested = 66
 	}
 
 	/// <summary>
@@ -118,6 +127,9 @@ namespace Renmevik.Common.Statistics
 		NavigationTreeRoot = 17,
 		Purchase = 18,
 		SignUp = 19,
-		Carousel = 20
+		Carousel = 20,
+		ORGANIZER_ITEM_DETAIL = 21,
+		CameraInitialSetup = 22,
+		OSVideoPicker = 23
 	}
 }

@@ -81,5 +81,13 @@ namespace Renmevik.ViewModel.Publisher
 				RaisePropertyChanged("CanExtendFeatures");
 			}
 		}
+
+		public CreateCollectionRequest CollectionCreationInfo { get; } = new CreateCollectionRequest();
+
+		public void CreateCollection()
+		{
+			CollectionCreationInfo.ChannelId = m_channelManager.ChannelId;
+			m_channelManager.CreateCollection(CollectionCreationInfo);
+		}
 	}
 }

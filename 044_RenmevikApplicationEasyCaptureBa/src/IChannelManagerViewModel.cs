@@ -30,5 +30,12 @@ namespace Renmevik.ViewModel.Publisher
 		/// Reads the channel's status again (after an upload, for instance).
 		/// </summary>
 		void Refresh();
+
+		/// <summary>
+		/// The request CreateCollection sends to the channel; the caller fills in the name first.
+		/// </summary>
+		CreateCollectionRequest CollectionCreationInfo { get; }
+
+		void CreateCollection();
 	}
 }

@@ -341,5 +341,13 @@ namespace Renmevik.Application.EasyCaptureBase
 		}
 
 		#endregion
+
+		/// <summary>
+		/// The importer's state; NotReady once disposed.
+		/// </summary>
+		public BackgroundWorkerState State
+		{
+			get { return m_videoImporter != null ? m_videoImporter.State : BackgroundWorkerState.NotReady; }
+		}
 	}
 }

@@ -211,9 +211,9 @@ namespace Renmevik.Application.EasyCapture
             bool result = false;
             float diffY = e2.GetY() - e1.GetY();
             float diffX = e2.GetX() - e1.GetX();
-            if (Math.Abs(diffX) > Math.Abs(diffY))
+            if (global::System.Math.Abs(diffX) > global::System.Math.Abs(diffY))
             {
-                if (Math.Abs(diffX) > 100 && Math.Abs(velocityX) > 100)
+                if (global::System.Math.Abs(diffX) > 100 && global::System.Math.Abs(velocityX) > 100)
                 {
                     // Swiping right (positive diffX) goes to the previous item, swiping left to
                     // the next, as when paging.

@@ -20,6 +20,7 @@ using Renmevik.Library.Synchronization;
 using Renmevik.Model.LocalPresenter;
 using Renmevik.Model.Presenter;
 using Renmevik.Model.Session;
+using Renmevik.MonoX;
 using Renmevik.ViewModel;
 using Renmevik.ViewModel.Media;
 using Renmevik.ViewModel.Presenter;
@@ -839,7 +840,7 @@ namespace Renmevik.Application.EasyCapture
                                                                       ((RenmevikExpressApplication)this.Application).ApplicationController.VideoComponentFactory,
                                                                       m_importerCompositionView,
                                                                       ((RenmevikExpressApplication)this.Application).ApplicationController.ApplicationViewModel.PresenterContext,
-                                                                      ((RenmevikExpressApplication)this.Application).SettingsManager.PlaybackSettings);
+                                                                      (IPlaybackSettings)((RenmevikExpressApplication)this.Application).SettingsManager.PlaybackSettings);
 
                 // The composition view's own handlers are registered here and removed in
                 // OnDestroy.

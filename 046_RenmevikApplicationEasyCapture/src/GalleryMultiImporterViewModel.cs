@@ -118,18 +118,18 @@ namespace Renmevik.Application.EasyCapture
                 var importState = viewModel.State;
                 // The import may have ended while the fragment was paused and unsubscribed; a
                 // finished state is reported here instead of restarting the import.
-                if ((importState == Common.BackgroundWorkerState.Succeeded) ||
-                    (importState == Common.BackgroundWorkerState.Failed) ||
+                if ((importState == Common.BackgroundWorkerState.Completed) ||
+                    (importState == Common.BackgroundWorkerState.Error) ||
                     (importState == Common.BackgroundWorkerState.Cancelled))
                 {
                     // Posted rather than run inline so Dismiss is not called from inside OnResume.
                     Common.ExtendedDispatcher.Dispatcher.BeginInvoke(() =>
                     {
-                        if (importState == Common.BackgroundWorkerState.Succeeded)
+                        if (importState == Common.BackgroundWorkerState.Completed)
                         {
                             DoFinish(true, EasyCaptureBase.Resources.EasyCaptureStrings.IDS_VIDEO_IMPORTER_SUCCESSES);
                         }
-                        else if (importState == Common.BackgroundWorkerState.Failed)
+                        else if (importState == Common.BackgroundWorkerState.Error)
                         {
                             DoFinish(false, EasyCaptureBase.Resources.EasyCaptureStrings.IDS_VIDEO_IMPORTER_FAILED);
                         }

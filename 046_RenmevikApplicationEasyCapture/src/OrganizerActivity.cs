@@ -40,7 +40,6 @@ using Android.Gms.Common;
 using Application = Android.App.Application;
 using File = Java.IO.File;
 using Stream = System.IO.Stream;
-using Android.Hardware;
 
 namespace Renmevik.Application.EasyCapture
 {
@@ -208,7 +207,7 @@ namespace Renmevik.Application.EasyCapture
 			RegisterGeneralViewModelOrModelHandlers (true);
             if (((RenmevikExpressApplication)Application).ApplicationConfiguration.ShowBrandedMenu)
             {
-				NavigationHelpers.UpdateNavigationDrawerBrandedChannelListWithViewModel(this, Resource.Id.navView, ((RenmevikExpressApplication)Application).ApplicationController.BrandedNavigationController);
+				NavigationHelpers.UpdateNavigationDrawerBrandedChannelListWithViewModel(this, Resource.Id.navView, (BrandedNavigationController)((RenmevikExpressApplication)Application).ApplicationController.BrandedNavigationController);
             }
             RegisterBrandedChannelListChangedHandlers(true);
 
@@ -651,7 +650,7 @@ namespace Renmevik.Application.EasyCapture
 						m_appViewModel.PresenterContext.GlobalCacheManager.PresenterDataGlobalCache.PresenterItemMatchAdded += matchAdded;
 						// Showing the dialog is deferred until the activity can accept fragment
 						// transactions again after returning from the picker.
-						Dispatcher.BeginInvoke(delegate ()
+						ExtendedDispatcher.Dispatcher.BeginInvoke(delegate ()
 						{
 							// We restart the logic  only when activity is fully operational
 							dialog.Show(this.SupportFragmentManager, "GalleryImporterProgress");
@@ -1121,7 +1120,7 @@ namespace Renmevik.Application.EasyCapture
         public void OnNavigationItemSelected(object sender, NavigationView.NavigationItemSelectedEventArgs arg)
         {
             m_drawerLayout.CloseDrawers();
-            NavigationHelpers.ProcessNavigationItemSelected(this, arg.MenuItem, LocalCollectionTypeInRenmevikExpress.Local);
+            NavigationHelpers.ProcessNavigationItemSelected(this, arg.MenuItem, NavigationHelpers.VIDEOS_NAV_MENU_ID);
         }
 
         void DoChangeDocList()
@@ -1204,7 +1203,7 @@ namespace Renmevik.Application.EasyCapture
         {
             if (e.PropertyName == "ChannelList")
             {
-				NavigationHelpers.UpdateNavigationDrawerBrandedChannelListWithViewModel(this, Resource.Id.navView, ((RenmevikExpressApplication)Application).ApplicationController.BrandedNavigationController);
+				NavigationHelpers.UpdateNavigationDrawerBrandedChannelListWithViewModel(this, Resource.Id.navView, (BrandedNavigationController)((RenmevikExpressApplication)Application).ApplicationController.BrandedNavigationController);
 			}
         }
 
@@ -1384,7 +1383,7 @@ namespace Renmevik.Application.EasyCapture
                     NavigationHelpers.UpdateNavigationDrawerHeader(navView, m_appViewModel.LoginViewModel);
                     if (((RenmevikExpressApplication)Application).ApplicationConfiguration.ShowBrandedMenu)
                     {
-						NavigationHelpers.UpdateNavigationDrawerBrandedChannelListWithViewModel(this, navViewIdInLayout, ((RenmevikExpressApplication)Application).ApplicationController.BrandedNavigationController);
+						NavigationHelpers.UpdateNavigationDrawerBrandedChannelListWithViewModel(this, navViewIdInLayout, (BrandedNavigationController)((RenmevikExpressApplication)Application).ApplicationController.BrandedNavigationController);
 
                     }
                 }

@@ -643,7 +643,7 @@ namespace Renmevik.Application.EasyCapture
 							// The switch reads ON when media are already local or a download is in
 							// progress, so a pending download does not look OFF.
 							if (doc.Match.MediaAreLocal 
-							   || (doc.Match.JobStatus != null && doc.Match.JobStatus.JobType == PresenterItemJobType.Download))
+							   || (doc.Match.JobStatus != null && doc.Match.JobStatus.JobType == PresenterItemJobType.SynchronizationMediaDownload))
 							{
 								// The flag is raised around the programmatic Checked change so
 								// OnMediaOffLineSwitchToggled returns early and does not call
@@ -675,8 +675,8 @@ namespace Renmevik.Application.EasyCapture
 						// progress offline
 						if (m_currentDocJobStatus == null 
 						    || m_currentDocJobStatus.Progress == 1.0
-						    || (m_currentDocJobStatus.JobType != PresenterItemJobType.Download 
-						    && m_currentDocJobStatus.JobType != PresenterItemJobType.Upload))
+						    || (m_currentDocJobStatus.JobType != PresenterItemJobType.SynchronizationMediaDownload 
+						    && m_currentDocJobStatus.JobType != PresenterItemJobType.Export))
 						{
 							if (m_progressOffLineMedia != null)
 							{
@@ -711,8 +711,8 @@ namespace Renmevik.Application.EasyCapture
 						// The sync badge is for job types other than download and upload, which
 						// use the offline progress bar above; without a job status it is hidden.
 						if (m_currentDocJobStatus == null 
-						    || m_currentDocJobStatus.JobType == PresenterItemJobType.Download
-						    || m_currentDocJobStatus.JobType == PresenterItemJobType.Upload)
+						    || m_currentDocJobStatus.JobType == PresenterItemJobType.SynchronizationMediaDownload
+						    || m_currentDocJobStatus.JobType == PresenterItemJobType.Export)
 						{
 							m_synchroStatusBackground.Visibility = ViewStates.Invisible;
 							m_synchroStatusIcon.Visibility = ViewStates.Invisible;

@@ -9,5 +9,10 @@ namespace Renmevik.MonoX
 		{
 			return (int)(dp * density + 0.5f);
 		}
+
+		public static int DPToPixel(int dp, Android.Content.Context context)
+		{
+			return DPToPixel(dp, context.Resources.DisplayMetrics.Density);
+		}
 	}
 }

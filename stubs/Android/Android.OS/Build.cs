@@ -31,7 +31,7 @@ namespace Android.OS
 
         public static string Device
         {
-            get { return Environment.MachineName; }
+            get { return System.Environment.MachineName; }
         }
 
         public partial class VERSION : Java.Lang.Object

@@ -11,12 +11,6 @@ namespace Android.Text
         ExclusiveExclusive = 33,
     }
 
-    [System.Flags]
-    public enum PaintFlags
-    {
-        UnderlineText = 8,
-    }
-
     public partial interface ISpannable : Java.Lang.ICharSequence
     {
         void SetSpan(Java.Lang.Object what, int start, int end, SpanTypes flags);
@@ -131,5 +125,14 @@ namespace Android.Text.Method
         {
             get { return s_instance; }
         }
+    }
+}
+
+namespace Android.Graphics
+{
+    [System.Flags]
+    public enum PaintFlags
+    {
+        UnderlineText = 8,
     }
 }

@@ -18,7 +18,7 @@ namespace Android.Widget
 
         public string Error { get; set; }
 
-        public Android.Text.PaintFlags PaintFlags { get; set; }
+        public Android.Graphics.PaintFlags PaintFlags { get; set; }
 
         public Android.Text.Method.IMovementMethod MovementMethod { get; set; }
 

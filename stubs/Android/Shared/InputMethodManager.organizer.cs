@@ -1,0 +1,50 @@
+// Stands in for Android.Views.InputMethods.InputMethodManager and HideSoftInputFlags (Mono.Android): the
+// soft keyboard, which does not exist here; Context.InputMethodService names it.
+namespace Android.Views.InputMethods
+{
+    public enum HideSoftInputFlags
+    {
+        None = 0,
+        ImplicitOnly = 1,
+        NotAlways = 2,
+    }
+
+    public partial class InputMethodManager : Java.Lang.Object
+    {
+        public bool HideSoftInputFromWindow(Android.OS.IBinder windowToken, HideSoftInputFlags flags)
+        {
+            return false;
+        }
+
+        public bool HideSoftInputFromWindow(Android.OS.IBinder windowToken, int flags)
+        {
+            return false;
+        }
+    }
+}
+
+namespace Android.OS
+{
+    public partial interface IBinder
+    {
+    }
+}
+
+namespace Android.Content
+{
+    public abstract partial class Context
+    {
+        public const string InputMethodService = "input_method";
+    }
+}
+
+namespace Android.Views
+{
+    public partial class View
+    {
+        public Android.OS.IBinder WindowToken
+        {
+            get { return null; }
+        }
+    }
+}
