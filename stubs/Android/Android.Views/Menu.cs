@@ -1,6 +1,6 @@
 // Stands in for Android.Views.IMenu, IMenuItem, ISubMenu and ShowAsAction (Mono.Android): a menu kept as
 // a list of items (group, id, order, title, icon, checked and enabled state); nothing is drawn.
-// MenuStandIn is the menu the stand-in's views and action modes hand to the code.
+// MenuStandIn (internal) is the menu the stand-in's navigation view and action modes hand to the code.
 using System;
 using System.Collections.Generic;
 
@@ -62,7 +62,7 @@ namespace Android.Views
         ISubMenu SetHeaderTitle(string title);
     }
 
-    public class MenuStandIn : Java.Lang.Object, IMenu
+    internal class MenuStandIn : Java.Lang.Object, IMenu
     {
         private readonly List<MenuItemStandIn> m_items = new List<MenuItemStandIn>();
 
