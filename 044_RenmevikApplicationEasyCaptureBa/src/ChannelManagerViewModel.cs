@@ -153,5 +153,13 @@ namespace Renmevik.ViewModel.Publisher
 		{
 			Error = exception;
 		}
+
+		public CreateCollectionRequest CollectionCreationInfo { get; } = new CreateCollectionRequest();
+
+		public void CreateCollection()
+		{
+			CollectionCreationInfo.ChannelId = m_channelManager.ChannelId;
+			m_channelManager.CreateCollection(CollectionCreationInfo);
+		}
 	}
 }

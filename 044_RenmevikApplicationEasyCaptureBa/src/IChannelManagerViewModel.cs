@@ -42,5 +42,12 @@ namespace Renmevik.ViewModel.Publisher
 		System.DateTime ExpirationDate { get; }
 
 		string ChannelLogoUrl { get; }
+
+		/// <summary>
+		/// The request CreateCollection sends to the channel; the caller fills in the name first.
+		/// </summary>
+		CreateCollectionRequest CollectionCreationInfo { get; }
+
+		void CreateCollection();
 	}
 }

@@ -4,20 +4,6 @@ namespace Android.App
 {
     public partial class Activity
     {
-        public virtual Android.Content.Intent Intent { get; set; }
 
-        public Android.Views.View FindViewById(int id)
-        {
-            return null;
-        }
-
-        public T FindViewById<T>(int id) where T : Android.Views.View
-        {
-            return null;
-        }
-
-        public virtual void InvalidateOptionsMenu()
-        {
-        }
     }
 }

@@ -6,11 +6,6 @@ namespace Android.App
     {
         private Android.Views.Window m_window;
 
-        public Android.Content.Context BaseContext
-        {
-            get { return this; }
-        }
-
         public Android.Views.Window Window
         {
             get { return m_window ?? (m_window = new Android.Views.Window()); }

@@ -4,7 +4,6 @@ namespace Android.Content
 {
     public partial class Intent
     {
-        public const string ActionSearch = "android.intent.action.SEARCH";
     }
 
     public abstract partial class Context

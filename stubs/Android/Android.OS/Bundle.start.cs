@@ -5,22 +5,6 @@ namespace Android.OS
 {
     public partial class Bundle
     {
-        private readonly Dictionary<string, int> m_ints = new Dictionary<string, int>();
 
-        public void PutInt(string key, int value)
-        {
-            m_ints[key] = value;
-        }
-
-        public int GetInt(string key)
-        {
-            int value;
-            return m_ints.TryGetValue(key, out value) ? value : 0;
-        }
-
-        public bool ContainsKey(string key)
-        {
-            return m_ints.ContainsKey(key) || m_strings.ContainsKey(key);
-        }
     }
 }

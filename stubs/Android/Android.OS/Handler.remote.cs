@@ -3,20 +3,11 @@ namespace Android.OS
 {
     public partial class Handler
     {
-        public Handler(Looper looper)
-        {
-            Looper = looper;
-        }
     }
 
     public sealed partial class Looper
     {
-        private static readonly Looper s_mainLooper = new Looper();
 
-        public static Looper MainLooper
-        {
-            get { return s_mainLooper; }
-        }
     }
 
     public sealed partial class StrictMode : Java.Lang.Object

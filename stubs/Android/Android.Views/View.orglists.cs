@@ -59,13 +59,6 @@ namespace Android.Views
 
         public Android.Graphics.Drawables.Drawable Background { get; set; }
 
-        public Android.Graphics.Color BackgroundColor { get; private set; }
-
-        public virtual void SetBackgroundColor(Android.Graphics.Color color)
-        {
-            BackgroundColor = color;
-        }
-
         /// <summary>
         /// The view's top-left corner on the screen: here its layout box, as no window places it.
         /// </summary>

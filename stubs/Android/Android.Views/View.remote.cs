@@ -36,6 +36,5 @@ namespace Android.Views
 
     public partial interface IMenuItem
     {
-        IMenuItem SetChecked(bool @checked);
     }
 }

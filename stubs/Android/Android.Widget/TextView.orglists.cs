@@ -9,13 +9,6 @@ namespace Android.Widget
     {
         public event EventHandler<EditorActionEventArgs> EditorAction;
 
-        public Android.Graphics.Color CurrentTextColor { get; private set; } = Android.Graphics.Color.Black;
-
-        public void SetTextColor(Android.Graphics.Color color)
-        {
-            CurrentTextColor = color;
-        }
-
         public Android.Graphics.Drawables.Drawable[] GetCompoundDrawables()
         {
             return new Android.Graphics.Drawables.Drawable[4];

@@ -20,11 +20,6 @@ namespace Android.Widget
             MaxLines = maxLines;
         }
 
-        public void SetWidth(int pixels)
-        {
-            TextWidth = pixels;
-        }
-
     }
 }
 

@@ -17,30 +17,7 @@ namespace AndroidX.AppCompat.App
     {
         public partial class Builder
         {
-            public Builder(Android.Content.Context context, int themeResId)
-                : this(context)
-            {
-            }
 
-            public Builder SetNeutralButton(string text, EventHandler<Android.Content.DialogClickEventArgs> handler)
-            {
-                return this;
-            }
-
-            public Builder SetNeutralButton(string text, Android.Content.IDialogInterfaceOnClickListener listener)
-            {
-                return this;
-            }
-
-            public Builder SetPositiveButton(string text, Android.Content.IDialogInterfaceOnClickListener listener)
-            {
-                return this;
-            }
-
-            public Builder SetNegativeButton(string text, Android.Content.IDialogInterfaceOnClickListener listener)
-            {
-                return this;
-            }
         }
     }
 }

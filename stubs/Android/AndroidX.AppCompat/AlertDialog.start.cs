@@ -7,10 +7,6 @@ namespace AndroidX.AppCompat.App
 {
     public partial class AlertDialog
     {
-        public Android.Widget.Button GetButton(int whichButton)
-        {
-            return null;
-        }
 
         public partial class Builder
         {

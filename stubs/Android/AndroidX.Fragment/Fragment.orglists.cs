@@ -7,26 +7,7 @@ namespace AndroidX.Fragment.App
 {
     public partial class Fragment
     {
-        public Fragment()
-        {
-        }
 
-        protected Fragment(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer)
-            : base(javaReference, transfer)
-        {
-        }
-
-        public Android.Content.Context Context
-        {
-            get { return Activity; }
-        }
-
-        public bool HasOptionsMenu { get; set; }
-
-        public void StartActivity(Android.Content.Intent intent)
-        {
-            Activity.StartActivity(intent);
-        }
     }
 }
 

@@ -16,19 +16,10 @@ namespace AndroidX.Fragment.App
 
     public partial class FragmentManager
     {
-        public Fragment FindFragmentById(int id)
-        {
-            return m_fragments.Find(f => f.Id == id);
-        }
     }
 
     public partial class FragmentTransaction
     {
-        public FragmentTransaction Add(int containerViewId, Fragment fragment)
-        {
-            fragment.Id = containerViewId;
-            return Add(containerViewId, fragment, null);
-        }
 
         public FragmentTransaction Show(Fragment fragment)
         {

@@ -14,21 +14,7 @@ namespace AndroidX.Fragment.App
 
     public partial class DialogFragment
     {
-        public DialogFragment()
-        {
-        }
 
-        protected DialogFragment(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer)
-            : base(javaReference, transfer)
-        {
-        }
-
-        public bool Cancelable { get; set; } = true;
-
-        public void Show(FragmentManager manager, string tag)
-        {
-            manager.BeginTransaction().Add(0, this, tag).Commit();
-        }
     }
 
     public partial class Fragment
@@ -67,13 +53,6 @@ namespace AndroidX.AppCompat.App
 {
     public partial class AppCompatDialogFragment
     {
-        public AppCompatDialogFragment()
-        {
-        }
 
-        protected AppCompatDialogFragment(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer)
-            : base(javaReference, transfer)
-        {
-        }
     }
 }

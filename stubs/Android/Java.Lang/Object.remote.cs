@@ -3,9 +3,5 @@ namespace Java.Lang
 {
     public partial class Object
     {
-        public static implicit operator Object(int value)
-        {
-            return new Integer(value);
-        }
     }
 }

@@ -60,7 +60,6 @@ namespace Android.Content
 
         public string PackageName { get; private set; }
 
-        public string ClassName { get; private set; }
     }
 
     public abstract partial class Context
