@@ -7,6 +7,7 @@ namespace Android.Widget
         Long = 1,
     }
 
+
     public partial class Toast : Java.Lang.Object
     {
         public string Text { get; private set; }

@@ -1,0 +1,23 @@
+// Stands in for Android.Views.GestureDetector (its IOnGestureListener) and AndroidX.Core.View.GestureDetectorCompat
+// (Mono.Android, Xamarin.AndroidX.Core): the detector keeps its listener; no gesture is recognised.
+namespace Android.Views
+{
+    public partial class GestureDetector : Java.Lang.Object
+    {
+        public partial interface IOnGestureListener
+        {
+        }
+    }
+}
+
+namespace AndroidX.Core.View
+{
+    using Android.Views;
+
+    public partial class GestureDetectorCompat : Java.Lang.Object
+    {
+
+        public GestureDetector.IOnGestureListener Listener { get; private set; }
+
+    }
+}

@@ -1,0 +1,40 @@
+// Stands in for Android.Content.PM.Permission, Android.Manifest.Permission, ContextCompat.CheckSelfPermission
+// and Activity.RequestPermissions / OnRequestPermissionsResult (Mono.Android, Xamarin.AndroidX.Core): no
+// permission is granted here; a request is kept, the answer comes from the caller.
+namespace Android.Content.PM
+{
+}
+
+namespace Android
+{
+    public sealed partial class Manifest
+    {
+        public sealed partial class Permission
+        {
+            public const string Camera = "android.permission.CAMERA";
+            public const string ReadExternalStorage = "android.permission.READ_EXTERNAL_STORAGE";
+            public const string WriteExternalStorage = "android.permission.WRITE_EXTERNAL_STORAGE";
+        }
+    }
+}
+
+namespace AndroidX.Core.Content
+{
+    public partial class ContextCompat
+    {
+    }
+}
+
+namespace Android.App
+{
+    public partial class Activity
+    {
+        public string[] RequestedPermissions { get; private set; }
+
+        public int RequestedPermissionsCode { get; private set; }
+
+        public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, [Android.Runtime.GeneratedEnum] Android.Content.PM.Permission[] grantResults)
+        {
+        }
+    }
+}
