@@ -1,0 +1,11 @@
+// Stands in for Android.Widget.BaseAdapter's constructors (Mono.Android), the JNI one included.
+using System;
+
+namespace Android.Widget
+{
+    public abstract partial class BaseAdapter
+    {
+        protected BaseAdapter() { }
+        protected BaseAdapter(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer) { }
+    }
+}

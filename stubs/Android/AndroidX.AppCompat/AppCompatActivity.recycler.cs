@@ -1,0 +1,14 @@
+// Stands in for AndroidX.AppCompat.App.AppCompatActivity's support action bar (Xamarin.AndroidX.AppCompat):
+// setting a toolbar gives the activity an action bar.
+namespace AndroidX.AppCompat.App
+{
+    public partial class AppCompatActivity
+    {
+        public ActionBar SupportActionBar { get; private set; }
+
+        public virtual void SetSupportActionBar(AndroidX.AppCompat.Widget.Toolbar toolbar)
+        {
+            SupportActionBar = toolbar == null ? null : new ActionBar();
+        }
+    }
+}
