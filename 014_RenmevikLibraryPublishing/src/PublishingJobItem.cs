@@ -5,7 +5,7 @@ using Renmevik.Common;
 namespace Renmevik.Library.Publishing
 {
 	/// <summary>
-	/// A queued publishing job as the scheduler's list shows it: its name, state and progress are
+	/// A queued publishing job as the scheduler's list shows it: its name, state, progress and error are
 	/// those of its publisher, and change with it (Reschedule gives the item a new publisher).
 	/// </summary>
 	public class PublishingJobItem : BindableObject
@@ -51,6 +51,11 @@ namespace Renmevik.Library.Publishing
 		public double Progress
 		{
 			get { return m_publisherJob != null ? m_publisherJob.Progress : 0.0; }
+		}
+
+		public Exception Error
+		{
+			get { return m_publisherJob != null ? m_publisherJob.Error : null; }
 		}
 
 		private void OnPublisherJobModified(IBackgroundWorker job, string propertyName)

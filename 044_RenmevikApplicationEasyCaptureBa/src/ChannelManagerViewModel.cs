@@ -65,6 +65,15 @@ namespace Renmevik.ViewModel.Publisher
 			}
 		}
 
+		public bool CanCreateCollection
+		{
+			get
+			{
+				ChannelStatus status = m_channelManager.ChannelStatus;
+				return status != null && status.CanCreateCollection;
+			}
+		}
+
 		public void Refresh()
 		{
 			m_channelManager.Reset();
@@ -79,6 +88,7 @@ namespace Renmevik.ViewModel.Publisher
 				RaisePropertyChanged("CanExpandQuota");
 				RaisePropertyChanged("CanExtendValidity");
 				RaisePropertyChanged("CanExtendFeatures");
+				RaisePropertyChanged("CanCreateCollection");
 			}
 		}
 	}

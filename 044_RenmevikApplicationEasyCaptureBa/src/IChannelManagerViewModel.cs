@@ -26,6 +26,8 @@ namespace Renmevik.ViewModel.Publisher
 
 		bool CanExtendFeatures { get; }
 
+		bool CanCreateCollection { get; }
+
 		/// <summary>
 		/// Reads the channel's status again (after an upload, for instance).
 		/// </summary>

@@ -119,6 +119,8 @@ namespace Renmevik.Application.EasyCaptureBase
         /// <value>The command.</value>
         ICommand DisplayUploadDestinationViewCommand { get; }
 
+        void DisplayUploadDestinationView();
+
         /// <summary>
         /// Gets the command for displaying upload share view.
         /// </summary>

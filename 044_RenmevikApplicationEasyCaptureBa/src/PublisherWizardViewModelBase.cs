@@ -659,7 +659,7 @@ namespace Renmevik.Application.EasyCaptureBase
 			e.CanExecute = CanDisplayUploadDestinationView;
 		}
 		
-		void DisplayUploadDestinationView()
+		public void DisplayUploadDestinationView()
 		{
 			CurrentPage = m_documentPublisherViewModel.UploadDestinationViewModel;
 		}

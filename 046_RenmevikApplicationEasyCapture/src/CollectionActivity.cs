@@ -136,7 +136,7 @@ namespace Renmevik.Application.EasyCapture
             RegisterCollListFragmentHandlers(true);
             RegisterLocalUIHandlers(true);
 
-            ((RenmevikExpressApplication)this.Application).SendGoogleAnalyticsPageView(StatisticsTrackingEventPage.MyCollections.ToString());
+            ((RenmevikExpressApplication)this.Application).SendGoogleAnalyticsPageView(StatisticsTrackingEventPage.Collections.ToString());
         }
 
         /// <summary>

@@ -29,9 +29,9 @@ namespace Renmevik.Application.EasyCapture
 	{
 		public event Action ActionButtonPlusClicked;
 		private static readonly string[] SORT_SPINNER_LIST = new string[] {
-			EasyCaptureStrings.IDS_SORT_AZ.AddTrailingSpaceOnDevice(),
-			EasyCaptureStrings.IDS_SORT_ZA.AddTrailingSpaceOnDevice (),
-			EasyCaptureStrings.IDS_SORT_MOSTCONTENT.AddTrailingSpaceOnDevice ()
+			UIHelper.AddTrailingSpaceOnDevice(EasyCaptureStrings.IDS_SORT_AZ),
+			UIHelper.AddTrailingSpaceOnDevice (EasyCaptureStrings.IDS_SORT_ZA),
+			UIHelper.AddTrailingSpaceOnDevice (EasyCaptureStrings.IDS_SORT_MOSTCONTENT)
 		};
 
 		private FloatingActionButton m_addButton;
@@ -100,7 +100,7 @@ namespace Renmevik.Application.EasyCapture
 			// Activation happens before handlers are hooked and Refresh is called, so the first
 			// PresenterItemCollectionList change is observed and fills the list.
 			if (!m_collectionListerViewModel.IsActive) {
-				m_collectionListerViewModel.Activate (true);
+				((IMainViewModel)m_collectionListerViewModel).Activate (true);
 			}
 			base.OnStart ();
 
@@ -108,7 +108,7 @@ namespace Renmevik.Application.EasyCapture
 			RegisterViewModelHandlers (true);
 			m_collectionListerViewModel.Refresh ();
 
-			(Activity.Application as RenmevikExpressApplication).SendGoogleAnalyticsPageView (StatisticsTrackingEventPage.CollectionsList.ToString ());
+			(Activity.Application as RenmevikExpressApplication).SendGoogleAnalyticsPageView (StatisticsTrackingEventPage.Collections.ToString ());
 		}
 
 		public override void OnStop ()

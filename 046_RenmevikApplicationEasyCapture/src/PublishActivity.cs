@@ -76,8 +76,8 @@ namespace Renmevik.Application.EasyCapture
 			m_fragmentContainer = FindViewById<FrameLayout>(Resource.Id.fragment_container);
 
 			// Register to create a shared source link
-			var cat = StatisticsTrackingEventCategory.SHARE.ToString();
-			var act = StatisticsTrackingEventAction.CREATE_SHARED_LINK.ToString();
+			var cat = StatisticsTrackingEventCategory.Shared.ToString();
+			var act = StatisticsTrackingEventAction.ShareVideo.ToString();
 			var lab = string.Empty;
 			((RenmevikExpressApplication)this.Application).SendGoogleAnalyticsEvent(cat, act, lab);
 
@@ -587,11 +587,11 @@ namespace Renmevik.Application.EasyCapture
 				m_vmCurrentPage = m_publisherWizardViewModel.CurrentPage;
 				ViewModelToView();
 			}
-			else if (BindableObject.IsProperty(sender, e, "CannotPublishReason"))
+			else if (BindableObject.IsProperty(sender, e, "UploadErrorMessage"))
 			{
 				if (m_uploadDestinationFragment != null)
 				{
-					m_uploadDestinationFragment.NoPublishHint = m_publisherWizardViewModel.CannotPublishReason;
+					m_uploadDestinationFragment.NoPublishHint = m_publisherWizardViewModel.UploadErrorMessage;
 				}
 			}
 		}
@@ -602,7 +602,7 @@ namespace Renmevik.Application.EasyCapture
 			{
 				// The null-conditional covers a fragment that outlives the wizard. The hint is
 				// then cleared to null.
-				m_uploadDestinationFragment.NoPublishHint = m_publisherWizardViewModel?.CannotPublishReason;
+				m_uploadDestinationFragment.NoPublishHint = m_publisherWizardViewModel?.UploadErrorMessage;
 			}
 
 			if(m_createNewCollectionButton != null && m_publisherWizardViewModel != null)
@@ -855,7 +855,7 @@ namespace Renmevik.Application.EasyCapture
 			}
 
 			//if publishing is in progress, ask if the user really want to cancel it
-			if (m_publisherWizardViewModel.DocumentPublisherViewModel.State == SchedulerState.Running || m_publisherWizardViewModel.DocumentPublisherViewModel.State == SchedulerState.Cancelling)
+			if (m_publisherWizardViewModel.DocumentPublisherViewModel.State == SchedulerState.Running || m_publisherWizardViewModel.DocumentPublisherViewModel.State == SchedulerState.Cancelled)
 			{
 				// The confirmation is shown only while the scheduler is Running or Cancelling. In
 				// any other state the button closes at once.

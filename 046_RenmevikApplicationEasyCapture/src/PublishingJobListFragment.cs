@@ -16,6 +16,7 @@ using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Collections.Generic;
+using System.ComponentModel;
 
 namespace Renmevik.Application.EasyCapture
 {
@@ -133,7 +134,7 @@ namespace Renmevik.Application.EasyCapture
 			{
 				if (imageView != null)
 				{
-					imageView.SetColorFilter(new Android.Graphics.PorterDuffColorFilter(Renmevik.Control.MonoDroid.Common.UIHelper.GetColor(Activity, Resource.Color.publishing_error), Android.Graphics.PorterDuff.Mode.SrcAtop));
+					imageView.SetColorFilter(new Android.Graphics.PorterDuffColorFilter(UIHelper.GetColor(Activity, Resource.Color.publishing_error), Android.Graphics.PorterDuff.Mode.SrcAtop));
 				}
 			}
 
@@ -291,7 +292,7 @@ namespace Renmevik.Application.EasyCapture
 				{
 					if (offlineCaption != null)
 					{
-						if (DocumentPublisherViewModel != null && DocumentPublisherViewModel.State == Renmevik.Library.Publishing.SchedulerState.Offline)
+						if (DocumentPublisherViewModel != null && DocumentPublisherViewModel.State == Renmevik.Library.Publishing.SchedulerState.Paused)
 							offlineCaption.Visibility = ViewStates.Visible;
 						else
 							offlineCaption.Visibility = ViewStates.Gone;

@@ -88,8 +88,8 @@ namespace Renmevik.Application.EasyCapture
 				if (null != holder.PublishingProgressText)
 					holder.PublishingProgressText.Visibility =
 						((publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.Running)
-						|| (publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.Paused)
-						|| (publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.Queued)
+						|| (publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.Suspended)
+						|| (publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.Pending)
 						|| (publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.Cancelling))
 						? ViewStates.Visible
 						: ViewStates.Gone;
@@ -97,16 +97,16 @@ namespace Renmevik.Application.EasyCapture
 				if (null != holder.PublishingProgressBar)
 					holder.PublishingProgressBar.Visibility =
 						((publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.Running)
-						|| (publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.Paused)
-						|| (publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.Queued)
+						|| (publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.Suspended)
+						|| (publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.Pending)
 						|| (publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.Cancelling))
 						? ViewStates.Visible
 						: ViewStates.Gone;
 
 				if (null != holder.PublishingIdle)
 					holder.PublishingIdle.Visibility =
-						((publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.Inactive)
-						|| (publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.Initializing))
+						((publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.NotReady)
+						|| (publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.Resuming))
 						? ViewStates.Visible
 						: ViewStates.Gone;
 				if (null != holder.PublishingFinishedOk)
@@ -116,7 +116,7 @@ namespace Renmevik.Application.EasyCapture
 						: ViewStates.Gone;
 				if (null != holder.PublishingFinishedError)
 					holder.PublishingFinishedError.Visibility =
-						((publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.Failed))
+						((publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.Error))
 						? ViewStates.Visible
 						: ViewStates.Gone;
 			}

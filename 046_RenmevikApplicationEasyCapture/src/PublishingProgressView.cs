@@ -112,7 +112,7 @@ namespace Renmevik.Application.EasyCapture
 				{
 					m_publishingPhaseTextView.Text = PublishingJobViewModel.State.ToString();
 				}
-				else if (PublishingJobViewModel.State == BackgroundWorkerState.Failed)
+				else if (PublishingJobViewModel.State == BackgroundWorkerState.Error)
 				{
 					m_publishingPhaseTextView.Text = EasyCaptureStrings.IDS_PUBLISHING_ERRORTRYAGAIN;
 

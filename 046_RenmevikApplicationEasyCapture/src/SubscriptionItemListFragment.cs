@@ -65,7 +65,7 @@ namespace Renmevik.Application.EasyCapture
 			// started.
 			RegisterUIHandlers(true);
 			RegisterViewModelHandlers(true);
-			((RenmevikExpressApplication)Activity.Application).SendGoogleAnalyticsPageView(StatisticsTrackingEventPage.SUBSCRIPTION_LIST.ToString());
+			((RenmevikExpressApplication)Activity.Application).SendGoogleAnalyticsPageView(StatisticsTrackingEventPage.Subscriptions.ToString());
 		}
 
 		public override void OnStop()

@@ -183,6 +183,10 @@ namespace Renmevik.Application.EasyCapture
 			{
 				UpdateCollectionLister();
 			}
+			else if (BindableObject.IsProperty(sender, e, nameof(m_uploadDestinationViewModel.DestinationCollection)))
+			{
+				UpdateSelectedCollection();
+			}
 		}
 
 		private void m_spinner_collectionList_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e)
@@ -190,16 +194,16 @@ namespace Renmevik.Application.EasyCapture
 
 			if (m_collectionAdapter != null)
 			{
-				// Writing SelectedCollectionId presumably raises SelectedCollection, which calls
+				// Writing DestinationCollection raises its change, which calls
 				// UpdateSelectedCollection and SetSelection again. That loop ends once the index
 				// is unchanged.
 				m_collectionAdapter.Selection = e.Position;
 				var collectionViewModel = m_collectionAdapter.GetItem(e.Position);
 				if (collectionViewModel != null)
 				{
-					// m_collectionLister is not null-checked here. This relies on the adapter
-					// having items only while a lister is bound.
-					m_collectionLister.SelectedCollectionId = collectionViewModel.VM.Id;
+					// m_uploadDestinationViewModel is not null-checked here. This relies on the
+					// adapter having items only while a lister is bound.
+					m_uploadDestinationViewModel.DestinationCollection = collectionViewModel.VM;
 				}
 			}
 		}
@@ -255,10 +259,6 @@ namespace Renmevik.Application.EasyCapture
 			{
 				UpdateCollectionList();
 			}
-			else if (BindableObject.IsProperty(sender, e, nameof(m_collectionLister.SelectedCollection)))
-			{
-				UpdateSelectedCollection();
-			}
 		}
 
 		/// <summary>
@@ -269,7 +269,7 @@ namespace Renmevik.Application.EasyCapture
 			int selIndex = -1;
 			if (m_collectionLister != null)
 			{
-				var sel = m_collectionLister.SelectedCollection;
+				var sel = m_uploadDestinationViewModel.DestinationCollection;
 				// This requires the hosting Context to be a PublishActivity. Any other host makes
 				// this line throw when it reaches Application.
 				var loginSettings = ((Context as PublishActivity).Application as RenmevikExpressApplication).ApplicationController.ApplicationViewModel.LoginViewModel.LoginSettings;

@@ -293,7 +293,7 @@ namespace Renmevik.Library.Synchronization
 	/// Runs the jobs of one synchronisation one after the other; a job that fails does not stop
 	/// the others.
 	/// </summary>
-	public class SynchronizationJobScheduler : IPublishingJobContractor
+	public class SynchronizationJobScheduler : BindableObject, IPublishingJobContractor
 	{
 		private List<ISynchronizationJob> m_jobs = new List<ISynchronizationJob>();
 		private int m_current;
@@ -323,13 +323,14 @@ namespace Renmevik.Library.Synchronization
 			m_jobs = jobs;
 			for (m_current = 0; m_current < m_jobs.Count; m_current++)
 			{
+				RaisePropertyChanged("Progress");
 				ISynchronizationJob job = m_jobs[m_current];
 				using (var done = new ManualResetEvent(false))
 				{
 					WorkCompletedHandler completed = j => done.Set();
 					WorkFailedHandler failed = j => { LogHelper.LogException(Logger, "SynchronizationScheduler: job " + j.GetType().Name + " has failed", j.Error); done.Set(); };
 					// A cancelled job reports only its state
-					WorkModifiedHandler modified = (j, property) => { if (property == "State" && j.State == BackgroundWorkerState.Cancelled) done.Set(); };
+					WorkModifiedHandler modified = (j, property) => { if (property == "Progress") RaisePropertyChanged("Progress"); if (property == "State" && j.State == BackgroundWorkerState.Cancelled) done.Set(); };
 					job.BackgroundWorkCompleted += completed;
 					job.BackgroundWorkFailed += failed;
 					job.BackgroundWorkModified += modified;

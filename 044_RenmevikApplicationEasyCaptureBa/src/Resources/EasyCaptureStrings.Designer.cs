@@ -711,6 +711,20 @@ namespace Renmevik.Application.EasyCaptureBase.Resources {
             
             public const string IDS_PUBLISH_SUCCESS_MSG = "IDS_PUBLISH_SUCCESS_MSG";
             
+            public const string IDS_PUBLISH_ADDKEYWORDBUTTON = "IDS_PUBLISH_ADDKEYWORDBUTTON";
+            
+            public const string IDS_PUBLISH_FILTERKEYWORDS = "IDS_PUBLISH_FILTERKEYWORDS";
+            
+            public const string IDS_PUBLISH_FOOTNOTE = "IDS_PUBLISH_FOOTNOTE";
+            
+            public const string IDS_PUBLISH_KEYWORDSLABEL = "IDS_PUBLISH_KEYWORDSLABEL";
+            
+            public const string IDS_PUBLISH_KWPREDEFINEDSECTION = "IDS_PUBLISH_KWPREDEFINEDSECTION";
+            
+            public const string IDS_PUBLISH_KWSELECTEDSECTION = "IDS_PUBLISH_KWSELECTEDSECTION";
+            
+            public const string IDS_PUBLISH_REQUIREDKW = "IDS_PUBLISH_REQUIREDKW";
+            
             public const string IDS_PUBLISHING_CANCELMSG = "IDS_PUBLISHING_CANCELMSG";
             
             public const string IDS_PUBLISHING_CANCELTITLE = "IDS_PUBLISHING_CANCELTITLE";
@@ -3135,6 +3149,48 @@ namespace Renmevik.Application.EasyCaptureBase.Resources {
         public static string IDS_PUBLISH_SUCCESS_MSG {
             get {
                 return ResourceManager.GetString("IDS_PUBLISH_SUCCESS_MSG", _resourceCulture);
+            }
+        }
+        
+        public static string IDS_PUBLISH_ADDKEYWORDBUTTON {
+            get {
+                return ResourceManager.GetString("IDS_PUBLISH_ADDKEYWORDBUTTON", _resourceCulture);
+            }
+        }
+        
+        public static string IDS_PUBLISH_FILTERKEYWORDS {
+            get {
+                return ResourceManager.GetString("IDS_PUBLISH_FILTERKEYWORDS", _resourceCulture);
+            }
+        }
+        
+        public static string IDS_PUBLISH_FOOTNOTE {
+            get {
+                return ResourceManager.GetString("IDS_PUBLISH_FOOTNOTE", _resourceCulture);
+            }
+        }
+        
+        public static string IDS_PUBLISH_KEYWORDSLABEL {
+            get {
+                return ResourceManager.GetString("IDS_PUBLISH_KEYWORDSLABEL", _resourceCulture);
+            }
+        }
+        
+        public static string IDS_PUBLISH_KWPREDEFINEDSECTION {
+            get {
+                return ResourceManager.GetString("IDS_PUBLISH_KWPREDEFINEDSECTION", _resourceCulture);
+            }
+        }
+        
+        public static string IDS_PUBLISH_KWSELECTEDSECTION {
+            get {
+                return ResourceManager.GetString("IDS_PUBLISH_KWSELECTEDSECTION", _resourceCulture);
+            }
+        }
+        
+        public static string IDS_PUBLISH_REQUIREDKW {
+            get {
+                return ResourceManager.GetString("IDS_PUBLISH_REQUIREDKW", _resourceCulture);
             }
         }
         

@@ -1,0 +1,28 @@
+// Stands in for Android.App.Dialog.FindViewById (Mono.Android): no layout is inflated here, so the dialog
+// holds no views to find.
+namespace Android.App
+{
+    public partial class Dialog
+    {
+        public T FindViewById<T>(int id) where T : Android.Views.View
+        {
+            return null;
+        }
+    }
+}
+
+namespace Android.Content
+{
+    /// <summary>
+    /// Stands in for Android.Content.IDialogInterfaceOnClickListener (Mono.Android): a dialog button's listener.
+    /// </summary>
+    public partial interface IDialogInterfaceOnClickListener
+    {
+        void OnClick(IDialogInterface dialog, int which);
+    }
+
+    public abstract partial class Context
+    {
+        public const string LayoutInflaterService = "layout_inflater";
+    }
+}

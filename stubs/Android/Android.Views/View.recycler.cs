@@ -1,0 +1,41 @@
+// Stands in for Android.Views.View's Touch event and background colour (Mono.Android): touches come from the
+// caller (there is no screen here); the colour is kept.
+using System;
+
+namespace Android.Views
+{
+    public partial class View
+    {
+        public event EventHandler<TouchEventArgs> Touch;
+
+        public Android.Graphics.Color BackgroundColor { get; private set; }
+
+        public virtual void SetBackgroundColor(Android.Graphics.Color color)
+        {
+            BackgroundColor = color;
+        }
+
+        public partial class TouchEventArgs : EventArgs
+        {
+            public TouchEventArgs(bool handled, MotionEvent e)
+            {
+                Handled = handled;
+                Event = e;
+            }
+
+            public bool Handled { get; set; }
+
+            public MotionEvent Event { get; private set; }
+        }
+    }
+
+    public partial class Window
+    {
+        public SoftInput SoftInputMode { get; private set; }
+
+        public void SetSoftInputMode(SoftInput mode)
+        {
+            SoftInputMode = mode;
+        }
+    }
+}
