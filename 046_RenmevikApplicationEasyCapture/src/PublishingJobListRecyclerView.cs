@@ -81,8 +81,8 @@ namespace Renmevik.Application.EasyCapture
 			}
 
 			// Exactly one indicator group is shown per state. Text and bar show for active states,
-			// the idle icon for Inactive or Initializing, the OK icon for Cancelled, and the error
-			// icon for Failed. Any other state shows no indicator.
+			// the idle icon for NotReady or Resuming, the OK icon for Cancelled, and the error
+			// icon for Error. Any other state shows no indicator.
 			if ((optPropertyName == null) || (optPropertyName == "State"))
 			{
 				if (null != holder.PublishingProgressText)

@@ -186,8 +186,14 @@ namespace Renmevik.Tests
                 // longer here
                 platform.Snapshots[(int)SynchSnapshot.KindEnum.Collection] = Snapshot(SynchSnapshot.KindEnum.Collection, Remote(20, T0, 0));
                 platform.Snapshots[(int)SynchSnapshot.KindEnum.Document] = Snapshot(SynchSnapshot.KindEnum.Document, Remote(31, T0, 20), Remote(33, T0, 20));
+                // The collections screen shows the progress the job scheduler announces
+                int progressChanges = 0;
+                System.ComponentModel.PropertyChangedEventHandler onProgress = (s, e) => { if (e.PropertyName == "Progress") progressChanges++; };
+                SynchronizationScheduler.Instance.SynchronizationJobScheduler.PropertyChanged += onProgress;
                 Synchronize();
+                SynchronizationScheduler.Instance.SynchronizationJobScheduler.PropertyChanged -= onProgress;
 
+                Assert.True(progressChanges > 0);
                 Assert.Equal(new[] { "DeleteDocumentInPool 33" }, platform.Calls.Where(c => c.StartsWith("Delete")));
                 Assert.Null(m_session.GetMatch(gone.Id, null));
                 Assert.Equal("Kept", m_session.GetMatch(kept.Id, null).Name);
