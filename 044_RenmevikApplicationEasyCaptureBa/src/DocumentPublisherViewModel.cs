@@ -3,7 +3,9 @@ using System.ComponentModel;
 using Renmevik.Common;
 using Renmevik.Library.Base;
 using Renmevik.Library.Publishing;
+using Renmevik.LibraryCore.WebServices;
 using Renmevik.Model.Presenter;
+using Renmevik.Model.Session;
 using Renmevik.ViewModel.Session;
 
 namespace Renmevik.ViewModel.Publisher
@@ -21,6 +23,8 @@ namespace Renmevik.ViewModel.Publisher
 		private IPresenterItemMatch[] m_sourceDocuments;
 		private IChannelManagerViewModel m_channelManagerViewModel;
 		private bool m_isActive;
+		private readonly TemplatedKeywordListEditViewModel m_templatedKeywordsViewModel = new TemplatedKeywordListEditViewModel();
+		private ISessionContext m_sessionContext;
 
 		public DocumentPublisherViewModel()
 		{
@@ -28,6 +32,7 @@ namespace Renmevik.ViewModel.Publisher
 			m_scheduler.PropertyChanged += OnSchedulerPropertyChanged;
 			m_uploadDestinationViewModel = new UploadDestinationViewModel();
 			m_uploadDestinationViewModel.PropertyChanged += OnUploadDestinationPropertyChanged;
+			m_templatedKeywordsViewModel.PropertyChanged += OnTemplatedKeywordsPropertyChanged;
 		}
 
 		public bool IsActive
@@ -98,7 +103,8 @@ namespace Renmevik.ViewModel.Publisher
 
 		/// <summary>
 		/// A logged-in user, documents to publish, a destination collection in a channel of the
-		/// platform (not the trial proxy) whose status allows uploading.
+		/// platform (not the trial proxy) whose status allows uploading, and every required keyword
+		/// of the channel's templates given.
 		/// </summary>
 		public bool CanPublish
 		{
@@ -109,8 +115,14 @@ namespace Renmevik.ViewModel.Publisher
 					&& m_sourceDocuments != null && m_sourceDocuments.Length > 0
 					&& channel != null && !channel.IsTrialProxy
 					&& m_uploadDestinationViewModel.DestinationCollection != null
-					&& m_channelManagerViewModel != null && m_channelManagerViewModel.CanUploadTo;
+					&& m_channelManagerViewModel != null && m_channelManagerViewModel.CanUploadTo
+					&& m_templatedKeywordsViewModel.IsValid;
 			}
+		}
+
+		public ITemplatedKeywordListEditViewModel TemplatedKeywordsViewModel
+		{
+			get { return m_templatedKeywordsViewModel; }
 		}
 
 		public void InitPresenterContext(IPresenterContext presenterContext)
@@ -125,6 +137,7 @@ namespace Renmevik.ViewModel.Publisher
 			m_loginViewModel.LoginSettings = m_loginSettings;
 			m_loginViewModel.PropertyChanged += OnLoginViewModelPropertyChanged;
 			m_uploadDestinationViewModel.InitPresenterContext(presenterContext);
+			m_sessionContext = presenterContext;
 			RaisePropertyChanged("LoginViewModel");
 		}
 
@@ -146,8 +159,16 @@ namespace Renmevik.ViewModel.Publisher
 				m_loginSettings.DefaultCollection = collectionId;
 			}
 
+			// The keywords given on the keyword pages are added to each document's own keywords
+			KeywordList keywords = m_templatedKeywordsViewModel.Keywords;
 			foreach (IPresenterItemMatch match in m_sourceDocuments)
 			{
+				if (keywords != null)
+				{
+					KeywordList documentKeywords = ((IPresenterItem)match).KeywordList ?? new KeywordList();
+					documentKeywords.AddRange(keywords);
+					((IPresenterItem)match).KeywordList = documentKeywords;
+				}
 				SchedulePublishing(match as Renmevik.Model.LocalPresenter.PIMatch, collectionId, channelId);
 			}
 		}
@@ -240,8 +261,43 @@ namespace Renmevik.ViewModel.Publisher
 			{
 				IChannelManagerViewModelProvider provider = m_uploadDestinationViewModel.DestinationChannel as IChannelManagerViewModelProvider;
 				ChannelManagerViewModel = provider != null ? provider.ChannelManagerViewModel : null;
+				RetrieveKeywordTemplates(m_uploadDestinationViewModel.DestinationChannel);
 			}
 			else if (IsProperty(sender, e, "DestinationCollection"))
+			{
+				RaisePropertyChanged("CanPublish");
+			}
+		}
+
+		/// <summary>
+		/// The keyword categories follow the destination channel: none until its templates arrive,
+		/// and the answer for a channel no longer chosen is dropped.
+		/// </summary>
+		private async void RetrieveKeywordTemplates(IUploadableChannelViewModel channel)
+		{
+			m_templatedKeywordsViewModel.KeywordTemplates = null;
+			if (channel == null || m_sessionContext == null)
+				return;
+
+			KeywordTemplatesUploaderInfo templates;
+			try
+			{
+				templates = await m_sessionContext.LibraryDataRetrieverFactory.CreateChannelKeywordTemplateDataRetriever().RetrieveKeywordTemplateAsync(channel.Id, m_sessionContext.SessionManager);
+			}
+			catch (System.Exception)
+			{
+				// A channel whose templates cannot be had is published to without keyword pages
+				return;
+			}
+			if (channel == m_uploadDestinationViewModel.DestinationChannel && templates != null && templates.MatchKeywordTemplates != null)
+			{
+				m_templatedKeywordsViewModel.KeywordTemplates = templates.MatchKeywordTemplates.KeywordTemplates;
+			}
+		}
+
+		private void OnTemplatedKeywordsPropertyChanged(object sender, PropertyChangedEventArgs e)
+		{
+			if (IsProperty(sender, e, "IsValid"))
 			{
 				RaisePropertyChanged("CanPublish");
 			}

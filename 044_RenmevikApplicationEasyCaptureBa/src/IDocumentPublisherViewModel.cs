@@ -37,6 +37,12 @@ namespace Renmevik.ViewModel.Publisher
 		bool CanPublish { get; }
 
 		/// <summary>
+		/// The keywords given to the published documents, one category per keyword template of the
+		/// destination channel.
+		/// </summary>
+		ITemplatedKeywordListEditViewModel TemplatedKeywordsViewModel { get; }
+
+		/// <summary>
 		/// Logs in and lists the destinations against the presenter context of the platform.
 		/// </summary>
 		void InitPresenterContext(IPresenterContext presenterContext);

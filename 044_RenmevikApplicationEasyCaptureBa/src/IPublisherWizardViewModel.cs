@@ -121,6 +121,12 @@ namespace Renmevik.Application.EasyCaptureBase
 
         void DisplayUploadDestinationView();
 
+        bool CanEditKeywords { get; }
+
+        void EditKeywords();
+
+        void EditKeywordItem(Renmevik.ViewModel.Session.ITemplatedKeywordEditViewModel keywordItem);
+
         /// <summary>
         /// Gets the command for displaying upload share view.
         /// </summary>

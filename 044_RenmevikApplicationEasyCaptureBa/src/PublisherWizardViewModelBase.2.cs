@@ -10,5 +10,29 @@ namespace Renmevik.Application.EasyCaptureBase
 		{
 			CurrentPage = ShareItem;
 		}
+
+		/// <summary>
+		/// The keyword pages are offered when the destination channel has keyword templates.
+		/// </summary>
+		public bool CanEditKeywords
+		{
+			get { return m_documentPublisherViewModel != null && m_documentPublisherViewModel.TemplatedKeywordsViewModel.HasTemplates; }
+		}
+
+		/// <summary>
+		/// Shows the list of the keyword categories of the publication.
+		/// </summary>
+		public void EditKeywords()
+		{
+			CurrentPage = m_documentPublisherViewModel.TemplatedKeywordsViewModel;
+		}
+
+		/// <summary>
+		/// Shows the values of one keyword category of that list.
+		/// </summary>
+		public void EditKeywordItem(Renmevik.ViewModel.Session.ITemplatedKeywordEditViewModel keywordItem)
+		{
+			CurrentPage = keywordItem;
+		}
 	}
 }

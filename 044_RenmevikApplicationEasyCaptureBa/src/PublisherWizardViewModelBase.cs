@@ -250,7 +250,9 @@ namespace Renmevik.Application.EasyCaptureBase
 				         !(m_currentPage is UploadDestinationViewModel) &&
 				         !(m_currentPage is UploadableChannelListerViewModel) &&
 				         !(m_currentPage is UploadableCollectionListerViewModel) &&
-				         !(m_currentPage is DocumentPublisherViewModel))
+				         !(m_currentPage is DocumentPublisherViewModel) &&
+				         !(m_currentPage is ITemplatedKeywordListEditViewModel) &&
+				         !(m_currentPage is ITemplatedKeywordEditViewModel))
 				{
 					return;
 				}
