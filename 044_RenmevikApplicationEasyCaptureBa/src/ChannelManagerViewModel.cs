@@ -67,6 +67,15 @@ namespace Renmevik.ViewModel.Publisher
 			}
 		}
 
+		public bool CanCreateCollection
+		{
+			get
+			{
+				ChannelStatus status = m_channelManager.ChannelStatus;
+				return status != null && status.CanCreateCollection;
+			}
+		}
+
 		public void Refresh()
 		{
 			m_channelManager.Reset();
@@ -84,6 +93,7 @@ namespace Renmevik.ViewModel.Publisher
 				RaisePropertyChanged("CurrentQuotaInBytes");
 				RaisePropertyChanged("ExpirationDate");
 				RaisePropertyChanged("ChannelLogoUrl");
+				RaisePropertyChanged("CanCreateCollection");
 			}
 		}
 

@@ -119,6 +119,14 @@ namespace Renmevik.Application.EasyCaptureBase
         /// <value>The command.</value>
         ICommand DisplayUploadDestinationViewCommand { get; }
 
+        void DisplayUploadDestinationView();
+
+        bool CanEditKeywords { get; }
+
+        void EditKeywords();
+
+        void EditKeywordItem(Renmevik.ViewModel.Session.ITemplatedKeywordEditViewModel keywordItem);
+
         /// <summary>
         /// Gets the command for displaying upload share view.
         /// </summary>

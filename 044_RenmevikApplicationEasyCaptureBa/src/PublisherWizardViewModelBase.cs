@@ -250,7 +250,9 @@ namespace Renmevik.Application.EasyCaptureBase
 				         !(m_currentPage is UploadDestinationViewModel) &&
 				         !(m_currentPage is UploadableChannelListerViewModel) &&
 				         !(m_currentPage is UploadableCollectionListerViewModel) &&
-				         !(m_currentPage is DocumentPublisherViewModel))
+				         !(m_currentPage is DocumentPublisherViewModel) &&
+				         !(m_currentPage is ITemplatedKeywordListEditViewModel) &&
+				         !(m_currentPage is ITemplatedKeywordEditViewModel))
 				{
 					return;
 				}
@@ -659,7 +661,7 @@ namespace Renmevik.Application.EasyCaptureBase
 			e.CanExecute = CanDisplayUploadDestinationView;
 		}
 		
-		void DisplayUploadDestinationView()
+		public void DisplayUploadDestinationView()
 		{
 			CurrentPage = m_documentPublisherViewModel.UploadDestinationViewModel;
 		}

@@ -81,15 +81,15 @@ namespace Renmevik.Application.EasyCapture
 			}
 
 			// Exactly one indicator group is shown per state. Text and bar show for active states,
-			// the idle icon for Inactive or Initializing, the OK icon for Cancelled, and the error
-			// icon for Failed. Any other state shows no indicator.
+			// the idle icon for NotReady or Resuming, the OK icon for Cancelled, and the error
+			// icon for Error. Any other state shows no indicator.
 			if ((optPropertyName == null) || (optPropertyName == "State"))
 			{
 				if (null != holder.PublishingProgressText)
 					holder.PublishingProgressText.Visibility =
 						((publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.Running)
-						|| (publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.Paused)
-						|| (publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.Queued)
+						|| (publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.Suspended)
+						|| (publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.Pending)
 						|| (publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.Cancelling))
 						? ViewStates.Visible
 						: ViewStates.Gone;
@@ -97,16 +97,16 @@ namespace Renmevik.Application.EasyCapture
 				if (null != holder.PublishingProgressBar)
 					holder.PublishingProgressBar.Visibility =
 						((publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.Running)
-						|| (publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.Paused)
-						|| (publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.Queued)
+						|| (publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.Suspended)
+						|| (publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.Pending)
 						|| (publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.Cancelling))
 						? ViewStates.Visible
 						: ViewStates.Gone;
 
 				if (null != holder.PublishingIdle)
 					holder.PublishingIdle.Visibility =
-						((publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.Inactive)
-						|| (publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.Initializing))
+						((publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.NotReady)
+						|| (publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.Resuming))
 						? ViewStates.Visible
 						: ViewStates.Gone;
 				if (null != holder.PublishingFinishedOk)
@@ -116,7 +116,7 @@ namespace Renmevik.Application.EasyCapture
 						: ViewStates.Gone;
 				if (null != holder.PublishingFinishedError)
 					holder.PublishingFinishedError.Visibility =
-						((publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.Failed))
+						((publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.Error))
 						? ViewStates.Visible
 						: ViewStates.Gone;
 			}

@@ -1,8 +1,7 @@
 namespace Renmevik.Application.EasyCaptureBase.Resources {
     
     /// <summary>
-    /// The publish screen's keyword strings: the edit button's word after the keyword count, and
-    /// the keyword section's label.
+    /// The publish screen's keyword strings: the edit button's word after the keyword count.
     /// </summary>
     public partial class EasyCaptureStrings {
         
@@ -15,12 +14,6 @@ namespace Renmevik.Application.EasyCaptureBase.Resources {
         public static string IDS_PUBLISH_EDITKEYWORDSBUTTON {
             get {
                 return ResourceManager.GetString("IDS_PUBLISH_EDITKEYWORDSBUTTON", _resourceCulture);
-            }
-        }
-        
-        public static string IDS_PUBLISH_KEYWORDSLABEL {
-            get {
-                return ResourceManager.GetString("IDS_PUBLISH_KEYWORDSLABEL", _resourceCulture);
             }
         }
     }

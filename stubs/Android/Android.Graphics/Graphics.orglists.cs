@@ -4,15 +4,7 @@ namespace Android.Graphics
 {
     public partial class PorterDuffColorFilter : ColorFilter
     {
-        public PorterDuffColorFilter(Color color, PorterDuff.Mode mode)
-        {
-            Color = color;
-            Mode = mode;
-        }
 
-        public Color Color { get; private set; }
-
-        public PorterDuff.Mode Mode { get; private set; }
     }
 
     public partial struct Color

@@ -2,13 +2,6 @@
 // style is kept; nothing is drawn.
 namespace Android.Graphics
 {
-    public enum TypefaceStyle
-    {
-        Normal = 0,
-        Bold = 1,
-        Italic = 2,
-        BoldItalic = 3,
-    }
 }
 
 namespace Android.Text.Style

@@ -3,11 +3,6 @@ namespace Android.Views
 {
     public partial class Window
     {
-        public SoftInput SoftInputMode { get; private set; }
 
-        public void SetSoftInputMode(SoftInput mode)
-        {
-            SoftInputMode = mode;
-        }
     }
 }

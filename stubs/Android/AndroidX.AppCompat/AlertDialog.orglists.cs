@@ -7,7 +7,6 @@ namespace Android.Content
 {
     public partial interface IDialogInterfaceOnClickListener
     {
-        void OnClick(IDialogInterface dialog, int which);
     }
 }
 

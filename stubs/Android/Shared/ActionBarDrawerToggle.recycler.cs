@@ -1,0 +1,11 @@
+// Stands in for AndroidX.AppCompat.App.ActionBarDrawerToggle (Xamarin.AndroidX.AppCompat): ties the action
+// bar's home button to a DrawerLayout; nothing is drawn here.
+using System;
+
+namespace AndroidX.AppCompat.App
+{
+    public partial class ActionBarDrawerToggle : Java.Lang.Object, AndroidX.DrawerLayout.Widget.DrawerLayout.IDrawerListener
+    {
+
+    }
+}

@@ -1,0 +1,19 @@
+// Stands in for AndroidX.DrawerLayout.Widget.DrawerLayout (Xamarin.AndroidX.DrawerLayout): a layout with a
+// side drawer; its listeners are kept, and closing the drawers tells them.
+using System;
+using System.Collections.Generic;
+using Android.Content;
+using Android.Util;
+
+namespace AndroidX.DrawerLayout.Widget
+{
+    public partial class DrawerLayout : Android.Views.ViewGroup
+    {
+        private readonly List<IDrawerListener> m_drawerListeners = new List<IDrawerListener>();
+
+
+        public partial interface IDrawerListener
+        {
+        }
+    }
+}

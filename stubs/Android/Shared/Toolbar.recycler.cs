@@ -1,0 +1,13 @@
+// Stands in for AndroidX.AppCompat.Widget.Toolbar (Xamarin.AndroidX.AppCompat): the activity's action bar
+// view; its title colour is kept as a value.
+using System;
+using Android.Content;
+using Android.Util;
+
+namespace AndroidX.AppCompat.Widget
+{
+    public partial class Toolbar : Android.Views.ViewGroup
+    {
+
+    }
+}
