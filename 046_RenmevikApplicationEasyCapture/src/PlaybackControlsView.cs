@@ -278,7 +278,7 @@ namespace Renmevik.Application.EasyCapture
 				return;
 			}
 			Drawable drawable;
-			if (m_playbackControlsViewModel.SectorEditorButtonDisplayMode == SectorEditorButtonDisplayMode.Watch) {
+			if (m_playbackControlsViewModel.SectorEditorButtonDisplayMode == SectorEditorButtonDisplayMode.AddSector) {
 				drawable = UIHelper.GetDrawable (Context, Resource.Drawable.IcSectorEditorButtonWatch);
 			} else {
 				drawable = UIHelper.GetDrawable (Context, Resource.Drawable.IcSectorEditorButtonRate);
@@ -326,7 +326,7 @@ namespace Renmevik.Application.EasyCapture
 				// shift by the sector editor width as well, unless the editor is in Watch mode, in
 				// which case it slides down with the container instead.
 				var translationX = m_togglePlayPauseButton.Width;
-				if (m_playbackControlsViewModel.SectorEditorButtonDisplayMode == SectorEditorButtonDisplayMode.Watch) {
+				if (m_playbackControlsViewModel.SectorEditorButtonDisplayMode == SectorEditorButtonDisplayMode.AddSector) {
 					m_sectorEditorButton.TranslationY = height;
 				} else {
 					m_sectorEditorButton.TranslationY = 0;

@@ -527,18 +527,18 @@ namespace Renmevik.Application.EasyCapture
             // Swipe navigation is handled only in tagger mode; in sector editor mode the event is
             // left unhandled.
             if (m_taggerViewModel != null &&
-                m_taggerViewModel.TaggerMode == TaggerMode.Tagger)
+                m_taggerViewModel.TaggerMode == TaggerMode.Playback)
             {
                 var singlePlay = m_taggerViewModel.UseSingleSectorMode;
 
                 if (args.NavigationDirection == NavigationDirection.Previous)
                 {
-                    m_taggerViewModel.PresentPreviousSector(PlayModeEnum.Continuous, singlePlay);
+                    m_taggerViewModel.PresentPreviousSector(PlayModeEnum.Play, singlePlay);
                     args.Handled = true;
                 }
                 else if (args.NavigationDirection == NavigationDirection.Next)
                 {
-                    m_taggerViewModel.PresentNextSector(PlayModeEnum.Continuous, singlePlay);
+                    m_taggerViewModel.PresentNextSector(PlayModeEnum.Play, singlePlay);
                     args.Handled = true;
                 }
             }
@@ -546,7 +546,7 @@ namespace Renmevik.Application.EasyCapture
 
 		void CloseSectorEditorButton_Click (object sender, System.EventArgs e)
 		{
-			m_taggerViewModel.TaggerMode = TaggerMode.Tagger;
+			m_taggerViewModel.TaggerMode = TaggerMode.Playback;
 		}
 
 		void PlayNextButton_Click (object sender, EventArgs e)
@@ -557,9 +557,9 @@ namespace Renmevik.Application.EasyCapture
 			}
 			// Play next and replay play a single sector once; the next sector is checked first so
 			// a click at the end of the list does nothing.
-			if (m_taggerViewModel.CanPresentNextSector(PlayModeEnum.SingleSetOnce, true))
+			if (m_taggerViewModel.CanPresentNextSector(PlayModeEnum.PlayRangePlay, true))
 			{
-				m_taggerViewModel.PresentNextSector(PlayModeEnum.SingleSetOnce, true);
+				m_taggerViewModel.PresentNextSector(PlayModeEnum.PlayRangePlay, true);
 			}
 		}
 
@@ -583,9 +583,9 @@ namespace Renmevik.Application.EasyCapture
 				return;
 			}
 
-			if (m_taggerViewModel.CanPresentCurrentSector(PlayModeEnum.SingleSetOnce ))
+			if (m_taggerViewModel.CanPresentCurrentSector(PlayModeEnum.PlayRangePlay ))
 			{
-				m_taggerViewModel.PresentCurrentSector(PlayModeEnum.SingleSetOnce);
+				m_taggerViewModel.PresentCurrentSector(PlayModeEnum.PlayRangePlay);
 			}
 		}
 

@@ -1,5 +1,6 @@
 using System;
 using System.Windows;
+using System.ComponentModel;
 
 using Android.Content;
 using Android.Graphics;
@@ -141,7 +142,7 @@ namespace Renmevik.Application.EasyCapture
 
 			if (segment != null) {
 				if (segment.HasColor) {
-					if (segment.Color != DefaultColorTag.Invalid) {
+					if (segment.Color != ColorTag.ColorUndefined) {
 						syncColor = style.GetStyleStandardColor (segment.Color);
 					}
 				}

@@ -12,13 +12,9 @@ namespace Renmevik.Application.EasyCapture
 	using Renmevik.ViewModel;
 	using Renmevik.ViewModel.Presenter;
 	using Renmevik.ViewModel.Media;
-	using Renmevik.ViewModel.ViewModelCommon;
 	using Renmevik.ViewModel.Publisher;
-	using Renmevik.Model.Publisher;
 	using Renmevik.Model.Presenter;
 	using Renmevik.ViewModel.Tagger;
-	using Renmevik.ViewModel.Statistics;
-	using Renmevik.ViewModel.Grid;
 	using Renmevik.Component.Media;
 	using static Renmevik.Common.ExtendedDispatcher;
 	
@@ -645,8 +641,8 @@ namespace Renmevik.Application.EasyCapture
 		
 		private void PresentSector(IPresenterItemSector sector)
 		{
-			var playMode = PlayModeEnum.JustClick;
-			if (playMode == PlayModeEnum.JustClick)
+			var playMode = PlayModeEnum.PlayRangePlay;
+			if (playMode == PlayModeEnum.PlayRangePlay)
 				m_videoPlayerViewModel.IsMultiPlay = false;
 			
 			if (sector == null) {

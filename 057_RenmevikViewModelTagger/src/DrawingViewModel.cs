@@ -12,7 +12,7 @@ namespace Renmevik.ViewModel.Tagger
 	/// the view, in model coordinates, to the current drawing tool, and keeps the undo steps of the
 	/// shapes the tools add.
 	/// </summary>
-	public class DrawingViewModel : DisposableViewModelBase, IDrawingViewModel, IDrawingEventSource, IUIEventListener
+	public partial class DrawingViewModel : DisposableViewModelBase, IDrawingViewModel, IDrawingEventSource, IUIEventListener
 	{
 		private IViewBoxManager m_viewBoxManager;
 		private IViewBoxManager m_parentViewBoxManager;
@@ -51,6 +51,7 @@ namespace Renmevik.ViewModel.Tagger
 			m_drawingTools.Add(new RectangleDrawingTool());
 			m_drawingTools.Add(new EllipseDrawingTool());
 			m_drawingTools.Add(new ScribbleDrawingTool());
+			ApplyAttributes();
 		}
 
 		protected override void DisposeDerived()

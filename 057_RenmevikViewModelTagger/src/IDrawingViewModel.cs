@@ -8,7 +8,7 @@ namespace Renmevik.ViewModel.Tagger
 	/// Draws on the video: the pointer input of the view goes to the current drawing tool, which
 	/// adds its shape to the drawing document shown, one undo step a shape.
 	/// </summary>
-	public interface IDrawingViewModel : IMainViewModel, IViewModelBase, Renmevik.Windows.Input.ICommandBinding, System.ComponentModel.INotifyPropertyChanged, System.IDisposable
+	public interface IDrawingViewModel : IMainViewModel, IViewModelBase, Renmevik.Windows.Input.ICommandBinding, System.ComponentModel.INotifyPropertyChanged, System.IDisposable, IUIEventListener
 	{
 		/// <summary>
 		/// Maps the view's positions to the drawing's.
@@ -39,5 +39,26 @@ namespace Renmevik.ViewModel.Tagger
 		/// </summary>
 		void Clear();
 		void ClearSelection();
+
+		bool CanRedo { get; }
+
+		IList<IDrawingColor> ColorPalette { get; }
+		IList<double> StrokeThicknessPalette { get; }
+		IList<double> FontSizePalette { get; }
+		Color CurrentColor { get; }
+		double CurrentStrokeThickness { get; }
+		double CurrentFontSize { get; }
+		bool CanModifyStrokeThickness { get; }
+		bool CanModifyFontSize { get; }
+		void SelectColor(IDrawingColor color);
+		void SelectStrokeThickness(double strokeThickness);
+		void SelectFontSize(double fontSize);
+
+		event EditTextRequestedHandler EditTextRequested;
+		event EditReferenceMeasureRequestedHandler EditReferenceMeasureRequested;
+		/// <summary>
+		/// Scales the length of every other measure of the drawing to the reference measure.
+		/// </summary>
+		void UpdateMeasures(IMeasure referenceMeasure);
 	}
 }

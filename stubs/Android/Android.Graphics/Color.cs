@@ -3,7 +3,7 @@ namespace Android.Graphics
 {
     public partial struct Color
     {
-        private readonly int m_argb;
+        private int m_argb;
 
         public Color(int argb)
         {
@@ -33,6 +33,7 @@ namespace Android.Graphics
         public byte A
         {
             get { return (byte)(m_argb >> 24); }
+            set { m_argb = (m_argb & 0x00ffffff) | (value << 24); }
         }
 
         public byte R

@@ -1,0 +1,146 @@
+// Stands in for Android.Views.View's scrolling, touch listener, background and draw flags
+// (Mono.Android): values are kept; scrolling calls the view's OnScrollChanged hook as Android does.
+namespace Android.Views
+{
+    public partial class View
+    {
+        private IOnTouchListener m_onTouchListener;
+        private int m_scrollX;
+        private int m_scrollY;
+        private bool m_willNotDraw;
+
+        public partial interface IOnTouchListener
+        {
+            bool OnTouch(View v, MotionEvent e);
+        }
+
+        public void SetOnTouchListener(IOnTouchListener l)
+        {
+            m_onTouchListener = l;
+        }
+
+        public int ScrollX
+        {
+            get { return m_scrollX; }
+            set { ScrollTo(value, m_scrollY); }
+        }
+
+        public int ScrollY
+        {
+            get { return m_scrollY; }
+            set { ScrollTo(m_scrollX, value); }
+        }
+
+        public virtual void ScrollTo(int x, int y)
+        {
+            if (x == m_scrollX && y == m_scrollY)
+                return;
+            int oldX = m_scrollX;
+            int oldY = m_scrollY;
+            m_scrollX = x;
+            m_scrollY = y;
+            OnScrollChanged(x, y, oldX, oldY);
+        }
+
+        protected virtual void OnScrollChanged(int l, int t, int oldl, int oldt)
+        {
+        }
+
+        public bool HorizontalScrollBarEnabled { get; set; } = true;
+
+        public bool Clickable { get; set; }
+
+        public Android.Graphics.Drawables.Drawable Background { get; set; }
+
+        public Android.Graphics.Color BackgroundColor { get; private set; }
+
+        public virtual void SetBackgroundColor(Android.Graphics.Color color)
+        {
+            BackgroundColor = color;
+        }
+
+        public void SetWillNotDraw(bool willNotDraw)
+        {
+            m_willNotDraw = willNotDraw;
+        }
+
+        public bool WillNotDraw()
+        {
+            return m_willNotDraw;
+        }
+
+        public event System.EventHandler<LayoutChangeEventArgs> LayoutChange;
+
+        public partial class LayoutChangeEventArgs : System.EventArgs
+        {
+            public LayoutChangeEventArgs(int left, int top, int right, int bottom, int oldLeft, int oldTop, int oldRight, int oldBottom)
+            {
+                Left = left;
+                Top = top;
+                Right = right;
+                Bottom = bottom;
+                OldLeft = oldLeft;
+                OldTop = oldTop;
+                OldRight = oldRight;
+                OldBottom = oldBottom;
+            }
+
+            public int Left { get; private set; }
+            public int Top { get; private set; }
+            public int Right { get; private set; }
+            public int Bottom { get; private set; }
+            public int OldLeft { get; private set; }
+            public int OldTop { get; private set; }
+            public int OldRight { get; private set; }
+            public int OldBottom { get; private set; }
+        }
+    }
+}
+
+namespace Android.Views
+{
+    public partial class View
+    {
+        public float TranslationX { get; set; }
+
+        public float TranslationY { get; set; }
+
+        public float Elevation { get; set; }
+    }
+
+    public partial class ViewGroup
+    {
+        public void RemoveViewAt(int index)
+        {
+            RemoveView(GetChildAt(index));
+        }
+
+        public void RemoveAllViews()
+        {
+            while (ChildCount > 0)
+                RemoveViewAt(ChildCount - 1);
+        }
+    }
+
+    [System.Flags]
+    public enum GravityFlags
+    {
+        NoGravity = 0,
+        CenterHorizontal = 1,
+        Left = 3,
+        Right = 5,
+        CenterVertical = 16,
+        Center = 17,
+        Top = 48,
+        Bottom = 80,
+    }
+
+    public enum TextAlignment
+    {
+        Inherit = 0,
+        Gravity = 1,
+        TextStart = 2,
+        TextEnd = 3,
+        Center = 4,
+    }
+}
