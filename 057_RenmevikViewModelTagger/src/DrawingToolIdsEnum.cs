@@ -8,6 +8,13 @@ namespace Renmevik.ViewModel.Tagger
 		Line,
 		Rectangle,
 		Ellipse,
-		Scribble
+		Scribble,
+		Arrow,
+		Angle,
+		SmartArrow,
+		SmartSight,
+		Text,
+		Measure,
+		Selection
 	}
 }

@@ -129,6 +129,47 @@ namespace Renmevik.ViewModel.Tagger
 		}
 
 		/// <summary>
+		/// The tagger's tools beside the shapes: arrows, angle, text, measure and selection, in the
+		/// toolbar's order (selection last). The text and measure tools ask the view for a text and
+		/// for the reference length.
+		/// </summary>
+		private void AddTaggerDrawingTools()
+		{
+			m_drawingTools.Add(new ArrowDrawingTool());
+			m_drawingTools.Add(new AngleDrawingTool());
+			m_drawingTools.Add(new SmartArrowDrawingTool());
+			TextDrawingTool textDrawingTool = new TextDrawingTool();
+			textDrawingTool.TextPlaced += RequestEditText;
+			m_drawingTools.Add(textDrawingTool);
+			MeasureDrawingTool measureDrawingTool = new MeasureDrawingTool();
+			measureDrawingTool.MeasureDrawn += MeasureDrawingTool_MeasureDrawn;
+			m_drawingTools.Add(measureDrawingTool);
+			m_drawingTools.Add(new SelectionDrawingTool(() => TargetGroup));
+		}
+
+		/// <summary>
+		/// The first measure of a drawing becomes its reference, whose real length the view asks
+		/// for; a later one takes its length from the reference.
+		/// </summary>
+		private void MeasureDrawingTool_MeasureDrawn(IMeasure measure)
+		{
+			FindMeasureVisitor findReference = new FindMeasureVisitor(true);
+			IGroup group = TargetGroup;
+			if (group != null)
+				group.Accept(findReference);
+
+			if (findReference.FoundMeasure == null || findReference.FoundMeasure == measure)
+			{
+				measure.IsReference = true;
+				RequestEditReferenceMeasure(measure);
+			}
+			else
+			{
+				UpdateMeasures(findReference.FoundMeasure);
+			}
+		}
+
+		/// <summary>
 		/// Gives every tool the current colour with the stroke thickness or the font size.
 		/// </summary>
 		private void ApplyAttributes()
@@ -169,6 +210,8 @@ namespace Renmevik.ViewModel.Tagger
 				return ((EllipseDrawingTool)tool).LineAttribute ?? (((EllipseDrawingTool)tool).LineAttribute = new LineAttribute());
 			if (tool is ScribbleDrawingTool)
 				return ((ScribbleDrawingTool)tool).LineAttribute ?? (((ScribbleDrawingTool)tool).LineAttribute = new LineAttribute());
+			if (tool is DragShapeDrawingToolBase)
+				return ((DragShapeDrawingToolBase)tool).LineAttribute ?? (((DragShapeDrawingToolBase)tool).LineAttribute = new LineAttribute());
 			return null;
 		}
 	}

@@ -51,6 +51,7 @@ namespace Renmevik.ViewModel.Tagger
 			m_drawingTools.Add(new RectangleDrawingTool());
 			m_drawingTools.Add(new EllipseDrawingTool());
 			m_drawingTools.Add(new ScribbleDrawingTool());
+			AddTaggerDrawingTools();
 			ApplyAttributes();
 		}
 

@@ -152,6 +152,73 @@ namespace Renmevik.Tests
         }
 
         [Fact]
+        public void TaggerDrawingTools_DrawArrowAngleMeasureAndText_AndAskForTheirValues()
+        {
+            var source = new DocumentEventSource();
+            IDrawingTool[] tools = { new ArrowDrawingTool(), new AngleDrawingTool(), new MeasureDrawingTool(), new TextDrawingTool() };
+            IMeasure drawnMeasure = null;
+            ((MeasureDrawingTool)tools[2]).MeasureDrawn += m => drawnMeasure = m;
+            ITextNode placedText = null;
+            ((TextDrawingTool)tools[3]).TextPlaced += (t, time) => placedText = t;
+
+            foreach (IDrawingTool tool in tools)
+            {
+                tool.Activate(source);
+                source.Down(0, 0);
+                if (!(tool is TextDrawingTool))
+                    source.Move(3, 3);
+                source.Up(3, 4);
+                tool.Activate(null);
+            }
+
+            Assert.Equal(4, source.Document.ChildCount);
+            var arrow = Assert.IsType<Line>(source.Document.Children[0]);
+            Assert.Equal(new Vector2(3, 4), At(arrow.P1));
+            Assert.Equal(ArrowTypeEnum.Filled, arrow.EndArrowAttribute.ArrowType);
+            // The angle's start ray is horizontal, as long as the ray to the release point.
+            var angle = Assert.IsType<Angle>(source.Document.Children[1]);
+            Assert.Equal(new Vector2(5, 0), At(angle.P1));
+            Assert.Equal(new Vector2(3, 4), At(angle.P2));
+            Assert.Same(source.Document.Children[2], drawnMeasure);
+            Assert.Same(source.Document.Children[3], placedText);
+            Assert.Equal(new Vector2(3, 4), At(placedText.Position));
+
+            // A cancelled tap places no text.
+            tools[3].Activate(source);
+            source.Down(1, 1);
+            source.Up(1, 1, cancel: true);
+            Assert.Equal(4, source.Document.ChildCount);
+        }
+
+        [Fact]
+        public void SelectionTool_MovesTheShapeUnderThePress_ACancelledMovePutsItBack()
+        {
+            var source = new DocumentEventSource();
+            var line = new Line(new Vector2(0, 0), new Vector2(10, 0));
+            source.Document.AddChild(line);
+            var selection = new SelectionDrawingTool(() => source.Document);
+            selection.Activate(source);
+
+            source.Down(5, 0);
+            Assert.Same(line, source.Selected);
+            source.Move(5, 2);
+            source.Up(5, 3);
+            Assert.Equal(new Vector2(0, 3), At(line.P0));
+            Assert.Equal(new Vector2(10, 3), At(line.P1));
+
+            source.Down(5, 3);
+            source.Move(7, 3);
+            source.Up(7, 3, cancel: true);
+            Assert.Equal(new Vector2(0, 3), At(line.P0));
+
+            // A press on no shape picks nothing.
+            source.Selected = null;
+            source.Down(5, 50);
+            Assert.Null(source.Selected);
+            Assert.False(selection.IsWorking);
+        }
+
+        [Fact]
         public void RefCountedMatchLocker_TakesTheMatchLockOnceAndFreesItWithTheLastRelease()
         {
             var match = new Mock<IPresenterItemMatch>();

@@ -1,0 +1,36 @@
+// Stands in for Android.Views.ViewTreeObserver and View.ViewTreeObserver (Mono.Android,
+// android.view): the global layout listeners are kept; no layout pass runs here to call them.
+using System.Collections.Generic;
+
+namespace Android.Views
+{
+    public partial class ViewTreeObserver : Java.Lang.Object
+    {
+        private readonly List<IOnGlobalLayoutListener> m_globalLayoutListeners = new List<IOnGlobalLayoutListener>();
+
+        public partial interface IOnGlobalLayoutListener
+        {
+            void OnGlobalLayout();
+        }
+
+        public void AddOnGlobalLayoutListener(IOnGlobalLayoutListener listener)
+        {
+            m_globalLayoutListeners.Add(listener);
+        }
+
+        public void RemoveOnGlobalLayoutListener(IOnGlobalLayoutListener victim)
+        {
+            m_globalLayoutListeners.Remove(victim);
+        }
+    }
+
+    public partial class View
+    {
+        private ViewTreeObserver m_viewTreeObserver;
+
+        public ViewTreeObserver ViewTreeObserver
+        {
+            get { return m_viewTreeObserver ?? (m_viewTreeObserver = new ViewTreeObserver()); }
+        }
+    }
+}
