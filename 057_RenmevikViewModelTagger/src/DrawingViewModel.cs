@@ -146,6 +146,9 @@ namespace Renmevik.ViewModel.Tagger
 					m_currentDrawingTool.Activate(this);
 
 				RaisePropertyChanged("CurrentDrawingTool");
+				// What the palette can change follows the tool.
+				RaisePropertyChanged("CanModifyStrokeThickness");
+				RaisePropertyChanged("CanModifyFontSize");
 			}
 		}
 
