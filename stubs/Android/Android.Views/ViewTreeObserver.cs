@@ -1,10 +1,11 @@
 // Stands in for Android.Views.ViewTreeObserver and View.ViewTreeObserver (Mono.Android,
-// android.view): the global layout listeners are kept; no layout pass runs here to call them.
+// android.view): the global layout listeners are kept; DispatchOnGlobalLayout calls them, as a
+// layout pass would.
 using System.Collections.Generic;
 
 namespace Android.Views
 {
-    public partial class ViewTreeObserver : Java.Lang.Object
+    public sealed partial class ViewTreeObserver : Java.Lang.Object
     {
         private readonly List<IOnGlobalLayoutListener> m_globalLayoutListeners = new List<IOnGlobalLayoutListener>();
 
@@ -21,6 +22,12 @@ namespace Android.Views
         public void RemoveOnGlobalLayoutListener(IOnGlobalLayoutListener victim)
         {
             m_globalLayoutListeners.Remove(victim);
+        }
+
+        public void DispatchOnGlobalLayout()
+        {
+            foreach (IOnGlobalLayoutListener listener in m_globalLayoutListeners.ToArray())
+                listener.OnGlobalLayout();
         }
     }
 

@@ -1,6 +1,6 @@
-// Stands in for Android.Widget.SeekBar and SeekBar.ProgressChangedEventArgs (Mono.Android,
-// android.widget): a progress bar the user drags; there is no touch here, so ProgressChanged is
-// raised by the caller.
+// Stands in for Android.Widget.SeekBar with its ProgressChanged, StartTrackingTouch and
+// StopTrackingTouch events (Mono.Android, android.widget): a progress bar the user drags; there is
+// no touch here, so the caller drags it with SetProgressFromUser.
 using System;
 
 namespace Android.Widget
@@ -14,15 +14,19 @@ namespace Android.Widget
 
         public event EventHandler<ProgressChangedEventArgs> ProgressChanged;
 
+        public event EventHandler<StartTrackingTouchEventArgs> StartTrackingTouch;
+
+        public event EventHandler<StopTrackingTouchEventArgs> StopTrackingTouch;
+
         /// <summary>
-        /// Moves the thumb as a user's drag does: sets the progress and raises ProgressChanged.
+        /// Moves the thumb as a user's drag does: touch, progress change, release.
         /// </summary>
-        public void Drag(int progress)
+        public void SetProgressFromUser(int progress)
         {
+            StartTrackingTouch?.Invoke(this, new StartTrackingTouchEventArgs(this));
             Progress = progress;
-            EventHandler<ProgressChangedEventArgs> progressChanged = ProgressChanged;
-            if (progressChanged != null)
-                progressChanged(this, new ProgressChangedEventArgs(this, progress, true));
+            ProgressChanged?.Invoke(this, new ProgressChangedEventArgs(this, progress, true));
+            StopTrackingTouch?.Invoke(this, new StopTrackingTouchEventArgs(this));
         }
 
         public partial class ProgressChangedEventArgs : EventArgs
@@ -37,6 +41,18 @@ namespace Android.Widget
             public SeekBar SeekBar { get; private set; }
             public int Progress { get; private set; }
             public bool FromUser { get; private set; }
+        }
+
+        public partial class StartTrackingTouchEventArgs : EventArgs
+        {
+            public StartTrackingTouchEventArgs(SeekBar seekBar) { SeekBar = seekBar; }
+            public SeekBar SeekBar { get; private set; }
+        }
+
+        public partial class StopTrackingTouchEventArgs : EventArgs
+        {
+            public StopTrackingTouchEventArgs(SeekBar seekBar) { SeekBar = seekBar; }
+            public SeekBar SeekBar { get; private set; }
         }
     }
 }
