@@ -1,4 +1,4 @@
-// Stands in for Android.Views.View's scrolling, touch listener, background and draw flags
+// Stands in for Android.Views.View's scrolling, touch listener and draw flags
 // (Mono.Android): values are kept; scrolling calls the view's OnScrollChanged hook as Android does.
 namespace Android.Views
 {
@@ -50,15 +50,6 @@ namespace Android.Views
 
         public bool Clickable { get; set; }
 
-        public Android.Graphics.Drawables.Drawable Background { get; set; }
-
-        public Android.Graphics.Color BackgroundColor { get; private set; }
-
-        public virtual void SetBackgroundColor(Android.Graphics.Color color)
-        {
-            BackgroundColor = color;
-        }
-
         public void SetWillNotDraw(bool willNotDraw)
         {
             m_willNotDraw = willNotDraw;
@@ -67,32 +58,6 @@ namespace Android.Views
         public bool WillNotDraw()
         {
             return m_willNotDraw;
-        }
-
-        public event System.EventHandler<LayoutChangeEventArgs> LayoutChange;
-
-        public partial class LayoutChangeEventArgs : System.EventArgs
-        {
-            public LayoutChangeEventArgs(int left, int top, int right, int bottom, int oldLeft, int oldTop, int oldRight, int oldBottom)
-            {
-                Left = left;
-                Top = top;
-                Right = right;
-                Bottom = bottom;
-                OldLeft = oldLeft;
-                OldTop = oldTop;
-                OldRight = oldRight;
-                OldBottom = oldBottom;
-            }
-
-            public int Left { get; private set; }
-            public int Top { get; private set; }
-            public int Right { get; private set; }
-            public int Bottom { get; private set; }
-            public int OldLeft { get; private set; }
-            public int OldTop { get; private set; }
-            public int OldRight { get; private set; }
-            public int OldBottom { get; private set; }
         }
     }
 }

@@ -1,5 +1,5 @@
 // Stands in for Android.Widget.ImageView's scale type, view bounds and image alpha, and
-// LinearLayout's inflation constructors and orientation (Mono.Android): values are kept.
+// LinearLayout's orientation (Mono.Android): values are kept.
 using System;
 using Android.Content;
 using Android.Util;
@@ -42,9 +42,6 @@ namespace Android.Widget
 
     public partial class LinearLayout
     {
-        public LinearLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public LinearLayout(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { }
-
         public Orientation Orientation { get; set; }
     }
 }

@@ -1,14 +1,10 @@
-// Stands in for Android.Widget.TextView's colour, lines, gravity, typeface, size, selection and input
+// Stands in for Android.Widget.TextView's gravity, typeface, size, selection and input
 // type (Mono.Android), Android.Graphics.Typeface, Android.Util.ComplexUnitType and
 // Android.Text.InputTypes: values are kept, nothing is drawn.
 namespace Android.Widget
 {
     public partial class TextView
     {
-        public Android.Graphics.Color CurrentTextColor { get; private set; }
-
-        public int MaxLines { get; private set; }
-
         public Android.Views.GravityFlags Gravity { get; set; }
 
         public Android.Views.TextAlignment TextAlignment { get; set; }
@@ -18,16 +14,6 @@ namespace Android.Widget
         public Android.Text.InputTypes InputType { get; set; }
 
         public bool SelectAllOnFocus { get; private set; }
-
-        public void SetTextColor(Android.Graphics.Color color)
-        {
-            CurrentTextColor = color;
-        }
-
-        public void SetMaxLines(int maxLines)
-        {
-            MaxLines = maxLines;
-        }
 
         public void SetTypeface(Android.Graphics.Typeface tf, Android.Graphics.TypefaceStyle style)
         {
@@ -55,14 +41,6 @@ namespace Android.Graphics
     {
         public static Typeface Default { get; } = new Typeface();
         public static Typeface Serif { get; } = new Typeface();
-    }
-
-    public enum TypefaceStyle
-    {
-        Normal = 0,
-        Bold = 1,
-        Italic = 2,
-        BoldItalic = 3,
     }
 }
 
