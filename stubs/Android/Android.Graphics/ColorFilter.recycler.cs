@@ -24,10 +24,6 @@ namespace Android.Graphics
 
     public partial class Canvas
     {
-        public void DrawRect(RectF rect, Paint paint)
-        {
-            DrawRect(rect.Left, rect.Top, rect.Right, rect.Bottom, paint);
-        }
     }
 
     public partial class Typeface : Java.Lang.Object

@@ -66,7 +66,6 @@ namespace Android.Views
 {
     public partial class View
     {
-        public float TranslationX { get; set; }
 
         public float TranslationY { get; set; }
 
@@ -85,19 +84,6 @@ namespace Android.Views
             while (ChildCount > 0)
                 RemoveViewAt(ChildCount - 1);
         }
-    }
-
-    [System.Flags]
-    public enum GravityFlags
-    {
-        NoGravity = 0,
-        CenterHorizontal = 1,
-        Left = 3,
-        Right = 5,
-        CenterVertical = 16,
-        Center = 17,
-        Top = 48,
-        Bottom = 80,
     }
 
     public enum TextAlignment

@@ -24,11 +24,6 @@ namespace Android.Views
 
     public partial class Window
     {
-        public SoftInput SoftInputMode { get; private set; }
 
-        public void SetSoftInputMode(SoftInput mode)
-        {
-            SoftInputMode = mode;
-        }
     }
 }

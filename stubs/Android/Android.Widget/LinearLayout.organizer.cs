@@ -7,19 +7,12 @@ using Android.Util;
 
 namespace Android.Widget
 {
-    public enum Orientation
-    {
-        Horizontal = 0,
-        Vertical = 1,
-    }
 
     public partial class LinearLayout
     {
         public LinearLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public LinearLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected LinearLayout(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer) { }
-
-        public Orientation Orientation { get; set; }
 
         public Android.Views.GravityFlags HorizontalGravity { get; private set; }
 

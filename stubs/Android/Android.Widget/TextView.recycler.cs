@@ -6,15 +6,8 @@ namespace Android.Widget
     {
         public Android.Graphics.Color TextColor { get; private set; }
 
-        public Android.Graphics.Typeface Typeface { get; private set; }
-
         public Android.Graphics.TypefaceStyle TypefaceStyle { get; private set; }
 
-        public virtual void SetTypeface(Android.Graphics.Typeface tf, Android.Graphics.TypefaceStyle style)
-        {
-            Typeface = tf;
-            TypefaceStyle = style;
-        }
     }
 
     public partial class EditText
