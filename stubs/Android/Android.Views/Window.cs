@@ -46,6 +46,7 @@ namespace Android.Views
     {
         StateUnspecified = 0,
         StateHidden = 2,
+        StateAlwaysVisible = 5,
         AdjustResize = 16,
         AdjustPan = 32,
     }
