@@ -423,6 +423,12 @@ namespace Renmevik.ViewModel.Tagger
 					return;
 
 				m_taggerMode = value;
+
+				// The special sector's drawing is edited in the sector editor, with the drawing
+				// toolbar open, when the document allows it.
+				m_drawingViewModel.Activate(m_taggerMode == TaggerMode.SectorEditor && IsDrawingEditingSupported);
+				m_drawingViewModel.IsToolbarExpanded = m_drawingViewModel.IsActive;
+
 				RaisePropertyChanged("TaggerMode");
 				RaisePropertyChanged("IsInSectorEditMode");
 				UpdateLayout();
