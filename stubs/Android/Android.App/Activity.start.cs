@@ -118,15 +118,6 @@ namespace Android.Widget
 {
     public partial class TextView
     {
-
-    }
-
-}
-
-namespace Android.Widget
-{
-    public partial class TextView
-    {
         public bool IsSingleLine { get; private set; }
 
         public void SetSingleLine(bool singleLine)

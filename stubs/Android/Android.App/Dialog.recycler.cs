@@ -1,11 +1,5 @@
 // Stands in for Android.App.Dialog.FindViewById (Mono.Android): no layout is inflated here, so the dialog
 // holds no views to find.
-namespace Android.App
-{
-    public partial class Dialog
-    {
-    }
-}
 
 namespace Android.Content
 {
@@ -17,7 +11,4 @@ namespace Android.Content
         void OnClick(IDialogInterface dialog, int which);
     }
 
-    public abstract partial class Context
-    {
-    }
 }

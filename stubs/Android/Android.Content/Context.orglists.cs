@@ -7,9 +7,6 @@ namespace Android.Content
         public const string InputMethodService = "input_method";
     }
 
-    public partial class Intent
-    {
-    }
 }
 
 namespace AndroidX.Core.Content

@@ -2,9 +2,6 @@
 // (Mono.Android).
 namespace Android.Content
 {
-    public partial class Intent
-    {
-    }
 
     public abstract partial class Context
     {

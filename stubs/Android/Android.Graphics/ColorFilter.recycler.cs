@@ -22,10 +22,6 @@ namespace Android.Graphics
         }
     }
 
-    public partial class Canvas
-    {
-    }
-
     public partial class Typeface : Java.Lang.Object
     {
     }

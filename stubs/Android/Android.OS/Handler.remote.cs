@@ -1,14 +1,6 @@
 // Stands in for Android.OS.Handler(Looper), Looper.MainLooper and StrictMode's VM policy (Mono.Android).
 namespace Android.OS
 {
-    public partial class Handler
-    {
-    }
-
-    public sealed partial class Looper
-    {
-
-    }
 
     public sealed partial class StrictMode : Java.Lang.Object
     {

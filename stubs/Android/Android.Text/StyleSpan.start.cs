@@ -1,8 +1,5 @@
 // Stands in for Android.Text.Style.StyleSpan and Android.Graphics.TypefaceStyle (Mono.Android): the
 // style is kept; nothing is drawn.
-namespace Android.Graphics
-{
-}
 
 namespace Android.Text.Style
 {

@@ -69,10 +69,6 @@ namespace Android.Views
         }
     }
 
-    public partial interface IViewParent
-    {
-    }
-
     public partial class ViewGroup : View, IViewParent
     {
         private readonly List<View> m_children = new List<View>();

@@ -22,8 +22,4 @@ namespace Android.Views
         }
     }
 
-    public partial class Window
-    {
-
-    }
 }

@@ -34,7 +34,4 @@ namespace Android.Views
         }
     }
 
-    public partial interface IMenuItem
-    {
-    }
 }

@@ -2,9 +2,6 @@
 // parent, as 046's match navigator sets and reads them: the background is kept, not drawn.
 namespace Android.Views
 {
-    public partial class View
-    {
-    }
 
     public partial interface IViewParent
     {

@@ -3,10 +3,6 @@ using System;
 
 namespace Android.Widget
 {
-    public abstract partial class BaseAdapter
-    {
-
-    }
 
     public abstract partial class BaseAdapter<T>
     {

@@ -1,12 +1,5 @@
 // Stands in for Android.Widget.ImageView.SetColorFilter and Android.Graphics.PorterDuffColorFilter
 // (Mono.Android): the filter is kept.
-namespace Android.Widget
-{
-    public partial class ImageView
-    {
-
-    }
-}
 
 namespace Android.Graphics
 {

@@ -34,7 +34,4 @@ namespace Android.Widget
         }
     }
 
-    public partial class LinearLayout
-    {
-    }
 }

@@ -10,16 +10,6 @@ namespace Android.Widget
 
     }
 
-    public partial class EditText
-    {
-
-    }
-
-    public partial class ImageView
-    {
-
-    }
-
     public partial class ListView
     {
         public int FirstVisiblePosition

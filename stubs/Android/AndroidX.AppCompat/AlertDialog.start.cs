@@ -3,23 +3,8 @@
 // view exists here); Android.Content's IDialogInterfaceOnClickListener and DialogButtonType.
 using System;
 
-namespace AndroidX.AppCompat.App
-{
-    public partial class AlertDialog
-    {
-
-        public partial class Builder
-        {
-
-        }
-    }
-}
-
 namespace Android.Content
 {
-    public partial interface IDialogInterfaceOnClickListener
-    {
-    }
 
     public enum DialogButtonType
     {

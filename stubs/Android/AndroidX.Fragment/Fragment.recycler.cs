@@ -5,15 +5,6 @@ using System;
 
 namespace AndroidX.Fragment.App
 {
-    public partial class Fragment
-    {
-
-    }
-
-    public partial class DialogFragment
-    {
-
-    }
 
     public partial class FragmentManager
     {
@@ -44,12 +35,5 @@ namespace AndroidX.Fragment.App
             m_operations.Add(() => m_manager.DoReplace(fragment, tag));
             return this;
         }
-    }
-}
-
-namespace AndroidX.AppCompat.App
-{
-    public partial class AppCompatDialogFragment
-    {
     }
 }

@@ -14,10 +14,6 @@ namespace AndroidX.Fragment.App
 
     }
 
-    public partial class FragmentManager
-    {
-    }
-
     public partial class FragmentTransaction
     {
 

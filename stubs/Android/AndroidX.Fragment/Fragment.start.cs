@@ -12,16 +12,6 @@ namespace AndroidX.Fragment.App
 
     }
 
-    public partial class DialogFragment
-    {
-
-    }
-
-    public partial class Fragment
-    {
-
-    }
-
     public partial class FragmentManager
     {
 
@@ -46,13 +36,5 @@ namespace AndroidX.Fragment.App
         {
             return this;
         }
-    }
-}
-
-namespace AndroidX.AppCompat.App
-{
-    public partial class AppCompatDialogFragment
-    {
-
     }
 }

@@ -7,10 +7,6 @@ namespace AndroidX.AppCompat.App
 
     }
 
-    public partial class AppCompatActivity
-    {
-
-    }
 }
 
 namespace AndroidX.AppCompat.App

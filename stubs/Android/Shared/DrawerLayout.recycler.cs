@@ -11,9 +11,5 @@ namespace AndroidX.DrawerLayout.Widget
     {
         private readonly List<IDrawerListener> m_drawerListeners = new List<IDrawerListener>();
 
-
-        public partial interface IDrawerListener
-        {
-        }
     }
 }

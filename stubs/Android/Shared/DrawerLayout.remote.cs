@@ -8,9 +8,5 @@ namespace AndroidX.DrawerLayout.Widget
     public partial class DrawerLayout : Android.Views.ViewGroup
     {
 
-
-        public partial interface IDrawerListener
-        {
-        }
     }
 }

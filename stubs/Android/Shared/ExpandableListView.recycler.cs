@@ -8,21 +8,16 @@ using Android.Util;
 
 namespace Android.Widget
 {
-    public partial interface IExpandableListAdapter
-    {
-    }
 
     public abstract partial class BaseExpandableListAdapter : Java.Lang.Object, IExpandableListAdapter
     {
         protected BaseExpandableListAdapter() { }
         protected BaseExpandableListAdapter(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-
     }
 
     public partial class ExpandableListView : ListView
     {
-
 
         public partial class ChildClickEventArgs : EventArgs
         {

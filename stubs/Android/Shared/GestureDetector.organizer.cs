@@ -4,9 +4,6 @@ namespace Android.Views
 {
     public partial class GestureDetector : Java.Lang.Object
     {
-        public partial interface IOnGestureListener
-        {
-        }
     }
 }
 

@@ -12,24 +12,3 @@ namespace Android.Views.InputMethods
         }
     }
 }
-
-namespace Android.OS
-{
-    public partial interface IBinder
-    {
-    }
-}
-
-namespace Android.Content
-{
-    public abstract partial class Context
-    {
-    }
-}
-
-namespace Android.Views
-{
-    public partial class View
-    {
-    }
-}

@@ -15,10 +15,6 @@ namespace Android.Widget
     {
     }
 
-    public partial class AbsListView
-    {
-    }
-
     public partial class ListView
     {
 
@@ -47,7 +43,4 @@ namespace Android.Widget
         }
     }
 
-    public partial class Spinner
-    {
-    }
 }

@@ -1,12 +1,6 @@
 // Stands in for Android.Provider.MediaStore, Android.OS.Environment, Android.App.SearchManager,
 // Android.OS.StrictMode, Java.Text.SimpleDateFormat and Java.Util.Date (Mono.Android): names and
 // constants the code passes on; StrictMode keeps its policy; dates format with .NET's clock.
-namespace Android.Provider
-{
-    public sealed partial class MediaStore
-    {
-    }
-}
 
 namespace Android.OS
 {

@@ -1,9 +1,6 @@
 // Stands in for Android.Content.PM.Permission, Android.Manifest.Permission, ContextCompat.CheckSelfPermission
 // and Activity.RequestPermissions / OnRequestPermissionsResult (Mono.Android, Xamarin.AndroidX.Core): no
 // permission is granted here; a request is kept, the answer comes from the caller.
-namespace Android.Content.PM
-{
-}
 
 namespace Android
 {
@@ -15,13 +12,6 @@ namespace Android
             public const string ReadExternalStorage = "android.permission.READ_EXTERNAL_STORAGE";
             public const string WriteExternalStorage = "android.permission.WRITE_EXTERNAL_STORAGE";
         }
-    }
-}
-
-namespace AndroidX.Core.Content
-{
-    public partial class ContextCompat
-    {
     }
 }
 

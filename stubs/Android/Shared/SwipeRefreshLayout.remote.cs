@@ -9,8 +9,5 @@ namespace AndroidX.SwipeRefreshLayout.Widget
 
         public IOnRefreshListener OnRefreshListener { get; private set; }
 
-        public partial interface IOnRefreshListener
-        {
-        }
     }
 }

@@ -7,13 +7,6 @@ namespace Android.Views
     public sealed partial class ViewTreeObserver : Java.Lang.Object
     {
 
-        public partial interface IOnGlobalLayoutListener
-        {
-        }
     }
 
-    public partial class View
-    {
-
-    }
 }

@@ -1,8 +1,0 @@
-// Stands in for Android.Views.Window.SetSoftInputMode (Mono.Android): the mode is kept.
-namespace Android.Views
-{
-    public partial class Window
-    {
-
-    }
-}
