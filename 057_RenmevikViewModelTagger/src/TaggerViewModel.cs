@@ -25,6 +25,7 @@ namespace Renmevik.ViewModel.Tagger
 		private IPresenterItemInfoViewModel m_presenterItemInfoViewModel;
 		private IAudioAnnotationPlayerAndRecorderViewModel m_audioAnnotationPlayerAndRecorderViewModel;
 		private ITaggerLayoutViewModel m_taggerLayoutViewModel;
+		private IPlaybackControlsViewModel m_playbackControlsViewModel;
 		private IVideoCompositionViewModel m_videoCompositionViewModel;
 		private IMediaBufferSource m_bufferSource;
 
@@ -88,6 +89,8 @@ namespace Renmevik.ViewModel.Tagger
 			m_documentPlayerViewModel.PropertyChanged += DocumentPlayerViewModel_PropertyChanged;
 			m_documentPlayerViewModel.CurrentSectorCueOutReached += DocumentPlayerViewModel_CurrentSectorCueOutReached;
 
+			m_playbackControlsViewModel = new PlaybackControlsViewModel(this);
+
 			InitCommandBindings();
 
 			Activate(true);
@@ -111,6 +114,12 @@ namespace Renmevik.ViewModel.Tagger
 			m_documentPlayerViewModel.CurrentSectorCueOutReached -= DocumentPlayerViewModel_CurrentSectorCueOutReached;
 
 			Activate(false);
+
+			if (m_playbackControlsViewModel != null)
+			{
+				m_playbackControlsViewModel.Dispose();
+				m_playbackControlsViewModel = null;
+			}
 
 			if (m_presentationViewModel != null)
 			{
@@ -174,12 +183,9 @@ namespace Renmevik.ViewModel.Tagger
 			}
 		}
 
-		/// <summary>
-		/// No implementation of the playback controls stands in the tree; there are none.
-		/// </summary>
 		public IPlaybackControlsViewModel PlaybackControlsViewModel
 		{
-			get { return null; }
+			get { return m_playbackControlsViewModel; }
 		}
 
 		public IPresenterItemInfoViewModel PresenterItemInfoViewModel
