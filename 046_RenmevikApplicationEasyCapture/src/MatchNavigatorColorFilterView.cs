@@ -57,7 +57,7 @@ namespace Renmevik.Application.EasyCapture
                 // The Undefined tag has no standard colour and falls back to the dark background
                 // colour.
                 var color = this.DarkBackgroundColor();
-                if (colorTag != ColorTag.Undefined)
+                if (colorTag != ColorTag.ColorUndefined)
                 {
                     var colorTemp = g_style.GetStyleStandardColor(colorTag);
                     color = ColorAndroid.Rgb((int)colorTemp.Red, (int)colorTemp.Green, (int)colorTemp.Blue);
@@ -128,7 +128,7 @@ namespace Renmevik.Application.EasyCapture
             int colorCount = colorStats.Count;
             // Undefined takes no slot when it is not used for filtering, so the width is split
             // among the real colours only.
-            if (!m_filterStatsAndSearchViewModel.UseUndefinedColorForFiltering && colorStats.ContainsKey(ColorTag.Undefined))
+            if (!m_filterStatsAndSearchViewModel.UseUndefinedColorForFiltering && colorStats.ContainsKey(ColorTag.ColorUndefined))
             {
                 --colorCount;
             }
@@ -186,7 +186,7 @@ namespace Renmevik.Application.EasyCapture
                 {
                     colorButton.IsVisible = false;
                 }
-                else if (colorButton.ColorTag == ColorTag.Undefined && !m_filterStatsAndSearchViewModel.UseUndefinedColorForFiltering)
+                else if (colorButton.ColorTag == ColorTag.ColorUndefined && !m_filterStatsAndSearchViewModel.UseUndefinedColorForFiltering)
                 {
                     colorButton.IsVisible = false;
                 }

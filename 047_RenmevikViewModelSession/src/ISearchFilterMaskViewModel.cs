@@ -52,7 +52,14 @@ namespace Renmevik.ViewModel.Session
         /// <summary>
         /// Not part of AllFlags, NoFilter or ColorMask, so masking with those values removes it.
         /// </summary>
-        FilterByComments = 0x1000
+        FilterByComments = 0x1000,
+
+        /// <summary>
+        /// The names the tagger's colour filter view gives to Zero, ColorMask and AllFlags.
+        /// </summary>
+        None = Zero,
+        AllColor = ColorMask,
+        All = AllFlags
     };
 
 

@@ -30,6 +30,11 @@ namespace Android.Graphics
             return new Color(((alpha & 0xff) << 24) | ((red & 0xff) << 16) | ((green & 0xff) << 8) | (blue & 0xff));
         }
 
+        public static Color Rgb(int red, int green, int blue)
+        {
+            return Argb(0xff, red, green, blue);
+        }
+
         public byte A
         {
             get { return (byte)(m_argb >> 24); }
