@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using Android.Content;
 using Android.OS;
 using Android.Runtime;
 using Android.Views;
@@ -7,6 +8,7 @@ using AndroidX.AppCompat.App;
 using AndroidX.Core.Content;
 using Renmevik.Model.Presenter;
 using Renmevik.ViewModel.Organizer;
+using Renmevik.ViewModel.Presenter;
 using Toolbar = AndroidX.AppCompat.Widget.Toolbar;
 
 namespace Renmevik.Application.EasyCapture
@@ -67,6 +69,7 @@ namespace Renmevik.Application.EasyCapture
 		{
 			base.OnStart();
 			ListerViewModel.PropertyChanged += OnListerPropertyChanged;
+			m_docHubFragment.ThumbnailClicked += OnHandleDocHubThumbnailClick;
 			UpdateDocHub();
 		}
 
@@ -74,6 +77,7 @@ namespace Renmevik.Application.EasyCapture
 		{
 			base.OnStop();
 			ListerViewModel.PropertyChanged -= OnListerPropertyChanged;
+			m_docHubFragment.ThumbnailClicked -= OnHandleDocHubThumbnailClick;
 		}
 
 		protected override void OnDestroy()
@@ -98,6 +102,28 @@ namespace Renmevik.Application.EasyCapture
 			{
 				UpdateDocHub();
 			}
+		}
+
+		/// <summary>
+		/// The thumbnail opens the current item in the tagger, as the remote organizer's hub does.
+		/// </summary>
+		private void OnHandleDocHubThumbnailClick()
+		{
+			IPresenterItem item = GetCurrentItem();
+			if (item == null || !(item.Extension is IPresenterItemViewModel) || string.IsNullOrEmpty(item.Thumbnail))
+				return;
+
+			var controller = ((RenmevikExpressApplication)Application).ApplicationController;
+			controller.TaggerModeEntered += OnTaggerModeEntered;
+			controller.EnterTaggerMode(item);
+		}
+
+		private void OnTaggerModeEntered(IPresenterItem presenterItem)
+		{
+			var controller = ((RenmevikExpressApplication)Application).ApplicationController;
+			controller.TaggerModeEntered -= OnTaggerModeEntered;
+			if (controller.ApplicationViewModel.TaggerViewModel != null)
+				StartActivity(new Intent(this, typeof(TaggerActivity)));
 		}
 
 		private void UpdateDocHub()
