@@ -116,6 +116,31 @@ namespace Renmevik.Tests
         }
 
         [Fact]
+        public void TaggersFastUpdateHintsCommitASegmentsAdditionChangeAndRemoval()
+        {
+            long id = Store("Derby", "First half");
+            PIMatch match = Open(id);
+            var scene = (PIScene)match.SceneList.Single();
+            var hints = new LocalDocumentFastUpdateHintFactory();
+
+            var segment = new PISegment { PresenterContext = m_context, Segment = m_session.Factory.CreateSegment() };
+            segment.CueIn = 60 * Second;
+            segment.CueOut = 90 * Second;
+            scene.AddSegment(segment);
+            match.UpdateDB(PresenterItemPropertyEnum.MatchAll, hints.CreateSegmentAddedHint(segment));
+            Assert.Single(m_session.GetMatch(id, null).Segments);
+
+            // The change is found by the segment's library id.
+            segment.Name = "Goal";
+            match.UpdateDB(PresenterItemPropertyEnum.Name, hints.CreateSegmentModifiedHint(segment));
+            Assert.Equal("Goal", m_session.GetMatch(id, null).Segments.Single().Name);
+
+            scene.RemoveSegment(segment);
+            match.UpdateDB(PresenterItemPropertyEnum.MatchAll, hints.CreateSegmentDeletedHint(segment));
+            Assert.Empty(m_session.GetMatch(id, null).Segments);
+        }
+
+        [Fact]
         public void RollbackDropsTheSessionsChanges()
         {
             long id = Store("Derby", "First half");
