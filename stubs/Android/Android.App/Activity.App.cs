@@ -184,19 +184,6 @@ namespace Android.Views
     }
 }
 
-namespace Android.Widget
-{
-    public partial class TextView
-    {
-        public bool IsSingleLine { get; private set; }
-
-        public void SetSingleLine(bool singleLine)
-        {
-            IsSingleLine = singleLine;
-        }
-    }
-}
-
 namespace Android.App
 {
     public partial class Activity

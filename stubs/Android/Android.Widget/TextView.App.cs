@@ -1,15 +1,13 @@
-// Stands in for more of Android.Widget.TextView and EditText (Mono.Android): width, text colour, single
-// line and select-all-on-focus, kept as values; and Android.Text.Method.ScrollingMovementMethod.
+// Stands in for more of Android.Widget.TextView (Mono.Android): width, text colour and single line, kept
+// as values; and Android.Text.Method.ScrollingMovementMethod.
 // Stands in for Android.Widget.TextView's editor-action event, text colour and compound drawables, and
 // LinearLayout's view constructors (Mono.Android): the
 // keyboard's action key raises EditorAction through OnEditorAction, as on a device.
 // Stands in for Android.Widget.TextView's gravity, typeface, size, selection and input
 // type (Mono.Android), Android.Graphics.Typeface, Android.Util.ComplexUnitType and
 // Android.Text.InputTypes: values are kept, nothing is drawn.
-// Stands in for Android.Widget.TextView's colour and typeface, EditText's select-all-on-focus, ImageView's
-// colour filter and ListView's visible positions (Mono.Android): values kept; no list is laid out here.
 // Stands in for Android.Widget.TextView's line counts, width, text colour and ellipsizing, CheckedTextView,
-// TextUtils.TruncateAt and ScrollingMovementMethod (Mono.Android): kept as values.
+// TextUtils.TruncateAt (Mono.Android): kept as values.
 using System;
 
 namespace Android.Widget
@@ -31,20 +29,13 @@ namespace Android.Widget
         }
     }
 
-    public partial class EditText
+    public partial class TextView
     {
-        public bool SingleLine { get; private set; }
-
-        public bool SelectAllOnFocus { get; private set; }
+        public bool IsSingleLine { get; private set; }
 
         public void SetSingleLine(bool singleLine)
         {
-            SingleLine = singleLine;
-        }
-
-        public void SetSelectAllOnFocus(bool selectAllOnFocus)
-        {
-            SelectAllOnFocus = selectAllOnFocus;
+            IsSingleLine = singleLine;
         }
     }
 }
@@ -161,30 +152,6 @@ namespace Android.Widget
 {
     public partial class TextView
     {
-        public Android.Graphics.Color TextColor { get; private set; }
-
-        public Android.Graphics.TypefaceStyle TypefaceStyle { get; private set; }
-
-    }
-
-    public partial class ListView
-    {
-        public int FirstVisiblePosition
-        {
-            get { return 0; }
-        }
-
-        public int LastVisiblePosition
-        {
-            get { return ChildCount - 1; }
-        }
-    }
-}
-
-namespace Android.Widget
-{
-    public partial class TextView
-    {
         public int Lines { get; private set; }
 
         public int MaxLines { get; private set; }
@@ -201,13 +168,6 @@ namespace Android.Widget
             MaxLines = maxLines;
         }
 
-    }
-}
-
-namespace Android.Text.Method
-{
-    public partial class ScrollingMovementMethod : Java.Lang.Object, IMovementMethod
-    {
     }
 }
 
