@@ -158,13 +158,15 @@ namespace Renmevik.ViewModel.Tagger
 		{
 			FilterMask mask = FilterMask.Zero;
 			foreach (ColorTag colorTag in colorTagMap.Keys)
-			{
-				if (colorTag == ColorTag.ColorUndefined)
-					mask |= FilterMask.FilterByColorUndefined;
-				else
-					mask |= (FilterMask)((int)FilterMask.FilterByColor1 << (int)colorTag);
-			}
+				mask |= GetColorFlag(colorTag);
 			return mask;
+		}
+
+		private static FilterMask GetColorFlag(ColorTag colorTag)
+		{
+			if (colorTag == ColorTag.ColorUndefined)
+				return FilterMask.FilterByColorUndefined;
+			return (FilterMask)((int)FilterMask.FilterByColor1 << (int)colorTag);
 		}
 
 		#region ISearchFilterMaskViewModel
@@ -387,8 +389,7 @@ namespace Renmevik.ViewModel.Tagger
 		private static FilterMask GetColorFlag(IPresenterItemSector sector)
 		{
 			IPresenterItemSegment segment = sector as IPresenterItemSegment;
-			ColorTag colorTag = (segment != null) ? segment.Color : ColorTag.ColorUndefined;
-			return g_colorFlags[System.Array.IndexOf(g_colorTags, colorTag)];
+			return GetColorFlag((segment != null) ? segment.Color : ColorTag.ColorUndefined);
 		}
 
 		/// <summary>
