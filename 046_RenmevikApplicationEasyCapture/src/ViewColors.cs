@@ -1,11 +1,9 @@
 using Android.Views;
-using AndroidX.Core.Content;
 
 namespace Renmevik.Application.EasyCapture
 {
     /// <summary>
-    /// The colours the match navigator views paint their rows and buttons with, read from the
-    /// app's colour resources through the view's context.
+    /// The app's colours for views, read from its colour resources through the view's context.
     /// </summary>
     public static class ViewColors
     {
@@ -14,7 +12,7 @@ namespace Renmevik.Application.EasyCapture
         /// </summary>
         public static Android.Graphics.Color BackgroundColor(this View view)
         {
-            return new Android.Graphics.Color(ContextCompat.GetColor(view.Context, Resource.Color.White));
+            return UIHelper.GetColor(view.Context, Resource.Color.White);
         }
 
         /// <summary>
@@ -22,7 +20,7 @@ namespace Renmevik.Application.EasyCapture
         /// </summary>
         public static Android.Graphics.Color SelectedForegroundColor(this View view)
         {
-            return new Android.Graphics.Color(ContextCompat.GetColor(view.Context, Resource.Color.LightGrey));
+            return UIHelper.GetColor(view.Context, Resource.Color.LightGrey);
         }
 
         /// <summary>
@@ -30,7 +28,15 @@ namespace Renmevik.Application.EasyCapture
         /// </summary>
         public static Android.Graphics.Color DarkBackgroundColor(this View view)
         {
-            return new Android.Graphics.Color(ContextCompat.GetColor(view.Context, Resource.Color.DarkGrey));
+            return UIHelper.GetColor(view.Context, Resource.Color.DarkGrey);
+        }
+
+        /// <summary>
+        /// The highlight of progress bars, playheads and timelines: the app's accent colour.
+        /// </summary>
+        public static Android.Graphics.Color HighlightColor(this View view)
+        {
+            return UIHelper.GetColor(view.Context, Resource.Color.colorAccent);
         }
     }
 }
