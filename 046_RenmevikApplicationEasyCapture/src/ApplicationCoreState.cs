@@ -331,7 +331,7 @@ namespace Renmevik.Application.EasyCapture
 
             // Other setting
             TaggerSettings taggerSettings = new TaggerSettings();
-            // Playback starts at setting 3 by default (the only numeric playback setting: the preview source).
+            // This version's playback settings have no default speed; the preview source keeps InitParams' default.
             IPlaybackSettings playbackSettings = new PlaybackSettings(playListPlayAll: false, autoPlay: false, previewVideoSource: 0);
 
             m_settingsManager.TaggerSettings = taggerSettings;
