@@ -157,6 +157,70 @@ namespace Renmevik.Tests
         }
 
         [Fact]
+        public async Task UpdateWithoutDescriptionOrColour_ReachesTheOtherClientWithEmptyText()
+        {
+            var broker = await ConnectAsync();
+            string sessionId = await Within(broker.CreateTaggingSessionAsync(new TaggingSessionInformation { Title = "Plain update" }));
+            var tagger = await JoinAsync(broker, sessionId, "tagger");
+            var viewer = await JoinAsync(broker, sessionId, "viewer");
+            var updated = new TaskCompletionSource<EventDescription>();
+            viewer.TaggingEventUpdated += (s, id, e) => updated.TrySetResult(e);
+
+            string eventId = await Within(tagger.AddTaggingEventAsync(new EventDescription { Label = "Shot", CueIn = 1000, CueOut = 2000 }));
+            await Within(tagger.UpdateTaggingEventAsync(eventId, new EventDescription { Label = "Save", CueIn = 1000, CueOut = 2000 }));
+
+            var seen = await Within(updated.Task);
+            Assert.Equal("Save", seen.Label);
+            Assert.Equal("", seen.Description);
+            Assert.Equal("", seen.Color);
+
+            await Within(tagger.LeaveSessionAsync());
+            await Within(viewer.LeaveSessionAsync());
+            await Within(broker.DisconnectAsync());
+        }
+
+        [Fact]
+        public async Task ClosingASession_TellsEachOfItsMembers()
+        {
+            var broker = await ConnectAsync();
+            string sessionId = await Within(broker.CreateTaggingSessionAsync(new TaggingSessionInformation { Title = "Closed" }));
+            var members = new[] { await Within(broker.JoinSessionAsync(sessionId, "one")), await Within(broker.JoinSessionAsync(sessionId, "two")) };
+            var closed = members.Select(member =>
+            {
+                var told = new TaskCompletionSource<ITaggingSessionClient>();
+                member.SessionClosed += sender => told.TrySetResult(sender);
+                return told.Task;
+            }).ToArray();
+
+            await Within(broker.CloseTaggingSessionAsync(sessionId));
+
+            Assert.Equal(members, await Within(Task.WhenAll(closed)));
+            foreach (var member in members)
+                await Within(member.LeaveSessionAsync());
+            await Within(broker.DisconnectAsync());
+        }
+
+        [Fact]
+        public async Task StoppingTheServerProgram_LeavesMembersBrokenAndTheBrokerUnconnected()
+        {
+            var server = new TaggingSessionServerFixture();
+            var broker = new TaggingSessionBroker { Logger = null };
+            await Within(broker.ConnectAsync(server.EndPoint));
+            var member = await Within(broker.JoinSessionAsync("bench", "member"));
+            member.Logger = null;
+            Assert.Equal(ConnectionState.Connected, member.ConnectionState);
+
+            Assert.True(Task.Run(() => server.Program.Stop()).Wait(Timeout), "the server did not stop");
+            for (int i = 0; i < 200 && (member.ConnectionState != ConnectionState.Broken || broker.IsConnectedTo(server.EndPoint)); i++)
+                await Task.Delay(50);
+
+            Assert.Equal(ConnectionState.Broken, member.ConnectionState);
+            Assert.False(broker.IsConnectedTo(server.EndPoint));
+            await Within(member.LeaveSessionAsync());
+            await Within(broker.DisconnectAsync());
+        }
+
+        [Fact]
         public async Task FiltersAdded_AreListedAndReadBack()
         {
             var broker = await ConnectAsync();

@@ -1,6 +1,7 @@
 using System;
 using System.Net;
 using System.Threading;
+using System.Threading.Tasks;
 
 using Grpc.Core;
 
@@ -72,10 +73,16 @@ namespace Renmevik.Component.TaggingSession
             }
         }
 
+        /// <summary>
+        /// Kills the server first, so that every member and broker loses its notification stream
+        /// with an error, as when the server is lost; then releases the subscriptions that hold
+        /// those calls open, so that the kill can end.
+        /// </summary>
         public void Stop()
         {
+            Task killed = m_server.KillAsync();
             m_service.PrepareForShutdown();
-            m_server.KillAsync().Wait();
+            killed.Wait();
         }
     }
 }

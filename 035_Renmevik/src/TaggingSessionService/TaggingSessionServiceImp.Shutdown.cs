@@ -6,7 +6,8 @@ namespace TaggingSessionService
     {
         /// <summary>
         /// Releases every service and session subscription, so that the streaming calls held open
-        /// by KeepSubscribed end before the server is stopped.
+        /// by KeepSubscribed can end and the server's stop completes. Called before the server
+        /// cancels its calls, the streams end normally and their clients are not told of the loss.
         /// </summary>
         public void PrepareForShutdown()
         {

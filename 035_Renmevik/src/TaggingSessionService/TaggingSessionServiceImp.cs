@@ -124,6 +124,7 @@ namespace TaggingSessionService
                 
                 /* Notify of session list change */
                 NotifyAvailableSessionsChange();
+                NotifySessionClosed(key);
             }
 
             return Task.FromResult<rpcEmpty>(new rpcEmpty());

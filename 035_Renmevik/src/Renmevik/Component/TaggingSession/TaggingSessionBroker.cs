@@ -264,10 +264,12 @@ namespace Renmevik.Component.TaggingSession
         /// <summary>
         /// Fire-and-forget listener: async void is used, so nothing awaits it and every exception
         /// must be caught here. It ends when the stream closes or errors, for example on channel
-        /// shutdown.
+        /// shutdown; an error, such as the loss of the server, leaves the broker unconnected
+        /// unless it has connected again in the meantime.
         /// </summary>
         async private void StartListenSessionListingNotification(Grpc.Core.IAsyncStreamReader<rpcServiceNotification> notificationStream)
         {
+            string subscriptionToken = m_subscriptionToken;
             try
             {
                 // Uses no cancellation token; the loop stops only when the stream ends or throws.
@@ -279,6 +281,7 @@ namespace Renmevik.Component.TaggingSession
             }
             catch(Exception ex)
             {
+                Interlocked.CompareExchange(ref m_subscriptionToken, null, subscriptionToken);
                 Logger?.LogError($"The notification stream reported an exception", ex);
             }
         }

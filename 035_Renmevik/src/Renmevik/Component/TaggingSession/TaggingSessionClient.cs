@@ -341,9 +341,9 @@ namespace Renmevik.Component.TaggingSession
                 var rpcEventInformation = new rpcTaggingEventInformation
 
                 {
-                    Label = eventDescription.Label,
-                    Description = eventDescription.Description,
-                    Color = eventDescription.Color,
+                    Label = eventDescription.Label ?? string.Empty,
+                    Description = eventDescription.Description ?? string.Empty,
+                    Color = eventDescription.Color ?? string.Empty,
                     CueIn = LocalToServerTime(eventDescription.CueIn),
                     CueOut = LocalToServerTime(eventDescription.CueOut)
                 };
@@ -1057,6 +1057,11 @@ namespace Renmevik.Component.TaggingSession
                     // The server may also confirm the connection through the stream itself.
                     case rpcSessionNotification.NotificationOneofCase.Connected:
                         ConnectionState = ConnectionState.Connected;
+                        break;
+
+                    case rpcSessionNotification.NotificationOneofCase.SessionClosed:
+
+                        HandleSessionClosed();
                         break;
 
                     case rpcSessionNotification.NotificationOneofCase.TaggingEventAdded:
