@@ -22,6 +22,8 @@ namespace Renmevik.ViewModel.Player
 
 		IDownloadViewModel DownloadViewModel { get; }
 
+		IAttachmentViewModel AttachmentViewModel { get; }
+
 		IEmbedViewModel EmbedViewModel { get; }
 
 		event ContextSaveHandler ContextSaveRequested;
