@@ -25,7 +25,7 @@ namespace Renmevik.Application.EasyCapture
 
 			if (result == null)
 			{
-				result = Android.Views.LayoutInflater.FromContext(parent.Context).Inflate(Resource.Layout.favorites_list_item, null);
+				result = Android.Views.LayoutInflater.FromContext(parent.Context).Inflate(Resource.Layout.organizer_list_item, null);
 				result.Tag = CreateHolderFromView(result);
 			}
 			else

@@ -24,7 +24,7 @@ namespace Renmevik.Application.EasyCapture
 
 			if (result == null)
 			{
-				result = LayoutInflater.FromContext(parent.Context).Inflate(Resource.Layout.favorites_list_item, null);
+				result = LayoutInflater.FromContext(parent.Context).Inflate(Resource.Layout.remotecontent_list_item, null);
 				result.Tag = CreateHolderFromView(result);
 			}
 			else

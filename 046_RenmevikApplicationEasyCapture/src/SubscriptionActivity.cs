@@ -41,7 +41,7 @@ namespace Renmevik.Application.EasyCapture
         {
             base.OnCreate(savedInstanceState);
             m_appViewModel = ((RenmevikExpressApplication)this.Application).ApplicationController.ApplicationViewModel;
-            SetContentView(Resource.Layout.collection_Activity);
+            SetContentView(Resource.Layout.subscriptions_activity);
 
             var toolbar = FindViewById<Toolbar>(Resource.Id.toolbar);
             toolbar.SetTitleTextColor(ContextCompat.GetColor(this, Resource.Color.tb_color_toolbar_text));
