@@ -273,7 +273,7 @@ namespace Renmevik.Application.EasyCapture
                     PresenterItem = m_presenterItem,
                     PropertyToEdit = PropertyToEditEnum.Name
                 },
-                null);
+                this);
         }
 
         static void OnDescriptionLabelClicked(MatchNavigatorItemViewCommon sender, object s, EventArgs args)
@@ -299,7 +299,7 @@ namespace Renmevik.Application.EasyCapture
                     PresenterItem = m_presenterItem,
                     PropertyToEdit = PropertyToEditEnum.Description
                 },
-                null);
+                this);
         }
 
         /// <summary>

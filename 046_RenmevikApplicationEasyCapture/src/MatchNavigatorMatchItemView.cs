@@ -230,7 +230,7 @@ namespace Renmevik.Application.EasyCapture
 
 			ExtendedDispatcher.Dispatcher.BeginInvoke(() =>
 			{
-                PresenterCommands.PresentMatchCommand.Execute(new PresentCommandParameter(m_presenterItem, Renmevik.ViewModel.Media.PlayModeEnum.PlayUntilEnd, false), null);
+                PresenterCommands.PresentMatchCommand.Execute(new PresentCommandParameter(m_presenterItem, Renmevik.ViewModel.Media.PlayModeEnum.PlayUntilEnd, false), this);
 			});
 		}
 

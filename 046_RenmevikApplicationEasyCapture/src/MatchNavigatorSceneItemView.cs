@@ -120,7 +120,7 @@ namespace Renmevik.Application.EasyCapture
 
 				ExtendedDispatcher.Dispatcher.BeginInvoke(() =>
 				{
-					PresenterCommands.PresentSceneCommand.Execute(new PresentCommandParameter(m_presenterItem, Renmevik.ViewModel.Media.PlayModeEnum.PlayUntilEnd, false), null);
+					PresenterCommands.PresentSceneCommand.Execute(new PresentCommandParameter(m_presenterItem, Renmevik.ViewModel.Media.PlayModeEnum.PlayUntilEnd, false), this);
 				});
 			}
 		}
@@ -128,7 +128,7 @@ namespace Renmevik.Application.EasyCapture
 		protected override void ReplayPresenterItem()
 		{    
 			// Replay loops the scene, while selecting plays it once as a complete item.
-			PresenterCommands.PresentSceneCommand.Execute(new PresentCommandParameter(m_presenterItem, Renmevik.ViewModel.Media.PlayModeEnum.PlayRangePlay, false), null);
+			PresenterCommands.PresentSceneCommand.Execute(new PresentCommandParameter(m_presenterItem, Renmevik.ViewModel.Media.PlayModeEnum.PlayRangePlay, false), this);
 		}
 	}
 }

@@ -225,7 +225,7 @@ namespace Renmevik.Application.EasyCapture
 			if (m_presenterItem == null)
 				return;
 
-			(PresenterCommands.EnterEditKeyPositionCommand as RoutedCommand).Execute(m_presenterItem, null);
+			(PresenterCommands.EnterEditKeyPositionCommand as RoutedCommand).Execute(m_presenterItem, this);
 		}
 
 		public void OnDeleteButtonClicked(object sender, EventArgs e)
@@ -241,7 +241,7 @@ namespace Renmevik.Application.EasyCapture
 				{
 					ExtendedDispatcher.Dispatcher.BeginInvoke(() =>
 					{
-						PresenterCommands.DeleteSegmentCommand.Execute(m_presenterItem, null);
+						PresenterCommands.DeleteSegmentCommand.Execute(m_presenterItem, this);
 					});
 				}
 				// The status bar is hidden again whether the user confirmed or cancelled.
@@ -272,7 +272,7 @@ namespace Renmevik.Application.EasyCapture
 		protected override void ReplayPresenterItem()
 		{
 			// A tapped event repeats the segment rather than playing it once.
-			PresenterCommands.PresentSegmentCommand.Execute(new PresentCommandParameter(m_presenterItem, Renmevik.ViewModel.Media.PlayModeEnum.PlayRangePlay, false), null);
+			PresenterCommands.PresentSegmentCommand.Execute(new PresentCommandParameter(m_presenterItem, Renmevik.ViewModel.Media.PlayModeEnum.PlayRangePlay, false), this);
 		}
 	}
 }

@@ -12,6 +12,7 @@ using Android.Widget;
 using Renmevik.Common;
 using Renmevik.ViewModel.Media;
 using Renmevik.ViewModel.Tagger;
+using Renmevik.Windows.Input;
 
 using TaggerBase;
 
@@ -172,6 +173,7 @@ namespace Renmevik.Application.EasyCapture
 				// the properties while the fragment is stopped only reach the view on the next
 				// OnStart.
 				m_taggerView.TaggerViewModel = m_taggerViewModel;
+				m_taggerView.BindCommands(m_taggerViewModel as ICommandBinding);
 				m_taggerView.TaggerViewModelConfiguration = m_taggerViewModelConfiguration;
 				m_taggerView.ScreenRecorderViewModel = m_screenRecorderViewModel;
 			}
@@ -179,6 +181,7 @@ namespace Renmevik.Application.EasyCapture
 			{
 				// Clearing the view's references while stopped keeps the view from acting on the
 				// models between OnStop and the next OnStart.
+				m_taggerView.UnBindCommands(m_taggerView.TaggerViewModel as ICommandBinding);
 				m_taggerView.TaggerViewModel = null;
 				m_taggerView.TaggerViewModelConfiguration = null;
 				m_taggerView.ScreenRecorderViewModel = null;

@@ -21,9 +21,10 @@ namespace TaggerBase
 	/// The tagger screen's view: the player (or the split screen while a composition is edited),
 	/// the match navigator with its toolbar, the tagging panel with one button for each event
 	/// button of the configuration's tagging panel, and the screen recorder bar and timer. The
-	/// fragment hands it the view models and registers its UI handlers while it is started.
+	/// fragment hands it the view models and registers its UI handlers while it is started; it
+	/// holds the tagger's command bindings, which the commands its rows execute reach.
 	/// </summary>
-	public class TaggerView : FrameLayout
+	public class TaggerView : CommandBindingSourceFrameLayout
 	{
 		#region Members
 

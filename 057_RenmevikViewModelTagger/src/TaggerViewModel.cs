@@ -842,7 +842,6 @@ namespace Renmevik.ViewModel.Tagger
 			AddLocalCommandBinding(OpenPresenterItemInfoEditorCommand, OpenPresenterItemInfoEditor_Execute, OpenPresenterItemInfoEditor_CanExecute);
 			AddLocalCommandBinding(ClosePresenterItemInfoEditorCommand, ClosePresenterItemInfoEditor_Execute, Always_CanExecute);
 
-			// The navigator's rows execute the editor command without a target.
 			AddGlobalCommandBinding(OpenPresenterItemInfoEditorCommand, OpenPresenterItemInfoEditor_Execute, OpenPresenterItemInfoEditor_CanExecute);
 			AddGlobalCommandBinding(ClosePresenterItemInfoEditorCommand, ClosePresenterItemInfoEditor_Execute, Always_CanExecute);
 		}
