@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using Renmevik.Library;
 using Renmevik.Library.Base;
 using Renmevik.Model.Presenter;
@@ -12,7 +13,10 @@ namespace Renmevik.Model.LocalPresenter
     /// PICollection, over the local library's documents (the web one is 030's PresenterItemFactory).
     /// A scene or segment made for a loaded document is given its library object as item context
     /// (PIMatch.CreateFromLibraryDocument). A temporary match is a new library document, not yet
-    /// stored: it is marked dirty as a new match, so the next TxManager commit adds it.
+    /// stored: it is marked dirty as a new match, so the next TxManager commit adds it. Its media
+    /// folder, named after the document's Guid, is made under the library's media base path.
+    /// A single-scene document (a capture) is stored at once, under the library's root collection
+    /// in the global cache. A temporary collection is a new collection of the library.
     /// The only channel is the local pool; playlists, storyboards, tagging templates and
     /// serialised matches are not local.
     /// </summary>
@@ -38,7 +42,7 @@ namespace Renmevik.Model.LocalPresenter
             {
                 if (contentReference.IsPool)
                     pi = CreateChannel(bCreateExtension);
-                else if (contentReference.IsCollection)
+                else if (contentReference.IsCollection || contentReference.Equals(new DCPReference(DCPReference.LocalPoolId, DCPReference.NoCollection)))
                     pi = CreateCollection(bCreateExtension);
                 else if (contentReference.IsMatch)
                     pi = CreateMatch(bCreateExtension);
@@ -165,19 +169,23 @@ namespace Renmevik.Model.LocalPresenter
         }
 
         /// <summary>
-        /// A new, empty library document in the given collections (local ids), dated createdDate.
+        /// A new, empty library document in the given collections (local ids), dated createdDate and
+        /// named by the default name setter.
         /// </summary>
         public IPresenterItemMatch CreateTempMatch(bool bCreateExtension, DateTimeOffset createdDate, IEnumerable<long> collectionIds)
         {
             IDocument document = _presenterContext.LibrarySession.Factory.CreateDocument();
             document.Date = createdDate.UtcDateTime;
             document.ModifiedDate = createdDate.UtcDateTime;
+            document.MediaRootDir = document.Guid.ToString();
+            Directory.CreateDirectory(Path.Combine(_presenterContext.LibrarySession.MediaBasePath, document.MediaRootDir));
 
             PIMatch match = (PIMatch)CreateMatch(bCreateExtension);
             match.ContentReference = new DCPReference(-1L, -1L);
             match.ContentReference.MatchUuid = document.Guid;
             match.InitOwnerCollectionList(collectionIds);
             match.CreateFromLibraryDocument(document, false);
+            match.SetDefaultName();
             TxManager.Instance.IsDirty(match, DBChange.CreateMatch);
             return match;
         }
@@ -186,6 +194,7 @@ namespace Renmevik.Model.LocalPresenter
         {
             PIScene scene = (PIScene)CreateScene(bCreateExtension);
             scene.Scene = _presenterContext.LibrarySession.Factory.CreateScene();
+            scene.SetDefaultName();
             return scene;
         }
 
@@ -198,7 +207,8 @@ namespace Renmevik.Model.LocalPresenter
 
         public IPresenterItemCollection CreateTempCollection(bool bCreateExtension, string collectionName)
         {
-            throw new NotSupportedException();
+            long collectionId = _presenterContext.LibrarySession.CreateNewSynchronizedCollection(TxManager.Instance.AccountId, collectionName);
+            return WithExtension(new PICollection(TxManager.Instance.GetCollectionInfo(collectionId)) { PresenterContext = _presenterContext }, bCreateExtension);
         }
 
         public ISmartPlaylist CreateSegmentSmartPlaylist(SearchContext searchContext, int totalItemsCount, int contentStartIndex, int itemsPerpage, bool bCreateExtension)
@@ -246,24 +256,44 @@ namespace Renmevik.Model.LocalPresenter
             throw new NotSupportedException();
         }
 
+        /// <summary>
+        /// A new library segment of the scene, dated now and added to it (its match is then dirty);
+        /// an empty name is replaced by the default name setter's, once the segment is in its scene.
+        /// </summary>
         public IPresenterItemSegment CreateSegment(IPresenterItemScene scene, long cueIn, long cueOut, string name)
         {
-            throw new NotSupportedException();
+            Common.Guard.ArgumentNull("scene", scene);
+            PISegment segment = (PISegment)CreateTempSegment(true);
+            segment.CueIn = cueIn;
+            segment.CueOut = cueOut;
+            segment.Name = name;
+            scene.AddSegment(segment);
+            if (string.IsNullOrEmpty(name))
+            {
+                segment.SetDefaultName();
+            }
+            return segment;
         }
 
         public IPresenterItemMatch CreateSingleSceneDocument()
         {
-            throw new NotSupportedException();
+            return CreateSingleSceneDocument(DateTimeOffset.Now, -1L);
         }
 
         public IPresenterItemMatch CreateSingleSceneDocument(long collectionId)
         {
-            throw new NotSupportedException();
+            return CreateSingleSceneDocument(DateTimeOffset.Now, collectionId);
         }
 
+        /// <summary>
+        /// A new match of one empty scene, stored in the library and held by the global cache.
+        /// </summary>
         public IPresenterItemMatch CreateSingleSceneDocument(DateTimeOffset createdDate, long collectionId)
         {
-            throw new NotSupportedException();
+            IPresenterItemMatch match = CreateTempMatch(true, createdDate, collectionId);
+            match.AddScene(CreateTempScene(true));
+            ((ICommonGlobalCacheManager)_presenterContext.GlobalCacheManager).CommonPresenterDataGlobalCache.AddPresenterItemAndCreateParentsIfRequired(match);
+            return match;
         }
 
         #endregion //IPresenterItemFactory members

@@ -10,8 +10,8 @@ namespace Renmevik.Model.LocalPresenter
 {
     /// <summary>
     /// The local presenter's retrievers (the web ones are 030's): the local organizer lists the
-    /// matches of the local library. Segment, collection, tagging template and favorite lists are
-    /// the remote library's.
+    /// matches and the collections of the local library. Segment, tagging template and favorite
+    /// lists are the remote library's.
     /// </summary>
     public class PresenterItemRetrieverFactory : IPresenterItemRetrieverFactory
     {
@@ -34,7 +34,7 @@ namespace Renmevik.Model.LocalPresenter
 
         public IPresenterItemCollectionListDataRetriever CreatePresenterItemCollectionListDataRetriever()
         {
-            throw new NotSupportedException();
+            return new CollectionListDataRetriever(m_presenterContext);
         }
 
         public IPresenterItemTaggingTemplateListDataRetriever CreatePresenterItemTaggingTemplateListDataRetriever()
@@ -45,6 +45,45 @@ namespace Renmevik.Model.LocalPresenter
         public IPresenterItemMatchListDataRetriever CreateFavoritePresenterItemMatchDataRetriever()
         {
             throw new NotSupportedException();
+        }
+    }
+
+    /// <summary>
+    /// Lists the collections of the local library (those of the logged-in account) as items of the
+    /// global cache. The results are raised before the call returns.
+    /// </summary>
+    public class CollectionListDataRetriever : IPresenterItemCollectionListDataRetriever
+    {
+        private readonly IPresenterContext m_presenterContext;
+
+        internal CollectionListDataRetriever(IPresenterContext presenterContext)
+        {
+            m_presenterContext = presenterContext;
+        }
+
+        public event PresenterItemCollectionListRetrievedHandler ManageablePresenterItemCollectionListRetrieved;
+        public event DataAccessorErrorHandler PresenterItemCollectionListDataRetrieverError;
+
+        public void RetrieveManageablePresenterItemCollectionList(ISessionManager sessionManager, ILocationManager locationManager, QueryToken queryToken)
+        {
+            var collections = new List<IPresenterItemCollection>();
+            try
+            {
+                foreach (Renmevik.Library.CollectionInfo info in m_presenterContext.LibrarySession.GetAllCollection(TxManager.Instance.AccountId))
+                {
+                    var collection = (PICollection)m_presenterContext.GlobalCacheManager.PresenterDataGlobalCache.FindOrCreatePresenterItem(new DCPReference(-1L, info.Id));
+                    collection.Invalidate(info);
+                    collections.Add(collection);
+                }
+            }
+            catch (Exception ex)
+            {
+                if (PresenterItemCollectionListDataRetrieverError != null)
+                    PresenterItemCollectionListDataRetrieverError(ex);
+                return;
+            }
+            if (ManageablePresenterItemCollectionListRetrieved != null)
+                ManageablePresenterItemCollectionListRetrieved(collections, queryToken);
         }
     }
 

@@ -41,6 +41,7 @@ namespace Renmevik.Tests
             media.Setup(m => m.GetRelativePath(It.IsAny<string>())).Returns((string path) => path.Substring(m_mediaRoot.Length + 1));
 
             m_session = new LibraryCoreHeimdallSession();
+            m_session.MediaBasePath = m_mediaRoot;
             m_session.InitializeFactoryForDrawingDocument(new Renmevik.Model.LibraryExtension.DrawingDocumentWrapperFactory());
             m_session.InitializeFactoryForDeviceTrackExtension(new Renmevik.Model.LibraryExtension.DeviceTrackExtensionFactory(media.Object));
             TxManager.Instance.LibrarySession = m_session;
@@ -224,6 +225,128 @@ namespace Renmevik.Tests
             Assert.False(presenterData.IsWeb);
             Assert.Equal(new[] { "Derby", "Final" }, listed.Select(m => m.Name).OrderBy(n => n));
             Assert.All(listed, m => Assert.Same(presenterData, ((PIMatch)m).PresenterContext));
+        }
+
+        /// <summary>The local context as the app installs it, with its default match name.</summary>
+        private PresenterData NewPresenterData()
+        {
+            var presenterData = new PresenterData("en", new[] { "en" }, m_session);
+            presenterData.GlobalCacheManager.PresenterItemFactory.DefaultNameSetterForPIMatch = m => Renmevik.Common.DataFormatter.FormatNameBasedOnDateTime(m.CreatedDate);
+            return presenterData;
+        }
+
+        private IPresenterItemMatch[] List(PresenterData presenterData)
+        {
+            IPresenterItemMatch[] listed = null;
+            IPresenterItemMatchListDataRetriever retriever = presenterData.PresenterItemRetrieverFactory.CreatePresenterItemMatchListDataRetriever();
+            retriever.PresenterItemMatchListRetrieved += (list, token) => listed = list.ToArray();
+            retriever.RetrievePresenterItemMatchList(presenterData.SessionManager, presenterData.LocationManager, presenterData.SearchContext, 0, 10, null, null);
+            return listed;
+        }
+
+        private IPresenterItemCollection[] ListCollections(PresenterData presenterData)
+        {
+            IPresenterItemCollection[] listed = null;
+            IPresenterItemCollectionListDataRetriever retriever = presenterData.PresenterItemRetrieverFactory.CreatePresenterItemCollectionListDataRetriever();
+            retriever.ManageablePresenterItemCollectionListRetrieved += (list, token) => listed = list.ToArray();
+            retriever.PresenterItemCollectionListDataRetrieverError += ex => Assert.Fail(ex.ToString());
+            retriever.RetrieveManageablePresenterItemCollectionList(null, null, null);
+            return listed;
+        }
+
+        [Fact]
+        public void CapturedSingleSceneDocumentIsStoredFoundByItsReferenceAndListed()
+        {
+            var presenterData = NewPresenterData();
+            IPresenterItemMatch match = presenterData.GlobalCacheManager.PresenterItemFactory.CreateSingleSceneDocument();
+
+            Assert.Single(match.SceneList);
+            Assert.True(Directory.Exists(match.MediaRootDir));
+            Assert.StartsWith(m_mediaRoot, match.MediaRootDir);
+            var reference = new DCPReference(((IPresenterItem)match).ContentReference.ToPathStringForm());
+            Assert.Same(match, presenterData.GlobalCacheManager.PresenterDataGlobalCache.FindPresenterItem(reference));
+            Assert.Single(m_session.GetMatch(((IPresenterItem)match).Id, null).Scenes);
+            Assert.Contains(match, List(presenterData));
+        }
+
+        [Fact]
+        public void TaggedEventIsStoredAsASegmentWithItsKeywords()
+        {
+            var presenterData = NewPresenterData();
+            IPresenterItemMatch match = presenterData.GlobalCacheManager.PresenterItemFactory.CreateSingleSceneDocument();
+            IPresenterItemScene scene = match.SceneList[0];
+            var hints = new LocalDocumentFastUpdateHintFactory();
+
+            IPresenterItemSegment segment = presenterData.GlobalCacheManager.PresenterItemFactory.CreateSegment(scene, 60 * Second, 90 * Second, "Goal");
+            segment.AddKeyword(new Keyword(new[] { "Team", "Home" }));
+            segment.UpdateDB(PresenterItemPropertyEnum.All, hints.CreateSegmentAddedHint(segment));
+            segment.UpdateDB(PresenterItemPropertyEnum.All, hints.CreateMatchModifiedHint());
+
+            Assert.Same(segment, scene.SegmentList.Single());
+            ISegment stored = m_session.GetMatch(((IPresenterItem)match).Id, null).Segments.Single();
+            Assert.Equal("Goal", stored.Name);
+            Assert.Equal(90 * Second, stored.CueOut.Ticks);
+            Assert.Equal(new[] { "Team.Home" }, stored.Keywords.Select(k => string.Join(".", k)));
+        }
+
+        [Fact]
+        public void CollectionListShowsTheLibrarysCollectionsAndANewOne()
+        {
+            long derby = m_session.CreateNewSynchronizedCollection(0, "Derby");
+            var presenterData = NewPresenterData();
+            Assert.Equal(new[] { "Derby" }, ListCollections(presenterData).Select(c => c.Name));
+
+            // As the collection lister does: the root collection first, then the new collection under the local pool.
+            presenterData.GlobalCacheManager.PresenterDataGlobalCache.FindOrCreatePresenterItem(new DCPReference(-1L, -1L));
+            IPresenterItemCollection training = presenterData.GlobalCacheManager.PresenterItemFactory.CreateTempCollection(true, "Training");
+            presenterData.GlobalCacheManager.PresenterDataGlobalCache.FindPresenterItem(new DCPReference(-1L)).AddChild(training);
+
+            Assert.Equal(new[] { derby, training.Id }, ListCollections(presenterData).Select(c => c.Id).OrderBy(i => i));
+            Assert.Same(training, ListCollections(presenterData).Single(c => c.Name == "Training"));
+        }
+
+        [Fact]
+        public void NewMatchHasItsMediaFolderExportsItsScenesAndIsDeletedWithIt()
+        {
+            var presenterData = NewPresenterData();
+            IPresenterItemMatch match = presenterData.GlobalCacheManager.PresenterItemFactory.CreateTempMatch(true);
+            var scene = (PIScene)presenterData.GlobalCacheManager.PresenterItemFactory.CreateTempScene(true);
+            match.AddScene(scene);
+            match.UpdateDB(PresenterItemPropertyEnum.MatchAll);
+            string folder = match.MediaRootDir;
+            Assert.Equal(m_mediaRoot, Path.GetDirectoryName(folder));
+
+            var info = new DataSourceInfo("belt");
+            info.AddStreamInfo(new DataStreamInfo("bpm", DataStreamBasicType.Double));
+            IDataSource source = DataSource.CreateDataSource(info);
+            new SceneDataSourceManager(scene).AddDataSource(source);
+            source.IsRecording = true;
+            ((IDataStream<double>)source.GetDataStreamFromTag("bpm")).AddValue(0, 60.5);
+            source.IsRecording = false;
+            Assert.Equal(new[] { "belt", "bpm", "0,60.5" }, File.ReadAllLines(Path.Combine(folder, "belt_scene" + scene.ReferenceId + ".csv")));
+
+            long id = ((IPresenterItem)match).Id;
+            match.DeleteMatch();
+            Assert.Equal(PresenterItemStateEnum.Deleted, ((IPresenterItem)match).State);
+            Assert.Null(m_session.GetMatch(id, null));
+            Assert.False(Directory.Exists(folder));
+        }
+
+        [Fact]
+        public void MoveToDialogsCallMovesARootLevelMatchIntoACollection()
+        {
+            long id = Store("Derby", "First half");
+            var presenterData = NewPresenterData();
+            presenterData.GlobalCacheManager.PresenterDataGlobalCache.FindOrCreatePresenterItem(new DCPReference(-1L, -1L));
+            IPresenterItemCollection training = presenterData.GlobalCacheManager.PresenterItemFactory.CreateTempCollection(true, "Training");
+            presenterData.GlobalCacheManager.PresenterDataGlobalCache.FindPresenterItem(new DCPReference(-1L)).AddChild(training);
+            IPresenterItemMatch match = List(presenterData).Single();
+            Assert.Equal(-1L, match.ParentCollection.Id);
+
+            match.MoveToCollection(match.ParentCollection.Id, training.Id, false);
+
+            Assert.Same(training, match.ParentCollection);
+            Assert.Equal(new[] { training.Id }, m_session.GetCollectionIdMappingForDocument(id).Keys);
         }
     }
 }
