@@ -277,7 +277,10 @@ namespace Renmevik.Tests
             IPresenterItemScene scene = match.SceneList[0];
             var hints = new LocalDocumentFastUpdateHintFactory();
 
+            // As the tagger's event button does.
             IPresenterItemSegment segment = presenterData.GlobalCacheManager.PresenterItemFactory.CreateSegment(scene, 60 * Second, 90 * Second, "Goal");
+            segment.CreateViews(((Renmevik.Model.Drawing.IMultiViewDrawingDocumentOwner)scene).ViewIndices);
+            segment.Color = ColorTag.Color2;
             segment.AddKeyword(new Keyword(new[] { "Team", "Home" }));
             segment.UpdateDB(PresenterItemPropertyEnum.All, hints.CreateSegmentAddedHint(segment));
             segment.UpdateDB(PresenterItemPropertyEnum.All, hints.CreateMatchModifiedHint());
@@ -286,6 +289,7 @@ namespace Renmevik.Tests
             ISegment stored = m_session.GetMatch(((IPresenterItem)match).Id, null).Segments.Single();
             Assert.Equal("Goal", stored.Name);
             Assert.Equal(90 * Second, stored.CueOut.Ticks);
+            Assert.Equal(ColorTag.Color2.ToString(), stored.Color);
             Assert.Equal(new[] { "Team.Home" }, stored.Keywords.Select(k => string.Join(".", k)));
         }
 
