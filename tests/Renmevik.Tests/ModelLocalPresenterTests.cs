@@ -258,8 +258,12 @@ namespace Renmevik.Tests
         public void CapturedSingleSceneDocumentIsStoredFoundByItsReferenceAndListed()
         {
             var presenterData = NewPresenterData();
+            IPresenterItemMatch added = null;
+            presenterData.GlobalCacheManager.PresenterDataGlobalCache.PresenterItemMatchAdded += m => added = m;
             IPresenterItemMatch match = presenterData.GlobalCacheManager.PresenterItemFactory.CreateSingleSceneDocument();
 
+            // The organizer's list adds what the cache announces.
+            Assert.Same(match, added);
             Assert.Single(match.SceneList);
             Assert.True(Directory.Exists(match.MediaRootDir));
             Assert.StartsWith(m_mediaRoot, match.MediaRootDir);
