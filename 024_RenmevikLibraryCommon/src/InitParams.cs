@@ -216,7 +216,7 @@ namespace Renmevik.Library.Common
 
         public bool IsEmbedded
         {
-            get { return false; }
+            get { return m_applicationType == ApplicationType.Embedded; }
         }
 
         private ApplicationType m_applicationType;

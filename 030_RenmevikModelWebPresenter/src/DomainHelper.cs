@@ -1,10 +1,12 @@
 using System;
+using System.Windows.Browser;
 
 namespace Renmevik.Model.WebPresenter
 {
     /// <summary>
-    /// The server the application was served from. The host of the application sets it through
-    /// BaseUrlOverride (the out-of-browser application sets its fixed server).
+    /// The server the application was served from: the address of its page, unless the host of the
+    /// application sets another through BaseUrlOverride (the out-of-browser application sets its
+    /// fixed server).
     /// </summary>
     public static class DomainHelper
     {
@@ -15,10 +17,8 @@ namespace Renmevik.Model.WebPresenter
         /// </summary>
         public static string GetBaseUrl()
         {
-            if (string.IsNullOrEmpty(BaseUrlOverride))
-                throw new InvalidOperationException("DomainHelper.GetBaseUrl: the server the application runs from is not set");
-
-            return new Uri(BaseUrlOverride).GetLeftPart(UriPartial.Authority);
+            Uri uri = string.IsNullOrEmpty(BaseUrlOverride) ? HtmlPage.Document.DocumentUri : new Uri(BaseUrlOverride);
+            return uri.GetLeftPart(UriPartial.Authority);
         }
 
         public static string GetHost()

@@ -71,6 +71,23 @@ namespace Renmevik.Tests
         }
 
         [Fact]
+        public void EmbeddedStartKeepsThePlaylistsOfItsParameters()
+        {
+            // As App.CreateInitParams makes them: the type first, then the plug-in's parameters.
+            var parameters = new Dictionary<string, string> { { "poolId", "5" }, { "playLists", "<Pll><s><n>Goals</n><mc>20</mc></s></Pll>" } };
+            var embedded = new InitParams { ApplicationType = ApplicationType.Embedded };
+            embedded.Init(parameters);
+            Assert.True(embedded.IsEmbedded);
+            Assert.True(new Renmevik.Model.WebPresenter.PresenterData(null, embedded).PlaylistManager.HasPlaylists);
+            Assert.Equal(20, embedded.PlaylistList.Single().MaxResultItemCount);
+
+            var hosted = new InitParams { ApplicationType = ApplicationType.StandAlone };
+            hosted.Init(parameters);
+            Assert.False(hosted.IsEmbedded);
+            Assert.False(new Renmevik.Model.WebPresenter.PresenterData(null, hosted).PlaylistManager.HasPlaylists);
+        }
+
+        [Fact]
         public void PushNotificationOpensThePlayerOrTheOrganizer()
         {
             var toMatch = new ContentPushNotification { DCPReference = new DCPReference(5, 7, 43) };

@@ -81,6 +81,28 @@ namespace Renmevik.Tests
         }
 
         [Fact]
+        public void HostedPresenterTakesItsServerFromThePageAddress()
+        {
+            string previous = WebServiceClient.ServerBaseUrl;
+            string previousPage = Environment.GetEnvironmentVariable("RENMEVIK_PAGE_URI");
+            Environment.SetEnvironmentVariable("RENMEVIK_PAGE_URI", "http://localhost:8123/presenter/Default.aspx?CR=p3c7");
+            try
+            {
+                // A stand-alone start on a collection: the server given in the parameters is
+                // replaced by the scheme, host and port of the page.
+                InitParams initParams = new InitParams { ApplicationType = ApplicationType.StandAlone, Server = "http://elsewhere.example", ContentReference = new DCPReference(3, 7) };
+                new PresenterData(null, initParams).Init();
+                Assert.Equal("http://localhost:8123", WebServiceClient.ServerBaseUrl);
+                Assert.Equal("http://localhost:8123", initParams.Server);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("RENMEVIK_PAGE_URI", previousPage);
+                WebServiceClient.ServerBaseUrl = previous;
+            }
+        }
+
+        [Fact]
         public void PresenterDataOnTheServerRetrievesAMatchListThenPromotesAndMovesAMatch()
         {
             SynchronizationContext.SetSynchronizationContext(null);

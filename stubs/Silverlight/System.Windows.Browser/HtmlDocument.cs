@@ -12,12 +12,16 @@ namespace System.Windows.Browser
 		private readonly Dictionary<string, KeyValuePair<string, DateTime>> m_cookies = new Dictionary<string, KeyValuePair<string, DateTime>>();
 
 		/// <summary>
-		/// The address of the page: there is no page, so the running program's own file (opening it
-		/// starts the program again, as reloading the page does).
+		/// The address of the page the application was served from: there is no page, so it is the
+		/// setting RENMEVIK_PAGE_URI (an environment variable), by default this machine.
 		/// </summary>
 		public Uri DocumentUri
 		{
-			get { return new Uri(Reflection.Assembly.GetEntryAssembly().Location); }
+			get
+			{
+				string pageUri = Environment.GetEnvironmentVariable("RENMEVIK_PAGE_URI");
+				return new Uri(string.IsNullOrEmpty(pageUri) ? "http://localhost/" : pageUri);
+			}
 		}
 
 		public string Cookies
