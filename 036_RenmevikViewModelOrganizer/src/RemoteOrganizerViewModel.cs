@@ -80,6 +80,18 @@ namespace Renmevik.ViewModel.Organizer
 
             m_navigationContextShareItem = new NavigationContextShareItem();
             m_navigationContextShareItem.Init(organizerInitParams, m_presenterItemCounterViewModel);
+
+            NavigationViewModel navigationViewModel = new NavigationViewModel(this);
+            navigationViewModel.Init(organizerInitParams);
+            m_navigationViewModel = navigationViewModel;
+
+            // The playlist mode exists when the presenter context was given playlists.
+            if (m_presenterContext.PlaylistManager != null && m_presenterContext.PlaylistManager.HasPlaylists)
+            {
+                PlaylistListViewModel playlistListViewModel = new PlaylistListViewModel();
+                playlistListViewModel.Init(organizerInitParams);
+                m_playlistListViewModel = playlistListViewModel;
+            }
         }
 
         /// <summary>
@@ -154,11 +166,13 @@ namespace Renmevik.ViewModel.Organizer
         #region Organizer mode
 
         /// <summary>
-        /// Browsing, unless the search context starts on a navigation and there is a navigation
-        /// view model.
+        /// The playlists when there are, else browsing, unless the search context starts on a
+        /// navigation and there is a navigation view model.
         /// </summary>
         public OrganizerModeEnum GetInitOrganizerMode()
         {
+            if (m_playlistListViewModel != null)
+                return OrganizerModeEnum.Playlist;
             if (m_navigationViewModel != null && m_presenterContext != null && m_presenterContext.SearchContext != null
                 && m_presenterContext.SearchContext.NavigationContext.HasNavigation)
                 return OrganizerModeEnum.Navigation;
