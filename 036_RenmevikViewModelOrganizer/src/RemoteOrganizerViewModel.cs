@@ -85,8 +85,9 @@ namespace Renmevik.ViewModel.Organizer
             navigationViewModel.Init(organizerInitParams);
             m_navigationViewModel = navigationViewModel;
 
-            // The playlist mode exists when the presenter context was given playlists.
-            if (m_presenterContext.PlaylistManager != null && m_presenterContext.PlaylistManager.HasPlaylists)
+            // The playlist mode exists when the presenter context was given playlists: only an
+            // embedded one is (the mobile context has no playlist manager).
+            if (m_presenterContext.IsEmbedded && m_presenterContext.PlaylistManager.HasPlaylists)
             {
                 PlaylistListViewModel playlistListViewModel = new PlaylistListViewModel();
                 playlistListViewModel.Init(organizerInitParams);
