@@ -69,7 +69,8 @@ namespace Renmevik.Model.LocalPresenter
             var collections = new List<IPresenterItemCollection>();
             try
             {
-                foreach (Renmevik.Library.CollectionInfo info in m_presenterContext.LibrarySession.GetAllCollection(TxManager.Instance.AccountId))
+                // The library gives null when the account has no collection.
+                foreach (Renmevik.Library.CollectionInfo info in m_presenterContext.LibrarySession.GetAllCollection(TxManager.Instance.AccountId) ?? new List<Renmevik.Library.CollectionInfo>())
                 {
                     var collection = (PICollection)m_presenterContext.GlobalCacheManager.PresenterDataGlobalCache.FindOrCreatePresenterItem(new DCPReference(-1L, info.Id));
                     collection.Invalidate(info);

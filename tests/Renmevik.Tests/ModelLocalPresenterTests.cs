@@ -45,6 +45,7 @@ namespace Renmevik.Tests
             m_session.InitializeFactoryForDrawingDocument(new Renmevik.Model.LibraryExtension.DrawingDocumentWrapperFactory());
             m_session.InitializeFactoryForDeviceTrackExtension(new Renmevik.Model.LibraryExtension.DeviceTrackExtensionFactory(media.Object));
             TxManager.Instance.LibrarySession = m_session;
+            TxManager.Instance.AccountId = 0;
 
             var context = new Mock<IPresenterContext>();
             context.Setup(c => c.SessionManager).Returns(new SessionManager());
@@ -300,8 +301,9 @@ namespace Renmevik.Tests
         [Fact]
         public void CollectionListShowsTheLibrarysCollectionsAndANewOne()
         {
-            long derby = m_session.CreateNewSynchronizedCollection(0, "Derby");
             var presenterData = NewPresenterData();
+            Assert.Empty(ListCollections(presenterData));
+            long derby = m_session.CreateNewSynchronizedCollection(0, "Derby");
             Assert.Equal(new[] { "Derby" }, ListCollections(presenterData).Select(c => c.Name));
 
             // As the collection lister does: the root collection first, then the new collection under the local pool.
