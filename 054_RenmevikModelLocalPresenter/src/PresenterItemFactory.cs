@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Renmevik.Library;
 using Renmevik.Library.Base;
 using Renmevik.Model.Presenter;
@@ -13,10 +14,11 @@ namespace Renmevik.Model.LocalPresenter
     /// PICollection, over the local library's documents (the web one is 030's PresenterItemFactory).
     /// A scene or segment made for a loaded document is given its library object as item context
     /// (PIMatch.CreateFromLibraryDocument). A temporary match is a new library document, not yet
-    /// stored: it is marked dirty as a new match, so the next TxManager commit adds it. Its media
+    /// stored: it is marked dirty as a new match, so the next TxManager commit adds it, and it is
+    /// referenced in its first collection (the root collection when it has none). Its media
     /// folder, named after the document's Guid, is made under the library's media base path.
-    /// A single-scene document (a capture) is stored at once, under the library's root collection
-    /// in the global cache. A temporary collection is a new collection of the library.
+    /// A single-scene document (a capture) is stored at once, under its collection in the global
+    /// cache. A temporary collection is a new collection of the library.
     /// The only channel is the local pool; playlists, storyboards, tagging templates and
     /// serialised matches are not local.
     /// </summary>
@@ -181,7 +183,7 @@ namespace Renmevik.Model.LocalPresenter
             Directory.CreateDirectory(Path.Combine(_presenterContext.LibrarySession.MediaBasePath, document.MediaRootDir));
 
             PIMatch match = (PIMatch)CreateMatch(bCreateExtension);
-            match.ContentReference = new DCPReference(-1L, -1L);
+            match.ContentReference = new DCPReference(-1L, collectionIds.DefaultIfEmpty(-1L).First());
             match.ContentReference.MatchUuid = document.Guid;
             match.InitOwnerCollectionList(collectionIds);
             match.CreateFromLibraryDocument(document, false);

@@ -11,6 +11,7 @@ namespace Renmevik.Model.LocalPresenter
     /// Transactions of the local presenter over the local library. An edit of a match marks it
     /// dirty (IsDirty, with the kind of change); Commit writes a dirty match to the library and
     /// Rollback forgets its pending changes, so the next GetMatch reads the stored document again.
+    /// A new match is added to the collection its reference names.
     /// </summary>
     public class TxManager
     {
@@ -88,7 +89,7 @@ namespace Renmevik.Model.LocalPresenter
                 }
                 else
                 {
-                    LibrarySession.AddMatch(document);
+                    Add(match, document);
                 }
             }
         }
@@ -122,7 +123,23 @@ namespace Renmevik.Model.LocalPresenter
         public void AddMatch(PIMatch match)
         {
             Rollback(match);
-            LibrarySession.AddMatch(match.Match);
+            Add(match, match.Match);
+        }
+
+        /// <summary>
+        /// A new match referenced in a collection is linked to it; any other lands at the root.
+        /// </summary>
+        private void Add(PIMatch match, IDocument document)
+        {
+            long collectionId = match.ContentReference.CollectionId;
+            if (collectionId > 0)
+            {
+                LibrarySession.AddSynchronizedMatch(document, AccountId, new List<long> { collectionId });
+            }
+            else
+            {
+                LibrarySession.AddMatch(document);
+            }
         }
 
         public void RemoveMatch(PIMatch match)

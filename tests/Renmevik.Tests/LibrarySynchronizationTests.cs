@@ -17,17 +17,14 @@ using Renmevik.Model.LocalSession;
 using Renmevik.Model.Presenter;
 using Renmevik.Model.Session;
 using Xunit;
-using ICommonPresenterItemFactory = Renmevik.Model.PresenterCommon.ICommonPresenterItemFactory;
-using PresenterDataGlobalCache = Renmevik.Model.PresenterCommon.PresenterDataGlobalCache;
 
 namespace Renmevik.Tests
 {
     /// <summary>
     /// 053: SynchronizationScheduler compares the local library (051 over 018, on a temporary
     /// local application data folder) with the cloud library of the platform service hosted on
-    /// 127.0.0.1, and runs the job each difference calls for. The local presenter's cache and item
-    /// factory are not in the tree: the cache here finds or makes the items as they would, and
-    /// stores a new collection it is given.
+    /// 127.0.0.1, and runs the job each difference calls for, through the local presenter's own
+    /// global cache and item factory.
     /// </summary>
     [Collection("LocalS3")]
     public class LibrarySynchronizationTests : IDisposable
@@ -40,7 +37,6 @@ namespace Renmevik.Tests
         private readonly LibraryCoreHeimdallSession m_session;
         private readonly IPresenterContext m_local;
         private readonly IPresenterContext m_remote;
-        private readonly Dictionary<string, IPresenterItem> m_items = new Dictionary<string, IPresenterItem>();
 
         public LibrarySynchronizationTests(LocalS3Fixture s3)
         {
@@ -57,18 +53,11 @@ namespace Renmevik.Tests
             TxManager.Instance.LibrarySession = m_session;
             TxManager.Instance.AccountId = Account;
 
-            // The scenes and segments of a loaded document are made as in ModelLocalPresenterTests
-            var factory = new Mock<ICommonPresenterItemFactory>();
-            factory.Setup(f => f.CreatePresenterItem(It.IsAny<DCPReference>(), It.IsAny<bool>(), It.IsAny<object>()))
-                .Returns((DCPReference reference, bool extension, object item) => item is IScene
-                    ? (IPresenterItem)new PIScene { PresenterContext = m_local, ContentReference = reference, Scene = (IScene)item }
-                    : new PISegment { PresenterContext = m_local, ContentReference = reference, Segment = (ISegment)item });
-            factory.Setup(f => f.CreateCollection(true)).Returns(() => new Renmevik.Model.LocalPresenter.PICollection { PresenterContext = m_local });
-            var cacheManager = new Mock<IGlobalCacheManager>();
-            cacheManager.Setup(c => c.PresenterItemFactory).Returns(factory.Object);
-            cacheManager.Setup(c => c.PresenterDataGlobalCache).Returns(new LocalCache(this, factory.Object));
             var local = new Mock<IPresenterContext>();
-            local.Setup(c => c.GlobalCacheManager).Returns(cacheManager.Object);
+            local.Setup(c => c.SessionManager).Returns(new Renmevik.Model.LocalSession.SessionManager());
+            var cacheManager = new GlobalCacheManager(local.Object, new PresenterItemFactory(null, local.Object));
+            local.Setup(c => c.GlobalCacheManager).Returns(cacheManager);
+            local.Setup(c => c.PIHelperInternal).Returns(new LocalPIHelper());
             local.Setup(c => c.MediaManager).Returns(media);
             local.Setup(c => c.LibrarySession).Returns(m_session);
             m_local = local.Object;
@@ -87,34 +76,6 @@ namespace Renmevik.Tests
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", m_oldAppData);
             SqliteConnection.ClearAllPools();
             Directory.Delete(m_appData, true);
-        }
-
-        private class LocalCache : PresenterDataGlobalCache
-        {
-            private readonly LibrarySynchronizationTests m_test;
-            public LocalCache(LibrarySynchronizationTests test, ICommonPresenterItemFactory factory) : base(new Mock<ISessionManager>().Object, factory) { m_test = test; }
-            public override IPresenterItem FindOrCreatePresenterItem(DCPReference contentReference, object itemContext) { return m_test.Item(contentReference); }
-
-            // A new collection of the cloud library is stored with its synchronisation data
-            public override void AddPresenterItem(IPresenterItem presenterItem, bool updateDB)
-            {
-                var collection = (Renmevik.Model.LocalPresenter.PICollection)presenterItem;
-                int id = TxManager.Instance.LibrarySession.AddNewSynchronizedCollection(TxManager.Instance.AccountId, collection.CollectionFullSynchData);
-                collection.ContentReference = new DCPReference(DCPReference.LocalPoolId, id);
-            }
-        }
-
-        private IPresenterItem Item(DCPReference reference)
-        {
-            IPresenterItem item;
-            if (!m_items.TryGetValue(reference.ToString(), out item))
-            {
-                item = reference.IsMatch
-                    ? new Renmevik.Model.LocalPresenter.PIMatch { PresenterContext = m_local, ContentReference = reference }
-                    : (IPresenterItem)new Renmevik.Model.LocalPresenter.PICollection { PresenterContext = m_local, ContentReference = reference };
-                m_items.Add(reference.ToString(), item);
-            }
-            return item;
         }
 
         private static SynchSnapshot Snapshot(SynchSnapshot.KindEnum kind, params RemoteSynchInfo[] items)
@@ -240,6 +201,26 @@ namespace Renmevik.Tests
                 int local = m_session.GetRemoteCollIdsToLocalMap(new long[] { 22 })[22];
                 Assert.Equal("Academy", m_session.GetCollectionInfo(Account, local).Name);
                 Assert.False(SynchronizationScheduler.Instance.IsOutdated);
+            }
+        }
+
+        [Fact]
+        public void NewDocumentOfTheCloudIsCreatedHereInItsCollection()
+        {
+            int club = Collection(20);
+            using (var platform = new TestPlatformService())
+            {
+                IDocument remote = m_session.Factory.CreateDocument();
+                remote.Name = "Cup final";
+                platform.Documents[34] = Body(remote);
+                platform.Snapshots[(int)SynchSnapshot.KindEnum.Collection] = Snapshot(SynchSnapshot.KindEnum.Collection, Remote(20, T0, 0));
+                platform.Snapshots[(int)SynchSnapshot.KindEnum.Document] = Snapshot(SynchSnapshot.KindEnum.Document, Remote(34, T0, 20));
+                Synchronize();
+
+                var collection = (IPresenterItemCollection)m_local.GlobalCacheManager.PresenterDataGlobalCache.FindPresenterItem(new DCPReference(-1L, club));
+                long id = ((IPresenterItem)collection.MatchList.Single()).Id;
+                Assert.Equal("Cup final", m_session.GetMatch(id, null).Name);
+                Assert.Equal(new long[] { club }, m_session.GetCollectionIdMappingForDocument(id).Keys);
             }
         }
 

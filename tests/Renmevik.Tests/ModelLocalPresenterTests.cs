@@ -274,6 +274,51 @@ namespace Renmevik.Tests
         }
 
         [Fact]
+        public void ImportedVideosMatchIsStoredAndListedInItsCollection()
+        {
+            var presenterData = NewPresenterData();
+            presenterData.GlobalCacheManager.PresenterDataGlobalCache.FindOrCreatePresenterItem(new DCPReference(-1L, -1L));
+            IPresenterItemCollection training = presenterData.GlobalCacheManager.PresenterItemFactory.CreateTempCollection(true, "Training");
+            presenterData.GlobalCacheManager.PresenterDataGlobalCache.FindPresenterItem(new DCPReference(-1L)).AddChild(training);
+
+            // As the video importers do once the video is converted: its scene is added and saved,
+            // then the match is handed to the cache.
+            IPresenterItemMatch match = presenterData.GlobalCacheManager.PresenterItemFactory.CreateTempMatch(true, DateTime.Now, training.Id);
+            match.AddScene(presenterData.GlobalCacheManager.PresenterItemFactory.CreateTempScene(true));
+            match.UpdateDB(PresenterItemPropertyEnum.MatchAll);
+            match.MediaAreLocal = true;
+            presenterData.GlobalCacheManager.PresenterDataGlobalCache.AddPresenterItem(match, true);
+
+            long id = ((IPresenterItem)match).Id;
+            Assert.True(m_session.GetMatch(id, null).MediaAreLocal);
+            Assert.Equal(new[] { training.Id }, m_session.GetCollectionIdMappingForDocument(id).Keys);
+            Assert.Same(match, training.MatchList.Single());
+            Assert.Same(training, match.ParentCollection);
+        }
+
+        [Fact]
+        public void DownloadedDocumentHandedToTheCacheIsStoredThenCommittedWithItsScenes()
+        {
+            var presenterData = NewPresenterData();
+            IPresenterItemMatch added = null;
+            presenterData.GlobalCacheManager.PresenterDataGlobalCache.PresenterItemMatchAdded += m => added = m;
+
+            // As the document importer does: the downloaded body fills the new match's document.
+            var match = (PIMatch)presenterData.GlobalCacheManager.PresenterItemFactory.CreateTempMatch(true, DateTime.Now, -1L);
+            IScene scene = m_session.Factory.CreateScene();
+            scene.Name = "First half";
+            match.Match.Scenes.Add(scene);
+            presenterData.GlobalCacheManager.PresenterDataGlobalCache.AddPresenterItem(match, false);
+            match.CreateFromDownloadedDocument(match.Match);
+            match.UpdateDB(PresenterItemPropertyEnum.MediaLocal);
+
+            Assert.Same(match, added);
+            Assert.Equal("First half", match.SceneList.Single().Name);
+            Assert.Equal("First half", m_session.GetMatch(match.Id, null).Scenes.Single().Name);
+            Assert.Contains(match, List(presenterData));
+        }
+
+        [Fact]
         public void TaggedEventIsStoredAsASegmentWithItsKeywords()
         {
             var presenterData = NewPresenterData();

@@ -1,0 +1,45 @@
+using Renmevik.Library.Base;
+using Renmevik.Model.Presenter;
+using Renmevik.Model.Session;
+
+namespace Renmevik.Model.LocalPresenter
+{
+    /// <summary>
+    /// The local presenter's global cache. A match added by an import or by the synchronisation is
+    /// placed under its collection (the root collection when it has none), which stores it in the
+    /// local library when it is new; with updateDB its pending changes are committed as well. A
+    /// collection of the cloud library is stored with its synchronisation data and placed under
+    /// the local pool. Other items are added as by the common cache.
+    /// </summary>
+    public class PresenterDataGlobalCache : Renmevik.Model.PresenterCommon.PresenterDataGlobalCache
+    {
+        public PresenterDataGlobalCache(ISessionManager sessionManager, IPresenterItemFactory presenterItemFactory)
+            : base(sessionManager, presenterItemFactory)
+        {
+        }
+
+        public override void AddPresenterItem(IPresenterItem presenterItem, bool updateDB)
+        {
+            PIMatch match = presenterItem as PIMatch;
+            PICollection collection = presenterItem as PICollection;
+            if (match != null)
+            {
+                AddPresenterItemPrivate(match);
+                if (updateDB)
+                {
+                    match.UpdateDB(PresenterItemPropertyEnum.MatchAll);
+                }
+            }
+            else if (collection != null)
+            {
+                int id = TxManager.Instance.LibrarySession.AddNewSynchronizedCollection(TxManager.Instance.AccountId, collection.CollectionFullSynchData);
+                collection.ContentReference = new DCPReference(DCPReference.LocalPoolId, id);
+                AddPresenterItemPrivate(collection);
+            }
+            else
+            {
+                base.AddPresenterItem(presenterItem, updateDB);
+            }
+        }
+    }
+}
