@@ -288,8 +288,12 @@ namespace Renmevik.Tests
             match.AddScene(presenterData.GlobalCacheManager.PresenterItemFactory.CreateTempScene(true));
             match.UpdateDB(PresenterItemPropertyEnum.MatchAll);
             match.MediaAreLocal = true;
+            IPresenterItemMatch added = null;
+            presenterData.GlobalCacheManager.PresenterDataGlobalCache.PresenterItemMatchAdded += m => added = m;
             presenterData.GlobalCacheManager.PresenterDataGlobalCache.AddPresenterItem(match, true);
 
+            // The organizer's import collects the matches the cache announces.
+            Assert.Same(match, added);
             long id = ((IPresenterItem)match).Id;
             Assert.True(m_session.GetMatch(id, null).MediaAreLocal);
             Assert.Equal(new[] { training.Id }, m_session.GetCollectionIdMappingForDocument(id).Keys);
