@@ -18,7 +18,7 @@ namespace Renmevik.ViewModel.Organizer
     /// and goes to the next level, and after the last level the organizer browses the videos of
     /// the path; going back drops the path from the given item.
     /// </summary>
-    public class NavigationViewModel : ViewModelBase, INavigationViewModel
+    public class NavigationViewModel : OrganizerModuleViewModelBase, INavigationViewModel
     {
         private const long NAVIGATION_GROUP_PER_PAGE = 60;
 
@@ -26,7 +26,6 @@ namespace Renmevik.ViewModel.Organizer
         private IPresenterContext m_presenterContext;
         private RemoteNavigationGroupListerViewModel m_navigationGroupListerViewModel;
         private readonly ObservableCollection<NavigationTreeDefinitionViewModel> m_navigationTreeIndexList = new ObservableCollection<NavigationTreeDefinitionViewModel>();
-        private OrganizerModuleLayoutEnum m_organizerModuleLayout = OrganizerModuleLayoutEnum.Small;
         private bool m_isActivated;
         private bool m_isFollowingNavigation;
 
@@ -224,23 +223,6 @@ namespace Renmevik.ViewModel.Organizer
         #endregion
 
         #region IOrganizerModuleViewModel
-
-        public OrganizerModuleLayoutEnum OrganizerModuleLayout { get { return m_organizerModuleLayout; } }
-        public bool IsOrganizerModuleLayoutLarge { get { return m_organizerModuleLayout == OrganizerModuleLayoutEnum.Large; } }
-        public bool IsOrganizerModuleLayoutSmall { get { return m_organizerModuleLayout == OrganizerModuleLayoutEnum.Small; } }
-
-        public bool CanDisplayOrganizerModuleLayout(OrganizerModuleLayoutEnum organizerModuleLayout)
-        {
-            return true;
-        }
-
-        public void DisplayOrganizerModuleLayout(OrganizerModuleLayoutEnum organizerModuleLayout)
-        {
-            m_organizerModuleLayout = organizerModuleLayout;
-            RaisePropertyChanged("OrganizerModuleLayout");
-            RaisePropertyChanged("IsOrganizerModuleLayoutLarge");
-            RaisePropertyChanged("IsOrganizerModuleLayoutSmall");
-        }
 
         public bool IsActivated { get { return m_isActivated; } }
 

@@ -10,11 +10,10 @@ namespace Renmevik.ViewModel.Organizer
     /// context's playlist manager, the first one current. Loading the playlist context lists the
     /// current playlist again.
     /// </summary>
-    public class PlaylistListViewModel : ViewModelBase, IPlaylistListViewModel
+    public class PlaylistListViewModel : OrganizerModuleViewModelBase, IPlaylistListViewModel
     {
         private List<IMatchPlaylistViewModel> m_matchPlaylistViewModelList = new List<IMatchPlaylistViewModel>();
         private IMatchPlaylistViewModel m_currentMatchPlaylistViewModel;
-        private OrganizerModuleLayoutEnum m_organizerModuleLayout = OrganizerModuleLayoutEnum.Small;
         private bool m_isActivated;
 
         public void Init(OrganizerInitParams organizerInitParams)
@@ -69,23 +68,6 @@ namespace Renmevik.ViewModel.Organizer
         {
             if (CanRefresh)
                 m_currentMatchPlaylistViewModel.Refresh();
-        }
-
-        public OrganizerModuleLayoutEnum OrganizerModuleLayout { get { return m_organizerModuleLayout; } }
-        public bool IsOrganizerModuleLayoutLarge { get { return m_organizerModuleLayout == OrganizerModuleLayoutEnum.Large; } }
-        public bool IsOrganizerModuleLayoutSmall { get { return m_organizerModuleLayout == OrganizerModuleLayoutEnum.Small; } }
-
-        public bool CanDisplayOrganizerModuleLayout(OrganizerModuleLayoutEnum organizerModuleLayout)
-        {
-            return true;
-        }
-
-        public void DisplayOrganizerModuleLayout(OrganizerModuleLayoutEnum organizerModuleLayout)
-        {
-            m_organizerModuleLayout = organizerModuleLayout;
-            RaisePropertyChanged("OrganizerModuleLayout");
-            RaisePropertyChanged("IsOrganizerModuleLayoutLarge");
-            RaisePropertyChanged("IsOrganizerModuleLayoutSmall");
         }
 
         public bool IsActivated { get { return m_isActivated; } }
