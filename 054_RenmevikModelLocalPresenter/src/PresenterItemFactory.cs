@@ -294,7 +294,7 @@ namespace Renmevik.Model.LocalPresenter
         {
             IPresenterItemMatch match = CreateTempMatch(true, createdDate, collectionId);
             match.AddScene(CreateTempScene(true));
-            ((ICommonGlobalCacheManager)_presenterContext.GlobalCacheManager).CommonPresenterDataGlobalCache.AddPresenterItemAndCreateParentsIfRequired(match);
+            _presenterContext.GlobalCacheManager.PresenterDataGlobalCache.AddPresenterItem(match, false);
             return match;
         }
 

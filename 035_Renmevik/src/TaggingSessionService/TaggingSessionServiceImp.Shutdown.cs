@@ -6,8 +6,9 @@ namespace TaggingSessionService
     {
         /// <summary>
         /// Releases every service and session subscription, so that the streaming calls held open
-        /// by KeepSubscribed can end and the server's stop completes. Called before the server
-        /// cancels its calls, the streams end normally and their clients are not told of the loss.
+        /// by KeepSubscribed can end and the server's stop completes. Called after the server has
+        /// begun to cancel its calls, so that the streams end with an error that tells their
+        /// clients of the loss; called before, the streams would end normally.
         /// </summary>
         public void PrepareForShutdown()
         {
