@@ -8,7 +8,7 @@ namespace Renmevik.Library
 {
 	internal class LocalDatabaseManagement
     {
-        private const string CONNECTION_BASE_STRING = @"Data Source={0}{1}";
+        private const string CONNECTION_BASE_STRING = @"Data Source={0}{1};Foreign Keys=True";
         private const string DB_FILE_EXTENSION = ".db";
 
 		public LocalDatabaseManagement(string databaseBaseDir, string databaseName)
@@ -17,7 +17,8 @@ namespace Renmevik.Library
 			m_databaseName = databaseName;
 
             // Example: base dir "/data/lib" and name "videos" give "Data
-            // Source=/data/lib/videos.db".
+            // Source=/data/lib/videos.db;Foreign Keys=True"; foreign keys are on so that the
+            // schema's ON DELETE CASCADE runs.
             string databasePath = System.IO.Path.Combine(m_databaseRootDir, m_databaseName); 
 
             this.CONNECTION_STRING = string.Format(CONNECTION_BASE_STRING, databasePath, DB_FILE_EXTENSION ); 

@@ -392,6 +392,43 @@ namespace Renmevik.Tests
         }
 
         [Fact]
+        public void DeletedMatchLeavesNoSceneSegmentOrCollectionLinkBehind()
+        {
+            var presenterData = NewPresenterData();
+            presenterData.GlobalCacheManager.PresenterDataGlobalCache.FindOrCreatePresenterItem(new DCPReference(-1L, -1L));
+            IPresenterItemCollection season = presenterData.GlobalCacheManager.PresenterItemFactory.CreateTempCollection(true, "Season 2024");
+            presenterData.GlobalCacheManager.PresenterDataGlobalCache.FindPresenterItem(new DCPReference(-1L)).AddChild(season);
+            presenterData.GlobalCacheManager.PresenterItemFactory.CreateTempMatch(true, DateTime.Now, season.Id).UpdateDB(PresenterItemPropertyEnum.MatchAll);
+            IPresenterItemMatch match = presenterData.GlobalCacheManager.PresenterItemFactory.CreateTempMatch(true, DateTime.Now, season.Id);
+            IPresenterItemScene scene = presenterData.GlobalCacheManager.PresenterItemFactory.CreateTempScene(true);
+            match.AddScene(scene);
+            presenterData.GlobalCacheManager.PresenterItemFactory.CreateSegment(scene, 60 * Second, 90 * Second, "Goal");
+            match.UpdateDB(PresenterItemPropertyEnum.MatchAll);
+            long id = ((IPresenterItem)match).Id;
+            Assert.Equal(2, TxManager.Instance.GetCollectionInfo(season.Id).DocumentCount);
+            Assert.Equal(3L, RowsOf(id));
+
+            match.DeleteMatch();
+
+            Assert.Equal(1, TxManager.Instance.GetCollectionInfo(season.Id).DocumentCount);
+            Assert.Equal(0L, RowsOf(id));
+        }
+
+        /// <summary>The match's Scene and CollDoc rows and every Segment row, read from the library's database.</summary>
+        private long RowsOf(long matchId)
+        {
+            string database = Directory.GetFiles(m_appData, "*.db", SearchOption.AllDirectories).Single();
+            using (var connection = new SqliteConnection("Data Source=" + database))
+            {
+                connection.Open();
+                var command = connection.CreateCommand();
+                command.CommandText = "select (select count(*) from Scene where DocumentId = @Id) + (select count(*) from Segment) + (select count(*) from CollDoc where Document = @Id)";
+                command.Parameters.AddWithValue("@Id", matchId);
+                return (long)command.ExecuteScalar();
+            }
+        }
+
+        [Fact]
         public void MoveToDialogsCallMovesARootLevelMatchIntoACollection()
         {
             long id = Store("Derby", "First half");
