@@ -71,8 +71,8 @@ namespace Renmevik.Control.Presenter
             IFilterManageSetViewModel filterManageSetViewModel = this.DataContext as IFilterManageSetViewModel;
             if (filterManageSetViewModel != null)
             {
-                // The Collection source is set here. Presumably the list is shown through view
-                // model bindings, not by this handler.
+                // The Collection source is set here. The list is shown through the markup's
+                // visibility bindings, not by this handler.
                 filterManageSetViewModel.FilterSource = FilterSourceEnum.Collection;
             }
         }

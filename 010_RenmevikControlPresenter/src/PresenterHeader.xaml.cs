@@ -24,6 +24,7 @@ namespace Renmevik.Control.Presenter
             if (presenterViewModel != null && presenterViewModel.OrganizerViewModel != null)
             {
                 this.m_collectionContextControl.Init(presenterViewModel.OrganizerViewModel, commandBindings);
+                this.m_searchControl.Init(presenterViewModel.OrganizerViewModel.SearchViewModel, commandBindings);
                 if (presenterViewModel.OrganizerViewModel.NavigationViewModel != null)
                 {
                     this.m_navigationTreeListBarControl.Init(presenterViewModel.OrganizerViewModel.NavigationViewModel, commandBindings);
