@@ -307,7 +307,7 @@ namespace Renmevik.Application.EasyCapture
         {
             if (e.PropertyName == "IsUserLoggedIn" || e.PropertyName == "Email")
             {
-                using (var navView = FindViewById(ElementRes.dashboard_Navigation) as NavigationView)
+                using (var navView = FindViewById(ElementRes.collection_Navigation) as NavigationView)
                 {
                     NavigationHelpers.UpdateNavigationDrawerHeader(navView, this.m_appViewModel.LoginViewModel);
 

@@ -33,12 +33,13 @@ namespace Renmevik.Application.EasyCapture
 		}
 
 		/// <summary>
-		/// The children exist once the layout is attached: the container and drawing view are
-		/// looked up then, and the container is offered to the player.
+		/// The children exist once the layout is inflated: the container and drawing view are
+		/// looked up then, before the activity registers its handlers, and the container is
+		/// offered to the player.
 		/// </summary>
-		protected override void OnAttachedToWindow()
+		protected override void OnFinishInflate()
 		{
-			base.OnAttachedToWindow();
+			base.OnFinishInflate();
 			InitializeLate(Resource.Id.compositionContentView, Resource.Id.drawingView);
 			CompositionContainer = FindViewById<CompositionContainer>(Resource.Id.compositionContentView);
 		}

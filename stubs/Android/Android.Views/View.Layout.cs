@@ -66,6 +66,10 @@ namespace Android.Views
         protected virtual void OnAttachedToWindow()
         {
         }
+
+        protected virtual void OnFinishInflate()
+        {
+        }
     }
 
     public partial class ViewGroup
