@@ -21,6 +21,17 @@ namespace Renmevik.Control.Organizer
             
 			SetDataContext();
 		}
-        
+
+		/// <summary>
+		/// The playlist chosen in the list is shown; the selection that follows the current
+		/// playlist, or the cleared one while unloaded, is left alone.
+		/// </summary>
+		private void PlaylistComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
+		{
+			IPlaylistListViewModel playlistListViewModel = DataContext as IPlaylistListViewModel;
+			IMatchPlaylistViewModel matchPlaylistViewModel = ((ComboBox)sender).SelectedItem as IMatchPlaylistViewModel;
+			if (playlistListViewModel != null && matchPlaylistViewModel != null && !playlistListViewModel.IsCurrentMatchPlaylistViewModel(matchPlaylistViewModel))
+				playlistListViewModel.ShowPlaylist(matchPlaylistViewModel);
+		}
 	}
 }

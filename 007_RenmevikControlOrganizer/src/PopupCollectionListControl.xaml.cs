@@ -52,8 +52,11 @@ namespace Renmevik.Control.Organizer {
         }
 
         private void DFHyperlinkButton_Click(object sender, RoutedEventArgs e) {
-            // Any collection link closes the popup that contains this control.
-            PopupDialog.CloseContainerPopup(this);
+            // Any collection link closes the popup that contains this control. Closing is
+            // deferred so the link's command, raised after Click, still routes up from the popup.
+            Dispatcher.BeginInvoke((Action)delegate {
+                PopupDialog.CloseContainerPopup(this);
+            });
         }
     }
 
