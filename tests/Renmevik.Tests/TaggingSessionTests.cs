@@ -221,6 +221,34 @@ namespace Renmevik.Tests
         }
 
         [Fact]
+        public async Task StoppingTheEmbeddedServer_LeavesMembersBrokenAndTheBrokerUnconnected()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            string endPoint = "127.0.0.1:" + port;
+            // On every address: the start looks for its server on the interfaces that are up, and
+            // the loopback interface is not reported up here.
+            var server = new TaggingSessionEmbeddedServer { Logger = null };
+            await Within(server.StartServerAsync(IPAddress.Any.ToString(), port, new TaggingSessionInformation { Id = "bench", Title = "Bench", Description = "bench" }));
+            var broker = new TaggingSessionBroker { Logger = null };
+            await Within(broker.ConnectAsync(endPoint));
+            var member = await Within(broker.JoinSessionAsync("bench", "member"));
+            member.Logger = null;
+            Assert.Equal(ConnectionState.Connected, member.ConnectionState);
+
+            await Within(server.StopServerAsync());
+            for (int i = 0; i < 40 && (member.ConnectionState != ConnectionState.Broken || broker.IsConnectedTo(endPoint)); i++)
+                await Task.Delay(50);
+
+            Assert.Equal(ConnectionState.Broken, member.ConnectionState);
+            Assert.False(broker.IsConnectedTo(endPoint));
+            await Within(member.LeaveSessionAsync());
+            await Within(broker.DisconnectAsync());
+        }
+
+        [Fact]
         public async Task FiltersAdded_AreListedAndReadBack()
         {
             var broker = await ConnectAsync();

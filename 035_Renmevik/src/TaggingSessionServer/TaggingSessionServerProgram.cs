@@ -1,7 +1,6 @@
 using System;
 using System.Net;
 using System.Threading;
-using System.Threading.Tasks;
 
 using Grpc.Core;
 
@@ -74,15 +73,13 @@ namespace Renmevik.Component.TaggingSession
         }
 
         /// <summary>
-        /// Kills the server first, so that every member and broker loses its notification stream
-        /// with an error, as when the server is lost; then releases the subscriptions that hold
-        /// those calls open, so that the kill can end.
+        /// As TaggingSessionEmbeddedServer: ends every member's and broker's notification stream
+        /// with an error, as when the server is lost, then kills the server.
         /// </summary>
         public void Stop()
         {
-            Task killed = m_server.KillAsync();
             m_service.PrepareForShutdown();
-            killed.Wait();
+            m_server.KillAsync().Wait();
         }
     }
 }

@@ -52,8 +52,9 @@ namespace TaggingSessionService
 		}
 
 		/// <summary>
-		/// Blocks until this subscription is released by Unsubscribe, then until a write still
-		/// under way has ended.
+		/// Blocks until this subscription is released by Unsubscribe or Abort, then until a write
+		/// still under way has ended. Released by Abort, it throws Unavailable, so that the
+		/// streaming call ends with the error its subscriber takes for the loss of the server.
 		/// </summary>
 		internal void KeepSubscribed()
 		{
@@ -67,6 +68,17 @@ namespace TaggingSessionService
 			unsubscribed.Wait();
 			m_writeLock.Wait();
 			m_writeLock.Release();
+			if (m_aborted)
+				throw new RpcException(new Status(StatusCode.Unavailable, "The server is shutting down"));
+		}
+
+		/// <summary>
+		/// Releases the subscription as Unsubscribe does, as the server shuts down.
+		/// </summary>
+		internal void Abort()
+		{
+			m_aborted = true;
+			Unsubscribe();
 		}
 
 		internal void Unsubscribe()
@@ -109,6 +121,7 @@ namespace TaggingSessionService
 		}
 
 		private volatile IServerStreamWriter<T> m_stream;
+		private volatile bool m_aborted;
 		private NotificationQueue<T> m_queue;
 		private ManualResetEventSlim m_unsubscribed;
 		private ILogger m_logger;

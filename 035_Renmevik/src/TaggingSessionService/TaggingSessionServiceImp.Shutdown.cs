@@ -5,16 +5,15 @@ namespace TaggingSessionService
     public partial class TaggingSessionServiceImp
     {
         /// <summary>
-        /// Releases every service and session subscription, so that the streaming calls held open
-        /// by KeepSubscribed can end and the server's stop completes. Called after the server has
-        /// begun to cancel its calls, so that the streams end with an error that tells their
-        /// clients of the loss; called before, the streams would end normally.
+        /// Aborts every service and session subscription, so that the streaming calls held open
+        /// by KeepSubscribed end with Unavailable, as when the server is lost, and the server's
+        /// stop, called next, completes. Members then go Broken and brokers unconnected.
         /// </summary>
         public void PrepareForShutdown()
         {
             foreach (ServiceSubscription listener in m_serviceLevelListeners.ToArray())
             {
-                listener.Subscription.Unsubscribe();
+                listener.Subscription.Abort();
             }
 
             List<SessionClient> clients = new List<SessionClient>();
@@ -30,7 +29,7 @@ namespace TaggingSessionService
             }
             foreach (SessionClient client in clients)
             {
-                client.Subscription.Unsubscribe();
+                client.Subscription.Abort();
             }
         }
     }
