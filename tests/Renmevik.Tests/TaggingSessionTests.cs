@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
 using Grpc.Core;
@@ -21,10 +20,7 @@ namespace Renmevik.Tests
     {
         public TaggingSessionServerFixture()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            Port = VersionMgmtTests.FreePort();
 
             Program = new TaggingSessionServerProgram();
             Program.Start(new[] { "-ipaddress", "127.0.0.1", "-port", Port.ToString(), "-sessionid", "bench", "-sessionname", "Bench" });
@@ -223,10 +219,7 @@ namespace Renmevik.Tests
         [Fact]
         public async Task StoppingTheEmbeddedServer_LeavesMembersBrokenAndTheBrokerUnconnected()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            int port = VersionMgmtTests.FreePort();
             string endPoint = "127.0.0.1:" + port;
             // On every address: the start looks for its server on the interfaces that are up, and
             // the loopback interface is not reported up here.
