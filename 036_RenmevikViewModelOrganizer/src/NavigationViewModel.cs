@@ -28,7 +28,6 @@ namespace Renmevik.ViewModel.Organizer
         private readonly ObservableCollection<NavigationTreeDefinitionViewModel> m_navigationTreeIndexList = new ObservableCollection<NavigationTreeDefinitionViewModel>();
         private bool m_isActivated;
         private bool m_isFollowingNavigation;
-        private NavigationContext m_followedNavigationContext;
 
         public NavigationViewModel(IRemoteOrganizerViewModel organizerViewModel)
         {
@@ -73,9 +72,7 @@ namespace Renmevik.ViewModel.Organizer
             m_isFollowingNavigation = true;
             NavigationManager.PropertyChanged += NavigationManager_PropertyChanged;
             NavigationManager.NavigationSettings.PropertyChanged += NavigationSettings_PropertyChanged;
-            m_presenterContext.SearchContext.PropertyChanged += SearchContext_PropertyChanged;
-            m_followedNavigationContext = NavigationContext;
-            m_followedNavigationContext.PropertyChanged += NavigationContext_PropertyChanged;
+            NavigationContext.PropertyChanged += NavigationContext_PropertyChanged;
             UpdateNavigationTreeIndexList();
         }
 
@@ -300,22 +297,6 @@ namespace Renmevik.ViewModel.Organizer
                 RaisePropertyChanged("CurrentNavigationTree");
                 RaiseCanExecuteChanged(NavigateRootCommand);
             }
-        }
-
-        /// <summary>
-        /// Loading a content context replaces the search context's navigation context
-        /// (SearchContext.DeepCopyTo), which raises no change of its own; the sorting context it
-        /// sets last does. The new navigation context is followed from then on.
-        /// </summary>
-        private void SearchContext_PropertyChanged(object sender, PropertyChangedEventArgs e)
-        {
-            if (NavigationContext == m_followedNavigationContext)
-                return;
-
-            m_followedNavigationContext.PropertyChanged -= NavigationContext_PropertyChanged;
-            m_followedNavigationContext = NavigationContext;
-            m_followedNavigationContext.PropertyChanged += NavigationContext_PropertyChanged;
-            NavigationContext_PropertyChanged(sender, e);
         }
 
         private void NavigationContext_PropertyChanged(object sender, PropertyChangedEventArgs e)

@@ -339,7 +339,11 @@ namespace Renmevik.ViewModel.Organizer
 
         public void LoadContentContext(IContentContext contentContext, bool organizerModuleLayoutLarge)
         {
-            contentContext.SearchContext.DeepCopyTo(m_presenterContext.SearchContext);
+            // The live filter and navigation objects take the loaded values, so their listeners are told.
+            SearchContext searchContext = m_presenterContext.SearchContext;
+            searchContext.FilterContext.ReplaceAllFilter(((FilterContext)contentContext.SearchContext.FilterContext.DeepClone()).GetAllFilterList());
+            searchContext.NavigationContext.UpdateNavigationPathAndHeader(contentContext.SearchContext.NavigationContext);
+            searchContext.UpdateSortingContext(contentContext.SearchContext.SortingContext);
             m_presenterContext.ResetDocumentIsTarget(contentContext.DocumentIsTarget);
 
             if (organizerModuleLayoutLarge)
