@@ -339,10 +339,11 @@ namespace Renmevik.ViewModel.Organizer
 
         public void LoadContentContext(IContentContext contentContext, bool organizerModuleLayoutLarge)
         {
-            // The live filter and navigation objects take the loaded values, so their listeners are told.
+            // The live filter and navigation objects take the loaded values, so their listeners are told;
+            // the navigation goes first, so the list's refresh on the new filter sees it.
             SearchContext searchContext = m_presenterContext.SearchContext;
-            searchContext.FilterContext.ReplaceAllFilter(((FilterContext)contentContext.SearchContext.FilterContext.DeepClone()).GetAllFilterList());
             searchContext.NavigationContext.UpdateNavigationPathAndHeader(contentContext.SearchContext.NavigationContext);
+            searchContext.FilterContext.ReplaceAllFilter(((FilterContext)contentContext.SearchContext.FilterContext.DeepClone()).GetAllFilterList());
             searchContext.UpdateSortingContext(contentContext.SearchContext.SortingContext);
             m_presenterContext.ResetDocumentIsTarget(contentContext.DocumentIsTarget);
 
