@@ -243,9 +243,8 @@ namespace Renmevik.Application.Presenter
             if (this.m_startupViewModel.LoginViewModel.MustRememberLogin)
             {
                 string username = Encryptor.Encrypt(this.m_startupViewModel.LoginViewModel.UserName);
-                string password = Encryptor.Encrypt(this.m_startupViewModel.LoginViewModel.Password);
                 m_globalSystemUIHandler.BrowserManager.SetCookie("username", username);
-                m_globalSystemUIHandler.BrowserManager.SetCookie("password", password);
+                m_globalSystemUIHandler.BrowserManager.ClearCookie("password");
             }
             else
             {
@@ -325,6 +324,12 @@ namespace Renmevik.Application.Presenter
                 service.GetNavigationTreeDefinitionListCompleted += service_GetNavigationTreeDefinitionListCompleted;
                 service.GetNavigationTreeDefinitionListAsync(m_initParams.ContentReference.PoolId, m_initParams.SecurityToken);
                 this.MainWindow.Title += string.Format("   ({0})", m_initParams.ChannelBasic.Name);
+            }
+            else
+            {
+                m_globalSystemUIHandler.ReportException(e.Error);
+                m_globalSystemUIHandler.LocalShellHandler.Confirm(PresenterAppStrings.IDS_OOB_MUST_RESTART_APPLICATION);
+                this.MainWindow.Close();
             }
         }
 
