@@ -73,7 +73,10 @@ namespace Renmevik.Common
                     // The clamp means a surplus false is absorbed and cannot cancel a later true.
                     var newValue = m_preventSleepRequests > 0;                    
                         
-                    internalPreventDeviceSleep = newValue;
+                    if (internalPreventDeviceSleep != newValue) {
+                        internalPreventDeviceSleep = newValue;
+                        RaisePropertyChanged ("PreventDeviceSleep");
+                    }
                 }
             }
         }
