@@ -71,6 +71,8 @@ namespace Renmevik.Common
             if (this.Input == null)
             {
                 RaisePropertyChanged("Violations");
+                if(isValid != IsValid)
+                    RaisePropertyChanged("IsValid");
                 return;
             }
 
