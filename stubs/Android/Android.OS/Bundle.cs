@@ -41,5 +41,10 @@ namespace Android.OS
         {
             return true;
         }
+
+        // Nothing is ever pending here, so there is nothing to remove.
+        public void RemoveCallbacks(Action action)
+        {
+        }
     }
 }

@@ -9,6 +9,7 @@ namespace System.Windows.Threading
         private TimeSpan m_interval;
         private volatile bool m_isRunning;
         private object m_tag;
+        private Action m_tick;
 
         // Summary:
         //     Initializes a new instance of the System.Windows.Threading.DispatcherTimer class.
@@ -17,6 +18,7 @@ namespace System.Windows.Threading
             // Handler binds to the constructing thread's Looper, so ticks run on the thread that
             // created the timer.
             m_uihandler = new Android.OS.Handler();
+            m_tick = InternalTick;
             m_isRunning = false;
         }
 
@@ -84,10 +86,11 @@ namespace System.Windows.Threading
                 return;
             }
                 
+            m_uihandler.RemoveCallbacks(m_tick);
             m_isRunning = true;
             // The delay is cast to int milliseconds, so sub-millisecond parts are dropped: 1.9 ms
             // becomes 1 ms.
-            m_uihandler.PostDelayed(InternalTick, (int)m_interval.TotalMilliseconds);
+            m_uihandler.PostDelayed(m_tick, (int)m_interval.TotalMilliseconds);
         }
 
         // Summary:
@@ -95,6 +98,7 @@ namespace System.Windows.Threading
         public void Stop()
         {
             m_isRunning = false;
+            m_uihandler.RemoveCallbacks(m_tick);
         }
 
         private void InternalTick()
@@ -102,13 +106,17 @@ namespace System.Windows.Threading
             // Copy the delegate once so a handler removed concurrently cannot leave a null between
             // the check and the call.
             var handler = Tick;
-            if (handler != null)
+            if (handler != null && m_isRunning)
                 handler.Invoke(this, null);
 
             // The next tick is posted only after handlers return, so the period is interval plus
-            // handler time; Stop takes effect by not reposting.
+            // handler time; Stop takes effect by removing the pending post and not reposting.
+            // A handler that called Start has posted already; that post is replaced, not doubled.
             if (m_isRunning)
-                m_uihandler.PostDelayed(InternalTick, (int)m_interval.TotalMilliseconds);
+            {
+                m_uihandler.RemoveCallbacks(m_tick);
+                m_uihandler.PostDelayed(m_tick, (int)m_interval.TotalMilliseconds);
+            }
         }
     }
 }
