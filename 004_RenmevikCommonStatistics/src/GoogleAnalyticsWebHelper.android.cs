@@ -8,8 +8,8 @@ namespace Renmevik.Common.Statistics
 	using System.Linq;
 
 	/// <summary>
-	/// Builds analytics script text and campaign links as plain strings. Values are put between
-	/// single quotes without escaping, so a quote in a value breaks the script.
+	/// Builds analytics script text and campaign links as plain strings. Values are escaped
+	/// before being put between single quotes in script text.
 	/// </summary>
 	public class GoogleAnalyticsWebHelper
 	{
@@ -151,7 +151,7 @@ namespace Renmevik.Common.Statistics
 				customDimensions = "{}";
 			}
 
-			return string.Format(GOOGLE_ANALYTICS_CUSTOM_STATS_TRACKER_SCRIPT, customStatsTrackerId, pageName, customDimensions);
+			return string.Format(GOOGLE_ANALYTICS_CUSTOM_STATS_TRACKER_SCRIPT, customStatsTrackerId, EscapeScriptString(pageName), customDimensions);
         }
 
 		/// <summary>
@@ -166,10 +166,31 @@ namespace Renmevik.Common.Statistics
 				{
 					customDimensions += ",";
 				}
-				customDimensions += "\'" + key + "\'" + ":" + "\'" + value + "\'";
+				customDimensions += "\'" + key + "\'" + ":" + "\'" + EscapeScriptString(value) + "\'";
 				return true;
 			}
 			return false;
+		}
+
+		private static string EscapeScriptString(string value)
+		{
+			if (value == null)
+			{
+				return value;
+			}
+			System.Text.StringBuilder sb = new System.Text.StringBuilder(value.Length);
+			foreach (char c in value)
+			{
+				if (c == '\\' || c == '\'' || c == '"' || c == '<' || c == '>' || c == '&' || c < ' ' || c == '\u2028' || c == '\u2029')
+				{
+					sb.AppendFormat("\\u{0:x4}", (int)c);
+				}
+				else
+				{
+					sb.Append(c);
+				}
+			}
+			return sb.ToString();
 		}
 
 		private static string GetChannelIdentifier(long channelId)
@@ -212,7 +233,7 @@ namespace Renmevik.Common.Statistics
 		/// </summary>
 		public static string BuildTackEventScript(StatisticsWebTrackingEventCategory category, string action, string label)
 		{
-			return "ga('send','event','" + GetCategoryValue(category) + "','" + action + "','" + label + "');";
+			return "ga('send','event','" + EscapeScriptString(GetCategoryValue(category)) + "','" + EscapeScriptString(action) + "','" + EscapeScriptString(label) + "');";
 		}
 
         public static string BuildTackEventScript(StatisticsWebTrackingEventCategory category, StatisticsWebTrackingEventAction action, string label)

@@ -11,5 +11,12 @@ namespace Renmevik.Tests
             Assert.Equal("mail box", new StatisticsWebSourceInfo("http://host.example/p?a=1&df_source=mail%20box").SourceName);
             Assert.Equal("", new StatisticsWebSourceInfo("http://host.example/p?a=1").SourceName);
         }
+
+        [Fact]
+        public void TrackingScriptKeepsAQuoteInsideItsString()
+        {
+            Assert.Equal("ga('send','event','Shared','Email','Coach\\u0027s cut');",
+                GoogleAnalyticsWebHelper.BuildTackEventScript(StatisticsWebTrackingEventCategory.Shared, "Email", "Coach's cut"));
+        }
     }
 }
