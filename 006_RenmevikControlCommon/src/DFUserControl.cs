@@ -33,6 +33,7 @@ namespace Renmevik.Control.Common
         private CommandBindingCollection m_globalCommandBindings;
         private object m_dataContext;
         private bool m_isInitializedFromDerivedLoaded = false;
+        private ICommandBinding m_derivedCommandBinding;
         private bool m_commandsAreBound = false;
         private bool m_isLoaded = false;
 
@@ -92,6 +93,7 @@ namespace Renmevik.Control.Common
                     m_globalCommandBindings = globalCommandBindings;
                 }
                 AddCommandBindings(m_dataContext as ICommandBinding);
+                m_commandsAreBound = true;
             }
         }
 
@@ -106,7 +108,9 @@ namespace Renmevik.Control.Common
             // Takes the current DataContext so Unloaded and later Loaded events refer to it.
             m_dataContext = this.DataContext;
             m_isInitializedFromDerivedLoaded = true;
+            m_derivedCommandBinding = commandBindingListProvider;
             AddCommandBindings(commandBindingListProvider);
+            m_commandsAreBound = true;
         }
 
         public virtual void SetMouseOver(bool isMouseOver)
@@ -162,9 +166,10 @@ namespace Renmevik.Control.Common
 
         private void DFUserControl_Unloaded(object sender, RoutedEventArgs e)
         {
-            ICommandBinding commandBindingListProvider = m_dataContext as ICommandBinding;
-            // Only removes what the Loaded handler recorded as bound; bindings added through
-            // InitFromCommandBinding never set the flag.
+            // Removes the provider that was bound, which InitFromCommandBinding may take from
+            // elsewhere than the DataContext.
+            ICommandBinding commandBindingListProvider = m_isInitializedFromDerivedLoaded ? m_derivedCommandBinding : m_dataContext as ICommandBinding;
+            // Only removes what was recorded as bound by Loaded, Init or InitFromCommandBinding.
             if ((commandBindingListProvider != null) && m_commandsAreBound)
             {
                 // Remove bindings involving this view
@@ -174,6 +179,7 @@ namespace Renmevik.Control.Common
             }
             // Detaches the view from its context while out of the tree; Loaded sets it back.
             this.DataContext = null;
+            m_isLoaded = false;
         }
 
         protected CommandBindingCollection GlobalCommandBindings => m_globalCommandBindings;
