@@ -188,6 +188,8 @@ namespace Renmevik.Control.Common
                     ghost.HintUIElement = null;
                 }
             }
+
+            e.Handled = true;
         }
 
         private static void DropTarget_DragLeave(object sender, DragEventArgs e)
