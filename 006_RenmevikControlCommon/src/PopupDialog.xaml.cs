@@ -143,7 +143,8 @@ namespace Renmevik.Control.Common
 			{
 				PopupDialogModalCanvas.Instance.MouseLeftButtonDown -= Instance_MouseLeftButtonDown;
 				PopupDialogModalCanvas.Instance.MouseLeftButtonUp -= Instance_MouseLeftButtonUp;
-				PopupDialogModalCanvas.Instance.Background = null;
+				if (!IsOtherModalPopupOpen())
+					PopupDialogModalCanvas.Instance.Background = null;
 			}
 
 			if (PopupClosed != null)
@@ -167,6 +168,17 @@ namespace Renmevik.Control.Common
 		private void Close_Click(object sender, RoutedEventArgs e)
 		{
 			Close();
+		}
+
+		private bool IsOtherModalPopupOpen()
+		{
+			foreach (UIElement child in PopupDialogModalCanvas.Instance.Children)
+			{
+				PopupDialog other = child as PopupDialog;
+				if (other != null && other != this && other.m_dialogStyle != DialogStyle.NonModal)
+					return true;
+			}
+			return false;
 		}
 
 		private void Instance_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
