@@ -69,9 +69,9 @@ namespace Renmevik.Control.Common
 
             m_timer = new DispatcherTimer();
 
-            // TimeSpan(long) counts 100 ns ticks, so this asks for a 2 µs interval and the
-            // dispatcher fires as fast as it can; each tick still advances m_time by 20.
-            m_timer.Interval = new TimeSpan(m_deltaTime);
+            // The interval is m_deltaTime milliseconds; each tick advances m_time by the same
+            // amount.
+            m_timer.Interval = TimeSpan.FromMilliseconds(m_deltaTime);
             m_timer.Tick += new EventHandler(m_timer_Tick);
 
             m_timer.Start();
