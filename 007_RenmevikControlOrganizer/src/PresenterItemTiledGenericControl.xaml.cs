@@ -30,6 +30,8 @@ namespace Renmevik.Control.Organizer
         private bool m_isSelected = false;
         private bool m_isMouseOverEx = false;
         private bool m_isEditable = false;
+        // The last stage built; a stage runs once, so a card loaded again adds nothing twice.
+        private int m_builtStage = 0;
 
         #endregion
         #region Events
@@ -151,8 +153,9 @@ namespace Renmevik.Control.Organizer
         {
             // Every stage checks again that the card is still inside a DFVirtualizingPanel; a card
             // removed from the panel during a delay stops building there.
-            if (IsInVirtualizingPanel() == true)
+            if (m_builtStage == 0 && IsInVirtualizingPanel() == true)
             {
+                m_builtStage = 1;
                 var bottomComponent = new PresenterItemTiledNameControl();
                 var overlayButton = new PresenterItemTiledOverlayButtonControl();
                 overlayButton.Loaded += OverlayButton_Loaded;
@@ -178,8 +181,9 @@ namespace Renmevik.Control.Organizer
 
         private void RenderingStep2()
         {
-            if (IsInVirtualizingPanel() == true)
+            if (m_builtStage == 1 && IsInVirtualizingPanel() == true)
             {
+                m_builtStage = 2;
                 var realImageControl = new PresenterItemTiledImageControl();
                 realImageControl.Loaded += RealImage_Loaded;
 
@@ -202,8 +206,9 @@ namespace Renmevik.Control.Organizer
         /// </summary>
         private void RenderingStep3()
         {
-            if (IsInVirtualizingPanel() == true)
+            if (m_builtStage == 2 && IsInVirtualizingPanel() == true)
             {
+                m_builtStage = 3;
                 var match = DataContext as IPresenterItemMatch;
                 var segment = DataContext as IPresenterItemSegment;
 
@@ -235,8 +240,9 @@ namespace Renmevik.Control.Organizer
         /// </summary>
         private void MatchRenderingStep4()
         {
-            if (IsInVirtualizingPanel() == true)
+            if (m_builtStage == 3 && IsInVirtualizingPanel() == true)
             {
+                m_builtStage = 4;
                 DragDropManager.SetDropTargetAdvisor(this, new PresenterItemDropTarget());
             }
         }
