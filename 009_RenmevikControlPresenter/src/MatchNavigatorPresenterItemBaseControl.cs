@@ -136,7 +136,8 @@ namespace Renmevik.Control.Presenter
 			if (timer != null)
 				timer.Stop();
 
-			HandleScrolling(true);
+			// A viewer cleared in the meantime ends the retries; setting one scrolls again.
+			HandleScrolling(m_parentScrollViewer != null);
 		}
 		#endregion
 
@@ -216,7 +217,7 @@ namespace Renmevik.Control.Presenter
 
 				// Assigning the viewer can happen after Loaded, so a current item scrolls here
 				// too.
-				HandleScrolling(true);
+				HandleScrolling(m_parentScrollViewer != null);
 			}
 		}
 
