@@ -159,13 +159,15 @@ namespace Renmevik.Control.MonoDroid.Presenter
             {
                 //dismiss the current Dialog
                 m_confirmDialogBox.Dismiss();
-                m_confirmDialogBox = null;
+                if (ActivityContext != null)
+                    m_confirmDialogBox = null;
 	        }
             catch (Exception) { }
             finally
             {
                 // show the new one
-                Show();
+                if (ActivityContext != null)
+                    Show();
             }
         }
 
