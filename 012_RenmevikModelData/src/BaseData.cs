@@ -97,6 +97,10 @@ namespace Renmevik.Model.Data
       if (maxTime < Int64.MaxValue)
         maxTimestamp += additionalSampleCountAfterTimeRange * sampleInterval;
 
+      // An unbounded end cannot be sampled on a regular grid, so nothing is added to the buffer.
+      if (minTime == Int64.MinValue || maxTime == Int64.MaxValue)
+        return false;
+
       // Use PreferredInterpolationMode
       InterpolationMode mode = PreferredInterpolationMode;
 

@@ -201,6 +201,23 @@ namespace Renmevik.Tests
             Assert.Equal("Lap 1:15.0 at 2.3", text.GetValue(DataTime.Zero));
         }
 
+        [Fact]
+        public void SampledStreamWithAnOpenEndStopsAtItsSamples()
+        {
+            var bpm = (IDataStream<double>)RecordHeartRate(InterpolationMode.PIECEWISE_LINEAR, 60, 80).GetDataStreamFromTag("bpm");
+            var buffer = new ValueBuffer<double>();
+            Assert.True(bpm.GetValues(0, long.MaxValue, Second / 2, 0, 0, buffer));
+            Assert.Equal(new[] { 60.0, 70.0, 80.0 }, buffer.Values.Values);
+        }
+
+        [Fact]
+        public void SampledExpressionWithAnOpenEndGivesNoValues()
+        {
+            var buffer = new ValueBuffer<double>();
+            Assert.False(new DoubleExpressionData("T").GetValues(0, long.MaxValue, Second, 0, 0, buffer));
+            Assert.Empty(buffer.Values);
+        }
+
         /// <summary>Collects the CSV as text: fields joined by ',', records ended by '|'.</summary>
         class CsvLines : ICsvWriter
         {
