@@ -192,7 +192,7 @@ namespace Renmevik.Model.Data
                 writer.WriteFullEndElement();
             }
 
-            writer.WriteEndElement();
+            writer.WriteFullEndElement();
         }
 
         /// <summary>
@@ -217,7 +217,13 @@ namespace Renmevik.Model.Data
         /// </summary>
         public void ReadData(XmlReader reader)
         {
+            // Data saved with no streams may be an empty element, which has no end tag to read.
+            bool isEmpty = reader.MoveToContent() == XmlNodeType.Element && reader.IsEmptyElement;
             reader.ReadStartElement(DATASOURCE_DATA_ELEMENT_NAME);
+            if (isEmpty)
+            {
+                return;
+            }
 
             // Reads elements until the closing tag of the source. Unknown elements, or data for a
             // tag with no matching stream, are skipped whole so the reader stays on the next

@@ -218,6 +218,20 @@ namespace Renmevik.Tests
             Assert.Empty(buffer.Values);
         }
 
+        [Fact]
+        public void SourceWithoutStreamsIsReadBack()
+        {
+            IDataSource source = DataSource.CreateDataSource(new DataSourceInfo("belt"));
+            Assert.Equal("<dsrcd></dsrcd>", Xml(source.WriteData));
+            Assert.Equal("belt", Reload(source).DataSourceInfo.Tag);
+
+            // Data saved earlier as an empty element is read too, up to the element that follows.
+            XmlReader stored = Reader("<doc><dsrcd /><next /></doc>");
+            stored.ReadStartElement("doc");
+            DataSource.CreateDataSource().ReadData(stored);
+            Assert.True(stored.IsStartElement("next"));
+        }
+
         /// <summary>Collects the CSV as text: fields joined by ',', records ended by '|'.</summary>
         class CsvLines : ICsvWriter
         {
