@@ -271,18 +271,32 @@ namespace Renmevik.Model.Data
             }
             else
             {
+                // With no samples there is nothing to sample, and an unbounded end nowhere to stop.
+                if (m_dataBuffer.Count == 0)
+                {
+                    return false;
+                }
+
                 long estimatedMinTime = minTime;
-                // Extending a window bound that is already infinite would overflow, so infinite
-                // bounds are left as they are. Example: min 1000, two extra samples and interval
-                // 40 give 920.
+                // Extending a window bound that is already infinite would overflow, so an infinite
+                // bound stops at the first (or last) stored sample instead. Example: min 1000, two
+                // extra samples and interval 40 give 920.
                 if (minTime > long.MinValue)
                 {
                     estimatedMinTime -= additionalSampleCountBeforeTimeRange * sampleInterval;
+                }
+                else
+                {
+                    estimatedMinTime = m_dataBuffer[0].Key;
                 }
                 long estimatedMaxTime = maxTime;
                 if (maxTime < long.MaxValue)
                 {
                     estimatedMaxTime += additionalSampleCountAfterTimeRange * sampleInterval;
+                }
+                else
+                {
+                    estimatedMaxTime = m_dataBuffer[m_dataBuffer.Count - 1].Key;
                 }
 
                 bool dataAvailable = false;
@@ -297,6 +311,10 @@ namespace Renmevik.Model.Data
                         valueBuffer.Values.Add(estimateTangenttime, value);
                         dataAvailable = true;
                     }
+                    if (estimateTangenttime > long.MaxValue - sampleInterval)
+                    {
+                        break;
+                    }
                 }
                 valueBuffer.InterpolationMode = m_info.Interpolation;
                 valueBuffer.PreferredInterpolationMode = m_info.Interpolation;
@@ -310,7 +328,7 @@ namespace Renmevik.Model.Data
             base.ReadInfo(reader);
 
             // the data buffer might not have been initialized if the info was not stored yet
-            m_dataBuffer.ModifyOffset(m_info.TimeOffset);
+            m_dataBuffer.SetOffset(m_info.TimeOffset);
         }
 
         public override void WriteData(XmlWriter writer)
