@@ -146,7 +146,8 @@ namespace Renmevik.Model.Data
         tmp.Add(kvp.Key + offset, kvp.Value);
       m_buffer = tmp;
 
-      m_freezeAfterInBufferTime += offset;
+      if (m_freezeAfterInBufferTime != Int64.MaxValue)
+        m_freezeAfterInBufferTime += offset;
 
       m_isDirty = true;
     }

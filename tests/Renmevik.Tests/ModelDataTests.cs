@@ -232,6 +232,14 @@ namespace Renmevik.Tests
             Assert.True(stored.IsStartElement("next"));
         }
 
+        [Fact]
+        public void ShiftedSamplesAreStillInterpolated()
+        {
+            IDataSource source = RecordHeartRate(InterpolationMode.PIECEWISE_LINEAR, 60, 80);
+            source.ShiftSampleTimes(Second);
+            Assert.Equal(70.0, ((IDataStream<double>)source.GetDataStreamFromTag("bpm")).GetValue(Second * 3 / 2));
+        }
+
         /// <summary>Collects the CSV as text: fields joined by ',', records ended by '|'.</summary>
         class CsvLines : ICsvWriter
         {
