@@ -445,6 +445,12 @@ namespace Renmevik.Model.Data
 			this.DeepCopyTo(clone);
 			return clone;
 		}
+		
+        public override void DeepCopyTo(IData target)
+        {
+            base.DeepCopyTo(target);
+            (target as StrokeDataStreamData).Caption = Caption;
+        }
 		#endregion
 
 		#region XML Serialization
