@@ -427,6 +427,11 @@ namespace Renmevik.Model.Data
         {
             base.DeepCopyTo(target);
             ((FormatStringData)target).m_format = m_format;
+            ((FormatStringData)target).m_inputDatas.Clear();
+            foreach (IData inputData in m_inputDatas)
+                ((FormatStringData)target).m_inputDatas.Add((IData)inputData?.Clone());
+            ((FormatStringData)target).m_inputDatasArray = null;
+            ((FormatStringData)target).m_inputValues = null;
             // The temp format and per-input formats are rebuilt from the copied format, because
             // they are not copied themselves.
             if (m_format != null)

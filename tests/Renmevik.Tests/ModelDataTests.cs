@@ -240,6 +240,22 @@ namespace Renmevik.Tests
             Assert.Equal(70.0, ((IDataStream<double>)source.GetDataStreamFromTag("bpm")).GetValue(Second * 3 / 2));
         }
 
+        [Fact]
+        public void ClonesKeepTheirInputsAndCaption()
+        {
+            var text = new FormatStringData("{0:F1} km");
+            text.AddData(new DoubleConstData(2.26));
+            Assert.Equal("2.3 km", ((FormatStringData)text.Clone()).GetValue(DataTime.Zero));
+
+            // A converter without a reference point turns or scales about the origin.
+            var rotation = new Vector2DoubleToRotationMatrix3Converter(null, new DoubleConstData(90));
+            Assert.True(Matrix3.Rotate(90) == ((IData<Matrix3>)rotation.Clone()).GetValue(DataTime.Zero));
+            var scale = new Vector2Vector2ToScaleMatrix3Converter(null, new Vector2ConstData(new Vector2(2, 3)));
+            Assert.True(Matrix3.Scale(2, 3) == ((IData<Matrix3>)scale.Clone()).GetValue(DataTime.Zero));
+
+            Assert.Equal("laps", ((StrokeDataStreamData)new StrokeDataStreamData { Caption = "laps" }.Clone()).Caption);
+        }
+
         /// <summary>Collects the CSV as text: fields joined by ',', records ended by '|'.</summary>
         class CsvLines : ICsvWriter
         {
