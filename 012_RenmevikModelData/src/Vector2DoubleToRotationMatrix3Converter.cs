@@ -89,12 +89,12 @@ namespace Renmevik.Model.Data
         }
 
         /// <summary>
-        /// Clones both inputs, so both must be non-null before copying.
+        /// Clones both inputs; the angle must be non-null before copying, while the reference point may be null.
         /// </summary>
         public override void DeepCopyTo(IData target)
         {
             Vector2DoubleToRotationMatrix3Converter typedTarget = (Vector2DoubleToRotationMatrix3Converter)target;
-            typedTarget.m_refPoint = (IData<Vector2>)m_refPoint.Clone();
+            typedTarget.m_refPoint = m_refPoint == null ? null : (IData<Vector2>)m_refPoint.Clone();
             typedTarget.m_angle = (IData<double>)m_angle.Clone();
         }
 
