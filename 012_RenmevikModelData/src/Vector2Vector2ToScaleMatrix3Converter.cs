@@ -67,12 +67,12 @@ namespace Renmevik.Model.Data
         }
 
         /// <summary>
-        /// Both inputs are cloned, so both must be non-null.
+        /// Both inputs are cloned; Scale must be non-null, RefPoint may be null.
         /// </summary>
         public override void DeepCopyTo(IData target)
         {
             Vector2Vector2ToScaleMatrix3Converter typedTarget = (Vector2Vector2ToScaleMatrix3Converter)target;
-            typedTarget.m_refPoint = (IData<Vector2>)m_refPoint.Clone();
+            typedTarget.m_refPoint = m_refPoint == null ? null : (IData<Vector2>)m_refPoint.Clone();
             typedTarget.m_scale = (IData<Vector2>)m_scale.Clone();
         }
 
