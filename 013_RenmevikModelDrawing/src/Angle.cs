@@ -124,9 +124,9 @@ namespace Renmevik.Model.Drawing
 			}
 			
 			// Compute the desired output angle depending on the granted conditions
-			bool absoluteAngle = (m_angleType == AngleTypeEnum.SignedBig 
+			bool absoluteAngle = (m_angleType == AngleTypeEnum.AbsoluteSmall 
 				|| m_angleType == AngleTypeEnum.AbsoluteBig);
-			// Despite its name, absoluteAngle is true for both Big types, and smallAngle is true
+			// absoluteAngle is true for both Absolute types, and smallAngle is true
 			// for both Small types.
 			bool smallAngle = (m_angleType == AngleTypeEnum.SignedSmall 
 				|| m_angleType == AngleTypeEnum.AbsoluteSmall);
@@ -152,11 +152,11 @@ namespace Renmevik.Model.Drawing
 			}
 			else
 			{
-				// For the other types the span is pushed beyond 180 in magnitude. For example, a
-				// span of 90 becomes -270.
+				// For the other types the span is pushed beyond 180 in magnitude, keeping the
+				// opposite sign. For example, a span of 90 becomes -270 and a span of -90 becomes 270.
 				if (System.Math.Abs(endAngle - startAngle) < 180)
 				{
-					endAngle -= 360d;
+					endAngle += (endAngle < startAngle) ? 360d : -360d;
 				}
 			}
 

@@ -246,5 +246,22 @@ namespace Renmevik.Tests
             Assert.DoesNotContain(id, copy.SerializedData);
             Assert.Null(XMLReader.ReadDrawingDocumentFromString("<other/>"));
         }
+
+        static double Degrees(Angle angle, AngleTypeEnum type)
+        {
+            angle.AngleType = type;
+            double start, end;
+            return System.Math.Round(angle.GetAngle(DataTime.Zero, out start, out end) * 180 / System.Math.PI, 6);
+        }
+
+        [Fact]
+        public void AngleSpanFollowsItsType()
+        {
+            var types = new[] { AngleTypeEnum.AbsoluteSmall, AngleTypeEnum.AbsoluteBig, AngleTypeEnum.SignedSmall, AngleTypeEnum.SignedBig };
+            // Y grows downward: from the ray up (90 degrees) to the ray right (0) is a quarter
+            // turn clockwise.
+            var fromUp = new Angle(V(0, 0), V(0, -10), V(10, 0));
+            Assert.Equal(new[] { 90.0, 270.0, -90.0, 270.0 }, System.Array.ConvertAll(types, t => Degrees(fromUp, t)));
+        }
     }
 }
