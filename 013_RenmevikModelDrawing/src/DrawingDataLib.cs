@@ -723,9 +723,8 @@ namespace Renmevik.Model.Drawing
 				}
 				else if ((node is IProxyNode) && m_writeTemporaryProperties)
 				{
-					m_writer.WriteStartElement(XMLClassNames.TextNode);
+					// Write(IProxyNode) writes its own pxy element.
 					Write(node as IProxyNode);
-					m_writer.WriteFullEndElement();
 				}
 				else if (node is INonSupportedNode)
 				{
