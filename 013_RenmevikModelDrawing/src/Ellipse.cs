@@ -53,9 +53,12 @@ namespace Renmevik.Model.Drawing
 		{
 			Vector2 center = m_center.GetValue(time);
 			Vector2 radius = m_radius.GetValue(time);
-			Rect2 rect = Anchor.GetRectFromModifiedAnchorPos(new Rect2(center - radius, center + radius), index, pos);
-			// Only the radius is updated, so the center stays fixed. Dragging an anchor resizes
-			// the ellipse symmetrically about the center.
+			Rect2 oldRect = new Rect2(center - radius, center + radius);
+			Rect2 rect = Anchor.GetRectFromModifiedAnchorPos(oldRect, index, pos);
+			// Both the center and the radius are updated, so the opposite side of the bounding
+			// rectangle stays fixed while the dragged anchor reaches the requested position.
+			Vector2 anchorShift = Anchor.GetAnchorPosFromRect(rect, index) - Anchor.GetAnchorPosFromRect(oldRect, index);
+			DataHelper.SetValue(m_center, time, center + anchorShift * 0.5);
 			DataHelper.SetValue(m_radius, time, rect.Size * 0.5);
 		}
 

@@ -228,6 +228,12 @@ namespace Renmevik.Tests
             Assert.Equal(V(0, 0), At(rectangle.P0));
             Assert.Equal(V(30, 10), At(rectangle.P1));
             Assert.Throws<System.IndexOutOfRangeException>(() => rectangle.GetAnchorPos(8, DataTime.Zero));
+
+            // An ellipse's dragged edge reaches the pointer too: its center moves half as far.
+            var ellipse = new Ellipse(V(50, 50), V(10, 5));
+            ellipse.SetAnchorPos(5, DataTime.Zero, V(70, 99));
+            Assert.Equal(V(70, 50), ellipse.GetAnchorPos(5, DataTime.Zero));
+            Assert.Equal(V(40, 50), ellipse.GetAnchorPos(7, DataTime.Zero));
         }
 
         [Fact]
