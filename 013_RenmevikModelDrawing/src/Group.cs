@@ -150,6 +150,11 @@ namespace Renmevik.Model.Drawing
 			}
 
 			m_children.Clear();
+
+			if (Cleared != null)
+			{
+				Cleared(this);
+			}
 		}
 
 		public long GetMinChildStart()
