@@ -82,9 +82,16 @@ namespace Renmevik.Model.Drawing
 
 		public override void DeepCopyTo(IObjectBase target)
 		{
-			// Only the Node state is copied; DestRect, CaptureDevicePath and VideoOrientation keep
-			// the target's own values.
+			// The Node state is copied, followed by DestRect, CaptureDevicePath and VideoOrientation.
 			base.DeepCopyTo(target);
+			LiveVideoNode node = target as LiveVideoNode;
+			if (node != null)
+			{
+				ICloneable cloneableRect = m_destRect as ICloneable;
+				node.m_destRect = cloneableRect != null ? (MD.IData<MM.Rect2>)cloneableRect.Clone() : m_destRect;
+				node.m_captureDevicePath = m_captureDevicePath;
+				node.m_videoOrientation = m_videoOrientation;
+			}
 		}
 
 		public override object Clone()
