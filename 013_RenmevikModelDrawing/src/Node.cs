@@ -335,10 +335,15 @@ namespace Renmevik.Model.Drawing
 		/// <param name="deltaTime">Time to add to start and end.</param>
 		public void Shift(long deltaTime)
 		{
-			// Shifting an open start or end can wrap around long limits, turning an open bound
-			// into an ordinary one.
-			m_start += deltaTime;
-			m_end += deltaTime;
+			// An open start or end stays open and is not shifted.
+			if (m_start != long.MinValue)
+			{
+				m_start += deltaTime;
+			}
+			if (m_end != long.MaxValue)
+			{
+				m_end += deltaTime;
+			}
 
 			RaisePropertyChanged("Start");
 			RaisePropertyChanged("End");
@@ -439,6 +444,7 @@ namespace Renmevik.Model.Drawing
 			t.m_isVisible = m_isVisible;
 			t.m_isEnabled = m_isEnabled;
 			t.m_isSelected = m_isSelected;
+			t.m_zOrder = m_zOrder;
 			// A copy starts with UpdateId 0, so it reads as unmodified regardless of the source's
 			// history.
 			t.m_updateId = 0;

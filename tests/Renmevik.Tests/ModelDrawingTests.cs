@@ -215,6 +215,16 @@ namespace Renmevik.Tests
         }
 
         [Fact]
+        public void ShiftKeepsAnOpenEndAndCopiesKeepTheZOrder()
+        {
+            var line = new Line(V(0, 0), V(1, 1)) { Start = 100, ZOrder = 3 };
+            line.Shift(50);
+            Assert.Equal(150, line.Start);
+            Assert.Equal(long.MaxValue, line.End);
+            Assert.Equal(3, ((INode)line.Clone()).ZOrder);
+        }
+
+        [Fact]
         public void DraggingAnAnchorResizesFromTheOppositeSide()
         {
             var text = new TextNode("a") { Position = new Vector2ConstData(V(100, 100)), TextBoxSize = new Vector2ConstData(V(50, 20)) };
