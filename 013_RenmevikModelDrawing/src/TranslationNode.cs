@@ -24,9 +24,9 @@ namespace Renmevik.Model.Drawing
 		
 		public TranslationNode( Vector2 translation ) 
 		{
-			// The matrix is not built here, so TransformationMatrix remains null until Translation
-			// is set.
+			// The matrix is built here from the given translation.
 			m_translation = new Vector2ConstData(translation);
+			UpdateMatrix();
 		}
 		
 		//===============================================================
