@@ -192,8 +192,7 @@ namespace Renmevik.Model.Drawing
 		/// <param name="document">Document being created. Needs to implement the IDocument interface.</param>
 		public void Read(IDocument document)
 		{
-			// Any exception thrown while reading the document body is swallowed. The caller gets a
-			// partly filled document and the reader may be left mid-element.
+			// Any exception thrown while reading the document body is passed on to the caller.
 			try {
 				while (true) {
 					// The name is checked on ReadStartElement as well, although IsStartElement has
@@ -213,6 +212,7 @@ namespace Renmevik.Model.Drawing
 					}
 				}
 			} catch (System.Exception) {
+				throw;
 			}
 		}
 
@@ -1670,7 +1670,7 @@ namespace Renmevik.Model.Drawing
 				{
 					m_reader.ReadStartElement();
 					// A new Document replaces any earlier one. It is read through the IDocument
-					// overload, which swallows errors.
+					// overload, which passes errors on.
 					d.DrawingDocument = new Document();
 					Read(d.DrawingDocument);
 					m_reader.ReadEndElement();
