@@ -338,7 +338,7 @@ namespace Renmevik.Library.Publishing
 
         /// <summary>
         /// Becomes Pending only when every input is set and the session has a security token; a
-        /// channel is required only when thumbnails are converted.
+        /// channel is required only when thumbnails or videos are converted.
         /// </summary>
         private void TryPrepare()
         {
@@ -351,7 +351,7 @@ namespace Renmevik.Library.Publishing
             // suppress any previous errors
             Error = null;
 
-            if (TargetCollection != -1 && (ChannelId != -1 || !ConvertThumbnails)
+            if (TargetCollection != -1 && (ChannelId != -1 || !(ConvertThumbnails || ConvertVideos))
                 && Document != null 
                 && MediaManager != null 
                 && LibrarySession != null 
