@@ -377,6 +377,8 @@ namespace Renmevik.Library.Publishing
       publisher.MediaManager = m_localSessionContext.MediaManager;
       publisher.SessionManager = m_remoteSessionContext.SessionManager;
       publisher.Logger = Logger;
+      if (CurrentJobItem == jobItem)
+        CurrentJobItem = null;
       jobItem.PublisherJob = publisher;
 
       if (CurrentJobItem == null)
@@ -428,6 +430,8 @@ namespace Renmevik.Library.Publishing
 
     protected virtual void OnPublishingJobFailed(IBackgroundWorker worker)
     {
+      if (PublishingJobFailed != null)
+        PublishingJobFailed(worker as IDocumentPublisher, worker.Error);
       StartNextJobOnCondition();
     }
     #endregion //private members

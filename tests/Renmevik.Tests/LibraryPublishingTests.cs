@@ -392,6 +392,11 @@ namespace Renmevik.Tests
             {
                 DocumentPublisherScheduler scheduler = DocumentPublisherScheduler.Instance;
                 scheduler.Initialize(Session(mediaFolder), Session(mediaFolder), new Mock<IApplicationLifeCycle>().Object);
+                IDocumentPublisher failedJob = null;
+                Exception failure = null;
+                var failed = new ManualResetEventSlim();
+                PublishingJobFailedHandler onFailed = (job, ex) => { failedJob = job; failure = ex; failed.Set(); };
+                scheduler.PublishingJobFailed += onFailed;
                 Guid id = scheduler.SchedulePublishingFor(RemoteMediaDocument(m_s3.Url + "/files/final.mp4"), 43, 7);
                 PublishingJobItem item = scheduler.PublishingJobs.Single(j => j.Id == id);
                 try
@@ -399,9 +404,14 @@ namespace Renmevik.Tests
                     SpinWait.SpinUntil(() => item.State == BackgroundWorkerState.Error, TimeSpan.FromSeconds(60));
                     Assert.Equal(BackgroundWorkerState.Error, item.State);
                     Assert.Contains("unknown codec", item.PublisherJob.Error.ToString());
+                    // The scheduler tells its listeners of the failed job and why it failed.
+                    Assert.True(failed.Wait(TimeSpan.FromSeconds(10)), "PublishingJobFailed was not raised");
+                    Assert.Same(item.PublisherJob, failedJob);
+                    Assert.Same(item.PublisherJob.Error, failure);
                 }
                 finally
                 {
+                    scheduler.PublishingJobFailed -= onFailed;
                     scheduler.Clear();
                 }
                 Assert.DoesNotContain(platform.Calls, c => c.StartsWith("CreateMediaUploadSessionContext") || c.StartsWith("AddDocumentToCollection"));
