@@ -314,7 +314,7 @@ private const string LOCAL_SCHEMA =
                     // end tag ends the loop and is left for the caller to read.
                     if (xmlReader.IsStartElement())
                     {
-                        xmlReader.ReadElementContentAsString(); // Skips the element and all the sub-elements
+                        xmlReader.Skip(); // Skips the element and all the sub-elements
                     }
                     else
                         break;
