@@ -163,11 +163,13 @@ namespace Renmevik.Library.Base
                 throw new XmlException(string.Format("Expected element missing: {0} element expected", AudioCommentList.TOP_ELEMENT_NAME));
             }
             
+            bool isEmptyList = xmlReader.IsEmptyElement;
             xmlReader.ReadStartElement(AudioCommentList.TOP_ELEMENT_NAME);
 
             this.ReadXmlAsEmbedded(xmlReader);
 
-            xmlReader.ReadEndElement();
+            if (!isEmptyList)
+                xmlReader.ReadEndElement();
             // The first call closes 'acl' and the second closes the outer wrapper opened above.
             xmlReader.ReadEndElement();
         }
