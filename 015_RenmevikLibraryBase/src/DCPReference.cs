@@ -480,7 +480,7 @@ namespace Renmevik.Library.Base
             get
             {
                 // NoCollection is excluded, so a portable match is never reported as a collection.
-                return (PoolId != 0 && CollectionId != 0 && CollectionId != NoCollection && MatchId == 0);
+                return (PoolId != 0 && CollectionId != 0 && CollectionId != NoCollection && MatchId == 0 && TaggingTemplateId == 0);
             }
         }
 
@@ -1087,6 +1087,7 @@ namespace Renmevik.Library.Base
         /// Id of the marker.
         /// Can be 0 to indicate the absence of a marker.
         /// </summary>
+        [DataMember(Order = 6)]
         public long MarkerId
         {
             get { return m_markerId; }
@@ -1149,10 +1150,14 @@ namespace Renmevik.Library.Base
                     }
                 }
 
-                // Position and comment are mutually exclusive. Each setter clears the other, which
-                // matches the path form, where only one of "t" or "i" can follow.
+                // Position and comment are mutually exclusive. The comment setter clears the
+                // position and a defined position clears the comment, which matches the path form,
+                // where only one of "t" or "i" can follow.
                 m_position = value;
-                m_textualCommentId = 0;
+                if (value != UndefinedPosition)
+                {
+                    m_textualCommentId = 0;
+                }
             }
         }
 

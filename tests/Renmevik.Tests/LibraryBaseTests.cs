@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Xml;
 using Renmevik.Library.Base;
 using Xunit;
@@ -149,6 +150,82 @@ namespace Renmevik.Tests
             markersBack.ReadXml(Reader(markersXml));
             Assert.Equal(markersXml, Write(markersBack.WriteXml));
             Assert.Equal("start", markersBack[0].Keywords[0][0]);
+        }
+
+        [Fact]
+        public void EmptyTextCommentListsLoadBack()
+        {
+            // An empty list is written as a self-closing element.
+            var f = new SketchFactory();
+            var doc = BuildDocument();
+            doc.TextComments = f.CreateTextualAnnotationList();
+            doc.Scenes[0].TextComments = f.CreateTextualAnnotationList();
+            doc.Segments[0].TextComments = f.CreateTextualAnnotationList();
+            string xml = Write(doc.WriteXml);
+            var back = f.CreateDocument();
+            back.ReadXml(Reader(xml));
+            Assert.Equal(xml, Write(back.WriteXml));
+            Assert.Empty(back.Segments[0].TextComments);
+
+            var markers = new MarkerList();
+            markers.Add(new Marker { Name = "kick-off", TextComments = f.CreateTextualAnnotationList() });
+            markers.Add(new Marker { Name = "half-time" });
+            string markersXml = Write(markers.WriteXml);
+            var markersBack = new MarkerList();
+            markersBack.ReadXml(Reader(markersXml));
+            Assert.Equal(markersXml, Write(markersBack.WriteXml));
+        }
+
+        [Fact]
+        public void OverlayWithoutDrawingDocumentIsSaved()
+        {
+            // The default factory gives an overlay no drawing document.
+            var f = DefaultFactory.Instance;
+            var doc = f.CreateDocument();
+            doc.DataOverlay = f.CreateGraphicDataOverlay();
+            var back = f.CreateDocument();
+            back.ReadXml(Reader(Write(doc.WriteXml)));
+            Assert.NotNull(back.DataOverlay);
+            Assert.Null(back.DataOverlay.DrawingDocumentExtended);
+        }
+
+        static void ReadsBackEmpty(Action<XmlWriter> write, Action<XmlReader> read)
+        {
+            // The empty list is written as a self-closing element; the reader must stop on the
+            // sibling that follows it.
+            var reader = Reader("<w>" + Write(write) + "<next/></w>");
+            reader.ReadStartElement("w");
+            read(reader);
+            Assert.True(reader.IsStartElement("next"));
+        }
+
+        [Fact]
+        public void EmptyListsReadBack()
+        {
+            ReadsBackEmpty(new MarkerList().WriteXml, new MarkerList().ReadXml);
+            ReadsBackEmpty(new SceneList().WriteXml, new SceneList().ReadXml);
+            ReadsBackEmpty(new SegmentList().WriteXml, new SegmentList().ReadXml);
+            ReadsBackEmpty(new TrimmedMediaList().WriteXml, new TrimmedMediaList().ReadXml);
+            ReadsBackEmpty(new DeviceTrackList().WriteXml, new DeviceTrackList().ReadXml);
+            ReadsBackEmpty(new DeviceTrackProperties().WriteXml, new DeviceTrackProperties().ReadXml);
+        }
+
+        [Fact]
+        public void ReferencesSurviveDataContractAndFindParents()
+        {
+            var serializer = new DataContractSerializer(typeof(DCPReference));
+            var marker = new DCPReference(5, 7, 43, 11, 2, 9);
+            var comment = new DCPReference(5, 7, 43, 11, 2) { TextualCommentId = 3 };
+            foreach (var reference in new[] { marker, comment })
+            {
+                var stream = new MemoryStream();
+                serializer.WriteObject(stream, reference);
+                stream.Position = 0;
+                Assert.Equal(reference, (DCPReference)serializer.ReadObject(stream));
+            }
+            // A tagging template of a collection is a child of that collection.
+            var template = new DCPReference(5, 7) { TaggingTemplateId = 12 };
+            Assert.Equal(new DCPReference(5, 7), template.ParentOf());
         }
 
         [Fact]
