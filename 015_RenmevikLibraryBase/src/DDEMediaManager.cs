@@ -164,7 +164,12 @@ namespace Renmevik.Library.Base
 				throw new XmlException(String.Format("Expected element missing: {0} element expected", TOP_ELEMENT_NAME));
 			}
 
+			bool isEmptyElement = xmlReader.IsEmptyElement;
 			xmlReader.ReadStartElement(TOP_ELEMENT_NAME);
+			if (isEmptyElement)
+			{
+				return;
+			}
 			this.ReadXmlAsEmbedded(xmlReader);
 			xmlReader.ReadEndElement();
 		}
