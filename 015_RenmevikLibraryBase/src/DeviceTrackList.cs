@@ -153,7 +153,13 @@ namespace Renmevik.Library.Base
 			{
 				throw new XmlException(String.Format("Expected element missing: {0} element expected", TOP_ELEMENT_NAME));
 			}
+			bool isEmpty = xmlReader.IsEmptyElement;
 			xmlReader.ReadStartElement(TOP_ELEMENT_NAME);
+			if (isEmpty)
+			{
+				this.Clear();
+				return;
+			}
 			// The wrapper's children are read by the embedded reader, which stops at the first
 			// element that is not "i".
 			this.ReadXmlAsEmbedded(xmlReader);
