@@ -201,7 +201,13 @@ namespace Renmevik.Library.Base
 			{
 				throw new XmlException(String.Format("Expected element missing: {0} element expected", "dtp"));
 			}
+			bool isEmpty = xmlReader.IsEmptyElement;
 			xmlReader.ReadStartElement("dtp");
+			if (isEmpty)
+			{
+				this.Clear();
+				return;
+			}
 			this.ReadXmlAsEmbedded(xmlReader);
 			xmlReader.ReadEndElement();
 		}
