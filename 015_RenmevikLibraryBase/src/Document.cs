@@ -1566,15 +1566,19 @@ namespace Renmevik.Library.Base
                 }
                 else if (xmlReader.IsStartElement(ANNOTATION_PROP_ELEM_NAME))
                 {
-                    // Unlike the other list elements, "an" and "as" are read without an
-                    // empty-element check. A self-closing element is therefore not handled the
-                    // same way here.
+                    // The list is created even for a self-closing element, so an empty list
+                    // comes back as an empty list. The "as" element below is read without an
+                    // empty-element check.
+                    bool isEmptyElement = xmlReader.IsEmptyElement;
                     xmlReader.ReadStartElement();
                     m_textualComments = m_factory.CreateTextualAnnotationList();
                     m_textualComments.SetParent(this);
 
-                    m_textualComments.ExtendedReadXmlAsEmbedded(xmlReader, fullRead);
-                    xmlReader.ReadEndElement();
+                    if (!isEmptyElement)
+                    {
+                        m_textualComments.ExtendedReadXmlAsEmbedded(xmlReader, fullRead);
+                        xmlReader.ReadEndElement();
+                    }
                 }
                 else if (xmlReader.IsStartElement(AUTHOR_SIGNATURE_PROP_ELEM_NAME))
                 {
