@@ -38,9 +38,8 @@ namespace Renmevik.Library.Base
 			schemaSet.XmlResolver = new XmlUrlResolver();
 			schemaSet.Add(xsDrawing);
 
-			// Unlike the other types, this returns the element name 'dr' rather than the complex
-			// type name 'Drawing'.
-			return new XmlQualifiedName(TOP_ELEMENT_NAME, NAMESPACE);
+			// This returns the complex type name 'Drawing'.
+			return new XmlQualifiedName(XSD_TYPE_NAME, NAMESPACE);
 		}
 
 		/// <summary>
@@ -80,11 +79,15 @@ namespace Renmevik.Library.Base
 				throw new XmlException(
 					String.Format("Expected element missing: {0} element expected", TOP_ELEMENT_NAME));
 			}
+			bool isEmptyTop = xmlReader.IsEmptyElement;
 			xmlReader.ReadStartElement(TOP_ELEMENT_NAME);
 
 			ReadXmlAsEmbedded(xmlReader);
 
-			xmlReader.ReadEndElement();
+			if (!isEmptyTop)
+			{
+				xmlReader.ReadEndElement();
+			}
 
 			xmlReader.ReadEndElement();
 		}
