@@ -316,18 +316,20 @@ namespace Renmevik.Library.Base
             }
         }
         /// <summary>
-        /// Always writes "mm" then "dde" with explicit end tags, which the reader expects as paired
-        /// start and end elements. The drawing document is dereferenced without a check, so it must
-        /// exist when this is called.
+        /// Writes "mm" then "dde" with explicit end tags, which the reader expects as paired
+        /// start and end elements. The "dde" element is left out when there is no drawing document.
         /// </summary>
         internal void ExtendedWriteXmlAsEmbedded(XmlWriter writer, bool fullSave)
         {
             writer.WriteStartElement(GraphicDataOverlay.MEDIA_MANAGER_TAG_NAME);
             this.MediaManager.WriteXmlAsEmbedded(writer);
             writer.WriteFullEndElement();
-            writer.WriteStartElement(GraphicDataOverlay.DRAWING_DOCUMENT_EXTENDED_TAG_NAME);
-            this.DrawingDocumentExtended.WriteXml(writer);
-            writer.WriteFullEndElement();
+            if (this.DrawingDocumentExtended != null)
+            {
+                writer.WriteStartElement(GraphicDataOverlay.DRAWING_DOCUMENT_EXTENDED_TAG_NAME);
+                this.DrawingDocumentExtended.WriteXml(writer);
+                writer.WriteFullEndElement();
+            }
 
             // Derived elements are written only in a full save, and then after the base ones.
             // Reading them back needs a full read with a matching derived reader.
