@@ -477,10 +477,10 @@ namespace Renmevik.Library.Base
                 "</xs:sequence></xs:complexType>" +
 
                 "<xs:complexType name='kl'><xs:sequence>" +
-                    "<xs:element minOccurs='0' maxOccurs='unbounded' name='e' type='tns:km' />" +
+                    "<xs:element minOccurs='0' maxOccurs='unbounded' name='e' type='tns:ke' />" +
                 "</xs:sequence></xs:complexType>" +
 
-                "<xs:complexType name='km'><xs:sequence>" +
+                "<xs:complexType name='ke'><xs:sequence>" +
                     "<xs:element name='n' type='xs:string' />" +
                     "<xs:element name='c' type='xs:int' />" +
                     "<xs:element minOccurs='0' name='r' type='xs:boolean' />" +
