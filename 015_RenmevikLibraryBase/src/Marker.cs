@@ -380,9 +380,8 @@ namespace Renmevik.Library.Base
 			}
 			set
 			{
-				// This checks the stored value rather than the new one, so assigning null is
-				// accepted.
-				if(m_thumbnail == null)
+				// This checks the new value, so assigning null is rejected.
+				if(value == null)
 				{
 					throw new ArgumentNullException("Thumbnail URL cannot be null");
 				}
