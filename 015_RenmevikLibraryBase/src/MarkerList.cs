@@ -178,9 +178,17 @@ namespace Renmevik.Library.Base
         {
             if (xmlReader.IsStartElement(TOP_ELEMENT_NAME))
             {
+                bool isEmpty = xmlReader.IsEmptyElement;
                 xmlReader.ReadStartElement(TOP_ELEMENT_NAME);
-                this.ReadXmlAsEmbedded(xmlReader);
-                xmlReader.ReadEndElement();
+                if (isEmpty)
+                {
+                    Clear();
+                }
+                else
+                {
+                    this.ReadXmlAsEmbedded(xmlReader);
+                    xmlReader.ReadEndElement();
+                }
             }
             else
             {
