@@ -76,7 +76,13 @@ namespace Renmevik.Library.Base
         public void ReadXml(XmlReader xmlReader)
         {
             // ReadStartElement throws if the reader is not positioned on a start element.
+            bool isEmptyElement = xmlReader.IsEmptyElement;
             xmlReader.ReadStartElement();
+            if (isEmptyElement)
+            {
+                this.Clear();
+                return;
+            }
 
             this.ReadXmlAsEmbedded(xmlReader);
 
