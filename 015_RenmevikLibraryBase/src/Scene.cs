@@ -1241,17 +1241,20 @@ namespace Renmevik.Library.Base
 				// Process annotation comments
 				if ( xmlReader.IsStartElement ( ANNOTATION_PROP_ELEM_NAME ) == true )
 				{
-					// Unlike keywords and audio comments, this branch does not check for an empty
-					// element. A self-closing "an" element would make the ReadEndElement below
-					// consume the parent's end tag.
+					// An empty element still yields an empty list, but has no content or closing
+					// element to read.
+					bool isEmpty = xmlReader.IsEmptyElement;
 					xmlReader.ReadStartElement ( );
 
 					m_textualComments = m_factory.CreateTextualAnnotationList ( );
 					m_textualComments.SetParent ( this );
-					m_textualComments.ExtendedReadXmlAsEmbedded ( xmlReader, fullRead );
+					if ( isEmpty == false )
+					{
+						m_textualComments.ExtendedReadXmlAsEmbedded ( xmlReader, fullRead );
 
-					// Read closing content
-					xmlReader.ReadEndElement ( );
+						// Read closing content
+						xmlReader.ReadEndElement ( );
+					}
 					continue;
 				}
 
