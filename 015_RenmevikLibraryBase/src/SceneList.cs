@@ -221,9 +221,17 @@ namespace Renmevik.Library.Base
                 throw new XmlException(string.Format(CultureInfo.InvariantCulture, "Expected element missing: {0} element expected", TOP_ELEMENT_NAME));
             }
 
+            bool isEmpty = xmlReader.IsEmptyElement;
             xmlReader.ReadStartElement(TOP_ELEMENT_NAME);
-            ReadXmlAsEmbedded(xmlReader);
-            xmlReader.ReadEndElement();
+            if (isEmpty)
+            {
+                Clear();
+            }
+            else
+            {
+                ReadXmlAsEmbedded(xmlReader);
+                xmlReader.ReadEndElement();
+            }
         }
 
         #endregion // IXmlSerializable implementation
