@@ -273,11 +273,11 @@ namespace Renmevik.Library.Base
 
             set
             {
-                // A null value sets -1, but execution then goes on to the scene list lookup below,
-                // and IndexOf(null) then sets the stored index.
+                // A null value sets -1 and returns without looking up the scene list.
                 if (value == null)
                 {
                     m_sceneIndex = -1;
+                    return;
                 }
 
                 SceneList sceneList = FindLinkedSceneListIfAny();
