@@ -75,7 +75,13 @@ namespace Renmevik.Library.Base
         {
             if (!xmlReader.IsStartElement(TOP_ELEMENT_NAME))
                 throw new XmlException(string.Format("Expected element missing: {0} element expected", TOP_ELEMENT_NAME));
+            bool isEmpty = xmlReader.IsEmptyElement;
             xmlReader.ReadStartElement(TOP_ELEMENT_NAME);
+            if (isEmpty)
+            {
+                Clear();
+                return;
+            }
             ReadXmlAsEmbedded(xmlReader);
             xmlReader.ReadEndElement();
         }
