@@ -83,8 +83,8 @@ namespace Renmevik.Library.Base
                   "<xs:element name='d' minOccurs='0' nillable='true' type='xs:string' />" +
                   "<xs:element name='o' minOccurs='0' nillable='true' type='xs:int' />" +
                   "<xs:element name='t' minOccurs='0' nillable='true' type='xs:string' />" +
-                  "<xs:element name='c' type='xs:dateTime' />" +
-                  "<xs:element name='m' type='xs:dateTime' />" +
+                  "<xs:element name='c' type='xs:long' />" +
+                  "<xs:element name='m' type='xs:long' />" +
                 "</xs:sequence>" +
               "</xs:complexType>" +
             "</xs:schema>";
