@@ -265,6 +265,7 @@ namespace Renmevik.Library.Base
             }
             catch (Exception )
             {
+                throw;
             }
         }
 
