@@ -535,7 +535,13 @@ namespace Renmevik.Library.Base
       {
         throw new XmlException(string.Format("Expected element missing: {0} element expected",TOP_ELEMENT_NAME));
       }
+      bool isEmpty= xmlReader.IsEmptyElement;
       xmlReader.ReadStartElement(TOP_ELEMENT_NAME);
+      if (isEmpty)
+      {
+        this.Clear();
+        return;
+      }
 
       this.ReadXmlAsEmbedded(xmlReader);
 
