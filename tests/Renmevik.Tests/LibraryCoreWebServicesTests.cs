@@ -5,6 +5,7 @@ using System.Text;
 using System.Xml;
 using System.Xml.Linq;
 using Renmevik.Library.Base;
+using Renmevik.LibraryCore.WebServices.MiscInfo;
 using Renmevik.LibraryCore.WebServices.Queries;
 using Renmevik.LibraryCore.WebServices.QueryBuilder;
 using Xunit;
@@ -82,6 +83,32 @@ namespace Renmevik.Tests
             var settings = new QueryBuilderSettings();
             Assert.Equal(new[] { "free kick", "late", "goal" }, settings.WordExtractor(" late \"free kick\" goal,late ", settings.WordSeparator));
             Assert.Null(settings.WordExtractor("", settings.WordSeparator));
+        }
+
+        static string Write(Action<XmlWriter> write)
+        {
+            var text = new StringBuilder();
+            using (var writer = XmlWriter.Create(text, new XmlWriterSettings { OmitXmlDeclaration = true }))
+                write(writer);
+            return text.ToString();
+        }
+
+        static void Read(string xml, Action<XmlReader> read)
+        {
+            using (var reader = XmlReader.Create(new StringReader(xml)))
+            {
+                read(reader);
+                Assert.True(reader.EOF);
+            }
+        }
+
+        [Fact]
+        public void EmptyKeywordTemplateListsAreReadBack()
+        {
+            var list = new DFPKeywordTemplates();
+            list.Add(new DFPKeywordTemplateItem { CategoryKeyword = "Team" });
+            Read(Write(new DFPKeywordTemplates().WriteXml), list.ReadXml);
+            Assert.Empty(list);
         }
 
         static FilterContext Filters(IFilter filter)

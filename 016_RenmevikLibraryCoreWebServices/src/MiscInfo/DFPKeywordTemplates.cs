@@ -12,7 +12,7 @@ namespace Renmevik.LibraryCore.WebServices.MiscInfo
     /// Class behind the Renmevik Keyword Template Factory (ktf) ...
     /// </summary>
     [XmlSchemaProviderAttribute("GetSchema")]
-    public class DFPKeywordTemplates : List<DFPKeywordTemplateItem>
+    public class DFPKeywordTemplates : List<DFPKeywordTemplateItem>, IXmlSerializable
     {
         private const string NAMESPACE = "http://schema.renmevik.com/DCPLibraryCoreKTemplates";
         /// <summary>
@@ -88,9 +88,15 @@ namespace Renmevik.LibraryCore.WebServices.MiscInfo
                     TOP_ELEMENT_NAME));
             }
 
+            bool bIsEmpty = xmlReader.IsEmptyElement;
             xmlReader.ReadStartElement(TOP_ELEMENT_NAME);			// read the wrapper element
-            ReadXmlAsEmbedded(xmlReader);
-            xmlReader.ReadEndElement();									// read the end tag for the wrapper element
+            if (bIsEmpty)
+                InitializeMembers();
+            else
+            {
+                ReadXmlAsEmbedded(xmlReader);
+                xmlReader.ReadEndElement();									// read the end tag for the wrapper element
+            }
 
             if (bHasParentNode)
                 xmlReader.ReadEndElement();						// read the end tag for the parent element
