@@ -117,5 +117,20 @@ namespace Renmevik.Tests
             filters.ReplaceAllFilter(filter);
             return filters;
         }
+
+        [Fact]
+        public void NestedJoinerIsReadBackWhole()
+        {
+            var inner = QueryFactory.Instance.CreateQueryFilterJoiner();
+            inner.Add(new StringQueryFilter { Value = "red" });
+            var outer = QueryFactory.Instance.CreateQueryFilterJoiner();
+            outer.Add(inner);
+            outer.Add(new StringQueryFilter { Value = "car" });
+
+            var back = QueryFactory.Instance.CreateQueryFilterJoiner();
+            Read(Write(outer.WriteXml), back.ReadXml);
+            Assert.Equal(2, back.Count);
+            Assert.Equal(outer, back);
+        }
     }
 }

@@ -313,6 +313,7 @@ namespace Renmevik.LibraryCore.WebServices.Queries
 
             if (xmlReader.IsStartElement(QUERYBASE_LIST_ELEMENT_NAME))
             {
+                bool listIsEmpty = xmlReader.IsEmptyElement;
                 xmlReader.ReadStartElement(QUERYBASE_LIST_ELEMENT_NAME);
                 // Reads members until the factory returns null for a non-member element.
                 for (;;)
@@ -327,6 +328,10 @@ namespace Renmevik.LibraryCore.WebServices.Queries
                     // freshly created.
                     member.Parent = this;
                     this.m_list.Add(member);
+                }
+                if (!listIsEmpty)
+                {
+                    xmlReader.ReadEndElement();
                 }
             }
         }
