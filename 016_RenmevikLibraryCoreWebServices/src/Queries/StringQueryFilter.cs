@@ -111,8 +111,10 @@ namespace Renmevik.LibraryCore.WebServices.Queries
                 return false;
             }
 
-            // Source and SearchedProperties take no part in equality; Predicate is checked twice.
+            // Predicate is checked twice.
             return this.Predicate == other.Predicate &&
+            this.SearchedProperties == other.SearchedProperties &&
+            this.Source == other.Source &&
             this.Value == other.Value;
         }
 
