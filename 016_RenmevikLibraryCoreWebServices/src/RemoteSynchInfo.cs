@@ -77,9 +77,9 @@ namespace Renmevik.LibraryCore.WebServices
         internal const string LOCAL_SCHEMA_CORE =
             "<xs:complexType name='rsi'><xs:sequence>" +
             "<xs:element name='i' nillable='false' type='xs:long' />" +
-            "<xs:element name='c' nillable='false' type='xs:string' />" +
+            "<xs:element name='c' nillable='false' type='xs:string' minOccurs='0' />" +
             "<xs:element name='m' nillable='false' type='xs:string' />" +
-            "<xs:sequence  minOccurs='0'>" +
+            "<xs:sequence  minOccurs='0' maxOccurs='unbounded'>" +
             "<xs:element name='l' type='xs:long' />" +
             "<xs:element name='c' nillable='false' type='xs:string' />" +
             "</xs:sequence>" +
@@ -91,9 +91,9 @@ namespace Renmevik.LibraryCore.WebServices
             "attributeFormDefault='unqualified'>" +
             "<xs:complexType name='rsi'><xs:sequence>" +
             "<xs:element name='i' nillable='false' type='xs:long' />" +
-            "<xs:element name='c' nillable='false' type='xs:string' />" +
+            "<xs:element name='c' nillable='false' type='xs:string' minOccurs='0' />" +
             "<xs:element name='m' nillable='false' type='xs:string' />" +
-            "<xs:sequence  minOccurs='0'>" +
+            "<xs:sequence  minOccurs='0' maxOccurs='unbounded'>" +
             "<xs:element name='l' type='xs:long' />" +
             "<xs:element name='c' nillable='false' type='xs:string' />" +
             "</xs:sequence>" +
