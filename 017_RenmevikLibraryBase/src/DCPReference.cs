@@ -493,13 +493,15 @@ namespace Renmevik.Library.Base
 		public long PoolId
 		{
 			get { return m_poolId; }
-			// Setting the pool starts a new reference: every deeper field is cleared. m_matchId.id
-			// and m_isTaggingTemplate are not reset here.
+			// Setting the pool starts a new reference: every deeper field is cleared.
 			set
 			{
 				m_poolId = value;
 				m_collectionId = 0;
+				m_matchId.id = 0;
+				m_matchId.id2 = 0;
 				m_matchId.uuid = Guid.Empty;
+				m_isTaggingTemplate = false;
 				m_segmentId = 0;
 				m_sceneId = 0;
 				m_markerId = 0;
@@ -676,6 +678,7 @@ namespace Renmevik.Library.Base
 			}
 		}
 
+		[DataMember(Order = 6, IsRequired = false)]
 		public long MarkerId
 		{
 			get { return m_markerId; }
@@ -991,6 +994,8 @@ namespace Renmevik.Library.Base
 		{
 			m_poolId = 0;
 			m_collectionId = 0;
+			m_matchId.id = 0;
+			m_matchId.id2 = 0;
 			m_matchId.uuid = Guid.Empty;
 			m_sceneId = 0;
 			m_segmentId = 0;
