@@ -634,7 +634,7 @@ namespace Renmevik.Library.Base
 		#region IXmlSerializable Members
 
 		/// <summary>
-		/// Any exception while reading is swallowed and leaves the context empty. No
+		/// Any exception while reading leaves the context empty and is rethrown. No
 		/// PropertyChanged is raised, whether the read succeeds or fails.
 		/// </summary>
 		public void ReadXml(XmlReader xmlReader)
@@ -665,6 +665,7 @@ namespace Renmevik.Library.Base
 			catch (Exception)
 			{
 				m_filterList = new List<IFilter>();
+				throw;
 			}
 		}
 
