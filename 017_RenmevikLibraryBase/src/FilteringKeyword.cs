@@ -1064,7 +1064,7 @@ namespace Renmevik.Library.Base
             }
             // Parent is not part of equality. Items in different lists are equal when their
             // keyword, result type and search source match.
-            return (m_keyword.Equals(other.m_keyword) &&
+            return (Object.Equals(m_keyword, other.m_keyword) &&
                 m_searchResult == other.m_searchResult &&
                 m_searchSource == other.m_searchSource);
         }
@@ -1084,7 +1084,7 @@ namespace Renmevik.Library.Base
         /// </summary>
         public override int GetHashCode()
         {
-            long val = m_keyword.GetHashCode();
+            long val = ((Object)m_keyword == null) ? 0 : m_keyword.GetHashCode();
             val += (int)m_searchResult + (int)m_searchSource;
 
             return (int)val;
