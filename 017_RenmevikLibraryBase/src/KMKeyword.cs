@@ -169,7 +169,7 @@ namespace Renmevik.Library.Base
             for (int index = newValue.Count - 1;
                     current != null && index >= 0;
                     --index, 
-                    current = current.Parent as KMKeyword)
+                    current = current.FindKMKeywordParent())
             {
                 current.Name = newValue[index];
             }
