@@ -293,7 +293,7 @@ namespace Renmevik.Library.Base
             int hashcode = 1;
             foreach (string str in this)
             {
-                hashcode *= str.GetHashCode();
+                hashcode *= RemoveDiacritics(str).ToUpperInvariant().GetHashCode();
             }
             return hashcode;
         }
@@ -766,11 +766,19 @@ namespace Renmevik.Library.Base
                 throw new XmlException(string.Format("Expected element missing: {0} element expected", TOP_ELEMENT_NAME));
 
             // 13 June 2007 fix: the Keyword top element in previous library version was kwl
+            bool isEmptyKeyword = xmlReader.IsEmptyElement;
             xmlReader.ReadStartElement();
 
-            ReadXmlAsEmbedded(xmlReader);
+            if (isEmptyKeyword)
+            {
+                m_list.Clear();
+            }
+            else
+            {
+                ReadXmlAsEmbedded(xmlReader);
 
-            xmlReader.ReadEndElement(); // end of embedded keyword element
+                xmlReader.ReadEndElement(); // end of embedded keyword element
+            }
 
             if (fromTop)
                 xmlReader.ReadEndElement(); // end of containing element

@@ -247,6 +247,17 @@ namespace Renmevik.Tests
             Assert.Equal(0, copy.Lookup(K("Défense")).ItemCount);
         }
 
+        [Fact]
+        public void KeywordsEqualIgnoringCaseHashAlikeAndEmptyOnesReadBack()
+        {
+            var counts = new Dictionary<Keyword, int> { { K("Équipe", "Attaque"), 1 } };
+            Assert.True(counts.ContainsKey(K("equipe", "ATTAQUE")));
+            // An empty keyword is written as <k />.
+            var back = K("stale");
+            back.ReadXml(Reader(Write(new Keyword().WriteXml)));
+            Assert.True(back.IsEmpty);
+        }
+
         static FilterContext BuildFilter()
         {
             var filter = new FilterContext();
