@@ -413,6 +413,11 @@ namespace Renmevik.Library.Base
             {
                 bool keywordHasFilter = false;
 
+                if (kwfilterItem == null)
+                {
+                    continue;
+                }
+
                 if (
                     kwfilterItem.Predicate == 
                         KeywordFilterItem.PredicateEnum.StartsWith ||
