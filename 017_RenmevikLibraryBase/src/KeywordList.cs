@@ -549,7 +549,7 @@ namespace Renmevik.Library.Base
             // Existence of target is decided before the scan, so the scan below cannot affect it.
             foreach (Keyword cur in this)
             {
-                if (cur.CompareTo(target) == 0)
+                if (cur.CompareTo(target) == 0 && cur.CompareTo(source) != 0)
                 {
                     targetAlreadyExist = true;
                     break;

@@ -387,6 +387,22 @@ namespace Renmevik.Tests
         }
 
         [Fact]
+        public void RenamingAKeywordInCaseOnlyKeepsIt()
+        {
+            var list = KL(K("goal", "header"), K("pass"));
+            Assert.True(list.EditingRenameFullKeyword(K("goal", "header"), K("Goal", "Header")));
+            Assert.Equal(2, list.Count);
+            Assert.Equal("Header", list[0][1]);
+
+            // The tree renames the node and its parents.
+            var manager = new KeywordManager();
+            manager.UpdateCount(null, KL(K("attack", "left")));
+            manager.EditRenamePrefix(K("attack", "left"), K("Attack", "Left"));
+            Assert.Equal("Left", manager.Lookup(K("attack", "left")).Name);
+            Assert.Equal("Attack", manager.KeywordList.Lookup("attack").Name);
+        }
+
+        [Fact]
         public void SortingFormsAndPlaylistLimit()
         {
             var sorting = SortingContext.CreateFromSerializedForm("orderbyviewcountDes");
