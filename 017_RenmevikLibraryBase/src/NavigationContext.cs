@@ -478,8 +478,8 @@ namespace Renmevik.Library.Base
         {
             try
             {
-                // The reader must be on an NCxt start element. Exceptions are swallowed with no
-                // reset, so whatever was read before a failure stays.
+                // The reader must be on an NCxt start element. Exceptions are passed on to the
+                // caller; whatever was read before a failure stays.
                 if (!xmlReader.IsStartElement(TOP_ELEMENT_NAME))
                     throw new XmlException(String.Format("Expected element ({0}) missing for NavigationContext deserialization", TOP_ELEMENT_NAME));
                 xmlReader.ReadStartElement();
@@ -488,6 +488,7 @@ namespace Renmevik.Library.Base
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
