@@ -241,7 +241,8 @@ namespace Renmevik.Library.Base
             }
             catch (Exception)
             {
-                // do nothing
+                // pass the failure on to the caller
+                throw;
             }
         }
 
