@@ -281,8 +281,8 @@ namespace Renmevik.Library.Base
         {
             base.SerializeBinaryTo(writer);
             // Written after the base part as a length-prefixed string. BinaryWriter.Write(string)
-            // throws on null, so a null request cannot be written here.
-            writer.Write(m_stringRequest);
+            // throws on null, so a null request is written as an empty string.
+            writer.Write(m_stringRequest ?? String.Empty);
         }
 
         /// <summary>
