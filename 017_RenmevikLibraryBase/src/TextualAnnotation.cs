@@ -74,6 +74,10 @@ namespace Renmevik.Library.Base
 			set
 			{
 				this.m_signature = value;
+				if (value != null)
+				{
+					value.SetParent(this);
+				}
 			}
 		}
 
