@@ -57,6 +57,8 @@ internal class AttachedFile : Data.AttachedFile, IAttachedFile, System.Component
                 if( m_aggregatedObject != null )
                 {
                     m_aggregatedObject.InitAggregate( null );
+                    m_aggregatedObject = null;
+                    NotifyPropertyChanged( "Extension" );
                 }
                 return;
             }
