@@ -59,6 +59,8 @@ internal class AudioComment : Data.AudioComment, IAudioComment, System.Component
                 if( m_aggregatedObject != null )
                 {
                     m_aggregatedObject.InitAggregate( null );
+                    m_aggregatedObject = null;
+                    NotifyPropertyChanged( "Extension" );
                 }
                 return;
             }
