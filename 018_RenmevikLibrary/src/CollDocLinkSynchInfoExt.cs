@@ -85,11 +85,18 @@ namespace Renmevik.Library
 						// loop for false positive ?
 						foreach (var localCollInfo_ in localCollInfo)
 						{
-							// A remote document with no links means every local link of it is
-							// deleted locally.
+							// A remote document with no links means every already synchronized local link of it is
+							// deleted locally; never synchronized ones are created remotely.
 							if (remoteCollDocInfo.CollectionLinks == null || remoteCollDocInfo.CollectionLinks.Count == 0)
 							{
-								output.AddLocalToDelete(localCollInfo_.Value.DocId, localCollInfo_.Value.CollId);
+								if (!localCollInfo_.Value.HasModifiedDateRemote)
+								{
+									output.AddRemoteToCreate(localCollInfo_.Value.DocCBSId, localCollInfo_.Value.CollCBSId);
+								}
+								else
+								{
+									output.AddLocalToDelete(localCollInfo_.Value.DocId, localCollInfo_.Value.CollId);
+								}
 							}
 							else
 							{

@@ -4,6 +4,7 @@ using System.Linq;
 using Microsoft.Data.Sqlite;
 using Renmevik.Library;
 using Renmevik.Library.Base;
+using Renmevik.LibraryCore.WebServices;
 using Xunit;
 
 namespace Renmevik.Tests
@@ -177,6 +178,27 @@ namespace Renmevik.Tests
 
             m_repository.DeleteTaggingTemplate(reference);
             Assert.Null(m_repository.GetTaggingTemplate(reference, false));
+        }
+
+        [Fact]
+        public void NewLinkOfASynchronizedDocumentIsCreatedRemotely()
+        {
+            int collId = m_repository.AddNewSynchronizedCollection(7, new CollectionFullSynchData { Id = 70, Name = "Club", ModifiedDate = new DateTime(2020, 5, 1) });
+            IDocument document = Factory.Document.CreateDocument();
+            document.Name = "Opening match";
+            m_repository.AddNewSynchronizedDocument(document, 7, new System.Collections.Generic.List<int> { collId });
+            m_repository.UpdateDocumentWithUploadSynchData(document, new DocUploadUpdateSynchData { CBSId = 42, ModifiedDateRemote = new DateTime(2020, 5, 2) });
+
+            // The link was made here and never synchronised: the remote document has no link yet.
+            var snapshot = new SynchSnapshot
+            {
+                Kind = SynchSnapshot.KindEnum.Document,
+                SynchInfoList = new[] { new RemoteSynchInfo { RemoteDBId = 42, LastModifiedDateRemoteUTC = new DateTime(2020, 5, 2) } },
+                SynchUTCTSRemote = new DateTimeOffset(2020, 6, 1, 0, 0, 0, TimeSpan.Zero)
+            };
+            CollDocLinkSynchInfoSet links = m_repository.EvalLocalCollDocLinksSynchStatus(7, snapshot);
+            Assert.Equal(new long[] { 70 }, links.RemoteToCreate[42].ToArray());
+            Assert.Empty(links.LocalToDelete);
         }
 
         [Fact]
