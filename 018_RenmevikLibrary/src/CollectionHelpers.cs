@@ -57,13 +57,11 @@ where id = @CollId
                     SQLQueryHelpers.AddValueParam (cmd, "@CBSId", data.CBSId);
                 }
                 SQLQueryHelpers.AddValueParam (cmd, "@CollId", collId);
-                // The offset is dropped and the clock value is relabelled as UTC without
-                // conversion, so a remoteSynchTS with a nonzero offset is stored as its local
-                // wall-clock time.
+                // The timestamp is converted to UTC using its offset before it is stored.
                 SQLQueryHelpers.AddValueParam (
                     cmd,
                     "@RemoteTS",
-                    DateTime.SpecifyKind(remoteSynchTS.DateTime, DateTimeKind.Utc).ToString ("o"));
+                    DateTime.SpecifyKind(remoteSynchTS.UtcDateTime, DateTimeKind.Utc).ToString ("o"));
                 cmd.ExecuteNonQuery ();
             }
         }

@@ -202,6 +202,15 @@ namespace Renmevik.Tests
         }
 
         [Fact]
+        public void CollectionRemoteTimeIsStoredInUtc()
+        {
+            int collId = m_repository.AddNewSynchronizedCollection(7, new CollectionFullSynchData { Id = 70, Name = "Club", ModifiedDate = new DateTime(2020, 5, 1) });
+            // A server time of 12:00 at +02:00 is 10:00 UTC.
+            m_repository.UpdateCollectionWithUploadSynchData(collId, new DateTimeOffset(2020, 6, 1, 12, 0, 0, TimeSpan.FromHours(2)), null);
+            Assert.Equal(new DateTime(2020, 6, 1, 10, 0, 0), m_repository.GetCollection(collId).ModifiedDate);
+        }
+
+        [Fact]
         public void DocumentLockIsTakenOnce()
         {
             int id = (int)NewDocument("Locked").Id;
