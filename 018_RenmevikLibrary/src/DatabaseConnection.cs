@@ -29,15 +29,15 @@ namespace Renmevik.Library
             if (m_connection.State == ConnectionState.Open)
                 return;
 
-            // A broken connection is closed and reopened before the final Open call, which runs
-            // whatever state the connection was in before.
+            // A broken connection is closed and reopened; any other state is opened by the
+            // final Open call.
             if (m_connection.State == ConnectionState.Broken)
             {
                 m_connection.Close();
                 m_connection.Open();
             }
-            
-            m_connection.Open();
+            else
+                m_connection.Open();
         }
 
         public void CloseConnection()
