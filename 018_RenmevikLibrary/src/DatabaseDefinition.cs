@@ -242,11 +242,11 @@ namespace Renmevik.Library
         public const int DATABASE_CURRENT_VERSION_NBR = 5002;
         
         /// <summary>
-        /// Matches a CRLF, optional spaces, then another CRLF, i.e. a blank line in Windows line
-        /// endings. Text whose breaks are only LF has no match and comes back as a single element
-        /// holding every statement. For example, "A;\r\n  \r\nB;" splits into "A;" and "B;".
+        /// Matches a line break (CRLF or LF), optional spaces, then another line break, i.e. a
+        /// blank line in either Windows or LF line endings. For example, "A;\r\n  \r\nB;" and
+        /// "A;\n  \nB;" both split into "A;" and "B;".
         /// </summary>
-        private const string SPLIT_REGEXP_PATTERN = @"\r\n[ ]*\r\n";
+        private const string SPLIT_REGEXP_PATTERN = @"\r?\n[ ]*\r?\n";
         
         /// <summary>
         /// Regex.Split never returns an empty array: input with no separator yields a one-element
