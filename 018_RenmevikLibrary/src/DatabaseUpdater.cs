@@ -155,24 +155,30 @@ namespace Renmevik.Library
             }
 
             //- process the update steps
-            foreach (var updateStep in this.m_updateSteps)
+            using (IDbTransaction transaction = connection.BeginTransaction())
             {
-                //- process planned pre-action if it exists
-                if (updateStep.PreAction != null)
+                foreach (var updateStep in this.m_updateSteps)
                 {
-                    updateStep.PreAction(); 
-                }
-
-                //- process planned sql statement if it exists
-                if (updateStep.SQLStatement != null)
-                {
-                    using (IDbCommand cmd = connection.CreateCommand())
+                    //- process planned pre-action if it exists
+                    if (updateStep.PreAction != null)
                     {
-                        cmd.CommandText = updateStep.SQLStatement;
+                        updateStep.PreAction(); 
+                    }
 
-                        cmd.ExecuteNonQuery(); 
+                    //- process planned sql statement if it exists
+                    if (updateStep.SQLStatement != null)
+                    {
+                        using (IDbCommand cmd = connection.CreateCommand())
+                        {
+                            cmd.Transaction = transaction;
+                            cmd.CommandText = updateStep.SQLStatement;
+
+                            cmd.ExecuteNonQuery(); 
+                        }
                     }
                 }
+
+                transaction.Commit();
             }
         }
 

@@ -61,8 +61,8 @@ namespace Renmevik.Library
 				try
 				{
 					// The update runs on its own connection, which is closed even when a step
-					// throws. Steps already run are not rolled back because no transaction is
-					// opened.
+					// throws. The steps run in one transaction, so a failing step rolls back the
+					// ones already run.
 					connection = this.CreateDBConnection();
 					connection.OpenConnection();
 

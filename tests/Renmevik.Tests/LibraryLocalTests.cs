@@ -211,6 +211,22 @@ namespace Renmevik.Tests
         }
 
         [Fact]
+        public void AFailedUpdateLeavesTheOldDatabaseWhole()
+        {
+            // A 4.0 database whose update stops at its Account table, which is there already.
+            string dir = Path.Combine(m_dir, "old");
+            Directory.CreateDirectory(dir);
+            string dbFile = Path.Combine(dir, "JalveTraHeimdal.db");
+            Scalar(dbFile, "create table Document (id integer primary key); create table Segment (id integer primary key); " +
+                "create table Account (CBSId integer primary key); create table Settings (Name text, Value text); " +
+                "insert into Settings values ('Version', '4.0')");
+
+            Assert.ThrowsAny<Exception>(() => new Repository().InitializeAndOpenSessionExtended(TimeSpan.FromSeconds(5), dir));
+            Assert.Equal("0", Scalar(dbFile, "select count(*) from pragma_table_info('Document') where name = 'ThumbnailRemote'"));
+            Assert.Equal("4.0", Scalar(dbFile, "select Value from Settings where Name = 'Version'"));
+        }
+
+        [Fact]
         public void DocumentLockIsTakenOnce()
         {
             int id = (int)NewDocument("Locked").Id;
