@@ -841,6 +841,7 @@ where id = @DocId
                     if (m_aggregatedObject != null)
                     {
                         m_aggregatedObject.InitAggregate(null);
+                        m_aggregatedObject = null;
                     }
                     return;
                 }
@@ -873,7 +874,7 @@ where id = @DocId
 
         public bool MatchDCPReference(DCPReference reference)
         {
-            return GetDCPReference(true).CompareTo(reference) == 0;
+            return GetDCPReference(false).CompareTo(reference) == 0;
         }
 
         public IDocumentElementFactory Factory
