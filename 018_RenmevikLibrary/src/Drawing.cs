@@ -61,6 +61,7 @@ namespace Renmevik.Library
                     if(m_aggregatedObject != null)
                     {
                         m_aggregatedObject.InitAggregate(null);
+                        m_aggregatedObject = null;
                     }
                 }
                 else
