@@ -74,7 +74,7 @@ namespace Renmevik.Library
 						// last stored sync time; otherwise it was synced before and deleted
 						// locally, so the remote copy must go. With no stored time,
 						// lastSynchTSRemote is MinValue and every unknown item is RemoteIsNew.
-						if(new DateTimeOffset(item.LastModifiedDateRemoteUTC) > lastSynchTSRemote.AddMilliseconds(10)) // allow 10 ms of difference -> rounded SQL sQLite TS)
+						if(new DateTimeOffset(DateTime.SpecifyKind(item.LastModifiedDateRemoteUTC, DateTimeKind.Utc)) > lastSynchTSRemote.AddMilliseconds(10)) // allow 10 ms of difference -> rounded SQL sQLite TS)
 						{
 							DocumentFactory.Instance.Logger.LogInfo("Repository.EvalLocalFullSynchStatus, CBSId = {0}, item.LastModifiedDateRemoteUTC = {1} > lastSynchTSRemote = {2} -> 'RemoteIsNew'", item.RemoteDBId, item.LastModifiedDateRemoteUTC.ToString(SynchLogTSFormat), lastSynchTSRemote.ToString(SynchLogTSFormat));
 							var info = new ItemLocalSynchInfo
