@@ -44,6 +44,7 @@ namespace Renmevik.Library
                     if (m_aggregatedObject != null)
                     {
                         m_aggregatedObject.InitAggregate(null);
+                        m_aggregatedObject = null;
                     }
                 }
                 else if (m_aggregatedObject != value)
