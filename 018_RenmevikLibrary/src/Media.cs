@@ -142,7 +142,7 @@ namespace Renmevik.Library
 				if ( false == Uri.TryCreate( base.LocalURL , UriKind.RelativeOrAbsolute, out Uri localUri ) )
 					return( false );
 
-				if ( ! localUri.IsFile ) //skips http: etc.
+				if ( ! localUri.IsAbsoluteUri || ! localUri.IsFile ) //skips http: etc.
 					return( false );
 
                         return File.Exists(localUri.LocalPath);
@@ -179,7 +179,10 @@ namespace Renmevik.Library
 				if ( value is null )
 				{
                     if ( m_aggregatedObject is not null )
+                    {
                         m_aggregatedObject.InitAggregate( null );
+                        m_aggregatedObject = null;
+                    }
 					return;
 				}
 
