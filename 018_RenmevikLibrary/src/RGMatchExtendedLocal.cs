@@ -16,11 +16,13 @@ namespace Renmevik.Library
         private const int MAX_END_INDEX = 1000000000;
 
         /// <summary>
-        /// Returns an empty array when nothing matches. If accountId and collId are both null and
-        /// includeLocal is false, no branch sets the command text.
+        /// Returns an empty array when nothing matches, and also when accountId and collId are both
+        /// null and includeLocal is false, since no search applies then.
         /// </summary>
         public static RGMatchExtended[] SearchMatch(IDatabaseConnection connection, FullQueryParams queryParams, bool includeLocal, int? accountId, int? collId)
         {
+            if (accountId == null && collId == null && !includeLocal)
+                return new RGMatchExtended[0];
             using (var cmd = CreateSearchCommand(connection.Connection, queryParams, includeLocal, accountId, collId))
             {
                 List<RGMatchExtended> output = new List<RGMatchExtended>();
