@@ -1047,10 +1047,9 @@ namespace Renmevik.Library
                         tagging.SaveNewToDatabase(connection, filePath, foundEmpty);
                     }                    
                 }
-                catch (Exception)
+                finally
                 {
                     connection.CloseConnection();
-                    throw;
                 }
             }
             catch (Exception e)
@@ -1364,10 +1363,9 @@ namespace Renmevik.Library
                         doc.SaveNewToDatabase(connection, filePath, foundEmpty);
                     }                    
                 }
-                catch (Exception)
+                finally
                 {
                     connection.CloseConnection();
-                    throw;
                 }
             }
             catch (Exception e)
