@@ -294,6 +294,7 @@ namespace Renmevik.Library
                     if (null != m_aggregatedObject)
                         m_aggregatedObject.InitAggregate(null);
 
+                    m_aggregatedObject = null;
                     return;
                 }
 
