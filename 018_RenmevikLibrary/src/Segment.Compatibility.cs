@@ -37,6 +37,7 @@ internal partial class Segment : Data.Segment, ISegment, IReferencable, System.C
                 if( m_aggregatedObject != null )
                 {
                     m_aggregatedObject.InitAggregate( null );
+                    m_aggregatedObject = null;
                 }
                 return;
             }
