@@ -143,6 +143,12 @@ namespace Renmevik.Component.Media
                     // to keep the reader balanced.
                     string codecName = m_reader.GetAttribute(DS_STREAMCONFIG_CODEC_NAME_ATTR);
 
+                    if (m_reader.IsEmptyElement)
+                    {
+                        m_reader.Skip();
+                        continue;
+                    }
+
                     m_reader.ReadStartElement();
                     if (codecName == DS_STREAMCONFIG_CODEC_NAME_VAL_H264)
                     {

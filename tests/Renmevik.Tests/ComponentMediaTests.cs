@@ -97,6 +97,21 @@ namespace Renmevik.Tests
         }
 
         [Fact]
+        public void EncodingProfileReadsPastStreamConfigsWithoutProperties()
+        {
+            byte[] file = ProfileFile("sd", w =>
+            {
+                StreamConfig(w, "AAC");
+                StreamConfig(w, "H.264", "Bitrate", "2048000", "MaxWidth", "640");
+            });
+
+            var read = (IVideoAudioEncodingProfile)VideoAudioEncodingProfile.CreateFromXml(file, false, null);
+
+            Assert.Equal(2000, read.VideoKbps);
+            Assert.Equal(640, read.VideoSize.Width);
+        }
+
+        [Fact]
         public void ClosestProfileRanksFrameRateThenWidthThenBitrate()
         {
             var p30Wide = new VideoAudioEncodingProfile("a", "a", MediaContainerType.MP4, 1920, 1080, new FrameRate(30.0), 4000, 128, 30);
