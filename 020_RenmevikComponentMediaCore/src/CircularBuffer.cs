@@ -31,8 +31,8 @@ namespace Renmevik.Component.MediaCore
 		
 		public ConsumerThreadInfo(ConsumerRegistrationToken token)
 		{
-			// Created signaled, so a consumer's first wait resets it and then blocks until the
-			// producer sets it again.
+			// Created signaled, so a consumer's first wait returns at once and the caller resets
+			// it and rechecks the producer index.
 			m_producerEvent = new EventWaitHandle(true, EventResetMode.ManualReset);
 			this.RegistrationToken = token;
 			this.m_nextElementToAcquireIndex = 0;
@@ -110,10 +110,8 @@ namespace Renmevik.Component.MediaCore
 		/// <returns>0 if the wait is satisfied by a signal from the producer, otherwise 1 + the index of the event that became signaled.</returns>
 		public int WaitOnProducerEvent()
 		{
-			// Resetting before waiting drops a signal left from an earlier production; callers
-			// recheck the producer index after each wake-up.
-			ResetProducerEvent();
-
+			// The event is not reset here, so a signal set after the caller's last check still
+			// wakes the wait; callers reset it and recheck the producer index after each wake-up.
 			int nbrAdditionalEvents = m_addedEventList.Count;
 
 			// Slot 0 is the producer event, so WaitAny returning 0 means new data and k > 0 means
@@ -345,20 +343,20 @@ namespace Renmevik.Component.MediaCore
 
 				T element;
 
+				long testedIndex;
+
 				// Every test is followed by a wait for the next produced element, so each failed
 				// condition costs one production cycle.
 				do
 				{
 					LogVerbose(string.Format("ConsumeFirstElement (by thread '{0}'): testing element at index {1}.", token.ThreadName, consumerIndex));
+					testedIndex = consumerIndex;
 					uint indexInBuffer = IndexInBuffer(consumerIndex);
 					lock(m_elementInfoArray[indexInBuffer])
 					{
 						element = m_elementInfoArray[indexInBuffer].Element;
 					}
 						
-					// Recomputed before waiting so the next test uses the newest element at the
-					// same offset.
-					consumerIndex = ProducerIndex - offsetToProducer;
 					int signaledEvent = threadInfo.WaitOnProducerEvent();
 					threadInfo.ResetProducerEvent();
 					if (signaledEvent != 0)
@@ -366,13 +364,16 @@ namespace Renmevik.Component.MediaCore
 						LogWarning(string.Format("ConsumeFirstElement (by thread '{0}'): Wait interrupted for offset {1}.", token.ThreadName, offsetToProducer));
 						return null;
 					}
+					// Recomputed after waiting so the next test uses the newest element at the
+					// same offset.
+					consumerIndex = ProducerIndex - offsetToProducer;
 				} while ( !condition(element));
 
 				threadInfo.RegistrationToken.ConsumerState = ConsumerState.Running;
 				LogInfo(string.Format("ConsumeFirstElement (by thread '{0}'): Element found.", token.ThreadName));
-				// After the loop the index already points one past the element just tested;
-				// stepping back makes the next acquisition start at that element's successor.
-				consumerIndex--; //Go back once, so that the TryAcquireFirstElement(ConsumerThreadInfo consumerThreadInfo, long originIndex, long absIndex) will not search from the index we want to attain
+				// After the loop the index is set back to the element just tested, so the next
+				// acquisition starts at that element's successor.
+				consumerIndex = testedIndex; //Go back to the tested element, so that the TryAcquireFirstElement(ConsumerThreadInfo consumerThreadInfo, long originIndex, long absIndex) will not search from the index we want to attain
 				threadInfo.NextElementToAcquireIndex = consumerIndex + 1;
 				threadInfo.MaintainOriginalOffset = maintainOffset;
 				threadInfo.OriginalOffset = offsetToProducer;
@@ -495,9 +496,9 @@ namespace Renmevik.Component.MediaCore
 			if (!waitForElement)
 			{
 				// Without waiting, the offset is capped at the producer index so the target is
-				// never negative; with no production yet the target equals the producer index and
-				// the loop below still waits.
-				offsetToProducer = offsetToProducer >= ProducerIndex ? (uint)ProducerIndex : offsetToProducer;
+				// never negative; with no production yet the offset stays 1 and the loop below
+				// waits for the first element.
+				offsetToProducer = offsetToProducer >= ProducerIndex ? (uint)System.Math.Max(ProducerIndex, 1) : offsetToProducer;
 			}
 
 			//set offsets for subsequent calls to NextElement
@@ -578,7 +579,7 @@ namespace Renmevik.Component.MediaCore
 			{
 				// Caps the offset so the target is not negative, measured from the other
 				// consumer's last element.
-				offsetToOtherConsumer = offsetToOtherConsumer >= otherConsumerOriginIndex ? (uint)otherConsumerOriginIndex : offsetToOtherConsumer;
+				offsetToOtherConsumer = offsetToOtherConsumer >= otherConsumerOriginIndex ? (uint)System.Math.Max(otherConsumerOriginIndex, 0) : offsetToOtherConsumer;
 			}
 
 			//set offsets for subsequent calls to NextElement
@@ -663,9 +664,10 @@ namespace Renmevik.Component.MediaCore
 				{
 					otherConsumerThreadInfo = GetConsumerThreadInfo(consumerThreadInfo.StayBehindOf);
 					// Staying behind waits until this index is before the other consumer's last
-					// acquired element, as well as already produced.
+					// acquired element, as well as already produced; a released other consumer no
+					// longer holds it back.
 					waitCondition = () => absConsumerIndex >= ProducerIndex ||
-						!(absConsumerIndex < otherConsumerThreadInfo.NextElementToAcquireIndex - 1);
+						(otherConsumerThreadInfo != null && !(absConsumerIndex < otherConsumerThreadInfo.NextElementToAcquireIndex - 1));
 				}
 			}
 			else

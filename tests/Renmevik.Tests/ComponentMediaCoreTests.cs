@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Net;
 using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Xml;
 using Renmevik.Component.Media;
 using Renmevik.Component.MediaCore;
@@ -55,6 +57,45 @@ namespace Renmevik.Tests
             var noAddress = new ONVIFDiscoveryDatagramParser(ProbeMatch.Replace("<d:XAddrs>", "<d:XAddrs>x ").Replace("http://127.0.0.1/onvif/device_service not-a-uri http://[::1]/onvif/device_service", ""));
             Assert.Empty(noAddress.XAddrs);
             Assert.Throws<NotSupportedException>(() => Camera.CreateFromDiscoveryDatagram(noAddress));
+        }
+
+        [Fact]
+        public async Task RingBufferConsumersGetEachElementOnceAndDoNotWaitForever()
+        {
+            // Ends after 5 s any wait that would never end, so the call returns null.
+            var stop = new ManualResetEvent(false);
+            using (new Timer(_ => stop.Set(), null, 5000, Timeout.Infinite))
+            {
+                var buffer = new CircularBuffer<string>(8);
+                ConsumerRegistrationToken reader = buffer.GetRegistrationToken("reader"), leader = buffer.GetRegistrationToken("leader"), follower = buffer.GetRegistrationToken("follower");
+                buffer.AddEventToConsumer(reader, stop);
+                buffer.AddEventToConsumer(follower, stop);
+                foreach (var element in new[] { "a", "b", "c" })
+                    buffer.ProduceNextElement(element);
+
+                // A conditional first consume returns the match, the next consume its successor.
+                uint offset = 3;
+                Assert.Equal("a", buffer.ConsumeFirstElement(reader, ref offset, e => true, false));
+                Assert.Equal("b", buffer.ConsumeNextElement(reader));
+
+                // A consumer staying behind another one goes on when that one leaves.
+                uint leaderOffset = 1, followerOffset = 1;
+                Assert.Equal("c", buffer.ConsumeFirstElement(leader, ref leaderOffset, true, false));
+                Assert.Equal("b", buffer.ConsumeFirstElement(follower, ref followerOffset, leader, true, false, true));
+                buffer.ReleaseRegistrationToken(leader);
+                Assert.Equal("c", buffer.ConsumeNextElement(follower));
+
+                // A first consume without waiting, made before anything is produced, gets the
+                // first element produced.
+                var empty = new CircularBuffer<string>(8);
+                ConsumerRegistrationToken early = empty.GetRegistrationToken("early");
+                empty.AddEventToConsumer(early, stop);
+                uint earlyOffset = 1;
+                var consume = Task.Run(() => empty.ConsumeFirstElement(early, ref earlyOffset, false, false));
+                Assert.True(SpinWait.SpinUntil(() => early.ConsumerState == ConsumerState.Buffering, 5000));
+                empty.ProduceNextElement("x");
+                Assert.Equal("x", await consume);
+            }
         }
 
         [Fact]
