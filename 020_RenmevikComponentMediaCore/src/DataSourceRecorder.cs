@@ -143,14 +143,14 @@ namespace Renmevik.Component.MediaCore
 
         /// <summary>
         /// Reuses an existing source with the same tag so that earlier data is kept. The previous
-        /// live source is removed from the manager first, even if it holds data.
+        /// live source is removed from the manager first if it holds no data.
         /// </summary>
         protected void TryCreateDataSource()
         {
             if (m_dataSourceDevice == null || m_dataSourceManager == null)
                 return;
 
-            if (m_liveDataSource != null)
+            if (m_liveDataSource != null && !m_liveDataSource.HasData)
                 m_dataSourceManager.RemoveDataSource(m_liveDataSource);
 
             var dataSourceInfo = m_dataSourceDevice.DataSourceInfo;
