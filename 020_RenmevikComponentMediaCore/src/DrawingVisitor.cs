@@ -150,6 +150,7 @@ public class DrawingVisitor: Renmevik.Model.Drawing.TimeStackVisitorBase,
         m_mustResetStack.Push(childrenMustReset);
 
         //time in sections
+        long previousDataStart = m_dataStart;
         if ((group.TempFlags & I.TempNodeFlags.Section) != 0)
         {
             //push section time
@@ -226,7 +227,7 @@ public class DrawingVisitor: Renmevik.Model.Drawing.TimeStackVisitorBase,
             m_drawingDevice.PopClipping(groupVisualObject);
 
         //time in sections
-        m_dataStart = 0;
+        m_dataStart = previousDataStart;
 
         m_mustResetStack.Pop();
 
@@ -1874,10 +1875,11 @@ public void Visit(I.IDataGraph dataGraph)
         }
         else if (I.ColorHelper.IsDynamicSolidColorBrush(lineAttribute.Stroke))
         {
-            I.ColorDouble c = I.ColorHelper.GetColorDouble(shape.LineAttribute.Stroke, time);
+            I.LineAttribute sourceLineAttribute = lineAttribute;
+            I.ColorDouble c = I.ColorHelper.GetColorDouble(sourceLineAttribute.Stroke, time);
             lineAttribute = new I.LineAttribute();
             lineAttribute.Stroke = new I.SolidColorBrush(new I.Color(c.R, c.G, c.B, c.A));
-            lineAttribute.StrokeThickness = shape.LineAttribute.StrokeThickness;
+            lineAttribute.StrokeThickness = sourceLineAttribute.StrokeThickness;
         }
 
         return lineAttribute;
