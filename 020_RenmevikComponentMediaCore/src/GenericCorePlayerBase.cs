@@ -125,6 +125,7 @@ namespace Renmevik.Component.MediaCore
             m_position = 0;
             m_frameRate = new FrameRate(0, 0);
             m_timelineDuration = 0;
+            m_pendingComposerPositionForActivate = -1;
 
             Logger.Log("=====================================================================================");
             Logger.Log(string.Format("****** Reset() setting m_lastComposerPosition old={0}  new={1}", m_lastComposerPosition, -1));
@@ -1802,8 +1803,8 @@ namespace Renmevik.Component.MediaCore
         }
 
         /// <summary>
-        /// The running offset lays clips out back to back in list order. The duration is added on
-        /// top of m_timelineDuration without resetting it, so repeated calls accumulate.
+        /// The running offset lays clips out back to back in list order. UpdateDuration returns
+        /// only the growth since its previous call, so repeated calls add each growth once.
         /// </summary>
         private void UpdateTimelineObjectDurations()
         {
