@@ -1382,7 +1382,7 @@ namespace Renmevik.Component.MediaCore
                     {
                         // Seeking to the cue-in point needs no wait, so
                         // InvalidVideoPositionRequested is raised only for other targets.
-                        if (RoundVideoPosition(videoPositionRelativeToMediaCueIn, VideoPositionRoundingMode.RoundToHalfField) != m_mediaDescriptor.CueIn)
+                        if (RoundVideoPosition(videoPositionRelativeToMediaCueIn, VideoPositionRoundingMode.RoundToHalfField) != 0)
                         {
                             InvalidVideoPositionRequested(this, CreateVideoEventArgs());
                         }
