@@ -57,7 +57,7 @@ namespace Renmevik.Component.MediaCore
 				ret.VideoSize = new System.Windows.Size(onvifProfile.VideoEncoderConfiguration.Resolution == null ? 0 : onvifProfile.VideoEncoderConfiguration.Resolution.Width,
 					onvifProfile.VideoEncoderConfiguration.Resolution == null ? 0 : onvifProfile.VideoEncoderConfiguration.Resolution.Height);
 
-				if (ret.VideoAspect.Height != 0)
+				if (ret.VideoSize.Height != 0)
 				{
 					// euclid
 					ulong a = (ulong)ret.VideoSize.Width, b = (ulong)ret.VideoSize.Height, t;
