@@ -677,7 +677,7 @@ namespace Renmevik.Network.Onvif
                 {
                     if (deviceClient != null)
                     {
-                        deviceClient.Close();
+                        if (deviceClient.State == CommunicationState.Faulted) deviceClient.Abort(); else deviceClient.Close();
                     }
                 }
             }
@@ -743,6 +743,13 @@ namespace Renmevik.Network.Onvif
                     }
                 }
                
+
+                if ((m_uncheckedIPEndpoints == null) || (m_uncheckedIPEndpoints.Count == 0))
+                {
+                    Status = StatusEnum.Unreachable;
+                    DeltaTimeWithDevice = TimeSpan.MaxValue;
+                    return;
+                }
 
                 // iterarate each transport address in m_uncheckedIPEndpoints to grab correct DeviceServiceEndpoint
                 // even if no ws-discovery process
@@ -1211,11 +1218,12 @@ namespace Renmevik.Network.Onvif
 
         /// <summary>
         /// Clears the device endpoint through its field, so no DeviceServiceEndpoint notification
-        /// is raised. Credentials, fixed address and status are kept.
+        /// is raised. Credentials and fixed address are kept; status falls back to Discovered.
         /// </summary>
         private void ResetValidatedEndPoints()
         {            
             m_deviceServiceEndpoint = null;
+            m_status = StatusEnum.Discovered;
             MediaServiceEndpoint = null;
             m_encodingProfiles = null;
             PTZServiceEndpoint = null;
