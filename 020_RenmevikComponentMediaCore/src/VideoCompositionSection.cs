@@ -486,6 +486,7 @@ namespace Renmevik.Component.MediaCore
             // The clone is made visible whatever the view's current visibility is, so the export
             // always shows video.
             compositionVideoNode.IsVisible = true;
+            compositionVideoNode.IsEnabled = true;
 
             compositionDocument.ViewBox = viewBox;
 
