@@ -179,7 +179,10 @@ namespace Renmevik.ViewModel.Media
 
 		private void m_audioPlayer_MediaFailed(object sender, AudioExceptionEventArgs e)
 		{
-			// Every entry subscribed to the shared player records this failure.
+			// Only the entry whose URL the shared player holds records this failure.
+			if (m_audioPlayer == null || m_audioUrl == null || m_audioPlayer.AudioUrl == null ||
+				m_audioPlayer.AudioUrl.ToString() != m_audioUrl.ToString())
+				return;
 			Error = e.ErrorException;
 		}
 		#endregion
