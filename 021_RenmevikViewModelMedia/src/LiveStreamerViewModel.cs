@@ -73,7 +73,7 @@ namespace Renmevik.ViewModel.Media
 
         /// <summary>
         /// Stays null until DesiredEncodingProfile is set; CreateCaptureDocument reads its
-        /// VideoKbps, so a device must not be selected before a profile is set.
+        /// VideoKbps only when it is set.
         /// </summary>
         private IVideoAudioEncodingProfile m_desiredEncodingProfile;
 
@@ -874,10 +874,11 @@ namespace Renmevik.ViewModel.Media
         protected ICaptureDocument CreateCaptureDocument(IVideoAudioCaptureDevice device, IVideoAudioEncodingProfile desiredEncodingProfile)
         {
             // select the profile. Continue if profile not selected
-            IVideoEncodingProfile videoProfile = m_encodingProfileEnumeratorHelper.GetBestSuitableVideoEncodingProfile(device, desiredEncodingProfile).Clone();
-            // Dereferences the clone before the null check below; the desired profile's bitrate
-            // overrides the best match, so a null desired profile throws here.
-            videoProfile.VideoKbps = desiredEncodingProfile.VideoKbps; // force bitrate
+            IVideoEncodingProfile videoProfile = desiredEncodingProfile == null ? null :
+                m_encodingProfileEnumeratorHelper.GetBestSuitableVideoEncodingProfile(device, desiredEncodingProfile)?.Clone();
+            // The desired profile's bitrate overrides the best match.
+            if (videoProfile != null)
+                videoProfile.VideoKbps = desiredEncodingProfile.VideoKbps; // force bitrate
             // dump selected profile
             if (videoProfile != null)
                 Logger.LogInfo("CreateCaptureDocument: selected profile=" + videoProfile.Name);
