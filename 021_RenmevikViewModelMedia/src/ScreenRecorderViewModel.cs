@@ -155,8 +155,8 @@ namespace Renmevik.ViewModel.Media
 					handler(this);
 				}
 				// The wait runs on a pool thread so the UI thread stays free to dispatch the state
-				// callback that sets m_recordingStartedEvent. The wait has no timeout, so a start
-				// that never reaches Recording leaves this task pending.
+				// callback that sets m_recordingStartedEvent, on Recording or on RecordingStopped.
+				// The wait has no timeout, so a start that reports neither leaves this task pending.
 				await System.Threading.Tasks.Task.Run(() =>
 				{
 					 m_recordingStartedEvent.Reset();
@@ -239,14 +239,9 @@ namespace Renmevik.ViewModel.Media
 		{
 			get
 			{
-				var currentState = m_captureViewModel.GetRecorderState();
-                bool isRecording = (currentState == RecorderState.Opening ||
-                                    currentState == RecorderState.Recording ||
-                                    currentState == RecorderState.Paused);
-                // True only while a recording is opening, running or paused, and only if toggling
-                // hasn't been disabled. It is false when idle even though ToggleRecordAsync would
-                // start.
-                return m_canToggleRecord && isRecording;
+                // True whenever toggling hasn't been disabled, whether idle (toggle starts) or
+                // while a recording is opening, running or paused (toggle stops).
+                return m_canToggleRecord;
 			}
 			set
 			{
@@ -319,8 +314,7 @@ namespace Renmevik.ViewModel.Media
 				}
 				RecorderState currentState = captureViewModel.GetRecorderState();
 				
-                // Opened and Closing count as recording, but Opening doesn't; CanToggleRecord uses
-                // the opposite choice for these edge states.
+                // Opened and Closing count as recording, but Opening doesn't.
                 return  currentState == RecorderState.Closing ||
 						currentState == RecorderState.Recording ||
 						currentState == RecorderState.Paused ||
@@ -380,6 +374,7 @@ namespace Renmevik.ViewModel.Media
 		{
 			// stop the process 
 			m_recordingCompletedEvent.Set();
+			m_recordingStartedEvent.Set();
 			Error = error;
 			RaisePropertyChanged("IsInRecording");
             RaisePropertyChanged("State");
