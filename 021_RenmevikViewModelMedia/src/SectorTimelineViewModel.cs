@@ -177,10 +177,10 @@ namespace Renmevik.ViewModel.Media
             get
             {
                 long position = m_transportBasic.SmartVideoPosition;
-                // The getter reads with this rounding mode, while the setter below positions to
-                // the nearest frame.
+                // The getter reads with the same rounding mode the setter below uses to position
+                // to the nearest frame.
                 return (m_transportBasic.RoundVideoPosition(
-                    position, VideoPositionRoundingMode.PositionSeconds));
+                    position, VideoPositionRoundingMode.RoundToNearestFrame));
             }
         }
 
