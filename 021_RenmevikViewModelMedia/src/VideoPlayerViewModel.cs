@@ -123,6 +123,13 @@ namespace Renmevik.ViewModel.Media
             // m_sectorTimelineViewModel are still set, because UnregisterEvents dereferences both.
             UnregisterEvents();
 
+            StopSectorPauseTimer();
+            if(m_timelineHiderTimer != null)
+            {
+                m_timelineHiderTimer.Cancel();
+                m_timelineHiderTimer = null;
+            }
+
             DestroyTimelineSectionViewModelList();
 
             if (m_sectorTimelineViewModel != null)
@@ -2597,7 +2604,8 @@ namespace Renmevik.ViewModel.Media
                 {
                     // Parsed both ways: "20000000" gives ticks, "0.25" gives relative 0.25.
                     Int64.TryParse((string)(e.Parameter), out videoPositionNet);
-                    double.TryParse((string)(e.Parameter), out relativeVideoPosition);
+                    double.TryParse((string)(e.Parameter), NumberStyles.Float | NumberStyles.AllowThousands,
+                        CultureInfo.InvariantCulture, out relativeVideoPosition);
 
                     if(videoPositionNet == 0)
                         videoPositionNet = -1;
@@ -3138,7 +3146,7 @@ namespace Renmevik.ViewModel.Media
 
                 var nextSectionStart = m_sectionNavigation.GetSectionStart(nextSector.ParentSection);
 
-                long currentPos = currentSectionStart + videoPosition;
+                long currentPos = currentSectionStart + videoPosition - currentSection.CueIn;
                 long nextPos = nextSectionStart +
                     nextSector.CueIn - nextSector.ParentSection.CueIn;
 
