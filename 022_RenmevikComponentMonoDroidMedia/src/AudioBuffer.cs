@@ -307,6 +307,10 @@ namespace Renmevik.Component.MonoDroidMedia
                         }
                         readWriteCount = unreadDataInInputBufferCount;
                         sizeInInputBuffer = unreadDataInInputBufferCount;
+                        if (sizeInInputBuffer > m_tempReadBuffer.Length)
+                        {
+                            m_tempReadBuffer = new byte[sizeInInputBuffer];
+                        }
                         skipCount = 0;
                         localHasReachedEndOfStream = true;
                     }
