@@ -114,6 +114,11 @@ namespace Renmevik.Component.MonoDroidMedia
                 int oldDataLength = data.Length;
                 int oldAvailableWriteSize = this.AvailableWriteSize;
 
+                if (oldDataLength > oldAvailableWriteSize)
+                {
+                    throw new OverflowException();
+                }
+
                 if (WritePos + oldDataLength <= this.Size)
                 {
                     Array.Copy(data, 0, m_buffer, WritePos, oldDataLength);
