@@ -207,8 +207,8 @@ namespace Renmevik.Component.MonoDroidMedia.Classic
 				return;
 			}
 
-			// Fill is drawn first, then the outline over it. The close flag is not used by either
-			// pass.
+			// Fill is drawn first, then the outline over it. The close flag is used only by the
+			// outline pass.
 			if (DrawingCanvas.IsValid(fillAttribute))
 			{
 				this.FillPolyline(points, fillAttribute);
@@ -216,7 +216,13 @@ namespace Renmevik.Component.MonoDroidMedia.Classic
 
 			if (DrawingCanvas.IsValid(lineAttribute))
 			{
-				this.DrawPolyline(points, lineAttribute);
+				var outline = points;
+				if (close && points.Count > 1)
+				{
+					outline = new List<Vector2>(points);
+					outline.Add(points[0]);
+				}
+				this.DrawPolyline(outline, lineAttribute);
 			}
 		}
 
