@@ -184,6 +184,10 @@ namespace Renmevik.Component.MonoDroidMedia.Classic
 
 			if (m_compositionView == null || m_drawingView == null)
 			{
+				m_scaleStack.Clear();
+				m_matrixStack.Clear();
+				m_scaleStack.Push(1);
+				m_matrixStack.Push(Matrix3.Identity());
 				return true; 
 			}
 
