@@ -70,14 +70,22 @@ namespace Renmevik.Component.MonoDroidMedia
         }
 
         /// <summary>
-        /// Stop failures are swallowed so that Release always runs and the codec is always dropped.
+        /// Flush and Stop failures are swallowed so that Release always runs and the codec is always dropped.
         /// After this call m_decoder is null, and the state cannot be used again until a new
         /// decoder is assigned.
         /// </summary>
         public void Reset(bool flush)
         {
             if (flush)
-                Flush();
+            {
+                try
+                {
+                    Flush();
+                }
+                catch (Exception)
+                {
+                }
+            }
 
             try
             {
