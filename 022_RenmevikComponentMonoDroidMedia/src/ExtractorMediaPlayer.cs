@@ -1225,8 +1225,12 @@ namespace Renmevik.Component.MonoDroidMedia
             // produced, then the clock, then the decoder threads. The extractor is released only
             // after all of them have exited.
             m_extractionExitRequested.Set();
-            // The wait does not return until the extraction thread has exited.
-            m_extractionExitHandled.WaitOne();
+            // The wait does not return until the extraction thread has exited. A thread that was
+            // never started has nothing to wait for.
+            if ((m_extractionThread.ThreadState & System.Threading.ThreadState.Unstarted) == 0)
+            {
+                m_extractionExitHandled.WaitOne();
+            }
             if (m_clockThread != null)
             {
                 m_clockExitRequested.Set();
@@ -2392,7 +2396,35 @@ namespace Renmevik.Component.MonoDroidMedia
 
             m_errorState = ErrorState.NoError;
             // A failed prepare ends the thread.
-            if (PrepareExtractorAndDecoders())
+            bool prepareFailed;
+            try
+            {
+                prepareFailed = PrepareExtractorAndDecoders();
+            }
+            catch (Exception exc)
+            {
+                LogError("************ exception in PrepareExtractorAndDecoders ex={0}", exc);
+                foreach (DecoderState decoderState in m_decoderStateMap.Values)
+                {
+                    try
+                    {
+                        decoderState.Reset(true);
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
+                m_videoDecoderState = null;
+                m_audioDecoderState = null;
+                m_errorState = ErrorState.ErrorOccurred;
+                m_error = new MediaFailedException(MediaFailedErrorType.Unknown, "PrepareExtractorAndDecoders", exc);
+                // The error is reported and the thread waits for the exit request.
+                while (!HandleErrorAndExtractionExitRequest())
+                {
+                }
+                return;
+            }
+            if (prepareFailed)
             {
                 return;
             }
@@ -3107,12 +3139,20 @@ namespace Renmevik.Component.MonoDroidMedia
                     MediaCodec mediaCodec = MediaCodec.CreateDecoderByType(mime);
 
                     // The audio decoder has no surface. Its output is copied into the AudioTrack.
-                    mediaCodec.Configure(
-                        mediaFormat,
-                        null,
-                        null,
-                        MediaCodecConfigFlags.None
-                    );
+                    try
+                    {
+                        mediaCodec.Configure(
+                            mediaFormat,
+                            null,
+                            null,
+                            MediaCodecConfigFlags.None
+                        );
+                    }
+                    catch (Exception)
+                    {
+                        mediaCodec.Release();
+                        throw;
+                    }
 
                     // The format's sample rate and channel count shape the AudioTrack.
                     m_audioSampleRate = mediaFormat.GetInteger("sample-rate");
@@ -3141,6 +3181,12 @@ namespace Renmevik.Component.MonoDroidMedia
             // then ends without setting Prepared.
             if (m_decoderStateMap.Count == 0)
             {
+                m_errorState = ErrorState.ErrorOccurred;
+                m_error = new MediaFailedException(MediaFailedErrorType.UnsupportedFileType, "m_decoderStateMap.Count == 0");
+                // The error is reported and the thread waits for the exit request.
+                while (!HandleErrorAndExtractionExitRequest())
+                {
+                }
                 return true;
             }
 
@@ -4367,7 +4413,7 @@ namespace Renmevik.Component.MonoDroidMedia
                     }
                     else if (State == ExtractorMediaPlayer.InternalState.InSeekingWhilePlaying)
                     {
-                        this.m_internalState = ExtractorMediaPlayer.InternalState.Playing;
+                        State = ExtractorMediaPlayer.InternalState.Playing;
                     }
                 }
                 // The re-seek is posted to the dispatcher.
