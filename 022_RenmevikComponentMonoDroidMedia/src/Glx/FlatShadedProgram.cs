@@ -406,7 +406,9 @@ namespace Renmevik.Component.MonoDroidMedia.Glx
 			GlUtil.checkGlError ("glVertexAttribPointer");
 
 			// Draw the rect.
-			GLES20.GlDrawArrays (GLES20.GlTriangles, firstVertex, vertexCount);
+			GLES20.GlDrawArrays (triangleMode == TriangleMode.Fan ? GLES20.GlTriangleFan
+				: triangleMode == TriangleMode.Strip ? GLES20.GlTriangleStrip : GLES20.GlTriangles,
+				firstVertex, vertexCount);
 			GlUtil.checkGlError ("glDrawArrays");
 
 			// Done -- disable vertex array, texture, and program.
