@@ -430,10 +430,12 @@ namespace Renmevik.Component.MonoDroidMedia.Glx
             var gltransformedClipViewPort = curTransformedClipViewPort.UnMirror();
             GLES20.GlScissor((int)gltransformedClipViewPort.P00.X, (int)gltransformedClipViewPort.P00.Y, (int)gltransformedClipViewPort.Width, (int)gltransformedClipViewPort.Height);
 
-            // Scissor testing is turned off on every pop, even when an outer clip is still on the
-            // stack; the scissor box set just before only has effect once testing is enabled
-            // again.
-            GLES20.GlDisable(GLES20.GlScissorTest);
+            // Scissor testing is turned off only when no pushed clip remains on the stack;
+            // otherwise the outer clip's scissor box set just before stays in effect.
+            if (m_clipStack.Count <= 1)
+            {
+                GLES20.GlDisable(GLES20.GlScissorTest);
+            }
         }
 
         /// <summary>
