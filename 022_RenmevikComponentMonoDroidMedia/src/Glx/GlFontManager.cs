@@ -128,6 +128,7 @@ namespace Renmevik.Component.MonoDroidMedia.Glx
 					}
 				}
 			}
+			m_atlasThread = null;
 		}
 
 		public void UpdateTextures(List<int> atlasTextureIds)
