@@ -21,11 +21,13 @@ namespace Renmevik.Component.MonoDroidMedia.Glx
 		private GlQuadList2d m_quadList2d;
         private Rect2 m_destRect;
         private int m_textureId = -1;
+        private string m_path;
 
 		public GlImageVisualObject(String id, String path, IGlObjectManager glObjectManager) : base (id, glObjectManager)
 		{
             m_lock = new object();
             m_isAlive = true;
+            m_path = path;
 
             // Load bitmap async
 		    var fetchingTask = new System.Threading.Tasks.Task(() => FetchBitmap(path));
@@ -65,6 +67,19 @@ namespace Renmevik.Component.MonoDroidMedia.Glx
             }
             
             m_textureId = -1;
+
+            lock (m_lock)
+            {
+                // The bitmap was released once the texture was built, so load it again to rebuild.
+                if (m_quadList2d != null)
+                {
+                    m_quadList2d = null;
+                    if (m_isAlive)
+                    {
+                        new System.Threading.Tasks.Task(() => FetchBitmap(m_path)).Start();
+                    }
+                }
+            }
 		}
 
 		/// <summary>
