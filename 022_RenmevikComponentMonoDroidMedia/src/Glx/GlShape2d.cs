@@ -724,7 +724,7 @@ namespace Renmevik.Component.MonoDroidMedia.Glx
 			int count = polyPoints.Count;
 			// A closing point equal to the first is dropped, so a closed square of 5 points gives
 			// 4 vertices. The fan from point 0 fills correctly only for convex outlines.
-			if (polyPoints[0] == polyPoints[count - 1]) count--;
+			if (count > 0 && polyPoints[0] == polyPoints[count - 1]) count--;
 			if (count < 3) return;
 
 			if (m_points == null || m_points.Length != count)
