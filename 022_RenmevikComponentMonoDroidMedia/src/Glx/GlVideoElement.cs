@@ -479,15 +479,15 @@ namespace Renmevik.Component.MonoDroidMedia.Glx
 		}
 
 		/// <summary>
-		/// Runs on a worker thread started by the Source setter. A null or empty source throws
-		/// here, on that thread, not in the caller.
+		/// Runs on a worker thread started by the Source setter. A source cleared before this thread
+		/// runs is skipped. An empty source throws here, on that thread, not in the caller.
 		/// </summary>
 		private void SetSourceToInnerMediaPlayer()
 		{
 			lock (m_setSourceLock) // To prevent multiple concurrent calls, destruction in the middle etc.
 			{
-				// Ignore setting source if it has already been disposed
-				if(this.m_isDisposed)
+				// Ignore setting source if it has already been disposed or was cleared meanwhile
+				if(this.m_isDisposed || this.m_source == null)
 				{					
 				    return;
 				}
