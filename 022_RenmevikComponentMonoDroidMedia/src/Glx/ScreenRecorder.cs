@@ -249,7 +249,7 @@ namespace Renmevik.Component.MonoDroidMedia.Glx
 			m_isReallyRecording = false;
 
 			m_videoReadyForRecording = false;
-			m_audioReadyForRecording = false;
+			m_audioReadyForRecording = !RecordMicrophoneAudio;
 
 			m_lastVideoSampleTimeSentToEncoderUs = -1;
 			m_lastAudioSampleTimeSentToEncoderUs = -1;
@@ -299,6 +299,13 @@ namespace Renmevik.Component.MonoDroidMedia.Glx
 
 
 			
+			long maxAheadTimeToleranceUs = Util.SecsToUs(0.5);
+			long maxAheadAverageTimeToleranceUs = Util.SecsToUs(0.3);
+			// The smart queue is built before the threads start, with one input per track. It holds
+			// back a track that runs more than 0.5 s (0.3 s on average) ahead of the others, so
+			// the muxer receives samples in roughly interleaved time order.
+			m_mediaSampleSmartQueue = new MediaSampleSmartQueue(RecordMicrophoneAudio ? 2 : 1, maxAheadTimeToleranceUs, maxAheadAverageTimeToleranceUs);
+
 			m_videoEncodingThread = new Thread(DoVideoEncoding);
 			m_videoEncodingThread.Name = "DoVideoEncoding";
 			m_videoEncodingThread.Start();
@@ -328,13 +335,6 @@ namespace Renmevik.Component.MonoDroidMedia.Glx
 			// allow DoMuxing and DoAudio to write to the circular buffer
 			// in this way, we know that frames will be played back at the right position on ExtractorMediaPlayer
 			m_recordingHasStarted = true;
-
-			long maxAheadTimeToleranceUs = Util.SecsToUs(0.5);
-			long maxAheadAverageTimeToleranceUs = Util.SecsToUs(0.3);
-			// The smart queue is built after the threads start, with one input per track. It holds
-			// back a track that runs more than 0.5 s (0.3 s on average) ahead of the others, so
-			// the muxer receives samples in roughly interleaved time order.
-			m_mediaSampleSmartQueue = new MediaSampleSmartQueue(m_totalTrackCount, maxAheadTimeToleranceUs, maxAheadAverageTimeToleranceUs);
 
 			// Without audio the audio exit events are set at once so DoMuxing's WaitAll does not
 			// wait for threads that never ran.
@@ -1165,7 +1165,7 @@ namespace Renmevik.Component.MonoDroidMedia.Glx
 			// The encoder rate is the base rate divided by a whole number, so frames fall on
 			// base-rate ticks. Example: base 60, desired 25 gives floor(2.4 + 0.1) = 2, so 30 fps;
 			// the +0.1 lets 59.94 / 30 still give 1 rather than 0.
-			double x = System.Math.Floor(m_baseFramerate / desiredFramerate + 0.1);
+			double x = System.Math.Max(1.0, System.Math.Floor(m_baseFramerate / desiredFramerate + 0.1));
 			m_encoderFrameRate = m_baseFramerate / x;
 			m_iFrameIntervalSecs = (double)m_keyFrameInterval / (double)m_encoderFrameRate;
 		}
@@ -1248,7 +1248,7 @@ namespace Renmevik.Component.MonoDroidMedia.Glx
 
 				// Frames are dropped until both video and audio report ready, then the time origin
 				// is reset so both tracks start at zero together. Without audio recording
-				// m_audioReadyForRecording stays false, so this branch keeps returning false.
+				// m_audioReadyForRecording is already set true when the recording starts.
 				if (!m_isReallyRecording) {
 					if (m_videoReadyForRecording && m_audioReadyForRecording) {
 						Log("ScreenRecorder detected video and audio ready. ************************ Starting real recording ************************");
