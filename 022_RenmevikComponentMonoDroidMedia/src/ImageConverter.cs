@@ -35,7 +35,7 @@ namespace Renmevik.Component.MonoDroidMedia
                 throw new MediaComponentException("ImageConverter.ResizeImage: outputPath == null");
             }
 
-            Bitmap inputImage = BitmapFactory.DecodeFile(inputPath.AbsolutePath);
+            Bitmap inputImage = BitmapFactory.DecodeFile(inputPath.LocalPath);
 
             if (inputImage == null)
             {
