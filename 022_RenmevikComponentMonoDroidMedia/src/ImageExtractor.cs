@@ -74,9 +74,20 @@ namespace Renmevik.Component.MonoDroidMedia
     {
       // The looper must exist before the output surface is created so the frame-available callback
       // can quit it.
-      Android.OS.Looper.Prepare();
-      m_bitmap = ExtractImagePrivate(m_url, m_position, m_videoOrientation);
-      m_finishedEvent.Set();
+      try
+      {
+        Android.OS.Looper.Prepare();
+        m_bitmap = ExtractImagePrivate(m_url, m_position, m_videoOrientation);
+      }
+      catch (Exception e)
+      {
+        m_bitmap = null;
+        LogError("ImageExtractor.ExtractImage failed with exception {0}", e.Message);
+      }
+      finally
+      {
+        m_finishedEvent.Set();
+      }
     }
 
     private Bitmap ExtractImagePrivate(string url, long position, VideoOrientationEnum videoOrientationEnum)
@@ -91,14 +102,14 @@ namespace Renmevik.Component.MonoDroidMedia
       {
         m_mediaExtractor.Release();
         m_mediaExtractor = null;
-        LogError("ExtractorMediaPlayer.SetSource failed for " + url + "with exception " + e.Message);
+        LogError("ExtractorMediaPlayer.SetSource failed for {0} with exception {1}", url, e.Message);
         return null;
       }
       if (m_mediaExtractor.TrackCount == 0)
       {
         m_mediaExtractor.Release();
         m_mediaExtractor = null;
-        LogError("ExtractorMediaPlayer.SetSource m_mediaExtractor.TrackCount == 0 for " + url);
+        LogError("ExtractorMediaPlayer.SetSource m_mediaExtractor.TrackCount == 0 for {0}", url);
         return null;
       }
       DecoderState decoderState = null;
@@ -126,8 +137,8 @@ namespace Renmevik.Component.MonoDroidMedia
           outputSurface.FrameAvailable += OutputSurface_FrameAvailable;
           Android.Views.Surface surface = outputSurface.GetSurface();
           bool isConfigured = false;
-          // Configure is retried every second until it succeeds, so a codec that never accepts the
-          // format blocks this thread indefinitely.
+          // Configure is retried every second while the codec reports a transient or recoverable
+          // error; any other failure propagates to the caller.
           while (!isConfigured)
           {
             try
@@ -135,7 +146,7 @@ namespace Renmevik.Component.MonoDroidMedia
               mediaCodec.Configure(format, surface, (MediaCrypto)null, 0);
               isConfigured = true;
             }
-            catch (Exception)
+            catch (MediaCodec.CodecException e) when (e.IsTransient || e.IsRecoverable)
             {
               isConfigured = false;
               Thread.Sleep(1000);

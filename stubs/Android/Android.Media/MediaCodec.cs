@@ -176,6 +176,15 @@ namespace Android.Media
 
         public sealed partial class CodecException : Java.Lang.IllegalStateException
         {
+            public bool IsRecoverable
+            {
+                get { return false; }
+            }
+
+            public bool IsTransient
+            {
+                get { return false; }
+            }
         }
     }
 
