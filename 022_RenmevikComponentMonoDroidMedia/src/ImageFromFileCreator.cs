@@ -123,16 +123,23 @@ namespace Renmevik.Component.MonoDroidMedia
 
         // Closest may return null on some sources, and ClosestSync is tried next.
         var option = Android.Media.Option.Closest;
-        bitmap = mediaMetadataRetriever.GetFrameAtTime (positionUsecs, option);
-        if (bitmap == null)
+        try
         {
-          // Fallback to closest keyframe
-          bitmap = mediaMetadataRetriever.GetFrameAtTime (positionUsecs, Android.Media.Option.ClosestSync);
+          bitmap = mediaMetadataRetriever.GetFrameAtTime (positionUsecs, option);
           if (bitmap == null)
           {
-            Renmevik.Component.Media.Logger.LogError ("MediaMetadataRetriever.GetFrameAtTime returned a null bitmap for path " + filePath);
-            throw new MediaComponentException ("bitmap == null");
+            // Fallback to closest keyframe
+            bitmap = mediaMetadataRetriever.GetFrameAtTime (positionUsecs, Android.Media.Option.ClosestSync);
+            if (bitmap == null)
+            {
+              Renmevik.Component.Media.Logger.LogError ("MediaMetadataRetriever.GetFrameAtTime returned a null bitmap for path " + filePath);
+              throw new MediaComponentException ("bitmap == null");
+            }
           }
+        }
+        finally
+        {
+          mediaMetadataRetriever.Release ();
         }
       }
       else
