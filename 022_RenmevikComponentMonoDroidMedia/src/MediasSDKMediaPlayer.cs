@@ -503,7 +503,10 @@ namespace Renmevik.Component.MonoDroidMedia
             BufferingUpdateEventArgs bufferingUpdateEventArgs = new BufferingUpdateEventArgs(bufferingStartPosition, bufferingCurrentPosition, fileLength);
             // The buffering event is raised on every report, whether or not the seek threshold was
             // met.
-            OnBufferingUpdate(this, bufferingUpdateEventArgs);
+            if (OnBufferingUpdate != null)
+            {
+                OnBufferingUpdate(this, bufferingUpdateEventArgs);
+            }
         }
 
         #region Async connection
@@ -563,7 +566,10 @@ namespace Renmevik.Component.MonoDroidMedia
                 {
                     errorEventArgs = new ErrorEventArgs((int)e.Result);
                 }
-                OnMediaError(this, errorEventArgs);
+                if (OnMediaError != null)
+                {
+                    OnMediaError(this, errorEventArgs);
+                }
                 return;
             }
             // Create returns 0 when the source is open and ready, which is reported as Paused. It
@@ -583,7 +589,10 @@ namespace Renmevik.Component.MonoDroidMedia
             }
             // The opened event is raised only after the state is set, so handlers already see
             // Paused or Seeking.
-            OnMediaOpened(this, null);
+            if (OnMediaOpened != null)
+            {
+                OnMediaOpened(this, null);
+            }
         }
 
         private void AsyncConnection(ConnectionParams connectionParams)
