@@ -451,6 +451,15 @@ namespace Renmevik.Component.MonoDroidMedia
                 {
                     SurfaceDestroyed(this);
                 }
+                lock (m_data.m_lock)
+                {
+                    if (m_data.m_surface != null)
+                    {
+                        m_data.m_surface.Release();
+                        m_data.m_surface = null;
+                    }
+                    m_data.m_surfaceTexture = null;
+                }
                 // Returning true lets the TextureView release the SurfaceTexture itself.
                 return true;
             }
