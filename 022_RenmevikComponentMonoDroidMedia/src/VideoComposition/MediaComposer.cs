@@ -378,6 +378,8 @@ namespace Renmevik.Component.MonoDroidMedia.VideoComposition
 	
 	         private void DoVideoComposition(object parameters)
 	         {
+		         bool encodingThreadStarted = false;
+		         int startedDecoderCount = 0;
 		         try {
 			         // The encoder surface is created and made current on this thread. An EGL
 			         // context is bound to the thread that makes it current, so every Draw and
@@ -394,6 +396,7 @@ namespace Renmevik.Component.MonoDroidMedia.VideoComposition
 				//  start decoding threads
 				for (int i = 0; i < m_mediaExtractorAndDecoders.Length; i++) {
 					m_mediaExtractorAndDecoders[ i ].Start(i, m_cueInsUs[i], m_cueInsUs[i]+m_outputDurationUs, m_audioBufferDurationUs, m_audioSampleRate, m_audioChannelCount);
+					startedDecoderCount = i + 1;
 				}
 				//  wait until decoding threads are ready
 				for (int i = 0; i < m_mediaExtractorAndDecoders.Length; i++) {
@@ -406,6 +409,7 @@ namespace Renmevik.Component.MonoDroidMedia.VideoComposition
 				m_videoEncodingThread = new Thread(DoVideoEncoding);
 				m_videoEncodingThread.Name = "DoVideoEncoding";
 				m_videoEncodingThread.Start();
+				encodingThreadStarted = true;
 
 
 				double outputTimeSecs = 0;
@@ -559,6 +563,13 @@ namespace Renmevik.Component.MonoDroidMedia.VideoComposition
 			         m_threadManager.HandleError(e);
 				 // Wakes the muxing thread so it sees the ended track.
 				 m_sampleEnqueuedEvent.Set();
+				 if (!encodingThreadStarted) {
+					 m_videoEncodingThreadExitEvent.Set();
+				 }
+				 // A decoder whose Start did not complete has no threads to signal for it.
+				 for (int i = startedDecoderCount; i < m_mediaExtractorAndDecoders.Length; i++) {
+					 m_mediaExtractorAndDecoders[ i ].SignalNotStarted();
+				 }
 		         }
 			Util.Log("**********************");
 			Util.Log("**********************     MediaComposer.DoVideoComposition exiting");
@@ -594,6 +605,7 @@ namespace Renmevik.Component.MonoDroidMedia.VideoComposition
 	
 	         private void DoAudioComposition(object parameters)
 	         {
+		         bool encodingThreadStarted = false;
 		         try {
 
 		         	m_audioEncoder.Create(m_audioSampleRate, 
@@ -611,6 +623,7 @@ namespace Renmevik.Component.MonoDroidMedia.VideoComposition
 				m_audioEncodingThread = new Thread(DoAudioEncoding);
 				m_audioEncodingThread.Name = "DoAudioEncoding";
 				m_audioEncodingThread.Start();
+				encodingThreadStarted = true;
 
 
 
@@ -775,6 +788,9 @@ namespace Renmevik.Component.MonoDroidMedia.VideoComposition
 			         SignalEndOfInput(m_audioEncoder.TrackIndex);
 				 m_threadManager.HandleError(e);
 				 m_sampleEnqueuedEvent.Set();
+				 if (!encodingThreadStarted) {
+					 m_audioEncodingThreadExitEvent.Set();
+				 }
 		         }
 			Util.Log("**********************");
 			Util.Log("**********************     MediaComposer.DoAudioComposition exiting");

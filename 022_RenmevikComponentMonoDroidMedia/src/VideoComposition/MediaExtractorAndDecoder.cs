@@ -231,6 +231,15 @@ namespace Renmevik.Component.MonoDroidMedia.VideoComposition {
 			m_videoCompositionDoneSyncEvent.Set();
 		}
 
+		/// <summary>
+		/// For a Start that did not complete: sets the events its threads would set, so the
+		/// audio composition and the muxing thread waiting on them go on.
+		/// </summary>
+		public void SignalNotStarted() {
+			m_audioDecodingThreadReadyEvent.Set();
+			m_extractionThreadExitEvent.Set();
+		}
+
 		public AutoResetEvent VideoSampleReadySyncEvent => m_videoSampleReadySyncEvent;
 
 		public AutoResetEvent ExtractionThreadExitEvent => m_extractionThreadExitEvent;
