@@ -93,7 +93,13 @@ namespace Renmevik.Component.MonoDroidMedia.VideoComposition {
 				m_mediaExtractor = null;
 				return false;
 			}
-			PrepareExtractorAndDecoders();
+			try {
+				PrepareExtractorAndDecoders();
+			}
+			catch (Exception) {
+				Destroy();
+				throw;
+			}
 			if (m_videoTrackIndex < 0) {
 				return false;
 			}
@@ -433,12 +439,14 @@ namespace Renmevik.Component.MonoDroidMedia.VideoComposition {
 						int maxRetries = 50;
 						int currentRetryCount = 0;
 						int videoInputBufferIndex = -1;
-						// This loop also spins on a plain timeout (-1) and never hands control
-						// back to the outer loop. The index < 0 branch below is therefore reached
-						// only if the loop is changed.
+						// A plain timeout (-1) leaves this loop, so the index < 0 branch below can
+						// check whether the decoding threads have finished.
 						while (videoInputBufferIndex < 0) {
 							try {
 								videoInputBufferIndex = m_videoDecoder.DequeueInputBuffer(timeOutUs);
+								if (videoInputBufferIndex < 0) {
+									break;
+								}
 							}
 							catch (Exception e) {
 								if (currentRetryCount >= maxRetries) {
@@ -460,6 +468,9 @@ namespace Renmevik.Component.MonoDroidMedia.VideoComposition {
 							} else if (m_hasVideoDecodingFinished && m_hasAudioDecodingFinished) {
 								Log("**************  Video after DequeueInputBuffer FINISHED detected. index={0}  isVideoFinished={1} isAudioFinished={2}", videoInputBufferIndex, isVideoFinished, isAudioFinished);
 								break;
+							} else if (m_hasVideoDecodingFinished) {
+								hasSentVideoEosToDecoder = true;
+								continue;
 							} else {
 								continue;
 							}
@@ -561,6 +572,9 @@ namespace Renmevik.Component.MonoDroidMedia.VideoComposition {
 						while (audioInputBufferIndex < 0) {
 							try {
 								audioInputBufferIndex = m_audioDecoder.DequeueInputBuffer(timeOutUs);
+								if (audioInputBufferIndex < 0) {
+									break;
+								}
 							}
 							catch (Exception e) {
 								if (currentRetryCount >= maxRetries) {
@@ -580,6 +594,9 @@ namespace Renmevik.Component.MonoDroidMedia.VideoComposition {
 							} else if (m_hasVideoDecodingFinished && m_hasAudioDecodingFinished) {
 								Log("**************  DoExtraction.Audio after DequeueInputBuffer FINISHED detected. index={0}  isVideoFinished={1} isAudioFinished={2}", audioInputBufferIndex, isVideoFinished, isAudioFinished);
 								break;
+							} else if (m_hasAudioDecodingFinished) {
+								hasSentAudioEosToDecoder = true;
+								continue;
 							} else {
 								continue;
 							}
