@@ -279,9 +279,9 @@ namespace Renmevik.Component.MonoDroidMedia.VideoComposition
 					mTriangleVertices.Position(0);
 					
 					// A region under half a pixel in width or height rounds to 0, and CreateBitmap
-					// rejects a zero size.
-					int  width = (int)System.Math.Round(viewrectInImpairingRegion.Width);
-					int  height = (int)System.Math.Round(viewrectInImpairingRegion.Height);
+					// rejects a zero size, so each side is kept at 1 or more.
+					int  width = System.Math.Max(1, (int)System.Math.Round(viewrectInImpairingRegion.Width));
+					int  height = System.Math.Max(1, (int)System.Math.Round(viewrectInImpairingRegion.Height));
 					
 					m_bitmap = Bitmap.CreateBitmap(width, height, Bitmap.Config.Argb8888);
 
