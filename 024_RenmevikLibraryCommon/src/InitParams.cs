@@ -1311,7 +1311,7 @@ namespace Renmevik.Library.Common
             }
             // The init param string is placed inside a single-quoted HTML attribute, which is why
             // values are escaped for apostrophes, quotes and commas before being added.
-            return String.Format( g_embedCodeTemplate, width, height, source, initParams );        
+            return String.Format( g_embedCodeTemplate, width, height, source, initParams.Replace( "'", APOSTROPHE_ISO_CHAR ) );        
         }
 
         public static string GetGlobalEmbedCodeSetterJsCode( String embedCode, String embedCodeIdentifier )
