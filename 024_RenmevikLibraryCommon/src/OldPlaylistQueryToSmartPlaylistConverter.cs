@@ -103,6 +103,7 @@ namespace Renmevik.Library.Common
                         // ReadOuterXml consumes the whole query element and leaves this reader
                         // after it, so the query is parsed by a separate reader and cannot read
                         // past the end of the Query element.
+                        xmlReader.MoveToContent();
                         string serializedSearchContext = xmlReader.ReadOuterXml();
                         StringReader stringReader = new StringReader(serializedSearchContext);
                         XmlReader queryXmlReader = XmlReader.Create(stringReader);
