@@ -33,8 +33,8 @@ namespace Renmevik.Model.LibraryExtension {
 				return m_imageResource;
 			}
 			set {
-				// Setting a new image deletes the previous image file from disk.
-				if (m_imageResource != null)
+				// Setting a new image deletes the previous image file from disk, unless the new image uses that same file.
+				if (m_imageResource != null && (value == null || !IsSameFile(m_imageResource.Url, value.Url)))
 					ReleaseImageResource();
 
 				if (value != null) {
@@ -102,9 +102,11 @@ namespace Renmevik.Model.LibraryExtension {
 			}
 			else {
 				// cannot move!
-				if (File.Exists(imageResourcePath))
-					File.Delete(imageResourcePath);
-				File.Copy(imageResource.Url, imageResourcePath);
+				if (!IsSameFile(imageResource.Url, imageResourcePath)) {
+					if (File.Exists(imageResourcePath))
+						File.Delete(imageResourcePath);
+					File.Copy(imageResource.Url, imageResourcePath);
+				}
 
                 m_imageResource = new ImageResource(imageResourcePath, imageResource.Id);
 			}
@@ -115,6 +117,12 @@ namespace Renmevik.Model.LibraryExtension {
         }
 
         private Session.IMediaManager m_mediaManager;
+
+		private static bool IsSameFile(string first, string second) {
+			if (string.IsNullOrEmpty(first) || string.IsNullOrEmpty(second))
+				return false;
+			return string.Equals(Path.GetFullPath(first), Path.GetFullPath(second), StringComparison.OrdinalIgnoreCase);
+		}
 
 		protected void ReleaseImageResource() {
 			if (m_imageResource == null)

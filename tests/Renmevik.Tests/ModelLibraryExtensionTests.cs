@@ -94,6 +94,9 @@ namespace Renmevik.Tests
             // A new image replaces the old file; a copy shares the image, not the wrapper.
             wrapper.ImageResource = new ImageResource(source, "8");
             Assert.False(File.Exists(Path.Combine(folder, "7.jpg")));
+            // Setting the image it already holds keeps its file.
+            wrapper.ImageResource = wrapper.ImageResource;
+            Assert.Equal("jpeg", File.ReadAllText(Path.Combine(folder, "8.jpg")));
             var copy = new ImageResourceWrapper(m_media);
             wrapper.DeepCopyTo(copy);
             Assert.Equal("8", copy.ImageResource.Id);
