@@ -267,8 +267,11 @@ namespace Renmevik.Model.PresenterCommon
 				throw new PresenterModelException("PIChannel.RemoveChild: m_collections == null");
 			}
 
-			item.Parent = null;
 			int indexOfRemovedItem = m_presenterItems.IndexOf(item);
+			if (indexOfRemovedItem >= 0)
+			{
+				item.Parent = null;
+			}
 			bool itemRemovedSuccessfully = m_presenterItems.Remove(item);
 
 			if (itemRemovedSuccessfully)
