@@ -652,6 +652,7 @@ namespace Renmevik.Model.PresenterCommon
 
             // keep the storyboard node
             m_storyboardNode = storyboard;
+            m_drawingDocument = storyboardDrawingDocument;
 
             // Handlers are attached before existing children are walked, so items added to the
             // group after this point arrive through m_storyboardNode_ChildAdded rather than the
