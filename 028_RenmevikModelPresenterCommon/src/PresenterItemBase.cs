@@ -108,8 +108,12 @@ namespace Renmevik.Model.PresenterCommon
         /// </summary>
         public IPresenterContext PresenterContext
         {
-            // Plain field access; the value is not copied down to children by this setter.
-            get { return m_presenterContext; }
+            // When no context is set locally, the parent's context is returned.
+            get
+            {
+                var parent = m_parent as PresenterItemBase;
+                return (m_presenterContext == null && parent != null) ? parent.PresenterContext : m_presenterContext;
+            }
             set { m_presenterContext = value; }
         }
 
@@ -288,7 +292,7 @@ namespace Renmevik.Model.PresenterCommon
         {
             // Throws when PresenterContext or its GlobalCacheManager is null. The null checks at
             // the call sites only cover a null cache.
-            get { return (ICommonPresenterDataGlobalCache)m_presenterContext.GlobalCacheManager.PresenterDataGlobalCache; }
+            get { return (ICommonPresenterDataGlobalCache)PresenterContext.GlobalCacheManager.PresenterDataGlobalCache; }
         }
 
         #endregion // Event Handling
@@ -532,7 +536,7 @@ namespace Renmevik.Model.PresenterCommon
             }
             else
             {
-                return ((ISessionContext)m_presenterContext).MediaManager.GetFullPath(local);
+                return ((ISessionContext)PresenterContext).MediaManager.GetFullPath(local);
             }
         }
 
@@ -554,9 +558,9 @@ namespace Renmevik.Model.PresenterCommon
             {
                 if (remote != null)
                 {
-                    // Only the path part of the remote URI is returned, so scheme and host are
-                    // dropped. Null comes back when both URIs are null.
-                    return remote.AbsolutePath;
+                    // The full remote URI is returned, scheme and host included. Null comes back
+                    // when both URIs are null.
+                    return remote.AbsoluteUri;
                 }
                 return null;
             }
@@ -568,7 +572,7 @@ namespace Renmevik.Model.PresenterCommon
             }
             else
             {
-                return ((ISessionContext)m_presenterContext).MediaManager.GetFullPath(local.OriginalString);
+                return ((ISessionContext)PresenterContext).MediaManager.GetFullPath(local.OriginalString);
             }
         }
     }
