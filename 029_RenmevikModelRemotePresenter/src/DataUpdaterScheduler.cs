@@ -258,24 +258,30 @@ namespace Renmevik.Model.RemotePresenter
 		{
 			// Unregister first so the finished job no longer counts as alive and a job waiting on
 			// the same match can start.
-			Unregister(job as DocumentUpdateJob);
-			LogHelper.LogError(m_logger, "The remote update of a document has failed: " + job.Error);
-			ConditionalStartAllPending();
-			EvalState();
+			lock(m_lock) {
+				Unregister(job as DocumentUpdateJob);
+				LogHelper.LogError(m_logger, "The remote update of a document has failed: " + job.Error);
+				ConditionalStartAllPending();
+				EvalState();
+			}
 		}
 			
 		private void OnUpdateJobCompleted(IBackgroundWorker job) 
 		{
-			Unregister(job as DocumentUpdateJob);
-			ConditionalStartAllPending();
-			EvalState();
+			lock(m_lock) {
+				Unregister(job as DocumentUpdateJob);
+				ConditionalStartAllPending();
+				EvalState();
+			}
 		}
 				
 		private void OnUpdateJobModified(IBackgroundWorker worker, string propertyName) 
 		{
 			// A job returning to Initialized gets another chance to start.
 			if (propertyName == "State" && worker.State == BackgroundWorkerState.Initialized) {
-				ConditionalStartAllPending();
+				lock(m_lock) {
+					ConditionalStartAllPending();
+				}
 			}
 		}
 
