@@ -29,7 +29,7 @@ namespace Renmevik.Model.RemotePresenter
 			m_mediaManager = mediaManager;
 			m_remoteSessionContext = remoteSessionContext;
 			m_srcDocument = m_match.Document;
-			m_remoteDocument = new DocumentDeserializer(m_mediaManager);
+			m_remoteDocument = new LibraryDocument(m_mediaManager);
 			State = BackgroundWorkerState.Initialized;
 		}
 		
