@@ -170,14 +170,11 @@ namespace Renmevik.Model.RemotePresenter
 			{
 				// Name and Description share one path: an update is scheduled only for a
 				// loaded, dirty document, and only once until the next edit.
-				if (m_libraryDocument == null)
-					return;
-
-				if (!IsDirty)
-					return;
-
-				DataUpdaterScheduler.Instance.ScheduleUpdateFor(this);
-				IsDirty = false;
+				if (m_libraryDocument != null && IsDirty)
+				{
+					DataUpdaterScheduler.Instance.ScheduleUpdateFor(this);
+					IsDirty = false;
+				}
 			}
 
 			if (presenterItemPropertyEnumCombination.HasFlag(PresenterItemPropertyEnum.MatchIsFavorite))
@@ -314,6 +311,13 @@ namespace Renmevik.Model.RemotePresenter
 						// or a local file
 						var fi = new FileInfo(fileInfo.DirectUrl);
 						m_libraryDocument.OveralMediaSizeInBytes -= fi.Length;
+					}
+
+					ModifiedDate = DateTime.UtcNow;
+					if (updateDB)
+					{
+						DataUpdaterScheduler.Instance.ScheduleUpdateFor(this);
+						IsDirty = false;
 					}
 
 					break;
