@@ -324,7 +324,7 @@ namespace Renmevik.Model.RemotePresenter
 				try { throw new Exception (); }
 				catch { }
 
-				return HasViewDrawingDocument (0);
+				return IsMatchEditing;
 			}
 		}
 
@@ -1040,11 +1040,11 @@ namespace Renmevik.Model.RemotePresenter
 								&& x.Scene == ((PIScene)ParentScene).LibraryScene);
 						}
 						
-						// True is returned even when neither search finds a segment, so callers
-						// must still allow for m_librarySegment being null.
+						// False is returned when neither search finds a segment, so a true result
+						// means m_librarySegment is set.
 						UpdateAllTempViewDrawingDocuments (notify, hideDrawingDocuments);
 
-						return true;
+						return m_librarySegment != null;
 					}
 
 					try { throw new Exception (); }
