@@ -23,8 +23,12 @@ namespace Renmevik.Model.RemotePresenter
 		{
 			Uri remappedUri;
 			Uri audioURL = comment.AudioURL;
+			if (audioURL == null)
+			{
+				return;
+			}
 			// A relative audio URI is first made absolute through the media manager so Remap sees
-			// the same form the upload job was keyed on. AudioURL must not be null here.
+			// the same form the upload job was keyed on. A missing AudioURL has nothing to remap.
 			if (!audioURL.IsAbsoluteUri)
 			{
 				audioURL = m_mediaManager.GetAbsoluteUri(audioURL);
