@@ -62,18 +62,17 @@ namespace Renmevik.Model.WebPresenter
 
             lock (this)
             {
-                // A cache hit needs endIndex + 1 entries. GetRange returns endIndex - startIndex
-                // items, so with start 0 and end 9 it returns 10 - 0... items 0 to 8 only, 9
-                // items.
+                // A cache hit needs endIndex + 1 entries. GetRange returns endIndex - startIndex + 1
+                // items, so with start 0 and end 9 it returns items 0 to 9, 10 items.
                 if (m_cachedFavoriteMatchList.Count() >= endIndex + 1)
                 {
                     needServerCallIdList = false;
                     needServerCallDetails = false;
-                    NotifyFavoriteMatchList(m_cachedFavoriteMatchList.GetRange((int)startIndex, (int)(endIndex - startIndex)).ToArray(), queryToken);
+                    NotifyFavoriteMatchList(m_cachedFavoriteMatchList.GetRange((int)startIndex, (int)(endIndex - startIndex + 1)).ToArray(), queryToken);
                 }
                 // When the references already cover the range, only the match details are fetched,
                 // and the id list is not requested again.
-                if (m_cachedFavoriteReferenceList.Count >= (endIndex + 1))
+                else if (m_cachedFavoriteReferenceList.Count >= (endIndex + 1))
                 {
                     needServerCallIdList = false;
                     needServerCallDetails = true;
@@ -91,9 +90,9 @@ namespace Renmevik.Model.WebPresenter
                 m_storedParameters[1] = startIndex;
                 m_storedParameters[2] = endIndex;
 
-                // If the references are already cached, this reports them at once and makes no
-                // server call, so the detail fetch chained on its completion does not run.
-                RetrieveFavoriteReferenceList(sessionManager, queryToken);
+                // The references are requested from the server here, so the detail fetch chained
+                // on its completion runs.
+                GetInnerWebServiceInstance().GetFavoriteMatchListAsync(sessionManager.SecurityToken, queryToken);
             }
             else
             {
@@ -123,10 +122,14 @@ namespace Renmevik.Model.WebPresenter
 
         public void RetrievePresenterItemMatchTotalCountAndList(Session.ISessionManager sessionManager, Presenter.ILocationManager locationManager, SearchContext searchContext, long startIndex, long endIndex, Session.QueryToken queryToken, Library.Base.Document.KindEnum? documentKind)
         {
-            // Each call adds one-shot handlers; the chain goes count, then references, then match
-            // details, using the stored parameters.
-            GetInnerWebServiceInstance().CountFavoriteMatchCompleted += new EventHandler<AsyncCompletedEventArgs<int>>(WebService_CountFavoriteMatchCompleted_Internal);
-            GetInnerWebServiceInstance().GetFavoriteMatchListCompleted += new EventHandler<AsyncCompletedEventArgs<DCPReference[]>>(WebService_GetFavoriteMatchListCompleted_Internal);
+            // A call without a cached count adds one-shot handlers; the chain goes count, then
+            // references, then match details, using the stored parameters.
+            bool countCached = m_cachedFavoriteMatchTotalCount != 0;
+            if (!countCached)
+            {
+                GetInnerWebServiceInstance().CountFavoriteMatchCompleted += new EventHandler<AsyncCompletedEventArgs<int>>(WebService_CountFavoriteMatchCompleted_Internal);
+                GetInnerWebServiceInstance().GetFavoriteMatchListCompleted += new EventHandler<AsyncCompletedEventArgs<DCPReference[]>>(WebService_GetFavoriteMatchListCompleted_Internal);
+            }
 
             m_storedParameters = new object[3];
             m_storedParameters[0] = sessionManager;
@@ -135,10 +138,9 @@ namespace Renmevik.Model.WebPresenter
 
             RetrievePresenterItemMatchTotalCount(sessionManager, locationManager, searchContext, queryToken);
 
-            // Reads the count cached before this call's own count request completes, so the detail
-            // fetch happens here only for later pages that already have a count.
-            if (startIndex != 0 && m_cachedFavoriteMatchTotalCount != 0)
-                DoGetMatchInfoListFromIdAsync(sessionManager.SecurityToken, startIndex, endIndex, queryToken);
+            // When the count was already cached no chain runs, so the list is requested here.
+            if (countCached)
+                RetrievePresenterItemMatchList(sessionManager, locationManager, searchContext, startIndex, endIndex, queryToken, documentKind);
         }
 
         #endregion
@@ -248,8 +250,10 @@ namespace Renmevik.Model.WebPresenter
             {
                 // Assumes m_storedParameters was set by
                 // RetrievePresenterItemMatchTotalCountAndList before this handler was attached.
+                // The references are requested from the server, not the cache, so the one-shot
+                // reference handler runs and chains the detail fetch.
                 ISessionManager sessionManager = (ISessionManager)m_storedParameters[0];
-                RetrieveFavoriteReferenceList(sessionManager, (QueryToken)e.UserState);
+                GetInnerWebServiceInstance().GetFavoriteMatchListAsync(sessionManager.SecurityToken, e.UserState);
             }
         }
 

@@ -152,6 +152,20 @@ namespace Renmevik.Tests
                     Assert.Equal(new[] { "Final", "Semi" }, matches.Select(m => m.Name));
                     Assert.Equal(new[] { "Favorites " + token, "Matches 11,12" }, service.Calls);
 
+                    // A page within the cached matches comes from the cache, its last match included
+                    done.Reset();
+                    retriever.RetrievePresenterItemMatchList(presenterData.SessionManager, presenterData.LocationManager, presenterData.SearchContext, 0, 1, QueryTokenGenerator.GenerateNewQueryToken(), null);
+                    Assert.True(done.WaitOne(20000), "no cached match list");
+                    Assert.Equal(new[] { "Final", "Semi" }, matches.Select(m => m.Name));
+
+                    // A page past the cached references asks the server for them again, then for the matches
+                    done.Reset();
+                    retriever.RetrievePresenterItemMatchList(presenterData.SessionManager, presenterData.LocationManager, presenterData.SearchContext, 0, 9, QueryTokenGenerator.GenerateNewQueryToken(), null);
+                    Assert.True(done.WaitOne(20000), "no second match list");
+                    Assert.Null(failure);
+                    Assert.Equal(new[] { "Final", "Semi" }, matches.Select(m => m.Name));
+                    Assert.Equal(new[] { "Favorites " + token, "Matches 11,12", "Favorites " + token, "Matches 11,12" }, service.Calls);
+
                     // The first match promoted in its collection, then moved to collection 8
                     IPresenterItemMatchListDataUpdater updater = presenterData.DataUpdaterFactory.CreatePresenterItemMatchListDataUpdater();
                     QueryToken promoteToken = QueryTokenGenerator.GenerateNewQueryToken();
