@@ -305,6 +305,18 @@ namespace Renmevik.Model.WebPresenter
 				// there is no parent Channel, so there is no need to retrieve the channel status.
 				m_bChannelStatusCompleted = true;
 			}
+
+			// Replies that arrived before the preset flags were set could not finish.
+			bool bFinished = false;
+			lock (this)
+			{
+				bFinished = CanFinish();
+			}
+
+			if (bFinished)
+			{
+				DoFinish();
+			}
 		}
 
 		/// <summary>
@@ -318,13 +330,8 @@ namespace Renmevik.Model.WebPresenter
 			//unfreeze the session.
 			m_presenterContext.FreezeManager.Unfreeze(Session.FreezeContext.WebServiceWaitingResponse);
 
-			// The lock only makes the flag write visible to the other callbacks. The result
-			// handling below runs outside it and touches only this call's own list and exception
-			// field.
-			lock (this)
-			{
-				m_bMatchInfoCompleted = true;
-			}
+			// The result handling below touches only this call's own list and exception field.
+			// The completion flag is set under the lock once the result has been stored.
 
 			Exception exception = 
 				Model.WebSession.ErrorHelper.ValidateDataServiceWCFClientResult<
@@ -359,6 +366,11 @@ namespace Renmevik.Model.WebPresenter
 				m_matchInfoException = exception;
 			}
 
+			lock (this)
+			{
+				m_bMatchInfoCompleted = true;
+			}
+
 			//is the operation finished ??
 			bool bFinished = false;
 			lock (this)
@@ -383,10 +395,7 @@ namespace Renmevik.Model.WebPresenter
 			//unfreeze the session.
 			m_presenterContext.FreezeManager.Unfreeze(Session.FreezeContext.WebServiceWaitingResponse);
 
-			lock (this)
-			{
-				m_bScenesCompleted = true;
-			}
+			// The completion flag is set once the result has been stored.
 
 			Exception exception = 
 				Model.WebSession.ErrorHelper.ValidateDataServiceWCFClientResult<
@@ -414,6 +423,11 @@ namespace Renmevik.Model.WebPresenter
 				m_sceneInfoListException = exception;
 			}
 
+			lock (this)
+			{
+				m_bScenesCompleted = true;
+			}
+
 			//is the operation finished ??
 			bool bFinished = false;
 			lock (this)
@@ -438,10 +452,7 @@ namespace Renmevik.Model.WebPresenter
 			//unfreeze the session.
 			m_presenterContext.FreezeManager.Unfreeze(Session.FreezeContext.WebServiceWaitingResponse);
 
-			lock (this)
-			{
-				m_bSegmentsCompleted = true;
-			}
+			// The completion flag is set once the result has been stored.
 
 			Exception exception = 
 				Model.WebSession.ErrorHelper.ValidateDataServiceWCFClientResult<
@@ -460,6 +471,11 @@ namespace Renmevik.Model.WebPresenter
 			if (exception != null)
 			{
 				m_segmentInfoListException = exception;
+			}
+
+			lock (this)
+			{
+				m_bSegmentsCompleted = true;
 			}
 			
 			//is the operation finished ??
@@ -486,10 +502,7 @@ namespace Renmevik.Model.WebPresenter
 			//unfreeze the session.
 			m_presenterContext.FreezeManager.Unfreeze(Session.FreezeContext.WebServiceWaitingResponse);
 
-			lock (this)
-			{
-				m_bChannelStatusCompleted = true;
-			}
+			// The completion flag is set once the result has been stored.
 
 			Exception exception = 
 				Model.WebSession.ErrorHelper.ValidateDataServiceWCFClientResult<
@@ -508,6 +521,11 @@ namespace Renmevik.Model.WebPresenter
 			else
 			{
 				m_channelStatusException = exception;
+			}
+
+			lock (this)
+			{
+				m_bChannelStatusCompleted = true;
 			}
 			
 			//is the operation finished ??
