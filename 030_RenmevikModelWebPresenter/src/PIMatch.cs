@@ -688,7 +688,7 @@ namespace Renmevik.Model.WebPresenter
         }
 
         /// <summary>
-        /// With updateDB false only the local copy changes, and m_annotations must already be
+        /// With updateDB false only the local copy changes; the list is updated only when it is
         /// loaded. The server path comes back here with false after the server succeeds.
         /// </summary>
         public override void AddAnnotation(TextualAnnotation annotation, bool updateDB)
@@ -699,7 +699,10 @@ namespace Renmevik.Model.WebPresenter
             }
             else
             {
-                m_annotations.Add(annotation);
+                if (m_annotations != null)
+                {
+                    m_annotations.Add(annotation);
+                }
                 // The count changes through its setter, which throws if the basic record is not
                 // loaded.
                 AnnotationCount++;
@@ -715,7 +718,10 @@ namespace Renmevik.Model.WebPresenter
             }
             else
             {
-                m_annotations.Remove(annotation);
+                if (m_annotations != null)
+                {
+                    m_annotations.Remove(annotation);
+                }
                 AnnotationCount--;
                 RaisePropertyChanged("AnnotationList");
             }
