@@ -315,10 +315,9 @@ namespace Renmevik.Model.WebPresenter
 
         public override void ResetAllThumbnails()
         {
-            // The loop calls ResetDrawingImage, so thumbnails themselves are left as they are and
-            // the drawing image for view 0 is cleared instead.
+            // The loop calls ResetThumbnail for each view; only view 0 holds a thumbnail.
             foreach (int viewIndex in ViewIndices)
-                ResetDrawingImage(viewIndex);
+                ResetThumbnail(viewIndex);
         }
 
 
