@@ -96,10 +96,10 @@ namespace Renmevik.Model.WebPresenter
             Renmevik.Library.Base.TaggingTemplateKindEnum taggingTemplateKind,
             QueryToken queryToken)
         {
-            // The query token is not passed as user state, so the handlers below receive a
-            // UserState that is not a QueryToken and the token argument of the events is null.
+            // The query token is passed as user state, so the handlers below receive it as the
+            // token argument of the events.
             // searchContext is not sent to the service.
-            GetInnerWebServiceInstance().GetTaggingTemplateInfoListAsync(channelId, startIndex, endIndex, taggingTemplateKind, sessionManager.SecurityToken);
+            GetInnerWebServiceInstance().GetTaggingTemplateInfoListAsync(channelId, startIndex, endIndex, taggingTemplateKind, sessionManager.SecurityToken, queryToken);
         }
 
         #endregion

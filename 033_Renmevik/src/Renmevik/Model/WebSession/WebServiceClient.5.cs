@@ -145,6 +145,18 @@ namespace Renmevik.Model.WebSession
             retry.Name = "GetTaggingTemplateInfoListAsync";
             retry.Try();
         }
+        public void GetTaggingTemplateInfoListAsync(long channelId, int startIndex, int endIndex, Renmevik.Library.Base.TaggingTemplateKindEnum templateKind, string securityToken, object userState)
+        {
+            // The adapter call takes no user state, so its reply is passed on with the caller's.
+            var adapter = CreateAdapter();
+            QueryRetry<Renmevik.Library.Base.TaggingTemplateBasic[]> retry = null;
+            retry = new QueryRetry<Renmevik.Library.Base.TaggingTemplateBasic[]>(securityToken, () => { adapter.GetTaggingTemplateInfoListAsync(channelId, startIndex, endIndex, templateKind, retry.GetSecurityToken()); }, this.GetTaggingTemplateInfoListCompleted);
+            adapter.GetTaggingTemplateInfoListCompleted += (sender, e) => retry.CompletedAsyncAction(sender, e.Error != null
+                ? new AsyncCompletedEventArgs<Renmevik.Library.Base.TaggingTemplateBasic[]>(e.Error, e.Cancelled, userState)
+                : new AsyncCompletedEventArgs<Renmevik.Library.Base.TaggingTemplateBasic[]>(e.Result, e.Cancelled, userState));
+            retry.Name = "GetTaggingTemplateInfoListAsync";
+            retry.Try();
+        }
         public event System.EventHandler<AsyncCompletedEventArgs<Renmevik.Library.Base.TaggingTemplateBasic[]>> GetTaggingTemplateInfoListCompleted;
         public string GetTaggingTemplate(Renmevik.Library.Base.DCPReference templateReference, string securityToken)
         {
