@@ -211,8 +211,8 @@ namespace Renmevik.Publishing.MediaConversionService
 		/// </summary>
 		public void Cancel()
 		{
-			// we others statuses (after completion, failure...), there's nothing we can do
-			if (State != ConversionJobState.Failed)
+			// A completed or failed job keeps its final state.
+			if (State != ConversionJobState.Completed && State != ConversionJobState.Failed)
 			{
 				State = ConversionJobState.Cancelled;
 			}
