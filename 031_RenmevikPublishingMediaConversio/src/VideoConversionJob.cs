@@ -201,12 +201,13 @@ namespace Renmevik.Publishing.MediaConversionService
 		{
 			try
 			{
-				// Only Error and the failure event are set when Start throws. State is not touched
-				// here.
+				// When Start throws, the job is marked Failed and Error and the failure event are
+				// set.
 				m_videoConverter.Start(m_conversionDocument);
 			}
 			catch (Exception exc)
 			{
+				m_state = ConversionJobState.Failed;
 				Error = exc;
 				NotifyConversionJobFailed();
 			}

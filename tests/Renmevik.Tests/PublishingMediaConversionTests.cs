@@ -18,9 +18,12 @@ namespace Renmevik.Tests
             public int Starts, Resets;
             public bool Disposed;
             public IConversionDocument Document;
+            public Exception StartError;
 
             public void Start(IConversionDocument conversionDocument)
             {
+                if (StartError != null)
+                    throw StartError;
                 Starts++;
                 Document = conversionDocument;
                 Set(MediaConverterState.Converting);
@@ -165,6 +168,24 @@ namespace Renmevik.Tests
             Assert.Equal(1, converter.Resets);
             Assert.False(File.Exists(target));
             Assert.Equal(Guid.Empty, job.SessionId);
+        }
+
+        [Fact]
+        public void VideoJobWhoseConverterCannotStartFails()
+        {
+            var converter = new Converter { StartError = new IOException("no encoder") };
+            IMediaConversionJob job = Manager(converter).CreateJob(MediaType.Video);
+            var failed = new ManualResetEventSlim();
+            job.ConversionJobFailed += j => failed.Set();
+            job.Source = new Uri(TempFile(100));
+            job.Target = new Uri(Path.GetTempFileName());
+            job.EncodingProfile = Profile720p();
+
+            job.Resume();
+
+            Assert.True(failed.Wait(5000));
+            Assert.Equal(ConversionJobState.Failed, job.State);
+            Assert.Same(converter.StartError, job.Error);
         }
 
         [Fact]
