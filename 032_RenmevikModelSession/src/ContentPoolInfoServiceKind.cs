@@ -15,7 +15,6 @@ namespace Renmevik.Model.Session
         DocumentUpload,
         DocumentDownload,
         NotebookUpload,
-        [Obsolete("Please update client to only use NotebookDownload insted of :Tagging.", true)]
         NotebookDownload,
         TaggingTemplateUpload,
         TaggingTemplateDownload,
