@@ -78,11 +78,10 @@ namespace Renmevik.Model.Session
                         if (kwmItem.StartsWith(kwmItemPrefixToDelete))
                         {
                             firstChildIndex = IndexOf(kwmItem);
-                            // The parent needs restoring only when neither neighbour of the first
-                            // match also falls under the parent, meaning the deleted block appears
-                            // to be the parent's only descendants.
-                            if (parentKWMItem != null && ((firstChildIndex - 1 < 0) || this[firstChildIndex - 1].StartsWith(parentKWMItem) == false)
-                                && ((firstChildIndex + 1 >= Count) || this[firstChildIndex + 1].StartsWith(parentKWMItem) == false))
+                            // The parent needs restoring only when neither the entry before the
+                            // block nor the entry after it also falls under the parent, meaning
+                            // the deleted block appears to be the parent's only descendants.
+                            if (parentKWMItem != null && ((firstChildIndex - 1 < 0) || this[firstChildIndex - 1].StartsWith(parentKWMItem) == false))
                             {
                                 parentNeedsRestoring = true;
                             }
@@ -103,6 +102,10 @@ namespace Renmevik.Model.Session
                 if (firstChildIndex >= 0 && lastChildIndexP1 < Count)
                 {
                     lastChildIndexP1 = lastChildIndexP1 < 0 ? Count : lastChildIndexP1;
+                    if (parentNeedsRestoring && lastChildIndexP1 < Count && this[lastChildIndexP1].StartsWith(parentKWMItem))
+                    {
+                        parentNeedsRestoring = false;
+                    }
                     int count = lastChildIndexP1 >= firstChildIndex ? lastChildIndexP1 - firstChildIndex : 0;
                     // Remark: Descendants are contiguous. Direct child at index i is followed by descendants of all types at indices i+1...i+n
                     if (parentNeedsRestoring)
@@ -156,11 +159,16 @@ namespace Renmevik.Model.Session
                         if (firstResult > 0)
                         { // Insertion point -> we can conclude to the end of the list because we assume the raw item list is sorted
 
-                            // Nothing in the list equals first, so the range to remove is empty
-                            // and the new items are inserted before this larger item.
+                            // Nothing in the list equals first, so the range to remove starts at
+                            // this larger item and extends up to last.
                             firstIndex = IndexOf(kwmItem);
-                            lastIndexP1 = firstIndex;
-                            break;
+                            int lastResultAtFirst = kwmItem.CompareTo(last);
+                            if (lastResultAtFirst >= 0)
+                            {
+                                lastIndexP1 = lastResultAtFirst == 0 ? firstIndex + 1 : firstIndex;
+                                break;
+                            }
+                            continue;
                         }
                         continue;
                     }
@@ -279,8 +287,8 @@ namespace Renmevik.Model.Session
                 if (kwmItem != null)
                 {
                     bool hasInserted = false;
-                    // If the keyword sorts after every entry, no position is found and it is never
-                    // inserted.
+                    bool hasFound = false;
+                    // If the keyword sorts after every entry, it is appended at the end.
                     for (int i = insertIndex; i < Count; i++)
                     {
                         int result = this[i].CompareTo(kwmItem);
@@ -288,6 +296,7 @@ namespace Renmevik.Model.Session
                         {
                             this[i].DocumentCount++;
                             insertIndex = i;
+                            hasFound = true;
                             break;
                         }
                         if (result > 0)
@@ -297,6 +306,11 @@ namespace Renmevik.Model.Session
                             break;
                         }
                     }
+                    if (!hasFound && !hasInserted)
+                    {
+                        insertIndex = Count;
+                        hasInserted = true;
+                    }
                     if (hasInserted)
                     {
                         Insert(insertIndex, kwmItem);
@@ -304,9 +318,8 @@ namespace Renmevik.Model.Session
                         insertIndex++;
                     }
                 }
-                // Stops once the scan position reaches the end of the list; any keywords left in
-                // the batch are not processed.
-                if (insertIndex >= Count)
+                // Stops once the scan position passes the end of the list.
+                if (insertIndex > Count)
                 {
                     break;
                 }

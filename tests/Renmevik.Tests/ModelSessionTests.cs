@@ -1,3 +1,5 @@
+using System.Linq;
+using Renmevik.Library.Base;
 using Renmevik.Model.Session;
 using Xunit;
 
@@ -38,6 +40,20 @@ namespace Renmevik.Tests
             Assert.True(context.Equals(clone));
             Assert.False(context.Equals(new LocationContext(3)));
             Assert.False(context.Equals((object)null));
+        }
+
+        [Fact]
+        public void KeywordManager_UpdateCount_AddsAndCountsKeywordsThatSortAfterEveryEntry()
+        {
+            var manager = new Renmevik.Model.Session.KeywordManager(new KeywordManagerRawItem[0]);
+            var added = new KeywordList();
+            added.Add(new Keyword(new[] { "Phase", "Attack" }));
+            added.Add(new Keyword(new[] { "Team", "Blue" }));
+
+            manager.UpdateCount(null, added);
+
+            Assert.Equal(new[] { "Phase", "Team" }, manager.Select(item => item.Level1));
+            Assert.All(manager, item => Assert.Equal(1, item.DocumentCount));
         }
     }
 }
