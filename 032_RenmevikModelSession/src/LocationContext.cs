@@ -101,12 +101,11 @@ namespace Renmevik.Model.Session
 
 
         /// <summary>
-        /// Uses the reference hash code, so two equal contexts can have different hashes. Do not
-        /// use this type as a dictionary key by value.
+        /// Combines the channel and collection ids, so two equal contexts have equal hashes.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return unchecked((this.ChannelId.GetHashCode() * 397) ^ this.CollectionId.GetHashCode());
         }
 
         #endregion
