@@ -254,7 +254,8 @@ namespace Renmevik.Model.Session
             }
             // For an existing key only the array is replaced, and the stored copy of the context
             // is kept.
-            if (m_navigationGroupListCache.ContainsKey(navigationContext))
+            if (navigationContext != null
+                && m_navigationGroupListCache.ContainsKey(navigationContext))
             {
                 m_navigationGroupListCache[navigationContext]
                     = navigationGroupList;
@@ -269,10 +270,8 @@ namespace Renmevik.Model.Session
                 {
                     navigationContext.DeepCopyTo(copyOfContext);
                 }
-                m_navigationGroupListCache.Add(
-                    copyOfContext,
-                    navigationGroupList
-                    );
+                m_navigationGroupListCache[copyOfContext]
+                    = navigationGroupList;
             }
         }
     }
