@@ -86,6 +86,7 @@ namespace Renmevik.Model.WebSession
             }
             catch (Exception exception)
             {
+                m_isCreatingAccount = false;
                 if (m_freezeManager != null)
                 {
                     m_freezeManager.Unfreeze(FreezeContext.AccountCreation);
@@ -117,6 +118,9 @@ namespace Renmevik.Model.WebSession
             }
             catch (Exception exception)
             {
+                m_isCreatingAccount = false;
+                m_sessionManager.LoggedIn -= sessionManager_LoggedIn;
+                m_sessionManager.LoginFailed -= sessionManager_LoginFailed;
                 if (m_freezeManager != null)
                 {
                     m_freezeManager.Unfreeze(FreezeContext.AccountCreation);
