@@ -65,6 +65,9 @@ namespace Renmevik.Model.WebSession
 					// ApplicationContext is derived from LongUrl, so bindings to it must refresh
 					// too.
 					RaisePropertyChanged("ApplicationContext");
+					RaisePropertyChanged("IsUrlAContext");
+					RaisePropertyChanged("LimitedAccessRequest");
+					RaisePropertyChanged("HasLimitedAccess");
 				}
 			}
 		}
