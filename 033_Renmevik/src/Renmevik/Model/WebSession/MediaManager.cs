@@ -79,8 +79,8 @@ namespace Renmevik.Model.WebSession
             }
             else
             {
-                // A rooted local path yields null rather than the path itself.
-                return null;
+                // A rooted local path is returned as it is.
+                return relativePath;
             }
         }
 
