@@ -26,9 +26,9 @@ namespace Renmevik.Model.WebSession
 		
 		public void RetrieveShareUrl(ISessionManager sessionManager, DCPReference dcpReference)
 		{
-            // No user state is passed here, while the completion handler casts UserState to
+            // The reference is passed as user state; the completion handler casts UserState to
             // DCPReference.
-            GetInnerWebServiceInstance().GetSharedUrlAsync(dcpReference, sessionManager.SecurityToken);
+            GetInnerWebServiceInstance().GetSharedUrlAsync(dcpReference, sessionManager.SecurityToken, dcpReference);
 		}
 
 		private void NotifyShareUrlRetrieverError(Exception ex, DCPReference contentReference)
