@@ -17,6 +17,9 @@ namespace Renmevik.Model.WebSession
         {
             m_sessionManager = sessionmanager;
             m_userSubscriptionsRetriever = new UserSubscriptionsDataRetriever();
+            INotifyPropertyChanged sessionNotifier = sessionmanager as INotifyPropertyChanged;
+            if (sessionNotifier != null)
+                sessionNotifier.PropertyChanged += new PropertyChangedEventHandler(OnSessionManagerPropertyChanged);
         }
         #endregion
 
