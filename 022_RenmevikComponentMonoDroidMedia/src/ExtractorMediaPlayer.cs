@@ -489,8 +489,7 @@ namespace Renmevik.Component.MonoDroidMedia
             {
                 m_mediaExtractor.Release();
                 m_mediaExtractor = null;
-                LogError("ExtractorMediaPlayer.SetSource failed for " + url +
-                    "with exception " + exc.Message);
+                LogError("ExtractorMediaPlayer.SetSource failed for {0} with exception {1}", url, exc.Message);
                 State = InternalState.InvalidFileError;
 
                 // An IO failure maps to a network error for remote sources and to an invalid file
@@ -510,7 +509,7 @@ namespace Renmevik.Component.MonoDroidMedia
             {
                 m_mediaExtractor.Release();
                 m_mediaExtractor = null;
-                LogError("ExtractorMediaPlayer.SetSource m_mediaExtractor.TrackCount == 0 for " + url);
+                LogError("ExtractorMediaPlayer.SetSource m_mediaExtractor.TrackCount == 0 for {0}", url);
                 State = InternalState.InvalidFileError;
                 throw new MediaFailedException(MediaFailedErrorType.UnsupportedFileType, "m_mediaExtractor.TrackCount == 0");
             }
