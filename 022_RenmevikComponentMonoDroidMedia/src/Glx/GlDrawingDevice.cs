@@ -731,9 +731,14 @@ namespace Renmevik.Component.MonoDroidMedia.Glx
 
                 glShapeVisualObject.SetLineAttribute(lineAttribute);
 
-                // The close argument is not passed on; whether the outline is closed depends on
-                // GlPolyline2d.
-                glPolyline2d.SetPoints(points);
+                // A closed outline repeats the first point at the end.
+                var outline = points;
+                if (close && points.Count > 1)
+                {
+                    outline = new List<Vector2>(points);
+                    outline.Add(points[0]);
+                }
+                glPolyline2d.SetPoints(outline);
                 glPolyline2d.Draw(m_flatShadedProgram, m_glMatrix);
             }
         }
