@@ -47,7 +47,7 @@ namespace Renmevik.Component.MonoDroidMedia
 
             MediaFormatStrategyFromEncodingProfile mediaFormatStrategy = new MediaFormatStrategyFromEncodingProfile(videoAudioEncodingProfile, videoFrameRate);
             // The same strategy object is passed for both the video and the audio format.
-            mFutureConversionTask = mAndroidMediaTranscoder.Transcode(conversionDocument.InputPath.AbsolutePath, conversionDocument.OutputPath.AbsolutePath, conversionDocument.CueIn, conversionDocument.CueOut, mediaFormatStrategy, mediaFormatStrategy);
+            mFutureConversionTask = mAndroidMediaTranscoder.Transcode(conversionDocument.InputPath.LocalPath, conversionDocument.OutputPath.LocalPath, conversionDocument.CueIn, conversionDocument.CueOut, mediaFormatStrategy, mediaFormatStrategy);
         }
 
         /// <summary>
