@@ -14,8 +14,8 @@ namespace Renmevik.Component.MonoDroidMedia
             PrepareStart(conversionDocument);
 
             var passThroughStrategy = new PassThroughMediaFormatStrategy();
-            mFutureConversionTask = mAndroidMediaTranscoder.Transcode(conversionDocument.InputPath.AbsolutePath,
-                conversionDocument.OutputPath.AbsolutePath,
+            mFutureConversionTask = mAndroidMediaTranscoder.Transcode(conversionDocument.InputPath.LocalPath,
+                conversionDocument.OutputPath.LocalPath,
                 conversionDocument.CueIn,
                 conversionDocument.CueOut,
                 passThroughStrategy,
