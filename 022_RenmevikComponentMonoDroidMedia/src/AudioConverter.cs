@@ -23,8 +23,8 @@ namespace Renmevik.Component.MonoDroidMedia
 
             // A null video strategy leaves video out of the transcode; the returned task is kept
             // as the running conversion.
-            mFutureConversionTask = mAndroidMediaTranscoder.Transcode(conversionDocument.InputPath.AbsolutePath,
-                conversionDocument.OutputPath.AbsolutePath,
+            mFutureConversionTask = mAndroidMediaTranscoder.Transcode(conversionDocument.InputPath.LocalPath,
+                conversionDocument.OutputPath.LocalPath,
                 conversionDocument.CueIn,
                 conversionDocument.CueOut,
                 (IVideoMediaFormatStrategy)null,
