@@ -498,14 +498,14 @@ namespace Renmevik.ViewModel.Media
 				}
 				// Copy, then delete, rather than move. If the copy throws, the source file is kept
 				// and only the match is discarded.
-				File.Copy(recordingFilePath, destPath.AbsolutePath);
+				File.Copy(recordingFilePath, destPath.LocalPath);
 				// delete original
 				if (System.IO.File.Exists(recordingFilePath) == true)
 				{
 					System.IO.File.Delete(recordingFilePath);
 				}
 				// attach media and commit
-				AttachMediaAndCommitMatch(match, destPath.AbsolutePath);
+				AttachMediaAndCommitMatch(match, destPath.LocalPath);
 				var handler = DidSaveRecording;
 				if (handler != null)
 				{
@@ -524,7 +524,7 @@ namespace Renmevik.ViewModel.Media
 		{
 			var baseName = DataFormatter.CreateUniversalSortableNameFromDateTime(DateTime.Now);
 			var destPath = MediaHelper.BuildMediaFileName(match.MediaRootDir, baseName, ".mp4", true);
-			return new System.Uri(destPath.AbsolutePath).AbsoluteUri.ToString();
+			return new System.Uri(destPath.LocalPath).AbsoluteUri.ToString();
 		}
 
 		protected IPresenterItemMatch CreateMatch(string documentName, int destinationCollection)
