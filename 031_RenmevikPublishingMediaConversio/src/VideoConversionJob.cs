@@ -152,7 +152,7 @@ namespace Renmevik.Publishing.MediaConversionService
                 NotifyConversionJobModified("State");
             }
         }
-        public bool IsRunning { get { return State == ConversionJobState.Converting; } }
+        public bool IsRunning { get { return State == ConversionJobState.Converting || State == ConversionJobState.Resuming; } }
         public Progress Progress
         {
             get
