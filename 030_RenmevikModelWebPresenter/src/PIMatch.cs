@@ -322,7 +322,7 @@ namespace Renmevik.Model.WebPresenter
         }
 
         /// <summary>
-        /// A non-scene item throws. A scene that is not in the list is still detached, and false is
+        /// A non-scene item throws. A scene that is not in the list keeps its parent, and false is
         /// returned without a notification.
         /// </summary>
         public override bool RemoveChild(IPresenterItem item)
@@ -336,7 +336,6 @@ namespace Renmevik.Model.WebPresenter
                 throw new PresenterModelException("PIMatch.RemoveChild: m_scenes == null");
             }
             // Detach
-            item.Parent = null;
             item.PropertyChanged -= new PropertyChangedEventHandler(Scene_PropertyChanged);
 
             IPresenterItemScene piScene = (IPresenterItemScene)item;
@@ -344,6 +343,10 @@ namespace Renmevik.Model.WebPresenter
             // The index is read before removal because the removal notification reports the old
             // position.
             int oldIndex = m_scenes.IndexOf(piScene);
+            if (oldIndex >= 0)
+            {
+                item.Parent = null;
+            }
 
             // Remove from in-view management
             bool result = m_scenes.Remove(piScene);
