@@ -282,13 +282,16 @@ namespace Renmevik.Model.WebPresenter
 				throw new Model.Presenter.PresenterModelException("PIScene.RemoveChild: m_segments == null");
 			}
 
-			// The parent is cleared and the item is removed from the sector list even when the
-			// segment was not found. The removal notification is raised only if the segment was
-			// actually in the list.
-			item.Parent = null;
+			// The parent is cleared only when the segment is in this scene. The item is removed
+			// from the sector list even when the segment was not found. The removal notification
+			// is raised only if the segment was actually in the list.
 			// The index is captured before removal, because listeners need the segment's former
 			// position.
 			int index = m_segments.IndexOf(segment);
+			if (index >= 0)
+			{
+				item.Parent = null;
+			}
 			bool removeOK = m_segments.Remove(segment);
 			
 			//remove to sectors collection
