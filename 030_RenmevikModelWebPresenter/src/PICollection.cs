@@ -148,13 +148,13 @@ namespace Renmevik.Model.WebPresenter
 				throw new PresenterModelException("PICollection.RemoveChild: m_matches == null");
 			}
 
-			// Parent is cleared before the lookup, so an item that is not in this list is still
-			// detached while the method returns false.
-			item.Parent = null;
-
 			// The index is captured before removal, because NotifyPresenterItemRemoved needs the
-			// position the item had.
+			// position the item had. An item that is not in this list keeps its parent.
 			int removedIndex = m_presenterItems.IndexOf(itemMatch);
+			if (removedIndex >= 0)
+			{
+				item.Parent = null;
+			}
 			bool bSuccess = m_presenterItems.Remove(itemMatch);
 
 			if (bSuccess)
