@@ -525,14 +525,14 @@ namespace Renmevik.Model.LocalPresenter
 			if (m_scenes == null)
 				throw new PresenterModelException("PIMatch.RemoveChild: m_scenes == null");
 
-			// Break link with item's parent
-			item.Parent = null;
-
 			// Disconnect interest in properties changes on scene
 			((INotifyPropertyChanged)item).PropertyChanged -= Scene_PropertyChanged;
 
 			// Finally remove item from the scene list
 			int sceneId = m_scenes.IndexOf(piScene);
+			// Break link with item's parent, only when it is this match's scene
+			if (sceneId >= 0)
+				item.Parent = null;
 			bool ret = m_scenes.Remove(piScene);
 			m_sections.Remove(piScene);
 
