@@ -282,12 +282,12 @@ namespace Renmevik.Model.LocalPresenter
 			if(m_segments == null)
 				throw new PresenterModelException("PIScene.RemoveChild: m_segments == null");
 
-			// Parent is cleared even when the segment is not in this scene, and in that case no
-			// notice is raised.
-			item.Parent = null;
 			// The index is taken before removal so the remove notice can report where the item
-			// was.
+			// was. Parent is cleared only when the segment is in this scene; otherwise no notice
+			// is raised either.
 			int previousindex = m_segments.IndexOf(segment);
+			if (previousindex >= 0)
+				item.Parent = null;
 			bool res = m_segments.Remove(segment); 
 			m_sectors.Remove(segment);
 
