@@ -234,6 +234,11 @@ namespace Renmevik.Publishing.MediaConversionService
 		/// </summary>
 		public void Cancel()
         {
+            // A completed or failed job keeps its final state.
+            if (State == ConversionJobState.Completed || State == ConversionJobState.Failed)
+            {
+                return;
+            }
             State = ConversionJobState.Cancelling;
             m_videoConverter.Cancel(); 
         }
