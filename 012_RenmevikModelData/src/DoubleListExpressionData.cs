@@ -91,12 +91,15 @@ namespace Renmevik.Model.Data
         }
 
         /// <summary>
-        /// Only the expression is copied; the input list of the target is left as it was.
+        /// The expression is copied and the target's inputs are replaced by clones of these.
         /// </summary>
         public override void DeepCopyTo(IData target)
         {
             base.DeepCopyTo(target);
             ((DoubleListExpressionData)target).m_expression = m_expression;
+            ((DoubleListExpressionData)target).m_inputDatas.Clear();
+            foreach (IData<double> inputData in m_inputDatas)
+                ((DoubleListExpressionData)target).AddData((IData<double>)inputData?.Clone());
         }
 
         public static string XMLClassName

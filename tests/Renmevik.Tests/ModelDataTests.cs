@@ -246,6 +246,9 @@ namespace Renmevik.Tests
             var text = new FormatStringData("{0:F1} km");
             text.AddData(new DoubleConstData(2.26));
             Assert.Equal("2.3 km", ((FormatStringData)text.Clone()).GetValue(DataTime.Zero));
+            var sum = new DoubleListExpressionData("{0}+1");
+            sum.AddData(new DoubleConstData(2));
+            Assert.Equal(3.0, ((IData<double>)sum.Clone()).GetValue(DataTime.Zero));
 
             // A converter without a reference point turns or scales about the origin.
             var rotation = new Vector2DoubleToRotationMatrix3Converter(null, new DoubleConstData(90));
