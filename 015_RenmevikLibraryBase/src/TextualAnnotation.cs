@@ -64,7 +64,14 @@ namespace Renmevik.Library.Base
         public AuthorSignature Signature
         {
             get { return this.m_signature; }
-            set { this.m_signature = value; }
+            set
+            {
+                this.m_signature = value;
+                if (value != null)
+                {
+                    value.SetParent(this);
+                }
+            }
         }
 
         public void DeepCopyTo(TextualAnnotation target)
