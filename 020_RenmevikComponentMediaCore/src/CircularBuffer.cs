@@ -683,9 +683,10 @@ namespace Renmevik.Component.MediaCore
 				{
 					otherConsumerThreadInfo = GetConsumerThreadInfo(consumerThreadInfo.OriginalOffsetTo);
 					// With an offset to another consumer, this index must be more than
-					// OriginalOffset behind that consumer's last acquired element.
+					// OriginalOffset behind that consumer's last acquired element; a released other
+					// consumer no longer holds it back.
 					waitCondition = () => absConsumerIndex >= ProducerIndex ||
-						!(absConsumerIndex < otherConsumerThreadInfo.NextElementToAcquireIndex - 1 - consumerThreadInfo.OriginalOffset);
+						(otherConsumerThreadInfo != null && !(absConsumerIndex < otherConsumerThreadInfo.NextElementToAcquireIndex - 1 - consumerThreadInfo.OriginalOffset));
 				}
 			}
 
