@@ -837,6 +837,7 @@ namespace Renmevik.Library.Base
                 m_position = UndefinedPosition;
                 m_textualCommentId = 0;
                 m_isPortable = false;
+                m_isTaggingTemplate = false;
             }
         }
 
