@@ -848,9 +848,8 @@ namespace Renmevik.Library.Base
 				}
                 else if (xmlReader.IsStartElement(AUTHOR_SIGNATURE_PROP_ELEM_NAME))
                 {
-                    // Unlike keywords, drawing and audio, the signature and annotation branches
-                    // assume a non-empty element; a self-closing element is not given the empty
-                    // handling used for those.
+                    // Unlike keywords, drawing and audio, the signature branch assumes a
+                    // non-empty element; the writer always gives it content.
                     xmlReader.ReadStartElement();
                     m_signature = m_factory.CreateAuthorSignature();
                     m_signature.SetParent(this);
@@ -890,11 +889,15 @@ namespace Renmevik.Library.Base
 				}
                 else if (xmlReader.IsStartElement(ANNOTATION_PROP_ELEM_NAME))
                 {
+                    bool isEmpty = xmlReader.IsEmptyElement;
                     xmlReader.ReadStartElement();
                     m_textualComments = m_factory.CreateTextualAnnotationList();
                     m_textualComments.SetParent(this);
-                    m_textualComments.ExtendedReadXmlAsEmbedded(xmlReader, fullRead);
-                    xmlReader.ReadEndElement();
+                    if (!isEmpty)
+                    {
+                        m_textualComments.ExtendedReadXmlAsEmbedded(xmlReader, fullRead);
+                        xmlReader.ReadEndElement();
+                    }
                 }
                 else if (xmlReader.IsStartElement(PROPERTY_PAGE_PROP_ELEM_NAME))
                 {
