@@ -873,13 +873,17 @@ namespace Renmevik.Library.Base
 
                     if (xmlReader.IsStartElement(ANNOTATION_PROP_ELEM_NAME))
                     {
-                        // Unlike the other lists, this element is always treated as having
-                        // content, so a self-closing 'an' is not handled here.
+                        // A self-closing 'an' still gives an empty list, with no content or end
+                        // tag to read.
+                        bool isEmpty = xmlReader.IsEmptyElement;
                         xmlReader.ReadStartElement();
                         m_textualComments = m_factory.CreateTextualAnnotationList();
                         m_textualComments.SetParent(this);
-                        m_textualComments.ExtendedReadXmlAsEmbedded(xmlReader, fullRead);
-                        xmlReader.ReadEndElement();
+                        if (!isEmpty)
+                        {
+                            m_textualComments.ExtendedReadXmlAsEmbedded(xmlReader, fullRead);
+                            xmlReader.ReadEndElement();
+                        }
 
                         continue;
                     }
