@@ -91,7 +91,13 @@ namespace Renmevik.Library.Base
 			{
 				throw new XmlException(String.Format("Expected element missing: {0} element expected", FileDescriptionList.TOP_ELEMENT_NAME));
 			}
+			bool isEmpty = xmlReader.IsEmptyElement;
 			xmlReader.ReadStartElement(FileDescriptionList.TOP_ELEMENT_NAME);
+			if (isEmpty)
+			{
+				this.Clear();
+				return;
+			}
 			this.ReadXmlAsEmbedded(xmlReader);
 			xmlReader.ReadEndElement();
 		}
