@@ -160,7 +160,12 @@ namespace Renmevik.Library.Base
 				throw new XmlException(
 					String.Format("Expected element missing: {0} element expected", XSD_TYPE_NAME));
 			}
+			bool isEmpty = xmlReader.IsEmptyElement;
 			xmlReader.ReadStartElement(XSD_TYPE_NAME);
+			if (isEmpty) {
+				this.Clear();
+				return;
+			}
 
 			ReadXmlAsEmbedded(xmlReader);
 
