@@ -131,7 +131,7 @@ namespace Renmevik.Library.Base
             XmlSchema schema = XmlSchema.Read(new StringReader(LOCAL_SCHEMA), null);
             schemaSet.XmlResolver = new XmlUrlResolver();
             schemaSet.Add(schema);
-            return new XmlQualifiedName(TOP_ELEMENT_NAME, AudioCommentList.NAMESPACE);
+            return new XmlQualifiedName(XSD_TYPE_NAME, AudioCommentList.NAMESPACE);
         }
 
         #region IXmlSerializable Members
