@@ -144,10 +144,10 @@ namespace Renmevik.Model.Drawing
 			if (smallAngle)
 			{
 				// For Small types the span is folded into -180..180. For example, start 10 and end
-				// 350 becomes end -10, a span of -20.
+				// 350 becomes end -10, a span of -20, and start 350 and end 10 becomes end 370.
 				if (System.Math.Abs(endAngle - startAngle) > 180)
 				{
-					endAngle -= 360d;
+					endAngle += (endAngle < startAngle) ? 360d : -360d;
 				}
 			}
 			else

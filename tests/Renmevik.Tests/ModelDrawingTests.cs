@@ -275,9 +275,11 @@ namespace Renmevik.Tests
         {
             var types = new[] { AngleTypeEnum.AbsoluteSmall, AngleTypeEnum.AbsoluteBig, AngleTypeEnum.SignedSmall, AngleTypeEnum.SignedBig };
             // Y grows downward: from the ray up (90 degrees) to the ray right (0) is a quarter
-            // turn clockwise.
+            // turn clockwise, from the ray down (270) to the ray right a quarter turn the other way.
             var fromUp = new Angle(V(0, 0), V(0, -10), V(10, 0));
+            var fromDown = new Angle(V(0, 0), V(0, 10), V(10, 0));
             Assert.Equal(new[] { 90.0, 270.0, -90.0, 270.0 }, System.Array.ConvertAll(types, t => Degrees(fromUp, t)));
+            Assert.Equal(new[] { 90.0, 270.0, 90.0, -270.0 }, System.Array.ConvertAll(types, t => Degrees(fromDown, t)));
         }
     }
 }
