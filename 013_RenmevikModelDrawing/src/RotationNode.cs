@@ -27,9 +27,10 @@ namespace Renmevik.Model.Drawing
 		
 		public RotationNode( double angle ) 
 		{
-			// RefPoint is still null after this constructor, and the matrix is not built until a
-			// setter runs.
+			// RefPoint is still null after this constructor, so the matrix built here works about
+			// the origin.
 			m_angle = new DoubleConstData(angle);
+			UpdateMatrix();
 		}
 		
 		//===============================================================
