@@ -23,9 +23,10 @@ namespace Renmevik.Model.Drawing
 		
 		public ScaleNode( Vector2 scale ) 
 		{
-			// RefPoint is still null after this constructor, and the matrix is not built until a
-			// setter runs.
+			// RefPoint is still null after this constructor, so the matrix built here works about
+			// the origin.
 			m_scale = new Vector2ConstData(scale);
+			UpdateMatrix();
 		}
 		
 		//===============================================================
