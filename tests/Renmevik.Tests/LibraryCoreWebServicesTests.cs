@@ -109,6 +109,13 @@ namespace Renmevik.Tests
             list.Add(new DFPKeywordTemplateItem { CategoryKeyword = "Team" });
             Read(Write(new DFPKeywordTemplates().WriteXml), list.ReadXml);
             Assert.Empty(list);
+
+            var pool = new DFPContentPoolKeywordTemplates { TemplatesForDocument = new DFPKeywordTemplates(), TemplatesForSegment = new DFPKeywordTemplates() };
+            pool.TemplatesForSegment.Add(new DFPKeywordTemplateItem { CategoryKeyword = "Team" });
+            var back = new DFPContentPoolKeywordTemplates();
+            Read(Write(pool.WriteXml), back.ReadXml);
+            Assert.Empty(back.TemplatesForDocument);
+            Assert.Equal("Team", back.TemplatesForSegment.Single().CategoryKeyword);
         }
 
         static FilterContext Filters(IFilter filter)

@@ -141,9 +141,11 @@ namespace Renmevik.LibraryCore.WebServices.MiscInfo
 
             // The element names here are local names only; IsStartElement and ReadStartElement are
             // not given a namespace.
+            bool bIsEmpty = xmlReader.IsEmptyElement;
             xmlReader.ReadStartElement(TOP_ELEMENT_NAME);			// read the wrapper element
             ReadXmlAsEmbedded(xmlReader);
-            xmlReader.ReadEndElement();									// read the end tag for the wrapper element
+            if (!bIsEmpty)
+                xmlReader.ReadEndElement();									// read the end tag for the wrapper element
 
             if (bHasParentNode)
                 xmlReader.ReadEndElement();						// read the end tag for the parent element
@@ -165,32 +167,38 @@ namespace Renmevik.LibraryCore.WebServices.MiscInfo
                 // element, leaving it for the caller.
                 if (xmlReader.IsStartElement(DOCUMENT_PROP_ELEM_NAME))
                 {
+                    bool bIsEmpty = xmlReader.IsEmptyElement;
                     //read the start element
                     xmlReader.ReadStartElement();
                     m_matchKeywordTemplates = m_factory.CreateDFPKeywordTemplates();
                     m_matchKeywordTemplates.ReadXmlAsEmbedded(xmlReader);
                     //read the end element
-                    xmlReader.ReadEndElement();
+                    if (!bIsEmpty)
+                        xmlReader.ReadEndElement();
                 }
 
                 else if (xmlReader.IsStartElement(SCENE_PROP_ELEM_NAME))
                 {
+                    bool bIsEmpty = xmlReader.IsEmptyElement;
                     //read the start element
                     xmlReader.ReadStartElement();
                     m_sceneKeywordTemplates = m_factory.CreateDFPKeywordTemplates();
                     m_sceneKeywordTemplates.ReadXmlAsEmbedded(xmlReader);
                     //read the end element
-                    xmlReader.ReadEndElement();
+                    if (!bIsEmpty)
+                        xmlReader.ReadEndElement();
                 }
 
                 else if (xmlReader.IsStartElement(SEGMENT_PROP_ELEM_NAME))
                 {
+                    bool bIsEmpty = xmlReader.IsEmptyElement;
                     //read the start element
                     xmlReader.ReadStartElement();
                     m_segmentKeywordTemplates = m_factory.CreateDFPKeywordTemplates();
                     m_segmentKeywordTemplates.ReadXmlAsEmbedded(xmlReader);
                     //read the end element
-                    xmlReader.ReadEndElement();
+                    if (!bIsEmpty)
+                        xmlReader.ReadEndElement();
                 }
 
                 else
