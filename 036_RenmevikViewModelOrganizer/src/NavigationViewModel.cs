@@ -26,7 +26,6 @@ namespace Renmevik.ViewModel.Organizer
         private IPresenterContext m_presenterContext;
         private RemoteNavigationGroupListerViewModel m_navigationGroupListerViewModel;
         private readonly ObservableCollection<NavigationTreeDefinitionViewModel> m_navigationTreeIndexList = new ObservableCollection<NavigationTreeDefinitionViewModel>();
-        private bool m_isActivated;
         private bool m_isFollowingNavigation;
 
         public NavigationViewModel(IRemoteOrganizerViewModel organizerViewModel)
@@ -224,17 +223,14 @@ namespace Renmevik.ViewModel.Organizer
 
         #region IOrganizerModuleViewModel
 
-        public bool IsActivated { get { return m_isActivated; } }
-
         /// <summary>
         /// The activation retrieves the channel's trees when there are none yet, and shows the
         /// current level: past the last level, the level before; with no navigation, the root of
         /// the default tree.
         /// </summary>
-        public void Activate(bool isActivated)
+        public override void Activate(bool isActivated)
         {
-            m_isActivated = isActivated;
-            RaisePropertyChanged("IsActivated");
+            base.Activate(isActivated);
             if (!isActivated)
             {
                 m_navigationGroupListerViewModel.Activate(false);
@@ -279,7 +275,7 @@ namespace Renmevik.ViewModel.Organizer
             if (BindableObject.IsProperty(sender, e, "NavigationTreeDefinitionList"))
             {
                 UpdateNavigationTreeIndexList();
-                if (m_isActivated)
+                if (IsActivated)
                     ShowCurrentLevel();
             }
             else if (BindableObject.IsProperty(sender, e, "IsRetrievingNavigationDefinitionTreeList"))

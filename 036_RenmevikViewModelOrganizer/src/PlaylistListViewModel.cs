@@ -14,7 +14,6 @@ namespace Renmevik.ViewModel.Organizer
     {
         private List<IMatchPlaylistViewModel> m_matchPlaylistViewModelList = new List<IMatchPlaylistViewModel>();
         private IMatchPlaylistViewModel m_currentMatchPlaylistViewModel;
-        private bool m_isActivated;
 
         public void Init(OrganizerInitParams organizerInitParams)
         {
@@ -54,7 +53,7 @@ namespace Renmevik.ViewModel.Organizer
             if (m_currentMatchPlaylistViewModel != null)
             {
                 ((MatchPlaylistViewModel)m_currentMatchPlaylistViewModel).IsCurrent = true;
-                m_currentMatchPlaylistViewModel.Activate(m_isActivated);
+                m_currentMatchPlaylistViewModel.Activate(IsActivated);
             }
             RaisePropertyChanged("CurrentMatchPlaylistViewModel");
         }
@@ -70,12 +69,9 @@ namespace Renmevik.ViewModel.Organizer
                 m_currentMatchPlaylistViewModel.Refresh();
         }
 
-        public bool IsActivated { get { return m_isActivated; } }
-
-        public void Activate(bool isActivated)
+        public override void Activate(bool isActivated)
         {
-            m_isActivated = isActivated;
-            RaisePropertyChanged("IsActivated");
+            base.Activate(isActivated);
             if (m_currentMatchPlaylistViewModel != null)
                 m_currentMatchPlaylistViewModel.Activate(isActivated);
         }
