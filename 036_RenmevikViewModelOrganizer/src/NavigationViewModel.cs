@@ -151,12 +151,9 @@ namespace Renmevik.ViewModel.Organizer
             DisplayNavigation();
         }
 
-        /// <summary>
-        /// Without a tree, the current one, else the channel's default tree.
-        /// </summary>
         public bool CanNavigateRoot(NavigationTreeDefinition navigationTree)
         {
-            return !IsFrozen && (navigationTree ?? CurrentNavigationTree ?? NavigationManager.NavigationSettings.DefaultNavigationTreeDefinition) != null;
+            return !IsFrozen && GetRootNavigationTree(navigationTree) != null;
         }
 
         public void NavigateRoot(NavigationTreeDefinition navigationTree)
@@ -164,10 +161,18 @@ namespace Renmevik.ViewModel.Organizer
             if (!CanNavigateRoot(navigationTree))
                 return;
 
-            NavigationTreeDefinition tree = navigationTree ?? CurrentNavigationTree ?? NavigationManager.NavigationSettings.DefaultNavigationTreeDefinition;
+            NavigationTreeDefinition tree = GetRootNavigationTree(navigationTree);
             NavigationManager.CurrentNavigationTree = tree;
             NavigationContext.ResetNavigationPath(NavigationHeader.CreateDefaultNavigationHeader(tree));
             DisplayNavigation();
+        }
+
+        /// <summary>
+        /// Without a tree, the current one, else the channel's default tree.
+        /// </summary>
+        private NavigationTreeDefinition GetRootNavigationTree(NavigationTreeDefinition navigationTree)
+        {
+            return navigationTree ?? CurrentNavigationTree ?? NavigationManager.NavigationSettings.DefaultNavigationTreeDefinition;
         }
 
         public void NavigateToDefault()
