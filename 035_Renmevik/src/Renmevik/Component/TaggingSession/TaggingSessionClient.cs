@@ -258,32 +258,9 @@ namespace Renmevik.Component.TaggingSession
             rpcTaggingEventId rpcTaggingEventId = null;
             try
             {
-                // Protobuf string fields cannot be set to null, so missing text is sent as an
-                // empty string.
-                var rpcEventInformation = new rpcTaggingEventInformation
-                {
-                    Label = eventDescription.Label ?? string.Empty,
-                    Description = eventDescription.Description ?? string.Empty,
-                    Color = eventDescription.Color ?? string.Empty,
-                    CueIn = LocalToServerTime(eventDescription.CueIn),
-                    CueOut = LocalToServerTime(eventDescription.CueOut)
-                };
-                // Each inner list becomes one keyword group. A null or empty Keywords value sends
-                // no groups.
-                if (eventDescription.Keywords != null &&
-                    eventDescription.Keywords.Count > 0)
-
-                {
-                    foreach (List<string> keywordList in eventDescription.Keywords)
-                    {
-
-                        var rpcKeywordList = new rpcKeywordList(keywordList);
-                        rpcEventInformation.Keywords.Add(rpcKeywordList);
-                    }
-                }
                 var request = new rpcAddEventRequest
                 {
-                    EventInformation = rpcEventInformation,
+                    EventInformation = ToRpcEventInformation(eventDescription),
                     RegistrationToken = m_registrationToken
                 };
                 var callOptions = new CallOptions(cancellationToken: cancellationToken);
@@ -338,31 +315,13 @@ namespace Renmevik.Component.TaggingSession
 
             try
             {
-                var rpcEventInformation = new rpcTaggingEventInformation
-
-                {
-                    Label = eventDescription.Label ?? string.Empty,
-                    Description = eventDescription.Description ?? string.Empty,
-                    Color = eventDescription.Color ?? string.Empty,
-                    CueIn = LocalToServerTime(eventDescription.CueIn),
-                    CueOut = LocalToServerTime(eventDescription.CueOut)
-                };
-                if (eventDescription.Keywords != null &&
-                    eventDescription.Keywords.Count > 0)
-                {
-                    foreach (List<string> keywordList in eventDescription.Keywords)
-                    {
-                        var rpcKeywords = new rpcKeywordList(keywordList);
-                        rpcEventInformation.Keywords.Add(rpcKeywords);
-                    }
-                }
                 var callOptions = new CallOptions(cancellationToken: cancellationToken);
 
                 var request = new rpcUpdateEventRequest
                 {
                     TaggingEvent = new rpcTaggingEvent
                     {
-                        EventInformation = rpcEventInformation,
+                        EventInformation = ToRpcEventInformation(eventDescription),
                         Id = eventId
                     },
                     RegistrationToken = m_registrationToken
@@ -557,6 +516,31 @@ namespace Renmevik.Component.TaggingSession
             return new Tuple<long, long>(sessionTime.Time, sessionTime.Scale);
         }
 
+
+        /// <summary>
+        /// The event as the service takes it, for an addition or an update. Protobuf string fields
+        /// cannot be set to null, so missing text is sent as an empty string; each inner list of
+        /// Keywords becomes one keyword group, and a null or empty Keywords value sends no groups.
+        /// </summary>
+        private rpcTaggingEventInformation ToRpcEventInformation(EventDescription eventDescription)
+        {
+            var rpcEventInformation = new rpcTaggingEventInformation
+            {
+                Label = eventDescription.Label ?? string.Empty,
+                Description = eventDescription.Description ?? string.Empty,
+                Color = eventDescription.Color ?? string.Empty,
+                CueIn = LocalToServerTime(eventDescription.CueIn),
+                CueOut = LocalToServerTime(eventDescription.CueOut)
+            };
+            if (eventDescription.Keywords != null)
+            {
+                foreach (List<string> keywordList in eventDescription.Keywords)
+                {
+                    rpcEventInformation.Keywords.Add(new rpcKeywordList(keywordList));
+                }
+            }
+            return rpcEventInformation;
+        }
 
         /// <summary>
         /// Converts local ticks to server ticks. It rescales from the local clock's scale to the
