@@ -216,12 +216,7 @@ namespace Renmevik.Tests
             Store("Derby", "First half");
             Store("Final", "First half");
             var presenterData = new PresenterData("fr", new[] { "en", "fr" }, m_session);
-            IPresenterItemMatchListDataRetriever retriever = presenterData.PresenterItemRetrieverFactory.CreatePresenterItemMatchListDataRetriever();
-            IPresenterItemMatch[] listed = null;
-            retriever.PresenterItemMatchListRetrieved += (list, token) => listed = list.ToArray();
-            retriever.PresenterItemMatchListDataRetrieverError += ex => Assert.Fail(ex.ToString());
-
-            retriever.RetrievePresenterItemMatchList(presenterData.SessionManager, presenterData.LocationManager, presenterData.SearchContext, 0, 10, null, null);
+            IPresenterItemMatch[] listed = List(presenterData);
 
             Assert.False(presenterData.IsWeb);
             Assert.Equal(new[] { "Derby", "Final" }, listed.Select(m => m.Name).OrderBy(n => n));
@@ -241,6 +236,7 @@ namespace Renmevik.Tests
             IPresenterItemMatch[] listed = null;
             IPresenterItemMatchListDataRetriever retriever = presenterData.PresenterItemRetrieverFactory.CreatePresenterItemMatchListDataRetriever();
             retriever.PresenterItemMatchListRetrieved += (list, token) => listed = list.ToArray();
+            retriever.PresenterItemMatchListDataRetrieverError += ex => Assert.Fail(ex.ToString());
             retriever.RetrievePresenterItemMatchList(presenterData.SessionManager, presenterData.LocationManager, presenterData.SearchContext, 0, 10, null, null);
             return listed;
         }
@@ -253,6 +249,18 @@ namespace Renmevik.Tests
             retriever.PresenterItemCollectionListDataRetrieverError += ex => Assert.Fail(ex.ToString());
             retriever.RetrieveManageablePresenterItemCollectionList(null, null, null);
             return listed;
+        }
+
+        /// <summary>
+        /// A new collection of the library, placed as the collection lister does: the root
+        /// collection first, then the new collection under the local pool.
+        /// </summary>
+        private IPresenterItemCollection NewCollection(PresenterData presenterData, string name)
+        {
+            presenterData.GlobalCacheManager.PresenterDataGlobalCache.FindOrCreatePresenterItem(new DCPReference(-1L, -1L));
+            IPresenterItemCollection collection = presenterData.GlobalCacheManager.PresenterItemFactory.CreateTempCollection(true, name);
+            presenterData.GlobalCacheManager.PresenterDataGlobalCache.FindPresenterItem(new DCPReference(-1L)).AddChild(collection);
+            return collection;
         }
 
         [Fact]
@@ -278,9 +286,7 @@ namespace Renmevik.Tests
         public void ImportedVideosMatchIsStoredAndListedInItsCollection()
         {
             var presenterData = NewPresenterData();
-            presenterData.GlobalCacheManager.PresenterDataGlobalCache.FindOrCreatePresenterItem(new DCPReference(-1L, -1L));
-            IPresenterItemCollection training = presenterData.GlobalCacheManager.PresenterItemFactory.CreateTempCollection(true, "Training");
-            presenterData.GlobalCacheManager.PresenterDataGlobalCache.FindPresenterItem(new DCPReference(-1L)).AddChild(training);
+            IPresenterItemCollection training = NewCollection(presenterData, "Training");
 
             // As the video importers do once the video is converted: its scene is added and saved,
             // then the match is handed to the cache.
@@ -355,10 +361,7 @@ namespace Renmevik.Tests
             long derby = m_session.CreateNewSynchronizedCollection(0, "Derby");
             Assert.Equal(new[] { "Derby" }, ListCollections(presenterData).Select(c => c.Name));
 
-            // As the collection lister does: the root collection first, then the new collection under the local pool.
-            presenterData.GlobalCacheManager.PresenterDataGlobalCache.FindOrCreatePresenterItem(new DCPReference(-1L, -1L));
-            IPresenterItemCollection training = presenterData.GlobalCacheManager.PresenterItemFactory.CreateTempCollection(true, "Training");
-            presenterData.GlobalCacheManager.PresenterDataGlobalCache.FindPresenterItem(new DCPReference(-1L)).AddChild(training);
+            IPresenterItemCollection training = NewCollection(presenterData, "Training");
 
             Assert.Equal(new[] { derby, training.Id }, ListCollections(presenterData).Select(c => c.Id).OrderBy(i => i));
             Assert.Same(training, ListCollections(presenterData).Single(c => c.Name == "Training"));
@@ -395,9 +398,7 @@ namespace Renmevik.Tests
         public void DeletedMatchLeavesNoSceneSegmentOrCollectionLinkBehind()
         {
             var presenterData = NewPresenterData();
-            presenterData.GlobalCacheManager.PresenterDataGlobalCache.FindOrCreatePresenterItem(new DCPReference(-1L, -1L));
-            IPresenterItemCollection season = presenterData.GlobalCacheManager.PresenterItemFactory.CreateTempCollection(true, "Season 2024");
-            presenterData.GlobalCacheManager.PresenterDataGlobalCache.FindPresenterItem(new DCPReference(-1L)).AddChild(season);
+            IPresenterItemCollection season = NewCollection(presenterData, "Season 2024");
             presenterData.GlobalCacheManager.PresenterItemFactory.CreateTempMatch(true, DateTime.Now, season.Id).UpdateDB(PresenterItemPropertyEnum.MatchAll);
             IPresenterItemMatch match = presenterData.GlobalCacheManager.PresenterItemFactory.CreateTempMatch(true, DateTime.Now, season.Id);
             IPresenterItemScene scene = presenterData.GlobalCacheManager.PresenterItemFactory.CreateTempScene(true);
@@ -433,9 +434,7 @@ namespace Renmevik.Tests
         {
             long id = Store("Derby", "First half");
             var presenterData = NewPresenterData();
-            presenterData.GlobalCacheManager.PresenterDataGlobalCache.FindOrCreatePresenterItem(new DCPReference(-1L, -1L));
-            IPresenterItemCollection training = presenterData.GlobalCacheManager.PresenterItemFactory.CreateTempCollection(true, "Training");
-            presenterData.GlobalCacheManager.PresenterDataGlobalCache.FindPresenterItem(new DCPReference(-1L)).AddChild(training);
+            IPresenterItemCollection training = NewCollection(presenterData, "Training");
             IPresenterItemMatch match = List(presenterData).Single();
             Assert.Equal(-1L, match.ParentCollection.Id);
 
