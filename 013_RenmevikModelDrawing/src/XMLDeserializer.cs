@@ -193,26 +193,22 @@ namespace Renmevik.Model.Drawing
 		public void Read(IDocument document)
 		{
 			// Any exception thrown while reading the document body is passed on to the caller.
-			try {
-				while (true) {
-					// The name is checked on ReadStartElement as well, although IsStartElement has
-					// already confirmed it.
-					if (m_reader.IsStartElement ("group")) {
-						m_reader.ReadStartElement ("group");
-						Read (document as IGroup);
-						m_reader.ReadEndElement ();
-					} else if (m_reader.IsStartElement ("vb")) {
-						// A plain Rect2 here, while Frame.ViewBox below is read as animatable
-						// IData.
-						document.ViewBox = ReadRect2 ();
-					} else if (m_reader.IsStartElement ()) {
-						m_reader.Skip ();
-					} else {
-						break;
-					}
+			while (true) {
+				// The name is checked on ReadStartElement as well, although IsStartElement has
+				// already confirmed it.
+				if (m_reader.IsStartElement ("group")) {
+					m_reader.ReadStartElement ("group");
+					Read (document as IGroup);
+					m_reader.ReadEndElement ();
+				} else if (m_reader.IsStartElement ("vb")) {
+					// A plain Rect2 here, while Frame.ViewBox below is read as animatable
+					// IData.
+					document.ViewBox = ReadRect2 ();
+				} else if (m_reader.IsStartElement ()) {
+					m_reader.Skip ();
+				} else {
+					break;
 				}
-			} catch (System.Exception) {
-				throw;
 			}
 		}
 
