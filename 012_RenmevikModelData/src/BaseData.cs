@@ -83,23 +83,16 @@ namespace Renmevik.Model.Data
         int additionalSampleCountBeforeTimeRange, int additionalSampleCountAfterTimeRange,
         ValueBuffer<T> valueBuffer)
     {
+      // An unbounded end cannot be sampled on a regular grid, so nothing is added to the buffer.
+      if (minTime == Int64.MinValue || maxTime == Int64.MaxValue)
+        return false;
+
       // If no sampleInterval was recommended, the BaseData finds one its PreferredSampleInterval
       if (sampleInterval <= 0)
         sampleInterval = PreferredSampleInterval;
 
-      // Handle the case where unbounded interval is provided
-      long minTimestamp = minTime;
-      // A sentinel bound is left as is, so no extra samples are added to an unbounded end.
-      if (minTime > Int64.MinValue)
-        minTimestamp -= additionalSampleCountBeforeTimeRange * sampleInterval;
-
-      long maxTimestamp = maxTime;
-      if (maxTime < Int64.MaxValue)
-        maxTimestamp += additionalSampleCountAfterTimeRange * sampleInterval;
-
-      // An unbounded end cannot be sampled on a regular grid, so nothing is added to the buffer.
-      if (minTime == Int64.MinValue || maxTime == Int64.MaxValue)
-        return false;
+      long minTimestamp = minTime - additionalSampleCountBeforeTimeRange * sampleInterval;
+      long maxTimestamp = maxTime + additionalSampleCountAfterTimeRange * sampleInterval;
 
       // Use PreferredInterpolationMode
       InterpolationMode mode = PreferredInterpolationMode;
