@@ -167,38 +167,17 @@ namespace Renmevik.LibraryCore.WebServices.MiscInfo
                 // element, leaving it for the caller.
                 if (xmlReader.IsStartElement(DOCUMENT_PROP_ELEM_NAME))
                 {
-                    bool bIsEmpty = xmlReader.IsEmptyElement;
-                    //read the start element
-                    xmlReader.ReadStartElement();
-                    m_matchKeywordTemplates = m_factory.CreateDFPKeywordTemplates();
-                    m_matchKeywordTemplates.ReadXmlAsEmbedded(xmlReader);
-                    //read the end element
-                    if (!bIsEmpty)
-                        xmlReader.ReadEndElement();
+                    m_matchKeywordTemplates = ReadKeywordTemplates(xmlReader);
                 }
 
                 else if (xmlReader.IsStartElement(SCENE_PROP_ELEM_NAME))
                 {
-                    bool bIsEmpty = xmlReader.IsEmptyElement;
-                    //read the start element
-                    xmlReader.ReadStartElement();
-                    m_sceneKeywordTemplates = m_factory.CreateDFPKeywordTemplates();
-                    m_sceneKeywordTemplates.ReadXmlAsEmbedded(xmlReader);
-                    //read the end element
-                    if (!bIsEmpty)
-                        xmlReader.ReadEndElement();
+                    m_sceneKeywordTemplates = ReadKeywordTemplates(xmlReader);
                 }
 
                 else if (xmlReader.IsStartElement(SEGMENT_PROP_ELEM_NAME))
                 {
-                    bool bIsEmpty = xmlReader.IsEmptyElement;
-                    //read the start element
-                    xmlReader.ReadStartElement();
-                    m_segmentKeywordTemplates = m_factory.CreateDFPKeywordTemplates();
-                    m_segmentKeywordTemplates.ReadXmlAsEmbedded(xmlReader);
-                    //read the end element
-                    if (!bIsEmpty)
-                        xmlReader.ReadEndElement();
+                    m_segmentKeywordTemplates = ReadKeywordTemplates(xmlReader);
                 }
 
                 else
@@ -257,6 +236,23 @@ namespace Renmevik.LibraryCore.WebServices.MiscInfo
         {
             // For derived classes that need a different factory to build the nested templates.
             m_factory = factory;
+        }
+
+        /// <summary>
+        /// Reads one section element and the templates inside it; an empty element has no end tag
+        /// to read.
+        /// </summary>
+        private DFPKeywordTemplates ReadKeywordTemplates(XmlReader xmlReader)
+        {
+            bool bIsEmpty = xmlReader.IsEmptyElement;
+            //read the start element
+            xmlReader.ReadStartElement();
+            DFPKeywordTemplates keywordTemplates = m_factory.CreateDFPKeywordTemplates();
+            keywordTemplates.ReadXmlAsEmbedded(xmlReader);
+            //read the end element
+            if (!bIsEmpty)
+                xmlReader.ReadEndElement();
+            return keywordTemplates;
         }
 
         /// <summary>
