@@ -93,7 +93,6 @@ namespace Renmevik.Control.Common
                     m_globalCommandBindings = globalCommandBindings;
                 }
                 AddCommandBindings(m_dataContext as ICommandBinding);
-                m_commandsAreBound = true;
             }
         }
 
@@ -110,7 +109,6 @@ namespace Renmevik.Control.Common
             m_isInitializedFromDerivedLoaded = true;
             m_derivedCommandBinding = commandBindingListProvider;
             AddCommandBindings(commandBindingListProvider);
-            m_commandsAreBound = true;
         }
 
         public virtual void SetMouseOver(bool isMouseOver)
@@ -125,6 +123,7 @@ namespace Renmevik.Control.Common
                 commandBindingListProvider.AddGlobalCommandsTo(m_globalCommandBindings);
                 commandBindingListProvider.AddLocalCommandsTo(this.CommandBindings);
             }
+            m_commandsAreBound = true;
         }
 
         private void RemoveCommandBindings(ICommandBinding commandBindingListProvider)
@@ -143,7 +142,6 @@ namespace Renmevik.Control.Common
             if (!m_isInitializedFromDerivedLoaded && m_dataContext != null && !m_commandsAreBound)
             {
                 AddCommandBindings(m_dataContext as ICommandBinding);
-                m_commandsAreBound = true;
             }
             else
             {
