@@ -29,15 +29,11 @@ namespace Renmevik.Library
             if (m_connection.State == ConnectionState.Open)
                 return;
 
-            // A broken connection is closed and reopened; any other state is opened by the
-            // final Open call.
+            // A broken connection is closed first, so the Open call below reopens it.
             if (m_connection.State == ConnectionState.Broken)
-            {
                 m_connection.Close();
-                m_connection.Open();
-            }
-            else
-                m_connection.Open();
+
+            m_connection.Open();
         }
 
         public void CloseConnection()
