@@ -136,18 +136,13 @@ namespace Renmevik.Component.Media
         {
             while (true)
             {
-                if (m_reader.IsStartElement(DS_STREAMCONFIG_TAG))
+                if (m_reader.IsStartElement(DS_STREAMCONFIG_TAG) && !m_reader.IsEmptyElement)
                 {
                     // Only H.264 and AAC stream configs are parsed; the match is exact and
                     // case-sensitive. Other codecs still need ReadStartElement and ReadEndElement
-                    // to keep the reader balanced.
+                    // to keep the reader balanced. A self-closing one holds nothing and is skipped
+                    // below like any other element.
                     string codecName = m_reader.GetAttribute(DS_STREAMCONFIG_CODEC_NAME_ATTR);
-
-                    if (m_reader.IsEmptyElement)
-                    {
-                        m_reader.Skip();
-                        continue;
-                    }
 
                     m_reader.ReadStartElement();
                     if (codecName == DS_STREAMCONFIG_CODEC_NAME_VAL_H264)
