@@ -371,10 +371,8 @@ namespace Renmevik.Component.MediaCore
 
 				threadInfo.RegistrationToken.ConsumerState = ConsumerState.Running;
 				LogInfo(string.Format("ConsumeFirstElement (by thread '{0}'): Element found.", token.ThreadName));
-				// After the loop the index is set back to the element just tested, so the next
-				// acquisition starts at that element's successor.
-				consumerIndex = testedIndex; //Go back to the tested element, so that the TryAcquireFirstElement(ConsumerThreadInfo consumerThreadInfo, long originIndex, long absIndex) will not search from the index we want to attain
-				threadInfo.NextElementToAcquireIndex = consumerIndex + 1;
+				// The next acquisition starts at the successor of the element just tested.
+				threadInfo.NextElementToAcquireIndex = testedIndex + 1;
 				threadInfo.MaintainOriginalOffset = maintainOffset;
 				threadInfo.OriginalOffset = offsetToProducer;
 				return element;
