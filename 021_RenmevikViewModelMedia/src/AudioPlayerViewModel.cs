@@ -81,14 +81,24 @@ namespace Renmevik.ViewModel.Media
 		{
 			get
 			{
-				// The shared player may hold another entry's URL, so the URLs are compared as
-				// strings. The result is 1 only when this URL is loaded and playing, and 0
-				// otherwise, including when paused or stopped.
-				if (m_audioPlayer != null && m_audioUrl != null && m_audioPlayer.AudioUrl != null &&
-					m_audioPlayer.AudioUrl.ToString() == m_audioUrl.ToString() && m_audioPlayer.AudioPlayerState == AudioPlayerState.Playing)
+				// The result is 1 only when this URL is loaded and playing, and 0 otherwise,
+				// including when paused or stopped.
+				if (HoldsThisUrl && m_audioPlayer.AudioPlayerState == AudioPlayerState.Playing)
 					return 1;
 				else
 					return 0;
+			}
+		}
+
+		/// <summary>
+		/// The shared player may hold another entry's URL, so the URLs are compared as strings.
+		/// </summary>
+		private bool HoldsThisUrl
+		{
+			get
+			{
+				return m_audioPlayer != null && m_audioUrl != null && m_audioPlayer.AudioUrl != null &&
+					m_audioPlayer.AudioUrl.ToString() == m_audioUrl.ToString();
 			}
 		}
 
@@ -180,8 +190,7 @@ namespace Renmevik.ViewModel.Media
 		private void m_audioPlayer_MediaFailed(object sender, AudioExceptionEventArgs e)
 		{
 			// Only the entry whose URL the shared player holds records this failure.
-			if (m_audioPlayer == null || m_audioUrl == null || m_audioPlayer.AudioUrl == null ||
-				m_audioPlayer.AudioUrl.ToString() != m_audioUrl.ToString())
+			if (!HoldsThisUrl)
 				return;
 			Error = e.ErrorException;
 		}
