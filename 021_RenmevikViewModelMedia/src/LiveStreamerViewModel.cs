@@ -876,12 +876,13 @@ namespace Renmevik.ViewModel.Media
             // select the profile. Continue if profile not selected
             IVideoEncodingProfile videoProfile = desiredEncodingProfile == null ? null :
                 m_encodingProfileEnumeratorHelper.GetBestSuitableVideoEncodingProfile(device, desiredEncodingProfile)?.Clone();
-            // The desired profile's bitrate overrides the best match.
             if (videoProfile != null)
+            {
+                // The desired profile's bitrate overrides the best match.
                 videoProfile.VideoKbps = desiredEncodingProfile.VideoKbps; // force bitrate
-            // dump selected profile
-            if (videoProfile != null)
+                // dump selected profile
                 Logger.LogInfo("CreateCaptureDocument: selected profile=" + videoProfile.Name);
+            }
 
             // insert selected profile in main output stream
             ICaptureDocumentOutputNode mainOutputNode = new CaptureDocumentOutputNode(0, videoProfile);
