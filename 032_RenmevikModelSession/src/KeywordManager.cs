@@ -318,11 +318,6 @@ namespace Renmevik.Model.Session
                         insertIndex++;
                     }
                 }
-                // Stops once the scan position passes the end of the list.
-                if (insertIndex > Count)
-                {
-                    break;
-                }
             }
 
             int deleteIndex = 0;
