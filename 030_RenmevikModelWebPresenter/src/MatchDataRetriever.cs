@@ -331,7 +331,8 @@ namespace Renmevik.Model.WebPresenter
 			m_presenterContext.FreezeManager.Unfreeze(Session.FreezeContext.WebServiceWaitingResponse);
 
 			// The result handling below touches only this call's own list and exception field.
-			// The completion flag is set under the lock once the result has been stored.
+			// The completion flag is set under the lock that tests CanFinish, once the result has
+			// been stored.
 
 			Exception exception = 
 				Model.WebSession.ErrorHelper.ValidateDataServiceWCFClientResult<
@@ -366,15 +367,11 @@ namespace Renmevik.Model.WebPresenter
 				m_matchInfoException = exception;
 			}
 
-			lock (this)
-			{
-				m_bMatchInfoCompleted = true;
-			}
-
 			//is the operation finished ??
 			bool bFinished = false;
 			lock (this)
 			{
+				m_bMatchInfoCompleted = true;
 				bFinished = CanFinish();
 			}
 
@@ -394,8 +391,6 @@ namespace Renmevik.Model.WebPresenter
 		{
 			//unfreeze the session.
 			m_presenterContext.FreezeManager.Unfreeze(Session.FreezeContext.WebServiceWaitingResponse);
-
-			// The completion flag is set once the result has been stored.
 
 			Exception exception = 
 				Model.WebSession.ErrorHelper.ValidateDataServiceWCFClientResult<
@@ -423,15 +418,11 @@ namespace Renmevik.Model.WebPresenter
 				m_sceneInfoListException = exception;
 			}
 
-			lock (this)
-			{
-				m_bScenesCompleted = true;
-			}
-
 			//is the operation finished ??
 			bool bFinished = false;
 			lock (this)
 			{
+				m_bScenesCompleted = true;
 				bFinished = CanFinish();
 			}
 
@@ -452,8 +443,6 @@ namespace Renmevik.Model.WebPresenter
 			//unfreeze the session.
 			m_presenterContext.FreezeManager.Unfreeze(Session.FreezeContext.WebServiceWaitingResponse);
 
-			// The completion flag is set once the result has been stored.
-
 			Exception exception = 
 				Model.WebSession.ErrorHelper.ValidateDataServiceWCFClientResult<
 				Library.Base.SegmentBasic[]>(e);
@@ -472,16 +461,12 @@ namespace Renmevik.Model.WebPresenter
 			{
 				m_segmentInfoListException = exception;
 			}
-
-			lock (this)
-			{
-				m_bSegmentsCompleted = true;
-			}
 			
 			//is the operation finished ??
 			bool bFinished = false;
 			lock (this)
 			{
+				m_bSegmentsCompleted = true;
 				bFinished = CanFinish();
 			}
 
@@ -502,8 +487,6 @@ namespace Renmevik.Model.WebPresenter
 			//unfreeze the session.
 			m_presenterContext.FreezeManager.Unfreeze(Session.FreezeContext.WebServiceWaitingResponse);
 
-			// The completion flag is set once the result has been stored.
-
 			Exception exception = 
 				Model.WebSession.ErrorHelper.ValidateDataServiceWCFClientResult<
 				DCPSecurity.Base.ChannelStatus>(e);
@@ -522,16 +505,12 @@ namespace Renmevik.Model.WebPresenter
 			{
 				m_channelStatusException = exception;
 			}
-
-			lock (this)
-			{
-				m_bChannelStatusCompleted = true;
-			}
 			
 			//is the operation finished ??
 			bool bFinished = false;
 			lock (this)
 			{
+				m_bChannelStatusCompleted = true;
 				bFinished = CanFinish();
 			}
 
