@@ -124,11 +124,7 @@ namespace Renmevik.ViewModel.Media
             UnregisterEvents();
 
             StopSectorPauseTimer();
-            if(m_timelineHiderTimer != null)
-            {
-                m_timelineHiderTimer.Cancel();
-                m_timelineHiderTimer = null;
-            }
+            StopTimelineHiderTimer();
 
             DestroyTimelineSectionViewModelList();
 
@@ -3816,11 +3812,7 @@ namespace Renmevik.ViewModel.Media
 
             if(!isTimelineVisible)
             {
-                if(m_timelineHiderTimer != null)
-                {
-                    m_timelineHiderTimer.Cancel();
-                    m_timelineHiderTimer = null;
-                }
+                StopTimelineHiderTimer();
             }
             else
             {
@@ -3835,6 +3827,15 @@ namespace Renmevik.ViewModel.Media
                     // last call.
                     m_timelineHiderTimer = new IntervalDispatcherTimer(200, m_timelineHiderTimer_Tick);
                 }
+            }
+        }
+
+        private void StopTimelineHiderTimer()
+        {
+            if(m_timelineHiderTimer != null)
+            {
+                m_timelineHiderTimer.Cancel();
+                m_timelineHiderTimer = null;
             }
         }
 
