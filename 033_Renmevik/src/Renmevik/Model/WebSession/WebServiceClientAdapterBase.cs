@@ -3269,7 +3269,7 @@ namespace Renmevik.Model.WebSession
 		/// <param name="poolId">the channel Id</param>
 		/// <param name="securitytoken"> user security token</param>
 		/// <returns></returns>
-		public bool IsMediaSizeQuotaExceeded(Int64 poolId, string securitytoken)
+		public virtual bool IsMediaSizeQuotaExceeded(Int64 poolId, string securitytoken)
 		{
 			throw new NotImplementedException("WebServiceClientAdapterBase::IsMediaSizeQuotaExceeded");
 		}
@@ -3280,7 +3280,7 @@ namespace Renmevik.Model.WebSession
 		/// </summary>
 		/// <param name="poolId">the channel Id</param>
 		/// <param name="securitytoken"> user security token</param>
-		public void IsMediaSizeQuotaExceededAsync(Int64 poolId, string securitytoken)
+		public virtual void IsMediaSizeQuotaExceededAsync(Int64 poolId, string securitytoken)
 		{
 			throw new NotImplementedException("WebServiceClientAdapterBase::IsMediaSizeQuotaExceeded");
 		}
@@ -3288,7 +3288,7 @@ namespace Renmevik.Model.WebSession
 		/// <summary>
 		/// Async completed event for IsMediaSizeQuotaExceeded
 		/// </summary>
-		public event System.EventHandler<AsyncCompletedEventArgs<bool>> IsMediaSizeQuotaExceededCompleted;
+		public virtual event System.EventHandler<AsyncCompletedEventArgs<bool>> IsMediaSizeQuotaExceededCompleted;
 		#endregion
 
 		#region IWebServiceClientManageContent Members
