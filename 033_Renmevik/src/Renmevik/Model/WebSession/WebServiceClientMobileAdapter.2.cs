@@ -34,6 +34,7 @@ namespace Renmevik.Model.WebSession
                 // user state. Stale replies are recognised by this value, so it must be
                 // incremented before the service call and before any reply can be handled.
                 m_counter++;
+                m_countSegmentUserState = userState;
 
                 // TIMEOUT is multiplied by 1000 because the timer takes milliseconds, so 30
                 // becomes 30000. When the timer fires, it marks the request as timed out and
@@ -47,7 +48,8 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        GetChannelSegmentInfoCountCompleted(this, new AsyncCompletedEventArgs<long>(new TimeoutException(), false, userState));
+                        if (GetChannelSegmentInfoCountCompleted != null)
+                            GetChannelSegmentInfoCountCompleted(this, new AsyncCompletedEventArgs<long>(new TimeoutException(), false, userState));
                     }
                 });
 
@@ -55,9 +57,9 @@ namespace Renmevik.Model.WebSession
                 // The service client's completion handler is attached only once. Attaching it on
                 // every call would invoke the handler once per earlier call, raising the event
                 // repeatedly for a single reply.
-                if (m_listenerRegistered == false)
+                if (m_countSegmentListenerRegistered == false)
                 {
-                    m_listenerRegistered = true;
+                    m_countSegmentListenerRegistered = true;
                     m_client.CountSearchSegmentInChannelCompleted += delegate(object sender, CountSearchSegmentInChannelCompletedEventArgs e)
                     {
                         lock (m_mutex)
@@ -81,9 +83,9 @@ namespace Renmevik.Model.WebSession
                                 // The event carries either the result or the error, never both.
                                 // The cancelled flag is passed through unchanged.
                                 if (e.Error == null)
-                                    GetChannelSegmentInfoCountCompleted(this, new AsyncCompletedEventArgs<long>(e.Result, e.Cancelled, userState));
+                                    GetChannelSegmentInfoCountCompleted(this, new AsyncCompletedEventArgs<long>(e.Result, e.Cancelled, m_countSegmentUserState));
                                 else
-                                    GetChannelSegmentInfoCountCompleted(this, new AsyncCompletedEventArgs<long>(e.Error, e.Cancelled, userState));
+                                    GetChannelSegmentInfoCountCompleted(this, new AsyncCompletedEventArgs<long>(e.Error, e.Cancelled, m_countSegmentUserState));
                             }
                         }
                     };
@@ -96,6 +98,9 @@ namespace Renmevik.Model.WebSession
         }
 
         public override event EventHandler<AsyncCompletedEventArgs<long>> GetChannelSegmentInfoCountCompleted;
+
+        private bool m_countSegmentListenerRegistered;
+        private object m_countSegmentUserState;
 
         
         public override void GetChannelSegmentInfoListAsync(long channelId, long collectionId, SearchContext searchContext, long startIndex, long endIndex, string securityToken)
