@@ -11,6 +11,9 @@ namespace Renmevik.Model.WebSession
 {
 	public partial class WebServiceClientMobileAdapter : WebServiceClientAdapterBase, IWebServiceClientReadAccess, IWebServiceClientWriteAccess, IWebServiceClientUpload, IWebServiceClientAccount, IWebServiceClientActivation
 	{
+        private object m_matchInfoListUserState;
+        private bool m_collectionListenerRegistered;
+
         /// <summary>
         /// Picks the search by collectionId. Zero or a negative value searches the whole channel,
         /// and any positive value searches that collection.
@@ -34,6 +37,7 @@ namespace Renmevik.Model.WebSession
                     // the WCF user state. A response carrying a lower number was superseded and is
                     // ignored.
                     ++m_counter;
+                    m_matchInfoListUserState = userState;
 
                     // OneTimeDispatcherTimer takes milliseconds, so TIMEOUT is in seconds here. It
                     // fires once, which gives each request a single timeout report.
@@ -73,9 +77,9 @@ namespace Renmevik.Model.WebSession
                                 if (this.GetMatchInfoListCompleted != null)
                                 {
                                     if (e.Error == null)
-                                        this.GetMatchInfoListCompleted(this, new AsyncCompletedEventArgs<MatchBasic[]>(e.Result, e.Cancelled, userState));
+                                        this.GetMatchInfoListCompleted(this, new AsyncCompletedEventArgs<MatchBasic[]>(e.Result, e.Cancelled, m_matchInfoListUserState));
                                     else
-                                        this.GetMatchInfoListCompleted(this, new AsyncCompletedEventArgs<MatchBasic[]>(e.Error, e.Cancelled, userState));
+                                        this.GetMatchInfoListCompleted(this, new AsyncCompletedEventArgs<MatchBasic[]>(e.Error, e.Cancelled, m_matchInfoListUserState));
                                 }
                             }
                         };
@@ -101,6 +105,7 @@ namespace Renmevik.Model.WebSession
                     this.StopTimeoutTimer();
                     this.m_hasTimedOut = false;
                     ++m_counter;
+                    m_matchInfoListUserState = userState;
 
                     m_timeout = new OneTimeDispatcherTimer(TIMEOUT * 1000, () =>
                     {
@@ -111,9 +116,9 @@ namespace Renmevik.Model.WebSession
                         }
                     });
 
-                    if (!m_listenerRegistered)
+                    if (!m_collectionListenerRegistered)
                     {
-                        m_listenerRegistered = true;
+                        m_collectionListenerRegistered = true;
 
                         // Collection searches complete through a different service event than
                         // channel searches, so this branch attaches its own handler.
@@ -128,9 +133,9 @@ namespace Renmevik.Model.WebSession
                                 if (this.GetMatchInfoListCompleted != null)
                                 {
                                     if (e.Error == null)
-                                        this.GetMatchInfoListCompleted(this, new AsyncCompletedEventArgs<MatchBasic[]>(e.Result, e.Cancelled, userState));
+                                        this.GetMatchInfoListCompleted(this, new AsyncCompletedEventArgs<MatchBasic[]>(e.Result, e.Cancelled, m_matchInfoListUserState));
                                     else
-                                        this.GetMatchInfoListCompleted(this, new AsyncCompletedEventArgs<MatchBasic[]>(e.Error, e.Cancelled, userState));
+                                        this.GetMatchInfoListCompleted(this, new AsyncCompletedEventArgs<MatchBasic[]>(e.Error, e.Cancelled, m_matchInfoListUserState));
                                 }
                             }
                         };
