@@ -174,9 +174,9 @@ namespace Renmevik.Model.WebSession
                 });
 
                 //Register a listener to take context of the server response
-                if (!m_listenerRegistered)
+                if (!m_uploaderSettingsListenerRegistered)
                 {
-                    m_listenerRegistered = true;
+                    m_uploaderSettingsListenerRegistered = true;
                     m_client.GetUploaderSettingsCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
@@ -214,6 +214,8 @@ namespace Renmevik.Model.WebSession
 
         public override event EventHandler<AsyncCompletedEventArgs<UploaderSettings>> GetUploaderSettingsCompleted;
 
+        private bool m_uploaderSettingsListenerRegistered;
+
         #endregion
      
 
@@ -243,9 +245,9 @@ namespace Renmevik.Model.WebSession
                 });
 
                 //Register a listener to take context of the server response
-                if (!m_listenerRegistered)
+                if (!m_countContentPoolListenerRegistered)
                 {
-                    m_listenerRegistered = true;
+                    m_countContentPoolListenerRegistered = true;
                     m_client.CountGetContentPoolInfoListCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
@@ -282,6 +284,8 @@ namespace Renmevik.Model.WebSession
         }
         public override event EventHandler<AsyncCompletedEventArgs<int>> CountGetContentPoolInfoListCompleted;
 
+        private bool m_countContentPoolListenerRegistered;
+
         /// <summary>
         /// Starts fetching one page of content pools, from startIndex to endIndex as given. The
         /// indices are passed through unchecked.
@@ -306,9 +310,9 @@ namespace Renmevik.Model.WebSession
                 });
 
                 //Register a listener to take context of the server response
-                if (!m_listenerRegistered)
+                if (!m_contentPoolPagingListenerRegistered)
                 {
-                    m_listenerRegistered = true;
+                    m_contentPoolPagingListenerRegistered = true;
                     m_client.GetContentPoolInfoListWithPagingCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
@@ -345,6 +349,8 @@ namespace Renmevik.Model.WebSession
 
 
         public override event EventHandler<AsyncCompletedEventArgs<ContentPoolShortInfo[]>> GetContentPoolInfoListWithPagingCompleted;
+
+        private bool m_contentPoolPagingListenerRegistered;
         #endregion
 
         #region IWebServiceClientWriteAccess
@@ -374,9 +380,9 @@ namespace Renmevik.Model.WebSession
                 });
 
                 //Register a listener to take context of the server response
-                if (!m_listenerRegistered)
+                if (!m_keywordTemplateListenerRegistered)
                 {
-                    m_listenerRegistered = true;
+                    m_keywordTemplateListenerRegistered = true;
                     m_client.GetKeywordTemplateForPoolCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
@@ -410,6 +416,8 @@ namespace Renmevik.Model.WebSession
 
 
         public override event EventHandler<AsyncCompletedEventArgs<KeywordTemplatesUploaderInfo>> GetKeywordTemplateForPoolCompleted;
+
+        private bool m_keywordTemplateListenerRegistered;
         #endregion
         #region  IWebServiceClientActivation
 
@@ -445,10 +453,12 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
+                m_channelStatusUserState = userState;
+
                 //Register a listener to take context of the server response
-                if (!m_listenerRegistered)
+                if (!m_channelStatusListenerRegistered)
                 {
-                    m_listenerRegistered = true;
+                    m_channelStatusListenerRegistered = true;
                     m_client.GetChannelStatusCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
@@ -463,9 +473,9 @@ namespace Renmevik.Model.WebSession
                             {
 
                                 if (e.Error == null)
-                                    GetChannelStatusCompleted(this, new AsyncCompletedEventArgs<ChannelStatus>(e.Result, e.Cancelled, userState));
+                                    GetChannelStatusCompleted(this, new AsyncCompletedEventArgs<ChannelStatus>(e.Result, e.Cancelled, m_channelStatusUserState));
                                 else
-                                    GetChannelStatusCompleted(this, new AsyncCompletedEventArgs<ChannelStatus>(e.Error, e.Cancelled, userState));
+                                    GetChannelStatusCompleted(this, new AsyncCompletedEventArgs<ChannelStatus>(e.Error, e.Cancelled, m_channelStatusUserState));
                             }
                         }
 
@@ -478,6 +488,9 @@ namespace Renmevik.Model.WebSession
             }
         }
         public override event EventHandler<AsyncCompletedEventArgs<ChannelStatus>> GetChannelStatusCompleted;
+
+        private bool m_channelStatusListenerRegistered;
+        private object m_channelStatusUserState;
 
 
         /// <summary>
@@ -511,10 +524,12 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
+                m_channelListUserState = userState;
+
                 //Register a listener to take context of the server response
-                if (!m_listenerRegistered)
+                if (!m_channelListListenerRegistered)
                 {
-                    m_listenerRegistered = true;
+                    m_channelListListenerRegistered = true;
                     m_client.GetChannelListForProductCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
@@ -528,9 +543,9 @@ namespace Renmevik.Model.WebSession
                             if (this.GetChannelListForProductCompleted != null)
                             {
                                 if (e.Error == null)
-                                    GetChannelListForProductCompleted(this, new AsyncCompletedEventArgs<MDContentPoolInfo[]>(e.Result, e.Cancelled, userState));
+                                    GetChannelListForProductCompleted(this, new AsyncCompletedEventArgs<MDContentPoolInfo[]>(e.Result, e.Cancelled, m_channelListUserState));
                                 else
-                                    GetChannelListForProductCompleted(this, new AsyncCompletedEventArgs<MDContentPoolInfo[]>(e.Error, e.Cancelled, userState));
+                                    GetChannelListForProductCompleted(this, new AsyncCompletedEventArgs<MDContentPoolInfo[]>(e.Error, e.Cancelled, m_channelListUserState));
                             }
                         }
                     };
@@ -541,6 +556,9 @@ namespace Renmevik.Model.WebSession
             }
         }
         public override event EventHandler<AsyncCompletedEventArgs<MDContentPoolInfo[]>> GetChannelListForProductCompleted;
+
+        private bool m_channelListListenerRegistered;
+        private object m_channelListUserState;
 
         #endregion
 
