@@ -119,6 +119,8 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override event EventHandler<AsyncCompletedEventArgs<int>> CountPoolCollectionUploadInfoCompleted;
 
+        private bool m_poolCollectionInfoListenerRegistered;
+
         /// <summary>
         /// Uses the same timeout and superseding scheme as CountPoolCollectionUploadInfoAsync: a
         /// newer call supersedes an older one, and a reply after thirty seconds is ignored.
@@ -153,9 +155,9 @@ namespace Renmevik.Model.WebSession
                                                                    }
                                                                });
 
-                if (!m_listenerRegistered)
+                if (!m_poolCollectionInfoListenerRegistered)
                 {
-                    m_listenerRegistered = true;
+                    m_poolCollectionInfoListenerRegistered = true;
 
                     m_client.GetPoolCollectionInfoCompleted += (sender, e) =>
                     {
@@ -219,8 +221,7 @@ namespace Renmevik.Model.WebSession
         }
 
         /// <summary>
-        /// Has no timeout and no staleness check. m_counter is sent without being incremented, so
-        /// every reply is passed on.
+        /// Has no timeout and no staleness check, so every reply is passed on.
         /// </summary>
         public override void CreateMediaUploadSessionContextAsync(long collectionId, CBSUploadContextRequest request, string securityToken, object userState)
         {
@@ -240,18 +241,17 @@ namespace Renmevik.Model.WebSession
                             {
                                 if (e.Error == null)
                                     CreateMediaUploadSessionContextCompleted(this,
-                                                                             new AsyncCompletedEventArgs<CBSUploadContextAck>(e.Result, e.Cancelled, userState));
+                                                                             new AsyncCompletedEventArgs<CBSUploadContextAck>(e.Result, e.Cancelled, e.UserState));
                                 else
                                     CreateMediaUploadSessionContextCompleted(this, 
-                                                                             new AsyncCompletedEventArgs<CBSUploadContextAck>(e.Error, e.Cancelled, userState));
+                                                                             new AsyncCompletedEventArgs<CBSUploadContextAck>(e.Error, e.Cancelled, e.UserState));
                             }
                         }
                     };
                 }
-                // The counter is sent as the service user state. The caller's userState is not
-                // sent to the service; it is used only when building the adapter's own event
-                // arguments.
-                m_client.CreateMediaUploadSessionContextAsync(collectionId, request, GetSecurityToken(securityToken), m_counter);
+                // The caller's userState is sent as the service user state and comes back in
+                // e.UserState, where it is used when building the adapter's own event arguments.
+                m_client.CreateMediaUploadSessionContextAsync(collectionId, request, GetSecurityToken(securityToken), userState);
             }
         }
 
