@@ -33,6 +33,10 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         static private int TIMEOUT = 30;
 
+        private bool m_collectionSynchListenerRegistered = false;
+        private bool m_createAccountListenerRegistered = false;
+        private object m_channelInfoUserState;
+
         #region IWebServiceClientReadAccess Members
 
         /// <summary>
@@ -125,9 +129,9 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void GetCollectionForSynchronizationAsync(long[] colIdList, string securityToken)
         {
-            if (m_listenerRegistered == false)
+            if (m_collectionSynchListenerRegistered == false)
             {
-                m_listenerRegistered = true;
+                m_collectionSynchListenerRegistered = true;
                 m_client.GetCollectionForSynchronizationCompleted += (sender, e) =>
                 {
                     if (this.GetCollectionForSynchronizationCompleted != null)
@@ -177,9 +181,9 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (m_listenerRegistered == false)
+                if (m_createAccountListenerRegistered == false)
                 {
-                    m_listenerRegistered = true;
+                    m_createAccountListenerRegistered = true;
                     m_client.CreateAccountCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
@@ -270,14 +274,15 @@ namespace Renmevik.Model.WebSession
                             if (this.GetUserPersonnalChannelRelatedInfoCompleted != null)
                             {
                                 if (e.Error == null)
-                                    this.GetUserPersonnalChannelRelatedInfoCompleted(this, new AsyncCompletedEventArgs<UserPersonalChannelRelatedInfo>(e.Result, e.Cancelled, userState));
+                                    this.GetUserPersonnalChannelRelatedInfoCompleted(this, new AsyncCompletedEventArgs<UserPersonalChannelRelatedInfo>(e.Result, e.Cancelled, m_channelInfoUserState));
                                 else
-                                    this.GetUserPersonnalChannelRelatedInfoCompleted(this, new AsyncCompletedEventArgs<UserPersonalChannelRelatedInfo>(e.Error, e.Cancelled, userState));
+                                    this.GetUserPersonnalChannelRelatedInfoCompleted(this, new AsyncCompletedEventArgs<UserPersonalChannelRelatedInfo>(e.Error, e.Cancelled, m_channelInfoUserState));
                             }
                         }
                     };
                 }
 
+                m_channelInfoUserState = userState;
                 m_client.GetUserPersonnalChannelRelatedInfoAsync(GetSecurityToken(securityToken), m_counter);
             }
         }
