@@ -145,6 +145,8 @@ namespace Renmevik.Model.WebSession
 
         private bool m_listenerRegistered = false;
 
+        private bool m_createSecurityTokenExtListenerRegistered = false;
+
         // Public methods :
 
         public override void CheckContentAccessAsync(Renmevik.Library.Base.DCPReference contentReference, string securityToken)
@@ -167,7 +169,10 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        CheckContentAccessCompleted(this, new AsyncCompletedEventArgs<Library.Web.ContentAccessFlags>(new System.TimeoutException(), false, null));
+                        if (CheckContentAccessCompleted != null)
+                        {
+                            CheckContentAccessCompleted(this, new AsyncCompletedEventArgs<Library.Web.ContentAccessFlags>(new System.TimeoutException(), false, null));
+                        }
                     }
                 });
 
@@ -221,9 +226,9 @@ namespace Renmevik.Model.WebSession
         // Security Services
         public override void CreateSecurityTokenAsync(DCPSecurity.Base.LoginInfo loginInfo)
         {
-            if (!m_listenerRegistered)
+            if (!m_createSecurityTokenExtListenerRegistered)
             {
-                m_listenerRegistered = true;
+                m_createSecurityTokenExtListenerRegistered = true;
                 m_client.CreateSecurityTokenExtCompleted += (sender, e) =>
                 {
                     if (CreateSecurityTokenCompleted != null)
