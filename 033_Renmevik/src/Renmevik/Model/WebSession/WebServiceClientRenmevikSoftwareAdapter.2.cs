@@ -12,6 +12,30 @@ namespace Renmevik.Model.WebSession
 {
     public partial class WebServiceClientRenmevikSoftwareAdapter : IWebServiceClientReadAccess, IWebServiceClientWriteAccess, IWebServiceClientManageContent, IWebServiceClientUpload, IWebServiceClientAccess, IWebServiceClientAccount, IWebServiceClientActivation
     {
+        // Each method attaches its service handlers once, under its own flag. The values below
+        // are stored by the latest call of their method and read by its handlers.
+        private bool m_matchExtendedInfoListenerRegistered;
+        private bool m_matchInfoListListenerRegistered;
+        private bool m_matchInfoListFromIdListenerRegistered;
+        private bool m_matchInfoListPageListenerRegistered;
+        private bool m_countInChannelListenerRegistered;
+        private bool m_countInCollectionListenerRegistered;
+        private bool m_sceneExtendedInfoListenerRegistered;
+        private bool m_sceneInfoListListenerRegistered;
+        private bool m_segmentExtendedInfoListenerRegistered;
+        private bool m_matchInfoListPageRequested;
+        private object m_matchInfoListUserState;
+        private object m_matchInfoListFromIdUserState;
+        private object m_matchInfoListPageUserState;
+        private long m_matchInfoListPageChannelId;
+        private long m_matchInfoListPageCollectionId;
+        private SearchContext m_matchInfoListPageSearchContext;
+        private long m_matchInfoListPageStartIndex;
+        private long m_matchInfoListPageEndIndex;
+        private string m_matchInfoListPageSecurityToken;
+        private MatchBasicListPage m_matchInfoListPagePending;
+        private bool m_matchInfoListPagePendingCancelled;
+
         #region IWebServiceClientReadAccess Members
         public void GetMatchExtendedInfoAsync(long channelId, long collectionId, long matchId, string securityToken)
         {
@@ -38,11 +62,11 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                // Handlers on m_client are attached only while m_listenerRegistered is false. The
-                // flag is shared by every method in this class.
-                if (!m_listenerRegistered)
+                // Handlers on m_client are attached only once per method, guarded by that
+                // method's own flag.
+                if (!m_matchExtendedInfoListenerRegistered)
                 {
-                    m_listenerRegistered = true;
+                    m_matchExtendedInfoListenerRegistered = true;
                     m_client.GetMatchExtendedInfoCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
@@ -121,9 +145,11 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (!m_listenerRegistered)
+                m_matchInfoListPageRequested = false;
+                m_matchInfoListUserState = userState;
+                if (!m_matchInfoListListenerRegistered)
                 {
-                    m_listenerRegistered = true;
+                    m_matchInfoListListenerRegistered = true;
                     // Both the channel and the collection replies feed the same event, because a
                     // call uses only one of them.
                     m_client.SearchMatchInChannelWithPagingCompleted += (sender, e) =>
@@ -131,17 +157,15 @@ namespace Renmevik.Model.WebSession
                         lock (m_mutex)
                         {
                             StopTimeoutTimer();
-                            if (m_hasTimedOut || (int)e.UserState < m_counter)
+                            if (m_hasTimedOut || (int)e.UserState < m_counter || m_matchInfoListPageRequested)
                                 return;
                             if (GetMatchInfoListCompleted != null)
                             {
-                                // userState is captured by this handler from the call that
-                                // registered it. Later calls reuse the handler and therefore
-                                // report that first value.
+                                // The user state is the one stored by the latest call.
                                 if (e.Error == null)
-                                    GetMatchInfoListCompleted(this, new AsyncCompletedEventArgs<MatchBasic[]>(e.Result, e.Cancelled, userState));
+                                    GetMatchInfoListCompleted(this, new AsyncCompletedEventArgs<MatchBasic[]>(e.Result, e.Cancelled, m_matchInfoListUserState));
                                 else
-                                    GetMatchInfoListCompleted(this, new AsyncCompletedEventArgs<MatchBasic[]>(e.Error, e.Cancelled, userState));
+                                    GetMatchInfoListCompleted(this, new AsyncCompletedEventArgs<MatchBasic[]>(e.Error, e.Cancelled, m_matchInfoListUserState));
                             }
                         }
                     };
@@ -150,14 +174,14 @@ namespace Renmevik.Model.WebSession
                         lock (m_mutex)
                         {
                             StopTimeoutTimer();
-                            if (m_hasTimedOut || (int)e.UserState < m_counter)
+                            if (m_hasTimedOut || (int)e.UserState < m_counter || m_matchInfoListPageRequested)
                                 return;
                             if (GetMatchInfoListCompleted != null)
                             {
                                 if (e.Error == null)
-                                    GetMatchInfoListCompleted(this, new AsyncCompletedEventArgs<MatchBasic[]>(e.Result, e.Cancelled, userState));
+                                    GetMatchInfoListCompleted(this, new AsyncCompletedEventArgs<MatchBasic[]>(e.Result, e.Cancelled, m_matchInfoListUserState));
                                 else
-                                    GetMatchInfoListCompleted(this, new AsyncCompletedEventArgs<MatchBasic[]>(e.Error, e.Cancelled, userState));
+                                    GetMatchInfoListCompleted(this, new AsyncCompletedEventArgs<MatchBasic[]>(e.Error, e.Cancelled, m_matchInfoListUserState));
                             }
                         }
                     };
@@ -206,9 +230,10 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (!m_listenerRegistered)
+                m_matchInfoListFromIdUserState = userstate;
+                if (!m_matchInfoListFromIdListenerRegistered)
                 {
-                    m_listenerRegistered = true;
+                    m_matchInfoListFromIdListenerRegistered = true;
                     m_client.GetDocumentInfoListCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
@@ -221,9 +246,9 @@ namespace Renmevik.Model.WebSession
                                 // The error branch is tested first here, but the outcome is the
                                 // same as in the other methods.
                                 if (e.Error != null)
-                                    GetMatchInfoListFromIdCompleted(this, new AsyncCompletedEventArgs<MatchBasic[]>(e.Error, e.Cancelled, userstate));
+                                    GetMatchInfoListFromIdCompleted(this, new AsyncCompletedEventArgs<MatchBasic[]>(e.Error, e.Cancelled, m_matchInfoListFromIdUserState));
                                 else
-                                                GetMatchInfoListFromIdCompleted(this, new AsyncCompletedEventArgs<MatchBasic[]>(e.Result, e.Cancelled, userstate));
+                                                GetMatchInfoListFromIdCompleted(this, new AsyncCompletedEventArgs<MatchBasic[]>(e.Result, e.Cancelled, m_matchInfoListFromIdUserState));
                             }
                         }
                     };
@@ -260,17 +285,25 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (!m_listenerRegistered)
+                m_matchInfoListPageRequested = true;
+                m_matchInfoListPageUserState = userState;
+                m_matchInfoListPageChannelId = channelId;
+                m_matchInfoListPageCollectionId = collectionId;
+                m_matchInfoListPageSearchContext = searchcontext;
+                m_matchInfoListPageStartIndex = startIndex;
+                m_matchInfoListPageEndIndex = endIndex;
+                m_matchInfoListPageSecurityToken = securityToken;
+                if (!m_matchInfoListPageListenerRegistered)
                 {
-                    m_listenerRegistered = true;
-                    // This channel handler and the collection one below both rely on startIndex,
-                    // endIndex and the ids captured from the first call that registered them.
+                    m_matchInfoListPageListenerRegistered = true;
+                    // This channel handler and the collection one below both read startIndex,
+                    // endIndex and the ids stored by the latest call.
                     m_client.SearchMatchInChannelWithPagingCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
                         {
                             StopTimeoutTimer();
-                            if (m_hasTimedOut || (int)e.UserState < m_counter)
+                            if (m_hasTimedOut || (int)e.UserState < m_counter || !m_matchInfoListPageRequested)
                                 return;
                             if (GetMatchInfoListPageCompleted != null)
                             {
@@ -284,37 +317,43 @@ namespace Renmevik.Model.WebSession
                                     // startIndex) must be the last page, so its own length is the
                                     // total and no count request is sent. For example, asking for
                                     // 0..20 and getting 7 matches gives a total of 7.
-                                    if (adaptedResult.MatchList.LongCount() < endIndex - startIndex)
+                                    if (adaptedResult.MatchList.LongCount() < m_matchInfoListPageEndIndex - m_matchInfoListPageStartIndex)
                                     {
                                         adaptedResult.TotalMatchCount = adaptedResult.MatchList.LongCount();
-                                        GetMatchInfoListPageCompleted(this, new AsyncCompletedEventArgs<MatchBasicListPage>(adaptedResult, e.Cancelled, userState));
+                                        GetMatchInfoListPageCompleted(this, new AsyncCompletedEventArgs<MatchBasicListPage>(adaptedResult, e.Cancelled, m_matchInfoListPageUserState));
                                     }
                                     else
                                     {
                                         // A full page may have more matches after it, so a second
                                         // request fetches the total count for the channel. The
                                         // page is reported only once that count arrives.
-                                        m_client.CountSearchMatchInChannelCompleted += (sender2ndPhase, e2ndPhase) => 
+                                        m_matchInfoListPagePending = adaptedResult;
+                                        m_matchInfoListPagePendingCancelled = e.Cancelled;
+                                        if (!m_countInChannelListenerRegistered)
                                         {
-                                            // Unlike the first phase, this handler takes no lock
-                                            // and does not check the counter or the timeout flag.
-                                            // Its result is reported as it arrives, and the first
-                                            // phase's Cancelled flag is carried into the final
-                                            // event.
-                                            if (e2ndPhase.Error == null)
+                                            m_countInChannelListenerRegistered = true;
+                                            m_client.CountSearchMatchInChannelCompleted += (sender2ndPhase, e2ndPhase) => 
                                             {
-                                                adaptedResult.TotalMatchCount = e2ndPhase.Result;
-                                                GetMatchInfoListPageCompleted(this, new AsyncCompletedEventArgs<MatchBasicListPage>(adaptedResult, e.Cancelled, userState));
-                                            }
-                                            else
-                                                GetMatchInfoListPageCompleted(this, new AsyncCompletedEventArgs<MatchBasicListPage>(e2ndPhase.Error, e.Cancelled, userState));
-                                        };
+                                                // Unlike the first phase, this handler takes no lock
+                                                // and does not check the counter or the timeout flag.
+                                                // Its result is reported as it arrives, and the first
+                                                // phase's Cancelled flag is carried into the final
+                                                // event.
+                                                if (e2ndPhase.Error == null)
+                                                {
+                                                    m_matchInfoListPagePending.TotalMatchCount = e2ndPhase.Result;
+                                                    GetMatchInfoListPageCompleted(this, new AsyncCompletedEventArgs<MatchBasicListPage>(m_matchInfoListPagePending, m_matchInfoListPagePendingCancelled, m_matchInfoListPageUserState));
+                                                }
+                                                else
+                                                    GetMatchInfoListPageCompleted(this, new AsyncCompletedEventArgs<MatchBasicListPage>(e2ndPhase.Error, m_matchInfoListPagePendingCancelled, m_matchInfoListPageUserState));
+                                            };
+                                        }
 
-                                        m_client.CountSearchMatchInChannelAsync(channelId, searchcontext, GetSecurityToken(securityToken) );
+                                        m_client.CountSearchMatchInChannelAsync(m_matchInfoListPageChannelId, m_matchInfoListPageSearchContext, GetSecurityToken(m_matchInfoListPageSecurityToken) );
                                     }
                                 }
                                 else
-                                    GetMatchInfoListPageCompleted(this, new AsyncCompletedEventArgs<MatchBasicListPage>(e.Error, e.Cancelled, userState));
+                                    GetMatchInfoListPageCompleted(this, new AsyncCompletedEventArgs<MatchBasicListPage>(e.Error, e.Cancelled, m_matchInfoListPageUserState));
                             }
                         }
                     };
@@ -323,7 +362,7 @@ namespace Renmevik.Model.WebSession
                         lock (m_mutex)
                         {
                             StopTimeoutTimer();
-                            if (m_hasTimedOut || (int)e.UserState < m_counter)
+                            if (m_hasTimedOut || (int)e.UserState < m_counter || !m_matchInfoListPageRequested)
                                 return;
                             if (GetMatchInfoListPageCompleted != null)
                             {
@@ -334,31 +373,37 @@ namespace Renmevik.Model.WebSession
                                     // Same rule as the channel branch: a short page is the last
                                     // one, so its length is the total and no count request is
                                     // made.
-                                    if (adaptedResult.MatchList.LongCount() < endIndex - startIndex)
+                                    if (adaptedResult.MatchList.LongCount() < m_matchInfoListPageEndIndex - m_matchInfoListPageStartIndex)
                                     {
                                         adaptedResult.TotalMatchCount = adaptedResult.MatchList.LongCount();
-                                        GetMatchInfoListPageCompleted(this, new AsyncCompletedEventArgs<MatchBasicListPage>(adaptedResult, e.Cancelled, userState));
+                                        GetMatchInfoListPageCompleted(this, new AsyncCompletedEventArgs<MatchBasicListPage>(adaptedResult, e.Cancelled, m_matchInfoListPageUserState));
                                     }
                                     else
                                     {
                                         // A full page needs the collection's total, fetched by a
                                         // second request before the page is reported.
-                                        m_client.CountSearchMatchInCollectionCompleted += (sender2ndPhase, e2ndPhase) =>
+                                        m_matchInfoListPagePending = adaptedResult;
+                                        m_matchInfoListPagePendingCancelled = e.Cancelled;
+                                        if (!m_countInCollectionListenerRegistered)
                                         {
-                                            if (e2ndPhase.Error == null)
+                                            m_countInCollectionListenerRegistered = true;
+                                            m_client.CountSearchMatchInCollectionCompleted += (sender2ndPhase, e2ndPhase) =>
                                             {
-                                                adaptedResult.TotalMatchCount = e2ndPhase.Result;
-                                                GetMatchInfoListPageCompleted(this, new AsyncCompletedEventArgs<MatchBasicListPage>(adaptedResult, e.Cancelled, userState));
-                                            }
-                                            else
-                                                GetMatchInfoListPageCompleted(this, new AsyncCompletedEventArgs<MatchBasicListPage>(e2ndPhase.Error, e.Cancelled, userState));
-                                        };
+                                                if (e2ndPhase.Error == null)
+                                                {
+                                                    m_matchInfoListPagePending.TotalMatchCount = e2ndPhase.Result;
+                                                    GetMatchInfoListPageCompleted(this, new AsyncCompletedEventArgs<MatchBasicListPage>(m_matchInfoListPagePending, m_matchInfoListPagePendingCancelled, m_matchInfoListPageUserState));
+                                                }
+                                                else
+                                                    GetMatchInfoListPageCompleted(this, new AsyncCompletedEventArgs<MatchBasicListPage>(e2ndPhase.Error, m_matchInfoListPagePendingCancelled, m_matchInfoListPageUserState));
+                                            };
+                                        }
 
-                                        m_client.CountSearchMatchInCollectionAsync(collectionId, searchcontext, GetSecurityToken(securityToken) );
+                                        m_client.CountSearchMatchInCollectionAsync(m_matchInfoListPageCollectionId, m_matchInfoListPageSearchContext, GetSecurityToken(m_matchInfoListPageSecurityToken) );
                                     }
                                 }
                                 else
-                                    GetMatchInfoListPageCompleted(this, new AsyncCompletedEventArgs<MatchBasicListPage>(e.Error, e.Cancelled, userState));
+                                    GetMatchInfoListPageCompleted(this, new AsyncCompletedEventArgs<MatchBasicListPage>(e.Error, e.Cancelled, m_matchInfoListPageUserState));
                             }
                         }
                     };
@@ -412,9 +457,9 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (!m_listenerRegistered)
+                if (!m_sceneExtendedInfoListenerRegistered)
                 {
-                    m_listenerRegistered = true;
+                    m_sceneExtendedInfoListenerRegistered = true;
                     m_client.GetSceneExtendedInfoCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
@@ -458,9 +503,9 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (!m_listenerRegistered)
+                if (!m_sceneInfoListListenerRegistered)
                 {
-                    m_listenerRegistered = true;
+                    m_sceneInfoListListenerRegistered = true;
                     m_client.GetSceneListForDocumentCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
@@ -544,9 +589,9 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (!m_listenerRegistered)
+                if (!m_segmentExtendedInfoListenerRegistered)
                 {
-                    m_listenerRegistered = true;
+                    m_segmentExtendedInfoListenerRegistered = true;
                     m_client.GetSegmentExtendedInfoCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
