@@ -48,6 +48,16 @@ namespace Renmevik.Model.WebSession
         bool m_listenerRegistered;
 
         /// <summary>
+        /// Boolean indicating if the token validity listener is registered
+        /// </summary>
+        bool m_tokenValidListenerRegistered;
+
+        /// <summary>
+        /// Boolean indicating if the service version listener is registered
+        /// </summary>
+        bool m_versionListenerRegistered;
+
+        /// <summary>
         /// Boolean indicating if a timeout occurred
         /// </summary>
         bool m_hasTimedOut;
@@ -405,9 +415,9 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (!m_listenerRegistered)
+                if (!m_tokenValidListenerRegistered)
                 {
-                    m_listenerRegistered = true;
+                    m_tokenValidListenerRegistered = true;
                     m_client.IsTokenStillValidCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
@@ -557,22 +567,25 @@ namespace Renmevik.Model.WebSession
         /// <remarks>Must be associated to the GetWebServiceVersionCompleted event</remarks>
         public virtual void GetWebServiceVersionAsync()
         {
-            // A new handler is attached on every call without any guard. After n calls, each
-            // answer raises the event n times.
-            m_client.GetServiceVersionCompleted += (sender, e) =>
+            // The handler is attached on the first call only and reused by later calls.
+            if (!m_versionListenerRegistered)
             {
-                if (GetWebServiceVersionCompleted != null)
+                m_versionListenerRegistered = true;
+                m_client.GetServiceVersionCompleted += (sender, e) =>
                 {
-                    if (e.Error == null)
+                    if (GetWebServiceVersionCompleted != null)
                     {
-                        GetWebServiceVersionCompleted(this, new AsyncCompletedEventArgs<string>(e.Result, e.Cancelled, e.UserState));
+                        if (e.Error == null)
+                        {
+                            GetWebServiceVersionCompleted(this, new AsyncCompletedEventArgs<string>(e.Result, e.Cancelled, e.UserState));
+                        }
+                        else
+                        {
+                            GetWebServiceVersionCompleted(this, new AsyncCompletedEventArgs<string>(e.Error, e.Cancelled, e.UserState));
+                        }
                     }
-                    else
-                    {
-                        GetWebServiceVersionCompleted(this, new AsyncCompletedEventArgs<string>(e.Error, e.Cancelled, e.UserState));
-                    }
-                }
-            };
+                };
+            }
             m_client.GetServiceVersionAsync();
         }
 
