@@ -281,6 +281,14 @@ namespace Renmevik.Tests
             }
         }
     
+        [Fact]
+        public void LibraryFault4106IsARejectedIdentification()
+        {
+            FaultException<RenmevikLibraryServiceFault> fault = new FaultException<RenmevikLibraryServiceFault>(new RenmevikLibraryServiceFault { ErrorCode = 4106 }, "token");
+            ServiceRemoteException remote = Assert.IsType<ServiceRemoteException>(WebServiceClientResultException.GetResultException(fault));
+            Assert.Equal(ServiceRemoteException.RemoteExceptionTypeEnum.FaultException_SecurityIndentificationFailedFault, remote.RemoteExceptionType);
+        }
+
         /// <summary>
         /// The login sends the credentials encrypted with a session key that travels sealed with the
         /// platform's RSA public key. The matching private key is not in the tree, so the test

@@ -91,9 +91,9 @@ namespace Renmevik.Model.WebSession
                 {
                     message = message + " - " + faultException.Detail.Message;
                 }
-                // An invalid token is mapped to the identification-failed type so the UI can show
-                // a disconnection notification. Every other code becomes a generic remote fault.
-                if (errorCode == WebService_ErrorCodes.SecurityErrInvalidToken)
+                // An invalid token or code 4106 is mapped to the identification-failed type so the UI
+                // can show a disconnection notification. Every other code becomes a generic remote fault.
+                if (errorCode == WebService_ErrorCodes.SecurityErrInvalidToken || faultException.Detail.ErrorCode == 4106)
                 {
                     return new ServiceRemoteException(message, faultException, ServiceRemoteException.RemoteExceptionTypeEnum.FaultException_SecurityIndentificationFailedFault, faultException.StackTrace);
                 }
