@@ -8,6 +8,10 @@ namespace Renmevik.Model.WebSession
 {
     public partial class WebServiceClientSilverlightAdapter : WebServiceClientAdapterBase, IWebServiceClientReadAccess, IWebServiceClientWriteAccess
     {
+        // Set once the completion handler of the matching event is attached to the client.
+        private bool m_sfHooked, m_sgHooked, m_shHooked, m_siHooked, m_sjHooked, m_skHooked;
+        private bool m_slHooked, m_smHooked, m_snHooked, m_soHooked, m_spHooked, m_sqHooked;
+
         #region Interface implementations
         /// <summary>
         /// Each event stores its subscribers in a field of this adapter, not on the WCF client, so
@@ -80,6 +84,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void GetSceneExtendedInfoAsync(long sceneId, string securityToken)
         {
+            if (TryMarkHooked(ref m_sfHooked))
             m_client.GetSceneExtendedInfoCompleted += (sender, e) =>
             {
                 // With no subscribers the reply is dropped; the request still runs.
@@ -103,6 +108,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void GetSceneInfoListAsync(long collectionId, long matchId, string securityToken)
         {
+            if (TryMarkHooked(ref m_sgHooked))
             m_client.GetSceneInfoListCompleted += (sender, e) =>
             {
                 if (sg != null)
@@ -119,6 +125,7 @@ namespace Renmevik.Model.WebSession
 
         public override void GetSegmentExtendedInfoAsync(long segmentId, string securityToken)
         {
+            if (TryMarkHooked(ref m_shHooked))
             m_client.GetSegmentExtendedInfoCompleted += (sender, e) =>
             {
                 if (sh != null)
@@ -138,6 +145,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void GetSegmentExtendedInfoListAsync(long matchId, bool excludeCommentSegmentType, string securityToken)
         {
+            if (TryMarkHooked(ref m_siHooked))
             m_client.GetSegmentExtendedInfoListCompleted += (sender, e) =>
             {
                 if (si != null)
@@ -157,6 +165,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void GetSegmentKeywordListWithIdListAsync(long matchId, bool excludeCommentSegmentType, string securityToken)
         {
+            if (TryMarkHooked(ref m_sjHooked))
             m_client.GetSegmentKeywordListWithIdListCompleted += (sender, e) =>
             {
                 if (sj != null)
@@ -175,6 +184,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void GetSegmentInfoListAsync(long collectionId, long matchId, bool excludeCommentSegmentType, string securityToken)
         {
+            if (TryMarkHooked(ref m_skHooked))
             m_client.GetSegmentInfoListCompleted += (sender, e) =>
             {
                 if (sk != null)
@@ -194,6 +204,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void GetSourceCollectionIdListAsync(long channelId, long matchId, string securityToken)
         {
+            if (TryMarkHooked(ref m_slHooked))
             m_client.GetSourceCollectionIdListCompleted += (sender, e) =>
             {
                 if (sl != null)
@@ -209,6 +220,7 @@ namespace Renmevik.Model.WebSession
 
         public override void GetSourceCollectionListAsync(long channelId, long matchId, string securityToken)
         {
+            if (TryMarkHooked(ref m_smHooked))
             m_client.GetSourceCollectionListCompleted += (sender, e) =>
             {
                 if (sm != null)
@@ -224,6 +236,7 @@ namespace Renmevik.Model.WebSession
 
         public override void GetUploadParamsAsync(long collectionId, long matchId, string securityToken)
         {
+            if (TryMarkHooked(ref m_snHooked))
             m_client.GetUploadParamsCompleted += (sender, e) =>
             {
                 if (sn != null)
@@ -245,6 +258,7 @@ namespace Renmevik.Model.WebSession
         {
             // This subscribes to GetUserChannelRightsCompleted, not to an event named after the
             // adapter method.
+            if (TryMarkHooked(ref m_soHooked))
             m_client.GetUserChannelRightsCompleted += (sender, e) =>
             {
                 if (so != null)
@@ -265,6 +279,7 @@ namespace Renmevik.Model.WebSession
         public override void GetUserCollectionBondAsync(long channelId, long collectionId, string securityToken)
         {
             // This subscribes to GetUserCollectionRightsCompleted to match the call below.
+            if (TryMarkHooked(ref m_spHooked))
             m_client.GetUserCollectionRightsCompleted += (sender, e) =>
             {
                 if (sp != null)
@@ -284,6 +299,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void GetUserInfoAsync(string securityToken)
         {
+            if (TryMarkHooked(ref m_sqHooked))
             m_client.GetUserInfoCompleted += (sender, e) =>
             {
                 if (sq != null)
