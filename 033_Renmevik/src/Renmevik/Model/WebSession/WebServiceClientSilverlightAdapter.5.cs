@@ -7,6 +7,23 @@ namespace Renmevik.Model.WebSession
 {
     public partial class WebServiceClientSilverlightAdapter : WebServiceClientAdapterBase, IWebServiceClientReadAccess, IWebServiceClientWriteAccess
     {
+        // Set once the completion handler of the matching method is attached to the client.
+        private bool m_videoPlayerSettingsHooked;
+        private bool m_webServiceVersionHooked;
+        private bool m_readAccessRightsHooked;
+        private bool m_matchViewCountHooked;
+        private bool m_matchFavoriteHooked;
+        private bool m_securityTokenHooked;
+        private bool m_sendMailHooked;
+        private bool m_addAttachmentHooked;
+        private bool m_addDocumentAnnotationHooked;
+        private bool m_publicReadAccessRightsHooked;
+        private bool m_limitedSharingUrlHooked;
+        private bool m_segmentViewCountHooked;
+        private bool m_reportErrorHooked;
+        private bool m_contentExistsHooked;
+        private bool m_channelHeadlineHooked;
+
         /// <summary>
         /// Forwards the player settings request and re-raises the client's completion as
         /// GetVideoPlayerSettingsCompleted with this adapter as sender. The handler is attached
@@ -17,6 +34,7 @@ namespace Renmevik.Model.WebSession
             // Reading e.Result on a generated WCF completion args object throws when e.Error is
             // set. The branch below therefore builds the typed args from either the result or the
             // error, never both.
+            if (TryMarkHooked(ref m_videoPlayerSettingsHooked))
             m_client.GetVideoPlayerSettingsCompleted += (sender, e) =>
             {
                 // With no subscriber the completion is dropped silently, including any error, so
@@ -45,6 +63,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void GetWebServiceVersionAsync()
         {
+            if (TryMarkHooked(ref m_webServiceVersionHooked))
             m_client.GetWebServiceVersionCompleted += (sender, e) =>
             {
                 if (GetWebServiceVersionCompleted != null)
@@ -65,6 +84,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void HasPublicReadAccessRightsAsync(DCPReference contentReference, string securityToken)
         {
+            if (TryMarkHooked(ref m_publicReadAccessRightsHooked))
             m_client.HasPublicReadAccessRightsCompleted += (sender, e) =>
             {
                 if (HasPublicReadAccessRightsCompleted != null)
@@ -84,6 +104,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void HasReadAccessRightsAsync(DCPReference contentReference, string securityToken)
         {
+            if (TryMarkHooked(ref m_readAccessRightsHooked))
             m_client.HasReadAccessRightsCompleted += (sender, e) =>
             {
                 if (HasReadAccessRightsCompleted != null)
@@ -104,6 +125,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void GetLimitedSharingUrlAsync(DCPReference contentReference, string securityToken)
         {
+            if (TryMarkHooked(ref m_limitedSharingUrlHooked))
             m_client.GetLimitedSharingUrlCompleted += (sender, e) =>
             {
                 if (GetLimitedSharingUrlCompleted != null)
@@ -124,6 +146,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void IncrementMatchViewCountAsync(long poolId, long collectionId, long matchId, string securityToken)
         {
+            if (TryMarkHooked(ref m_matchViewCountHooked))
             m_client.IncrementMatchViewCountCompleted += (sender, e) =>
             {
                 // A null check stands in for the typed wrapping, since there is no result to
@@ -142,6 +165,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void IncrementSegmentViewCountAsync(long collectionId, long matchId, long segmentId, string securityToken)
         {
+            if (TryMarkHooked(ref m_segmentViewCountHooked))
             m_client.IncrementSegmentViewCountCompleted += (sender, e) =>
             {
                 if (IncrementSegmentViewCountCompleted != null)
@@ -158,6 +182,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void IsMatchFavoriteAsync(long channelId, long collectionId, long matchId, string securityToken)
         {
+            if (TryMarkHooked(ref m_matchFavoriteHooked))
             m_client.IsMatchFavoriteCompleted += (sender, e) =>
             {
                 if (IsMatchFavoriteCompleted != null)
@@ -178,6 +203,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void ReportErrorOnServerAsync(WPException exception, string logContext)
         {
+            if (TryMarkHooked(ref m_reportErrorHooked))
             m_client.ReportErrorOnServerCompleted += (sender, e) =>
             {
                 if (ReportErrorOnServerCompleted != null)
@@ -198,6 +224,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void SecurityTokenIsValidAsync(string securityToken)
         {
+            if (TryMarkHooked(ref m_securityTokenHooked))
             m_client.SecurityTokenIsValidCompleted += (sender, e) =>
             {
                 if (SecurityTokenIsValidCompleted != null)
@@ -227,6 +254,7 @@ namespace Renmevik.Model.WebSession
         public override void SendMailAsync(string from, string to, string subject, string body, bool bcc, bool sendCopyToAuthor, object userState)
         {
             // The generated args are forwarded untouched, because sending mail yields no result.
+            if (TryMarkHooked(ref m_sendMailHooked))
             m_client.SendMailCompleted += (sender, e) =>
             {
                 if (SendMailCompleted != null)
@@ -241,6 +269,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void ContentExistsInDatabaseAsync(DCPReference contentReference)
         {
+            if (TryMarkHooked(ref m_contentExistsHooked))
             m_client.ContentExistsInDatabaseCompleted += (sender, e) =>
             {
                 if (ContentExistsInDatabaseCompleted != null)
@@ -261,6 +290,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void AddAttachmentAsync(EditionContext editionContext, string filenameOnMediaServer, string originalFilename)
         {
+            if (TryMarkHooked(ref m_addAttachmentHooked))
             m_client.AddAttachmentCompleted += (sender, e) =>
             {
                 if (AddAttachmentCompleted != null)
@@ -281,6 +311,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void AddChannelHeadlineAsync(long channelId, string sharedUrl, string securityToken)
         {
+            if (TryMarkHooked(ref m_channelHeadlineHooked))
             m_client.AddChannelHeadlineCompleted += (sender, e) =>
             {
                 if (AddChannelHeadlineCompleted != null)
@@ -304,6 +335,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void AddDocumentAnnotationAsync(EditionContext editionContext, TextualAnnotation annotation, object userState)
         {
+            if (TryMarkHooked(ref m_addDocumentAnnotationHooked))
             m_client.AddDocumentAnnotationCompleted += (sender, e) =>
             {
                 if (AddDocumentAnnotationCompleted != null)
