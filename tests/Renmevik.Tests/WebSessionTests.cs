@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
+using System.Reflection;
 using System.Security.Cryptography.X509Certificates;
 using System.ServiceModel;
 using System.Threading;
@@ -20,6 +21,9 @@ namespace Renmevik.Tests
     {
         [OperationContract(Action = "ws.renmevik.com/WebPlayerDataServiceWCF/GetWebServiceVersion", ReplyAction = "ws.renmevik.com/WebPlayerDataServiceWCF/GetWebServiceVersionResponse")]
         string GetWebServiceVersion();
+
+        [OperationContract(Action = "ws.renmevik.com/WebPlayerDataServiceWCF/GetAnonymousToken", ReplyAction = "ws.renmevik.com/WebPlayerDataServiceWCF/GetAnonymousTokenResponse")]
+        string GetAnonymousToken();
     }
 
     [ServiceContract(Namespace = "http://www.renmevik.com/2007/12/MobileDeviceService", Name = "IMobileDeviceService")]
@@ -66,6 +70,11 @@ namespace Renmevik.Tests
             public string GetServiceVersion()
             {
                 return GetWebServiceVersion();
+            }
+
+            public string GetAnonymousToken()
+            {
+                return "anonymous";
             }
 
             public string LoginInfo;
@@ -204,6 +213,31 @@ namespace Renmevik.Tests
                 completed = Wait(h => adapter.GetWebServiceVersionCompleted += h, adapter.GetWebServiceVersionAsync);
                 Assert.IsAssignableFrom<FaultException>(completed.Error);
                 Assert.IsType<ServiceRemoteException>(ErrorHelper.GetWCFClientResultException(completed));
+            }
+            finally
+            {
+                WebServiceClientSilverlightAdapter.ServerBaseUrl = previous;
+                host.Abort();
+            }
+        }
+
+        [Fact]
+        public void SilverlightAdapterRaisesOneCompletionPerReplyOnARepeatedCall()
+        {
+            SynchronizationContext.SetSynchronizationContext(null);
+            string baseUrl = "http://127.0.0.1:" + VersionMgmtTests.FreePort();
+            string previous = WebServiceClientSilverlightAdapter.ServerBaseUrl;
+            System.ServiceModel.ServiceHost host = Host(new TestService(), typeof(ITestWebPlayerDataService), baseUrl + "/WebPlayerDataServiceWCF", BasicHttpSecurityMode.None);
+            try
+            {
+                WebServiceClientSilverlightAdapter.ServerBaseUrl = baseUrl;
+                WebServiceClientSilverlightAdapter adapter = new WebServiceClientSilverlightAdapter();
+                Wait(h => adapter.GetAnonymousTokenCompleted += h, adapter.GetAnonymousTokenAsync);
+                Assert.Equal("anonymous", Wait(h => adapter.GetAnonymousTokenCompleted += h, adapter.GetAnonymousTokenAsync).Result);
+                // Each handler on the WCF client raises the adapter's event once per reply.
+                object client = typeof(WebServiceClientSilverlightAdapter).GetField("m_client", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(adapter);
+                Delegate hooks = (Delegate)client.GetType().GetField("GetAnonymousTokenCompleted", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(client);
+                Assert.Single(hooks.GetInvocationList());
             }
             finally
             {

@@ -29,6 +29,14 @@ namespace Renmevik.Model.WebSession
 
 		#region Private member variables
         private WebPlayerDataServiceWCFClient m_client;
+        private bool m_checkContentAccessHooked;
+        private bool m_createSecurityTokenHooked;
+        private bool m_createAutomaticSecurityTokenHooked;
+        private bool m_createSecurityTokenForDomainHooked;
+        private bool m_revokeSecurityTokenHooked;
+        private bool m_getAnnotationListHooked;
+        private bool m_getAnonymousTokenHooked;
+        private bool m_getAttachedFileListHooked;
         #endregion
 
         #region Static methods
@@ -81,6 +89,7 @@ namespace Renmevik.Model.WebSession
 
 	public override void CheckContentAccessAsync(DCPReference contentReference, string securityToken)
     {
+        if (TryMarkHooked(ref m_checkContentAccessHooked))
         m_client.CheckContentAccessCompleted += (sender, e) =>
             {
                 // Nothing is raised when no one listens to this adapter's event; the reply is
@@ -110,6 +119,7 @@ namespace Renmevik.Model.WebSession
 	}
 	public override void CreateSecurityTokenAsync(string username, string password)
 	{
+		if (TryMarkHooked(ref m_createSecurityTokenHooked))
 		m_client.CreateSecurityTokenCompleted += (sender, e) =>
 		{
 			if (CreateSecurityTokenCompleted != null)
@@ -135,6 +145,7 @@ namespace Renmevik.Model.WebSession
 	}
 	public override void CreateAutomaticSecurityTokenAsync(string automaticLoginId)
 	{
+		if (TryMarkHooked(ref m_createAutomaticSecurityTokenHooked))
 		m_client.CreateAutomaticSecurityTokenCompleted += (sender, e) =>
 		{
 			if (CreateAutomaticSecurityTokenCompleted != null)
@@ -157,6 +168,7 @@ namespace Renmevik.Model.WebSession
 	/// </summary>
 	public override void CreateSecurityTokenForDomainAsync(long channelId, string domain)
     {
+        if (TryMarkHooked(ref m_createSecurityTokenForDomainHooked))
         m_client.CreateSecurityTokenForDomainCompleted += (sender, e) =>
         {
             if (CreateSecurityTokenForDomainCompleted != null)
@@ -179,6 +191,7 @@ namespace Renmevik.Model.WebSession
 	/// </summary>
 	public void RevokeSecurityTokenAsync(string username_unused, string securityToken)
 	{
+		if (TryMarkHooked(ref m_revokeSecurityTokenHooked))
 		m_client.RevokeSecurityTokenCompleted += (sender, e) =>
 		{
 			if (RevokeSecurityTokenCompleted != null)
@@ -194,6 +207,7 @@ namespace Renmevik.Model.WebSession
 
 	public override void GetAnnotationListAsync(long matchId, long segmentId, string securityToken)
 	{
+		if (TryMarkHooked(ref m_getAnnotationListHooked))
 		m_client.GetAnnotationListCompleted += (sender, e) =>
 		{
 			if (GetAnnotationListCompleted != null)
@@ -216,6 +230,7 @@ namespace Renmevik.Model.WebSession
 	/// </summary>
 	public override void GetAnonymousTokenAsync()
 	{
+		if (TryMarkHooked(ref m_getAnonymousTokenHooked))
 		m_client.GetAnonymousTokenCompleted += (sender, e) =>
 		{
 			if (GetAnonymousTokenCompleted != null)
@@ -235,6 +250,7 @@ namespace Renmevik.Model.WebSession
 
 	public override void GetAttachedFileListAsync(long channelId, long collectionId, long matchId, string securityToken, bool canDownloadHQVideo)
 	{
+		if (TryMarkHooked(ref m_getAttachedFileListHooked))
 		m_client.GetAttachedFileListCompleted += (sender, e) =>
 		{
 			if (GetAttachedFileListCompleted != null)
