@@ -8,7 +8,7 @@ namespace Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWS {
     [System.ServiceModel.ServiceContractAttribute(ConfigurationName="WebPlayerDataServiceWS.WebPlayerDataServiceWCF")]
     public interface WebPlayerDataServiceWCF {
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/WebPlayerDataServiceWCF/ChangeCollectionCategory", ReplyAction="http://tempuri.org/WebPlayerDataServiceWCF/ChangeCollectionCategoryResponse")]
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/WebPlayerDataServiceWCF/ChangeCollectionCategory", ReplyAction="http://tempuri.org/WebPlayerDataServiceWCF/ChangeCollectionCategoryResponse")]
         [System.ServiceModel.XmlSerializerFormatAttribute()]
         [System.ServiceModel.FaultContractAttribute(typeof(Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWS.UnauthorizedAccess), Action="http://tempuri.org/WebPlayerDataServiceWCF/ChangeCollectionCategoryUnauthoriz" +
             "edAccessFault", Name="UnauthorizedAccess")]
@@ -16,61 +16,61 @@ namespace Renmevik.SessionModel.WebSessionModel.WebPlayerDataServiceWS {
         
         void EndChangeCollectionCategory(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/WebPlayerDataServiceWCF/GetChannelInfo", ReplyAction="http://tempuri.org/WebPlayerDataServiceWCF/GetChannelInfoResponse")]
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/WebPlayerDataServiceWCF/GetChannelInfo", ReplyAction="http://tempuri.org/WebPlayerDataServiceWCF/GetChannelInfoResponse")]
         [System.ServiceModel.XmlSerializerFormatAttribute()]
         System.IAsyncResult BeginGetChannelInfo(long channelId, string securityToken, System.AsyncCallback callback, object asyncState);
         
         Renmevik.Library.Base.ChannelBasic EndGetChannelInfo(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/WebPlayerDataServiceWCF/GetChannelExtendedInfo", ReplyAction="http://tempuri.org/WebPlayerDataServiceWCF/GetChannelExtendedInfoResponse")]
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/WebPlayerDataServiceWCF/GetChannelExtendedInfo", ReplyAction="http://tempuri.org/WebPlayerDataServiceWCF/GetChannelExtendedInfoResponse")]
         [System.ServiceModel.XmlSerializerFormatAttribute()]
         System.IAsyncResult BeginGetChannelExtendedInfo(long channelId, string securityToken, System.AsyncCallback callback, object asyncState);
         
         Renmevik.Library.Base.ChannelExtended EndGetChannelExtendedInfo(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/WebPlayerDataServiceWCF/GetCollectionInfo", ReplyAction="http://tempuri.org/WebPlayerDataServiceWCF/GetCollectionInfoResponse")]
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/WebPlayerDataServiceWCF/GetCollectionInfo", ReplyAction="http://tempuri.org/WebPlayerDataServiceWCF/GetCollectionInfoResponse")]
         [System.ServiceModel.XmlSerializerFormatAttribute()]
         System.IAsyncResult BeginGetCollectionInfo(long channelId, long collectionId, string securityToken, System.AsyncCallback callback, object asyncState);
         
         Renmevik.Library.Base.CollectionBasic EndGetCollectionInfo(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/WebPlayerDataServiceWCF/GetCollectionExtendedInfo", ReplyAction="http://tempuri.org/WebPlayerDataServiceWCF/GetCollectionExtendedInfoResponse")]
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/WebPlayerDataServiceWCF/GetCollectionExtendedInfo", ReplyAction="http://tempuri.org/WebPlayerDataServiceWCF/GetCollectionExtendedInfoResponse")]
         [System.ServiceModel.XmlSerializerFormatAttribute()]
         System.IAsyncResult BeginGetCollectionExtendedInfo(long channelId, long collectionId, string securityToken, System.AsyncCallback callback, object asyncState);
         
         Renmevik.Library.Base.CollectionExtended EndGetCollectionExtendedInfo(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/WebPlayerDataServiceWCF/GetSourceCollectionIdList", ReplyAction="http://tempuri.org/WebPlayerDataServiceWCF/GetSourceCollectionIdListResponse")]
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/WebPlayerDataServiceWCF/GetSourceCollectionIdList", ReplyAction="http://tempuri.org/WebPlayerDataServiceWCF/GetSourceCollectionIdListResponse")]
         [System.ServiceModel.XmlSerializerFormatAttribute()]
         System.IAsyncResult BeginGetSourceCollectionIdList(long channelId, long matchId, string securityToken, System.AsyncCallback callback, object asyncState);
         
         long[] EndGetSourceCollectionIdList(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/WebPlayerDataServiceWCF/GetSourceCollectionList", ReplyAction="http://tempuri.org/WebPlayerDataServiceWCF/GetSourceCollectionListResponse")]
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/WebPlayerDataServiceWCF/GetSourceCollectionList", ReplyAction="http://tempuri.org/WebPlayerDataServiceWCF/GetSourceCollectionListResponse")]
         [System.ServiceModel.XmlSerializerFormatAttribute()]
         System.IAsyncResult BeginGetSourceCollectionList(long channelId, long matchId, string securityToken, System.AsyncCallback callback, object asyncState);
         
         Renmevik.Library.Base.CollectionBasic[] EndGetSourceCollectionList(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/WebPlayerDataServiceWCF/GetMatchInfo", ReplyAction="http://tempuri.org/WebPlayerDataServiceWCF/GetMatchInfoResponse")]
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/WebPlayerDataServiceWCF/GetMatchInfo", ReplyAction="http://tempuri.org/WebPlayerDataServiceWCF/GetMatchInfoResponse")]
         [System.ServiceModel.XmlSerializerFormatAttribute()]
         System.IAsyncResult BeginGetMatchInfo(long channelId, long collectionId, long matchId, string securityToken, System.AsyncCallback callback, object asyncState);
         
         Renmevik.Library.Base.MatchBasic EndGetMatchInfo(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/WebPlayerDataServiceWCF/GetMatchExtendedInfo", ReplyAction="http://tempuri.org/WebPlayerDataServiceWCF/GetMatchExtendedInfoResponse")]
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/WebPlayerDataServiceWCF/GetMatchExtendedInfo", ReplyAction="http://tempuri.org/WebPlayerDataServiceWCF/GetMatchExtendedInfoResponse")]
         [System.ServiceModel.XmlSerializerFormatAttribute()]
         System.IAsyncResult BeginGetMatchExtendedInfo(long channelId, long collectionId, long matchId, string securityToken, System.AsyncCallback callback, object asyncState);
         
         Renmevik.Library.Base.MatchExtended EndGetMatchExtendedInfo(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/WebPlayerDataServiceWCF/IsMatchFavorite", ReplyAction="http://tempuri.org/WebPlayerDataServiceWCF/IsMatchFavoriteResponse")]
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/WebPlayerDataServiceWCF/IsMatchFavorite", ReplyAction="http://tempuri.org/WebPlayerDataServiceWCF/IsMatchFavoriteResponse")]
         [System.ServiceModel.XmlSerializerFormatAttribute()]
         System.IAsyncResult BeginIsMatchFavorite(long channelId, long collectionId, long matchId, string securityToken, System.AsyncCallback callback, object asyncState);
         
         bool EndIsMatchFavorite(System.IAsyncResult result);
         
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/WebPlayerDataServiceWCF/GetMatchInfoListFromId", ReplyAction="http://tempuri.org/WebPlayerDataServiceWCF/GetMatchInfoListFromIdResponse")]
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/WebPlayerDataServiceWCF/GetMatchInfoListFromId", ReplyAction="http://tempuri.org/WebPlayerDataServiceWCF/GetMatchInfoListFromIdResponse")]
         [System.ServiceModel.XmlSerializerFormatAttribute()]
         System.IAsyncResult BeginGetMatchInfoListFromId(long[] matchIdList, string securityToken, System.AsyncCallback callback, object asyncState);
         
