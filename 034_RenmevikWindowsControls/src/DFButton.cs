@@ -27,6 +27,8 @@ namespace Renmevik.Windows.Controls
 			// The descriptor is used because Button gives no public change notification for
 			// Command. It keeps a reference to this button until RemoveValueChanged is called.
 			if (cmdDescriptor != null) cmdDescriptor.AddValueChanged(this, CommandChanged);
+			this.Loaded += DFButton_Loaded;
+			this.Unloaded += DFButton_Unloaded;
 
 			m_visibilityChangedHelper = new DependencyPropertyChangedHelper<Visibility>(this, "Visibility");
 			// Visibility changes are observed here so the visual state can be corrected when the
@@ -100,6 +102,29 @@ namespace Renmevik.Windows.Controls
 			// This calls the virtual OnMouseLeave directly, so subclass overrides of it run here
 			// as well as on a real leave.
 			OnMouseLeave(e);
+
+			if (IsRepeater)
+			{
+				m_leftButtonDown = false;
+				StopRepeater();
+			}
+		}
+
+		private void DFButton_Loaded(object sender, RoutedEventArgs e)
+		{
+			DependencyPropertyDescriptor cmdDescriptor = DependencyPropertyDescriptor.FromProperty(Button.CommandProperty, typeof(Button));
+			if (cmdDescriptor != null)
+			{
+				cmdDescriptor.RemoveValueChanged(this, CommandChanged);
+				cmdDescriptor.AddValueChanged(this, CommandChanged);
+			}
+			UpdateTooltip();
+		}
+
+		private void DFButton_Unloaded(object sender, RoutedEventArgs e)
+		{
+			DependencyPropertyDescriptor cmdDescriptor = DependencyPropertyDescriptor.FromProperty(Button.CommandProperty, typeof(Button));
+			if (cmdDescriptor != null) cmdDescriptor.RemoveValueChanged(this, CommandChanged);
 		}
 
 		#endregion Private event management
