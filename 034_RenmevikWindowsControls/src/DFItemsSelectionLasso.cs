@@ -98,6 +98,12 @@ namespace Renmevik.Windows.Controls
             // Rect.Empty.
             Rect lassoBox = IntersectionLassoVisibilityMask(new Rect(m_startPoint, m_endPoint), VisibilityMask);
 
+            if (lassoBox.IsEmpty)
+            {
+                DFLassoOverlayCanvas.Instance.Children.Clear();
+                return;
+            }
+
             lassoPolygon.Points.Add(new Point(lassoBox.Left, lassoBox.Top));
             lassoPolygon.Points.Add(new Point(lassoBox.Right, lassoBox.Top));
             lassoPolygon.Points.Add(new Point(lassoBox.Right, lassoBox.Bottom));
