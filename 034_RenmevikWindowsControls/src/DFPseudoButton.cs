@@ -26,6 +26,8 @@ namespace Renmevik.Windows.Controls
             MouseMove += new MouseEventHandler(DFPseudoButton_MouseMove);
             MouseLeave += new MouseEventHandler(DFPseudoButton_MouseLeave);
             MouseLeftButtonUp += new MouseButtonEventHandler(DFPseudoButton_MouseLeftButtonUp);
+            Loaded += new RoutedEventHandler(DFPseudoButton_Loaded);
+            Unloaded += new RoutedEventHandler(DFPseudoButton_Unloaded);
 
             // Setting the offset here makes the change callback run, so the private offset field
             // is written before any mouse event.
@@ -77,8 +79,8 @@ namespace Renmevik.Windows.Controls
             if (DFTooltip.GlobalTooltip != null)
                 DFTooltip.GlobalTooltip.Hide();
 
-            // Nothing happens without a command; CanExecute is not checked before Execute.
-            if (Command != null)
+            // Nothing happens without a command or when the command cannot execute.
+            if (Command != null && Command.CanExecute(CommandParameter))
                 Command.Execute(CommandParameter);
         }
 
@@ -461,6 +463,18 @@ namespace Renmevik.Windows.Controls
         void m_timer_Tick(object sender, EventArgs e)
         {
             Update();
+        }
+
+        private void DFPseudoButton_Unloaded(object sender, RoutedEventArgs e)
+        {
+            if (m_timer != null)
+                m_timer.Stop();
+        }
+
+        private void DFPseudoButton_Loaded(object sender, RoutedEventArgs e)
+        {
+            if (m_timer != null && m_isSelected)
+                m_timer.Start();
         }
         #endregion
         #endregion
