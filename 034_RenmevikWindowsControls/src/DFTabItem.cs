@@ -12,9 +12,8 @@ namespace Renmevik.Windows.Controls
         #region IgnoreKeys 
 
         /// <summary>
-        /// The property default is false but its callback only runs on change, so this field stays
-        /// true until IgnoreKeys is first set to a different value; reading IgnoreKeys can
-        /// therefore disagree with the behaviour.
+        /// The property default is true, matching this field, and its callback runs on change, so
+        /// reading IgnoreKeys agrees with the behaviour.
         /// </summary>
         private bool m_ignoreKeys = true;
 
@@ -63,6 +62,6 @@ namespace Renmevik.Windows.Controls
         }
 
         public static readonly DependencyProperty IgnoreKeysProperty =
-            DependencyProperty.Register("IgnoreKeys", typeof(bool), typeof(DFTabItem), new PropertyMetadata(new PropertyChangedCallback(IgnoreKeysPropertyChanged)));
+            DependencyProperty.Register("IgnoreKeys", typeof(bool), typeof(DFTabItem), new PropertyMetadata(true, new PropertyChangedCallback(IgnoreKeysPropertyChanged)));
     }
 }
