@@ -9,8 +9,8 @@ namespace Renmevik.Windows.Controls
 {
     using Math = System.Math;
     /// <summary>
-    /// Panel that hosts an items control and optional left and right scroll buttons; it only
-    /// measures children, so their arrangement is left to the base Panel.
+    /// Panel that hosts an items control and optional left and right scroll buttons; it places
+    /// the buttons at either end with the items control between them.
     /// </summary>
     public class DFTabItemsControl : System.Windows.Controls.Panel
     {
@@ -29,11 +29,16 @@ namespace Renmevik.Windows.Controls
 
         /// <summary>
         /// Takes all available width and the tallest child's height. An infinite available width is
-        /// returned as is, which a parent may reject.
+        /// replaced by the children's total desired width.
         /// </summary>
         protected override Size MeasureOverride(Size availableSize)
         {
             double h = 0;
+            if (m_itemsControl != null)
+            {
+                m_itemsControl.Measure(availableSize);
+                h = m_itemsControl.DesiredSize.Height;
+            }
             // Containers not yet generated give null and are skipped, so the height can grow after
             // ItemsChanged triggers a remeasure.
             for (int i = 0; m_itemsControl != null && i < m_itemsControl.Items.Count; i++)
@@ -55,7 +60,33 @@ namespace Renmevik.Windows.Controls
                 m_rightButton.Measure(availableSize);
                 h = Math.Max(h, m_rightButton.DesiredSize.Height);
             }
-            return new Size(availableSize.Width, h);
+            double w = availableSize.Width;
+            if (double.IsInfinity(w))
+            {
+                w = (m_itemsControl != null ? m_itemsControl.DesiredSize.Width : 0)
+                    + (m_leftButton != null ? m_leftButton.DesiredSize.Width : 0)
+                    + (m_rightButton != null ? m_rightButton.DesiredSize.Width : 0);
+            }
+            return new Size(w, h);
+        }
+
+        protected override Size ArrangeOverride(Size finalSize)
+        {
+            double left = 0;
+            double right = finalSize.Width;
+            if (m_leftButton != null)
+            {
+                left = Math.Min(m_leftButton.DesiredSize.Width, finalSize.Width);
+                m_leftButton.Arrange(new Rect(0, 0, left, finalSize.Height));
+            }
+            if (m_rightButton != null)
+            {
+                right = Math.Max(left, finalSize.Width - m_rightButton.DesiredSize.Width);
+                m_rightButton.Arrange(new Rect(right, 0, finalSize.Width - right, finalSize.Height));
+            }
+            if (m_itemsControl != null)
+                m_itemsControl.Arrange(new Rect(left, 0, right - left, finalSize.Height));
+            return finalSize;
         }
 
         public int TabIndex
