@@ -49,25 +49,25 @@ namespace Renmevik.Windows.Controls
         }
 
         /// <summary>
-        /// The line limit is set only into the field here and Update is not called, so the dots and
-        /// long word blocks are created only once MaxLineCount or ForceDots is set through its
-        /// property.
+        /// The line limit and dots setting are set through their properties, so Update creates the
+        /// dots and long word blocks when the limit is positive.
         /// </summary>
         public DFWrapPanel (int maxLineCount, bool bForceDots) : base ()
         {
             Orientation = System.Windows.Controls.Orientation.Horizontal;
-            m_maxLineCount = maxLineCount;
-            m_bForceDots = bForceDots;
+            MaxLineCount = maxLineCount;
+            ForceDots = bForceDots;
         }
 
         /// <summary>
-        /// Only the ChildCount counter is reset here; the helper blocks are also removed, and come
-        /// back only on the next Update.
+        /// Resets the ChildCount counter; the helper blocks removed with the children are put back
+        /// by Update.
         /// </summary>
         public void Clear ()
         {
             this.Children.Clear ();
             m_childCount = 0;
+            Update ();
         }
 
         /// <summary>
@@ -189,13 +189,36 @@ namespace Renmevik.Windows.Controls
         }
 
         /// <summary>
-        /// Lays children in rows from left to right. A child made of a single "\n" text forces a
+        /// In horizontal orientation, lays children in rows from left to right. A child made of a single "\n" text forces a
         /// line break. With a line limit, layout stops on the last line and makes room for the
         /// dots. The result is the widest line and the sum of the line heights.
         /// </summary>
         protected override Size MeasureOverride (Size availableSize)
         {
             Size noConstraintSize = new Size (Double.PositiveInfinity, Double.PositiveInfinity);
+
+            if (Orientation == Orientation.Vertical)
+            {
+                // Columns are filled top to bottom, as in arrange.
+                double columnWidth = 0;
+                double columnHeight = 0;
+                double columnsWidth = 0;
+                double maxColumnHeight = 0;
+                foreach (UIElement columnChild in Children)
+                {
+                    columnChild.Measure (noConstraintSize);
+                    if (columnHeight > 0 && columnHeight + columnChild.DesiredSize.Height > availableSize.Height)
+                    {
+                        columnsWidth += columnWidth;
+                        maxColumnHeight = Math.Max (maxColumnHeight, columnHeight);
+                        columnWidth = 0;
+                        columnHeight = 0;
+                    }
+                    columnHeight += columnChild.DesiredSize.Height;
+                    columnWidth = Math.Max (columnWidth, columnChild.DesiredSize.Width);
+                }
+                return new Size (columnsWidth + columnWidth, Math.Max (maxColumnHeight, columnHeight));
+            }
 
             double currentLineWidth = 0;
             double totalHeight = 0;
