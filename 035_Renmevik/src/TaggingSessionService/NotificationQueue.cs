@@ -34,6 +34,10 @@ namespace TaggingSessionService
 
 			lock (m_accessLock)
 			{
+				if (null == m_notificationQueue)
+				{
+					return;
+				}
 				m_notificationQueue.Add(notification);
 				m_canDequeueEvent.Set();
 			}
@@ -41,7 +45,10 @@ namespace TaggingSessionService
 
 		internal void Release()
 		{
-			m_releaseEvent?.Set();
+			lock (m_accessLock)
+			{
+				m_releaseEvent?.Set();
+			}
 		}
 
 		private T DequeueNotification()
@@ -104,14 +111,17 @@ namespace TaggingSessionService
 
 		private void ReleaseResources()
 		{
-			m_canDequeueEvent?.Dispose();
-			m_canDequeueEvent = null;
+			lock (m_accessLock)
+			{
+				m_canDequeueEvent?.Dispose();
+				m_canDequeueEvent = null;
 
-			m_releaseEvent?.Dispose();
-			m_releaseEvent = null;
+				m_notificationQueue?.Clear();
+				m_notificationQueue = null;
 
-			m_notificationQueue?.Clear();
-			m_notificationQueue = null;
+				m_releaseEvent?.Dispose();
+				m_releaseEvent = null;
+			}
 		}
 
 		private StreamNotifier<T> m_streamNotifier;
