@@ -158,23 +158,27 @@ namespace TaggingSessionService
         public override Task SubscribeToService(rpcSubscriptionToken request, IServerStreamWriter<rpcServiceNotification> responseStream, ServerCallContext context)
         {
             /* Check if subscription token has not already been added to the list of service listeners. The subscription token also represents the id of the connection and must be unique */
-            foreach (ServiceSubscription l in m_serviceLevelListeners)
+            ServiceSubscription listener;
+            lock (m_serviceLevelListeners)
             {
-                // The subscription token is the only key UnsubscribeFromService uses to find a
-                // connection, so it must be unique among the active service listeners.
-                if (l.SubscriptionToken == request.Value)
+                foreach (ServiceSubscription l in m_serviceLevelListeners)
                 {
-                    string userMsg = $"Subscription token is already in use";
-                    string developerMsg = $"Subscription token {request.Value} is already in use in method 'SubscribeToService'";
-                    throw new RpcException(new Status(StatusCode.InvalidArgument, developerMsg), userMsg);
+                    // The subscription token is the only key UnsubscribeFromService uses to find a
+                    // connection, so it must be unique among the active service listeners.
+                    if (l.SubscriptionToken == request.Value)
+                    {
+                        string userMsg = $"Subscription token is already in use";
+                        string developerMsg = $"Subscription token {request.Value} is already in use in method 'SubscribeToService'";
+                        throw new RpcException(new Status(StatusCode.InvalidArgument, developerMsg), userMsg);
+                    }
                 }
-            }
 
-            /* add the observer to the service event subscription list */
-            ServiceSubscription listener = new ServiceSubscription(request.Value, responseStream, m_logger);
-            // The listener is registered before the Connected notice is sent. A session-list
-            // change raised during the handshake can therefore already reach it.
-            m_serviceLevelListeners.Add(listener);
+                /* add the observer to the service event subscription list */
+                listener = new ServiceSubscription(request.Value, responseStream, m_logger);
+                // The listener is registered before the Connected notice is sent. A session-list
+                // change raised during the handshake can therefore already reach it.
+                m_serviceLevelListeners.Add(listener);
+            }
 
             /* notify the client that he is correctly subscribed to the service */
             NotifyServiceConnected(listener).Wait();
@@ -183,8 +187,11 @@ namespace TaggingSessionService
             listener.Subscription.KeepSubscribed();
 
             /* make sure to remove it, potentially it may have failed with exception and not reached the UnsubscribeFromService method */
-            if (m_serviceLevelListeners.Contains(listener))
-                m_serviceLevelListeners.Remove(listener);
+            lock (m_serviceLevelListeners)
+            {
+                if (m_serviceLevelListeners.Contains(listener))
+                    m_serviceLevelListeners.Remove(listener);
+            }
 
             // This method only returns after KeepSubscribed ends, so the streaming call stays open
             // for as long as the subscription lives.
@@ -205,12 +212,15 @@ namespace TaggingSessionService
             ServiceSubscription listener = null;
             // The first listener with a matching token is taken. SubscribeToService rejects
             // duplicate tokens, so at most one listener should match.
-            foreach (ServiceSubscription l in m_serviceLevelListeners)
+            lock (m_serviceLevelListeners)
             {
-                if (l.SubscriptionToken == request.Value)
+                foreach (ServiceSubscription l in m_serviceLevelListeners)
                 {
-                    listener = l;
-                    break;
+                    if (l.SubscriptionToken == request.Value)
+                    {
+                        listener = l;
+                        break;
+                    }
                 }
             }
 
@@ -265,7 +275,7 @@ namespace TaggingSessionService
             rpcRegistrationToken token = new rpcRegistrationToken();
 
             /* register the entry point in the session context */
-            lock (session)
+            lock (session.SessionLock)
             {
                 // The new token becomes the dictionary key. Every later session call finds its
                 // session by searching all sessions for this key, through
@@ -1024,9 +1034,14 @@ namespace TaggingSessionService
                blocking this method right at its calling point) and asynchronous continuation about the notification */
             Task.Delay(5).ContinueWith((Task arg) =>
             {
-                // Iterating from the end keeps the indices valid if a listener is removed from the
+                ServiceSubscription[] listeners;
+                lock (m_serviceLevelListeners)
+                {
+                    listeners = m_serviceLevelListeners.ToArray();
+                }
+                // Iterating over a copy keeps the indices valid if a listener is removed from the
                 // list during the loop.
-                for (int i = m_serviceLevelListeners.Count - 1; i >= 0; --i)
+                for (int i = listeners.Length - 1; i >= 0; --i)
                 {
                     try
                     {
@@ -1034,15 +1049,15 @@ namespace TaggingSessionService
                         // The list is rebuilt for every listener, so each one gets the state as it
                         // is at the moment of sending.
                         notification.SessionListChanged = AvailableTaggingSessionsToRpc();
-                        m_serviceLevelListeners[i].Subscription.PostNotification(notification);
+                        listeners[i].Subscription.PostNotification(notification);
                     }
                     catch (Exception e)
                     {
                         /* We shall not fail during a notification, if the notification fails we forcefully unsubscribe the invalid observer */
-                        m_serviceLevelListeners[i].Subscription.Unsubscribe();
+                        listeners[i].Subscription.Unsubscribe();
                         // The token is read after Unsubscribe. The log entry still names the
                         // listener that failed.
-                        Logger?.LogError($"An error has occured while attempting to notify subscriber with token {m_serviceLevelListeners[i].SubscriptionToken} for session listing. Subscriber has been unsubscribed.", e);
+                        Logger?.LogError($"An error has occured while attempting to notify subscriber with token {listeners[i].SubscriptionToken} for session listing. Subscriber has been unsubscribed.", e);
                     }
                 }
             });
