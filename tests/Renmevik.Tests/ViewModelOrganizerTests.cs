@@ -1,5 +1,6 @@
 using Renmevik.Library.Base;
 using Renmevik.ViewModel.Organizer;
+using Renmevik.ViewModel.Organizer.Resources;
 using Renmevik.ViewModel.Session;
 using Xunit;
 
@@ -60,6 +61,12 @@ namespace Renmevik.Tests
 
             Assert.Equal(SortingContext.SortOrderEnum.OrderByName, queryManager.SearchContext.SortingContext.SortOrder);
             Assert.Equal(1, owner.RefreshCount);
+        }
+
+        [Fact]
+        public void DeleteVideoError_FormatsTheSingleVideoMessage()
+        {
+            Assert.Equal("Cannot delete the video \"Final\" : ", OrganizerViewModelStrings.IDS_ERROR_DELETE_VIDEOFormat("Final"));
         }
     }
 }

@@ -362,7 +362,7 @@ namespace Renmevik.ViewModel.Organizer.Resources
         /// </summary>
         public static string IDS_ERROR_DELETE_VIDEOFormat(object arg0)
         {
-            return string.Format(_resourceCulture, IDS_ERROR_DELETE_VIDEO, arg0);
+            return string.Format(_resourceCulture, IDS_ERROR_DELETE_VIDEO, arg0, string.Empty);
         }
         
         /// <summary>
