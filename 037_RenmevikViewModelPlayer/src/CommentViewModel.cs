@@ -42,6 +42,19 @@ namespace Renmevik.ViewModel.Player
         /// </summary>
         protected override void DisposeDerived()
         {
+            PresenterContext.SessionManager.PropertyChanged -= SessionManager_PropertyChanged;
+            PresenterContext.FreezeManager.FreezeContextChanged -= PresenterContext_FreezeContextChanged;
+            SystemUIHandler.FullscreenHandler.FullscreenChanged -= SystemUIHandler_FullscreenChanged;
+
+            m_hyperlinkEditorViewModel.HyperlinkSaved -= m_hyperlinkEditorViewModel_HyperlinkSaved;
+            m_hyperlinkEditorViewModel.HyperlinkDiscarded -= m_hyperlinkEditorViewModel_HyperlinkDiscarded;
+
+            if (m_collection != null)
+                m_collection.PropertyChanged -= m_collection_PropertyChanged;
+
+            if (m_annotatableItem != null)
+                m_annotatableItem.PropertyChanged -= m_annotatableItem_PropertyChanged;
+
             DestroyCommentItemList();
 
             base.DisposeDerived();
