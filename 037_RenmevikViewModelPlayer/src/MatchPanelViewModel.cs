@@ -912,8 +912,8 @@ namespace Renmevik.ViewModel.Player
         private void SystemUIHandler_FullscreenChanged(bool newStateIsFullscreen)
         {
             // Entering fullscreen hides several tabs, so the tab is revalidated; leaving
-            // fullscreen keeps the current tab.
-            if (newStateIsFullscreen)
+            // fullscreen in edit mode hides the read-only info tab, so it is revalidated too.
+            if (newStateIsFullscreen || m_isInEditingMode)
             {
                 LeaveUnavailableViewIfRequired();
             }
