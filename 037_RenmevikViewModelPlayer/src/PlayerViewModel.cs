@@ -103,6 +103,26 @@ namespace Renmevik.ViewModel.Player
         /// </summary>
         protected override void DisposeDerived()
         {
+            PresenterContext.SessionManager.PropertyChanged -= SessionManager_PropertyChanged;
+            PresenterContext.FreezeManager.FreezeContextChanged -= PresenterContext_FreezeContextChanged;
+            PresenterContext.GlobalCacheManager.MatchLoaded -= GlobalCacheManager_MatchLoaded;
+            IPresenterDataGlobalCache globalCache = PresenterContext.GlobalCacheManager.PresenterDataGlobalCache;
+            globalCache.PresenterItemAdded -= globalCache_PresenterItemAdded;
+            globalCache.PresenterItemRemoved -= globalCache_PresenterItemRemoved;
+            SystemUIHandler.FullscreenHandler.FullscreenChanged -= SystemUIHandler_FullscreenChanged;
+            if (m_match != null)
+            {
+                m_match.PropertyChanged -= m_match_PropertyChanged;
+            }
+            if (m_collection != null)
+            {
+                m_collection.PropertyChanged -= m_collection_PropertyChanged;
+            }
+            if (m_osd2HiderTimer != null)
+            {
+                m_osd2HiderTimer.Stop();
+                m_osd2HiderTimer = null;
+            }
             m_audioPlayer.Dispose();
             m_matchPlayerViewModel.Dispose();
             m_matchPanelViewModel.CommentViewModel.Dispose();
