@@ -44,7 +44,12 @@ namespace Renmevik.ViewModel.Presenter
 
         if (existingFilter != null)
         {
-          ChangeItemKey(existingFilter, GetKeyForItem(existingFilter) + " ");
+          string newKey = GetKeyForItem(existingFilter) + " ";
+          while (Dictionary.ContainsKey(newKey))
+          {
+            newKey += " ";
+          }
+          ChangeItemKey(existingFilter, newKey);
 
           // If the failure was not a duplicate key, existingFilter is null and the new filter is
           // silently dropped.

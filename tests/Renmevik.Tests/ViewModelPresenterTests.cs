@@ -1,11 +1,14 @@
+using Moq;
 using Renmevik.Common;
+using Renmevik.ViewModel.Presenter;
 using Xunit;
 
 namespace Renmevik.Tests
 {
     /// <summary>
-    /// 039: the recipients typed in the share panel (DataValidator). The share, keyword-tree and
-    /// filter-set view models derive from ViewModelBase and need PresentationCore, which Mono lacks.
+    /// 039: the recipients typed in the share panel (DataValidator) and the filter list that keeps
+    /// filters of the same name. The share, keyword-tree and filter-set view models derive from
+    /// ViewModelBase and need PresentationCore, which Mono lacks.
     /// </summary>
     public class ViewModelPresenterTests
     {
@@ -30,6 +33,19 @@ namespace Renmevik.Tests
             Assert.Null(DataValidator.GetNormalizedValidEmailAddressString("coach", false));
             Assert.True(DataValidator.IsValidEmailAddress(" sender@mail.com "));
             Assert.False(DataValidator.IsValidEmailAddress(null));
+        }
+
+        [Fact]
+        public void FilterList_AddUnique_KeepsAThirdFilterOfTheSameName()
+        {
+            var list = new FilterListViewModel();
+            for (int i = 0; i < 3; i++)
+            {
+                var filter = new Mock<IFilterViewModel>();
+                filter.SetupGet(f => f.Name).Returns("Goal");
+                list.AddUnique(filter.Object);
+            }
+            Assert.Equal(3, list.Count);
         }
     }
 }
