@@ -283,6 +283,7 @@ namespace Renmevik.ViewModel.Presenter
             {
                 newParent.IsExpanded = true;
             }
+            m_promotedKeyword = null;
             RaisePropertyChanged("PromotedKeyword");
         }
 
