@@ -169,6 +169,9 @@ namespace Renmevik.ViewModel.Presenter
 
             // Init keyword manager holder.
             InitKeywordManagerHolder(keywordManagerHolder, keywordManagerType);
+
+            // Init data updater.
+            InitDataUpdater(dataUpdaterFactory);
         }
 
         /// <summary>
@@ -411,9 +414,12 @@ namespace Renmevik.ViewModel.Presenter
                         
                         
                         // A "No keyword" entry has no keyword of its own, so its count is stored
-                        // under the parent's keyword. A root "No keyword" entry has no parent, and
-                        // keyword would be null here.
-                        m_keywordManager.SetCount(keyword.Keyword, newCount);
+                        // under the parent's keyword. A root "No keyword" entry has no parent, so
+                        // no count is stored for it.
+                        if (keyword != null)
+                        {
+                            m_keywordManager.SetCount(keyword.Keyword, newCount);
+                        }
                     }
                 }
             }
