@@ -42,7 +42,7 @@ namespace Renmevik.ViewModel.Presenter
         public bool IsInEditingMode
         {
             get { return m_isInEditingMode; }
-            // Entering editing mode opens the define panel directly, whatever the user's rights,
+            // Entering editing mode opens the manage or define panel according to the user's rights,
             // while leaving editing mode returns to match browsing.
             private set
             {
@@ -50,7 +50,7 @@ namespace Renmevik.ViewModel.Presenter
                 if (m_isInEditingMode)
                 {
                     m_matchNavigatorViewModel.EnterEditingMode();
-                    this.EnterDefiningMode();
+                    this.Mode = MatchNavigatorAndFilterModeEnum.Assign;
                 }
                 else
                 {
