@@ -423,15 +423,14 @@ namespace Renmevik.ViewModel.Presenter
 
                     if (sceneViewModel != null)
                     {
-                        sceneViewModel.IsExpanded = ExpandAllScenesState;
+                        sceneViewModel.IsExpanded = !ExpandAllScenesState;
                     }
                 }
             }
 
             RefreshPresenterItemListCVS();
-            // Scenes are first set to the current state, and then the state is flipped.
-            // ExpandAllScenesState therefore always holds what the next toggle will apply, not
-            // what is shown now.
+            // Scenes are first set to the opposite of the current state, and then the state is
+            // flipped. ExpandAllScenesState therefore always holds what is shown now.
             ExpandAllScenesState = !ExpandAllScenesState;
         }
 
@@ -477,7 +476,7 @@ namespace Renmevik.ViewModel.Presenter
                 }
                 
                 // The state only changes when every scene agrees. When some scenes are expanded
-                // and some collapsed, the pending toggle action is left as it was.
+                // and some collapsed, the state is left as it was.
                 if (isAllCollapsed && m_expandAllScenesState)
                 {
                     ExpandAllScenesState = false;
@@ -525,7 +524,7 @@ namespace Renmevik.ViewModel.Presenter
 
             if (hasSearch)
             {
-                bSearchKeywords = m_match.AreAllSegmentKeywordsRetrieved;
+                bSearchKeywords = m_match == null || m_match.AreAllSegmentKeywordsRetrieved;
             }
         }
 
