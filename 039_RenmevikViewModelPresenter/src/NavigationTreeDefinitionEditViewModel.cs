@@ -366,8 +366,10 @@ namespace Renmevik.ViewModel.Presenter
 
 		public void Refresh()
 		{
-			// Refresh calls Init, which appends slots to the existing list.
+			// Refresh replaces the existing slots with a fresh set from Init.
+			m_navigationTreeLevelList.Clear();
 			Init();
+			UpdateNavigationTreeLevels();
 		}
 
 #endregion
