@@ -36,9 +36,10 @@ namespace Renmevik.ViewModel.Presenter
             // A non-playlist argument leaves the field null, so PresenterItem, SmartPlaylist and
             // PresentContentReference then all return null.
             m_smartPlaylist = aggregatingObject as ISmartPlaylist;
-            // Both properties read the same field, so bindings on either must be told it changed.
+            // These properties read the same field, so bindings on any of them must be told it changed.
             RaisePropertyChanged("PresenterItem");
             RaisePropertyChanged("SmartPlaylist");
+            RaisePropertyChanged("PresentContentReference");
         }
 
         public virtual IAggregatedObject Clone()
