@@ -197,6 +197,11 @@ namespace Renmevik.ViewModel.Presenter
 
         public void Dispose()
         {
+            if (IsActivated)
+            {
+                IsActivated = false;
+            }
+
             Reset();
         }
 
