@@ -293,10 +293,10 @@ namespace Renmevik.ViewModel.Presenter
         /// </summary>
         public void ClearCounter()
         {
-            m_navigationPathPresenterItemCount = null;
+            SetNavigationPathPresenterItemCount(null);
 
-            m_filterContextPresenterItemCount = 0;
-            m_showFilterContextPresenterItemCount = false;
+            this.FilterContextPresenterItemCount = 0;
+            this.ShowFilterContextPresenterItemCount = false;
 
             //Save every presenter item count associated to a NavigationPath
             //Use a specific equality comparer to compare NavigationPath
