@@ -1122,7 +1122,12 @@ namespace Renmevik.ViewModel.Presenter
             if (BindableObject.IsProperty(sender, e, "IsUserLoggedIn"))
             {
                 // Login changes who may see members, so the list is marked dirty and rebuilt if
-                // possible.
+                // possible. The collections are re-read only while the panel is open: Open reads
+                // them again, and re-assigning the share item updates it, which pauses a match.
+                if (this.IsExpanded)
+                {
+                    this.UpdateCollectionList();
+                }
                 this.UpdateSeatedMemberList(true);
 
                 this.RaiseAllPropertyChanged();
@@ -1160,6 +1165,10 @@ namespace Renmevik.ViewModel.Presenter
         {
             if (BindableObject.IsProperty(sender, e, "UserChannelBond"))
             {
+                if (this.IsExpanded)
+                {
+                    this.UpdateCollectionList();
+                }
                 this.UpdateSeatedMemberList(true);
 
                 this.RaiseAllPropertyChanged();
