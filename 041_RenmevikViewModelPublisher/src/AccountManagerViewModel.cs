@@ -295,6 +295,8 @@ namespace Renmevik.ViewModel.Publisher
 
                 m_isCreatingAccount = value; 
                 RaisePropertyChanged("IsCreatingAccount");
+                RaisePropertyChanged("CanCreateAccount");
+                RaiseCanExecuteChanged(CreateAccountCommand);
             }
         }
 
