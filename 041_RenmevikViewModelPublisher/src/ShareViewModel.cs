@@ -128,6 +128,7 @@ namespace Renmevik.ViewModel.Publisher
 			if (BindableObject.IsProperty(sender, e, "CanShare"))
 			{
 				EvaluateCanShare();
+				this.RaisePropertyChanged("NotShareableItems");
 			}
 			else if (BindableObject.IsProperty(sender, e, "Status"))
 			{
