@@ -203,9 +203,8 @@ namespace Renmevik.ViewModel.Session
 
         public void IncrementPageIndex()
         {
-            // The argument is 1 only when CurrentPageIndex is 0. From a later page this call only
-            // redisplays the content.
-            SelectPage(CurrentPageIndex + 1);
+            // 1 always means "next" for this strategy, whatever the current page index is.
+            SelectPage(1);
         }
 
         public bool CanIncrementPageIndex()
