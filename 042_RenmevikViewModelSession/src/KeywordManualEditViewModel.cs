@@ -83,9 +83,14 @@ namespace Renmevik.ViewModel.Session
 		/// </summary>
 		public void SaveEditedContent()
 		{
-			// The keyword is rebuilt from head and tail alone, so any elements that came before
-			// the last two are lost.
+			// The keyword is rebuilt from the elements that came before the last two, followed by
+			// head and tail.
+			var prefix = new System.Collections.Generic.List<string>();
+			for (int i = 0; i < m_keyword.Count - 2; i++)
+				prefix.Add(m_keyword[i]);
 			m_keyword.Clear();
+			foreach (string element in prefix)
+				m_keyword.Add(element);
 			if (!string.IsNullOrEmpty(m_head))
 				m_keyword.Add(m_head);
 			if (!string.IsNullOrEmpty(m_tail))
