@@ -88,9 +88,12 @@ namespace Renmevik.ViewModel.Session
 			if (m_predefinedValues.Contains(value))
 				return;
 
-			// A value added here is not put into a cached filtered list, so it shows up only after
-			// the filter changes.
+			// A value added here clears the cached filtered list, so the next read rebuilds it.
 			m_predefinedValues.Add(value);
+			lock (accesslock)
+			{
+				m_predefinedFilteredValues = null;
+			}
 			RaisePropertyChanged("PredefinedValues");
 
 		}
