@@ -826,6 +826,8 @@ namespace Renmevik.ViewModel.Session
             {
                 LogHelper.LogException(this.SystemUIHandler, "LoginViewModel.TryLogin has failed", err);
 
+                this.IsRetrievingToken = false;
+
                 this.HasLoginFailed = true;
                 this.LoginFailedException = err;
             }
@@ -862,6 +864,8 @@ namespace Renmevik.ViewModel.Session
             catch (Exception err)
             {
                 LogHelper.LogException(this.SystemUIHandler, "LoginViewModel.TryExternalLogin has failed", err);
+
+                this.IsRetrievingToken = false;
 
                 this.HasLoginFailed = true;
                 this.LoginFailedException = err;
@@ -902,6 +906,8 @@ namespace Renmevik.ViewModel.Session
             catch (Exception err)
             {
                 LogHelper.LogException(this.SystemUIHandler, "LoginViewModel.TryExternalLogin has failed", err);
+
+                this.IsRetrievingToken = false;
 
                 this.HasLoginFailed = true;
                 this.LoginFailedException = err;
