@@ -330,6 +330,8 @@ namespace Renmevik.Application.EasyCaptureBase
                     RaisePropertyChanged("MatchesInLocalLibraryCount");
                     RaisePropertyChanged("SynchronizedMatchesOnLineCount");
                     RaisePropertyChanged("SynchronizedMatchesOffLineCount");
+                    RaisePropertyChanged("SizeOfMatchesInLocalLibrary");
+                    RaisePropertyChanged("SizeOfSynchronizedMatchesOffLine");
                 };
 
                 // Asks for items starting at offset 0, with at most 1000000 items in a single
