@@ -271,14 +271,15 @@ namespace Renmevik.Application
 		{
 			if(IsInitialized)
 			{
-				// For an end-of-life version, false is reported first. The service check below
-				// still runs, so subscribers may get a second result.
+				// For an end-of-life version, false is reported. The service check below
+				// is then skipped.
 				if(m_isEndOfLife)
 				{
 					if(CheckServiceCompatibilityCompleted != null)
 					{
 						CheckServiceCompatibilityCompleted (this, new EventArgs<bool> (false));
 					}
+					return;
 				}
 
 				/*
@@ -509,6 +510,7 @@ namespace Renmevik.Application
 			ServiceRepositoryManager.ProductCode = productCode;
 			m_serviceRepository = ServiceRepositoryManager.Instance;
 			m_serviceRepository.ComponentLogger = (IComponentLogger)ViewModelBase.SystemUIHandlerStatic;
+			m_serviceRepository.PropertyChanged -= ServiceRepository_PropertyChanged;
 			m_serviceRepository.PropertyChanged += ServiceRepository_PropertyChanged;
 
 			// Each phase starts at once if its data is already there. If not, it waits for the
