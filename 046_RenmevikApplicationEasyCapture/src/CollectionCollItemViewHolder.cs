@@ -30,9 +30,8 @@ namespace Renmevik.Application.EasyCapture
             if (Ellipsis != null)
             {
                 Ellipsis.SetColorFilter(new PorterDuffColorFilter(UIHelper.GetColor(itemView.Context, Resource.Color.material_grey_500), PorterDuff.Mode.SrcAtop));
-                // Uses Touch rather than Click, so the handler runs on each touch event the button
-                // gets, not once per tap.
-                Ellipsis.Touch += (sender, e) =>
+                // Uses Click, so the handler runs once per tap.
+                Ellipsis.Click += (sender, e) =>
                 {
                     onEllipsisClicked(BindingAdapterPosition);
                 };
