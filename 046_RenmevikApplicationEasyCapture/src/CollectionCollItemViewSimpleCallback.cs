@@ -53,7 +53,12 @@ namespace Renmevik.Application.EasyCapture
                     SynchronizationScheduler.Instance.CollectionDeleted((viewHolder as CollectionCollItemViewHolder).PICollection);
                 });
 
-                collDeleteAlert.Create().Show();
+                var collDeleteDialog = collDeleteAlert.Create();
+                collDeleteDialog.CancelEvent += (sender, e) =>
+                {
+                    (viewHolder.ItemView.Parent as RecyclerView).GetAdapter().NotifyDataSetChanged();
+                };
+                collDeleteDialog.Show();
             }
         }
 

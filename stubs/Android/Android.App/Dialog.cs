@@ -59,7 +59,11 @@ namespace Android.App
         public void Cancel()
         {
             IsShowing = false;
+            if (CancelEvent != null)
+                CancelEvent(this, EventArgs.Empty);
         }
+
+        public event EventHandler CancelEvent;
     }
 
     public partial class AlertDialog : Dialog
