@@ -165,9 +165,8 @@ namespace Renmevik.Application.EasyCapture
 		protected override void OnJogWheelDraggingStarted ()
 		{            
 			// Remember the sector the drag started in so OnJogWheelScrolled can tell entering a
-			// special sector from leaving one. This dereferences the view model without a null
-			// check.
-			m_lastSpecialsector = m_videoPlayerViewModel.SpecialSector;
+			// special sector from leaving one. With no view model, no sector is remembered.
+			m_lastSpecialsector = m_videoPlayerViewModel != null ? m_videoPlayerViewModel.SpecialSector : null;
 			base.OnJogWheelDraggingStarted ();
 			
 			UpdateJoggingState ();
