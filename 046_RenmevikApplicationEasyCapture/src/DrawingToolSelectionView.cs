@@ -186,7 +186,7 @@ namespace Renmevik.Application.EasyCapture
             // columns are the ceiling of (count - 1) / (RowCount - 1). Example: 11 tools, 4 rows
             // gives 10 / 3 rounded up = 4 columns. RowCount must be above 1 or this divides by
             // zero.
-            int columnCount = (m_drawingTools.Count - 1) / (m_rowCount - 1) + ((((m_drawingTools.Count - 1) % (m_rowCount - 1)) == 0) ? 0 : 1);
+            int columnCount = System.Math.Max(1, (m_drawingTools.Count - 1) / (m_rowCount - 1) + ((((m_drawingTools.Count - 1) % (m_rowCount - 1)) == 0) ? 0 : 1));
 			int buttonWidth = UIHelper.PointsToPixels(Context, 50);
 			int buttonHeight = UIHelper.PointsToPixels(Context, 50);
 
@@ -218,7 +218,7 @@ namespace Renmevik.Application.EasyCapture
 
                 // Same column formula as OnLayout; both must change together or the measured size
                 // will not match the laid-out grid.
-                int columnCount = (m_drawingTools.Count - 1) / (m_rowCount - 1) + ((((m_drawingTools.Count - 1) % (m_rowCount - 1)) == 0) ? 0 : 1);
+                int columnCount = System.Math.Max(1, (m_drawingTools.Count - 1) / (m_rowCount - 1) + ((((m_drawingTools.Count - 1) % (m_rowCount - 1)) == 0) ? 0 : 1));
                 return new Point(
                     (columnCount) * UIHelper.PointsToPixels(Context, 50),
                     m_rowCount * UIHelper.PointsToPixels(Context, 50));
