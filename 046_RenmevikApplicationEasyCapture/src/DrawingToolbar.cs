@@ -435,8 +435,8 @@ namespace Renmevik.Application.EasyCapture
 		#region Drawing View Model
 
 		/// <summary>
-		/// Only CanRedo triggers an undo-button refresh here; the undo handler refreshes it
-		/// directly after calling Undo.
+		/// CanUndo and CanRedo trigger an undo-button refresh here; the undo handler also refreshes
+		/// it directly after calling Undo.
 		/// </summary>
 		private void DrawingViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
@@ -475,7 +475,7 @@ namespace Renmevik.Application.EasyCapture
 			{
 				UpdateColorButton();
 			}
-			else if (BindableObject.IsProperty(sender, e, "CanRedo"))
+			else if (BindableObject.IsProperty(sender, e, "CanUndo") || BindableObject.IsProperty(sender, e, "CanRedo"))
 			{
 				UpdateUndoButton();
 			}
