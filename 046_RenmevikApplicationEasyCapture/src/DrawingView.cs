@@ -86,6 +86,7 @@ namespace Renmevik.Application.EasyCapture
             SetZoomListeners(null, null);
 			m_zoomListener = null;
             m_toggleZoomListener = null;
+			DrawingViewModel = null;
 			base.Dispose(disposing);
 		}
 
@@ -211,7 +212,7 @@ namespace Renmevik.Application.EasyCapture
             {
                 using (EditText editText = editView.FindViewById(Resource.Id.text_input) as EditText)
                 {
-                    editText.Text = measure.Length.ToString();
+                    editText.Text = measure.Length.ToString(CultureInfo.InvariantCulture);
                     editText.InputType = Android.Text.InputTypes.NumberFlagDecimal | Android.Text.InputTypes.ClassNumber;
                     editText.SetTextColor(UIHelper.GetColor(Context, Resource.Color.textColor));
 
