@@ -154,9 +154,9 @@ namespace Renmevik.Application.EasyCapture
         /// </summary>
         private void OnTemplatedKeywordItemViewModelPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            using (var recyclerView = View.FindViewById<RecyclerView>(Resource.Id.keyword_value_list))
+            using (var recyclerView = View?.FindViewById<RecyclerView>(Resource.Id.keyword_value_list))
             {
-                recyclerView.GetLayoutManager().ScrollToPosition(0);
+                recyclerView?.GetLayoutManager()?.ScrollToPosition(0);
             }
         }
 
@@ -178,7 +178,7 @@ namespace Renmevik.Application.EasyCapture
 
         private void OnSearchTextUpdated(string text)
         {
-            if (TemplatedKeywordItemViewModel == null)
+            if (TemplatedKeywordItemViewModel?.Template == null)
                 return;
 
             // The add button is evaluated against the same text that filters the list.
