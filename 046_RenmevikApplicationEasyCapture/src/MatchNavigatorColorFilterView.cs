@@ -237,7 +237,7 @@ namespace Renmevik.Application.EasyCapture
                 }
             }
 
-            RequestLayout();
+            DoLayoutSubviews(Width, Height);
         }
 
         #region EVENT HANDLERS
@@ -306,7 +306,7 @@ namespace Renmevik.Application.EasyCapture
             var newFilterMask = newFullMask | newColorMask;
 
             // The button shows its new state at once, before the view model is updated.
-            colorButton.IsSelected = (newColorMask & colorFlag) != 0;
+            colorButton.IsSelected = newColorMask != FilterMask.AllColor && (newColorMask & colorFlag) != 0;
             var newFilterMaskLocal = newFilterMask;
             // The flag is set and cleared on the dispatcher around the update, so the
             // PropertyChanged raised during it is ignored.
