@@ -80,8 +80,8 @@ namespace Renmevik.Application.EasyCapture
                 menuItem.SetCheckable(true);
                 menuItem.SetShowAsAction(item.ShowAsAction);
             }
-            // Items are made checkable individually, then the group is set to non-exclusive, so
-            // each item can be checked independently.
+            // Items are made checkable individually, then the group is made non-checkable, so no
+            // drawer item stays checked (NavigationHelpers unchecks the tapped item too).
             menu.SetGroupCheckable(groupid, false, true);
         }
 
