@@ -60,8 +60,8 @@ namespace Renmevik.Application.EasyCapture
 
                 //for new all videos view, just set the appropriate label - only do this on 'new inflations' of the cluster
                 if(mcachedView.TopLabel != null) {
-                    // The top label text is only set on a fresh inflation, so a recycled view
-                    // keeps whatever text it was first given.
+                    // The top label text is set on a fresh inflation and set again below on
+                    // every bind, so a recycled view gets the text for its current row.
                     mcachedView.TopLabel.Text = (specialForPaging) ? String.Empty : EasyCaptureStrings.IDS_ALL_VIDEOS_OF;
                 }
             }
@@ -76,6 +76,7 @@ namespace Renmevik.Application.EasyCapture
 			if (mcachedView.TopLabel != null) {
 				// Invisible rather than Gone keeps the row height the same for every item.
 				mcachedView.TopLabel.Visibility = (specialForAllVideos == true) ? ViewStates.Visible : ViewStates.Invisible;
+				mcachedView.TopLabel.Text = (specialForPaging) ? String.Empty : EasyCaptureStrings.IDS_ALL_VIDEOS_OF;
 			}
 
 			if (mcachedView.Label != null) {
