@@ -42,9 +42,8 @@ namespace Renmevik.Application.EasyCapture
 				m_navTreeRootList = new List<string>();
 			}
 
-			// A null or empty new list keeps the old labels, so the list can never be emptied
-			// through this method.
-			if (navTreeRootList != null && navTreeRootList.Count > 0)
+			// A null new list keeps the old labels; an empty new list empties the list.
+			if (navTreeRootList != null)
 			{
 				m_navTreeRootList.Clear();
 				foreach (var treeRoot in navTreeRootList)
