@@ -119,13 +119,13 @@ namespace Renmevik.Application.EasyCapture
                 var searchManager = (Android.App.SearchManager)Activity.GetSystemService(Context.SearchService);
                 searchView.SetSearchableInfo(searchManager.GetSearchableInfo(Activity.ComponentName));
 
-                var searchPlate = searchView.FindViewById<ImageView>(Resource.Id.search_plate);
-                if (searchPlate != null)
+                var searchPlate = searchView.FindViewById(Resource.Id.search_plate);
+                if (searchPlate != null && searchPlate.Background != null)
                 {
-                    searchPlate.SetColorFilter(new Android.Graphics.PorterDuffColorFilter(UIHelper.GetColor(Activity, Resource.Color.STLS000320_EasyCaptureWhite), Android.Graphics.PorterDuff.Mode.SrcAtop));
+                    searchPlate.Background.SetColorFilter(new Android.Graphics.PorterDuffColorFilter(UIHelper.GetColor(Activity, Resource.Color.STLS000320_EasyCaptureWhite), Android.Graphics.PorterDuff.Mode.SrcAtop));
                 }
-                var searchEditTextUnderline = searchView.FindViewById<ImageView>(Resource.Id.search_edit_frame);
-                if (searchEditTextUnderline != null) searchEditTextUnderline.SetColorFilter(new Android.Graphics.PorterDuffColorFilter(UIHelper.GetColor(Activity, Resource.Color.STLS000320_EasyCaptureWhite), Android.Graphics.PorterDuff.Mode.SrcAtop));
+                var searchEditTextUnderline = searchView.FindViewById(Resource.Id.search_edit_frame);
+                if (searchEditTextUnderline != null && searchEditTextUnderline.Background != null) searchEditTextUnderline.Background.SetColorFilter(new Android.Graphics.PorterDuffColorFilter(UIHelper.GetColor(Activity, Resource.Color.STLS000320_EasyCaptureWhite), Android.Graphics.PorterDuff.Mode.SrcAtop));
 
                 var searchIcon = searchView.FindViewById<ImageView>(Resource.Id.search_mag_icon);
                 if (searchIcon != null) searchIcon.SetColorFilter(new Android.Graphics.PorterDuffColorFilter(UIHelper.GetColor(Activity, Resource.Color.STLS000320_EasyCaptureWhite), Android.Graphics.PorterDuff.Mode.SrcAtop));
