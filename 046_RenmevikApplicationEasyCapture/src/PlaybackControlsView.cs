@@ -355,6 +355,9 @@ namespace Renmevik.Application.EasyCapture
 
 		void UpdateVideoPositionText ()
 		{
+			if (m_videoPlayerViewModel == null) {
+				return;
+			}
 			var resolution = 2;
 			var durationSeconds = TimeConversion.ReferenceTimeToSeconds (m_videoPlayerViewModel.SectionDuration);
 			if (durationSeconds >= 3600) {
