@@ -127,6 +127,8 @@ namespace Renmevik.Application.EasyCapture
 				{
 					m_presenterItemInfoViewModel.PropertyChanged += PresenterItemInfoViewModel_PropertyChanged;
 				}
+
+				ViewModelToView();
 			}
 		}
 
