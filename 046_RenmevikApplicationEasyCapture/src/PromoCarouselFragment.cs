@@ -206,12 +206,10 @@ namespace Renmevik.Application.EasyCapture
                 m_nextCarouselPageButton.Visibility = (hideNextButton || ShowOptionsImmediately) ? ViewStates.Gone : ViewStates.Visible;
             }
 
-            // The start button is only revealed here, never hidden, so once shown it stays shown
-            // while the page moves back.
-            if (hideNextButton || ShowOptionsImmediately) {
-                if (m_startButton != null) {
-                    m_startButton.Visibility = m_displayStartButton ? ViewStates.Visible : ViewStates.Gone;
-                }
+            // The start button is shown only on the last page, or on every page when options are
+            // shown immediately, and is hidden again when the page moves back.
+            if (m_startButton != null) {
+                m_startButton.Visibility = ((hideNextButton || ShowOptionsImmediately) && m_displayStartButton) ? ViewStates.Visible : ViewStates.Gone;
             }
         }
 
