@@ -24,8 +24,7 @@ namespace Renmevik.Application.EasyCapture
         /// Any previous sources are released first. No more than providedCount items are tracked.
         /// If providedCount is 0 or below, nothing is registered and the array stays null. The
         /// items are copied to a list first, so the enumerable is read once. If there are fewer
-        /// items than providedCount, the remaining slots keep their default value with no view
-        /// model.
+        /// items than providedCount, the remaining slots stay null.
         /// </summary>
         public void SetEventSources(IEnumerable<IPresenterItem> sources, int providedCount = -1)
         {
@@ -51,8 +50,7 @@ namespace Renmevik.Application.EasyCapture
             }
         }
         /// <summary>
-        /// Each slot is changed in place through the array index, so the unsubscriptions affect the
-        /// stored handlers. Empty slots are no-ops, because null equals their null view model.
+        /// Each slot's handler releases its view model and is unsubscribed. Empty slots are skipped.
         /// </summary>
         public void ClearSources()
         {
@@ -60,6 +58,8 @@ namespace Renmevik.Application.EasyCapture
             {
                 for (int i = 0; i < m_registeredSources.Length; ++i)
                 {
+                    if (m_registeredSources[i] == null)
+                        continue;
                     m_registeredSources[i].SetPIViewModel(null);
                     m_registeredSources[i].PropertyChanged -= DoPropertyChanged;
                 }
@@ -89,7 +89,7 @@ namespace Renmevik.Application.EasyCapture
 
                 for (int i = 0, length = m_registeredSources.Length; i < length; ++i)
                 {
-                    if (m_registeredSources[i].PIViewModel == sender)
+                    if (m_registeredSources[i]?.PIViewModel == sender)
                     {
                         sourceIndex = i;
                         break;
@@ -108,7 +108,7 @@ namespace Renmevik.Application.EasyCapture
         /// collection, job status and view models get a prefix, so "Name" on a collection arrives
         /// as "Collection.Name".
         /// </summary>
-        private struct PIViewModelHandler
+        private class PIViewModelHandler
         {
             IPresenterItemViewModel pv;
             Action<object, string> pw;
@@ -145,9 +145,9 @@ namespace Renmevik.Application.EasyCapture
 
             }
 
-            public IPresenterItemViewModel PIViewModel { readonly get { return this.pv; } private set { pv = value; } }
+            public IPresenterItemViewModel PIViewModel { get { return this.pv; } private set { pv = value; } }
 
-            public Action<object, string> PropertyChanged { readonly get { return this.pw; } set { pw = value; } }
+            public Action<object, string> PropertyChanged { get { return this.pw; } set { pw = value; } }
 
             #endregion
 
