@@ -422,12 +422,12 @@ namespace Renmevik.Application.EasyCapture
 						}
 					}
 
-					// On a full refresh this branch runs after the collection branch. For a match
-					// it overwrites the collection name with the match name, so the match name is
-					// what stays shown.
+					// On a full refresh this branch runs after the collection branch. A match name
+					// is written here only for a "ParentMatch." update, so a full refresh keeps
+					// the collection name.
 					if (optPropertyName == null || optPropertyName == PARENT_MATCH_PROPERTY_MERGE_PREFIX + "Name") {
 						if (m_collectionName != null) {
-							if (piMatchVM != null) {
+							if (piMatchVM != null && optPropertyName != null) {
 								m_collectionName.Text = piMatchVM.Match.Name;
 							} else if (piSegmentVM != null) {
 								// ParentScene and ParentMatch are dereferenced with no null check.
