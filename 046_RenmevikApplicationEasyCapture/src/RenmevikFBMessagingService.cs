@@ -132,7 +132,7 @@ namespace Renmevik.Application.EasyCapture
             }
             // Request code 0 and notification id 0 are constant, so each new push replaces the
             // previous notification and its intent. Immutable is required when targeting API 31+.
-            var pendingIntent = PendingIntent.GetActivity(this, 0, intent, PendingIntentFlags.OneShot | PendingIntentFlags.Immutable);
+            var pendingIntent = PendingIntent.GetActivity(this, 0, intent, PendingIntentFlags.OneShot | PendingIntentFlags.UpdateCurrent | PendingIntentFlags.Immutable);
             var colorValue = ContextCompat.GetColor(this, Resource.Color.df_blue);
 
             var notificationBuilder = new NotificationCompat.Builder(this, NOTIFICATION_CHANNEL_CONTENT_ID)
