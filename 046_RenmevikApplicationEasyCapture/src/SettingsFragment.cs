@@ -527,9 +527,14 @@ namespace Renmevik.Application.EasyCapture
             //Remarq : Path google play for Xamarin -> https://forums.xamarin.com/discussion/41470/open-my-app-on-google-play-with-intent
 
             Intent intent = new Intent(Intent.ActionView);
-            // No fallback is used here, unlike in TellFriends, so an empty configured link gives
-            // an intent with an empty URI.
-            intent.SetData(Android.Net.Uri.Parse(((RenmevikExpressApplication)Activity.Application).ApplicationConfiguration.ShareTheAppLinkAndroid));
+            // As in TellFriends, a fixed fallback URL is used when the configuration gives no
+            // store link.
+            string googlePlayLink = ((RenmevikExpressApplication)Activity.Application).ApplicationConfiguration.ShareTheAppLinkAndroid;
+            if (string.IsNullOrEmpty(googlePlayLink))
+            {
+                googlePlayLink = "http://www.videoapp.example/GooglePlay";
+            }
+            intent.SetData(Android.Net.Uri.Parse(googlePlayLink));
             StartActivity(intent);
         }
 
