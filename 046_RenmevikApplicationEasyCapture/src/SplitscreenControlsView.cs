@@ -407,11 +407,14 @@ namespace Renmevik.Application.EasyCapture
 
         /// <summary>
         /// Each click halves the rate: 1 → 0.5 → 0.25 → 0.125, and below 0.25 it wraps to 1.0. So
-        /// the sequence is 1, 0.5, 0.25, then back to 1. This handler does not check for a null
-        /// player before using it.
+        /// the sequence is 1, 0.5, 0.25, then back to 1. This handler does nothing when no
+        /// player is bound.
         /// </summary>
         void TogglePlaybackRateButton_Click(object sender, EventArgs e)
         {
+            if (m_videoPlayerViewModel == null)
+                return;
+
             double playbackRate = m_videoPlayerViewModel.PlaybackRate / 2;
             if ((playbackRate < .25))
                 playbackRate = 1.0;
