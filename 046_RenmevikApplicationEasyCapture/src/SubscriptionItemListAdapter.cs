@@ -39,6 +39,8 @@ namespace Renmevik.Application.EasyCapture
 			
 			ISubscribedContent m_subscribedContent;
 
+			static Picasso s_picasso;
+
 			/// <summary>
 			/// The click callback passes the holder itself, so the handler can read the content
 			/// bound to that row at the moment of the click.
@@ -115,12 +117,16 @@ namespace Renmevik.Application.EasyCapture
 					// The placeholder shows right away, before the download finishes. The client
 					// is limited to HTTP/1.1.
 					LogoImage.SetImageResource(Resource.Drawable.subscriptions_placeholder);
-					var client = new OkHttpClient();
-					client.SetProtocols(new System.Collections.Generic.List<Protocol> { Protocol.Http11 });
-					// A new Picasso instance and HTTP client are built for every bind.
-					new Picasso.Builder(LogoImage.Context)
-						.Downloader(new OkHttpDownloader(client))
-						.Build()
+					if (s_picasso == null)
+					{
+						var client = new OkHttpClient();
+						client.SetProtocols(new System.Collections.Generic.List<Protocol> { Protocol.Http11 });
+						// One Picasso instance and HTTP client are shared by all binds.
+						s_picasso = new Picasso.Builder(LogoImage.Context.ApplicationContext)
+							.Downloader(new OkHttpDownloader(client))
+							.Build();
+					}
+					s_picasso
 						.Load(SubscribedContent.Logo)
 						.Placeholder(Resource.Drawable.subscriptions_placeholder)
 						.Error(Resource.Drawable.subscriptions_errordownload)
