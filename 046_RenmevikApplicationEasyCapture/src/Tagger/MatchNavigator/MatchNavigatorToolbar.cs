@@ -192,6 +192,7 @@ namespace Renmevik.Application.EasyCapture.Tagger.MatchNavigator
 
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing) TaggerViewModel = null;
 			if (m_playAllButton != null) { m_playAllButton.Dispose(); m_playAllButton = null; }
 			if (m_pauseAtStillshotsButton != null) { m_pauseAtStillshotsButton.Dispose(); m_pauseAtStillshotsButton = null; }
 
