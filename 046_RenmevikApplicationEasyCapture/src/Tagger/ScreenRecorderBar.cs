@@ -112,6 +112,7 @@ namespace Renmevik.Application.EasyCapture.Tagger
 
         protected override void Dispose(bool disposing)
         {
+            if (m_screenRecorderViewModel != null) { m_screenRecorderViewModel.PropertyChanged -= ScreenRecorderViewModel_PropertyChanged; }
             // Each button is released and its field cleared before the base dispose, so the
             // register and unregister methods skip them afterwards.
             if (m_startStopRecordingButton != null) { m_startStopRecordingButton.Dispose(); m_startStopRecordingButton = null; }
