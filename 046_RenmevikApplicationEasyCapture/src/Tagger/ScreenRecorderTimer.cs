@@ -228,6 +228,9 @@ namespace Renmevik.Application.EasyCapture.Tagger
 		{
 			base.Dispose(disposing);
 
+			if (m_screenRecorderViewModel != null)
+				m_screenRecorderViewModel.PropertyChanged -= ScreenRecorderViewModel_PropertyChanged;
+
 			// The timer is stopped on dispose because DispatcherTimer would otherwise keep firing
 			// Tick events on a disposed view.
 			if (m_timer != null)
