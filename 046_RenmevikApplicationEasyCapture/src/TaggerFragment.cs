@@ -156,6 +156,17 @@ namespace Renmevik.Application.EasyCapture
 			ConnectSubViewModels(false);
         }
 
+		/// <summary>
+		/// Called when the fragment is no longer in use.
+		/// </summary>
+		public override void OnDestroy()
+		{
+			if (m_screenRecorderViewModel != null)
+				((INotifyPropertyChanged)m_screenRecorderViewModel).PropertyChanged -= OnScreenRecorderViewModelPropertyChanged;
+
+			base.OnDestroy();
+		}
+
 		#endregion
 
 		#region 4 Helper
@@ -247,6 +258,9 @@ namespace Renmevik.Application.EasyCapture
 		/// <param name="e">This contains the property changed event parameters.</param>
 		void OnScreenRecorderViewModelPropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
+			if (Activity == null)
+				return;
+
 			// Other property changes of the screen recorder model are ignored here.
 			if (BindableObject.IsProperty(sender, e, nameof(IScreenRecorderViewModel.IsInRecording)))
 			{
