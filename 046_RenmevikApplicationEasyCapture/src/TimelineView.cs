@@ -388,6 +388,7 @@ namespace Renmevik.Application.EasyCapture
 			// only if it is expanded.
 			if (m_videoPlayerViewModel.IsSingleSectorMode)
 			{
+				m_mustUseSpecialSectorView = false;
 				var sector = m_videoPlayerViewModel.SingleSector;
 				var isExpanded = (sector.Extension as IPresenterItemSectorViewModel).IsExpanded;
 				if (isExpanded)
