@@ -123,6 +123,8 @@ namespace Renmevik.Publishing.BackgroundTransferService
 			WebServiceClient webServiceClient = WebServiceClient.Create();
 			webServiceClient.CreateMediaUploadSessionContextCompleted += delegate(object sender, AsyncCompletedEventArgs<CBSUploadContextAck> e)
 			{
+				try
+				{
 				if (e.Error == null)
 				{
 					// Jobs are fetched inside the callback so that jobs created while the request
@@ -165,8 +167,16 @@ namespace Renmevik.Publishing.BackgroundTransferService
 					LogHelper.LogError(BackgroundTransferJobManager.m_logger, text3);
 					responseException = e.Error;
 				}
-				// Must run on every path, or WaitOne below blocks forever.
-				responseAcknowledged.Set();
+				}
+				catch (Exception ex)
+				{
+					responseException = ex;
+				}
+				finally
+				{
+					// Must run on every path, or WaitOne below blocks forever.
+					responseAcknowledged.Set();
+				}
 			};
 			webServiceClient.CreateMediaUploadSessionContextAsync(collectionId, uploadContextRequest, securityToken);
 			// If the completion event is raised on this same thread, this wait can never be
