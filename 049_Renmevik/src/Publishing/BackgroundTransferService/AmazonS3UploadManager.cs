@@ -141,14 +141,22 @@ namespace Renmevik.Publishing.BackgroundTransferService
                         // Dictionary.Add throws if this session already has credentials, so
                         // opening the same session identifier twice without closing it first fails
                         // here.
-                        m_sessionsCredentials.Add(sessionIdentifier, transferCredentials);
-
-                        // Jobs created in the session before the reply arrived have no credentials
-                        // yet; assigning them here lets each one become Ready once it also has a
-                        // source.
-                        foreach (IBackgroundTransferJob job in jobs)
+                        try
                         {
-                            job.Credentials = transferCredentials; // now all other jobs can go
+                            m_sessionsCredentials.Add(sessionIdentifier, transferCredentials);
+
+                            // Jobs created in the session before the reply arrived have no credentials
+                            // yet; assigning them here lets each one become Ready once it also has a
+                            // source.
+                            foreach (IBackgroundTransferJob job in jobs)
+                            {
+                                job.Credentials = transferCredentials; // now all other jobs can go
+                            }
+                        }
+                        catch (ArgumentException ex)
+                        {
+                            LogHelper.LogException(m_logger, ex);
+                            responseException = ex;
                         }
                     }
                 }
@@ -504,9 +512,14 @@ namespace Renmevik.Publishing.BackgroundTransferService
 
             DeleteObjectsRequest deleteObjectsRequest = new DeleteObjectsRequest();
 
-            // GetCredentialsFor returns null for a session with no credentials, so this line
-            // throws if the session has jobs but was never opened.
-            deleteObjectsRequest.BucketName = GetCredentialsFor(sessionIdentifier).BucketName;
+            // GetCredentialsFor returns null for a session with no credentials, so nothing
+            // can be deleted if the session has jobs but was never opened.
+            AmazonS3TransferCredentials credentials = GetCredentialsFor(sessionIdentifier);
+            if (credentials == null)
+            {
+                return null;
+            }
+            deleteObjectsRequest.BucketName = credentials.BucketName;
 
             foreach (IBackgroundTransferJob job in GetJobsInSession(sessionIdentifier))
             {
