@@ -126,13 +126,16 @@ namespace Renmevik.Publishing.BackgroundTransferService
                     // UploadContextServiceClientAdapter created afterwards, including those used
                     // to close and abort sessions.
                     UploadContextServiceClientAdapter.Hostaddress = e.Result.MediaServerAddress;
-                    IJobSession jobsInSession = GetJobsInSession(sessionIdentifier);
                     BackgroundTransferCredentials credentials = new BackgroundTransferCredentials(e.Result);
-                    // Credentials are stored before the jobs and subscribers are told, so a
-                    // SessionOpened handler already sees IsSessionOpened return true.
-                    m_sessionsCredentials.Add(sessionIdentifier, credentials);
-                    foreach (IBackgroundTransferJob job in jobsInSession)
-                        job.Credentials = credentials;
+                    lock (m_transferJobLock)
+                    {
+                        IJobSession jobsInSession = GetJobsInSession(sessionIdentifier);
+                        // Credentials are stored before the jobs and subscribers are told, so a
+                        // SessionOpened handler already sees IsSessionOpened return true.
+                        m_sessionsCredentials.Add(sessionIdentifier, credentials);
+                        foreach (IBackgroundTransferJob job in jobsInSession)
+                            job.Credentials = credentials;
+                    }
                     if (SessionOpened != null)
                         SessionOpened.Invoke(this, sessionIdentifier, null);
                 }
@@ -205,22 +208,32 @@ namespace Renmevik.Publishing.BackgroundTransferService
             WebServiceClient cbsService = WebServiceClient.Create();
             cbsService.CreateMediaUploadSessionContextCompleted += (sender, e) =>
             {
-                if (e.Error == null)
+                try
                 {
-                    UploadContextServiceClientAdapter.Hostaddress = e.Result.MediaServerAddress;
-                    IJobSession jobsInSession = GetJobsInSession(sessionIdentifier);
-                    BackgroundTransferCredentials credentials = new BackgroundTransferCredentials(e.Result);
-                    m_sessionsCredentials.Add(sessionIdentifier, credentials);
-                    foreach (IBackgroundTransferJob job in jobsInSession)
-                        job.Credentials = credentials;
+                    if (e.Error == null)
+                    {
+                        UploadContextServiceClientAdapter.Hostaddress = e.Result.MediaServerAddress;
+                        BackgroundTransferCredentials credentials = new BackgroundTransferCredentials(e.Result);
+                        lock (m_transferJobLock)
+                        {
+                            IJobSession jobsInSession = GetJobsInSession(sessionIdentifier);
+                            m_sessionsCredentials.Add(sessionIdentifier, credentials);
+                            foreach (IBackgroundTransferJob job in jobsInSession)
+                                job.Credentials = credentials;
+                        }
+                    }
+                    else
+                    {
+                        string log = string.Format("BackgroundUploadManager has failed initiating the upload session. Error is {0}", e.Error);
+                        LogHelper.LogError(m_logger, log, 0);
+                        // Copied into the captured local so the waiting thread can throw it after
+                        // WaitOne returns.
+                        responseException = e.Error;
+                    }
                 }
-                else
+                catch (Exception ex)
                 {
-                    string log = string.Format("BackgroundUploadManager has failed initiating the upload session. Error is {0}", e.Error);
-                    LogHelper.LogError(m_logger, log, 0);
-                    // Copied into the captured local so the waiting thread can throw it after
-                    // WaitOne returns.
-                    responseException = e.Error;
+                    responseException = ex;
                 }
                 // Set on both the success and the error path. Without that, WaitOne on the
                 // caller's side would never return.
