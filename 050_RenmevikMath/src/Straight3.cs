@@ -106,10 +106,16 @@ namespace Renmevik.Math
         // returns the distance between two straights (works only for 3 dim)
         public static double Distance(Straight3 s1, Straight3 s2)
         {
-            // The cross product of the unit directions is perpendicular to both straights; its dot
-            // with the gap between start points gives a signed distance, scaled by the sine of
-            // their angle, and zero for parallel straights.
-            Vector3 vPerp = new Vector3(s1.GetDir() * s2.GetDir());
+            // The normalized cross product of the unit directions is perpendicular to both
+            // straights; its dot with the gap between start points gives a signed distance.
+            // Parallel straights use the length of the gap's part across their direction.
+            Vector3 vPerp = new Vector3(s1.GetDir() * s2.GetDir()).Normalized();
+
+            if ((vPerp ^ vPerp) == 0.0)
+            {
+                Vector3 vCross = new Vector3((s2[0] - s1[0]) * s1.GetDir());
+                return System.Math.Sqrt(vCross ^ vCross);
+            }
 
             return vPerp ^ (s2[0] - s1[0]);
         }
@@ -121,57 +127,16 @@ namespace Renmevik.Math
         public static bool GetClosestPoints(Straight3 s1, Straight3 s2, out Vector3 p1, out Vector3 p2)
         {
 
-            double x1, y1, z1,
-                   x2, y2, z2;
-
-            x1 = s1[0][0];			// only need s1.p0
-            y1 = s1[0][1];
-            z1 = s1[0][2];
-            x2 = s2[0][0];			// same
-            y2 = s2[0][1];
-            z2 = s2[0][2];
             Vector3 dir1 = s1.GetDir();
             Vector3 dir2 = s2.GetDir();
-            double ux1, uy1, uz1,
-                   ux2, uy2, uz2;
-            ux1 = dir1[0];
-            uy1 = dir1[1];
-            uz1 = dir1[2];
-            ux2 = dir2[0];
-            uy2 = dir2[1];
-            uz2 = dir2[2];
             double t1 = 0.0,
                    t2 = 0.0;
 
-            // Products shared by the numerators and the denominator
-            double x1Sq = x1 * x1;
-            double y1Sq = y1 * y1;
-            double z1Sq = z1 * z1;
-            double x2Sq = x2 * x2;
-            double y2Sq = y2 * y2;
-            double z2Sq = z2 * z2;
-            double x1x2 = x1 * x2;
-            double y1y2 = y2 * y1;
-            double z1z2 = z2 * z1;
-            double x1ux1 = x1 * ux1;
-            double y1uy1 = y1 * uy1;
-            double z1uz1 = z1 * uz1;
-            double x1ux2 = x1 * ux2;
-            double y1uy2 = y1 * uy2;
-            double z1uz2 = z1 * uz2;
-            double x2ux1 = x2 * ux1;
-            double y2uy1 = y2 * uy1;
-            double z2uz1 = z2 * uz1;
-            double x2ux2 = ux2 * x2;
-            double y2uy2 = y2 * uy2;
-            double z2uz2 = z2 * uz2;
-
-            double numT1a = x1Sq * y2 * uy2 + x1Sq * z2 * uz2 - x1x2 * z1uz2 - x1ux2 * y1y2 - x1x2 * y2uy2 - x1ux2 * z1z2
-                          - x1x2 * z2uz2 + x1ux2 * y2Sq - x1x2 * y1uy2 + x1ux2 * z2Sq + x2Sq * z1 * uz2 - x2ux2 * z1z2;
-            double numT1b = x2ux2 * z1Sq + x2ux2 * y1Sq - x2ux2 * y1y2 - y1uy2 * z1z2 + y1Sq * z2 * uz2 + x2Sq * y1 * uy2
-                          - z1uz2 * y1y2 + z1uz2 * y2Sq + z1Sq * y2 * uy2 - y1y2 * z2uz2 + y1uy2 * z2Sq - z1z2 * y2uy2;
-            double denominator = -x2ux1 * y1uy2 - x2ux1 * z1uz2 - y2uy1 * x1ux2 - y2uy1 * z1uz2 - z2uz1 * x1ux2 - z2uz1 * y1uy2
-                               + x2ux2 * y1uy1 + x2ux2 * z1uz1 + y2uy2 * x1ux1 + y2uy2 * z1uz1 + z2uz2 * x1ux1 + z2uz2 * y1uy1;
+            Vector3 w0 = s1[0] - s2[0];
+            double dirDot = dir1 ^ dir2;
+            double w0Dir1 = dir1 ^ w0;
+            double w0Dir2 = dir2 ^ w0;
+            double denominator = 1.0 - dirDot * dirDot;
 
             // A zero denominator marks the case with no unique solution, and both outputs are
             // invalid.
@@ -181,14 +146,8 @@ namespace Renmevik.Math
                 p2 = Vector3.Invalid();
                 return false;
             }
-            t1 = -(numT1a + numT1b) / denominator;
-
-            double numT2a = z2uz1 * y1Sq + x2Sq * y1 * uy1 + x2Sq * z1 * uz1 + y2Sq * x1 * ux1 + z2uz1 * x1Sq + y2uy1 * z1Sq
-                          + y2Sq * z1 * uz1 + z2Sq * y1 * uy1 + x2ux1 * y1Sq + z2Sq * x1 * ux1 + x2ux1 * z1Sq + y2uy1 * x1Sq;
-            double numT2b = -x2ux1 * y1y2 - x2ux1 * z1z2 - y2uy1 * x1x2 - y2uy1 * z1z2 - z2uz1 * x1x2 - z2uz1 * y1y2
-                          - x1x2 * y1uy1 - x1x2 * z1uz1 - y1y2 * x1ux1 - y1y2 * z1uz1 - z1z2 * x1ux1 - z1z2 * y1uy1;
-
-            t2 = -(numT2a + numT2b) / denominator;
+            t1 = (dirDot * w0Dir2 - w0Dir1) / denominator;
+            t2 = (w0Dir2 - dirDot * w0Dir1) / denominator;
 
             // Each result lies on its own straight; the segment p1-p2 gives the shortest gap
             // between them.
@@ -402,9 +361,9 @@ namespace Renmevik.Math
             s2.GetParameters(out d, out e, out f);
 
             // The determinant is the sine of the angle between the unit normals; zero means
-            // parallel lines and an invalid result.
+            // parallel lines, NaN a straight with coincident points, and either gives an invalid result.
             double det = a * e - b * d;
-            if (det == 0)
+            if (det == 0 || double.IsNaN(det))
                 return Vector2.Invalid();
 
             return  new Vector2((b * f - c * e) / det,

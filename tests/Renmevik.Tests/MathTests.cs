@@ -80,6 +80,18 @@ namespace Renmevik.Tests
             Assert.False(new Straight3(new Vector3(1, 1, 1), new Vector3(1, 1, 1)).IsValid);
         }
 
+        // Straight3: distance of skew and of parallel straights; closest points with one straight from the origin.
+        [Fact]
+        public void StraightsGiveTheirDistanceAndClosestPoints()
+        {
+            var xAxis = new Straight3(new Vector3(0, 0, 0), new Vector3(2, 0, 0));
+            Assert.Equal(3, Straight3.Distance(xAxis, new Straight3(new Vector3(0, 0, 3), new Vector3(1, 1, 3))), 9);
+            Assert.Equal(3, Straight3.Distance(xAxis, new Straight3(new Vector3(0, 0, 3), new Vector3(1, 0, 3))), 9);
+            Assert.True(Straight3.GetClosestPoints(xAxis, new Straight3(new Vector3(5, 0, 3), new Vector3(5, 1, 3)), out Vector3 p1, out Vector3 p2));
+            Near(new Vector3(5, 0, 0), p1);
+            Near(new Vector3(5, 0, 3), p2);
+        }
+
         // Rect: segment clipping, intersection keeping the first one's mirroring, fitting and containment.
         [Fact]
         public void RectClipsIntersectsAndFits()
