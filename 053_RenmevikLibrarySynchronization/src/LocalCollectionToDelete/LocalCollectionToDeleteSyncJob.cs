@@ -99,6 +99,7 @@ namespace Renmevik.Library.Synchronization.LocalCollectionToDelete
             if (m_ismyLock)
             {
                 m_collection.ReleaseLock();
+                m_ismyLock = false;
             }
             
             m_collection = null;
