@@ -193,8 +193,7 @@ namespace Renmevik.Library.Synchronization.LocalDocumentToCreate
 				LogHelper.LogInfo(Logger, "LocalDocumentToCreateSyncJob - committing document");
 
 				// Update the MediaAreLocal property
-				m_match.MediaAreLocal = false;
-				m_match.MediaAreLocal = false;
+				m_match.MediaAreLocal = true;
 				// Flushes the document tree onto the filesystem
 				m_match.PresenterContext.GlobalCacheManager.PresenterDataGlobalCache.AddPresenterItem(m_match, false);
 
