@@ -224,6 +224,7 @@ namespace Renmevik.Library.Synchronization.LocalDocumentToUpdate
 				if (m_ismyLock)
 				{
 					m_match.ReleaseLock();
+					m_ismyLock = false;
 				}
 				m_match.PropertyChanged -= OnMatchPropertyChanged;
 				m_match.JobStatus = null;
