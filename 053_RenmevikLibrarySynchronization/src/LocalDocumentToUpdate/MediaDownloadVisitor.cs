@@ -126,10 +126,10 @@ namespace Renmevik.Library.Synchronization.LocalDocumentToUpdate
 				media.LocalURL = null;
 				//Rebuild original file name to include local low res extension
 				var originalFilename = System.IO.Path.GetFileNameWithoutExtension(media.OriginalFilename);
-				// This reads the current PreviewPDURL, not the remote one; if it is still empty
-				// the extension part is empty too. Example: "clip.mov" with preview "x.mp4"
+				// This reads the current PreviewPDURL, or the remote one while it is still empty.
+				// Example: "clip.mov" with preview "x.mp4"
 				// becomes "clip.mp4".
-				originalFilename += System.IO.Path.GetExtension(media.PreviewPDURL);
+				originalFilename += System.IO.Path.GetExtension(string.IsNullOrEmpty(media.PreviewPDURL) ? target.PreviewPDURLRemote : media.PreviewPDURL);
 				media.OriginalFilename = originalFilename;
 			}
 			else
