@@ -266,9 +266,11 @@ namespace Renmevik.Library.Synchronization.RemoteDocumentToUpdate
                     media.PreviewPDURL = remappedLocalPath;                    
                     if ((localMediaProperties != null) && (media.VideoProperties != localMediaProperties))
                     {
-                        // Unlike the file URL branch above, this assigns the returned properties
-                        // object itself, so the media shares it with the remap.
-                        media.VideoProperties = localMediaProperties;
+                        // As in the file URL branch above, a deep copy is assigned, so the media
+                        // does not share the properties object with the remap.
+                        MediaProperties deepCopyProperties = new MediaProperties();
+                        localMediaProperties.DeepCopyTo(deepCopyProperties);
+                        media.VideoProperties = deepCopyProperties;
                     }
                 }
                 else
