@@ -59,8 +59,10 @@ namespace Renmevik.Model.LocalPresenter
             set
             {
                 // Replacing the image deletes the previous file from disk before the new copy is
-                // made.
-                if (m_imageResource != null)
+                // made, unless the new image is that same file.
+                bool sameFile = value != null && !String.IsNullOrEmpty(value.Url) && m_imageResource != null
+                    && String.Equals(m_imageResource.Url, value.Url, StringComparison.OrdinalIgnoreCase);
+                if (m_imageResource != null && !sameFile)
                     ReleaseImageResource();
                 if (value != null)
                     CreateImageResourceFrom(value);
@@ -144,9 +146,12 @@ namespace Renmevik.Model.LocalPresenter
             {
                 // File.Copy will not overwrite, so an older file with the same name is removed
                 // first.
-                if (File.Exists(fullPath))
-                    File.Delete(fullPath);
-                File.Copy(imageResource.Url, fullPath);
+                if (!String.Equals(Path.GetFullPath(imageResource.Url), Path.GetFullPath(fullPath), StringComparison.OrdinalIgnoreCase))
+                {
+                    if (File.Exists(fullPath))
+                        File.Delete(fullPath);
+                    File.Copy(imageResource.Url, fullPath);
+                }
                 m_imageResource = new Renmevik.Model.Drawing.ImageResource(fullPath, imageResource.Id);
             }
 
