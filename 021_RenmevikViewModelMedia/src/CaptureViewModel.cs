@@ -521,7 +521,15 @@ namespace Renmevik.ViewModel.Media
         {
             if (m_currentDocument != null)
             {
-                m_currentDocument.DeleteMatch();
+                try
+                {
+                    m_currentDocument.DeleteMatch();
+                }
+                catch (PresenterModelException e)
+                {
+                    // A document that cannot be deleted is only logged; a new one still replaces it.
+                    Logger.LogError("DeleteCurrentDocument: " + e);
+                }
                 m_currentDocument = null;
             }
 
@@ -597,7 +605,14 @@ namespace Renmevik.ViewModel.Media
             // kept.
             if (m_currentDocument != null)
             {
-                m_currentDocument.DeleteMatch();
+                try
+                {
+                    m_currentDocument.DeleteMatch();
+                }
+                catch (PresenterModelException e)
+                {
+                    Logger.LogError("DisposeDerived: " + e);
+                }
                 m_currentDocument = null;
             }
 

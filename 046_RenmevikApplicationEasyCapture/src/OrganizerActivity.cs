@@ -420,7 +420,7 @@ namespace Renmevik.Application.EasyCapture
 								if (videoProperties == null)
 								{
 									LogInfo("OrganizerActivity.OnActivityResult doc.DeleteMatch()");
-									match.DeleteMatch();
+									DeleteCaptureDocument(match);
 								}
 								else
 								{
@@ -504,7 +504,7 @@ namespace Renmevik.Application.EasyCapture
 							var match = m_appViewModel.PresenterContext.GlobalCacheManager.PresenterDataGlobalCache.FindPresenterItem(docDCPRef) as IPresenterItemMatch;
 							if (match != null)
 							{
-								match.DeleteMatch();
+								DeleteCaptureDocument(match);
 							}
 						}
                     }
@@ -522,7 +522,7 @@ namespace Renmevik.Application.EasyCapture
 						if (match != null)
 						{
 							LogInfo("OrganizerActivity.OnActivityResult resultCode != Result.Ok doc.DeleteMatch()");
-							match.DeleteMatch();
+							DeleteCaptureDocument(match);
 						}
 					}
                 }
@@ -681,6 +681,20 @@ namespace Renmevik.Application.EasyCapture
             }
 
             base.OnActivityResult(requestCode, resultCode, data);
+        }
+
+        // A placeholder document that cannot be deleted is only logged, so the capture result
+        // still completes.
+        void DeleteCaptureDocument(IPresenterItemMatch match)
+        {
+            try
+            {
+                match.DeleteMatch();
+            }
+            catch (PresenterModelException err)
+            {
+                LogInfo("OrganizerActivity.OnActivityResult PresenterModelException {0}", err);
+            }
         }
 
         void LockScreenOrientation(AndroidX.Fragment.App.FragmentActivity activity)

@@ -603,7 +603,15 @@ namespace Renmevik.Model.LocalPresenter
 
                         if (piMatch.OwnerCollectionList == null || piMatch.OwnerCollectionList.Count == 0)
                         {
-                            piMatch.DeleteMatch();
+                            try
+                            {
+                                piMatch.DeleteMatch();
+                            }
+                            catch (PresenterModelException e)
+                            {
+                                // A match that cannot be deleted does not stop the collection's deletion.
+                                LogHelper.LogException(TxManager.Instance.ComponentLogger, e);
+                            }
                         }
                     }
                 }

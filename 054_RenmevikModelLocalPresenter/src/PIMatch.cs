@@ -1623,14 +1623,18 @@ namespace Renmevik.Model.LocalPresenter
 
 				foreach (var item in libraryMatchAttachedFilesList)
 				{
-					// This compares the stored relative DownloadURL with the cached entry's
-					// absolute DirectUrl, so it matches only when both forms are the same string.
-					if (item.DownloadURL == fileInfo.DirectUrl)
+					if (string.IsNullOrEmpty(item.DownloadURL))
+						continue;
+
+					// The stored DownloadURL is resolved to the same absolute URI form as the
+					// cached entry's DirectUrl before comparing.
+					var itemUri = new Uri(Path.IsPathRooted(item.DownloadURL) ? (item.DownloadURL) : (m_presenterContext.MediaManager.GetFullPath(item.DownloadURL)));
+					if (itemUri.AbsoluteUri == fileInfo.DirectUrl)
 					{
 						libraryMatchAttachedFilesList.Remove(item);
 
 						//PIMatch Session
-						var currentFileInfo = new FileInfo(Path.IsPathRooted(fileInfo.DirectUrl) ? (fileInfo.DirectUrl) : (m_presenterContext.MediaManager.GetFullDocumentPath(fileInfo.DirectUrl)));
+						var currentFileInfo = new FileInfo(itemUri.LocalPath);
 						// FileInfo.Length throws if the file no longer exists on disk. The item
 						// has already been removed from the library list at that point.
 						m_match.OveralMediaSizeInBytes -= currentFileInfo.Length;
@@ -1875,8 +1879,9 @@ namespace Renmevik.Model.LocalPresenter
 
 					RaisePropertyChanged("State");
 				}
-				catch (Exception)
+				catch (Exception ex)
 				{
+					throw new PresenterModelException("Delete match failed", ex);
 				}
 			}
 		}
@@ -1886,7 +1891,15 @@ namespace Renmevik.Model.LocalPresenter
 			if (BindableObject.IsProperty(sender, e, "IsRetrieved") && IsRetrieved)
 			{
 				this.PropertyChanged -= InsideDeleteMatch_PropertyChanged;
-				DoDeleteMatch();
+				try
+				{
+					DoDeleteMatch();
+				}
+				catch (Exception ex)
+				{
+					// A deferred delete has no caller left to tell, so its failure is logged.
+					LogHelper.LogException(TxManager.Instance.ComponentLogger, ex);
+				}
 			}
 		}
 

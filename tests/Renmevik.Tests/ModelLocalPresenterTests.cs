@@ -190,6 +190,17 @@ namespace Renmevik.Tests
         }
 
         [Fact]
+        public void RemovedAttachedFileStaysRemoved()
+        {
+            PIMatch match = Open(Store("Derby", "First half"));
+            string file = Path.Combine(m_mediaRoot, "Derby", "notes.txt");
+            File.WriteAllText(file, "notes");
+            match.AddAttachedFile(new FileInfo(file));
+            match.RemoveAttachedFile(match.AttachedFileList.Single(), true);
+            Assert.Empty(match.AttachedFileList);
+        }
+
+        [Fact]
         public void NewMatchIsAddedOnCommitAndDeletedWithItsMediaFolder()
         {
             // A downloaded copy is not in the library yet: its commit adds it and gives it its id.
