@@ -82,12 +82,11 @@ namespace Renmevik.Model.LocalPresenter
 			if (segmentBasic == null || segmentBasic.Id != this.Id)
 				throw new PresenterModelException("Cannot Invalidate PISegment. Wrong segmentBasic argument.");
 
-			// Setting Segment and AnnotationList to null drops the full segment. Getters then fall
-			// back to the basic data until a new segment is assigned. The AnnotationList setter
-			// throws NotImplementedException.
+			// Setting Segment to null drops the full segment and its annotation list. Getters then fall
+			// back to the basic data until a new segment is assigned.
 			this.SegmentBasic = segmentBasic;
 			this.Segment = null;
-			this.AnnotationList = null;
+			RaisePropertyChanged("AnnotationList");
 		}
 
 		#endregion Overridden Methods
@@ -145,14 +144,13 @@ namespace Renmevik.Model.LocalPresenter
                 {
                     m_segment.PropertyChanged += Segment_PropertyChanged;
 
-                    // The keyword list is created on demand, and the handler is attached only to a
-                    // list created here. A list that already exists gets no KeywordList
-                    // notifications.
+                    // The keyword list is created on demand, and the handler is attached to the
+                    // list whether it was created here or already existed.
                     if (m_segment.Keywords == null)
                     {
                         m_segment.Keywords = TxManager.Instance.LibrarySession.Factory.CreateKeywordList();
-                        m_segment.Keywords.PropertyChanged += Keywords_PropertyChanged;
                     }
+                    m_segment.Keywords.PropertyChanged += Keywords_PropertyChanged;
                     m_segment.Keywords.Sort();
 
                     if (m_segment.AudioComments != null)
@@ -887,7 +885,7 @@ namespace Renmevik.Model.LocalPresenter
 				return;
 
 			// A duplicate annotation is ignored. Only a new one raises the parent match's count.
-			// This segment's own AnnotationCount is notified but not incremented.
+			// This segment's own AnnotationCount is incremented when basic data is present.
 			if (!annotationList.Contains(annotation))
 			{
 				annotationList.Add(annotation);
@@ -897,6 +895,8 @@ namespace Renmevik.Model.LocalPresenter
 					if (annotatableParent != null)
 						annotatableParent.AnnotationCount++;
 				}
+				if (m_segmentBasic != null)
+					m_segmentBasic.AnnotationCount++;
 				RaisePropertyChanged("AnnotationCount");
 				RaisePropertyChanged("AnnotationList");
 			}
