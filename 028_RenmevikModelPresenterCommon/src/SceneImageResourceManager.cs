@@ -80,9 +80,9 @@ namespace Renmevik.Model.PresenterCommon
 
         public void RemoveAll()
         {
-            // Removal is left to derived classes; if an override removes from this list, the
-            // foreach throws on the next step.
-            foreach (var irw in m_imageResourceWrappers)
+            // Removal is left to derived classes, which take the wrapper out of this list, so a
+            // copy is walked.
+            foreach (var irw in m_imageResourceWrappers.ToArray())
             {
                 RemoveImageResource(irw);
             }

@@ -52,8 +52,8 @@ namespace Renmevik.Model.LocalPresenter
         }
 
         /// <summary>
-        /// When a matching device track is found, the method returns straight after removing it, so
-        /// the list and ImageResource below are only touched when no track matched.
+        /// When a matching device track is found, the loop stops straight after removing it; the
+        /// wrapper is then taken from the list and its ImageResource cleared in every case.
         /// </summary>
         protected override void RemoveImageResource(LibraryExtension.ImageResourceWrapper irw)
         {
@@ -63,7 +63,7 @@ namespace Renmevik.Model.LocalPresenter
                 if (dt.Extension == irw)
                 {
                     devices.Remove(dt);
-                    return;
+                    break;
                 }
             }
             if (m_imageResourceWrappers.Contains(irw))
