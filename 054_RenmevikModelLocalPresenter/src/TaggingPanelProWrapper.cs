@@ -35,14 +35,17 @@ namespace Renmevik.Model.LocalPresenter
         }
 
         /// <summary>
-        /// Copies only the TaggingPanel object; SerializedPanel, which is what ReadXml and WriteXml
-        /// use, is not copied.
+        /// Copies the TaggingPanel object and SerializedPanel, which is what ReadXml and WriteXml
+        /// use.
         /// </summary>
         public void DeepCopyTo(Library.Base.ITaggingPanel target)
         {
             TaggingPanelProWrapper workflowTaggingPanel = target as TaggingPanelProWrapper;
             if (workflowTaggingPanel != null)
+            {
                 workflowTaggingPanel.TaggingPanel = m_taggingPanel.Clone();
+                workflowTaggingPanel.SerializedPanel = SerializedPanel;
+            }
         }
 
         public void ReadXml(System.Xml.XmlReader reader)
