@@ -112,7 +112,7 @@ namespace Renmevik.Publishing.MediaGenerationService
 
                     // A new name is built from the UTC time, the cue-in and the size, for example
                     // "<time>_<cueIn>_480.jpg", inside the media root. An existing thumbnail path
-                    // is overwritten in place and must be an absolute URI.
+                    // is overwritten in place; a relative one is resolved by the media manager.
                     if (String.IsNullOrEmpty(m_segment.Thumbnail))
                     {
                         string timeStampStr = DataFormatter.CreateUniversalSortableNameFromDateTime(DateTime.UtcNow);
@@ -122,7 +122,13 @@ namespace Renmevik.Publishing.MediaGenerationService
                     }
                     else
                     {
-                        td.DestPath = new Uri(m_segment.Thumbnail);
+                        string thumbPath = m_segment.Thumbnail;
+                        if (!Path.IsPathRooted(thumbPath)
+                            && !new Uri(thumbPath, UriKind.RelativeOrAbsolute).IsAbsoluteUri)
+                        {
+                            thumbPath = this.m_mediaManager.GetFullPath(thumbPath);
+                        }
+                        td.DestPath = new Uri(thumbPath);
                     }
 
                     this.LogInfo(string.Format("Segment thumbnail will be created as {0}", td.DestPath));

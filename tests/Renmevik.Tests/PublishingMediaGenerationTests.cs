@@ -152,5 +152,20 @@ namespace Renmevik.Tests
             Assert.Equal(new Uri(segment.Thumbnail), imageCreator.Thumbnail.DestPath);
             Assert.Equal(new Uri(Path.Combine(mediaManager.Root, "old.jpg")).AbsoluteUri, segment.Thumbnail);
         }
+
+        [Fact]
+        public void ThumbnailJobRunAgainOverwritesTheThumbnailStoredByTheLastRun()
+        {
+            var imageCreator = new ImageCreator();
+            var mediaManager = NewMediaManager();
+            IMediaGenerationJob job = new ThumbnailGeneratorJob(Guid.NewGuid(), imageCreator);
+            Segment segment = TaggedSegment(mediaManager);
+            segment.Thumbnail = Path.Combine("media", "old.jpg");
+            job.MediaManager = mediaManager;
+            job.Segment = segment;
+
+            Assert.Equal(BackgroundWorkerState.Completed, Run(job));
+            Assert.Equal(Path.Combine(mediaManager.Root, "media", "old.jpg"), imageCreator.Thumbnail.DestPath.LocalPath);
+        }
     }
 }
