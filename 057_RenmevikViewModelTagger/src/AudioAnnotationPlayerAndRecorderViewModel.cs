@@ -300,8 +300,10 @@ namespace Renmevik.ViewModel.Tagger
 				this.StartTimer();
 				return;
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				this.LastError = ex;
+				throw;
 			}
 		}
 
