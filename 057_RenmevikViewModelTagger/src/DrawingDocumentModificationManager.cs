@@ -209,7 +209,7 @@ namespace Renmevik.ViewModel.Tagger
         {
             foreach (int viewIndex in m_section.ViewIndices)
             {
-                SetCheckPoint(viewIndex);
+                RetakeCheckPoint(viewIndex);
             }
         }
 
@@ -241,14 +241,20 @@ namespace Renmevik.ViewModel.Tagger
             }
             else
             {
-                // A checkpoint on an existing entry is retaken only when the document object
-                // itself is replaced; edits to the same object keep the old snapshot.
+                // A change event on an existing entry retakes the snapshot only when the document
+                // object itself is replaced; edits to the same object keep the old snapshot.
                 if (currentDrawingDocument != entry.DrawingDocument)
                 {
                     entry.DrawingDocument = currentDrawingDocument;
                     entry.SerializedDrawingDocument = GetSerialized(currentDrawingDocument);
                 }
             }
+        }
+
+        private void RetakeCheckPoint(int viewIndex)
+        {
+            m_serializedDrawingDocumentMap.Remove(viewIndex);
+            SetCheckPoint(viewIndex);
         }
 
         private string GetSerialized(IDocument drawingDocument)
@@ -283,7 +289,7 @@ namespace Renmevik.ViewModel.Tagger
             }
             else if (propertyName == "DrawingDocument_SetCheckPoint")
             {
-                SetCheckPoint(viewIndex);
+                RetakeCheckPoint(viewIndex);
             }
         }
 
