@@ -47,8 +47,7 @@ namespace Renmevik.ViewModel.Tagger
             m_audioAnnotationPlayerAndRecorderViewModel = audioAnnotationPlayerAndRecorderViewModel;
             RegisterAudioAnnotationPlayerAndRecorderViewModelPropertiesChanged();
 
-            // Needs m_matchPlayerViewModel set, because TogglePlayPauseCommand is read from it
-            // with no null check.
+            // Needs m_matchPlayerViewModel set, because TogglePlayPauseCommand is read from it.
             InitCommandBindings();
         }
 
@@ -433,8 +432,8 @@ namespace Renmevik.ViewModel.Tagger
         {
             if (e.PropertyName == "SectorList")
             {
-                // The name raised here has no matching property in this class.
-                RaisePropertyChanged("TotalSectorCount");
+                // The sector list drives the total count shown for the current section.
+                RaisePropertyChanged("TotalPresenterItemCount");
             }
         }
         
@@ -456,8 +455,8 @@ namespace Renmevik.ViewModel.Tagger
 
             if (managerType == typeof(PropertyChangedEventManager))
             {
-                // Return is true only for events from the item itself. Events from its parent
-                // raise the same properties but return false.
+                // Return is true for events from the item itself and from its parent, which
+                // raise the same properties.
                 if (sender != null && sender == m_presenterItem)
                 {
                     if (BindableObject.IsProperty(sender, e as PropertyChangedEventArgs, "Name"))
@@ -470,7 +469,7 @@ namespace Renmevik.ViewModel.Tagger
                     }
                     handled = true;
                 }
-                else if (sender != null && sender == m_presenterItem.Parent)
+                else if (sender != null && m_presenterItem != null && sender == m_presenterItem.Parent)
                     {
                         if (BindableObject.IsProperty(sender, e as PropertyChangedEventArgs, "Name"))
                         {
@@ -480,6 +479,7 @@ namespace Renmevik.ViewModel.Tagger
                         {
                             RaisePropertyChanged("PresenterItemDescription");
                         }
+                        handled = true;
                     }
             }
 
@@ -528,7 +528,7 @@ namespace Renmevik.ViewModel.Tagger
         {
             get
             {
-                return m_matchPlayerViewModel.TogglePlayPauseCommand;
+                return m_matchPlayerViewModel != null ? m_matchPlayerViewModel.TogglePlayPauseCommand : null;
             }
         }
 
@@ -560,7 +560,8 @@ namespace Renmevik.ViewModel.Tagger
         {
             // This command comes from the match player, so binding it here links player toggling
             // to this view model's handlers.
-            AddLocalCommandBinding(TogglePlayPauseCommand, TogglePlayPauseCommand_Execute, TogglePlayPauseCommand_CanExecute);
+            if (TogglePlayPauseCommand != null)
+                AddLocalCommandBinding(TogglePlayPauseCommand, TogglePlayPauseCommand_Execute, TogglePlayPauseCommand_CanExecute);
             AddLocalCommandBinding(TogglePlayPauseAudioCommand, TogglePlayPauseAudioCommand_Execute, TogglePlayPauseAudioCommand_CanExecute);
         }
         #endregion
