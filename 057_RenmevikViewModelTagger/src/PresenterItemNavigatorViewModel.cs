@@ -116,6 +116,9 @@ namespace Renmevik.ViewModel.Tagger
 					if(this.m_presenterItemList != null) {
 						this.m_presenterItemList.Clear();
 					}
+					if(this.m_filteredPresenterItemList != null) {
+						this.m_filteredPresenterItemList.Clear();
+					}
 					if(this.m_filterStatsViewModel != null) {
 						this.m_filterStatsViewModel.RemoveDocument(this.m_presenterItemDocument);
 					}
@@ -385,6 +388,7 @@ namespace Renmevik.ViewModel.Tagger
 				this.AddSectionsToPresenterItemList(newSections, this.m_presenterItemList, list, ref hasStillshots, ref hasEvents, false, addSectionItems);
 				this.m_presenterItemList.AddRange(list2);
 			}
+			this.UpdateFilteredPresenterItemList();
 			this.RaisePropertyChanged("IsMultiSection");
 			this.HasStillshots = hasStillshots;
 			this.HasEvents = hasEvents;
