@@ -890,15 +890,25 @@ namespace Renmevik.ViewModel.Tagger
 
         public void CancelExport()
         {
-            // Only a running write can be cancelled through the writer, whose state change then
-            // reports the cancel; in the Started state nothing is written yet, so cancellation is
-            // reported here directly.
+            // A running write is cancelled through the writer, whose state change then reports
+            // the cancel; in the Started state nothing is written yet, so the writer is cancelled
+            // without its state handler and cancellation is reported here directly.
             if (m_videoCompositionFileWriter.State == MediaConverterState.WritingMedia)
             {
                 m_videoCompositionFileWriter.Cancel();
             }
             else if (m_videoCompositionFileWriter.State == MediaConverterState.Started)
             {
+                m_videoCompositionFileWriter.StateChanged -= new MediaConverterStateChangedHandler(VideoCompositionFileWriter_StateChanged);
+                try
+                {
+                    m_videoCompositionFileWriter.Cancel();
+                }
+                finally
+                {
+                    m_videoCompositionFileWriter.StateChanged += new MediaConverterStateChangedHandler(VideoCompositionFileWriter_StateChanged);
+                }
+                DeleteNewMatch();
                 ExportState = VideoCompositionExportState.Cancelled;
                 if (ExportCancelled != null)
                 {
