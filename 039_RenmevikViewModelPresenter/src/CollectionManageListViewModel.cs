@@ -63,14 +63,17 @@ namespace Renmevik.ViewModel.Presenter
     #region IManageable Members
 
     /// <summary>
-    /// Only dataRetrieverFactory is checked; dataUpdaterFactory is not used here, so
-    /// RetrieveCollections throws until a retriever has been set.
+    /// Takes the collection list retriever and the data updater from the factories.
     /// </summary>
     public void Init(IPresenterContext presenterContext, IPresenterItemRetrieverFactory dataRetrieverFactory, IDataUpdaterFactory dataUpdaterFactory)
     {
       Guard.ArgumentNull<IPresenterItemRetrieverFactory>("dataRetrieverFactory", dataRetrieverFactory);
 
       InitPresenterContext(presenterContext);
+
+      InitCollectionListDataRetriever(dataRetrieverFactory.CreatePresenterItemCollectionListDataRetriever());
+
+      InitDataUpdater(dataUpdaterFactory);
     }
 
     #endregion
