@@ -36,6 +36,8 @@ namespace Renmevik.ViewModel.Presenter
             Guard.ArgumentNull("dataRetrieverFactory", dataRetrieverFactory);
 
             InitPresenterContext(presenterContext);
+
+            InitFilterListDataRetriever(dataRetrieverFactory.CreateFilterListDataRetriever());
         }
 
         #endregion
