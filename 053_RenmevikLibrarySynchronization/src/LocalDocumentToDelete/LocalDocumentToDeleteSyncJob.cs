@@ -121,6 +121,7 @@ namespace Renmevik.Library.Synchronization.LocalDocumentToDelete
 			if (m_ismyLock)
 			{
 				m_match.ReleaseLock();
+				m_ismyLock = false;
 			}
 
 			m_match.JobStatus = null;
