@@ -234,6 +234,7 @@ namespace Renmevik.Library.Synchronization.LocalDocumentToCreate
 				if (m_match.Id != -1 && m_match.IsLocked && m_ismyLock)
 				{
 					m_match.ReleaseLock();
+					m_ismyLock = false;
 				}
 				m_match.JobStatus = null;
 				// A true value removes the partially created document; Clear passes its nuke flag,
