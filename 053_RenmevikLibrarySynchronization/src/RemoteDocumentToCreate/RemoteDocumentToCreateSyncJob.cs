@@ -251,7 +251,10 @@ namespace Renmevik.Library.Synchronization.RemoteDocumentToCreate
 
                 // Release before the reset so the match is not left locked after it is emptied.
                 if (m_isMyLock && m_match.IsLocked)
+                {
                     m_match.ReleaseLock();
+                    m_isMyLock = false;
+                }
 
                 m_match.ResetMatch(true);
             }
@@ -484,7 +487,10 @@ namespace Renmevik.Library.Synchronization.RemoteDocumentToCreate
 
             // Release the lock
             if (m_isMyLock && m_match.IsLocked)
+            {
                 m_match.ReleaseLock();
+                m_isMyLock = false;
+            }
 
             // Unsubscribe from property events
             m_match.PropertyChanged -= OnMatchPropertyChanged;
