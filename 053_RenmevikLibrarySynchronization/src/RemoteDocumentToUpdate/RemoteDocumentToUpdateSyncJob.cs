@@ -297,6 +297,7 @@ namespace Renmevik.Library.Synchronization.RemoteDocumentToUpdate
 						m_match.IsLocked)
 					{
 						m_match.ReleaseLock();
+						m_isMyLock = false;
 					}
 
 					// Reset the match
@@ -465,6 +466,7 @@ namespace Renmevik.Library.Synchronization.RemoteDocumentToUpdate
 				m_match.IsLocked)
 			{
 				m_match.ReleaseLock();
+				m_isMyLock = false;
 			}
 
 			// Unsubscribing keeps a cached match from holding this job alive and calling into it
