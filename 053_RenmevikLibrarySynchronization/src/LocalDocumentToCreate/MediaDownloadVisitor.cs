@@ -144,7 +144,7 @@ namespace Renmevik.Library.Synchronization.LocalDocumentToCreate
                 //forcibly set the local URL to null for download in preview, and also set proper extension for preview
 			    media.LocalURL = null;
 			    string localFile = Path.GetFileNameWithoutExtension(media.OriginalFilename);
-			    localFile += Path.GetExtension(media.PreviewPDURL);
+			    localFile += Path.GetExtension(string.IsNullOrEmpty(media.PreviewPDURL) ? mediaObj.PreviewPDURLRemote : media.PreviewPDURL);
 			    media.OriginalFilename = localFile;
             }
             else
