@@ -208,11 +208,12 @@ namespace Renmevik.Library.Synchronization.RemoteDocumentToCreate
 				if (PathToMap == PathType.LocalPath) {
 					LogHelper.LogInfo (Logger, string.Format ("ConversionRemapVisitor: Mapping media previewpd  local path --> '{0}'", remapedPath));
 					media.PreviewPDURL = remapedPath;
-					// Unlike the main media file, the preview assigns the returned properties
-					// object directly, without a copy. If both remaps succeed, the preview's
-					// properties replace the ones set for the media file.
+					// As for the main media file, a deep copy is stored. If both remaps succeed,
+					// the preview's properties replace the ones set for the media file.
 					if (remapedMediaProperties != null && media.VideoProperties != remapedMediaProperties) {
-						media.VideoProperties = remapedMediaProperties;
+						MediaProperties mediaPropertiesToUse = new MediaProperties ();
+						remapedMediaProperties.DeepCopyTo (mediaPropertiesToUse);
+						media.VideoProperties = mediaPropertiesToUse;
 					}
 				} else {
 					IMedia remoteMedia = Guard.ArgumentNullOrWrongType<IMedia>("Media", media);
