@@ -110,7 +110,6 @@ namespace Renmevik.Publishing.BackgroundTransferService
             {
                 if (e.Error == null)
                 {
-                    IJobSession jobs = GetJobsInSession(sessionIdentifier);
                     // s3 bucket 
                     string bucketname = e.Result.AWSBucket;
                     if (string.IsNullOrEmpty(bucketname))
@@ -143,14 +142,18 @@ namespace Renmevik.Publishing.BackgroundTransferService
                         // here.
                         try
                         {
-                            m_sessionsCredentials.Add(sessionIdentifier, transferCredentials);
-
-                            // Jobs created in the session before the reply arrived have no credentials
-                            // yet; assigning them here lets each one become Ready once it also has a
-                            // source.
-                            foreach (IBackgroundTransferJob job in jobs)
+                            lock (m_transferJobLock)
                             {
-                                job.Credentials = transferCredentials; // now all other jobs can go
+                                IJobSession jobs = GetJobsInSession(sessionIdentifier);
+                                m_sessionsCredentials.Add(sessionIdentifier, transferCredentials);
+
+                                // Jobs created in the session before the reply arrived have no credentials
+                                // yet; assigning them here lets each one become Ready once it also has a
+                                // source.
+                                foreach (IBackgroundTransferJob job in jobs)
+                                {
+                                    job.Credentials = transferCredentials; // now all other jobs can go
+                                }
                             }
                         }
                         catch (ArgumentException ex)
