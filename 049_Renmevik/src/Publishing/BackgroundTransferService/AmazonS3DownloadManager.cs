@@ -125,48 +125,51 @@ namespace Renmevik.Publishing.BackgroundTransferService
 			{
 				try
 				{
-				if (e.Error == null)
-				{
-					// Jobs are fetched inside the callback so that jobs created while the request
-					// was pending also receive the credentials.
-					IJobSession jobsInSession = GetJobsInSession(sessionIdentifier);
-					string bucketName = e.Result.AWSBucket;
-					// An empty bucket name means no storage target, so no credentials are stored
-					// and the session stays closed.
-					if (string.IsNullOrEmpty(bucketName))
+					if (e.Error == null)
 					{
-						Exception ex2 = ExceptionFactory.CreateException("No AWSBucket, is the channel on the cloud?");
-						LogHelper.LogException(BackgroundTransferJobManager.m_logger, ex2);
-						responseException = ex2;
+						string bucketName = e.Result.AWSBucket;
+						// An empty bucket name means no storage target, so no credentials are stored
+						// and the session stays closed.
+						if (string.IsNullOrEmpty(bucketName))
+						{
+							Exception ex2 = ExceptionFactory.CreateException("No AWSBucket, is the channel on the cloud?");
+							LogHelper.LogException(BackgroundTransferJobManager.m_logger, ex2);
+							responseException = ex2;
+						}
+						else
+						{
+							// An explicit remoteFolder wins over the folder the service validated.
+							string text = (string.IsNullOrEmpty(remoteFolder) ? e.Result.ValidatedRootFolder : remoteFolder);
+							string text2 = string.Format("AmazonS3UploadManager::OpenSession succeeded. Root folder name is '{0}'", text);
+							LogHelper.LogInfo(BackgroundTransferJobManager.m_logger, text2);
+							RegionEndpoint endPointFromMediaServerAddress = GetEndPointFromMediaServerAddress(e.Result.MediaServerAddress);
+							AmazonS3TransferCredentials amazonS3TransferCredentials = new AmazonS3TransferCredentials(documentId, bucketName, text);
+							amazonS3TransferCredentials.AWSAccessKeyId = e.Result.AWSCredentials.AWSAccessKeyId;
+							amazonS3TransferCredentials.AWSSecretAccessKey = e.Result.AWSCredentials.AWSSecretAccessKey;
+							amazonS3TransferCredentials.AWSSessionToken = e.Result.AWSCredentials.AWSSessionToken;
+							amazonS3TransferCredentials.RegionEndPoint = endPointFromMediaServerAddress;
+							AmazonS3TransferCredentials credentials = amazonS3TransferCredentials;
+							lock (m_transferJobLock)
+							{
+								// Jobs are fetched inside the callback so that jobs created while the request
+								// was pending also receive the credentials.
+								IJobSession jobsInSession = GetJobsInSession(sessionIdentifier);
+								// Add throws if the session id already holds credentials, so opening the
+								// same session twice fails inside the callback.
+								m_sessionsCredentials.Add(sessionIdentifier, credentials);
+								foreach (IBackgroundTransferJob item in (IEnumerable<IBackgroundTransferJob>)jobsInSession)
+								{
+									item.Credentials = credentials;
+								}
+							}
+						}
 					}
 					else
 					{
-						// An explicit remoteFolder wins over the folder the service validated.
-						string text = (string.IsNullOrEmpty(remoteFolder) ? e.Result.ValidatedRootFolder : remoteFolder);
-						string text2 = string.Format("AmazonS3UploadManager::OpenSession succeeded. Root folder name is '{0}'", text);
-						LogHelper.LogInfo(BackgroundTransferJobManager.m_logger, text2);
-						RegionEndpoint endPointFromMediaServerAddress = GetEndPointFromMediaServerAddress(e.Result.MediaServerAddress);
-						AmazonS3TransferCredentials amazonS3TransferCredentials = new AmazonS3TransferCredentials(documentId, bucketName, text);
-						amazonS3TransferCredentials.AWSAccessKeyId = e.Result.AWSCredentials.AWSAccessKeyId;
-						amazonS3TransferCredentials.AWSSecretAccessKey = e.Result.AWSCredentials.AWSSecretAccessKey;
-						amazonS3TransferCredentials.AWSSessionToken = e.Result.AWSCredentials.AWSSessionToken;
-						amazonS3TransferCredentials.RegionEndPoint = endPointFromMediaServerAddress;
-						AmazonS3TransferCredentials credentials = amazonS3TransferCredentials;
-						// Add throws if the session id already holds credentials, so opening the
-						// same session twice fails inside the callback.
-						m_sessionsCredentials.Add(sessionIdentifier, credentials);
-						foreach (IBackgroundTransferJob item in (IEnumerable<IBackgroundTransferJob>)jobsInSession)
-						{
-							item.Credentials = credentials;
-						}
+						string text3 = $"AmazonS3UploadManager::OpenSession has failed initiating the upload session. Error is {e.Error}";
+						LogHelper.LogError(BackgroundTransferJobManager.m_logger, text3);
+						responseException = e.Error;
 					}
-				}
-				else
-				{
-					string text3 = $"AmazonS3UploadManager::OpenSession has failed initiating the upload session. Error is {e.Error}";
-					LogHelper.LogError(BackgroundTransferJobManager.m_logger, text3);
-					responseException = e.Error;
-				}
 				}
 				catch (Exception ex)
 				{
