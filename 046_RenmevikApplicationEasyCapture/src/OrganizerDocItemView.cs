@@ -79,6 +79,7 @@ namespace Renmevik.Application.EasyCapture
 				{
 					if (string.IsNullOrEmpty(mvm.Match.Thumbnail))
 					{
+						Picasso.With(docImageView.Context).CancelRequest(docImageView);
 						docImageView.SetImageResource(Resource.Drawable.DefaultImage);
 					}
 					else
