@@ -93,7 +93,10 @@ namespace Renmevik.Application.EasyCapture
 				if (docImageView != null)
 				{
 					if (string.IsNullOrEmpty(data.PresenterItem.Thumbnail))
+					{
+						Picasso.With(docImageView.Context).CancelRequest(docImageView);
 						docImageView.SetImageResource(Resource.Drawable.DefaultImage);
+					}
 					else
 						Picasso.With(docImageView.Context).Load(data.PresenterItem.Thumbnail).Placeholder(Resource.Drawable.DefaultImage).Error(Resource.Drawable.BrokenFileImage).Into(docImageView);
 				}
