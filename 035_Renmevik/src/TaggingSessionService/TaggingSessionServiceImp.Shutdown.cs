@@ -11,7 +11,12 @@ namespace TaggingSessionService
         /// </summary>
         public void PrepareForShutdown()
         {
-            foreach (ServiceSubscription listener in m_serviceLevelListeners.ToArray())
+            ServiceSubscription[] listeners;
+            lock (m_serviceLevelListeners)
+            {
+                listeners = m_serviceLevelListeners.ToArray();
+            }
+            foreach (ServiceSubscription listener in listeners)
             {
                 listener.Subscription.Abort();
             }
