@@ -181,7 +181,7 @@ namespace Renmevik.ViewModel.Organizer
                 {
                     // The multi-item messages include both the count and the (possibly shortened)
                     // name list.
-                    message = string.Format(OrganizerViewModelStrings.IDS_ERROR_DELETE_VIDEO, GetMatchNameList(notDeletedMatchlist));
+                    message = string.Format(OrganizerViewModelStrings.IDS_ERROR_DELETE_VIDEO, GetMatchNameList(notDeletedMatchlist), string.Empty);
                 }
                 else
                 {
