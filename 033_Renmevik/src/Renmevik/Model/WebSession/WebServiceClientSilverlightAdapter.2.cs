@@ -23,19 +23,6 @@ namespace Renmevik.Model.WebSession
 {
     public partial class WebServiceClientSilverlightAdapter: WebServiceClientAdapterBase, IWebServiceClientReadAccess, IWebServiceClientWriteAccess
     {
-        // Set once the completion handler of the matching method is attached to the client.
-        private bool m_channelExtendedInfoHooked;
-        private bool m_channelInfoHooked;
-        private bool m_channelSegmentInfoCountHooked;
-        private bool m_channelSegmentInfoListHooked;
-        private bool m_channelSegmentInfoListPageHooked;
-        private bool m_collectionExtendedInfoHooked;
-        private bool m_collectionInfoHooked;
-        private bool m_collectionSeatedMemberListHooked;
-        private bool m_filterListHooked;
-        private bool m_highQualityVideoFileCountHooked;
-        private bool m_highQualityVideoFileListHooked;
-
         #region IWebServiceClientReadAccess Members
 
         /// <summary>
@@ -51,7 +38,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void GetChannelExtendedInfoAsync(long channelId, string securityToken)
         {
-            if (TryMarkHooked(ref m_channelExtendedInfoHooked))
+            if (TryMarkHooked())
             this.m_client.GetChannelExtendedInfoCompleted +=
             delegate (object sender, GetChannelExtendedInfoCompletedEventArgs e)
             {
@@ -79,7 +66,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void GetChannelInfoAsync(long channelId, string securityToken)
         {
-            if (TryMarkHooked(ref m_channelInfoHooked))
+            if (TryMarkHooked())
             this.m_client.GetChannelInfoCompleted +=
             delegate(object sender, Renmevik.Library.Web.GetChannelInfoCompletedEventArgs e)
             {
@@ -113,7 +100,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void GetChannelSegmentInfoCountAsync(long channelId, long collectionId, SearchContext searchContext, string securityToken, object userState)
         {
-            if (TryMarkHooked(ref m_channelSegmentInfoCountHooked))
+            if (TryMarkHooked())
             this.m_client.GetChannelSegmentInfoCountCompleted +=
             delegate(object sender, GetChannelSegmentInfoCountCompletedEventArgs e)
             {
@@ -146,7 +133,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void GetChannelSegmentInfoListAsync(long channelId, long collectionId, SearchContext searchContext, long startIndex, long endIndex, string securityToken, object userState)
         {
-            if (TryMarkHooked(ref m_channelSegmentInfoListHooked))
+            if (TryMarkHooked())
             this.m_client.GetChannelSegmentInfoListCompleted +=
             delegate(object sender, GetChannelSegmentInfoListCompletedEventArgs e)
             {
@@ -180,7 +167,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void GetChannelSegmentInfoListPageAsync(long channelId, long collectionId, SearchContext searchContext, long startIndex, long endIndex, string securityToken, object userState)
         {
-            if (TryMarkHooked(ref m_channelSegmentInfoListPageHooked))
+            if (TryMarkHooked())
             this.m_client.GetChannelSegmentInfoListPageCompleted +=
             delegate(object sender, GetChannelSegmentInfoListPageCompletedEventArgs e)
             {
@@ -203,7 +190,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void GetCollectionExtendedInfoAsync(long channelId, long collectionId, string securityToken)
         {
-            if (TryMarkHooked(ref m_collectionExtendedInfoHooked))
+            if (TryMarkHooked())
             this.m_client.GetCollectionExtendedInfoCompleted +=
             delegate(object sender, GetCollectionExtendedInfoCompletedEventArgs e)
             {
@@ -226,7 +213,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void GetCollectionInfoAsync(long channelId, long collectionId, string securityToken)
         {
-            if (TryMarkHooked(ref m_collectionInfoHooked))
+            if (TryMarkHooked())
             this.m_client.GetCollectionInfoCompleted +=
             delegate(object sender, Renmevik.Library.Web.GetCollectionInfoCompletedEventArgs e)
             {
@@ -249,7 +236,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void GetCollectionSeatedMemberListAsync(long channelId, long collectionId, string securityToken)
         {
-            if (TryMarkHooked(ref m_collectionSeatedMemberListHooked))
+            if (TryMarkHooked())
             this.m_client.GetCollectionSeatedMemberListCompleted +=
             delegate(object sender, GetCollectionSeatedMemberListCompletedEventArgs e)
             {
@@ -272,7 +259,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void GetFilterListAsync(long channelId, long collectionId, NavigationPath navigationPath, string securityToken, bool documentIsTarget)
         {
-            if (TryMarkHooked(ref m_filterListHooked))
+            if (TryMarkHooked())
             this.m_client.GetFilterListCompleted +=
             delegate(object sender, GetFilterListCompletedEventArgs e)
             {
@@ -294,7 +281,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void GetHighQualityVideoFileCountAsync(long collectionId, long matchId, string securityToken)
         {
-            if (TryMarkHooked(ref m_highQualityVideoFileCountHooked))
+            if (TryMarkHooked())
             this.m_client.GetHighQualityVideoFileCountCompleted +=
             delegate(object sender, GetHighQualityVideoFileCountCompletedEventArgs e)
             {
@@ -319,7 +306,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void GetHighQualityVideoFileListAsync(long channelId, long collectionId, long matchId, string securityToken)
         {
-            if (TryMarkHooked(ref m_highQualityVideoFileListHooked))
+            if (TryMarkHooked())
             this.m_client.GetHighQualityVideoFileListCompleted +=
             delegate(object sender, GetHighQualityVideoFileListCompletedEventArgs e)
             {

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using Renmevik.Library.Base;
 using Renmevik.Library.Web;
 
@@ -7,26 +9,19 @@ namespace Renmevik.Model.WebSession
     public partial class WebServiceClientSilverlightAdapter : WebServiceClientAdapterBase, IWebServiceClientReadAccess
         , IWebServiceClientWriteAccess
     {
-        private bool m_hookedManageableChannelList;
-        private bool m_hookedManageableCollectionList;
-        private bool m_hookedMatchExtendedInfo;
-        private bool m_hookedMatchInfo;
-        private bool m_hookedMatchInfoCount;
-        private bool m_hookedMatchInfoList;
-        private bool m_hookedMatchInfoListFromId;
-        private bool m_hookedMatchInfoListPage;
-        private bool m_hookedNavigationGroupList;
-        private bool m_hookedNavigationTreeDefinitionList;
-        private bool m_hookedPromoMatchesListInCollection;
+
+        private readonly HashSet<string> m_hookedMethods = new HashSet<string>();
 
         /// <summary>
-        /// Returns true only the first time it is called for a given flag.
+        /// Returns true only the first time the calling method asks, so each method attaches its
+        /// completion handler to the client once.
         /// </summary>
-        private static bool TryMarkHooked(ref bool hooked)
+        private bool TryMarkHooked([CallerMemberName] string method = null)
         {
-            bool first = !hooked;
-            hooked = true;
-            return first;
+            lock (m_hookedMethods)
+            {
+                return m_hookedMethods.Add(method);
+            }
         }
 
         #region Public functions
@@ -53,7 +48,7 @@ namespace Renmevik.Model.WebSession
         {
             // The handler is attached before the call starts, so the client's completion event
             // cannot fire before anything is listening.
-            if (TryMarkHooked(ref m_hookedManageableChannelList))
+            if (TryMarkHooked())
             m_client.GetManageableChannelListCompleted += delegate(object sender, GetManageableChannelListCompletedEventArgs e)
                                   {
                                       // On success the result is forwarded. On failure only the
@@ -108,7 +103,7 @@ namespace Renmevik.Model.WebSession
         {
             // Attached before the request starts, so the reply is never raised with no handler
             // present.
-            if (TryMarkHooked(ref m_hookedManageableCollectionList))
+            if (TryMarkHooked())
             m_client.GetManageableCollectionListCompleted += delegate(object sender, GetManageableCollectionListCompletedEventArgs e)
                                                      {
                                                          // Error and result are mutually exclusive in what
@@ -152,7 +147,7 @@ namespace Renmevik.Model.WebSession
                                                        string securityToken)
         {
             // The handler wraps the client's reply in the adapter's generic event arguments.
-            if (TryMarkHooked(ref m_hookedMatchExtendedInfo))
+            if (TryMarkHooked())
             m_client.GetMatchExtendedInfoCompleted += delegate(object sender, GetMatchExtendedInfoCompletedEventArgs e)
                                        {
                                            if (e.Error == null)
@@ -192,7 +187,7 @@ namespace Renmevik.Model.WebSession
         {
             // The handler is registered before the call for the same ordering reason as the other
             // requests.
-            if (TryMarkHooked(ref m_hookedMatchInfo))
+            if (TryMarkHooked())
             m_client.GetMatchInfoCompleted += delegate(object sender, GetMatchInfoCompletedEventArgs e)
                 {
                     if (e.Error == null)
@@ -241,7 +236,7 @@ namespace Renmevik.Model.WebSession
         {
             // The count arrives as a long. On error only the exception is forwarded and Result
             // should not be read.
-            if (TryMarkHooked(ref m_hookedMatchInfoCount))
+            if (TryMarkHooked())
             m_client.GetMatchInfoCountCompleted += delegate(object sender, GetMatchInfoCountCompletedEventArgs e)
                 {
                     if (e.Error == null)
@@ -294,7 +289,7 @@ namespace Renmevik.Model.WebSession
                                                    object userState)
         {
             // The reply is forwarded as a MatchBasic array, or as the error alone.
-            if (TryMarkHooked(ref m_hookedMatchInfoList))
+            if (TryMarkHooked())
             m_client.GetMatchInfoListCompleted += delegate(object sender, GetMatchInfoListCompletedEventArgs e)
                 {
                     if (e.Error == null)
@@ -327,7 +322,7 @@ namespace Renmevik.Model.WebSession
         public override void GetMatchInfoListFromIdAsync(long[] matchIdList, string securityToken)
         {
             // Same success-or-error forwarding as the other list requests.
-            if (TryMarkHooked(ref m_hookedMatchInfoListFromId))
+            if (TryMarkHooked())
             m_client.GetMatchInfoListFromIdCompleted += delegate(object sender, GetMatchInfoListFromIdCompletedEventArgs e)
                 {
                     if (e.Error == null)
@@ -380,7 +375,7 @@ namespace Renmevik.Model.WebSession
                                                        object userState)
         {
             // Registered ahead of the request so the page reply always has a handler.
-            if (TryMarkHooked(ref m_hookedMatchInfoListPage))
+            if (TryMarkHooked())
             m_client.GetMatchInfoListPageCompleted += delegate(object sender, 
                                                                GetMatchInfoListPageCompletedEventArgs e)
                 {
@@ -429,7 +424,7 @@ namespace Renmevik.Model.WebSession
                                                          object userState)
         {
             // The reply is raised as a NavigationGroup array, or as the error alone.
-            if (TryMarkHooked(ref m_hookedNavigationGroupList))
+            if (TryMarkHooked())
             m_client.GetNavigationGroupListCompleted += delegate(object sender, 
                                                                  GetNavigationGroupListCompletedEventArgs e)
                                         {
@@ -463,7 +458,7 @@ namespace Renmevik.Model.WebSession
         {
             // The result is raised as a raw byte array. Interpreting those bytes is left to the
             // subscriber.
-            if (TryMarkHooked(ref m_hookedNavigationTreeDefinitionList))
+            if (TryMarkHooked())
             m_client.GetNavigationTreeDefinitionListCompleted += delegate(object sender, 
                                                                           GetNavigationTreeDefinitionListCompletedEventArgs e)
                 {
@@ -499,7 +494,7 @@ namespace Renmevik.Model.WebSession
                                                                   string securityToken)
         {
             // The long array of ids is forwarded on success, and only the error on failure.
-            if (TryMarkHooked(ref m_hookedPromoMatchesListInCollection))
+            if (TryMarkHooked())
             m_client.GetPromoMatchesListInCollectionCompleted += delegate(object sender, 
                                                                           GetPromoMatchesListInCollectionCompletedEventArgs e)
                 {

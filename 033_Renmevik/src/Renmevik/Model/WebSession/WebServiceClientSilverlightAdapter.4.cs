@@ -8,10 +8,6 @@ namespace Renmevik.Model.WebSession
 {
     public partial class WebServiceClientSilverlightAdapter : WebServiceClientAdapterBase, IWebServiceClientReadAccess, IWebServiceClientWriteAccess
     {
-        // Set once the completion handler of the matching event is attached to the client.
-        private bool m_sfHooked, m_sgHooked, m_shHooked, m_siHooked, m_sjHooked, m_skHooked;
-        private bool m_slHooked, m_smHooked, m_snHooked, m_soHooked, m_spHooked, m_sqHooked;
-
         #region Interface implementations
         /// <summary>
         /// Each event stores its subscribers in a field of this adapter, not on the WCF client, so
@@ -84,7 +80,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void GetSceneExtendedInfoAsync(long sceneId, string securityToken)
         {
-            if (TryMarkHooked(ref m_sfHooked))
+            if (TryMarkHooked())
             m_client.GetSceneExtendedInfoCompleted += (sender, e) =>
             {
                 // With no subscribers the reply is dropped; the request still runs.
@@ -108,7 +104,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void GetSceneInfoListAsync(long collectionId, long matchId, string securityToken)
         {
-            if (TryMarkHooked(ref m_sgHooked))
+            if (TryMarkHooked())
             m_client.GetSceneInfoListCompleted += (sender, e) =>
             {
                 if (sg != null)
@@ -125,7 +121,7 @@ namespace Renmevik.Model.WebSession
 
         public override void GetSegmentExtendedInfoAsync(long segmentId, string securityToken)
         {
-            if (TryMarkHooked(ref m_shHooked))
+            if (TryMarkHooked())
             m_client.GetSegmentExtendedInfoCompleted += (sender, e) =>
             {
                 if (sh != null)
@@ -145,7 +141,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void GetSegmentExtendedInfoListAsync(long matchId, bool excludeCommentSegmentType, string securityToken)
         {
-            if (TryMarkHooked(ref m_siHooked))
+            if (TryMarkHooked())
             m_client.GetSegmentExtendedInfoListCompleted += (sender, e) =>
             {
                 if (si != null)
@@ -165,7 +161,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void GetSegmentKeywordListWithIdListAsync(long matchId, bool excludeCommentSegmentType, string securityToken)
         {
-            if (TryMarkHooked(ref m_sjHooked))
+            if (TryMarkHooked())
             m_client.GetSegmentKeywordListWithIdListCompleted += (sender, e) =>
             {
                 if (sj != null)
@@ -184,7 +180,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void GetSegmentInfoListAsync(long collectionId, long matchId, bool excludeCommentSegmentType, string securityToken)
         {
-            if (TryMarkHooked(ref m_skHooked))
+            if (TryMarkHooked())
             m_client.GetSegmentInfoListCompleted += (sender, e) =>
             {
                 if (sk != null)
@@ -204,7 +200,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void GetSourceCollectionIdListAsync(long channelId, long matchId, string securityToken)
         {
-            if (TryMarkHooked(ref m_slHooked))
+            if (TryMarkHooked())
             m_client.GetSourceCollectionIdListCompleted += (sender, e) =>
             {
                 if (sl != null)
@@ -220,7 +216,7 @@ namespace Renmevik.Model.WebSession
 
         public override void GetSourceCollectionListAsync(long channelId, long matchId, string securityToken)
         {
-            if (TryMarkHooked(ref m_smHooked))
+            if (TryMarkHooked())
             m_client.GetSourceCollectionListCompleted += (sender, e) =>
             {
                 if (sm != null)
@@ -236,7 +232,7 @@ namespace Renmevik.Model.WebSession
 
         public override void GetUploadParamsAsync(long collectionId, long matchId, string securityToken)
         {
-            if (TryMarkHooked(ref m_snHooked))
+            if (TryMarkHooked())
             m_client.GetUploadParamsCompleted += (sender, e) =>
             {
                 if (sn != null)
@@ -258,7 +254,7 @@ namespace Renmevik.Model.WebSession
         {
             // This subscribes to GetUserChannelRightsCompleted, not to an event named after the
             // adapter method.
-            if (TryMarkHooked(ref m_soHooked))
+            if (TryMarkHooked())
             m_client.GetUserChannelRightsCompleted += (sender, e) =>
             {
                 if (so != null)
@@ -279,7 +275,7 @@ namespace Renmevik.Model.WebSession
         public override void GetUserCollectionBondAsync(long channelId, long collectionId, string securityToken)
         {
             // This subscribes to GetUserCollectionRightsCompleted to match the call below.
-            if (TryMarkHooked(ref m_spHooked))
+            if (TryMarkHooked())
             m_client.GetUserCollectionRightsCompleted += (sender, e) =>
             {
                 if (sp != null)
@@ -299,7 +295,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void GetUserInfoAsync(string securityToken)
         {
-            if (TryMarkHooked(ref m_sqHooked))
+            if (TryMarkHooked())
             m_client.GetUserInfoCompleted += (sender, e) =>
             {
                 if (sq != null)

@@ -7,23 +7,6 @@ namespace Renmevik.Model.WebSession
 {
     public partial class WebServiceClientSilverlightAdapter : WebServiceClientAdapterBase, IWebServiceClientReadAccess, IWebServiceClientWriteAccess
     {
-        // Set once the completion handler of the matching method is attached to the client.
-        private bool m_videoPlayerSettingsHooked;
-        private bool m_webServiceVersionHooked;
-        private bool m_readAccessRightsHooked;
-        private bool m_matchViewCountHooked;
-        private bool m_matchFavoriteHooked;
-        private bool m_securityTokenHooked;
-        private bool m_sendMailHooked;
-        private bool m_addAttachmentHooked;
-        private bool m_addDocumentAnnotationHooked;
-        private bool m_publicReadAccessRightsHooked;
-        private bool m_limitedSharingUrlHooked;
-        private bool m_segmentViewCountHooked;
-        private bool m_reportErrorHooked;
-        private bool m_contentExistsHooked;
-        private bool m_channelHeadlineHooked;
-
         /// <summary>
         /// Forwards the player settings request and re-raises the client's completion as
         /// GetVideoPlayerSettingsCompleted with this adapter as sender. The handler is attached
@@ -34,7 +17,7 @@ namespace Renmevik.Model.WebSession
             // Reading e.Result on a generated WCF completion args object throws when e.Error is
             // set. The branch below therefore builds the typed args from either the result or the
             // error, never both.
-            if (TryMarkHooked(ref m_videoPlayerSettingsHooked))
+            if (TryMarkHooked())
             m_client.GetVideoPlayerSettingsCompleted += (sender, e) =>
             {
                 // With no subscriber the completion is dropped silently, including any error, so
@@ -63,7 +46,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void GetWebServiceVersionAsync()
         {
-            if (TryMarkHooked(ref m_webServiceVersionHooked))
+            if (TryMarkHooked())
             m_client.GetWebServiceVersionCompleted += (sender, e) =>
             {
                 if (GetWebServiceVersionCompleted != null)
@@ -84,7 +67,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void HasPublicReadAccessRightsAsync(DCPReference contentReference, string securityToken)
         {
-            if (TryMarkHooked(ref m_publicReadAccessRightsHooked))
+            if (TryMarkHooked())
             m_client.HasPublicReadAccessRightsCompleted += (sender, e) =>
             {
                 if (HasPublicReadAccessRightsCompleted != null)
@@ -104,7 +87,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void HasReadAccessRightsAsync(DCPReference contentReference, string securityToken)
         {
-            if (TryMarkHooked(ref m_readAccessRightsHooked))
+            if (TryMarkHooked())
             m_client.HasReadAccessRightsCompleted += (sender, e) =>
             {
                 if (HasReadAccessRightsCompleted != null)
@@ -125,7 +108,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void GetLimitedSharingUrlAsync(DCPReference contentReference, string securityToken)
         {
-            if (TryMarkHooked(ref m_limitedSharingUrlHooked))
+            if (TryMarkHooked())
             m_client.GetLimitedSharingUrlCompleted += (sender, e) =>
             {
                 if (GetLimitedSharingUrlCompleted != null)
@@ -146,7 +129,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void IncrementMatchViewCountAsync(long poolId, long collectionId, long matchId, string securityToken)
         {
-            if (TryMarkHooked(ref m_matchViewCountHooked))
+            if (TryMarkHooked())
             m_client.IncrementMatchViewCountCompleted += (sender, e) =>
             {
                 // A null check stands in for the typed wrapping, since there is no result to
@@ -165,7 +148,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void IncrementSegmentViewCountAsync(long collectionId, long matchId, long segmentId, string securityToken)
         {
-            if (TryMarkHooked(ref m_segmentViewCountHooked))
+            if (TryMarkHooked())
             m_client.IncrementSegmentViewCountCompleted += (sender, e) =>
             {
                 if (IncrementSegmentViewCountCompleted != null)
@@ -182,7 +165,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void IsMatchFavoriteAsync(long channelId, long collectionId, long matchId, string securityToken)
         {
-            if (TryMarkHooked(ref m_matchFavoriteHooked))
+            if (TryMarkHooked())
             m_client.IsMatchFavoriteCompleted += (sender, e) =>
             {
                 if (IsMatchFavoriteCompleted != null)
@@ -203,7 +186,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void ReportErrorOnServerAsync(WPException exception, string logContext)
         {
-            if (TryMarkHooked(ref m_reportErrorHooked))
+            if (TryMarkHooked())
             m_client.ReportErrorOnServerCompleted += (sender, e) =>
             {
                 if (ReportErrorOnServerCompleted != null)
@@ -224,7 +207,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void SecurityTokenIsValidAsync(string securityToken)
         {
-            if (TryMarkHooked(ref m_securityTokenHooked))
+            if (TryMarkHooked())
             m_client.SecurityTokenIsValidCompleted += (sender, e) =>
             {
                 if (SecurityTokenIsValidCompleted != null)
@@ -254,7 +237,7 @@ namespace Renmevik.Model.WebSession
         public override void SendMailAsync(string from, string to, string subject, string body, bool bcc, bool sendCopyToAuthor, object userState)
         {
             // The generated args are forwarded untouched, because sending mail yields no result.
-            if (TryMarkHooked(ref m_sendMailHooked))
+            if (TryMarkHooked())
             m_client.SendMailCompleted += (sender, e) =>
             {
                 if (SendMailCompleted != null)
@@ -269,7 +252,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void ContentExistsInDatabaseAsync(DCPReference contentReference)
         {
-            if (TryMarkHooked(ref m_contentExistsHooked))
+            if (TryMarkHooked())
             m_client.ContentExistsInDatabaseCompleted += (sender, e) =>
             {
                 if (ContentExistsInDatabaseCompleted != null)
@@ -290,7 +273,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void AddAttachmentAsync(EditionContext editionContext, string filenameOnMediaServer, string originalFilename)
         {
-            if (TryMarkHooked(ref m_addAttachmentHooked))
+            if (TryMarkHooked())
             m_client.AddAttachmentCompleted += (sender, e) =>
             {
                 if (AddAttachmentCompleted != null)
@@ -311,7 +294,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void AddChannelHeadlineAsync(long channelId, string sharedUrl, string securityToken)
         {
-            if (TryMarkHooked(ref m_channelHeadlineHooked))
+            if (TryMarkHooked())
             m_client.AddChannelHeadlineCompleted += (sender, e) =>
             {
                 if (AddChannelHeadlineCompleted != null)
@@ -335,7 +318,7 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void AddDocumentAnnotationAsync(EditionContext editionContext, TextualAnnotation annotation, object userState)
         {
-            if (TryMarkHooked(ref m_addDocumentAnnotationHooked))
+            if (TryMarkHooked())
             m_client.AddDocumentAnnotationCompleted += (sender, e) =>
             {
                 if (AddDocumentAnnotationCompleted != null)

@@ -29,14 +29,6 @@ namespace Renmevik.Model.WebSession
 
 		#region Private member variables
         private WebPlayerDataServiceWCFClient m_client;
-        private bool m_checkContentAccessHooked;
-        private bool m_createSecurityTokenHooked;
-        private bool m_createAutomaticSecurityTokenHooked;
-        private bool m_createSecurityTokenForDomainHooked;
-        private bool m_revokeSecurityTokenHooked;
-        private bool m_getAnnotationListHooked;
-        private bool m_getAnonymousTokenHooked;
-        private bool m_getAttachedFileListHooked;
         #endregion
 
         #region Static methods
@@ -89,7 +81,7 @@ namespace Renmevik.Model.WebSession
 
 	public override void CheckContentAccessAsync(DCPReference contentReference, string securityToken)
     {
-        if (TryMarkHooked(ref m_checkContentAccessHooked))
+        if (TryMarkHooked())
         m_client.CheckContentAccessCompleted += (sender, e) =>
             {
                 // Nothing is raised when no one listens to this adapter's event; the reply is
@@ -119,7 +111,7 @@ namespace Renmevik.Model.WebSession
 	}
 	public override void CreateSecurityTokenAsync(string username, string password)
 	{
-		if (TryMarkHooked(ref m_createSecurityTokenHooked))
+		if (TryMarkHooked())
 		m_client.CreateSecurityTokenCompleted += (sender, e) =>
 		{
 			if (CreateSecurityTokenCompleted != null)
@@ -145,7 +137,7 @@ namespace Renmevik.Model.WebSession
 	}
 	public override void CreateAutomaticSecurityTokenAsync(string automaticLoginId)
 	{
-		if (TryMarkHooked(ref m_createAutomaticSecurityTokenHooked))
+		if (TryMarkHooked())
 		m_client.CreateAutomaticSecurityTokenCompleted += (sender, e) =>
 		{
 			if (CreateAutomaticSecurityTokenCompleted != null)
@@ -168,7 +160,7 @@ namespace Renmevik.Model.WebSession
 	/// </summary>
 	public override void CreateSecurityTokenForDomainAsync(long channelId, string domain)
     {
-        if (TryMarkHooked(ref m_createSecurityTokenForDomainHooked))
+        if (TryMarkHooked())
         m_client.CreateSecurityTokenForDomainCompleted += (sender, e) =>
         {
             if (CreateSecurityTokenForDomainCompleted != null)
@@ -191,7 +183,7 @@ namespace Renmevik.Model.WebSession
 	/// </summary>
 	public void RevokeSecurityTokenAsync(string username_unused, string securityToken)
 	{
-		if (TryMarkHooked(ref m_revokeSecurityTokenHooked))
+		if (TryMarkHooked())
 		m_client.RevokeSecurityTokenCompleted += (sender, e) =>
 		{
 			if (RevokeSecurityTokenCompleted != null)
@@ -207,7 +199,7 @@ namespace Renmevik.Model.WebSession
 
 	public override void GetAnnotationListAsync(long matchId, long segmentId, string securityToken)
 	{
-		if (TryMarkHooked(ref m_getAnnotationListHooked))
+		if (TryMarkHooked())
 		m_client.GetAnnotationListCompleted += (sender, e) =>
 		{
 			if (GetAnnotationListCompleted != null)
@@ -230,7 +222,7 @@ namespace Renmevik.Model.WebSession
 	/// </summary>
 	public override void GetAnonymousTokenAsync()
 	{
-		if (TryMarkHooked(ref m_getAnonymousTokenHooked))
+		if (TryMarkHooked())
 		m_client.GetAnonymousTokenCompleted += (sender, e) =>
 		{
 			if (GetAnonymousTokenCompleted != null)
@@ -250,7 +242,7 @@ namespace Renmevik.Model.WebSession
 
 	public override void GetAttachedFileListAsync(long channelId, long collectionId, long matchId, string securityToken, bool canDownloadHQVideo)
 	{
-		if (TryMarkHooked(ref m_getAttachedFileListHooked))
+		if (TryMarkHooked())
 		m_client.GetAttachedFileListCompleted += (sender, e) =>
 		{
 			if (GetAttachedFileListCompleted != null)
