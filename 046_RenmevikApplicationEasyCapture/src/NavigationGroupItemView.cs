@@ -57,13 +57,6 @@ namespace Renmevik.Application.EasyCapture
 				mcluster = Android.Views.LayoutInflater.FromContext (parent.Context).Inflate (Resource.Layout.NavigationGroupItemView, null);
                 mcachedView = CreateHolderFromView(mcluster);
                 mcluster.Tag = mcachedView;
-
-                //for new all videos view, just set the appropriate label - only do this on 'new inflations' of the cluster
-                if(mcachedView.TopLabel != null) {
-                    // The top label text is set on a fresh inflation and set again below on
-                    // every bind, so a recycled view gets the text for its current row.
-                    mcachedView.TopLabel.Text = (specialForPaging) ? String.Empty : EasyCaptureStrings.IDS_ALL_VIDEOS_OF;
-                }
             }
 			else { 
                 // A recycled view may still hold the previous row's bitmap, so it is released
@@ -74,7 +67,8 @@ namespace Renmevik.Application.EasyCapture
 
 			//for new all videos view, make appropriate things visible.
 			if (mcachedView.TopLabel != null) {
-				// Invisible rather than Gone keeps the row height the same for every item.
+				// Invisible rather than Gone keeps the row height the same for every item. The text
+				// is set on every bind, so a recycled view gets the text for its current row.
 				mcachedView.TopLabel.Visibility = (specialForAllVideos == true) ? ViewStates.Visible : ViewStates.Invisible;
 				mcachedView.TopLabel.Text = (specialForPaging) ? String.Empty : EasyCaptureStrings.IDS_ALL_VIDEOS_OF;
 			}
