@@ -765,7 +765,7 @@ namespace Renmevik.Library.Web {
 				InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
 				// On failure, the Results passed here come from a call whose end threw, so readers
 				// should check Error before using the result.
-				this.AddSegmentCompleted(this, new AddSegmentCompletedEventArgs(((object[])(e.Results)), e.Error, e.Cancelled, e.UserState));
+				this.AddSegmentCompleted(this, new AddSegmentCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
 			}
 		}
 
