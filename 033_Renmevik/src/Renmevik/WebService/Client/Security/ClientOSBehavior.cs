@@ -11,7 +11,7 @@ namespace Renmevik.WebService.Client.Security
     {
         private const string CLIENT_OS = "FullWindows";
 
-        private const string TOKEN_HEADER_NAME = "ClientOSFact";
+        private const string CLIENT_OS_HEADER_NAME = "ClientOSFact";
         private const string SERVICE_NAMESPACE = "http://media.example/2010";
 
         /// <summary>
@@ -20,7 +20,7 @@ namespace Renmevik.WebService.Client.Security
         /// </summary>
         public static void AddClientOSHeader(ref Message message)
         {
-            MessageHeader header = MessageHeader.CreateHeader(ClientOSBehavior.TOKEN_HEADER_NAME, ClientOSBehavior.SERVICE_NAMESPACE, CLIENT_OS);
+            MessageHeader header = MessageHeader.CreateHeader(ClientOSBehavior.CLIENT_OS_HEADER_NAME, ClientOSBehavior.SERVICE_NAMESPACE, CLIENT_OS);
             message.Headers.Add(header);
         }
     }
