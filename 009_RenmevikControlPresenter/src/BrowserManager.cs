@@ -305,7 +305,7 @@ namespace Renmevik.Control.Presenter
 
                     // A value containing '=' splits into more than two parts and is skipped, so
                     // that cookie reads as null. The first matching key wins.
-                    if (sCurCrumbArray.Length == 2 && (((string)sCurCrumbArray[0]).Trim() == key))
+                    if (sCurCrumbArray.Length == 2 && (sCurCrumbArray[0].Trim() == key))
                     {
                         return Unescape(sCurCrumbArray[1]);
                     }
