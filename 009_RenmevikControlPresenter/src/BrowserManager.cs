@@ -159,8 +159,7 @@ namespace Renmevik.Control.Presenter
             if (url == null)
                 return null;
 
-            string encodedUrl = HttpUtility.UrlEncode(url);
-            return encodedUrl;
+            return HttpUtility.UrlEncode(url);
         }
 
         /// <summary>

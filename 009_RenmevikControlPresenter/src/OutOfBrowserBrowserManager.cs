@@ -129,8 +129,7 @@ namespace Renmevik.Control.Presenter
             if (url == null)
                 return null;
 
-            string encodedUrl = HttpUtility.UrlEncode(url);
-            return encodedUrl;
+            return HttpUtility.UrlEncode(url);
         }
 
         /// <summary>

@@ -140,8 +140,7 @@ namespace Renmevik.Control.Presenter
             try
             {
                 // Any failure returns an empty string, the same result as an empty clipboard.
-                string text = System.Windows.Clipboard.GetText();
-                return text;
+                return System.Windows.Clipboard.GetText();
             }
             catch (Exception ex)
             {
