@@ -1280,8 +1280,7 @@ namespace Renmevik.Windows.Controls
 
             // The position is relative to the application's main window, so the element must share
             // a visual tree with it or TransformToVisual throws.
-            Point result = element.TransformToVisual (System.Windows.Application.Current.MainWindow).Transform (new Point (0, 0));
-            return result;
+            return element.TransformToVisual (System.Windows.Application.Current.MainWindow).Transform (new Point (0, 0));
         }
     }
 }
