@@ -266,8 +266,7 @@ namespace Renmevik.Application.Presenter
                     playerContext = new PlayerContext(contentReference);
                 }
 
-                ApplicationContext updateApplicationContext = new ApplicationContext(channelId, viewMode, contentContext, playerContext);
-                return updateApplicationContext;
+                return new ApplicationContext(channelId, viewMode, contentContext, playerContext);
             }
             // When the channel is not the launch pool, the launch search context does not apply
             // and an empty context for that channel is used.
