@@ -25,7 +25,7 @@ namespace Renmevik.Control.Common
         /// While set, the next SizeChanged always animates instead of just recording the measured
         /// height.
         /// </summary>
-        bool m_magicFlag = false;
+        bool m_animateNextSizeChange = false;
 
         IExpandable m_dataContext;
         FrameworkElement m_detailsView;
@@ -83,7 +83,7 @@ namespace Renmevik.Control.Common
         {
             // Forces the next size change to animate from the previous size and forgets the cached
             // height, so the next expansion treats the view as never measured.
-            m_magicFlag = true;
+            m_animateNextSizeChange = true;
             m_heightDetailsView = 0;
         }
 
@@ -117,7 +117,7 @@ namespace Renmevik.Control.Common
                     {
                         // if the detail view has never been opened and if that's the first time, just open it smoothly
                         // anyway, good looking is not a priority here, as the datagrid reload is two slow
-                        m_magicFlag = m_heightDetailsView == 0;
+                        m_animateNextSizeChange = m_heightDetailsView == 0;
                         // Duration in milliseconds equals the height in pixels, for example 300 px
                         // opens in 300 ms.
                         Storyboard storyboard = CreateHeightAnimation(0, m_heightDetailsView, m_heightDetailsView);
@@ -200,7 +200,7 @@ namespace Renmevik.Control.Common
         {
             if (m_dataContext != null && m_detailsView != null)
             {
-                if (!m_magicFlag)
+                if (!m_animateNextSizeChange)
                 {
                     // A zero desired height or a size equal to the desired height is treated as
                     // settled layout: only the height is cached and nothing animates.
@@ -217,7 +217,7 @@ namespace Renmevik.Control.Common
                 }
 
                 // In that case, make the animation
-                m_magicFlag = false;
+                m_animateNextSizeChange = false;
 
                 // Starting a second storyboard here would fight the running one; the completion
                 // handler picks up the pending flag instead.
