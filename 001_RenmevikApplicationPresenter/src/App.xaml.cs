@@ -53,8 +53,7 @@ namespace Renmevik.Application.Presenter
 
                 m_globalSystemUIHandler = new PresenterUIHandler(isOutOfBrowser);
 
-                IErrorServerReporter machineStatisticsReporter = new ErrorServerReporter();
-                m_globalSystemUIHandler.ServerErrorHandler.ErrorServerReporter = machineStatisticsReporter;
+                m_globalSystemUIHandler.ServerErrorHandler.ErrorServerReporter = new ErrorServerReporter();
                 ErrorHelper.Init(m_globalSystemUIHandler);
                 ViewModelBase.SystemUIHandlerStatic = m_globalSystemUIHandler;
                 DFUserControl.SystemUIHandlerStatic = m_globalSystemUIHandler;
@@ -356,8 +355,7 @@ namespace Renmevik.Application.Presenter
                 QueryRetryStrategy.Instance.DoRetryOnInvalidToken = false;
                 QueryRetryStrategy.Instance.WantSynchronousNotifications = true;
             }
-            IPlatformBasicVideoComponentFactory platformBasicVideoComponenFactory = new Component.WebMedia.BasicVideoComponentFactory();
-            BasicVideoComponentFactory.PlatformBasicVideoComponentFactory = platformBasicVideoComponenFactory;
+            BasicVideoComponentFactory.PlatformBasicVideoComponentFactory = new Component.WebMedia.BasicVideoComponentFactory();
             IBasicVideoComponentFactory basicVideoComponenFactory = new Component.MediaCore.BasicVideoComponentFactory();
 
             PIScene.CueOutCorrection = TimeConversion.SecondsToReferenceTime(0.1);
