@@ -145,7 +145,7 @@ namespace Renmevik.Control.Presenter
 			{
 				// A mode switch cuts running slides short so their Completed handler cannot
 				// collapse the navigator after the new layout is set.
-				DisardMatchNavigatorAnimations(true);
+				DiscardMatchNavigatorAnimations(true);
 
 				if (m_presenterViewModel.IsPresenterModeOrganizer)
 				{
@@ -172,7 +172,7 @@ namespace Renmevik.Control.Presenter
 			}
 		}
 
-		void DisardMatchNavigatorAnimations(bool stop)
+		void DiscardMatchNavigatorAnimations(bool stop)
 		{
 			if (m_animation1 != null)
 			{
@@ -198,7 +198,7 @@ namespace Renmevik.Control.Presenter
 			// Old storyboards are dropped without being stopped so the new ones start from where
 			// they stand; the Completed handler is detached first so a stale hide cannot collapse
 			// the navigator.
-			DisardMatchNavigatorAnimations(false);
+			DiscardMatchNavigatorAnimations(false);
 
 			// 1000 ms is the time needed to move organizer from x10 to x11
 			m_animation1 = AnimationHelper.CreatePropertyAnimation(m_organizerControlContainer, Canvas.LeftProperty, x10, x11, 1000);
@@ -219,7 +219,7 @@ namespace Renmevik.Control.Presenter
 			if (!m_presenterViewModel.IsMatchNavigatorVisible)
 				m_matchNavigatorControlContainer.Visibility = Visibility.Collapsed;
 
-			DisardMatchNavigatorAnimations(false);
+			DiscardMatchNavigatorAnimations(false);
 		}
 
 
