@@ -615,12 +615,12 @@ namespace Renmevik.Windows.Controls
                                 }
 
                                 // Arrange
-                                bool bSartOfLine = arrangePoint.X == 0;
+                                bool bStartOfLine = arrangePoint.X == 0;
 
                                 double w = child.DesiredSize.Width;
                                 if (child is DFHyperlinkButton)
                                 {
-                                    if (bSartOfLine)
+                                    if (bStartOfLine)
                                     {
                                         // A link at the start of a line is shifted left by its
                                         // margin; later in a line the margin is added to its width
@@ -642,7 +642,7 @@ namespace Renmevik.Windows.Controls
                                     currentLineHeight = child.DesiredSize.Height;
                                 }
 
-                                if (bSartOfLine && 
+                                if (bStartOfLine && 
                                     m_maxLineCount > 0 && 
                                     lineCount == m_maxLineCount - 1 && 
                                     m_dotsTextBlock != null)
