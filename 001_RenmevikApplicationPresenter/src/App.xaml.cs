@@ -356,12 +356,12 @@ namespace Renmevik.Application.Presenter
                 QueryRetryStrategy.Instance.WantSynchronousNotifications = true;
             }
             BasicVideoComponentFactory.PlatformBasicVideoComponentFactory = new Component.WebMedia.BasicVideoComponentFactory();
-            IBasicVideoComponentFactory basicVideoComponenFactory = new Component.MediaCore.BasicVideoComponentFactory();
+            IBasicVideoComponentFactory basicVideoComponentFactory = new Component.MediaCore.BasicVideoComponentFactory();
 
             PIScene.CueOutCorrection = TimeConversion.SecondsToReferenceTime(0.1);
 
             m_presenterViewModel = new PresenterViewModel(
-                basicVideoComponenFactory,
+                basicVideoComponentFactory,
                 m_presenterData, m_presenterData, settingsManager);
 
             m_presenterViewModel.Startup();
