@@ -32,7 +32,7 @@ namespace Renmevik.Control.Presenter
 			base.Init(channelSelectionViewModel, commandBindings);
 			m_channelSelectionViewModel = channelSelectionViewModel;
 			
-			((INotifyPropertyChanged)m_channelSelectionViewModel).PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(m_channelSelectionViewModel_PropertyChanged);
+			m_channelSelectionViewModel.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(m_channelSelectionViewModel_PropertyChanged);
 
 			// Set last, after the PropertyChanged subscription, so bindings are attached once the
 			// view model is fully wired.

@@ -176,7 +176,7 @@ namespace Renmevik.Control.Presenter
 			var keywordDefine = DataContext as IKeywordDefineViewModel;
 			if (keywordDefine != null)
 			{
-				((IFilterViewModel)keywordDefine).IsSelected = true;
+				keywordDefine.IsSelected = true;
 			}
 			e.Handled = true;
 		}

@@ -81,7 +81,7 @@ namespace Renmevik.Control.Presenter
 			{
 				string tooltip = PresenterCommonStrings.IDS_TxtNotHavingThisKeyword;
 				// The cast assumes every IKeywordManageViewModel also implements IFilterViewModel.
-				tooltip = string.Format(tooltip, ((IFilterViewModel)keywordManage).Name);
+				tooltip = string.Format(tooltip, keywordManage.Name);
 				DFTooltip.GlobalTooltip.SetTarget(m_filterByNoKeyword, tooltip, 0);
 				DFTooltip.GlobalTooltip.DoMouseMove(sender, e);
 			}
@@ -100,7 +100,7 @@ namespace Renmevik.Control.Presenter
 			// When not checkable the click still counts as handled but has no effect.
 			if ((keywordManage != null) && keywordManage.IsCheckableNot)
 			{
-				((IFilterViewModel)keywordManage).IsSelected = true;
+				keywordManage.IsSelected = true;
 				keywordManage.IsCheckedNot = !keywordManage.IsCheckedNot;
 			}
 			// Always handled, so the click does not reach the parent entry.

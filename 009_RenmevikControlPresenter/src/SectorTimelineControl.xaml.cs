@@ -36,7 +36,7 @@ namespace Renmevik.Control.Presenter
 		{
 			base.Init(sectorTimelineViewModel, commandBindings);
 
-			((INotifyPropertyChanged)sectorTimelineViewModel).PropertyChanged += new PropertyChangedEventHandler(sectorTimelineViewModel_PropertyChanged);
+			sectorTimelineViewModel.PropertyChanged += new PropertyChangedEventHandler(sectorTimelineViewModel_PropertyChanged);
 
 			// The handler is attached before the data context is set, so a cue change made while
 			// binding still redraws the rectangle.

@@ -491,7 +491,7 @@ namespace Renmevik.Control.Presenter
             {
               // Positions here are scaled by the section control's rendered width, which includes
               // its borders, not the width computed during arrange.
-              double sectionWidth = ((FrameworkElement)tsc).ActualWidth;
+              double sectionWidth = tsc.ActualWidth;
               double durationRectCueIn = ((double)(sector.CueIn - timelineSectionViewModel.CueIn) / timelineSectionViewModel.Duration) * sectionWidth;
               double durationRectCueOut = ((double)(sector.CueOut - timelineSectionViewModel.CueIn) / timelineSectionViewModel.Duration) * sectionWidth;
               double durationRectHeight = tsc.SectorDurationRectContainer.ActualHeight;
