@@ -38,12 +38,9 @@ namespace Renmevik.Control.Organizer
             if (browsingViewModel != null)
             {
                 m_filterContextControl.Init(browsingViewModel, commandBindings);
-                // These casts assume the view model also implements IRemoteBrowsingViewModel and
-                // IBrowsingViewModelBase. An instance that does not causes an
-                // InvalidCastException.
-                m_videoCountControl.Init(((IRemoteBrowsingViewModel)browsingViewModel).PresenterItemCounterViewModel, commandBindings);
-                m_presenterItemListerToolsControl.Init(((IBrowsingViewModelBase)browsingViewModel).PresenterItemListerViewModel, commandBindings);
-                InitVideoManagementControl(((IBrowsingViewModelBase)browsingViewModel).PresenterItemListerViewModel, commandBindings);
+                m_videoCountControl.Init(browsingViewModel.PresenterItemCounterViewModel, commandBindings);
+                m_presenterItemListerToolsControl.Init(browsingViewModel.PresenterItemListerViewModel, commandBindings);
+                InitVideoManagementControl(browsingViewModel.PresenterItemListerViewModel, commandBindings);
             }
             // The field is assigned before registering, because both the registration and the
             // handler read it.
@@ -79,7 +76,7 @@ namespace Renmevik.Control.Organizer
             // to Init.
             if (IsProperty(sender, e, "PresenterItemListerViewModel"))
             {
-                InitVideoManagementControl(((IBrowsingViewModelBase)m_browsingViewModel).PresenterItemListerViewModel, base.GlobalCommandBindings);
+                InitVideoManagementControl(m_browsingViewModel.PresenterItemListerViewModel, base.GlobalCommandBindings);
             }
         }
     }
