@@ -396,7 +396,7 @@ namespace Renmevik.Application.Presenter
 
             MouseHelper.SetRootVisual(mainPage);
 
-            ((INotifyPropertyChanged)m_presenterViewModel.PresenterContext.SessionManager).PropertyChanged += this.SessionManager_PropertyChanged;
+            m_presenterViewModel.PresenterContext.SessionManager.PropertyChanged += this.SessionManager_PropertyChanged;
 
             m_presenterViewModel.PresenterContext.GlobalCacheManager.MatchLoaded += this.GlobalCacheManager_MatchLoaded;
 
