@@ -17,8 +17,8 @@ namespace Renmevik.Application.Presenter
                 return;
             }
 
-            object focusedWindow = UIHelper.GetFocusedElement();
-            if (!(focusedWindow is TextBox))
+            object focusedElement = UIHelper.GetFocusedElement();
+            if (!(focusedElement is TextBox))
             {
                 if (presenterViewModel.PresenterMode == Renmevik.ViewModel.Presenter.PresenterModeEnum.Player_Mode)
                 {
