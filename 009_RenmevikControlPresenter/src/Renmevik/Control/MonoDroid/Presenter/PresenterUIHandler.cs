@@ -29,7 +29,7 @@ namespace Renmevik.Control.MonoDroid.Presenter
 
         DispatcherTimer m_pollingTimer;
         ServerErrorHandler m_serverErrorHandler;
-        LocalShellHandler m_localShellManager;
+        LocalShellHandler m_localShellHandler;
         FullscreenHandler m_fullscreenHandler;
         BrowserManager m_browserManager;
         Android.OS.Handler uiHandler;
@@ -41,7 +41,7 @@ namespace Renmevik.Control.MonoDroid.Presenter
         public PresenterUIHandler(string fileProviderAuthorities)
         {
             m_serverErrorHandler = new ServerErrorHandler();
-            m_localShellManager = new LocalShellHandler(this, fileProviderAuthorities);
+            m_localShellHandler = new LocalShellHandler(this, fileProviderAuthorities);
             m_fullscreenHandler = new FullscreenHandler ();
             m_browserManager = new BrowserManager();
             m_pollingTimer = new DispatcherTimer();
@@ -67,7 +67,7 @@ namespace Renmevik.Control.MonoDroid.Presenter
             { 
                 m_activityContext = (Context)value;
                 m_fullscreenHandler.ActivityContext = (Context)value;
-                m_localShellManager.ActivityContext = (Context)value;
+                m_localShellHandler.ActivityContext = (Context)value;
             }
         }
 
@@ -81,7 +81,7 @@ namespace Renmevik.Control.MonoDroid.Presenter
 
         public ILocalShellHandler LocalShellHandler
         {
-            get { return m_localShellManager; }
+            get { return m_localShellHandler; }
         }
 
         public IFullscreenHandler FullscreenHandler
@@ -277,11 +277,11 @@ namespace Renmevik.Control.MonoDroid.Presenter
 
         void TimerShowServiceConnectionError_Tick(object sender, EventArgs e)
         {
-            DispatcherTimer dispatcher = sender as DispatcherTimer;
-            if (dispatcher != null)
+            DispatcherTimer timer = sender as DispatcherTimer;
+            if (timer != null)
             {
-                dispatcher.Tick -= TimerShowServiceConnectionError_Tick;
-                dispatcher.Stop();
+                timer.Tick -= TimerShowServiceConnectionError_Tick;
+                timer.Stop();
             }
 
             m_showServiceConnectionError = true;
