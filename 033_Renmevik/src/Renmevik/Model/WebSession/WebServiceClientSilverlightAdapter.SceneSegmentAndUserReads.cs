@@ -15,63 +15,63 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override event EventHandler<AsyncCompletedEventArgs<SceneExtended>> GetSceneExtendedInfoCompleted
         {
-            add { sf += value; }
-            remove { sf -= value; }
+            add { m_getSceneExtendedInfoCompleted += value; }
+            remove { m_getSceneExtendedInfoCompleted -= value; }
         }
         public override event EventHandler<AsyncCompletedEventArgs<SceneBasic[]>> GetSceneInfoListCompleted
         {
-            add { sg += value; }
-            remove { sg -= value; }
+            add { m_getSceneInfoListCompleted += value; }
+            remove { m_getSceneInfoListCompleted -= value; }
         }
         public override event EventHandler<AsyncCompletedEventArgs<SegmentExtended>> GetSegmentExtendedInfoCompleted
         {
-            add { sh += value; }
-            remove { sh -= value; }
+            add { m_getSegmentExtendedInfoCompleted += value; }
+            remove { m_getSegmentExtendedInfoCompleted -= value; }
         }
         public override event EventHandler<AsyncCompletedEventArgs<SegmentExtended[]>> GetSegmentExtendedInfoListCompleted
         {
-            add { si += value; }
-            remove { si -= value; }
+            add { m_getSegmentExtendedInfoListCompleted += value; }
+            remove { m_getSegmentExtendedInfoListCompleted -= value; }
         }
         public override event EventHandler<AsyncCompletedEventArgs<KeywordListWithId[]>> GetSegmentKeywordListWithIdListCompleted
         {
-            add { sj += value; }
-            remove { sj -= value; }
+            add { m_getSegmentKeywordListWithIdListCompleted += value; }
+            remove { m_getSegmentKeywordListWithIdListCompleted -= value; }
         }
         public override event EventHandler<AsyncCompletedEventArgs<SegmentBasic[]>> GetSegmentInfoListCompleted
         {
-            add { sk += value; }
-            remove { sk -= value; }
+            add { m_getSegmentInfoListCompleted += value; }
+            remove { m_getSegmentInfoListCompleted -= value; }
         }
         public override event EventHandler<AsyncCompletedEventArgs<long[]>> GetSourceCollectionIdListCompleted
         {
-            add { sl += value; }
-            remove { sl -= value; }
+            add { m_getSourceCollectionIdListCompleted += value; }
+            remove { m_getSourceCollectionIdListCompleted -= value; }
         }
         public override event EventHandler<AsyncCompletedEventArgs<CollectionBasic[]>> GetSourceCollectionListCompleted
         {
-            add { sm += value; }
-            remove { sm -= value; }
+            add { m_getSourceCollectionListCompleted += value; }
+            remove { m_getSourceCollectionListCompleted -= value; }
         }
         public override event EventHandler<AsyncCompletedEventArgs<UploadParams>> GetUploadParamsCompleted
         {
-            add { sn += value; }
-            remove { sn -= value; }
+            add { m_getUploadParamsCompleted += value; }
+            remove { m_getUploadParamsCompleted -= value; }
         }
         public override event EventHandler<AsyncCompletedEventArgs<UserChannelRights>> GetUserChannelBondCompleted
         {
-            add { so += value; }
-            remove { so -= value; }
+            add { m_getUserChannelBondCompleted += value; }
+            remove { m_getUserChannelBondCompleted -= value; }
         }
         public override event EventHandler<AsyncCompletedEventArgs<UserCollectionRights>> GetUserCollectionBondCompleted
         {
-            add { sp += value; }
-            remove { sp -= value; }
+            add { m_getUserCollectionBondCompleted += value; }
+            remove { m_getUserCollectionBondCompleted -= value; }
         }
         public override event EventHandler<AsyncCompletedEventArgs<UserInfo>> GetUserInfoCompleted
         {
-            add { sq += value; }
-            remove { sq -= value; }
+            add { m_getUserInfoCompleted += value; }
+            remove { m_getUserInfoCompleted -= value; }
         }
 
         /// <summary>
@@ -84,15 +84,15 @@ namespace Renmevik.Model.WebSession
             m_client.GetSceneExtendedInfoCompleted += (sender, e) =>
             {
                 // With no subscribers the reply is dropped; the request still runs.
-                if (sf != null)
+                if (m_getSceneExtendedInfoCompleted != null)
                 {
                     // The generated WCF event args throw when Result is read while Error is set,
                     // so only one of Result or Error is read per reply. Subscribers check Error
                     // before reading Result.
                     if (e.Error == null)
-                        sf(this, new AsyncCompletedEventArgs<SceneExtended>(e.Result, e.Cancelled, e.UserState));
+                        m_getSceneExtendedInfoCompleted(this, new AsyncCompletedEventArgs<SceneExtended>(e.Result, e.Cancelled, e.UserState));
                     else
-                        sf(this, new AsyncCompletedEventArgs<SceneExtended>(e.Error, e.Cancelled, e.UserState));
+                        m_getSceneExtendedInfoCompleted(this, new AsyncCompletedEventArgs<SceneExtended>(e.Error, e.Cancelled, e.UserState));
                 }
             };
             m_client.GetSceneExtendedInfoAsync(sceneId, securityToken);
@@ -107,13 +107,13 @@ namespace Renmevik.Model.WebSession
             if (TryMarkHooked())
             m_client.GetSceneInfoListCompleted += (sender, e) =>
             {
-                if (sg != null)
+                if (m_getSceneInfoListCompleted != null)
                 {
                     // Result is read only when Error is null, for the same reason as above.
                     if (e.Error == null)
-                        sg(this, new AsyncCompletedEventArgs<SceneBasic[]>(e.Result, e.Cancelled, e.UserState));
+                        m_getSceneInfoListCompleted(this, new AsyncCompletedEventArgs<SceneBasic[]>(e.Result, e.Cancelled, e.UserState));
                     else
-                        sg(this, new AsyncCompletedEventArgs<SceneBasic[]>(e.Error, e.Cancelled, e.UserState));
+                        m_getSceneInfoListCompleted(this, new AsyncCompletedEventArgs<SceneBasic[]>(e.Error, e.Cancelled, e.UserState));
                 }
             };
             m_client.GetSceneInfoListAsync(collectionId, matchId, securityToken);
@@ -124,12 +124,12 @@ namespace Renmevik.Model.WebSession
             if (TryMarkHooked())
             m_client.GetSegmentExtendedInfoCompleted += (sender, e) =>
             {
-                if (sh != null)
+                if (m_getSegmentExtendedInfoCompleted != null)
                 {
                     if (e.Error == null)
-                        sh(this, new AsyncCompletedEventArgs<SegmentExtended>(e.Result, e.Cancelled, e.UserState));
+                        m_getSegmentExtendedInfoCompleted(this, new AsyncCompletedEventArgs<SegmentExtended>(e.Result, e.Cancelled, e.UserState));
                     else
-                        sh(this, new AsyncCompletedEventArgs<SegmentExtended>(e.Error, e.Cancelled, e.UserState));
+                        m_getSegmentExtendedInfoCompleted(this, new AsyncCompletedEventArgs<SegmentExtended>(e.Error, e.Cancelled, e.UserState));
                 }
             };
             m_client.GetSegmentExtendedInfoAsync(segmentId, securityToken);
@@ -144,12 +144,12 @@ namespace Renmevik.Model.WebSession
             if (TryMarkHooked())
             m_client.GetSegmentExtendedInfoListCompleted += (sender, e) =>
             {
-                if (si != null)
+                if (m_getSegmentExtendedInfoListCompleted != null)
                 {
                     if (e.Error == null)
-                        si(this, new AsyncCompletedEventArgs<SegmentExtended[]>(e.Result, e.Cancelled, e.UserState));
+                        m_getSegmentExtendedInfoListCompleted(this, new AsyncCompletedEventArgs<SegmentExtended[]>(e.Result, e.Cancelled, e.UserState));
                     else
-                        si(this, new AsyncCompletedEventArgs<SegmentExtended[]>(e.Error, e.Cancelled, e.UserState));
+                        m_getSegmentExtendedInfoListCompleted(this, new AsyncCompletedEventArgs<SegmentExtended[]>(e.Error, e.Cancelled, e.UserState));
                 }
             };
             m_client.GetSegmentExtendedInfoListAsync(matchId, excludeCommentSegmentType, securityToken);
@@ -164,12 +164,12 @@ namespace Renmevik.Model.WebSession
             if (TryMarkHooked())
             m_client.GetSegmentKeywordListWithIdListCompleted += (sender, e) =>
             {
-                if (sj != null)
+                if (m_getSegmentKeywordListWithIdListCompleted != null)
                 {
                     if (e.Error == null)
-                        sj(this, new AsyncCompletedEventArgs<KeywordListWithId[]>(e.Result, e.Cancelled, e.UserState));
+                        m_getSegmentKeywordListWithIdListCompleted(this, new AsyncCompletedEventArgs<KeywordListWithId[]>(e.Result, e.Cancelled, e.UserState));
                     else
-                        sj(this, new AsyncCompletedEventArgs<KeywordListWithId[]>(e.Error, e.Cancelled, e.UserState));
+                        m_getSegmentKeywordListWithIdListCompleted(this, new AsyncCompletedEventArgs<KeywordListWithId[]>(e.Error, e.Cancelled, e.UserState));
                 }
             };
             m_client.GetSegmentKeywordListWithIdListAsync(matchId, excludeCommentSegmentType, securityToken);
@@ -183,12 +183,12 @@ namespace Renmevik.Model.WebSession
             if (TryMarkHooked())
             m_client.GetSegmentInfoListCompleted += (sender, e) =>
             {
-                if (sk != null)
+                if (m_getSegmentInfoListCompleted != null)
                 {
                     if (e.Error == null)
-                        sk(this, new AsyncCompletedEventArgs<SegmentBasic[]>(e.Result, e.Cancelled, e.UserState));
+                        m_getSegmentInfoListCompleted(this, new AsyncCompletedEventArgs<SegmentBasic[]>(e.Result, e.Cancelled, e.UserState));
                     else
-                        sk(this, new AsyncCompletedEventArgs<SegmentBasic[]>(e.Error, e.Cancelled, e.UserState));
+                        m_getSegmentInfoListCompleted(this, new AsyncCompletedEventArgs<SegmentBasic[]>(e.Error, e.Cancelled, e.UserState));
                 }
             };
             m_client.GetSegmentInfoListAsync(collectionId, matchId, excludeCommentSegmentType, securityToken);
@@ -203,12 +203,12 @@ namespace Renmevik.Model.WebSession
             if (TryMarkHooked())
             m_client.GetSourceCollectionIdListCompleted += (sender, e) =>
             {
-                if (sl != null)
+                if (m_getSourceCollectionIdListCompleted != null)
                 {
                     if (e.Error == null)
-                        sl(this, new AsyncCompletedEventArgs<long[]>(e.Result, e.Cancelled, e.UserState));
+                        m_getSourceCollectionIdListCompleted(this, new AsyncCompletedEventArgs<long[]>(e.Result, e.Cancelled, e.UserState));
                     else
-                        sl(this, new AsyncCompletedEventArgs<long[]>(e.Error, e.Cancelled, e.UserState));
+                        m_getSourceCollectionIdListCompleted(this, new AsyncCompletedEventArgs<long[]>(e.Error, e.Cancelled, e.UserState));
                 }
             };
             m_client.GetSourceCollectionIdListAsync(channelId, matchId, securityToken);
@@ -219,12 +219,12 @@ namespace Renmevik.Model.WebSession
             if (TryMarkHooked())
             m_client.GetSourceCollectionListCompleted += (sender, e) =>
             {
-                if (sm != null)
+                if (m_getSourceCollectionListCompleted != null)
                 {
                     if (e.Error == null)
-                        sm(this, new AsyncCompletedEventArgs<CollectionBasic[]>(e.Result, e.Cancelled, e.UserState));
+                        m_getSourceCollectionListCompleted(this, new AsyncCompletedEventArgs<CollectionBasic[]>(e.Result, e.Cancelled, e.UserState));
                     else
-                        sm(this, new AsyncCompletedEventArgs<CollectionBasic[]>(e.Error, e.Cancelled, e.UserState));
+                        m_getSourceCollectionListCompleted(this, new AsyncCompletedEventArgs<CollectionBasic[]>(e.Error, e.Cancelled, e.UserState));
                 }
             };
             m_client.GetSourceCollectionListAsync(channelId, matchId, securityToken);
@@ -235,12 +235,12 @@ namespace Renmevik.Model.WebSession
             if (TryMarkHooked())
             m_client.GetUploadParamsCompleted += (sender, e) =>
             {
-                if (sn != null)
+                if (m_getUploadParamsCompleted != null)
                 {
                     if (e.Error == null)
-                        sn(this, new AsyncCompletedEventArgs<UploadParams>(e.Result, e.Cancelled, e.UserState));
+                        m_getUploadParamsCompleted(this, new AsyncCompletedEventArgs<UploadParams>(e.Result, e.Cancelled, e.UserState));
                     else
-                        sn(this, new AsyncCompletedEventArgs<UploadParams>(e.Error, e.Cancelled, e.UserState));
+                        m_getUploadParamsCompleted(this, new AsyncCompletedEventArgs<UploadParams>(e.Error, e.Cancelled, e.UserState));
                 }
             };
             m_client.GetUploadParamsAsync(collectionId, matchId, securityToken);
@@ -257,12 +257,12 @@ namespace Renmevik.Model.WebSession
             if (TryMarkHooked())
             m_client.GetUserChannelRightsCompleted += (sender, e) =>
             {
-                if (so != null)
+                if (m_getUserChannelBondCompleted != null)
                 {
                     if (e.Error == null)
-                        so(this, new AsyncCompletedEventArgs<UserChannelRights>(e.Result, e.Cancelled, e.UserState));
+                        m_getUserChannelBondCompleted(this, new AsyncCompletedEventArgs<UserChannelRights>(e.Result, e.Cancelled, e.UserState));
                     else
-                        so(this, new AsyncCompletedEventArgs<UserChannelRights>(e.Error, e.Cancelled, e.UserState));
+                        m_getUserChannelBondCompleted(this, new AsyncCompletedEventArgs<UserChannelRights>(e.Error, e.Cancelled, e.UserState));
                 }
             };
             m_client.GetUserChannelRightsAsync(channelId, securityToken);
@@ -278,12 +278,12 @@ namespace Renmevik.Model.WebSession
             if (TryMarkHooked())
             m_client.GetUserCollectionRightsCompleted += (sender, e) =>
             {
-                if (sp != null)
+                if (m_getUserCollectionBondCompleted != null)
                 {
                     if (e.Error == null)
-                        sp(this, new AsyncCompletedEventArgs<UserCollectionRights>(e.Result, e.Cancelled, e.UserState));
+                        m_getUserCollectionBondCompleted(this, new AsyncCompletedEventArgs<UserCollectionRights>(e.Result, e.Cancelled, e.UserState));
                     else
-                        sp(this, new AsyncCompletedEventArgs<UserCollectionRights>(e.Error, e.Cancelled, e.UserState));
+                        m_getUserCollectionBondCompleted(this, new AsyncCompletedEventArgs<UserCollectionRights>(e.Error, e.Cancelled, e.UserState));
                 }
             };
             m_client.GetUserCollectionRightsAsync(channelId, collectionId, securityToken);
@@ -298,12 +298,12 @@ namespace Renmevik.Model.WebSession
             if (TryMarkHooked())
             m_client.GetUserInfoCompleted += (sender, e) =>
             {
-                if (sq != null)
+                if (m_getUserInfoCompleted != null)
                 {
                     if (e.Error == null)
-                        sq(this, new AsyncCompletedEventArgs<UserInfo>(e.Result, e.Cancelled, e.UserState));
+                        m_getUserInfoCompleted(this, new AsyncCompletedEventArgs<UserInfo>(e.Result, e.Cancelled, e.UserState));
                     else
-                        sq(this, new AsyncCompletedEventArgs<UserInfo>(e.Error, e.Cancelled, e.UserState));
+                        m_getUserInfoCompleted(this, new AsyncCompletedEventArgs<UserInfo>(e.Error, e.Cancelled, e.UserState));
                 }
             };
             m_client.GetUserInfoAsync(securityToken);

@@ -8,8 +8,8 @@ namespace Renmevik.Model.WebSession
 {
     /// <summary>
     /// What the other parts of the adapter use and no part declared: the service address settings,
-    /// the backing fields of the events of part 4, and the AddDocumentAnnotationCompleted event
-    /// part 5 raises.
+    /// the backing fields of the events of the SceneSegmentAndUserReads part, and the
+    /// AddDocumentAnnotationCompleted event the AccessRightsAndEditionCalls part raises.
     /// </summary>
     public partial class WebServiceClientSilverlightAdapter
     {
@@ -29,18 +29,18 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         private static readonly string g_interfaceVersion = "2.0.0.0";
 
-        private EventHandler<AsyncCompletedEventArgs<SceneExtended>> sf;
-        private EventHandler<AsyncCompletedEventArgs<SceneBasic[]>> sg;
-        private EventHandler<AsyncCompletedEventArgs<SegmentExtended>> sh;
-        private EventHandler<AsyncCompletedEventArgs<SegmentExtended[]>> si;
-        private EventHandler<AsyncCompletedEventArgs<KeywordListWithId[]>> sj;
-        private EventHandler<AsyncCompletedEventArgs<SegmentBasic[]>> sk;
-        private EventHandler<AsyncCompletedEventArgs<long[]>> sl;
-        private EventHandler<AsyncCompletedEventArgs<CollectionBasic[]>> sm;
-        private EventHandler<AsyncCompletedEventArgs<UploadParams>> sn;
-        private EventHandler<AsyncCompletedEventArgs<UserChannelRights>> so;
-        private EventHandler<AsyncCompletedEventArgs<UserCollectionRights>> sp;
-        private EventHandler<AsyncCompletedEventArgs<UserInfo>> sq;
+        private EventHandler<AsyncCompletedEventArgs<SceneExtended>> m_getSceneExtendedInfoCompleted;
+        private EventHandler<AsyncCompletedEventArgs<SceneBasic[]>> m_getSceneInfoListCompleted;
+        private EventHandler<AsyncCompletedEventArgs<SegmentExtended>> m_getSegmentExtendedInfoCompleted;
+        private EventHandler<AsyncCompletedEventArgs<SegmentExtended[]>> m_getSegmentExtendedInfoListCompleted;
+        private EventHandler<AsyncCompletedEventArgs<KeywordListWithId[]>> m_getSegmentKeywordListWithIdListCompleted;
+        private EventHandler<AsyncCompletedEventArgs<SegmentBasic[]>> m_getSegmentInfoListCompleted;
+        private EventHandler<AsyncCompletedEventArgs<long[]>> m_getSourceCollectionIdListCompleted;
+        private EventHandler<AsyncCompletedEventArgs<CollectionBasic[]>> m_getSourceCollectionListCompleted;
+        private EventHandler<AsyncCompletedEventArgs<UploadParams>> m_getUploadParamsCompleted;
+        private EventHandler<AsyncCompletedEventArgs<UserChannelRights>> m_getUserChannelBondCompleted;
+        private EventHandler<AsyncCompletedEventArgs<UserCollectionRights>> m_getUserCollectionBondCompleted;
+        private EventHandler<AsyncCompletedEventArgs<UserInfo>> m_getUserInfoCompleted;
 
         public override event EventHandler<AsyncCompletedEventArgs<long>> AddDocumentAnnotationCompleted;
     }
