@@ -86,7 +86,7 @@ namespace Renmevik.Model.WebSession
 
                 // TIMEOUT is in seconds and the timer takes milliseconds, so a TIMEOUT of 30 gives
                 // 30000.
-                m_timeout = new OneTimeDispatcherTimer((long)(TIMEOUT * 1000), () =>
+                m_timeout = new OneTimeDispatcherTimer(TIMEOUT * 1000, () =>
                 {
                     lock (m_mutex)
                     {
@@ -163,7 +163,7 @@ namespace Renmevik.Model.WebSession
                 m_hasTimedOut = false;
                 m_counter++;
 
-                m_timeout = new OneTimeDispatcherTimer((long)(TIMEOUT * 1000), () =>
+                m_timeout = new OneTimeDispatcherTimer(TIMEOUT * 1000, () =>
                 {
                     lock (m_mutex)
                     {
@@ -234,7 +234,7 @@ namespace Renmevik.Model.WebSession
                 m_hasTimedOut = false;
                 m_counter++;
 
-                m_timeout = new OneTimeDispatcherTimer((long)(TIMEOUT * 1000), () =>
+                m_timeout = new OneTimeDispatcherTimer(TIMEOUT * 1000, () =>
                 {
                     lock (m_mutex)
                     {
@@ -299,7 +299,7 @@ namespace Renmevik.Model.WebSession
                 m_hasTimedOut = false;
                 m_counter++;
 
-                m_timeout = new OneTimeDispatcherTimer((long)(TIMEOUT * 1000), () =>
+                m_timeout = new OneTimeDispatcherTimer(TIMEOUT * 1000, () =>
                 {
                     lock (m_mutex)
                     {
@@ -369,7 +369,7 @@ namespace Renmevik.Model.WebSession
                 m_hasTimedOut = false;
                 m_counter++;
 
-                m_timeout = new OneTimeDispatcherTimer((long)(TIMEOUT * 1000), () =>
+                m_timeout = new OneTimeDispatcherTimer(TIMEOUT * 1000, () =>
                 {
                     lock (m_mutex)
                     {
@@ -443,7 +443,7 @@ namespace Renmevik.Model.WebSession
                 m_hasTimedOut = false;
                 m_counter++;
 
-                m_timeout = new OneTimeDispatcherTimer((long)(TIMEOUT * 1000), () =>
+                m_timeout = new OneTimeDispatcherTimer(TIMEOUT * 1000, () =>
                 {
                     lock (m_mutex)
                     {
@@ -514,7 +514,7 @@ namespace Renmevik.Model.WebSession
                 m_hasTimedOut = false;
                 m_counter++;
 
-                m_timeout = new OneTimeDispatcherTimer((long)(TIMEOUT * 1000), () =>
+                m_timeout = new OneTimeDispatcherTimer(TIMEOUT * 1000, () =>
                 {
                     lock (m_mutex)
                     {

@@ -55,7 +55,7 @@ namespace Renmevik.Model.WebSession
             }
             // Builds a new fault around the same detail so that its Message shows the code and the
             // text. The new object does not carry the original stack trace.
-            return new FaultException<RenmevikLibraryServiceFault>(detail, string.Format("WebServiceClientResultException Error Code = {0} Message = {1}", (object)detail.ErrorCode, (object)detail.Message));
+            return new FaultException<RenmevikLibraryServiceFault>(detail, string.Format("WebServiceClientResultException Error Code = {0} Message = {1}", detail.ErrorCode, detail.Message));
         }
 
         /// <summary>
@@ -86,7 +86,7 @@ namespace Renmevik.Model.WebSession
                 WebService_ErrorCodes errorCode = (WebService_ErrorCodes)faultException.Detail.ErrorCode;
                 // Example: code 30 with message "expired" gives "Propagated service fault:
                 // SecurityErrInvalidToken (30) - expired".
-                string message = string.Format("Propagated service fault: {1} ({0})", (object)faultException.Detail.ErrorCode, (object)errorCode.ToString());
+                string message = string.Format("Propagated service fault: {1} ({0})", faultException.Detail.ErrorCode, errorCode.ToString());
                 if (!string.IsNullOrEmpty(faultException.Detail.Message))
                 {
                     message = message + " - " + faultException.Detail.Message;
