@@ -85,8 +85,7 @@ namespace Renmevik.Model.WebSession
         public Renmevik.DCP.DCPSpecific.SessionSecurityToken GetSecurityToken(string token)
         {
             Renmevik.DCP.DCPSpecific.SessionSecurityToken result = new Renmevik.DCP.DCPSpecific.SessionSecurityToken();
-            Guid securityToken = Guid.Parse(token);
-            result.Id = securityToken;
+            result.Id = Guid.Parse(token);
             return result;
         }
 
