@@ -57,7 +57,7 @@ namespace Renmevik.Model.RemotePresenter
 			long collectionId = m_match.Parent.Id;
 			long sessionId = m_match.Parent.Parent.Id;
 			
-			LogInfo(string.Format("RemotePresenter.DocumentUpdateJob - Launching update for match {0}", ((object)m_match.ContentReference).ToString()));
+			LogInfo(string.Format("RemotePresenter.DocumentUpdateJob - Launching update for match {0}", m_match.ContentReference.ToString()));
 
 			m_documentImageCreator = new DocumentImageCreator (m_mediaManager);
 			m_documentImageCreator.WorkLoad = 5.0f;
