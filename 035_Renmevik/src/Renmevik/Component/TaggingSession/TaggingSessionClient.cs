@@ -654,7 +654,7 @@ namespace Renmevik.Component.TaggingSession
 
                 // Before the ring is full, only the first m_samplingIndex slots hold data. After
                 // that, all 20 slots are valid.
-                int samplesAvailable = m_samplingIndex < samplingWindow ? (int)m_samplingIndex : samplingWindow;
+                int samplesAvailable = m_samplingIndex < samplingWindow ? m_samplingIndex : samplingWindow;
 
                 double averageAcquisitionDelay = 0.0;
                 for (int sampleIndex = 0; sampleIndex < samplesAvailable; ++sampleIndex)
