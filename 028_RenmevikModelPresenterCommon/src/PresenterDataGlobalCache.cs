@@ -252,11 +252,11 @@ namespace Renmevik.Model.PresenterCommon
     public void InvalidateData(PresenterItemInvalidateEnum invalidateFlags)
     {
       // Only top-level channels are walked. An entry that is not an IPresenterItemChannel becomes
-      // null after the cast and is skipped inside InvalidateData2.
+      // null after the cast and is skipped inside the per-item overload.
       for (int i = 0; i < m_presenterItemList.Count; i++)
       {
         IPresenterItemChannel presenterItem = m_presenterItemList[i] as IPresenterItemChannel;
-        InvalidateData2(presenterItem, invalidateFlags);
+        InvalidateData(presenterItem, invalidateFlags);
       }
     }
 
@@ -926,7 +926,7 @@ namespace Renmevik.Model.PresenterCommon
     /// </summary>
     /// <param name="presenterItem"></param>
     /// <param name="invalidateFlags"></param>
-    private void InvalidateData2(IPresenterItem presenterItem, PresenterItemInvalidateEnum invalidateFlags)
+    private void InvalidateData(IPresenterItem presenterItem, PresenterItemInvalidateEnum invalidateFlags)
     {
       if (presenterItem == null)
       {
@@ -941,7 +941,7 @@ namespace Renmevik.Model.PresenterCommon
         IPresenterItem child = presenterItem.GetChild(i);
         if (child != null)
         {
-          InvalidateData2(child, invalidateFlags);
+          InvalidateData(child, invalidateFlags);
         }
       }
     }
