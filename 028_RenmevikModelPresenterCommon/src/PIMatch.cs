@@ -57,13 +57,13 @@ namespace Renmevik.Model.PresenterCommon
 			// A null parent means nothing is subscribed, so there is nothing to undo.
 			if (Parent != null)
 			{
-				((INotifyPropertyChanged)Parent).PropertyChanged -= ParentCollection_PropertyChanged;
+				Parent.PropertyChanged -= ParentCollection_PropertyChanged;
 				// The grandparent is read through the current parent, so if that parent is moved
 				// to another grandparent while this match is attached, the later unsubscribe
 				// reaches the new grandparent and the old subscription stays.
 				if (Parent.Parent != null)
 				{
-					((INotifyPropertyChanged)Parent.Parent).PropertyChanged -= ParentChannel_PropertyChanged;
+					Parent.Parent.PropertyChanged -= ParentChannel_PropertyChanged;
 				}
 			}
 		}
@@ -72,10 +72,10 @@ namespace Renmevik.Model.PresenterCommon
 			// A match with no parent stays unsubscribed until it is given one.
 			if (Parent != null)
 			{
-				((INotifyPropertyChanged)Parent).PropertyChanged += ParentCollection_PropertyChanged;
+				Parent.PropertyChanged += ParentCollection_PropertyChanged;
 				if (Parent.Parent != null)
 				{
-					((INotifyPropertyChanged)Parent.Parent).PropertyChanged += ParentChannel_PropertyChanged;
+					Parent.Parent.PropertyChanged += ParentChannel_PropertyChanged;
 				}
 			}
 		}

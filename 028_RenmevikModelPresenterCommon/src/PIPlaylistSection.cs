@@ -34,7 +34,7 @@ namespace Renmevik.Model.PresenterCommon
 
 			m_tempDrawingDocumentMap = new Dictionary<int, IDocument>();
 
-			((INotifyPropertyChanged)m_scene).PropertyChanged += Scene_PropertyChanged;
+			m_scene.PropertyChanged += Scene_PropertyChanged;
 			m_scene.ViewPropertyChanged += Scene_ViewPropertyChanged;
 		}
 
@@ -44,7 +44,7 @@ namespace Renmevik.Model.PresenterCommon
 		/// </summary>
 		~PIPlaylistSection()
 		{
-			((INotifyPropertyChanged)m_scene).PropertyChanged -= Scene_PropertyChanged;
+			m_scene.PropertyChanged -= Scene_PropertyChanged;
 			m_scene.ViewPropertyChanged -= Scene_ViewPropertyChanged;
 		}
 

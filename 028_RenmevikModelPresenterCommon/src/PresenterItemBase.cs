@@ -536,7 +536,7 @@ namespace Renmevik.Model.PresenterCommon
             }
             else
             {
-                return ((ISessionContext)PresenterContext).MediaManager.GetFullPath(local);
+                return PresenterContext.MediaManager.GetFullPath(local);
             }
         }
 
@@ -572,7 +572,7 @@ namespace Renmevik.Model.PresenterCommon
             }
             else
             {
-                return ((ISessionContext)PresenterContext).MediaManager.GetFullPath(local.OriginalString);
+                return PresenterContext.MediaManager.GetFullPath(local.OriginalString);
             }
         }
     }

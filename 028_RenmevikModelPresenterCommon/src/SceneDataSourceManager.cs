@@ -214,7 +214,7 @@ namespace Renmevik.Model.PresenterCommon
 		protected void RegisterScenePropertyChange()
 		{
 			if (m_presenterItemScene == null) { return; }
-            ((INotifyPropertyChanged)m_presenterItemScene).PropertyChanged += OnScenePropertyChanged;
+            m_presenterItemScene.PropertyChanged += OnScenePropertyChanged;
 		}
 
         /// <summary>
