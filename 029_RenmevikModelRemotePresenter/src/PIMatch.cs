@@ -388,7 +388,7 @@ namespace Renmevik.Model.RemotePresenter
 			long fileLength = 0;
 			try
 			{
-				using (var response = request.GetResponse() as WebResponse)
+				using (var response = request.GetResponse())
 				{
 					Int64.TryParse(response.Headers.Get("Content-Length"), out fileLength);
 				}

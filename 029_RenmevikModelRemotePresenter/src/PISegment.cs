@@ -789,7 +789,7 @@ namespace Renmevik.Model.RemotePresenter
 		public override string GetDrawingImage (int viewIndex)
 		{
 			Uri drawingUri = GetLowLevelDrawingUrl (viewIndex);
-			return base.GetProcessedPath (drawingUri, (Uri)null, true);
+			return base.GetProcessedPath (drawingUri, null, true);
 		}
 		
 		public override void SetDrawingImage (int viewIndex, System.Uri imageMedia)
