@@ -19,10 +19,7 @@ namespace Renmevik.Model.WebPresenter
             m_presenterContext = presenterContext;
             m_presenterItemFactory = presenterItemFactory;
 
-            // The casts require the context to also implement ISessionContext and the factory to
-            // also implement IPresenterItemFactory. If either is missing, construction fails with
-            // InvalidCastException.
-            m_presenterDataGlobalCache = new Renmevik.Model.PresenterCommon.PresenterDataGlobalCache(((Renmevik.Model.Session.ISessionContext)m_presenterContext).SessionManager, (Renmevik.Model.Presenter.IPresenterItemFactory)m_presenterItemFactory);
+            m_presenterDataGlobalCache = new Renmevik.Model.PresenterCommon.PresenterDataGlobalCache(m_presenterContext.SessionManager, m_presenterItemFactory);
 		}
 
         public GlobalCacheManager(Renmevik.Model.Presenter.IPresenterContext presenterContext, Renmevik.Model.Presenter.IPresenterItemExtensionFactory presenterItemExtensionFactory, PresenterItemFactoryConfiguration presenterItemFactoryConfiguration)
@@ -32,7 +29,7 @@ namespace Renmevik.Model.WebPresenter
 
             // This cache is built the same way as in the other constructor, but with the factory
             // created here from the extension factory and configuration.
-            m_presenterDataGlobalCache = new Renmevik.Model.PresenterCommon.PresenterDataGlobalCache(((Renmevik.Model.Session.ISessionContext)m_presenterContext).SessionManager, (Renmevik.Model.Presenter.IPresenterItemFactory)m_presenterItemFactory);
+            m_presenterDataGlobalCache = new Renmevik.Model.PresenterCommon.PresenterDataGlobalCache(m_presenterContext.SessionManager, m_presenterItemFactory);
         }
 
         #region "private methods"
@@ -42,7 +39,7 @@ namespace Renmevik.Model.WebPresenter
             // the notification arrives later through the retriever's Finished or Error event.
             if (!piMatch.IsRetrieved)
             {
-                MatchDataRetriever matchRetriever = new MatchDataRetriever(piMatch, ((Renmevik.Model.Session.ISessionContext)m_presenterContext).SessionManager.SecurityToken, m_presenterDataGlobalCache, m_presenterContext, userState);
+                MatchDataRetriever matchRetriever = new MatchDataRetriever(piMatch, m_presenterContext.SessionManager.SecurityToken, m_presenterDataGlobalCache, m_presenterContext, userState);
 
                 // Both handlers are attached before RetrieveData, so a completion raised during
                 // that call is not missed.
@@ -88,7 +85,7 @@ namespace Renmevik.Model.WebPresenter
                 matchIdArray[i] = piMatchs[i].Id;
             }
             serviceClient.GetMatchInfoListFromIdCompleted += Service_GetMatchInfoListFromIdCompleted;
-            serviceClient.GetMatchInfoListFromIdAsync(matchIdArray, ((Renmevik.Model.Session.ISessionContext)m_presenterContext).SessionManager.SecurityToken);
+            serviceClient.GetMatchInfoListFromIdAsync(matchIdArray, m_presenterContext.SessionManager.SecurityToken);
         }
 
         void Service_GetMatchInfoListFromIdCompleted(object sender, AsyncCompletedEventArgs<Library.Base.MatchBasic[]> e)
@@ -151,7 +148,7 @@ namespace Renmevik.Model.WebPresenter
             }
 
             serviceClient.GetScenesInfoListCompleted += Service_GetScenesInfoListCompleted;
-            serviceClient.GetScenesInfoListAsync(sceneIdArray, ((Renmevik.Model.Session.ISessionContext)m_presenterContext).SessionManager.SecurityToken);
+            serviceClient.GetScenesInfoListAsync(sceneIdArray, m_presenterContext.SessionManager.SecurityToken);
         }
 
         void Service_GetScenesInfoListCompleted(object sender, AsyncCompletedEventArgs<Library.Base.SceneBasic[]> e)

@@ -408,7 +408,7 @@ namespace Renmevik.Model.WebPresenter
 
 				for (int idx = 0; idx < e.Result.Length; idx++)
 				{
-					Library.Base.SceneBasic scene = (Library.Base.SceneBasic)e.Result[idx];
+					Library.Base.SceneBasic scene = e.Result[idx];
 					m_scenes.Add(scene);
 				}
 			}
@@ -452,7 +452,7 @@ namespace Renmevik.Model.WebPresenter
 				for (int idx = 0; idx < e.Result.Length; idx++)
 				{
 					Library.Base.SegmentBasic segment = 
-						(Library.Base.SegmentBasic)e.Result[idx];
+						e.Result[idx];
 					m_segments.Add(segment);
 				}
 			}

@@ -384,7 +384,7 @@ namespace Renmevik.Model.WebPresenter
                 ? new DCPReference(contentReference.PoolId, contentReference.CollectionId)
                 : new DCPReference(contentReference.PoolId);
 
-            ((IPresenterDataGlobalCache)m_globalCacheManager.CommonPresenterDataGlobalCache).FindOrCreatePresenterItem(dcpReference);
+            m_globalCacheManager.CommonPresenterDataGlobalCache.FindOrCreatePresenterItem(dcpReference);
         }
 
 

@@ -113,7 +113,7 @@ namespace Renmevik.Model.WebPresenter
             m_isGrowing = true;
             m_growPosition = growPosition;
 
-            ISessionManager sessionManager = ((ISessionContext)PresenterContext).SessionManager;
+            ISessionManager sessionManager = PresenterContext.SessionManager;
             QueryToken queryToken = QueryTokenGenerator.GenerateNewQueryToken();
             IPresenterItemRetrieverFactory retrieverFactory = PresenterContext.PresenterItemRetrieverFactory;
 

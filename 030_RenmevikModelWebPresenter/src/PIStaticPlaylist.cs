@@ -272,7 +272,7 @@ namespace Renmevik.Model.WebPresenter
                     throw new Exception("AddPresenterItemListPrivate: reference.SegmentId != segment.ContentReference.SegmentId");
                 }
 
-                IPresenterItemScene parentScene = segment.ParentScene as IPresenterItemScene;
+                IPresenterItemScene parentScene = segment.ParentScene;
 
                 if (parentScene == null)
                 {

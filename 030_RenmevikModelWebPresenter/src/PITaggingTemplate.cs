@@ -399,7 +399,7 @@ namespace Renmevik.Model.WebPresenter
             {
                 WebServiceClient service = WebServiceClient.Create();
                 service.GetTaggingTemplateCompleted += service_GetTaggingTemplateCompleted;
-                service.GetTaggingTemplateAsync(ContentReference, ((ISessionContext)PresenterContext).SessionManager.SecurityToken);
+                service.GetTaggingTemplateAsync(ContentReference, PresenterContext.SessionManager.SecurityToken);
             }
             catch (Exception e)
             {

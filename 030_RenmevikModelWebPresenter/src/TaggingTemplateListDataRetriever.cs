@@ -36,7 +36,7 @@ namespace Renmevik.Model.WebPresenter
         {
             // Fails at construction when the cache is null, so the completion handler can use it
             // without a check.
-            m_presenterDataGlobalCache = (ICommonPresenterDataGlobalCache)Guard.ArgumentNull("presenterDataGlobalCache", presenterDataGlobalCache);
+            m_presenterDataGlobalCache = Guard.ArgumentNull("presenterDataGlobalCache", presenterDataGlobalCache);
         }
 
         #endregion
