@@ -365,7 +365,7 @@ namespace TaggingSessionService
             time.Time = DateTime.Now.Ticks - new DateTime(2019, 11, 6).Ticks;
             // Scale is the number of Time units per second. For example, a Time of 25,000,000 with
             // this Scale means 2.5 seconds after the reference date.
-            time.Scale = 10000000; // 100 ns
+            time.Scale = TimeSpan.TicksPerSecond; // 100 ns
             return Task.FromResult<rpcSessionTime>(time);
         }
 
