@@ -204,7 +204,7 @@ namespace Renmevik.ViewModel.Tagger
 				this.m_delayedPISelectionType = null;
 				if(this.m_presenterItemList != null) {
 					this.InternalClearPresenterItemSelection();
-					int num = 0;
+					int index = 0;
 					foreach(IPresenterItem item in this.m_presenterItemList) {
 						if(item is IPresenterItemSector) {
 							IPresenterItemSector sector = item as IPresenterItemSector;
@@ -213,7 +213,7 @@ namespace Renmevik.ViewModel.Tagger
 								break;
 							}
 						}
-						num++;
+						index++;
 					}
 				}
 			}
@@ -229,8 +229,7 @@ namespace Renmevik.ViewModel.Tagger
 		public void SelectFirstItem() {
 			if(this.m_presenterItemList != null && this.m_presenterItemList.Count != 0) {
 				this.InternalClearPresenterItemSelection();
-				IPresenterItem selectedPresenterItem = this.m_presenterItemList[0];
-				this.SelectedPresenterItem = selectedPresenterItem;
+				this.SelectedPresenterItem = this.m_presenterItemList[0];
 			}
 		}
 
@@ -246,7 +245,7 @@ namespace Renmevik.ViewModel.Tagger
 				this.m_delayedPISelectionType = null;
 				if(this.m_presenterItemList != null) {
 					this.InternalClearPresenterItemSelection();
-					int num = 0;
+					int index = 0;
 					foreach(IPresenterItem item in this.m_presenterItemList) {
 						if(item is IPresenterItemSection) {
 							IPresenterItemSection section = item as IPresenterItemSection;
@@ -255,7 +254,7 @@ namespace Renmevik.ViewModel.Tagger
 								break;
 							}
 						}
-						num++;
+						index++;
 					}
 				}
 			}
@@ -287,14 +286,14 @@ namespace Renmevik.ViewModel.Tagger
 				IPresenterItemSector presenterItemSector = presenterItem as IPresenterItemSector;
 				// True when the sector was not in the flat list, so it is added; false means an
 				// existing sector is updated and may have moved.
-				bool flag = true;
+				bool isNewSector = true;
 				// The old indexes are taken before removal so SectorPositionChanged can report
 				// where the sector came from.
 				int sourceIndex = this.m_presenterItemList.IndexOf(presenterItem);
 				int sourceFilterListIndex = this.m_filteredPresenterItemList.IndexOf(presenterItem);
 				if(sourceIndex >= 0) {
 					this.m_presenterItemList.Remove(presenterItem);
-					flag = false;
+					isNewSector = false;
 				}
 				if(sourceFilterListIndex >= 0) {
 					this.m_filteredPresenterItemList.Remove(presenterItem);
@@ -322,7 +321,7 @@ namespace Renmevik.ViewModel.Tagger
 						// so the filtered list is rebuilt once below and not also by the
 						// SectorCount handler.
 						this.m_ignoreSectorCountEvent = true;
-						if(flag) {
+						if(isNewSector) {
 							this.m_filterStatsViewModel.AddSector(presenterItemSector);
 						} else {
 							this.m_filterStatsViewModel.UpdateSector(presenterItemSector);
@@ -338,11 +337,11 @@ namespace Renmevik.ViewModel.Tagger
 						IPresenterItemViewModel presenterItemViewModel = presenterItemSector.Extension as IPresenterItemViewModel;
 						// A new sector is expanded before the filtered list is rebuilt, because
 						// only expanded sectors pass the filter.
-						if(presenterItemViewModel != null && flag && this.AutoSelectNewSector) {
+						if(presenterItemViewModel != null && isNewSector && this.AutoSelectNewSector) {
 							presenterItemViewModel.IsExpanded = true;
 						}
 						this.UpdateFilteredPresenterItemList();
-						if(flag) {
+						if(isNewSector) {
 							int targetFilterListIndex = this.m_filteredPresenterItemList.IndexOf(presenterItemSector);
 							if(this.SectorAdded != null) {
 								// The first index is the flat-list insert position, the second the
@@ -353,12 +352,12 @@ namespace Renmevik.ViewModel.Tagger
 								this.SelectSector(presenterItemSector.Id);
 							}
 						} else {
-							int num3 = this.m_presenterItemList.IndexOf(presenterItem);
-							int num4 = this.m_filteredPresenterItemList.IndexOf(presenterItem);
+							int targetIndex = this.m_presenterItemList.IndexOf(presenterItem);
+							int targetFilterListIndex = this.m_filteredPresenterItemList.IndexOf(presenterItem);
 							// A move is reported only when the filtered position changed; a change
 							// in the flat list alone raises no event.
-							if(num4 != sourceFilterListIndex && this.SectorPositionChanged != null) {
-								this.SectorPositionChanged(this, new SectorEventArgs(sourceIndex, sourceFilterListIndex), new SectorEventArgs(num3, num4));
+							if(targetFilterListIndex != sourceFilterListIndex && this.SectorPositionChanged != null) {
+								this.SectorPositionChanged(this, new SectorEventArgs(sourceIndex, sourceFilterListIndex), new SectorEventArgs(targetIndex, targetFilterListIndex));
 							}
 						}
 						// The flags only ever turn on here; a sector with zero duration counts as
@@ -382,11 +381,11 @@ namespace Renmevik.ViewModel.Tagger
 			if(growPosition == PlaylistGrowPosition.EndOfList) {
 				this.AddSectionsToPresenterItemList(newSections, this.m_presenterItemList, list, ref hasStillshots, ref hasEvents, false, addSectionItems);
 			} else if(growPosition == PlaylistGrowPosition.FrontOfList) {
-				List<IPresenterItem> list2 = new List<IPresenterItem>();
-				list2.AddRange(this.m_presenterItemList);
+				List<IPresenterItem> previousItems = new List<IPresenterItem>();
+				previousItems.AddRange(this.m_presenterItemList);
 				this.m_presenterItemList.Clear();
 				this.AddSectionsToPresenterItemList(newSections, this.m_presenterItemList, list, ref hasStillshots, ref hasEvents, false, addSectionItems);
-				this.m_presenterItemList.AddRange(list2);
+				this.m_presenterItemList.AddRange(previousItems);
 			}
 			this.UpdateFilteredPresenterItemList();
 			this.RaisePropertyChanged("IsMultiSection");
@@ -531,15 +530,15 @@ namespace Renmevik.ViewModel.Tagger
 		/// Returns 0 for the first item, an item not in the list, or a document entry before it.
 		/// </summary>
 		public long GetPreviousItemCueInInList(IPresenterItem presenterItem) {
-			int num = this.m_presenterItemList.IndexOf(presenterItem);
-			if(num > 0) {
-				IPresenterItem presenterItem2 = this.m_presenterItemList[num - 1];
-				if(presenterItem2 != null) {
-					if(presenterItem2 is IPresenterItemSection) {
-						return ((IPresenterItemSection)presenterItem2).CueIn;
+			int index = this.m_presenterItemList.IndexOf(presenterItem);
+			if(index > 0) {
+				IPresenterItem previousItem = this.m_presenterItemList[index - 1];
+				if(previousItem != null) {
+					if(previousItem is IPresenterItemSection) {
+						return ((IPresenterItemSection)previousItem).CueIn;
 					}
-					if(presenterItem2 is IPresenterItemSector) {
-						return ((IPresenterItemSector)presenterItem2).CueIn;
+					if(previousItem is IPresenterItemSector) {
+						return ((IPresenterItemSector)previousItem).CueIn;
 					}
 					return 0L;
 				}
@@ -637,16 +636,16 @@ namespace Renmevik.ViewModel.Tagger
 			this.m_filteredPresenterItemList.Clear();
 			for(int i = 0; i < this.m_presenterItemList.Count; i++) {
 				IPresenterItem presenterItem = this.m_presenterItemList[i];
-				bool flag = false;
+				bool isShown = false;
 				if(presenterItem is IPresenterItemSector) {
 					IPresenterItemViewModel presenterItemViewModel = presenterItem.Extension as IPresenterItemViewModel;
 					if(presenterItemViewModel != null && presenterItemViewModel.IsExpanded) {
-						flag = true;
+						isShown = true;
 					}
 				} else {
-					flag = true;
+					isShown = true;
 				}
-				if(flag) {
+				if(isShown) {
 					this.m_filteredPresenterItemList.Add(presenterItem);
 				}
 			}
@@ -696,8 +695,8 @@ namespace Renmevik.ViewModel.Tagger
 			List<IPresenterItemSection> list = new List<IPresenterItemSection>();
 			list.AddRange(this.m_presenterItemDocument.SectionList);
 			// Section entries are listed only when there are several sections.
-			bool flag = (list.Count > 1);
-			this.AddSectionsToPresenterItemList(list, this.m_presenterItemList, null, ref hasStillshots, ref hasEvents, true, flag);
+			bool addSectionItems = (list.Count > 1);
+			this.AddSectionsToPresenterItemList(list, this.m_presenterItemList, null, ref hasStillshots, ref hasEvents, true, addSectionItems);
 			this.RaisePropertyChanged("IsMultiSection");
 			this.HasStillshots = hasStillshots;
 			this.HasEvents = hasEvents;
@@ -708,35 +707,35 @@ namespace Renmevik.ViewModel.Tagger
 		}
 
 		/// <summary>
-		/// Adds to targetList, and to targetList2 when given, in order: the document if asked, then
+		/// Adds to targetList, and to newItemList when given, in order: the document if asked, then
 		/// each section if asked, followed by its sectors. Document and section entries are left
 		/// out in sectors-only mode. Nothing is added until the document is complete. Every added
 		/// item is expanded so the filter shows it.
 		/// </summary>
-		private void AddSectionsToPresenterItemList(List<IPresenterItemSection> newSections, List<IPresenterItem> targetList, List<IPresenterItem> targetList2, ref bool hasStillshots, ref bool hasEvents, bool addDocumentItem, bool addSectionItems) {
+		private void AddSectionsToPresenterItemList(List<IPresenterItemSection> newSections, List<IPresenterItem> targetList, List<IPresenterItem> newItemList, ref bool hasStillshots, ref bool hasEvents, bool addDocumentItem, bool addSectionItems) {
 			if(this.IsPresenterItemDocumentComplete) {
 				if(this.m_presenterItemDocument.SectionList != null) {
 					List<IPresenterItem> list = new List<IPresenterItem>();
 					if(addDocumentItem && !this.ShowSectorsOnly) {
 						targetList.Add(this.m_presenterItemDocument);
 						list.Add(this.m_presenterItemDocument);
-						if(targetList2 != null) {
-							targetList2.Add(this.m_presenterItemDocument);
+						if(newItemList != null) {
+							newItemList.Add(this.m_presenterItemDocument);
 						}
 					}
 					foreach(IPresenterItemSection presenterItemSection in newSections) {
 						if(addSectionItems && !this.ShowSectorsOnly) {
 							targetList.Add(presenterItemSection);
 							list.Add(presenterItemSection);
-							if(targetList2 != null) {
-								targetList2.Add(presenterItemSection);
+							if(newItemList != null) {
+								newItemList.Add(presenterItemSection);
 							}
 						}
 						foreach(IPresenterItemSector presenterItemSector in presenterItemSection.SectorList) {
 							targetList.Add(presenterItemSector);
 							list.Add(presenterItemSector);
-							if(targetList2 != null) {
-								targetList2.Add(presenterItemSector);
+							if(newItemList != null) {
+								newItemList.Add(presenterItemSector);
 							}
 							hasEvents = (hasEvents || presenterItemSector.IsDurationNotZero);
 							hasStillshots = (hasStillshots || !presenterItemSector.IsDurationNotZero);
