@@ -301,17 +301,17 @@ namespace Renmevik.ViewModel.Tagger
                 m_videoTrackViewModels[i].RaisePropertyChangedEx("End");
             }
 
-            long num1, num2;
+            long track0Time, track1Time;
 
             UpdatePlayRange();
 
-            num1 = GetTrackStart(0);
-            num2 = GetTrackStart(1);
+            track0Time = GetTrackStart(0);
+            track1Time = GetTrackStart(1);
 
             // Starting at the later of the two track starts guarantees both halves have video at
             // the initial position; one extra frame is added so the first shown frame is inside
             // both tracks, e.g. starts 2s and 3s at 25 fps give 3s plus 40ms.
-            long newPos = System.Math.Max(num1, num2);
+            long newPos = System.Math.Max(track0Time, track1Time);
             newPos += m_videoComposition.FrameRate.AverageTimePerFrameRoundedAsLong;
 
             m_videoPlayerViewModel.SetVideoPosition(newPos, SetPositionPlayMode.DoNothing);
@@ -567,35 +567,35 @@ namespace Renmevik.ViewModel.Tagger
 
             IPresenterItemSection presenterItemSection = m_videoComposition.Document.SectionList[0];
 
-            long num1, num2;
+            long track0Time, track1Time;
 
-            num1 = GetTrackStart(0);
-            num2 = GetTrackStart(1);
+            track0Time = GetTrackStart(0);
+            track1Time = GetTrackStart(1);
             // The play range spans the union of both tracks, earliest start to latest end, so
             // either clip can be played through in full, unlike the export which uses the overlap.
-            long trackStart = System.Math.Min(num1, num2);
+            long trackStart = System.Math.Min(track0Time, track1Time);
 
-            num1 = GetTrackEnd(0);
-            num2 = GetTrackEnd(1);
-            long trackEnd = System.Math.Max(num1, num2);
+            track0Time = GetTrackEnd(0);
+            track1Time = GetTrackEnd(1);
+            long trackEnd = System.Math.Max(track0Time, track1Time);
 
-            long sixFrames = m_videoComposition.FrameRate.AverageTimePerFrameRoundedAsLong;
-            long onePointZeroFiveSeconds = TimeConversion.SecondsToReferenceTime(.16);
+            long oneFrame = m_videoComposition.FrameRate.AverageTimePerFrameRoundedAsLong;
+            long endMargin = TimeConversion.SecondsToReferenceTime(.16);
 
             // Players without a play-to offset need no margins, so both trims are zeroed and the
             // range runs over the raw track bounds.
             if (m_videoPlayerViewModel.VideoPlayerInterfaceProvider.VideoPlayerCapabilities.PlayToOffset == 0)
             {
-                sixFrames = 0;
-                onePointZeroFiveSeconds = 0;
+                oneFrame = 0;
+                endMargin = 0;
             }
 
             long minimumPlayRangeDuration = TimeConversion.SecondsToReferenceTime(.2);
 
             // One frame is skipped at the start and a fixed margin is cut at the end, keeping
             // playback off the very edges of the media when the player reports a play-to offset.
-            trackStart += sixFrames;
-            trackEnd -= onePointZeroFiveSeconds;
+            trackStart += oneFrame;
+            trackEnd -= endMargin;
             // The range is kept at least 0.2 s long, e.g. tracks overlapping for only 0.1 s still
             // yield a playable 0.2 s range from the trimmed start.
             if (trackEnd - trackStart < minimumPlayRangeDuration)
@@ -1039,29 +1039,29 @@ namespace Renmevik.ViewModel.Tagger
             string mediaFileName = DataFormatter.CreateUniversalSortableNameFromDateTime(DateTime.Now);
             conversionDocument.OutputPath = MediaHelper.BuildMediaFileName(m_newMatch.MediaRootDir, mediaFileName, ".mp4", true);
 
-            long num1, num2;
-            long cueIn, cueOut, sixFrames, onePointZeroFiveSeconds;
+            long track0Time, track1Time;
+            long cueIn, cueOut, oneFrame, minimumClipDuration;
 
-            num1 = GetTrackStart(0);
-            num2 = GetTrackStart(1);
+            track0Time = GetTrackStart(0);
+            track1Time = GetTrackStart(1);
             // The export covers only the overlap: the later start and the earlier end, so both
             // halves have video in every exported frame.
-            cueIn = System.Math.Max(num1, num2);
+            cueIn = System.Math.Max(track0Time, track1Time);
 
-            num1 = GetTrackEnd(0);
-            num2 = GetTrackEnd(1);
-            cueOut = System.Math.Min(num1, num2);
+            track0Time = GetTrackEnd(0);
+            track1Time = GetTrackEnd(1);
+            cueOut = System.Math.Min(track0Time, track1Time);
 
-            sixFrames = m_videoCompositionForExport.FrameRate.AverageTimePerFrameRoundedAsLong;
-            onePointZeroFiveSeconds = TimeConversion.SecondsToReferenceTime(.2);
+            oneFrame = m_videoCompositionForExport.FrameRate.AverageTimePerFrameRoundedAsLong;
+            minimumClipDuration = TimeConversion.SecondsToReferenceTime(.2);
 
             // One frame is trimmed at each end; if this leaves under 0.2 s, the end is pushed out
             // to keep a 0.2 s clip, which may then reach past a track's end.
-            cueIn += sixFrames;
-            cueOut -= sixFrames;
-            if (cueOut - cueIn < onePointZeroFiveSeconds)
+            cueIn += oneFrame;
+            cueOut -= oneFrame;
+            if (cueOut - cueIn < minimumClipDuration)
             {
-                cueOut = cueIn + onePointZeroFiveSeconds;
+                cueOut = cueIn + minimumClipDuration;
             }
 
             conversionDocument.CueIn = cueIn;
