@@ -347,12 +347,12 @@ namespace Renmevik.ViewModel.Presenter
 			// called only on a real transition of the bit, so repeated calls stay balanced.
 			if (freezeContext != 0)
 			{
-				bool flag = (m_presenterContext.FreezeManager.CombinedFreezeContext & (int)freezeContext) != 0;
-				if (needFreeze && !flag)
+				bool isFrozen = (m_presenterContext.FreezeManager.CombinedFreezeContext & (int)freezeContext) != 0;
+				if (needFreeze && !isFrozen)
 				{
 					m_presenterContext.FreezeManager.Freeze(freezeContext);
 				}
-				else if (!needFreeze && flag)
+				else if (!needFreeze && isFrozen)
 				{
 					m_presenterContext.FreezeManager.Unfreeze(freezeContext);
 				}
@@ -536,7 +536,7 @@ namespace Renmevik.ViewModel.Presenter
 			{
 				return false;
 			}
-			bool flag = false;
+			bool anyFound = false;
 			foreach (IFilterViewModel filter in filters)
 			{
 				filter.ExpandCollapse(expand: false);
@@ -545,19 +545,19 @@ namespace Renmevik.ViewModel.Presenter
 				{
 					m_firstFoundFilter = filter.RootFilter;
 				}
-				bool flag2 = SetFoundFilters(filter.Children);
+				bool anyChildFound = SetFoundFilters(filter.Children);
 				// When no descendant matches, the whole subtree is marked found, presumably so
 				// that a matching parent still shows its children.
-				if (!flag2)
+				if (!anyChildFound)
 				{
 					filter.SetChildrenAsFound();
 				}
-				if (filter.IsFound || flag2)
+				if (filter.IsFound || anyChildFound)
 				{
-					flag = true;
+					anyFound = true;
 				}
 			}
-			return flag;
+			return anyFound;
 		}
 	}
 }
