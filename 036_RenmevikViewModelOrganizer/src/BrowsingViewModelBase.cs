@@ -97,13 +97,13 @@ namespace Renmevik.ViewModel.Organizer
         {
             // The lister must also implement IRefreshableViewModel, or this cast throws
             // InvalidCastException.
-            get { return m_presenterItemListerViewModel != null ? ((IRefreshableViewModel)m_presenterItemListerViewModel).CanRefresh : false; }
+            get { return m_presenterItemListerViewModel != null ? m_presenterItemListerViewModel.CanRefresh : false; }
         }
 
         public virtual void Refresh()
         {
             if (m_presenterItemListerViewModel != null)
-                ((IRefreshableViewModel)m_presenterItemListerViewModel).Refresh();
+                m_presenterItemListerViewModel.Refresh();
         }
         #endregion
 

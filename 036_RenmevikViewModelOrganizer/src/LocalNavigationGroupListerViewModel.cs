@@ -39,7 +39,7 @@ namespace Renmevik.ViewModel.Organizer
             // Listen for changes in the item lister's item list.
             // When that happens, re-compute our own items.
 
-            (this.m_itemLister as INotifyPropertyChanged).PropertyChanged += ItemLister_PropertyChanged;
+            this.m_itemLister.PropertyChanged += ItemLister_PropertyChanged;
         }
 
         /// <summary>

@@ -294,13 +294,13 @@ namespace Renmevik.ViewModel.Organizer
                         var result = presenterItemCollection.LimitedSharingUrl;
                         // A private collection is shared through its limited url, with the current
                         // content context appended as a bookmark. No player context is passed.
-                        result = m_presenterContext.WebUrlBuilder.AppendContentContextUrlBookmark(result, null as IPlayerContext);
+                        result = m_presenterContext.WebUrlBuilder.AppendContentContextUrlBookmark(result, null);
                         return result;
                     }
                 }
                 // Used when there is no current collection, or the collection is public. The cast
                 // to IPlayerContext only selects the overload for a null argument.
-                var url = m_presenterContext.WebUrlBuilder.BuildContentContextWebUrl(null as IPlayerContext);
+                var url = m_presenterContext.WebUrlBuilder.BuildContentContextWebUrl(null);
 
                 return url;
             }
