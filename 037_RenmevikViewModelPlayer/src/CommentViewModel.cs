@@ -72,7 +72,7 @@ namespace Renmevik.ViewModel.Player
             set
             {
                 base.IsExpanded = value;
-                ((IExpandable)AnnotatableItemEx).IsExpanded = value;
+                AnnotatableItemEx.IsExpanded = value;
 
                 if (value)
                 {

@@ -70,7 +70,7 @@ namespace Renmevik.ViewModel.Player
             globalCache.PresenterItemAdded += new PresenterItemAddedHandler(globalCache_PresenterItemAdded);
             globalCache.PresenterItemRemoved += new PresenterItemRemovedHandler(globalCache_PresenterItemRemoved);
 
-            ((IMatchPanelSubViewModel)m_downloadViewModel).ContextSaveRequested += new ContextSaveHandler(m_subViewModel_ContextSaveRequested);
+            m_downloadViewModel.ContextSaveRequested += new ContextSaveHandler(m_subViewModel_ContextSaveRequested);
 
             PresenterContext.FreezeManager.FreezeContextChanged += new FreezeContextChangedHandler(PresenterContext_FreezeContextChanged);
             SystemUIHandler.FullscreenHandler.FullscreenChanged += new FullscreenChangedHandler(SystemUIHandler_FullscreenChanged);
@@ -104,7 +104,7 @@ namespace Renmevik.ViewModel.Player
             // Edit mode is set before the attachment view enters it; leaving reverses that order,
             // so the attachment view leaves edit mode before unsaved content is checked.
             IsInEditingMode = true;
-            ((IEditableViewModel)m_attachmentViewModel).EnterEditingMode();
+            m_attachmentViewModel.EnterEditingMode();
 
             // Visibility changed with edit mode, so the current tab is revalidated and may fall
             // back to another tab.
@@ -113,7 +113,7 @@ namespace Renmevik.ViewModel.Player
 
         public void LeaveEditingMode()
         {
-            ((IEditableViewModel)m_attachmentViewModel).LeaveEditingMode();
+            m_attachmentViewModel.LeaveEditingMode();
             IsInEditingMode = false;
 
             LeaveUnavailableViewIfRequired();
