@@ -197,7 +197,7 @@ namespace Renmevik.ViewModel.Presenter
 
       PresenterContext = presenterContext;
 
-      ((INotifyPropertyChanged)this.PresenterContext.LocationManager).PropertyChanged +=
+      this.PresenterContext.LocationManager.PropertyChanged +=
         new PropertyChangedEventHandler(OnLocationManagerPropertyChanged);
     }
 

@@ -189,7 +189,7 @@ namespace Renmevik.ViewModel.Presenter
                 GetKeywordFilterFromTreeView();
 
                 // Replace current filter in session filter context
-                KeywordFilter keywordFilter = new KeywordFilter(m_keywordFilter.KeywordFilterItemList, ((IFilter)m_keywordFilter).FilterSource);
+                KeywordFilter keywordFilter = new KeywordFilter(m_keywordFilter.KeywordFilterItemList, m_keywordFilter.FilterSource);
                 // Passes a new KeywordFilter rather than m_keywordFilter itself, so later edits to
                 // this viewmodel's list are not made on the instance held by the filter context.
                 PresenterContext.SearchContext.FilterContext.ReplaceAllKeywordFilter(keywordFilter);
@@ -548,9 +548,9 @@ namespace Renmevik.ViewModel.Presenter
             }
 
             // Add handler.
-            ((IKeywordManagerDataRetriever)m_keywordManagerHolder).DocumentKeywordManagerRetrieved += new KeywordManagerRetrievedHandler(OnKeywordManagerRetrieved);
-            ((IKeywordManagerDataRetriever)m_keywordManagerHolder).DocumentKeywordManagerRetrieveError += new DataAccessorErrorHandler(OnKeywordManagerRetrieveError);
-            ((IKeywordManagerDataUpdater)m_keywordManagerHolder).DocumentKeywordManagerUpdated += new KeywordManagerUpdatedHandler(OnKeywordManagerUpdated);
+            m_keywordManagerHolder.DocumentKeywordManagerRetrieved += new KeywordManagerRetrievedHandler(OnKeywordManagerRetrieved);
+            m_keywordManagerHolder.DocumentKeywordManagerRetrieveError += new DataAccessorErrorHandler(OnKeywordManagerRetrieveError);
+            m_keywordManagerHolder.DocumentKeywordManagerUpdated += new KeywordManagerUpdatedHandler(OnKeywordManagerUpdated);
         }
 
         /// <summary>
@@ -564,9 +564,9 @@ namespace Renmevik.ViewModel.Presenter
             }
 
             // Add handler.
-            ((IKeywordManagerDataRetriever)m_keywordManagerHolder).SegmentKeywordManagerRetrieved += new KeywordManagerRetrievedHandler(OnKeywordManagerRetrieved);
-            ((IKeywordManagerDataRetriever)m_keywordManagerHolder).SegmentKeywordManagerRetrieveError += new DataAccessorErrorHandler(OnKeywordManagerRetrieveError);
-            ((IKeywordManagerDataUpdater)m_keywordManagerHolder).SegmentKeywordManagerUpdated += new KeywordManagerUpdatedHandler(OnKeywordManagerUpdated);
+            m_keywordManagerHolder.SegmentKeywordManagerRetrieved += new KeywordManagerRetrievedHandler(OnKeywordManagerRetrieved);
+            m_keywordManagerHolder.SegmentKeywordManagerRetrieveError += new DataAccessorErrorHandler(OnKeywordManagerRetrieveError);
+            m_keywordManagerHolder.SegmentKeywordManagerUpdated += new KeywordManagerUpdatedHandler(OnKeywordManagerUpdated);
         }
 
         /// <summary>
@@ -1259,7 +1259,7 @@ namespace Renmevik.ViewModel.Presenter
             {
                 // The filter is copied before GetKeywordFilterFromTreeView clears and refills the
                 // same list. The comparison below depends on that copy.
-                KeywordFilter originalKeywordFilter = new KeywordFilter(m_keywordFilter.KeywordFilterItemList, ((IFilter)m_keywordFilter).FilterSource);
+                KeywordFilter originalKeywordFilter = new KeywordFilter(m_keywordFilter.KeywordFilterItemList, m_keywordFilter.FilterSource);
 
                 // Gets current treeview filter.
                 GetKeywordFilterFromTreeView();
@@ -1268,7 +1268,7 @@ namespace Renmevik.ViewModel.Presenter
                 if (!((IFilter)m_keywordFilter).Equals((IFilter)originalKeywordFilter))
                 {
                     // Replace current filter in session filter context
-                    KeywordFilter keywordFilter = new KeywordFilter(m_keywordFilter.KeywordFilterItemList, ((IFilter)m_keywordFilter).FilterSource);
+                    KeywordFilter keywordFilter = new KeywordFilter(m_keywordFilter.KeywordFilterItemList, m_keywordFilter.FilterSource);
                     PresenterContext.SearchContext.FilterContext.ReplaceAllKeywordFilter(keywordFilter);
                 }
             }
@@ -1350,7 +1350,7 @@ namespace Renmevik.ViewModel.Presenter
         {
             // Report exception.
             if (e != null)
-                ((IErrorReporter)SystemUIHandler).ReportException(e);
+                SystemUIHandler.ReportException(e);
 
             // Reset state.
             SetIsRetrievingData(false);
@@ -1592,7 +1592,7 @@ namespace Renmevik.ViewModel.Presenter
                         {
                             predicate = KeywordFilterItem.PredicateEnum.Unassigned;
                             // A root "No keyword" entry means items with no keyword at all.
-                            keywordFilterItem = new KeywordFilterItem((Keyword)null, predicate);
+                            keywordFilterItem = new KeywordFilterItem(null, predicate);
                         }
                         break;
 

@@ -118,7 +118,7 @@ namespace Renmevik.ViewModel.Presenter
             {
                 // unsubscribe old channel
                 if (m_channel != null)
-                    ((INotifyPropertyChanged)m_channel).PropertyChanged -= new PropertyChangedEventHandler(m_channel_PropertyChanged);
+                    m_channel.PropertyChanged -= new PropertyChangedEventHandler(m_channel_PropertyChanged);
 
                 m_matchNavigatorViewModel.Match = value;
 
@@ -129,7 +129,7 @@ namespace Renmevik.ViewModel.Presenter
 
                 // subscribe new channel
                 if (m_channel != null)
-                    ((INotifyPropertyChanged)m_channel).PropertyChanged += new PropertyChangedEventHandler(m_channel_PropertyChanged);
+                    m_channel.PropertyChanged += new PropertyChangedEventHandler(m_channel_PropertyChanged);
 
                 RaisePropertyChanged("Match");
 

@@ -890,7 +890,7 @@ namespace Renmevik.ViewModel.Presenter
 		{
 			if (e != null)
 			{
-				((IErrorReporter)SystemUIHandler).ReportException(e);
+				SystemUIHandler.ReportException(e);
 			}
 
 			IsUpdatingData = false;
