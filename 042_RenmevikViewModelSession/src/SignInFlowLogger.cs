@@ -25,7 +25,7 @@ namespace Renmevik.ViewModel.Session
 			// Writes only when every bit of the level is set in Verbosity.
 			if ((this.Verbosity & level) == level)
 			{
-				LogHelper.LogInfo((IComponentLogger)ViewModelBase.SystemUIHandlerStatic, message);
+				LogHelper.LogInfo(ViewModelBase.SystemUIHandlerStatic, message);
 			}
 		}
 
@@ -33,7 +33,7 @@ namespace Renmevik.ViewModel.Session
 		{
 			if ((this.Verbosity & level) == level)
 			{
-				LogHelper.LogInfo((IComponentLogger)ViewModelBase.SystemUIHandlerStatic, string.Format(format, arg0));
+				LogHelper.LogInfo(ViewModelBase.SystemUIHandlerStatic, string.Format(format, arg0));
 			}
 		}
 
@@ -41,7 +41,7 @@ namespace Renmevik.ViewModel.Session
 		{
 			if ((this.Verbosity & level) == level)
 			{
-				LogHelper.LogInfo((IComponentLogger)ViewModelBase.SystemUIHandlerStatic, string.Format(format, arg0, arg1));
+				LogHelper.LogInfo(ViewModelBase.SystemUIHandlerStatic, string.Format(format, arg0, arg1));
 			}
 		}
 
@@ -49,7 +49,7 @@ namespace Renmevik.ViewModel.Session
 		{
 			if ((this.Verbosity & level) == level)
 			{
-				LogHelper.LogInfo((IComponentLogger)ViewModelBase.SystemUIHandlerStatic, string.Format(format, arg0, arg1, arg2));
+				LogHelper.LogInfo(ViewModelBase.SystemUIHandlerStatic, string.Format(format, arg0, arg1, arg2));
 			}
 		}
 
@@ -57,7 +57,7 @@ namespace Renmevik.ViewModel.Session
 		{
 			if ((this.Verbosity & level) == level)
 			{
-				LogHelper.LogInfo((IComponentLogger)ViewModelBase.SystemUIHandlerStatic, string.Format(format, args));
+				LogHelper.LogInfo(ViewModelBase.SystemUIHandlerStatic, string.Format(format, args));
 			}
 		}
 
