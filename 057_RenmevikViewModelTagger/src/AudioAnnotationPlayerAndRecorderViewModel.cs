@@ -98,7 +98,7 @@ namespace Renmevik.ViewModel.Tagger
 			if (m_audioAnnotationRecorderViewModel == null)
 				throw new MediaComponentException("AudioAnnotationPlayerAndRecorderViewModel.Activate: m_audioAnnotationRecorderViewModel == null");
 
-			((IActivatableViewModel)m_audioAnnotationRecorderViewModel).Activate(activate);
+			m_audioAnnotationRecorderViewModel.Activate(activate);
     }
 
 		#endregion

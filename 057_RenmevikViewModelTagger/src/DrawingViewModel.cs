@@ -327,7 +327,7 @@ namespace Renmevik.ViewModel.Tagger
 
 				IPresenterItemSector sector = m_videoPlayerViewModel.SpecialSector;
 				IPresenterItemSection section = sector != null ? sector.ParentSection : m_videoPlayerViewModel.CurrentSection;
-				IMultiViewDrawingDocumentOwner owner = sector != null ? (IMultiViewDrawingDocumentOwner)sector : section;
+				IMultiViewDrawingDocumentOwner owner = sector != null ? sector : section;
 				if (owner == null || section == null)
 					return null;
 

@@ -115,7 +115,7 @@ namespace Renmevik.ViewModel.Tagger
 			pos.Y = System.Math.Abs(pos.Y);
 			
 			m_shape.Radius.SetValue(time, pos);
-			(m_shape as Node).Commit();
+			m_shape.Commit();
 		}
 		
 		private void m_drawingEventSource_MouseUp(object sender, MouseDrawingEventArgs e)

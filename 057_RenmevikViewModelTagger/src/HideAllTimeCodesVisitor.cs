@@ -17,7 +17,7 @@ namespace Renmevik.ViewModel.Tagger
             // Only the visibility flag changes; the node stays in the document, so it can be shown
             // again.
             if (textNode.Text is Model.Data.TimeCodeData)
-                ((Model.Drawing.INode)textNode).IsVisible = false;
+                textNode.IsVisible = false;
 
         }
     }

@@ -106,7 +106,7 @@ namespace Renmevik.ViewModel.Tagger
 			DataTime time = GetTime();
 
 			m_shape.P1.SetValue(time, e.Position);
-			(m_shape as Node).Commit();
+			m_shape.Commit();
 		}
 		
 		private void m_drawingEventSource_MouseUp(object sender, MouseDrawingEventArgs e)

@@ -987,7 +987,7 @@ namespace Renmevik.ViewModel.Tagger
 					}
 				}
 
-				VideoPlayerViewModel.OpenDocument(presenterItemDocument, (DCPReference)initContentReference, playMode);
+				VideoPlayerViewModel.OpenDocument(presenterItemDocument, initContentReference, playMode);
 			}
 			catch (Exception ex)
 			{

@@ -123,7 +123,7 @@ namespace Renmevik.ViewModel.Tagger
    {
     // Without an event button, a zero-length key position is created at the playhead with no color
     // or keywords.
-    this.CreateSegment("KeyPosition", position, 0, 0, ColorTag.ColorUndefined, (List<List<string>>)null, false, false, false);
+    this.CreateSegment("KeyPosition", position, 0, 0, ColorTag.ColorUndefined, null, false, false, false);
    }
   }
 
@@ -147,13 +147,13 @@ namespace Renmevik.ViewModel.Tagger
    {
     item.ResetAllThumbnails();
 
-    int[] sectorViewIndices = ((IMultiViewDrawingDocumentOwner)sector).ViewIndices;
+    int[] sectorViewIndices = sector.ViewIndices;
     IVideoPlayer videoPlayer = this.VideoPlayerViewModel.VideoPlayerInterfaceProvider as IVideoPlayer;
     if (videoPlayer != null)
     {
      long origin = this.VideoPlayerViewModel.VideoPlayerInterfaceProvider.SectionNavigation.GetSectionStart(sector.ParentSection);
 
-     int[] viewIndices = ((IMultiViewDrawingDocumentOwner)sector.ParentSection).ViewIndices;
+     int[] viewIndices = sector.ParentSection.ViewIndices;
      item.CreateViews(viewIndices);
 
      for (int i = 0; i < viewIndices.Length; i++)
@@ -169,7 +169,7 @@ namespace Renmevik.ViewModel.Tagger
       CreateFileImageClientObject fileImageObject = new CreateFileImageClientObject()
       {
        DestProperty = CreateImageDestPropertyEnum.Thumbnail,
-       Segment = item as IPresenterItemSegment,
+       Segment = item,
        ViewIndex = viewIndex,
        ThumbnailDescriptor = thumbnailDescriptor
       };
@@ -196,13 +196,13 @@ namespace Renmevik.ViewModel.Tagger
    {
     item.ResetAllDrawingImages();
 
-    int[] sectorViewIndices = ((IMultiViewDrawingDocumentOwner)sector).ViewIndices;
+    int[] sectorViewIndices = sector.ViewIndices;
     IVideoPlayer videoPlayer = this.VideoPlayerViewModel.VideoPlayerInterfaceProvider as IVideoPlayer;
     if (videoPlayer != null)
     {
      long origin = this.VideoPlayerViewModel.VideoPlayerInterfaceProvider.SectionNavigation.GetSectionStart(sector.ParentSection);
 
-     int[] viewIndices = ((IMultiViewDrawingDocumentOwner)sector.ParentSection).ViewIndices;
+     int[] viewIndices = sector.ParentSection.ViewIndices;
      item.CreateViews(viewIndices);
 
      for (int i = 0; i < viewIndices.Length; i++)
@@ -218,7 +218,7 @@ namespace Renmevik.ViewModel.Tagger
       CreateFileImageClientObject fileImageObject = new CreateFileImageClientObject()
       {
        DestProperty = CreateImageDestPropertyEnum.DrawingImage,
-       Segment = item as IPresenterItemSegment,
+       Segment = item,
        ViewIndex = viewIndex,
        ThumbnailDescriptor = thumbnailDescriptor
       };
@@ -250,8 +250,8 @@ namespace Renmevik.ViewModel.Tagger
      item.ResetDrawingImage(index);
     }
 
-    int[] sectorViewIndices = ((IMultiViewDrawingDocumentOwner)sector).ViewIndices;
-    int[] sectionViewIndices = ((IMultiViewDrawingDocumentOwner)sector.ParentSection).ViewIndices;
+    int[] sectorViewIndices = sector.ViewIndices;
+    int[] sectionViewIndices = sector.ParentSection.ViewIndices;
 
     // Get current player
     IVideoPlayer videoPlayer = this.VideoPlayerViewModel.VideoPlayerInterfaceProvider as IVideoPlayer;
@@ -275,7 +275,7 @@ namespace Renmevik.ViewModel.Tagger
       CreateFileImageClientObject fileImageObject = new CreateFileImageClientObject()
       {
        DestProperty = CreateImageDestPropertyEnum.Thumbnail,
-       Segment = item as IPresenterItemSegment,
+       Segment = item,
        ViewIndex = viewIndex,
        ThumbnailDescriptor = thumbnailDescriptor
       };
@@ -294,7 +294,7 @@ namespace Renmevik.ViewModel.Tagger
       CreateFileImageClientObject drawingFileImageObject = new CreateFileImageClientObject()
       {
        DestProperty = CreateImageDestPropertyEnum.DrawingImage,
-       Segment = item as IPresenterItemSegment,
+       Segment = item,
        ViewIndex = viewIndex,
        ThumbnailDescriptor = drawingThumbnailDescriptor
       };
@@ -361,7 +361,7 @@ namespace Renmevik.ViewModel.Tagger
 
     IPresenterItemSegment newSegment = item.ParentMatch.PresenterContext.GlobalCacheManager.PresenterItemFactory.CreateSegment(item, positionStart, positionEnd, string.Empty);
 
-    int[] viewIndices = ((IMultiViewDrawingDocumentOwner)item).ViewIndices;
+    int[] viewIndices = item.ViewIndices;
     newSegment.CreateViews(viewIndices);
 
     newSegment.Color = segmentTemplate.Color;
@@ -372,7 +372,7 @@ namespace Renmevik.ViewModel.Tagger
      {
       int viewIndex = viewIndices[additionalViewIndex];
       IDocument createdSegmentDocument = null;
-      IDocument templateDocument = ((IMultiViewDrawingDocumentOwner)segmentTemplate).GetViewDrawingDocument(viewIndex);
+      IDocument templateDocument = segmentTemplate.GetViewDrawingDocument(viewIndex);
       if (templateDocument != null)
       {
        createdSegmentDocument = templateDocument.Clone() as IDocument;
@@ -382,7 +382,7 @@ namespace Renmevik.ViewModel.Tagger
        createdSegmentDocument = TaggingViewModel.CreateEmptyDrawingDocument(item, viewIndex);
       }
 
-      ((IMultiViewDrawingDocumentOwner)newSegment).SetViewDrawingDocument(viewIndex, createdSegmentDocument);
+      newSegment.SetViewDrawingDocument(viewIndex, createdSegmentDocument);
       // Drawing times are shifted by minus the segment start so that they become relative to the
       // new segment. A start of 12s moves a 12s time reference to 0.
       ShiftTimeCodeRefTimesVisitor shiftTimeCodeRefTimesVisitor = new ShiftTimeCodeRefTimesVisitor(-positionStart);
@@ -458,7 +458,7 @@ namespace Renmevik.ViewModel.Tagger
 
     IPresenterItemSegment newSegment = item.ParentMatch.PresenterContext.GlobalCacheManager.PresenterItemFactory.CreateSegment(item, positionStart, positionEnd, label);
 
-    int[] viewIndices = ((IMultiViewDrawingDocumentOwner)item).ViewIndices;
+    int[] viewIndices = item.ViewIndices;
     newSegment.CreateViews(viewIndices);
 
     newSegment.Color = color;
@@ -475,7 +475,7 @@ namespace Renmevik.ViewModel.Tagger
      {
       int viewIndex = viewIndices[additionalViewIndex];
       IDocument createdSegmentDocument = null;
-      IDocument templateDocument = ((IMultiViewDrawingDocumentOwner)item).GetViewDrawingDocument(viewIndex);
+      IDocument templateDocument = item.GetViewDrawingDocument(viewIndex);
       if (templateDocument != null)
       {
        createdSegmentDocument = templateDocument.Clone() as IDocument;
@@ -485,7 +485,7 @@ namespace Renmevik.ViewModel.Tagger
        createdSegmentDocument = TaggingViewModel.CreateEmptyDrawingDocument(item, viewIndex);
       }
 
-      ((IMultiViewDrawingDocumentOwner)newSegment).SetViewDrawingDocument(viewIndex, createdSegmentDocument);
+      newSegment.SetViewDrawingDocument(viewIndex, createdSegmentDocument);
 
       // Same relative shift as in the template overload, so drawings start at the segment's own
       // time zero.
@@ -693,7 +693,7 @@ namespace Renmevik.ViewModel.Tagger
 
        var newSegment = presenterItemFactory.CreateSegment(currentScene, positionStart, positionEnd, notebookSegment.Name);
 
-       int[] viewIndices = ((IMultiViewDrawingDocumentOwner)currentScene).ViewIndices;
+       int[] viewIndices = currentScene.ViewIndices;
        newSegment.CreateViews(viewIndices);
 
        newSegment.Color = notebookSegment.Color;
@@ -817,7 +817,7 @@ namespace Renmevik.ViewModel.Tagger
   /// </summary>
   private void SaveSegment(IPresenterItemSegment segment, bool created)
   {
-   foreach (int viewIndex in ((IMultiViewDrawingDocumentOwner)segment).ViewIndices)
+   foreach (int viewIndex in segment.ViewIndices)
    {
     IDocument doc = segment.GetViewDrawingDocument(viewIndex);
     if (doc != null)

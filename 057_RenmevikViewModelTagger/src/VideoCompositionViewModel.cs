@@ -830,26 +830,26 @@ namespace Renmevik.ViewModel.Tagger
             {
                 Vector2 posLocal = TransformViewToCompositionSpace(posInViewSpace);
 
-                ((IUIEventListener)m_drawingViewModel).RaiseMouseDown(posLocal);
+                m_drawingViewModel.RaiseMouseDown(posLocal);
             }
         }
 
         public void RaiseMouseMove(Vector2 posInViewSpace)
         {
             Vector2 posLocal = TransformViewToCompositionSpace(posInViewSpace);
-            ((IUIEventListener)m_drawingViewModel).RaiseMouseMove(posLocal);
+            m_drawingViewModel.RaiseMouseMove(posLocal);
         }
 
         public void RaiseMouseUp(Vector2 posInViewSpace)
         {
             Vector2 posLocal = TransformViewToCompositionSpace(posInViewSpace);
-            ((IUIEventListener)m_drawingViewModel).RaiseMouseUp(posLocal);
+            m_drawingViewModel.RaiseMouseUp(posLocal);
         }
 
         public void CancelCurrentWork(Vector2 posInViewSpace)
         {
             Vector2 posLocal = TransformViewToCompositionSpace(posInViewSpace);
-            ((IUIEventListener)m_drawingViewModel).CancelCurrentWork(posLocal);
+            m_drawingViewModel.CancelCurrentWork(posLocal);
         }
 
         // keyboard must be visible to get the following events
@@ -863,7 +863,7 @@ namespace Renmevik.ViewModel.Tagger
                 TransformViewToCompositionSpace(keyboardRectInViewSpace.P00),
                 TransformViewToCompositionSpace(keyboardRectInViewSpace.P11));
 
-            ((IUIEventListener)m_drawingViewModel).RaiseKeyboardDisplayed(keyboardRectLocal);
+            m_drawingViewModel.RaiseKeyboardDisplayed(keyboardRectLocal);
 
             m_videoComposition.RegisterViewBoxManagerEvents();
         }
@@ -872,7 +872,7 @@ namespace Renmevik.ViewModel.Tagger
         {
             m_videoComposition.UnregisterViewBoxManagerEvents();
 
-            ((IUIEventListener)m_drawingViewModel).RaiseKeyboardHidden();
+            m_drawingViewModel.RaiseKeyboardHidden();
 
             m_videoComposition.RegisterViewBoxManagerEvents();
         }

@@ -49,7 +49,7 @@ namespace Renmevik.ViewModel.Tagger
             m_presenterContext.GlobalCacheManager.PresenterDataGlobalCache.AddPresenterItem(m_newMatch, true);
             // The reference is read before the field is cleared, because the finish event needs it
             // after m_newMatch is gone.
-            DCPReference contentReference = ((IPresenterItem)m_newMatch).ContentReference;
+            DCPReference contentReference = m_newMatch.ContentReference;
 
             m_newMatch = null;
             RaiseFinishEvent(contentReference);
@@ -80,7 +80,7 @@ namespace Renmevik.ViewModel.Tagger
 
 
             string outputFilename;
-            Model.Session.IMediaInfo mediaInfo = Model.Session.MediaInfoFactory.CreateMediaInfo(((Model.Session.ISessionContext)m_presenterContext).MediaManager, new Uri(AssetURL));
+            Model.Session.IMediaInfo mediaInfo = Model.Session.MediaInfoFactory.CreateMediaInfo(m_presenterContext.MediaManager, new Uri(AssetURL));
             if (mediaInfo != null)
             {
                 mediaInfo.Init(null);
@@ -89,9 +89,9 @@ namespace Renmevik.ViewModel.Tagger
                     // The extension after the last dot is dropped; for example "game.final.mp4"
                     // becomes "game.final". A name without a dot is used as it is.
                     if(mediaInfo.Filename.Contains("."))
-                        ((IPresenterItem)m_newMatch).Name = mediaInfo.Filename.Substring(0, mediaInfo.Filename.LastIndexOf('.'));
+                        m_newMatch.Name = mediaInfo.Filename.Substring(0, mediaInfo.Filename.LastIndexOf('.'));
                     else
-                        ((IPresenterItem)m_newMatch).Name = mediaInfo.Filename;
+                        m_newMatch.Name = mediaInfo.Filename;
                 }
             }
 
