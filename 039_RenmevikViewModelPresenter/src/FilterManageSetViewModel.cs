@@ -249,7 +249,7 @@ namespace Renmevik.ViewModel.Presenter
 			int combinedFreezeContext = m_presenterContext.FreezeManager.CombinedFreezeContext;
 			// Freezes the panel when any of the listed freeze-context bits is set in the combined
 			// context; any other bits leave it editable.
-			IsFrozen = ((combinedFreezeContext & 65536) != 0 || (combinedFreezeContext & 131072) != 0 || (combinedFreezeContext & 0x40000) != 0 || (combinedFreezeContext & 0x4000) != 0 || (combinedFreezeContext & 0x800) != 0 || (combinedFreezeContext & 0x200) != 0 || (combinedFreezeContext & 0x400) != 0);
+			IsFrozen = ((combinedFreezeContext & (int)FreezeContext.KeywordManagerRetrieve) != 0 || (combinedFreezeContext & (int)FreezeContext.KeywordManagerUpdate) != 0 || (combinedFreezeContext & (int)FreezeContext.KeywordManagerUpdate2) != 0 || (combinedFreezeContext & (int)FreezeContext.OrganizerRetrieveCollectionList) != 0 || (combinedFreezeContext & (int)FreezeContext.OrganizerRetrievePresenterItemList) != 0 || (combinedFreezeContext & (int)FreezeContext.PresenterItemMatchListAddKeyword) != 0 || (combinedFreezeContext & (int)FreezeContext.PresenterItemMatchListUnassignKeyword) != 0);
 		}
 
 		private void OnLocationManagerPropertyChanged(object sender, PropertyChangedEventArgs e)

@@ -82,7 +82,7 @@ namespace Renmevik.ViewModel.Presenter
 		{
 			int combinedFreezeContext = m_presenterContext.FreezeManager.CombinedFreezeContext;
 			// Frozen while either of these two freeze-context bits is set.
-			IsFrozen = ((combinedFreezeContext & 8192) != 0 || (combinedFreezeContext & 0x800) != 0);
+			IsFrozen = ((combinedFreezeContext & (int)FreezeContext.OrganizerRetrieveFilterList) != 0 || (combinedFreezeContext & (int)FreezeContext.OrganizerRetrievePresenterItemList) != 0);
 		}
 	}
 }

@@ -533,12 +533,12 @@ namespace Renmevik.ViewModel.Presenter
             int freezeContext = PresenterContext.FreezeManager.CombinedFreezeContext;
 
             // Each bit is tested on its own. Any one of them set freezes the view.
-            bool isFrozen = ((freezeContext & 2097152) != 0) ||
-                            ((freezeContext & 1      ) != 0) ||
-                            ((freezeContext & 2      ) != 0) ||
-                            ((freezeContext & 4      ) != 0) ||
-                            ((freezeContext & 8      ) != 0) ||
-                            ((freezeContext & 4096   ) != 0);
+            bool isFrozen = ((freezeContext & (int)FreezeContext.PresenterRetrievingMatch) != 0) ||
+                            ((freezeContext & (int)FreezeContext.PresenterItemAddChild) != 0) ||
+                            ((freezeContext & (int)FreezeContext.PresenterItemRemoveChild) != 0) ||
+                            ((freezeContext & (int)FreezeContext.PresenterItemUpdateBaseInfo) != 0) ||
+                            ((freezeContext & (int)FreezeContext.PresenterItemUpdateKeywordList) != 0) ||
+                            ((freezeContext & (int)FreezeContext.OrganizerUpdatePresenterItemMatchList) != 0);
 
             // The view also counts as frozen while it waits for keywords, and not only when one of
             // the tested bits of the combined freeze context is set.
