@@ -452,8 +452,7 @@ namespace Renmevik.ViewModel.Tagger
 		/// </summary>
 		public void UpdateSectionContext(IPresenterItemSection section) {
 			this.InternalClearPresenterItemSelection();
-			IPresenterItem presenterItem = section;
-			this.m_videoPlayerPresenterItemContext = presenterItem;
+			this.m_videoPlayerPresenterItemContext = section;
 			if(this.PresenterItemContextChanged != null) {
 				this.PresenterItemContextChanged(this, new PresenterItemContextChangedEventArgs(this.m_videoPlayerPresenterItemContext));
 			}

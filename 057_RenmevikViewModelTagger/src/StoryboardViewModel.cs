@@ -128,8 +128,8 @@ namespace Renmevik.ViewModel.Tagger
         {
             // create a new container
             m_storyboardContainer = CreateContainer();
-            Renmevik.Model.Presenter.IPresenterItemFactory factory2 = m_presenterContext.GlobalCacheManager.PresenterItemFactory;
-            m_storyboard = factory2.CreateStoryboard(m_storyboardContainer, true);
+            Renmevik.Model.Presenter.IPresenterItemFactory factory = m_presenterContext.GlobalCacheManager.PresenterItemFactory;
+            m_storyboard = factory.CreateStoryboard(m_storyboardContainer, true);
 
             if (m_isActive == true)
             {
