@@ -265,7 +265,7 @@ namespace Renmevik.ViewModel.Player
                     // The user's chosen tab is kept only when it is not an info tab; when the user
                     // was on either info tab (or value 0), the info tab matching the current edit
                     // mode is chosen instead.
-                    if (this.m_userTabIndex == 0 || this.m_userTabIndex == MatchPanelTabEnum.PresenterItemInfoEdit)
+                    if (this.m_userTabIndex == MatchPanelTabEnum.PresenterItemInfo || this.m_userTabIndex == MatchPanelTabEnum.PresenterItemInfoEdit)
                     {
                         newTabIndex = m_isInEditingMode ? MatchPanelTabEnum.PresenterItemInfoEdit : MatchPanelTabEnum.PresenterItemInfo;
                     }
@@ -276,7 +276,7 @@ namespace Renmevik.ViewModel.Player
                     this.m_presenterItemInfoEditViewModel.PresenterItem = null;
                     // For a non-native segment outside edit mode, a user tab of value 0 moves to
                     // comments, since the info views have no item to show.
-                    if (!m_isInEditingMode && this.m_userTabIndex == 0)
+                    if (!m_isInEditingMode && this.m_userTabIndex == MatchPanelTabEnum.PresenterItemInfo)
                     {
                         newTabIndex = MatchPanelTabEnum.Comments;
                     }
