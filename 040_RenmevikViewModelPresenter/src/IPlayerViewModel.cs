@@ -6,7 +6,7 @@ using Renmevik.ViewModel.Presenter;
 namespace Renmevik.ViewModel.Player
 {
     /// <summary>
-    /// The player of the presenter (037's PlayerViewModel): its video player and match panel, and
+    /// The player of the presenter (PlayerViewModel): its video player and match panel, and
     /// the on-screen display the player control shows and hides.
     /// </summary>
     public interface IPlayerViewModel : INotifyPropertyChanged, IPresenterContextProvider, IActivatableViewModel

@@ -21,7 +21,7 @@ namespace Renmevik.ViewModel.Presenter
     /// The presenter modes
     /// </summary>
     public enum PresenterModeEnum { Organizer, Player,
-        // The names 001's key handler gives the modes.
+        // The names the presenter application's KeyEventHandler gives the modes.
         Organizer_Mode = Organizer, Player_Mode = Player }
 
     /// <summary>
