@@ -427,21 +427,21 @@ namespace Renmevik.ViewModel.Tagger
 		/// </summary>
 		public void RestoreVideoPlayerParentContext() {
 			this.InternalClearPresenterItemSelection();
-			IPresenterItem func_GetVideoPlayerContext;
+			IPresenterItem videoPlayerContext;
 			if(this.m_videoPlayerPresenterItemContext is IPresenterItemSector) {
 				if(this.IsMultiSection) {
-					func_GetVideoPlayerContext = this.m_presenterItemDocument;
+					videoPlayerContext = this.m_presenterItemDocument;
 				} else {
-					func_GetVideoPlayerContext = this.m_presenterItemDocument;
+					videoPlayerContext = this.m_presenterItemDocument;
 				}
 			} else if(this.IsMultiSection) {
-				func_GetVideoPlayerContext = this.m_presenterItemDocument.SectionList[this.m_currentSectionIndex];
+				videoPlayerContext = this.m_presenterItemDocument.SectionList[this.m_currentSectionIndex];
 			} else {
-				func_GetVideoPlayerContext = this.m_presenterItemDocument;
+				videoPlayerContext = this.m_presenterItemDocument;
 			}
-			this.m_videoPlayerPresenterItemContext = func_GetVideoPlayerContext;
+			this.m_videoPlayerPresenterItemContext = videoPlayerContext;
 			// The setter already raises PresenterItemContextChanged, so subscribers see it twice.
-			this.SelectedPresenterItem = func_GetVideoPlayerContext;
+			this.SelectedPresenterItem = videoPlayerContext;
 			if(this.PresenterItemContextChanged != null) {
 				this.PresenterItemContextChanged(this, new PresenterItemContextChangedEventArgs(this.m_videoPlayerPresenterItemContext));
 			}
