@@ -43,7 +43,7 @@ namespace Renmevik.ViewModel.Tagger
 
         public long Scale {
             // Ten million ticks per second, matching TimeSpan tick resolution.
-            get { return 10000000L; }
+            get { return TimeSpan.TicksPerSecond; }
         }
 
         #endregion
