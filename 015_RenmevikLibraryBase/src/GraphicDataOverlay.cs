@@ -29,7 +29,7 @@ namespace Renmevik.Library.Base
         /// Creates a new GraphicDataOverlay.
         /// </summary>
         public GraphicDataOverlay()
-            : this((IElementFactory)DefaultFactory.Instance)
+            : this(DefaultFactory.Instance)
         {
         }
 

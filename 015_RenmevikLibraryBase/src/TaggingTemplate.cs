@@ -449,7 +449,7 @@ namespace Renmevik.Library.Base
 
                     m_signature = m_factory.CreateAuthorSignature();
                     m_signature.SetParent( this );
-                    ( m_signature as AuthorSignature ).ExtendedReadXmlAsEmbedded( reader, fullRead );
+                    m_signature.ExtendedReadXmlAsEmbedded( reader, fullRead );
 
                     reader.ReadEndElement();
                 }
@@ -505,7 +505,7 @@ namespace Renmevik.Library.Base
             if ( m_signature != null )
             {
                 writer.WriteStartElement( AUTHOR_SIGNATURE_PROP_ELEM_NAME );
-                ( m_signature as AuthorSignature ).ExtendedWriteXmlAsEmbedded( writer, fullSave );
+                m_signature.ExtendedWriteXmlAsEmbedded( writer, fullSave );
                 writer.WriteEndElement();
             }
 
