@@ -46,7 +46,7 @@ namespace Renmevik.LibraryCore.WebServices.QueryBuilder
             {
                 // The cast is needed because FilterSource is reached through the IFilter
                 // interface; a null filter yields null rather than an empty joiner.
-                return CreateQueryFilter(stringFilter.StringRequest, ((IFilter)stringFilter).FilterSource);
+                return CreateQueryFilter(stringFilter.StringRequest, stringFilter.FilterSource);
             }
 
             return null;
