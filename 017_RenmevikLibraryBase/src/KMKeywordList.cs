@@ -31,7 +31,7 @@ LOCAL_SCHEMA_CORE + KMKeyword.LOCAL_SCHEMA_CORE + @"<xs:element name='kl' nillab
     #region Public Methods
 
     // default ctor to serialize ONLY
-    public KMKeywordList() : this((IKeywordManagerFactory)DefaultFactory.Instance) { }
+    public KMKeywordList() : this(DefaultFactory.Instance) { }
 
     /// <summary>
     /// Searches only this level, not children. The first entry in list order that matches wins. A

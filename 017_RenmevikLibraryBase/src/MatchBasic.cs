@@ -13,7 +13,7 @@ namespace Renmevik.Library.Base
         /// Empty ctor with default factory
         /// </summary>
         public MatchBasic()
-            : this((IElementFactoryWeb)DefaultFactory.Instance)
+            : this(DefaultFactory.Instance)
         {
         }
         #endregion

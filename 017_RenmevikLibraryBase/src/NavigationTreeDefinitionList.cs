@@ -60,7 +60,7 @@ namespace Renmevik.Library.Base
         /// <summary>
         /// Creates a new empty instance of this class
         /// </summary>
-        public NavigationTreeDefinitionList() : this((IElementFactoryWeb) DefaultFactory.Instance)
+        public NavigationTreeDefinitionList() : this(DefaultFactory.Instance)
         {
         }
 
