@@ -10,7 +10,7 @@ namespace Renmevik.Library
     internal class AttachedFileList : Renmevik.Library.Base.FileDescriptionList, IAttachedFileList
     {
         public AttachedFileList()
-            : base((Renmevik.Library.Base.IElementFactory)DocumentFactory.Instance)
+            : base(DocumentFactory.Instance)
         {
         }
 

@@ -10,7 +10,7 @@ namespace Renmevik.Library
     internal class AudioCommentList : Renmevik.Library.Base.AudioCommentList, IAudioCommentList
     {
         public AudioCommentList()
-            : base((Renmevik.Library.Base.IElementFactory)DocumentFactory.Instance)
+            : base(DocumentFactory.Instance)
         {
         }
 

@@ -143,7 +143,7 @@ namespace Renmevik.Library
             // Target must be a Keyword; any other IKeywordList implementation throws
             // InvalidCastException.
             Keyword convertedTarget = (Keyword)target;
-            base.DeepCopyTo((Renmevik.Library.Base.Keyword)convertedTarget);
+            base.DeepCopyTo(convertedTarget);
         }
 
         /// <summary>
@@ -202,9 +202,8 @@ namespace Renmevik.Library
         //Compare to another keyword, not case sensitive
         public bool Equals(IKeywordList other)
         {
-            // The other keyword must also be an IList<string>, otherwise the cast throws; a null
-            // other throws on Count.
-            IList<string> otherList = (IList<string>)other;
+            // A null other throws on Count.
+            IList<string> otherList = other;
             if (RawList.Count != otherList.Count)
             {
                 return false;

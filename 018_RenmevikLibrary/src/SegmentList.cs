@@ -11,7 +11,7 @@ namespace Renmevik.Library
     internal class SegmentList : Renmevik.Library.Base.SegmentList, ISegmentList
     {
         public SegmentList()
-            : base((Renmevik.Library.Base.IElementFactory)DocumentFactory.Instance)
+            : base(DocumentFactory.Instance)
         {
         }
 

@@ -127,7 +127,7 @@ namespace Renmevik.Library.Queries
 
         public void GenerateKeywordPredicate(KeywordQueryFilter query)
         {
-            bool notOp = ((QueryFilterBase)query).NotOp;
+            bool notOp = query.NotOp;
 
             // HasNone checks for NULL only; a keyword field holding an empty string does not count
             // as empty here. NOT turns the test into IS NOT NULL.
