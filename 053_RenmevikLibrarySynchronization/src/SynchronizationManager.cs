@@ -50,7 +50,7 @@ namespace Renmevik.Library.Synchronization
 
 		private void EraseLocalMedias(IPresenterItemMatch match)
 		{
-			IMediaManager mediaManager = ((ISessionContext)match.PresenterContext).MediaManager;
+			IMediaManager mediaManager = match.PresenterContext.MediaManager;
 			Document document = ((Renmevik.Model.LocalPresenter.PIMatch)match).Match as Document;
 			if (document == null)
 				return;

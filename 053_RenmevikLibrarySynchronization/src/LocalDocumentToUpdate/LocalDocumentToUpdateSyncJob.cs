@@ -73,10 +73,10 @@ namespace Renmevik.Library.Synchronization.LocalDocumentToUpdate
 
 			LoadLocalDocument();
 
-			m_documentBodyUpdater = new DocumentBodyUpdater(m_remoteReference, m_localReference.MatchId, (m_localPresenterContext as ISessionContext).LibrarySession, m_remoteSessionContext.SessionManager);
+			m_documentBodyUpdater = new DocumentBodyUpdater(m_remoteReference, m_localReference.MatchId, m_localPresenterContext.LibrarySession, m_remoteSessionContext.SessionManager);
 			AddSubContractor(m_documentBodyUpdater);
 
-			m_documentMediaDownloader = new DocumentMediaDownloader((m_localPresenterContext as ISessionContext).MediaManager);
+			m_documentMediaDownloader = new DocumentMediaDownloader(m_localPresenterContext.MediaManager);
 			// Set as end of chain so the chain completes once the media are downloaded and
 			// remapped.
 			m_documentMediaDownloader.IsEndOfChain = true;
@@ -242,7 +242,7 @@ namespace Renmevik.Library.Synchronization.LocalDocumentToUpdate
 		{
 			try
 			{
-				MediaListerVisitor mediaListerVisitor = new MediaListerVisitor((m_localPresenterContext as ISessionContext).MediaManager);
+				MediaListerVisitor mediaListerVisitor = new MediaListerVisitor(m_localPresenterContext.MediaManager);
 				(m_documentBodyUpdater.UpdatedDocument as Document).Accept(mediaListerVisitor);
 
 				// The folder comes from the old local document, which is the place where existing
@@ -250,7 +250,7 @@ namespace Renmevik.Library.Synchronization.LocalDocumentToUpdate
 				string destinationFolder = (m_document as Document).MediaRootDir;
 				if (!Path.IsPathRooted(destinationFolder))
 				{
-					destinationFolder = (m_localPresenterContext as ISessionContext).MediaManager.GetFullPath(destinationFolder);
+					destinationFolder = m_localPresenterContext.MediaManager.GetFullPath(destinationFolder);
 				}
 
 				// delete document media not referenced in synchronized document
