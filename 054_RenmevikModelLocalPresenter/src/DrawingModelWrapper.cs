@@ -35,7 +35,7 @@ namespace Renmevik.Model.LocalPresenter
             DrawingDocumentWrapper t = target as DrawingDocumentWrapper;
             if (t != null)
             {
-                t.DrawingDocument = (IDocument)((ICloneable)m_drawingDocument).Clone();
+                t.DrawingDocument = (IDocument)m_drawingDocument.Clone();
             }
             else
             {
@@ -47,7 +47,7 @@ namespace Renmevik.Model.LocalPresenter
                     DrawingDocumentWrapper doc = idd.Document as DrawingDocumentWrapper;
                     if (doc != null)
                     {
-                        doc.DrawingDocument = (IDocument)((ICloneable)m_drawingDocument).Clone();
+                        doc.DrawingDocument = (IDocument)m_drawingDocument.Clone();
                     }
                 }
             }

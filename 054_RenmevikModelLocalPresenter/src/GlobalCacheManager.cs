@@ -14,7 +14,7 @@ namespace Renmevik.Model.LocalPresenter
         public GlobalCacheManager(Renmevik.Model.Presenter.IPresenterContext presenterContext, Renmevik.Model.PresenterCommon.ICommonPresenterItemFactory presenterItemFactory)
         {
             m_presenterItemFactory = presenterItemFactory;
-            m_presenterDataGlobalCache = new PresenterDataGlobalCache(((Renmevik.Model.Session.ISessionContext)presenterContext).SessionManager, (Renmevik.Model.Presenter.IPresenterItemFactory)m_presenterItemFactory);
+            m_presenterDataGlobalCache = new PresenterDataGlobalCache(presenterContext.SessionManager, m_presenterItemFactory);
         }
 
         protected override void RetrieveMatchIfRequiredAndNotify(PresenterCommon.PIMatch piMatch, object userState, bool bCheckContentAccess)

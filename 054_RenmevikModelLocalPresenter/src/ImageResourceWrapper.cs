@@ -109,7 +109,7 @@ namespace Renmevik.Model.LocalPresenter
                 throw new NotImplementedException();
             // Goes through the ImageResource property so the copy carries the resolved URL, not an
             // empty one.
-            Renmevik.Model.Drawing.ImageResource theCopy = (ImageResource as ICloneable).Clone() as Renmevik.Model.Drawing.ImageResource;
+            Renmevik.Model.Drawing.ImageResource theCopy = ImageResource.Clone() as Renmevik.Model.Drawing.ImageResource;
             (target as ImageResourceWrapper).m_imageResource = theCopy;
         }
         #endregion
@@ -138,7 +138,7 @@ namespace Renmevik.Model.LocalPresenter
             if (imageResource is IMemoryImageResource)
             {
                 // A clone is written out, so the caller's in-memory image is left untouched.
-                IMemoryImageResource memoryImageResource = (imageResource as ICloneable).Clone() as IMemoryImageResource;
+                IMemoryImageResource memoryImageResource = imageResource.Clone() as IMemoryImageResource;
                 memoryImageResource.PushToPNGFile(fullPath);
                 m_imageResource = new Renmevik.Model.Drawing.ImageResource(fullPath, imageResource.Id);
             }

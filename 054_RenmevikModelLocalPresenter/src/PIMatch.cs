@@ -319,7 +319,7 @@ namespace Renmevik.Model.LocalPresenter
 			{
 				if (m_match != null)
 				{
-					((INotifyPropertyChanged)m_match).PropertyChanged -= Match_PropertyChanged;
+					m_match.PropertyChanged -= Match_PropertyChanged;
 				}
 
 				// Before the document is dropped, its current values are copied into the summary,
@@ -335,7 +335,7 @@ namespace Renmevik.Model.LocalPresenter
 				
 				if (m_match != null)
 				{
-					((INotifyPropertyChanged)m_match).PropertyChanged += Match_PropertyChanged;
+					m_match.PropertyChanged += Match_PropertyChanged;
 
 					//sort keyword
 					if (m_match.Keywords != null)
@@ -398,7 +398,7 @@ namespace Renmevik.Model.LocalPresenter
 			item.Parent = this;
 
 			// Connect interest in properties changes on scene
-			((INotifyPropertyChanged)item).PropertyChanged += Scene_PropertyChanged;
+			item.PropertyChanged += Scene_PropertyChanged;
 
 			// Finally add item to the scene list
 			int sceneId = m_scenes.Count;
@@ -479,7 +479,7 @@ namespace Renmevik.Model.LocalPresenter
 			item.Parent = this;
 
 			// Connect interest in properties changes on scene
-			((INotifyPropertyChanged)item).PropertyChanged += Scene_PropertyChanged;
+			item.PropertyChanged += Scene_PropertyChanged;
 
 			// Finally add item to the scene list
 			m_scenes.Insert(index, piScene);
@@ -526,7 +526,7 @@ namespace Renmevik.Model.LocalPresenter
 				throw new PresenterModelException("PIMatch.RemoveChild: m_scenes == null");
 
 			// Disconnect interest in properties changes on scene
-			((INotifyPropertyChanged)item).PropertyChanged -= Scene_PropertyChanged;
+			item.PropertyChanged -= Scene_PropertyChanged;
 
 			// Finally remove item from the scene list
 			int sceneId = m_scenes.IndexOf(piScene);
@@ -2550,7 +2550,7 @@ namespace Renmevik.Model.LocalPresenter
 					contentRef.SceneId = scene.Id;
 					// An unsaved scene gets long.MinValue so AddChild swaps in its ReferenceId.
 					if (scene.Id == 0) contentRef.SceneId = long.MinValue;
-					var piScene = (PIScene)factory.CreatePresenterItem(contentRef, true, (object)scene);
+					var piScene = (PIScene)factory.CreatePresenterItem(contentRef, true, scene);
 
 					piScene.UpdateAllTempViewDrawingDocuments(false);
 
@@ -2585,7 +2585,7 @@ namespace Renmevik.Model.LocalPresenter
 						var segmentReference = new DCPReference(graphicalScene.ContentReference);
 						segmentReference.SegmentId = segment.Id;
 						if (segment.Id == 0) segmentReference.SegmentId = long.MinValue;
-						var piSegment = (PISegment)factory.CreatePresenterItem(segmentReference, true, (object)segment);
+						var piSegment = (PISegment)factory.CreatePresenterItem(segmentReference, true, segment);
 
 						piSegment.UpdateAllTempViewDrawingDocuments(false);
 
@@ -2825,7 +2825,7 @@ namespace Renmevik.Model.LocalPresenter
 
 		internal void UpdateDrawingDocumentOwnerReferences()
 		{
-			UpdateDrawingDocumentOwnerReferences((Renmevik.Model.Drawing.INode)this.DrawingDocument);
+			UpdateDrawingDocumentOwnerReferences(this.DrawingDocument);
 		}
 
 		private void UpdateDrawingDocument(bool notify)

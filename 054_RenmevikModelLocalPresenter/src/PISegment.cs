@@ -1372,14 +1372,14 @@ namespace Renmevik.Model.LocalPresenter
 			get
 			{
                 // When no checker is registered, the name counts as not default.
-                return m_presenterContext.GlobalCacheManager.PresenterItemFactory.DefaultNameCheckerForPISegment != null && m_presenterContext.GlobalCacheManager.PresenterItemFactory.DefaultNameCheckerForPISegment((IPresenterItemSegment)this);
+                return m_presenterContext.GlobalCacheManager.PresenterItemFactory.DefaultNameCheckerForPISegment != null && m_presenterContext.GlobalCacheManager.PresenterItemFactory.DefaultNameCheckerForPISegment(this);
 			}
 		}
 
 		internal void SetDefaultName()
 		{
             if (m_presenterContext.GlobalCacheManager.PresenterItemFactory.DefaultNameSetterForPISegment != null)
-				Name = m_presenterContext.GlobalCacheManager.PresenterItemFactory.DefaultNameSetterForPISegment((IPresenterItemSegment)this);
+				Name = m_presenterContext.GlobalCacheManager.PresenterItemFactory.DefaultNameSetterForPISegment(this);
 		}
 
 
