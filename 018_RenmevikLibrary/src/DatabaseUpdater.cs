@@ -1,6 +1,5 @@
 using System; 
 using System.Collections.Generic; 
-using SQLSTDB = Microsoft.Data.Sqlite.SqliteConnection;
 using System.Text.RegularExpressions;
 using System.Data;
 using System.Linq;
