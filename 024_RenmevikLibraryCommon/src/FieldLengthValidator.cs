@@ -66,13 +66,13 @@ namespace Renmevik.Library.Common
 
             // Limits in this class: names 128, descriptions 16384, file names and uris 256,
             // segment color 128, keywords 128 each and 4000 overall, device track labels 64.
-            if (!string.IsNullOrEmpty(comment.NameOrDescription) && comment.NameOrDescription.Length > 128)
+            if (!string.IsNullOrEmpty(comment.NameOrDescription) && comment.NameOrDescription.Length > DataModelConstraints.AUDIOCOMMENT_NAME_LENGTH)
             {
                 ErrorStatus |= ValidationErrorEnum.NameOrDescTooLong;
                 FaultEntityRefId = comment.ReferenceId;
                 FaultEntityReference = comment;
             }
-            else if (m_checkUriLength && comment.AudioURL != null && comment.AudioURL.AbsoluteUri.Length > 256)
+            else if (m_checkUriLength && comment.AudioURL != null && comment.AudioURL.AbsoluteUri.Length > DataModelConstraints.AUDIOCOMMENT_PATH_LENGTH)
             {
                 ErrorStatus |= ValidationErrorEnum.UriTooLong;
                 FaultEntityRefId = comment.ReferenceId;
@@ -84,8 +84,8 @@ namespace Renmevik.Library.Common
         {
             if (ErrorStatus != ValidationErrorEnum.NoError) return;
 
-            if ((document.Name != null && document.Name.Length > 128) ||
-                ((document.CommentDescription != null && document.CommentDescription.Length > 16384)))
+            if ((document.Name != null && document.Name.Length > DataModelConstraints.MATCH_NAME_LENGTH) ||
+                ((document.CommentDescription != null && document.CommentDescription.Length > DataModelConstraints.MATCH_DESCRIPTION_LENGTH)))
             {
                 ErrorStatus |= ValidationErrorEnum.NameOrDescTooLong;
                 FaultEntityRefId = 0;
@@ -96,7 +96,7 @@ namespace Renmevik.Library.Common
                 FaultEntityRefId = 0;
                 FaultEntityReference = document;
             }
-            else if (m_checkUriLength && document.Thumbnail != null && document.Thumbnail.Length > 256)
+            else if (m_checkUriLength && document.Thumbnail != null && document.Thumbnail.Length > DataModelConstraints.MATCH_THUMBNAIL_PATH_LENGTH)
             {
                 ErrorStatus |= ValidationErrorEnum.UriTooLong;
                 FaultEntityRefId = 0;
@@ -108,7 +108,7 @@ namespace Renmevik.Library.Common
         {
             if (ErrorStatus != ValidationErrorEnum.NoError) return;
 
-            if (m_checkUriLength && drawing.ImageUri != null && drawing.ImageUri.AbsoluteUri.Length > 256)
+            if (m_checkUriLength && drawing.ImageUri != null && drawing.ImageUri.AbsoluteUri.Length > DataModelConstraints.DRAWING_IMAGE_URI_MAX_LENGTH)
             {
                 ErrorStatus |= ValidationErrorEnum.UriTooLong;
                 FaultEntityRefId = 0;
@@ -124,7 +124,7 @@ namespace Renmevik.Library.Common
         {
             if (ErrorStatus != ValidationErrorEnum.NoError) return;
 
-            if (media.OriginalFilename != null && media.OriginalFilename.Length > 256)
+            if (media.OriginalFilename != null && media.OriginalFilename.Length > DataModelConstraints.MEDIA_ANY_PATH_LENGTH)
             {
                 ErrorStatus |= ValidationErrorEnum.NameOrDescTooLong;
                 FaultEntityRefId = 0;
@@ -135,9 +135,9 @@ namespace Renmevik.Library.Common
                 FaultEntityRefId = 0;
                 FaultEntityReference = media;
             }
-            else if (m_checkUriLength && (media.Thumbnail != null && media.Thumbnail.Length > 256 ||
-                                          media.PreviewPDURL != null && media.PreviewPDURL.Length > 256 ||
-                                          media.LocalURL != null && media.LocalURL.Length > 256))
+            else if (m_checkUriLength && (media.Thumbnail != null && media.Thumbnail.Length > DataModelConstraints.MEDIA_THUMBNAIL_PATH_LENGTH ||
+                                          media.PreviewPDURL != null && media.PreviewPDURL.Length > DataModelConstraints.MEDIA_ANY_PATH_LENGTH ||
+                                          media.LocalURL != null && media.LocalURL.Length > DataModelConstraints.MEDIA_ANY_PATH_LENGTH))
             {
                 ErrorStatus |= ValidationErrorEnum.UriTooLong;
                 FaultEntityRefId = 0;
@@ -149,8 +149,8 @@ namespace Renmevik.Library.Common
         {
             if (ErrorStatus != ValidationErrorEnum.NoError) return;
 
-            if ((scene.Name != null && scene.Name.Length > 128) ||
-                ((scene.Description != null && scene.Description.Length > 16384)))
+            if ((scene.Name != null && scene.Name.Length > DataModelConstraints.SCENE_NAME_LENGTH) ||
+                ((scene.Description != null && scene.Description.Length > DataModelConstraints.SCENE_DESCRIPTION_LENGTH)))
             {
                 ErrorStatus |= ValidationErrorEnum.NameOrDescTooLong;
                 FaultEntityRefId = scene.ReferenceId;
@@ -161,7 +161,7 @@ namespace Renmevik.Library.Common
                 FaultEntityRefId = scene.ReferenceId;
                 FaultEntityReference = scene;
             }
-            else if (m_checkUriLength && scene.Thumbnail != null && scene.Thumbnail.Length > 256)
+            else if (m_checkUriLength && scene.Thumbnail != null && scene.Thumbnail.Length > DataModelConstraints.SCENE_THUMBNAIL_PATH_LENGTH)
             {
                 ErrorStatus |= ValidationErrorEnum.UriTooLong;
                 FaultEntityRefId = scene.ReferenceId;
@@ -175,9 +175,9 @@ namespace Renmevik.Library.Common
         {
             if (ErrorStatus != ValidationErrorEnum.NoError) return;
 
-            if ((segment.Name != null && segment.Name.Length > 128) ||
-                ((segment.CommentDescription != null && segment.CommentDescription.Length > 16384)) ||
-                (segment.Color != null && segment.Color.Length > 128))
+            if ((segment.Name != null && segment.Name.Length > DataModelConstraints.SEGMENT_NAME_LENGTH) ||
+                ((segment.CommentDescription != null && segment.CommentDescription.Length > DataModelConstraints.SEGMENT_DESCRIPTION_LENGTH)) ||
+                (segment.Color != null && segment.Color.Length > DataModelConstraints.SEGMENT_COLOR_MAX_LENGTH))
             {
                 ErrorStatus |= ValidationErrorEnum.NameOrDescTooLong;
                 FaultEntityRefId = segment.ReferenceId;
@@ -188,7 +188,7 @@ namespace Renmevik.Library.Common
                 FaultEntityRefId = segment.ReferenceId;
                 FaultEntityReference = segment;
             }
-            else if (m_checkUriLength && segment.Thumbnail != null && segment.Thumbnail.Length > 256)
+            else if (m_checkUriLength && segment.Thumbnail != null && segment.Thumbnail.Length > DataModelConstraints.SEGMENT_THUMBNAIL_PATH_LENGTH)
             {
                 ErrorStatus |= ValidationErrorEnum.UriTooLong;
                 FaultEntityRefId = segment.ReferenceId;
@@ -224,7 +224,7 @@ namespace Renmevik.Library.Common
         {
             if (ErrorStatus != ValidationErrorEnum.NoError) return;
 
-            if (m_checkUriLength && dtp.Thumbnail != null && dtp.Thumbnail.Length > 256)
+            if (m_checkUriLength && dtp.Thumbnail != null && dtp.Thumbnail.Length > DataModelConstraints.DEVICE_TRACK_PROPERTY_THUMBNAIL_PATH_LENGTH)
             {
                 ErrorStatus |= ValidationErrorEnum.UriTooLong;
                 FaultEntityRefId = 0;
@@ -250,7 +250,7 @@ namespace Renmevik.Library.Common
                 {
                     foreach (string entry in kw)
                     {
-                        if (entry.Length > 128)
+                        if (entry.Length > DataModelConstraints.KEYWORD_ITEM_MAX_LENGTH)
                         {
                             ErrorStatus |= ValidationErrorEnum.KeywordSingleTooLong;
                             overallCheckNr1 = false;
@@ -278,7 +278,7 @@ namespace Renmevik.Library.Common
 
             for (int i = 0; i < dtl.Count; i++)
             {
-                if (dtl[i].Label != null && dtl[i].Label.Length > 64)
+                if (dtl[i].Label != null && dtl[i].Label.Length > DataModelConstraints.DEVICE_TRACK_LABEL_LENGTH)
                 {
                     ErrorStatus |= ValidationErrorEnum.NameOrDescTooLong;
                     FaultEntityRefId = 0;
