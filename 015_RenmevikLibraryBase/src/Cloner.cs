@@ -23,8 +23,7 @@ namespace Renmevik.Library.Base
       }
       // The cast assumes DeepClone returns an instance of T; any other type throws
       // InvalidCastException.
-      T clone= (T)item.DeepClone();
-      return clone;
+      return (T)item.DeepClone();
     }
     
     /// <summary>

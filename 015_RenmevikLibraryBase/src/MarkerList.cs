@@ -148,8 +148,7 @@ namespace Renmevik.Library.Base
             XmlSchema schema = XmlSchema.Read(new StringReader(LOCAL_SCHEMA), null);
             schemaSet.XmlResolver = new XmlUrlResolver();
             schemaSet.Add(schema);
-            XmlQualifiedName name = new XmlQualifiedName(XSD_TYPE_NAME, NAMESPACE);
-            return name;
+            return new XmlQualifiedName(XSD_TYPE_NAME, NAMESPACE);
         }
 
         /// <summary>
