@@ -158,8 +158,7 @@ namespace Renmevik.Library.Base
         {
             // Cloning goes through SpecificCloner with this instance's factory rather than through
             // a plain constructor call.
-            MatchBasic clone = SpecificCloner.DeepClone(this, m_factory);
-            return clone;
+            return SpecificCloner.DeepClone(this, m_factory);
         }
         #endregion interface IDeepCloneable impl
 
