@@ -1321,8 +1321,7 @@ namespace Renmevik.Library.Common
             string embedCodeJsFormat = embedCode.Replace( "\"", "'" );
             embedCodeJsFormat = embedCodeJsFormat.Replace( "\r\n", "" );
             embedCodeJsFormat = embedCodeJsFormat.Replace( "\n", "" );
-            String resultScript = "AddEmbedCode(\"" + embedCodeIdentifier + "\"," + "\"" + embedCodeJsFormat + "\"" + ");";
-            return resultScript;
+            return "AddEmbedCode(\"" + embedCodeIdentifier + "\"," + "\"" + embedCodeJsFormat + "\"" + ");";
         }
 
         #endregion
