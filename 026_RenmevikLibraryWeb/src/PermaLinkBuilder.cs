@@ -74,8 +74,7 @@ namespace Renmevik.Library.Web
         {
             var uriBuilder = new WebLinkBuilder(ServerRootPath);
             var rootUrl = uriBuilder.BuildServerAndPageUrl("Links/PermaLinkRedirect");
-            var permaLink = uriBuilder.AppendUrlQuery(rootUrl, uriBuilder.BuildQueryParam(PermaLinkConstants.URL_TARGET_PARAM, target.ToString()));
-            return permaLink;
+            return uriBuilder.AppendUrlQuery(rootUrl, uriBuilder.BuildQueryParam(PermaLinkConstants.URL_TARGET_PARAM, target.ToString()));
         }
 
         /// <summary>

@@ -62,8 +62,7 @@ namespace Renmevik.Library.Web
         public string BuildServerAndPageUrl(string page)
         {
             // There is no escaping or validation; page is appended as given.
-            string uri = m_serverRootPathAndPort + page;
-            return uri;
+            return m_serverRootPathAndPort + page;
         }
 
         /// <summary>
@@ -443,8 +442,7 @@ namespace Renmevik.Library.Web
             {
                 // The serialized context goes into the fragment, prefixed with "#!" while the
                 // crawler tag is enabled.
-                string resultUrl = AppendUrlBookmark(url, applicationContext.Serialize(), UrlParamConstants.ENABLE_GOOGLE_CRAWLER_TAG);
-                return resultUrl;
+                return AppendUrlBookmark(url, applicationContext.Serialize(), UrlParamConstants.ENABLE_GOOGLE_CRAWLER_TAG);
             }
             return url;
         }
