@@ -241,35 +241,35 @@ namespace Renmevik.Library.Common
             // nothing to check
             if (kwl == null) return true;
 
-            bool overallCheckNr1 = true;
+            bool singleKeywordsValid = true;
             // After the first too-long entry the remaining keywords are still iterated but not
             // checked.
             foreach (Keyword kw in kwl)
             {
-                if (overallCheckNr1)
+                if (singleKeywordsValid)
                 {
                     foreach (string entry in kw)
                     {
                         if (entry.Length > DataModelConstraints.KEYWORD_ITEM_MAX_LENGTH)
                         {
                             ErrorStatus |= ValidationErrorEnum.KeywordSingleTooLong;
-                            overallCheckNr1 = false;
+                            singleKeywordsValid = false;
                             break;
                         }
                     }
                 }
             }
 
-            bool overallCheckNr2 = true;
+            bool overallLengthValid = true;
             // The overall limit applies to the length of the combined string from
             // EvalLengthOfDBMappingString, and is checked even after a single keyword failed.
             if (kwl.EvalLengthOfDBMappingString() > 4000)
             {
                 ErrorStatus |= ValidationErrorEnum.KeywordOverallTooLong;
-                overallCheckNr2 = false;
+                overallLengthValid = false;
             }
 
-            return overallCheckNr1 && overallCheckNr2;
+            return singleKeywordsValid && overallLengthValid;
         }
 
         private bool ProcessDeviceTracks(DeviceTrackList dtl)
