@@ -553,15 +553,15 @@ namespace Renmevik.Library.Base
                 kind = TaggingTemplateKindEnum.TaggingPanelModel;
             }
 
-            ITaggingFactory2 abstractAskFactory2 = m_factory as ITaggingFactory2;
-            if ( abstractAskFactory2 == null )
+            ITaggingFactory2 taggingFactory2 = m_factory as ITaggingFactory2;
+            if ( taggingFactory2 == null )
             {
                 // The older factory interface cannot take a kind, so the requested kind is ignored
                 // here.
-                ITaggingFactory abstractAskFactory = m_factory as ITaggingFactory;
-                if ( abstractAskFactory != null )
+                ITaggingFactory taggingFactory = m_factory as ITaggingFactory;
+                if ( taggingFactory != null )
                 {
-                    this.TaggingPanel = abstractAskFactory.CreateTaggingPanel();
+                    this.TaggingPanel = taggingFactory.CreateTaggingPanel();
                     if ( this.TaggingPanel != null )
                     {
                         this.TaggingPanel.SetParent( this );
@@ -571,7 +571,7 @@ namespace Renmevik.Library.Base
                 return;
             }
 
-            this.TaggingPanel = abstractAskFactory2.CreateTaggingPanel( kind );
+            this.TaggingPanel = taggingFactory2.CreateTaggingPanel( kind );
             if ( this.TaggingPanel != null )
             {
                 this.TaggingPanel.SetParent( this );
