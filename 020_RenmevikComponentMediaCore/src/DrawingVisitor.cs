@@ -83,7 +83,7 @@ public class DrawingVisitor: Renmevik.Model.Drawing.TimeStackVisitorBase,
             drawingObject.VisualObjects.Add(m_drawingDevice.RootVisualObject);
         }
 
-        Visit((I.IGroup)drawingDocument);
+        Visit(drawingDocument);
 
         // This sweep runs after the visit, so every object drawn during this pass already carries
         // the current timestamp.
@@ -128,7 +128,7 @@ public class DrawingVisitor: Renmevik.Model.Drawing.TimeStackVisitorBase,
 
     void VisitGroupPrivate(I.IGroup group, DrawingObject drawingObject)
     {
-        PushTime(group as I.INode);
+        PushTime(group);
 
         bool parentMustReset = m_mustResetStack.Peek();
 
@@ -154,7 +154,7 @@ public class DrawingVisitor: Renmevik.Model.Drawing.TimeStackVisitorBase,
         if ((group.TempFlags & I.TempNodeFlags.Section) != 0)
         {
             //push section time
-            m_dataStart = ((I.INode)group).AbsoluteStart;
+            m_dataStart = group.AbsoluteStart;
         }
 
         //visual object
@@ -794,11 +794,11 @@ public void Visit(I.IRectangle rectangle)
         Rect2 rect = new Rect2(p0, p1);
 
         if (p0 != drawingObject.Points[0] || p1 != drawingObject.Points[1])
-            ((I.INode)rectangle).Commit();
+            rectangle.Commit();
 
         double alpha = 1.0;
-        if (((I.INode)rectangle).Opacity != null)
-            alpha = ((I.INode)rectangle).Opacity.GetValue(time);
+        if (rectangle.Opacity != null)
+            alpha = rectangle.Opacity.GetValue(time);
 
         UpdateVisualObject(shapeVisualObject, rectangle.UpdateId);
         I.LineAttribute lineAttribute = GetLineAttribute(rectangle, time);
@@ -914,7 +914,7 @@ public void Visit(I.IPolyline polyline)
         if (GetDrawingObjectAndHideNodeIfRequired(sectionNode, out drawingObject) == true)
             return;
 
-        PushTime(sectionNode as I.INode);
+        PushTime(sectionNode);
 
         bool parentMustReset = m_mustResetStack.Peek();
 
@@ -1513,7 +1513,7 @@ public void Visit(I.IDataGraph dataGraph)
             if (HideNodeIfRequired(proxyNode.Node) == true)
                 return;
 
-            PushTime(proxyNode as I.INode);
+            PushTime(proxyNode);
             m_proxyNodeStack.Push(proxyNode);
             // While the target is visited, the proxy supplies both the time offset and the parent
             // for any objects it creates. Both the push and the pop must bracket the Accept call.
@@ -1864,7 +1864,7 @@ public void Visit(I.IDataGraph dataGraph)
 
         if (node.IsSelected)
         {
-            if (((I.INode)shape).IsFlagSet(I.NodeFlags.Locked))
+            if (shape.IsFlagSet(I.NodeFlags.Locked))
                 if (shape is I.ITextNode)
                     return null;
 

@@ -794,7 +794,7 @@ namespace Renmevik.Component.MediaCore
                     {
                         return m_currentVideoPosition;
                     }
-                    return (long)m_videoElement.Position - m_mediaDescriptor.CueIn;
+                    return m_videoElement.Position - m_mediaDescriptor.CueIn;
                 }
                 return 0;
             }
@@ -1400,7 +1400,7 @@ namespace Renmevik.Component.MediaCore
                 // callers cannot tell this case from a successful seek.
                 if (mediaPosition >= m_mediaDescriptor.CueIn && mediaPosition < m_mediaDescriptor.CueOut)
                 {
-                    long oldPosition = (long)m_videoElement.Position;
+                    long oldPosition = m_videoElement.Position;
 
                     // Write pending playFile state
                     if (m_bPendingPause == true)

@@ -186,12 +186,12 @@ namespace Renmevik.Component.MediaCore
         /// </summary>
         public void LockDocument(Model.Drawing.IObjectBase obj)
         {
-            ((IDocumentLocking)m_corePlayer).LockDocument(obj);
+            m_corePlayer.LockDocument(obj);
         }
 
         public void UnlockDocument(Model.Drawing.IObjectBase obj)
         {
-            ((IDocumentLocking)m_corePlayer).UnlockDocument(obj);
+            m_corePlayer.UnlockDocument(obj);
         }
 
         #endregion IDocumentLocking implementation
@@ -226,7 +226,7 @@ namespace Renmevik.Component.MediaCore
                     return false;
                 }
 
-                IVisualObjectFactory visualObjectFactory = m_corePlayer as IVisualObjectFactory;
+                IVisualObjectFactory visualObjectFactory = m_corePlayer;
                 List<ITimelineObject> timelineObjects = m_corePlayer.TimelineObjects;
 
                 if (timelineObjects == null)
@@ -371,7 +371,7 @@ namespace Renmevik.Component.MediaCore
         {
             get
             {
-                return ((IVideoPlayerTransportBasic)m_corePlayer).TransportState;
+                return m_corePlayer.TransportState;
             }
         }
 
@@ -379,7 +379,7 @@ namespace Renmevik.Component.MediaCore
         {
             get
             {
-                return ((IVideoPlayerTransportBasic)m_corePlayer).LastPlayPauseState;
+                return m_corePlayer.LastPlayPauseState;
             }
         }
 
@@ -387,7 +387,7 @@ namespace Renmevik.Component.MediaCore
         {
             get
             {
-                return ((IVideoPlayerTransportBasic)m_corePlayer).PreviewSource;
+                return m_corePlayer.PreviewSource;
             }
         }
 
@@ -425,7 +425,7 @@ namespace Renmevik.Component.MediaCore
             {
                 if (m_virtualComposerPosition >= 0)
                     return m_virtualComposerPosition;
-                return ((IVideoPlayerTransportBasic)m_corePlayer).ComposerPosition;
+                return m_corePlayer.ComposerPosition;
             }
         }
 
@@ -438,7 +438,7 @@ namespace Renmevik.Component.MediaCore
             {
                 if (m_virtualComposerPosition >= 0)
                     return m_virtualComposerPosition;
-                return ((IVideoPlayerTransportBasic)m_corePlayer).ComposerFieldPosition;
+                return m_corePlayer.ComposerFieldPosition;
             }
         }
 
@@ -446,7 +446,7 @@ namespace Renmevik.Component.MediaCore
         {
             get
             {
-                return ((IVideoPlayerTransportBasic)m_corePlayer).SmartVideoPosition;
+                return m_corePlayer.SmartVideoPosition;
             }
         }
 
@@ -465,7 +465,7 @@ namespace Renmevik.Component.MediaCore
         {
             get
             {
-                return ((IVideoPlayerTransportBasic)m_corePlayer).CompositionDuration;
+                return m_corePlayer.CompositionDuration;
             }
         }
 
@@ -473,11 +473,11 @@ namespace Renmevik.Component.MediaCore
         {
             get
             {
-                return ((IVideoPlayerTransportBasic)m_corePlayer).PlaybackRate;
+                return m_corePlayer.PlaybackRate;
             }
             set
             {
-                ((IVideoPlayerTransportBasic)m_corePlayer).PlaybackRate = value;
+                m_corePlayer.PlaybackRate = value;
             }
         }
 
@@ -485,7 +485,7 @@ namespace Renmevik.Component.MediaCore
         {
             get
             {
-                return ((IVideoPlayerTransportBasic)m_corePlayer).HasPendingVideoPosition;
+                return m_corePlayer.HasPendingVideoPosition;
             }
         }
 
@@ -493,7 +493,7 @@ namespace Renmevik.Component.MediaCore
         {
             get
             {
-                return ((IVideoPlayerTransportBasic)m_corePlayer).BufferingProgress;
+                return m_corePlayer.BufferingProgress;
             }
         }
 
@@ -501,7 +501,7 @@ namespace Renmevik.Component.MediaCore
         {
             get
             {
-                return ((IVideoPlayerTransportBasic)m_corePlayer).DownloadProgress;
+                return m_corePlayer.DownloadProgress;
             }
         }
 
@@ -509,7 +509,7 @@ namespace Renmevik.Component.MediaCore
         {
             get
             {
-                return ((IVideoPlayerTransportBasic)m_corePlayer).IsReady;
+                return m_corePlayer.IsReady;
             }
         }
 
@@ -517,7 +517,7 @@ namespace Renmevik.Component.MediaCore
         {
             get
             {
-                return ((IVideoPlayerTransportBasic)m_corePlayer).CanPlay;
+                return m_corePlayer.CanPlay;
             }
         }
 
@@ -525,7 +525,7 @@ namespace Renmevik.Component.MediaCore
         {
             get
             {
-                return ((IVideoPlayerTransportBasic)m_corePlayer).CanPause;
+                return m_corePlayer.CanPause;
             }
         }
 
@@ -533,7 +533,7 @@ namespace Renmevik.Component.MediaCore
         {
             get
             {
-                return ((IVideoPlayerTransportBasic)m_corePlayer).CanTogglePlayPause;
+                return m_corePlayer.CanTogglePlayPause;
             }
         }
 
@@ -541,63 +541,63 @@ namespace Renmevik.Component.MediaCore
         {
             get
             {
-                return ((IVideoPlayerTransportBasic)m_corePlayer).CanStop;
+                return m_corePlayer.CanStop;
             }
         }
 
         public Boolean CanStepFrames(Int32 nFrames)
         {
-            return ((IVideoPlayerTransportBasic)m_corePlayer).CanStepFrames(nFrames);
+            return m_corePlayer.CanStepFrames(nFrames);
         }
 
         public void Play()
         {
-            ((IVideoPlayerTransportBasic)m_corePlayer).Play();
+            m_corePlayer.Play();
         }
 
         public void PlayTo(Int64 composerPosition)
         {
-            ((IVideoPlayerTransportBasic)m_corePlayer).PlayTo(composerPosition);
+            m_corePlayer.PlayTo(composerPosition);
         }
 
         public void Pause()
         {
-            ((IVideoPlayerTransportBasic)m_corePlayer).Pause();
+            m_corePlayer.Pause();
         }
 
         public void TogglePlayPause()
         {
-            ((IVideoPlayerTransportBasic)m_corePlayer).TogglePlayPause();
+            m_corePlayer.TogglePlayPause();
         }
 
         public void Stop()
         {
-            ((IVideoPlayerTransportBasic)m_corePlayer).Stop();
+            m_corePlayer.Stop();
         }
 
         public void Stop(Int64 stopPosition)
         {
-            ((IVideoPlayerTransportBasic)m_corePlayer).Stop(stopPosition);
+            m_corePlayer.Stop(stopPosition);
         }
 
         public void StepFrames(Int32 nFrames, PositioningMode positioningMode)
         {
-            ((IVideoPlayerTransportBasic)m_corePlayer).StepFrames(nFrames, positioningMode);
+            m_corePlayer.StepFrames(nFrames, positioningMode);
         }
 
         public Boolean SetVideoPosition(Int64 videoPosition, SetPositionPlayMode newPlayMode, PositioningMode positioningMode, VideoPositionRoundingMode vprm)
         {
-            return ((IVideoPlayerTransportBasic)m_corePlayer).SetVideoPosition(videoPosition, newPlayMode, positioningMode, vprm);
+            return m_corePlayer.SetVideoPosition(videoPosition, newPlayMode, positioningMode, vprm);
         }
 
         public Int64 RoundVideoPosition(Int64 videoPosition, VideoPositionRoundingMode vprm)
         {
-            return ((IVideoPlayerTransportBasic)m_corePlayer).RoundVideoPosition(videoPosition, vprm);
+            return m_corePlayer.RoundVideoPosition(videoPosition, vprm);
         }
 
         public Int64 GetFieldIndex(Int64 videoPosition, VideoPositionRoundingMode vprm)
         {
-            return ((IVideoPlayerTransportBasic)m_corePlayer).GetFieldIndex(videoPosition, vprm);
+            return m_corePlayer.GetFieldIndex(videoPosition, vprm);
         }
 
         #endregion IVideoPlayerTransportBasic implementation
@@ -609,59 +609,59 @@ namespace Renmevik.Component.MediaCore
 
         public void SetPlayRange(long start, long end)
         {
-            ((IVideoPlayRange)m_corePlayer).SetPlayRange(start, end);
+            m_corePlayer.SetPlayRange(start, end);
         }
 
         public void GetPlayRange(ref long start, ref long end)
         {
-            ((IVideoPlayRange)m_corePlayer).GetPlayRange(ref start, ref end);
+            m_corePlayer.GetPlayRange(ref start, ref end);
         }
 
         public bool IsPlayRangeValid
         {
             get
             {
-                return ((IVideoPlayRange)m_corePlayer).IsPlayRangeValid;
+                return m_corePlayer.IsPlayRangeValid;
             }
         }
 
         public void ResetPlayRange()
         {
-            ((IVideoPlayRange)m_corePlayer).ResetPlayRange();
+            m_corePlayer.ResetPlayRange();
         }
 
         public void SetSteppingRange(long start, long end)
         {
-            ((IVideoPlayRange)m_corePlayer).SetSteppingRange(start, end);
+            m_corePlayer.SetSteppingRange(start, end);
         }
 
         public void GetSteppingRange(ref long start, ref long end)
         {
-            ((IVideoPlayRange)m_corePlayer).GetSteppingRange(ref start, ref end);
+            m_corePlayer.GetSteppingRange(ref start, ref end);
         }
 
         public bool IsSteppingRangeValid
         {
             get
             {
-                return ((IVideoPlayRange)m_corePlayer).IsSteppingRangeValid;
+                return m_corePlayer.IsSteppingRangeValid;
             }
         }
 
         public void ResetSteppingRange()
         {
-            ((IVideoPlayRange)m_corePlayer).ResetSteppingRange();
+            m_corePlayer.ResetSteppingRange();
         }
 
         public long SpecialPosition
         {
             get
             {
-                return ((IVideoPlayRange)m_corePlayer).SpecialPosition;
+                return m_corePlayer.SpecialPosition;
             }
             set
             {
-                ((IVideoPlayRange)m_corePlayer).SpecialPosition = value;
+                m_corePlayer.SpecialPosition = value;
             }
         }
 
@@ -677,17 +677,17 @@ namespace Renmevik.Component.MediaCore
         {
             get
             {
-                return ((IVideoPlayerSettings)m_corePlayer).PlayMode;
+                return m_corePlayer.PlayMode;
             }
             set
             {
-                ((IVideoPlayerSettings)m_corePlayer).PlayMode = value;
+                m_corePlayer.PlayMode = value;
             }
         }
 
         public void SetPlayerPoolSettings(PreviewSource previewSource)
         {
-            ((IVideoPlayerSettings)m_corePlayer).SetPlayerPoolSettings(previewSource);
+            m_corePlayer.SetPlayerPoolSettings(previewSource);
         }
         #endregion IVideoPlayerSettings implementation
 
@@ -701,7 +701,7 @@ namespace Renmevik.Component.MediaCore
         {
             get
             {
-                return ((IVideoPlayerCapabilities)m_corePlayer).SupportsInPlacePlayback;
+                return m_corePlayer.SupportsInPlacePlayback;
             }
         }
 
@@ -709,7 +709,7 @@ namespace Renmevik.Component.MediaCore
         {
             get
             {
-                return ((IVideoPlayerCapabilities)m_corePlayer).SupportsExactPositioning;
+                return m_corePlayer.SupportsExactPositioning;
             }
         }
 
@@ -717,7 +717,7 @@ namespace Renmevik.Component.MediaCore
         {
             get
             {
-                return ((IVideoPlayerCapabilities)m_corePlayer).SupportsImmediatePositioning;
+                return m_corePlayer.SupportsImmediatePositioning;
             }
         }
 
@@ -725,7 +725,7 @@ namespace Renmevik.Component.MediaCore
         {
             get
             {
-                return ((IVideoPlayerCapabilities)m_corePlayer).NativeSteppingVideoPositionDelayMS;
+                return m_corePlayer.NativeSteppingVideoPositionDelayMS;
             }
         }
 
@@ -733,7 +733,7 @@ namespace Renmevik.Component.MediaCore
         {
             get
             {
-                return ((IVideoPlayerCapabilities)m_corePlayer).SectionExtension;
+                return m_corePlayer.SectionExtension;
             }
         }
 
@@ -741,7 +741,7 @@ namespace Renmevik.Component.MediaCore
         {
             get
             {
-                return ((IVideoPlayerCapabilities)m_corePlayer).MinSectorIntervalForPlaying;
+                return m_corePlayer.MinSectorIntervalForPlaying;
             }
         }
 
@@ -749,7 +749,7 @@ namespace Renmevik.Component.MediaCore
         {
             get
             {
-                return ((IVideoPlayerCapabilities)m_corePlayer).PlayToOffset;
+                return m_corePlayer.PlayToOffset;
             }
         }
 
@@ -757,7 +757,7 @@ namespace Renmevik.Component.MediaCore
         {
             get
             {
-                return ((IVideoPlayerCapabilities)m_corePlayer).HasRealCompositionTimeline;
+                return m_corePlayer.HasRealCompositionTimeline;
             }
         }
 
@@ -765,7 +765,7 @@ namespace Renmevik.Component.MediaCore
         {
             get
             {
-                return ((IVideoPlayerCapabilities)m_corePlayer).VideoRenderingTechnology;
+                return m_corePlayer.VideoRenderingTechnology;
             }
         }
 
@@ -780,11 +780,11 @@ namespace Renmevik.Component.MediaCore
         {
             get
             {
-                return ((IAudioPlayback)m_corePlayer).Volume;
+                return m_corePlayer.Volume;
             }
             set
             {
-                ((IAudioPlayback)m_corePlayer).Volume = value;
+                m_corePlayer.Volume = value;
             }
         }
 
@@ -792,17 +792,17 @@ namespace Renmevik.Component.MediaCore
         {
             get
             {
-                return ((IAudioPlayback)m_corePlayer).IsMute;
+                return m_corePlayer.IsMute;
             }
             set
             {
-                ((IAudioPlayback)m_corePlayer).IsMute = value;
+                m_corePlayer.IsMute = value;
             }
         }
 
         public void ToggleVolumeOnOff()
         {
-            ((IAudioPlayback)m_corePlayer).ToggleVolumeOnOff();
+            m_corePlayer.ToggleVolumeOnOff();
         }
 
         #endregion IAudioPlayback implementation
@@ -817,7 +817,7 @@ namespace Renmevik.Component.MediaCore
         {
             get
             {
-                return ((IVideoElementFullscreen)m_corePlayer).IsVideoElementFullscreen;
+                return m_corePlayer.IsVideoElementFullscreen;
             }
         }
 

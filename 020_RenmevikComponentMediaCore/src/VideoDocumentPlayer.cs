@@ -88,7 +88,7 @@ namespace Renmevik.Component.MediaCore
 			if (m_sections==null || sectionIndex<0 || sectionIndex>=m_sections.Count)
 				return null;
 			else
-				return m_sections[sectionIndex] as VideoCompositionSection;
+				return m_sections[sectionIndex];
 		}
 		#endregion GetVideoCompositionSection
 		#endregion Protected
@@ -290,7 +290,7 @@ namespace Renmevik.Component.MediaCore
 			else if (m_drawingDocument==null)
 				return null;
 			else
-				return (m_drawingDocument as ICloneable).Clone() as IDocument;
+				return m_drawingDocument.Clone() as IDocument;
 		}
 
 		/// <summary>Gets a view drawing document for (i.e. its type conforms to) DrawingLib.IDocument</summary>
@@ -360,7 +360,7 @@ namespace Renmevik.Component.MediaCore
 		{
 			get
 			{
-				return ((IVideoElementFullscreen)m_videoComposer).IsVideoElementFullscreen;
+				return m_videoComposer.IsVideoElementFullscreen;
 			}
 		}
 
@@ -793,11 +793,11 @@ namespace Renmevik.Component.MediaCore
 					long sectionStart=videoCompositionSection.Start;
 
 					// Calculate playRangeStart
-					if (((IVideoPlayRange)m_videoComposer).IsPlayRangeValid)
+					if (m_videoComposer.IsPlayRangeValid)
 					{
 						long playRangeStart=0;
 						long playRangeEnd=0;
-						((IVideoPlayRange)m_videoComposer).GetPlayRange(ref playRangeStart, ref playRangeEnd);
+						m_videoComposer.GetPlayRange(ref playRangeStart, ref playRangeEnd);
 						sectionStart=playRangeStart;
 					}
 
@@ -994,7 +994,7 @@ namespace Renmevik.Component.MediaCore
 			// Clearing the sector also removes its marker from the composer, so the two stay in
 			// step.
 			m_currentSector=null;
-			((IVideoPlayRange)m_videoComposer).SpecialPosition=long.MinValue;
+			m_videoComposer.SpecialPosition=long.MinValue;
 		}
 		#endregion
 		#region GetAutoCurrentSector
@@ -1315,7 +1315,7 @@ namespace Renmevik.Component.MediaCore
 						// 300-400, the composer range is 1300-1400.
 						long steppingCueIn=videoCompositionSection.Start+(videoCompositionSection.SteppingCueIn-videoCompositionSection.Section.CueIn);
 						long steppingCueOut=videoCompositionSection.Start+(videoCompositionSection.SteppingCueOut-videoCompositionSection.Section.CueIn);
-						((IVideoPlayRange)m_videoComposer).SetSteppingRange(steppingCueIn, steppingCueOut);
+						m_videoComposer.SetSteppingRange(steppingCueIn, steppingCueOut);
 					}
 					else
 					{
@@ -1327,12 +1327,12 @@ namespace Renmevik.Component.MediaCore
 						long sectionEnd=videoCompositionSection.Start+sectionDuration-m_minOffsetFromSectionEnd;
 						if (sectionEnd<videoCompositionSection.Start)
 							sectionEnd=videoCompositionSection.Start;
-						((IVideoPlayRange)m_videoComposer).SetSteppingRange(videoCompositionSection.Start, sectionEnd);
+						m_videoComposer.SetSteppingRange(videoCompositionSection.Start, sectionEnd);
 					}
 
 					Logger.Log("VDP.SetCurrentSection: m_videoComposer.SetVideoPosition "+composerPosition.ToString());
 					SetPositionPlayMode newPlayMode=bPlay?SetPositionPlayMode.SetPlay:SetPositionPlayMode.SetPause;
-					((IVideoPlayerTransportBasic)m_videoComposer).SetVideoPosition(composerPosition, newPlayMode, positioningMode, vprm);
+					m_videoComposer.SetVideoPosition(composerPosition, newPlayMode, positioningMode, vprm);
 				}
 
 				if (bPlay)
@@ -1379,9 +1379,9 @@ namespace Renmevik.Component.MediaCore
 			// SpecialPosition marks the sector cue-in on the composer timeline, converted like
 			// SetCurrentSection does. long.MinValue means no marked position.
 			if (videoCompositionSection!=null)
-				((IVideoPlayRange)m_videoComposer).SpecialPosition=videoCompositionSection.Start+(sector.CueIn-videoCompositionSection.Section.CueIn);
+				m_videoComposer.SpecialPosition=videoCompositionSection.Start+(sector.CueIn-videoCompositionSection.Section.CueIn);
 			else
-				((IVideoPlayRange)m_videoComposer).SpecialPosition=long.MinValue;
+				m_videoComposer.SpecialPosition=long.MinValue;
 			if (bNavigate)
 			{
 				if (bSetPosition)
@@ -1577,7 +1577,7 @@ namespace Renmevik.Component.MediaCore
 				videoCompositionSection.SetPlayRange(cueIn, cueOut);
 				long composerCueIn=videoCompositionSection.Start+(cueIn-section.CueIn);
 				long composerCueOut=videoCompositionSection.Start+(cueOut-section.CueIn);
-				((IVideoPlayRange)m_videoComposer).SetPlayRange(composerCueIn, composerCueOut);
+				m_videoComposer.SetPlayRange(composerCueIn, composerCueOut);
 			}
 		}
 
@@ -1609,7 +1609,7 @@ namespace Renmevik.Component.MediaCore
 			if (videoCompositionSection!=null)
 			{
 				videoCompositionSection.ResetPlayRange();
-				((IVideoPlayRange)m_videoComposer).ResetPlayRange();
+				m_videoComposer.ResetPlayRange();
 			}
 		}
 
@@ -1623,7 +1623,7 @@ namespace Renmevik.Component.MediaCore
 				if (videoCompositionSection!=null)
 					videoCompositionSection.ResetPlayRange();
 			}
-			((IVideoPlayRange)m_videoComposer).ResetPlayRange();
+			m_videoComposer.ResetPlayRange();
 		}
 
 		/// <summary>Sets the stepping range</summary>
@@ -1636,7 +1636,7 @@ namespace Renmevik.Component.MediaCore
 				videoCompositionSection.SetSteppingRange(cueIn, cueOut);
 				long composerCueIn=videoCompositionSection.Start+(cueIn-section.CueIn);
 				long composerCueOut=videoCompositionSection.Start+(cueOut-section.CueIn);
-				((IVideoPlayRange)m_videoComposer).SetSteppingRange(composerCueIn, composerCueOut);
+				m_videoComposer.SetSteppingRange(composerCueIn, composerCueOut);
 			}
 		}
 
@@ -1660,7 +1660,7 @@ namespace Renmevik.Component.MediaCore
 			if (videoCompositionSection!=null)
 			{
 				videoCompositionSection.ResetSteppingRange();
-				((IVideoPlayRange)m_videoComposer).ResetSteppingRange();
+				m_videoComposer.ResetSteppingRange();
 			}
 		}
 
@@ -1673,7 +1673,7 @@ namespace Renmevik.Component.MediaCore
 				if (videoCompositionSection!=null)
 					videoCompositionSection.ResetSteppingRange();
 			}
-			((IVideoPlayRange)m_videoComposer).ResetSteppingRange();
+			m_videoComposer.ResetSteppingRange();
 		}
 		#endregion
 		#region MinOffsetFromSectionEnd
@@ -2293,7 +2293,7 @@ namespace Renmevik.Component.MediaCore
 									long sectionEnd=videoCompositionScene.Start+sectionDuration-m_minOffsetFromSectionEnd;
 									if (sectionEnd<videoCompositionScene.Start)
 										sectionEnd=videoCompositionScene.Start;
-									((IVideoPlayRange)m_videoComposer).SetSteppingRange(videoCompositionScene.Start, sectionEnd);
+									m_videoComposer.SetSteppingRange(videoCompositionScene.Start, sectionEnd);
 								}
 								sectionGroupTailHasChanged=true;
 							}
@@ -2501,7 +2501,7 @@ namespace Renmevik.Component.MediaCore
 			if (sectionIndex<0 || sectionIndex>=m_sections.Count)
 				throw new MediaComponentException("VideoDocumentPlayer.m_document_ChildRemoved: index invalid");
 
-			VideoCompositionSection videoCompositionSection=(VideoCompositionSection) m_sections[sectionIndex];
+			VideoCompositionSection videoCompositionSection=m_sections[sectionIndex];
 			// We have to use (end-start) instead of (end-start+extension) since start has been reduced
 			// by the extension amount.
 			long delta=(videoCompositionSection.End-videoCompositionSection.Start);
@@ -2512,7 +2512,7 @@ namespace Renmevik.Component.MediaCore
 			m_sections.RemoveAt(sectionIndex);
 			for (int i=sectionIndex; i<m_sections.Count; i++)
 			{
-				VideoCompositionSection vch2=(VideoCompositionSection) m_sections[i];
+				VideoCompositionSection vch2=m_sections[i];
 				vch2.Start-=delta;
 				vch2.End-=delta;
 			}
@@ -2551,7 +2551,7 @@ namespace Renmevik.Component.MediaCore
 			// Remove old section
 			// We have to use (end-start) instead of (end-start+extension) since start has been reduced
 			// by the extension amount.
-			VideoCompositionSection videoCompositionSection=(VideoCompositionSection) m_sections[oldIndex];
+			VideoCompositionSection videoCompositionSection=m_sections[oldIndex];
 			// The move is done as a removal plus an insertion on the timeline. Take A[0,100),
 			// B[100,150), C[150,300) and move A from 0 to 2. The removal gives B[0,50) and
 			// C[50,200). A is then appended at [200,300). Moving C from 2 to 0 instead gives
@@ -2561,7 +2561,7 @@ namespace Renmevik.Component.MediaCore
 			m_sections.RemoveAt(oldIndex);
 			for (int i=oldIndex; i<m_sections.Count; i++)
 			{
-				VideoCompositionSection vch2=(VideoCompositionSection) m_sections[i];
+				VideoCompositionSection vch2=m_sections[i];
 				vch2.Start-=delta;
 				vch2.End-=delta;
 			}
@@ -2569,13 +2569,13 @@ namespace Renmevik.Component.MediaCore
 			// Set new section
 			if (newIndex<m_sections.Count)
 			{
-				VideoCompositionSection nextVideoCompositionSection=(VideoCompositionSection) m_sections[newIndex];
+				VideoCompositionSection nextVideoCompositionSection=m_sections[newIndex];
 				videoCompositionSection.Start=nextVideoCompositionSection.Start;
 				videoCompositionSection.End=videoCompositionSection.Start+delta;
 			}
 			else
 			{
-				VideoCompositionSection lastVideoCompositionSection=(VideoCompositionSection) m_sections[newIndex-1];
+				VideoCompositionSection lastVideoCompositionSection=m_sections[newIndex-1];
 				videoCompositionSection.Start=lastVideoCompositionSection.End;
 				videoCompositionSection.End=videoCompositionSection.Start+delta;
 			}
@@ -2585,7 +2585,7 @@ namespace Renmevik.Component.MediaCore
 			// shifted.
 			for (int i=newIndex; i<m_sections.Count; i++)
 			{
-				VideoCompositionSection vch2=(VideoCompositionSection) m_sections[i];
+				VideoCompositionSection vch2=m_sections[i];
 				vch2.Start+=delta;
 				vch2.End+=delta;
 			}
@@ -2629,7 +2629,7 @@ namespace Renmevik.Component.MediaCore
 			IPresenterItemSector sector=sender as IPresenterItemSector;
 			if (sector!=null && m_sectors.ContainsKey(sector))
 			{
-				VideoCompositionSector vcSector=m_sectors[sector] as VideoCompositionSector;
+				VideoCompositionSector vcSector=m_sectors[sector];
 				if (vcSector!=null)
 				{
 					// Only cue changes affect the composed range. Other property changes are
@@ -2650,7 +2650,7 @@ namespace Renmevik.Component.MediaCore
 
 			if (sector!=null && m_sectors.ContainsKey(sector))
 			{
-				VideoCompositionSector vcSector=m_sectors[sector] as VideoCompositionSector;
+				VideoCompositionSector vcSector=m_sectors[sector];
 				if (vcSector!=null)
 				{
 					// A changed drawing document of a sector view is rebuilt in its section. A
