@@ -51,7 +51,7 @@ namespace Renmevik.Component.Media
                         frList.Add(new FrameRateToVideoKbps(30, vaep.VideoKbps));
                         frList.Add(new FrameRateToVideoKbps(60, (int)(vaep.VideoKbps*1.5)));
                         frList.Add(new FrameRateToVideoKbps(120, (int)(vaep.VideoKbps*2.2)));
-                        frList.Add(new FrameRateToVideoKbps(240, (int)(vaep.VideoKbps*3)));
+                        frList.Add(new FrameRateToVideoKbps(240, vaep.VideoKbps*3));
                         vaep.FrameRateToVideoKbpsMap = frList;
                         
                         return vaep;
