@@ -170,7 +170,7 @@ namespace Renmevik.ViewModel.Media
                                 // the two lists never share a combined device.
                                 if (videoAudioCaptureDevice.HasAudio && !videoAudioCaptureDevice.HasVideo)
                                 {
-                                    m_audioCaptureDevicesList.Add(videoAudioCaptureDevice as IAudioCaptureDevice);
+                                    m_audioCaptureDevicesList.Add(videoAudioCaptureDevice);
                                 }
                             }
                             else if (audioCaptureDevice != null)

@@ -105,7 +105,7 @@ namespace Renmevik.ViewModel.Media
             // Only a clone of the document is stored, so IsVisible changes and
             // AddChild/RemoveChild act on this view model's copy and leave the caller's document
             // untouched. A null document clears the drawing from the preview.
-            m_drawingDocument = (document != null) ? ((ICloneable)document).Clone() as IDocument : null;
+            m_drawingDocument = (document != null) ? document.Clone() as IDocument : null;
             AddDrawingDocumentToLive();
 
             // The new clone carries none of the data-source or image bindings, so both visitors

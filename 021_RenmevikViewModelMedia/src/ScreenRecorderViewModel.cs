@@ -584,7 +584,7 @@ namespace Renmevik.ViewModel.Media
 				m_presenterContext.GlobalCacheManager.PresenterDataGlobalCache.AddPresenterItem(match, true);
 				// update match (db commited)
 				match.MediaAreLocal = true;
-				((IPresenterItemPersist)match).UpdateDB(PresenterItemPropertyEnum.Thumbnail);
+				match.UpdateDB(PresenterItemPropertyEnum.Thumbnail);
 			}
 		}
 
