@@ -53,7 +53,7 @@ namespace Renmevik.Publishing.MediaConversionService
             m_audioConverter.StateChanged -= OnAudioConverterStateChanged;
             m_audioConverter.ProgressChanged -= OnAudioConverterProgressChanged;
 
-            ((IDisposable)m_audioConverter).Dispose();
+            m_audioConverter.Dispose();
         }
 
 		/// <summary>

@@ -68,7 +68,7 @@ namespace Renmevik.Publishing.MediaConversionService
 
 		protected override void DisposeDerived()
 		{
-			((IDisposable)m_imageConverter).Dispose();
+			m_imageConverter.Dispose();
 		}
 
 		#region IMediaConversionJob Implementation

@@ -57,7 +57,7 @@ namespace Renmevik.Publishing.MediaConversionService
                 m_videoConverter.StateChanged -= OnVideoConverterStateChanged;
                 m_videoConverter.ProgressChanged -= OnVideoConverterProgressChanged;
 
-                ((IDisposable)m_videoConverter).Dispose();
+                m_videoConverter.Dispose();
                 m_videoConverter = null;
             }
         }
