@@ -137,10 +137,10 @@ namespace Renmevik.Publishing.MediaGenerationService
                     Uri media_uri = GetMediaUri(media);
                     
                     // extract framerate
-                    FrameRate frameRate = new FrameRate((media as Media).VideoProperties);
+                    FrameRate frameRate = new FrameRate(media.VideoProperties);
 
                     // extract orientation
-                    VideoOrientationEnum orientation = VideoOrientation.GetVideoOrientationFromTransformedSize((media as Media).VideoProperties.Width, (media as Media).VideoProperties.Height);
+                    VideoOrientationEnum orientation = VideoOrientation.GetVideoOrientationFromTransformedSize(media.VideoProperties.Width, media.VideoProperties.Height);
                     
                     // call func in mediacomponent
                     if (!m_imageCreator.CreateFileImage(media_uri, frameRate, orientation, td))
