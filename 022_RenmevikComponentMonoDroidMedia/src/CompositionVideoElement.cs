@@ -365,7 +365,7 @@ namespace Renmevik.Component.MonoDroidMedia
 
           // For example, 3 steppable frames at an average of 400000 per frame advance the
           // composition by 1200000 before rounding to the nearest frame.
-          long newCompositionPosition = m_composerPosition + (long)(steppableFrames * m_frameRate.AverageTimePerFrameRoundedAsLong);
+          long newCompositionPosition = m_composerPosition + steppableFrames * m_frameRate.AverageTimePerFrameRoundedAsLong;
 
           // normalize the composition position (internal only, not exposed through the API)
           newCompositionPosition = VideoPositionHelperBase.RoundVideoPosition(newCompositionPosition, m_frameRate.AverageTimePerFrame, VideoPositionRoundingMode.ToNearestFrame);

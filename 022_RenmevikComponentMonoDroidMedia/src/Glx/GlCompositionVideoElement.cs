@@ -23,7 +23,7 @@ namespace Renmevik.Component.MonoDroidMedia.Glx
 				RegisterVideoElementEvents(trackVideoElement);
 				// Both track players are built up front; CreateTrackVideoElement only hands them
 				// out in order.
-				m_videoElements[(int)i] = trackVideoElement;
+				m_videoElements[i] = trackVideoElement;
 			}
 		}
 
@@ -31,11 +31,11 @@ namespace Renmevik.Component.MonoDroidMedia.Glx
 		{
 			for (var i = 0; i < 2; i++)
 			{
-				IInternalTrackVideoElement videoElement = m_videoElements[(int)i];
+				IInternalTrackVideoElement videoElement = m_videoElements[i];
 				UnregisterVideoElementEvents(videoElement);
 				videoElement.Dispose();
 				// Events are unregistered before dispose so no callback reaches a disposed player.
-				m_videoElements[(int)i] = null;
+				m_videoElements[i] = null;
 			}
 			base.DisposeDerived();
 		}

@@ -57,9 +57,9 @@ namespace Renmevik.Component.MonoDroidMedia.Glx
 			m_rightBorder = 0.05 * m_textSize;
 
 			if (m_type == FontAtlasType.Alpha8)
-				m_bitmap = Android.Graphics.Bitmap.CreateBitmap((int)m_width, (int)m_height, Android.Graphics.Bitmap.Config.Alpha8);
+				m_bitmap = Android.Graphics.Bitmap.CreateBitmap(m_width, m_height, Android.Graphics.Bitmap.Config.Alpha8);
 			else
-				m_bitmap = Android.Graphics.Bitmap.CreateBitmap((int)m_width, (int)m_height, Android.Graphics.Bitmap.Config.Argb8888);
+				m_bitmap = Android.Graphics.Bitmap.CreateBitmap(m_width, m_height, Android.Graphics.Bitmap.Config.Argb8888);
 
 			m_canvas = new Android.Graphics.Canvas(m_bitmap);
 
