@@ -353,7 +353,7 @@ namespace Renmevik.Component.MonoDroidMedia
 
                         m_lastEncodedSampleTimeUs = bufferInfo.PresentationTimeUs;
 
-                        m_muxer.WriteEncodedSample(MediaType.Video, (int)m_trackIndex, encoderOutputBuffer, bufferInfo);
+                        m_muxer.WriteEncodedSample(MediaType.Video, m_trackIndex, encoderOutputBuffer, bufferInfo);
                     }
 
                     // The buffer is released after the write, and WriteEncodedSample must have
