@@ -745,7 +745,7 @@ public void Visit(I.ITextNode textNode)
             int blinkLimitUs = 8000000;
             // The cursor shows for the first 8,000,000 of every 10,000,000 time units, which is
             // 80% of each blink cycle.
-            if ((time.Time2 % 10000000) < blinkLimitUs)
+            if ((time.Time2 % TimeConversion.SecondToReferenceTimeFactor) < blinkLimitUs)
             {
                 // The cursor is placed at the leading edge of the character box at the selection
                 // end, and drawn with one fifth of the width of "l".
@@ -1333,7 +1333,7 @@ public void Visit(I.IDataGraph dataGraph)
         // A zero window would divide by zero in the mapping below, so it falls back to a
         // 10,000,000-unit window.
         if (dataLen == 0)
-            dataLen = 10000000;
+            dataLen = TimeConversion.SecondToReferenceTimeFactor;
 
         Vector2 p0 = dataGraph.P0.GetValue(time);
         Vector2 p1 = dataGraph.P1.GetValue(time);
