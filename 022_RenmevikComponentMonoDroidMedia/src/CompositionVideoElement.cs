@@ -462,7 +462,7 @@ namespace Renmevik.Component.MonoDroidMedia
           {
             // Checked before m_source is assigned, so an invalid list leaves the previous source
             // in place.
-            if (value.MediaCount != 2)
+            if (value.MediaCount != MAX_VIDEOS)
               throw new NotSupportedException("Only compositions of two media are supported.");
 
             m_source = value;
