@@ -17,7 +17,7 @@ namespace Renmevik.Component.MonoDroidMedia.Glx
 	{
 		public GlCompositionVideoElement(Context context, IPlayerClock playerClock)
 		{
-			for (var i = 0; i < 2; i++)
+			for (var i = 0; i < MAX_VIDEOS; i++)
 			{
 				var trackVideoElement = new GlVideoElement(context, playerClock);
 				RegisterVideoElementEvents(trackVideoElement);
@@ -29,7 +29,7 @@ namespace Renmevik.Component.MonoDroidMedia.Glx
 
 		protected override void DisposeDerived()
 		{
-			for (var i = 0; i < 2; i++)
+			for (var i = 0; i < MAX_VIDEOS; i++)
 			{
 				IInternalTrackVideoElement videoElement = m_videoElements[i];
 				UnregisterVideoElementEvents(videoElement);
