@@ -107,8 +107,8 @@ namespace Renmevik.Publishing.MediaGenerationService
                     td.Position = m_segment.CueIn;
                     // The thumbnail is limited to 480 at quality 0.8, and the file name repeats
                     // the 480. Change both together.
-                    td.MaxSize = 480;
-                    td.Quality = 0.8;
+                    td.MaxSize = MediaHelper.THUMBNAIL_MAX_WIDTH_OR_HEIGHT_FOR_SEGMENT;
+                    td.Quality = MediaHelper.THUMBNAIL_QUALITY;
 
                     // A new name is built from the UTC time, the cue-in and the size, for example
                     // "<time>_<cueIn>_480.jpg", inside the media root. An existing thumbnail path
@@ -117,7 +117,7 @@ namespace Renmevik.Publishing.MediaGenerationService
                     {
                         string timeStampStr = DataFormatter.CreateUniversalSortableNameFromDateTime(DateTime.UtcNow);
                         timeStampStr = timeStampStr + ThumbnailGeneratorJob.DEFAULT_NAME_SEPARATOR + m_segment.CueIn.ToString();
-                        timeStampStr = timeStampStr + ThumbnailGeneratorJob.DEFAULT_NAME_SEPARATOR + 480.ToString();
+                        timeStampStr = timeStampStr + ThumbnailGeneratorJob.DEFAULT_NAME_SEPARATOR + MediaHelper.THUMBNAIL_MAX_WIDTH_OR_HEIGHT_FOR_SEGMENT.ToString();
                         td.DestPath = MediaHelper.BuildMediaFileName(baseRootDir, timeStampStr, ".jpg", true);
                     }
                     else
