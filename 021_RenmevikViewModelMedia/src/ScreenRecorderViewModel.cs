@@ -578,7 +578,7 @@ namespace Renmevik.ViewModel.Media
 				// create a thumbnail for the scene
 				using (var thumbnailCreator = m_videoComponentFactory.CreatePresenterItemThumbnailCreator())
 				{
-					thumbnailCreator.CreateThumbnail(scene, new ThumbnailDescriptor() { MaxSize = 1280, DestPath = new Uri(System.IO.Path.Combine(scene.MediaRootDir, "SceneThumbnail" + scene.Id + ".jpg")) });
+					thumbnailCreator.CreateThumbnail(scene, new ThumbnailDescriptor() { MaxSize = MediaHelper.THUMBNAIL_MAX_WIDTH_OR_HEIGHT_FOR_SCENE, DestPath = new Uri(System.IO.Path.Combine(scene.MediaRootDir, "SceneThumbnail" + scene.Id + ".jpg")) });
 				}
 				// add match to database
 				m_presenterContext.GlobalCacheManager.PresenterDataGlobalCache.AddPresenterItem(match, true);
