@@ -152,8 +152,7 @@ namespace Renmevik.Component.MediaCore
                 videoNode.PDPreviewPath = sectionView.PDPreviewPath;
                 videoNode.PreviewImagePath = sectionView.ThumbnailPath;
             }
-            Rect2 rect = sceneViewBox;
-            videoNode.DestRect = new Rect2ConstData(rect);
+            videoNode.DestRect = new Rect2ConstData(sceneViewBox);
             videoNode.FrameRateNumerator = frameRate.Numerator;
             videoNode.FrameRateDenominator = frameRate.Denominator;
             videoNode.FrameType = (int)mediaProperties.FrameType;
@@ -234,18 +233,13 @@ namespace Renmevik.Component.MediaCore
                 mediaProperties.Duration += deltaDuration;
             }
 
-            IFrame sectionViewWithVideoGroup = m_sectionViewWithVideoGroup;
-            sectionViewWithVideoGroup.End += deltaDuration;
-            IVideoNode videoNode = m_videoNode;
-            videoNode.End += deltaDuration;
+            m_sectionViewWithVideoGroup.End += deltaDuration;
+            m_videoNode.End += deltaDuration;
 
-            IGroup sectionViewProxyWithSectorsGroup = m_sceneProxyWithSegmentsGroup;
-            sectionViewProxyWithSectorsGroup.End += deltaDuration;
-            IProxyNode sectionViewProxy = m_sceneProxyNode;
-            sectionViewProxy.End += deltaDuration;
+            m_sceneProxyWithSegmentsGroup.End += deltaDuration;
+            m_sceneProxyNode.End += deltaDuration;
 
-            IGroup sectorProxiesGroup = m_sectorListGroup;
-            sectorProxiesGroup.End += deltaDuration;
+            m_sectorListGroup.End += deltaDuration;
         }
 
         #endregion
@@ -285,8 +279,7 @@ namespace Renmevik.Component.MediaCore
             // The video node rectangle is only changed on request; it is set directly at creation.
             if (updateVideoNodeRect)
             {
-                Rect2 sceneViewBox = viewBox;
-                m_videoNode.DestRect = new Rect2ConstData(sceneViewBox);
+                m_videoNode.DestRect = new Rect2ConstData(viewBox);
             }
 
             return viewBox;
