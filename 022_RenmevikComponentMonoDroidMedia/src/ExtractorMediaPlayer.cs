@@ -1943,8 +1943,7 @@ namespace Renmevik.Component.MonoDroidMedia
                 long position = m_pendingSeekToPosition;
                 int jogDir = m_pendingSeekToJoggingDir;
 
-                var p = m_seekToLock;
-                lock(p)
+                lock(m_seekToLock)
                 {
                     // With no pending seek, there is nothing to do.
                     if (m_pendingSeekToPosition < 0)
