@@ -268,7 +268,7 @@ namespace Renmevik.Component.MediaCore
 			{
 				// The factory decides the concrete profile type created. Each entry converts one
 				// ONVIF profile, in the same order.
-				ret[profileiter] = ONVIFVideoAudioEncoderHelpers.ConcertONVIFProfileToRenmevik(new Func<IVideoAudioEncodingProfile>(() => { return new VideoAudioEncodingProfile(); }), onvifProfiles[profileiter]);
+				ret[profileiter] = ONVIFVideoAudioEncoderHelpers.ConvertONVIFProfileToRenmevik(new Func<IVideoAudioEncodingProfile>(() => { return new VideoAudioEncodingProfile(); }), onvifProfiles[profileiter]);
 
 
 			}

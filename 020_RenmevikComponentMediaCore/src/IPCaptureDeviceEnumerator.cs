@@ -329,7 +329,7 @@ namespace Renmevik.Component.MediaCore
 			lock (m_lock)
 			{
 				oldCam = (IPCameraImp)m_devices.Find(device => device is IPCameraImp && ((IPCameraImp)device).EndPointAddrRef == cameraId)
-					?? (IPCameraImp)m_devices.Find(device => device is IPCameraImp && ((IPCameraImp)device).HasIPFixedAddressHostSameAsEnpdointOf(newCam));
+					?? (IPCameraImp)m_devices.Find(device => device is IPCameraImp && ((IPCameraImp)device).HasIPFixedAddressHostSameAsEndpointOf(newCam));
 				if (oldCam != null)
 				{
 					updateOld(oldCam);

@@ -12,7 +12,7 @@ namespace Renmevik.Component.MediaCore
 		/// Returns null for a null profile. A null factory throws, but only once the profile is
 		/// known to be non-null.
 		/// </summary>
-		public static IVideoAudioEncodingProfile ConcertONVIFProfileToRenmevik(Func<IVideoAudioEncodingProfile> profileFactory, Profile onvifProfile)
+		public static IVideoAudioEncodingProfile ConvertONVIFProfileToRenmevik(Func<IVideoAudioEncodingProfile> profileFactory, Profile onvifProfile)
 		{
 			if (onvifProfile == null)
 				return null;

@@ -588,10 +588,10 @@ namespace Renmevik.Network.Onvif
                 }
                 else
                 {
-                    foreach (var existingTameraTransportUri in target.m_uncheckedIPEndpoints)
+                    foreach (var existingCameraTransportUri in target.m_uncheckedIPEndpoints)
                     {
                         // Duplicates are judged on the whole escaped absolute URI, ignoring case.
-                        if (Uri.Compare(uncheckedEndPoint, existingTameraTransportUri, UriComponents.AbsoluteUri, UriFormat.UriEscaped,  StringComparison.InvariantCultureIgnoreCase) == 0)
+                        if (Uri.Compare(uncheckedEndPoint, existingCameraTransportUri, UriComponents.AbsoluteUri, UriFormat.UriEscaped,  StringComparison.InvariantCultureIgnoreCase) == 0)
                         {
                             flagFound = true;
                             break;
@@ -620,7 +620,7 @@ namespace Renmevik.Network.Onvif
         /// Compares the fixed address text with each candidate host, ignoring case. Returns false
         /// whenever either side is missing.
         /// </summary>
-        public bool HasIPFixedAddressHostSameAsEnpdointOf(Camera other)
+        public bool HasIPFixedAddressHostSameAsEndpointOf(Camera other)
         {
             if (this.FixedIPAddress == null) return false;
             if (other == null) return false;
