@@ -316,19 +316,19 @@ namespace Renmevik.ViewModel.Media
                 {
                     // No front or rear check happens with one device: a lone front camera is
                     // returned as is.
-                    List<IVideoAudioCaptureDevice> availableDevce = AvailableVideoAudioCaptureDeviceList;
-                    if (availableDevce.Count == 0)
+                    List<IVideoAudioCaptureDevice> availableDevices = AvailableVideoAudioCaptureDeviceList;
+                    if (availableDevices.Count == 0)
                     {
                         defaultDevice = null;
                     }
-                    else if (availableDevce.Count == 1)
+                    else if (availableDevices.Count == 1)
                     {
-                        defaultDevice = availableDevce[0];
+                        defaultDevice = availableDevices[0];
                     }
                     else
                     {
                         // prefer the first camera that is not front-facing
-                        foreach (IVideoAudioCaptureDevice camera in availableDevce)
+                        foreach (IVideoAudioCaptureDevice camera in availableDevices)
                         {
                             if (!camera.IsFront)
                             {
@@ -340,7 +340,7 @@ namespace Renmevik.ViewModel.Media
                         // returning null.
                         if (defaultDevice == null)
                         {
-                            defaultDevice = availableDevce[0];
+                            defaultDevice = availableDevices[0];
                         }
                     }
                 }
@@ -385,12 +385,12 @@ namespace Renmevik.ViewModel.Media
             {
                 IDataCaptureDevice defaultDevice = null;
 
-                List<IDataCaptureDevice> availableDevce = AvailableDataCaptureDeviceList;
+                List<IDataCaptureDevice> availableDevices = AvailableDataCaptureDeviceList;
                 // The first data device in enumeration order is the default; with none, null is
                 // returned.
-                if (availableDevce.Count > 0)
+                if (availableDevices.Count > 0)
                 {
-                    defaultDevice = availableDevce[0];
+                    defaultDevice = availableDevices[0];
                 }
 
                 return defaultDevice;
