@@ -2688,12 +2688,12 @@ namespace Renmevik.Component.MonoDroidMedia
                         continue;
                     }
                     // Pumping continues while input is queued.
-                    bool kepPumping = true;
+                    bool keepPumping = true;
                     // Temporary buffers are fed to the decoder until none is left or no slot is
                     // free, checking for a flush after each one.
-                    while (kepPumping)
+                    while (keepPumping)
                     {
-                        kepPumping = QueueInputBufferFromTempBuffer(decoderState);
+                        keepPumping = QueueInputBufferFromTempBuffer(decoderState);
                         requestHasBeenHandled = HandleVideoFlushRequest();
                         if (requestHasBeenHandled)
                         {
@@ -2816,12 +2816,12 @@ namespace Renmevik.Component.MonoDroidMedia
                         continue;
                     }                    
                     // Pumping continues while input is queued.
-                    bool kepPumping = true;
+                    bool keepPumping = true;
                     // Temporary buffers are fed to the decoder until none is left or no slot is
                     // free, checking for a flush after each one.
-                    while (kepPumping)
+                    while (keepPumping)
                     {
-                        kepPumping = QueueInputBufferFromTempBuffer(decoderState);
+                        keepPumping = QueueInputBufferFromTempBuffer(decoderState);
                         requestHasBeenHandled = HandleAudioFlushRequest();
                         if (requestHasBeenHandled)
                         {

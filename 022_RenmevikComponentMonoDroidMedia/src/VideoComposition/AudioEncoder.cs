@@ -188,7 +188,7 @@ namespace Renmevik.Component.MonoDroidMedia.VideoComposition
 		{
 			// Samples stamped within 10 us before the end time count as reaching it, to absorb
 			// rounding in sample times.
-			long earlyThreessholdUs = 10;
+			long earlyThresholdUs = 10;
 			// Set once any non-config sample has come out, so that a config buffer alone never
 			// ends the loop.
 			bool wasEosFlagSet = false;
@@ -218,7 +218,7 @@ namespace Renmevik.Component.MonoDroidMedia.VideoComposition
 				{
 					// The encoder has nothing pending and the last written sample already reached
 					// the end time, so stopping here drops nothing.
-					if (eosSampleTimeUs >= 0 && m_lastEncodedSampleTimeUs >= eosSampleTimeUs - earlyThreessholdUs && wasEosFlagSet)
+					if (eosSampleTimeUs >= 0 && m_lastEncodedSampleTimeUs >= eosSampleTimeUs - earlyThresholdUs && wasEosFlagSet)
 					{
 						Log("@@@@@@@@@@@@@@@@@@@@@@@@@ AudioEncoder EXIT 1");
 						Log("@@@@@@@@@@@@@@@@@@@@@@@@@ AudioEncoder EXIT 1");
@@ -314,7 +314,7 @@ namespace Renmevik.Component.MonoDroidMedia.VideoComposition
 						wasEosFlagSet = true;
 					}
 
-					if (eosSampleTimeUs >= 0 && bufferInfo.PresentationTimeUs >= eosSampleTimeUs - earlyThreessholdUs && wasEosFlagSet) 
+					if (eosSampleTimeUs >= 0 && bufferInfo.PresentationTimeUs >= eosSampleTimeUs - earlyThresholdUs && wasEosFlagSet) 
 					{
 						Log("@@@@@@@@@@@@@@@@@@@@@@@@@ AudioEncoder EXIT 2");
 						Log("@@@@@@@@@@@@@@@@@@@@@@@@@ AudioEncoder EXIT 2");

@@ -305,7 +305,7 @@ namespace Renmevik.Component.MonoDroidMedia.VideoComposition
 			outWidth = outHeight = 0;
 			var minFrameRate = double.MaxValue;
 			var maxSampleRate = 0;
-			var maxChancnelCount = 0;
+			var maxChannelCount = 0;
 			for (int i = 0; i < m_mediaExtractorAndDecoders.Length; i++) {
 				var vw = m_mediaExtractorAndDecoders[i].VideoWidth;
 				var vh = m_mediaExtractorAndDecoders[i].VideoHeight;
@@ -322,7 +322,7 @@ namespace Renmevik.Component.MonoDroidMedia.VideoComposition
 					var sr = m_mediaExtractorAndDecoders[i].AudioSampleRate;
 					var cc = m_mediaExtractorAndDecoders[i].AudioChannelCount;
 					maxSampleRate = Math.Max(sr, maxSampleRate);
-					maxChancnelCount = Math.Max(cc, maxChancnelCount);
+					maxChannelCount = Math.Max(cc, maxChannelCount);
 				}
 			}
 
@@ -345,7 +345,7 @@ namespace Renmevik.Component.MonoDroidMedia.VideoComposition
 			}
 
 			m_audioSampleRate = maxSampleRate;
-			m_audioChannelCount = maxChancnelCount;
+			m_audioChannelCount = maxChannelCount;
 			// When neither clip has audio, 44,100 Hz stereo is used so the audio encoder can still
 			// be created.
 			if (m_audioSampleRate == 0) {

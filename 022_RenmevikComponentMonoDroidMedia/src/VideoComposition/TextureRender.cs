@@ -247,14 +247,14 @@ namespace Renmevik.Component.MonoDroidMedia.VideoComposition
 
 				{
 					// Only the part of the video rect that falls inside the viewport is drawn.
-					Rect2  videoCanvasImparingRegion = Rect2.Intersection(downVideoDestCanvasBox, inDownscaledVideoRect);
-					Rect2  videoCanvasRectInImpairingRegion = videoCanvasImparingRegion.Transform(downVideoDestCanvasBox, videoCanvasRectInVideoBox);
+					Rect2  videoCanvasImpairingRegion = Rect2.Intersection(downVideoDestCanvasBox, inDownscaledVideoRect);
+					Rect2  videoCanvasRectInImpairingRegion = videoCanvasImpairingRegion.Transform(downVideoDestCanvasBox, videoCanvasRectInVideoBox);
 					// V is flipped (1 - y) to match the vertically mirrored clip-space box.
 					videoCanvasRectInImpairingRegion = new Rect2(new Vector2(videoCanvasRectInImpairingRegion.P00.X, 1 - videoCanvasRectInImpairingRegion.P00.Y), new Vector2(videoCanvasRectInImpairingRegion.P11.X, 1 - videoCanvasRectInImpairingRegion.P11.Y));
 
 					// The visible region in viewport pixels; its size sets the overlay bitmap
 					// size.
-					Rect2  viewrectInImpairingRegion = videoCanvasImparingRegion.Transform(inDownscaledVideoRect, viewPort);
+					Rect2  viewrectInImpairingRegion = videoCanvasImpairingRegion.Transform(inDownscaledVideoRect, viewPort);
 					// Both rects are shifted so the region's corner becomes bitmap pixel (0,0).
 					Rect2  viewrect2 = destCanvasBox.Shift(-viewrectInImpairingRegion.P00);
 					Rect2  videorect2 = viewrectInImpairingRegion.Shift(-viewrectInImpairingRegion.P00);
@@ -264,10 +264,10 @@ namespace Renmevik.Component.MonoDroidMedia.VideoComposition
 					float[] mTriangleVerticesData = new float[5*4];
 					// Corners are written in P00, P10, P01, P11 order to match the strip. The UVs
 					// go at float offset 3 of each 5-float vertex.
-					PutVector3(mTriangleVerticesData, 0, videoCanvasImparingRegion.P00);
-					PutVector3(mTriangleVerticesData, 5, videoCanvasImparingRegion.P10);
-					PutVector3(mTriangleVerticesData, 10, videoCanvasImparingRegion.P01);
-					PutVector3(mTriangleVerticesData, 15, videoCanvasImparingRegion.P11);
+					PutVector3(mTriangleVerticesData, 0, videoCanvasImpairingRegion.P00);
+					PutVector3(mTriangleVerticesData, 5, videoCanvasImpairingRegion.P10);
+					PutVector3(mTriangleVerticesData, 10, videoCanvasImpairingRegion.P01);
+					PutVector3(mTriangleVerticesData, 15, videoCanvasImpairingRegion.P11);
 					PutVector2(mTriangleVerticesData, 3, videoCanvasRectInImpairingRegion.P00);
 					PutVector2(mTriangleVerticesData, 8, videoCanvasRectInImpairingRegion.P10);
 					PutVector2(mTriangleVerticesData, 13, videoCanvasRectInImpairingRegion.P01);
