@@ -342,7 +342,7 @@ namespace Renmevik.VersionMgmt
                     {
                         // A null result leaves the version uncached, so the next read sends the
                         // request again.
-                        LatestVersion = e.Result as Version;
+                        LatestVersion = e.Result;
                         RaiseCheckEndOfLifeCompleted();
                     }
                     else

@@ -255,7 +255,7 @@ namespace Renmevik.VersionMgmt
 
                     if (e.Error == null)
                     {
-                        string[] returnedEndPoints = e.Result as string[];
+                        string[] returnedEndPoints = e.Result;
                         if (returnedEndPoints != null)
                         {
                             string targetedService = e.UserState.ToString();
