@@ -103,7 +103,7 @@ namespace Renmevik.Model.Data
             // implementation in the list throws an InvalidCastException.
             foreach (DataSource datasource in m_dataSourceList)
             {
-                IDataStream dataStream = ((DataSource)datasource).GetDataStreamFromTag(streamTag);
+                IDataStream dataStream = datasource.GetDataStreamFromTag(streamTag);
                 if (dataStream != null)
                 {
                     return dataStream;

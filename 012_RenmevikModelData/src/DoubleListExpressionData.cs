@@ -137,7 +137,7 @@ namespace Renmevik.Model.Data
                         {
                             reader.ReadStartElement();
                             XMLDeserializer deserializer = new XMLDeserializer(reader);
-                            IData<double> data = (IData<double>)deserializer.ReadIDataDouble();
+                            IData<double> data = deserializer.ReadIDataDouble();
                             m_inputDatas.Add(data);
                             reader.ReadEndElement();
                         }

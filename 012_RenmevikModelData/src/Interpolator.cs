@@ -52,7 +52,7 @@ namespace Renmevik.Model.Data
                 double value0 = (double)Convert.ChangeType(point0.Value, typeof(double));
                 double value1 = (double)Convert.ChangeType(point1.Value, typeof(double));
 
-                return (T)Convert.ChangeType((double)(value0 * (1.0 - alpha) + value1 * alpha), typeof(T));
+                return (T)Convert.ChangeType(value0 * (1.0 - alpha) + value1 * alpha, typeof(T));
             }
             else if (typeof(T) == typeof(long))
             {
