@@ -56,7 +56,7 @@ namespace Renmevik.Model.Drawing
             DataGraphChannel channel = new DataGraphChannel();
             // Data must implement ICloneable, otherwise the cast throws. A null Data also throws.
             // TextAttribute and TempFlags are not copied.
-            channel.Data = (IData<double>)((ICloneable)this.Data).Clone();
+            channel.Data = (IData<double>)this.Data.Clone();
             channel.LineAttribute = this.LineAttribute != null ? LineAttribute.Clone() : null;
             channel.FillAttribute = this.FillAttribute != null ? FillAttribute.Clone() : null;
             channel.Flags = this.Flags;

@@ -950,7 +950,7 @@ namespace Renmevik.Model.Drawing
 		{
 			// These asserts run only in debug builds. In release builds a temporary node reaching
 			// this point is written normally.
-			Debug.Assert(((INode)imageNode).TempFlags == TempNodeFlags.None);
+			Debug.Assert(imageNode.TempFlags == TempNodeFlags.None);
 			m_writer.WriteStartElement(XMLClassNames.Node);
 			Write(imageNode as INode);
 			m_writer.WriteFullEndElement();
@@ -968,7 +968,7 @@ namespace Renmevik.Model.Drawing
 
 		public void Write(IVideoNode videoNode)
 		{
-			Debug.Assert(((INode)videoNode).TempFlags == TempNodeFlags.None);
+			Debug.Assert(videoNode.TempFlags == TempNodeFlags.None);
 			m_writer.WriteStartElement(XMLClassNames.Node);
 			Write(videoNode as INode);
 			m_writer.WriteFullEndElement();
@@ -1004,7 +1004,7 @@ namespace Renmevik.Model.Drawing
 
 		public void Write(ITextNode textNode)
 		{
-			Debug.Assert(((INode)textNode).TempFlags == TempNodeFlags.None);
+			Debug.Assert(textNode.TempFlags == TempNodeFlags.None);
 			m_writer.WriteStartElement(XMLClassNames.Shape);
 			Write(textNode as IShape);
 			m_writer.WriteFullEndElement();

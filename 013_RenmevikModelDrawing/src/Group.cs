@@ -114,7 +114,7 @@ namespace Renmevik.Model.Drawing
 			// newIndex is taken as an index into the final list. Inserting after the removal
 			// leaves the node exactly at newIndex.
 			m_children.RemoveAt(oldIndex);
-			m_children.Insert(newIndex, node as INode);
+			m_children.Insert(newIndex, node);
 
 			NotifyChildMoved(node, oldIndex, newIndex);
 			return true;

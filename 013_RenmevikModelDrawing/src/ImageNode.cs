@@ -129,8 +129,8 @@ namespace Renmevik.Model.Drawing
 			t.m_resourceId = this.m_resourceId;
 			// Each rectangle is cloned through ICloneable, so the copy does not share data objects
 			// with the source; null stays null.
-			t.m_sourceRect = m_sourceRect != null ? (MD.IData<MM.Rect2>)((System.ICloneable)m_sourceRect).Clone() : null;
-			t.m_destRect = m_destRect != null ? (MD.IData<MM.Rect2>)((System.ICloneable)m_destRect).Clone() : null;
+			t.m_sourceRect = m_sourceRect != null ? (MD.IData<MM.Rect2>)m_sourceRect.Clone() : null;
+			t.m_destRect = m_destRect != null ? (MD.IData<MM.Rect2>)m_destRect.Clone() : null;
 		}
 
 		public override object Clone()

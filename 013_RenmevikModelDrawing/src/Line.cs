@@ -142,8 +142,8 @@ namespace Renmevik.Model.Drawing
 			Line t = (Line) target;
 			// End points are cloned through ICloneable and must not be null here, unlike the null
 			// checks used in ImageNode.
-			t.m_p0 = (MD.IData<MM.Vector2>) ((System.ICloneable) m_p0).Clone();
-			t.m_p1 = (MD.IData<MM.Vector2>) ((System.ICloneable) m_p1).Clone();
+			t.m_p0 = (MD.IData<MM.Vector2>) m_p0.Clone();
+			t.m_p1 = (MD.IData<MM.Vector2>) m_p1.Clone();
 			// Arrow attributes are cloned so edits to the copy's arrows do not affect this line.
 			t.m_beginArrowAttribute = m_beginArrowAttribute.Clone();
 			t.m_endArrowAttribute = m_endArrowAttribute.Clone();

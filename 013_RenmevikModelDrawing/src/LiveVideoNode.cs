@@ -87,7 +87,7 @@ namespace Renmevik.Model.Drawing
 			LiveVideoNode node = target as LiveVideoNode;
 			if (node != null)
 			{
-				node.m_destRect = m_destRect != null ? (MD.IData<MM.Rect2>)((System.ICloneable)m_destRect).Clone() : null;
+				node.m_destRect = m_destRect != null ? (MD.IData<MM.Rect2>)m_destRect.Clone() : null;
 				node.m_captureDevicePath = m_captureDevicePath;
 				node.m_videoOrientation = m_videoOrientation;
 			}

@@ -448,7 +448,7 @@ namespace Renmevik.Model.Drawing
 			// A copy starts with UpdateId 0, so it reads as unmodified regardless of the source's
 			// history.
 			t.m_updateId = 0;
-			t.m_opacity = m_opacity != null ? (MD.IData<double>)((System.ICloneable)m_opacity).Clone() : null;
+			t.m_opacity = m_opacity != null ? (MD.IData<double>)m_opacity.Clone() : null;
 
 			// Anchors are copied into the target's existing list, which the target constructor
 			// must already have created with a matching shape.

@@ -98,8 +98,8 @@ namespace Renmevik.Model.Drawing
 		{
 			base.DeepCopyTo(target);
 			Rectangle t = (Rectangle) target;
-			t.m_p0 = (MD.IData<MM.Vector2>) ((System.ICloneable) m_p0).Clone();
-			t.m_p1 = (MD.IData<MM.Vector2>) ((System.ICloneable) m_p1).Clone();
+			t.m_p0 = (MD.IData<MM.Vector2>) m_p0.Clone();
+			t.m_p1 = (MD.IData<MM.Vector2>) m_p1.Clone();
 		}
 
 		public override object Clone()
