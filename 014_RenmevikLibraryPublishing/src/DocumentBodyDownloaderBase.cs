@@ -64,7 +64,7 @@ namespace Renmevik.Library.Publishing
       OpenService();
       // There is no way for us to check that the upload has completed on the web server side, we are going to assume that it has.
       ResetAsyncCallResponse();
-      m_cbsService.GetDocumentFromCollectionAsync((long)m_srcReference.CollectionId, (long)m_srcReference.MatchId, m_sessionManager.SecurityToken);
+      m_cbsService.GetDocumentFromCollectionAsync(m_srcReference.CollectionId, m_srcReference.MatchId, m_sessionManager.SecurityToken);
 
       WaitAsyncCallResponse(true);
 
