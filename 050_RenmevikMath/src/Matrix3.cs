@@ -209,7 +209,7 @@ namespace Renmevik.Math
 				return false;
 			if (!(obj is Matrix3))
 				return false;
-			return (Matrix3) this == (Matrix3) obj;
+			return this == (Matrix3) obj;
 		}
 		// ugly hash function
 		public override int GetHashCode()
