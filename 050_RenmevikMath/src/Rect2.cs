@@ -152,10 +152,10 @@ namespace Renmevik.Math
 
 		public static Vector2 Transform(Vector2 p, Rect2 containerOfP, Rect2 containerOfResult)
 		{
-			double vector2 = Util.Transform(p.X, containerOfP.m_v0.X, containerOfP.m_v1.X, containerOfResult.m_v0.X, containerOfResult.m_v1.X); 
-			double vector1 = Util.Transform(p.Y, containerOfP.m_v0.Y, containerOfP.m_v1.Y, containerOfResult.m_v0.Y, containerOfResult.m_v1.Y);
+			double x = Util.Transform(p.X, containerOfP.m_v0.X, containerOfP.m_v1.X, containerOfResult.m_v0.X, containerOfResult.m_v1.X); 
+			double y = Util.Transform(p.Y, containerOfP.m_v0.Y, containerOfP.m_v1.Y, containerOfResult.m_v0.Y, containerOfResult.m_v1.Y);
 
-			return new Vector2(vector2, vector1);
+			return new Vector2(x, y);
 		}
 
 		// Use "this" as p 
