@@ -575,9 +575,7 @@ namespace Renmevik.Math
 			p0.Y *= ratio;
 			p1.Y *= ratio;
 			
-			double radius = radiusX;
-
-			return Intersects(new Rect2(p0, p1), new Vector2(0, 0), radius, checkOnlyBorder);
+			return Intersects(new Rect2(p0, p1), new Vector2(0, 0), radiusX, checkOnlyBorder);
 		}
 
 
