@@ -131,7 +131,7 @@ namespace Renmevik.Publishing.BackgroundTransferService
             try
             {
                 m_fileStream = File.OpenRead(m_source);
-                LogInfo($"Preparing transfer for {this.Source} (file size is {(float)((Stream)m_fileStream).Length / 1000.0:f2} KB)");
+                LogInfo($"Preparing transfer for {this.Source} (file size is {(float)m_fileStream.Length / 1000.0:f2} KB)");
             }
             catch (Exception ex)
             {
@@ -174,8 +174,8 @@ namespace Renmevik.Publishing.BackgroundTransferService
         {
             if (m_fileStream != null)
             {
-                ((Stream)m_fileStream).Close();
-                ((Stream)m_fileStream).Dispose();
+                m_fileStream.Close();
+                m_fileStream.Dispose();
                 m_fileStream = null;
             }
 
@@ -228,7 +228,7 @@ namespace Renmevik.Publishing.BackgroundTransferService
             }
 
             m_stopWatch.Stop();
-            LogInfo($"File transfer has taken {m_stopWatch.Elapsed.TotalSeconds} sec. for {((Stream)this.m_fileStream).Length / 1000f:f2} Kbytes ({(float)((Stream)this.m_fileStream).Length / (m_stopWatch.Elapsed.TotalSeconds * 1000.0):f2} KB/s)");
+            LogInfo($"File transfer has taken {m_stopWatch.Elapsed.TotalSeconds} sec. for {this.m_fileStream.Length / 1000f:f2} Kbytes ({(float)this.m_fileStream.Length / (m_stopWatch.Elapsed.TotalSeconds * 1000.0):f2} KB/s)");
         }
 
 		#region Uploads
@@ -256,7 +256,7 @@ namespace Renmevik.Publishing.BackgroundTransferService
 				AutoCloseStream = false
 			};
 
-			((Stream)m_fileStream).Seek(0, SeekOrigin.Begin);
+			m_fileStream.Seek(0, SeekOrigin.Begin);
 			request.InputStream = inputStream;
 			request.StreamTransferProgress += OnSinglePartUploadProgress;
 
@@ -728,9 +728,9 @@ namespace Renmevik.Publishing.BackgroundTransferService
             Int32 partSize = GetPartSize();
             long position = (long)partIndex * partSize;
 
-            ((Stream)m_fileStream).Seek(position, SeekOrigin.Begin);
+            m_fileStream.Seek(position, SeekOrigin.Begin);
             byte[] data = new byte[partSize];
-            int num = ((Stream)m_fileStream).Read(data, 0, partSize);
+            int num = m_fileStream.Read(data, 0, partSize);
             if (num < partSize)
             {
                 byte[] array = new byte[num];
