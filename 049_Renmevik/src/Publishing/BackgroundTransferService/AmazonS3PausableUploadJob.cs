@@ -730,12 +730,12 @@ namespace Renmevik.Publishing.BackgroundTransferService
 
             m_fileStream.Seek(position, SeekOrigin.Begin);
             byte[] data = new byte[partSize];
-            int num = m_fileStream.Read(data, 0, partSize);
-            if (num < partSize)
+            int bytesRead = m_fileStream.Read(data, 0, partSize);
+            if (bytesRead < partSize)
             {
-                byte[] array = new byte[num];
-                Array.Copy(data, array, num);
-                return array;
+                byte[] readData = new byte[bytesRead];
+                Array.Copy(data, readData, bytesRead);
+                return readData;
             }
             return data;
         }
