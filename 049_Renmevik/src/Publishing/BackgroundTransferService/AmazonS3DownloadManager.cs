@@ -258,14 +258,14 @@ namespace Renmevik.Publishing.BackgroundTransferService
 					LogHelper.LogException(BackgroundTransferJobManager.m_logger, "AmazonS3UploadManager::OpenSessionAsync has failed initiating the upload session", e.Error);
 					// Only network or timeout errors are retried, up to 5 extra attempts, so 6
 					// calls in total. Any other error gives up at once.
-					if ((BackgroundTransferJobManager.IsNetworkException(e.Error) || BackgroundTransferJobManager.IsTimeOutException(e.Error)) && nbrOfAttempts < 5)
+					if ((BackgroundTransferJobManager.IsNetworkException(e.Error) || BackgroundTransferJobManager.IsTimeOutException(e.Error)) && nbrOfAttempts < MAX_NBR_ATTEMPTS)
 					{
 						nbrOfAttempts++;
-						string arg = $"Error is due to a timeout or network problem. Retrying  (attempt: {nbrOfAttempts} of {5})";
+						string arg = $"Error is due to a timeout or network problem. Retrying  (attempt: {nbrOfAttempts} of {MAX_NBR_ATTEMPTS})";
 						LogHelper.LogWarning(BackgroundTransferJobManager.m_logger, arg);
 						// Only network errors wait 60 s, so 5 network failures add about 5
 						// minutes. Timeouts are retried immediately.
-						int num = 60000;
+						int num = WAIT_BEFORE_RETRY;
 						if (BackgroundTransferJobManager.IsNetworkException(e.Error))
 						{
 							string arg2 = $"Error is network problem. Waiting {num} before retrying...";
@@ -279,7 +279,7 @@ namespace Renmevik.Publishing.BackgroundTransferService
 					}
 					else
 					{
-						string message = $"Error is either not due to a timeout/network problem or max. nbr. of attempts exceeded (attempt: {nbrOfAttempts} of {5}). Giving up";
+						string message = $"Error is either not due to a timeout/network problem or max. nbr. of attempts exceeded (attempt: {nbrOfAttempts} of {MAX_NBR_ATTEMPTS}). Giving up";
 						LogHelper.LogException(BackgroundTransferJobManager.m_logger, message, e.Error);
 						if (this.SessionOpened != null)
 						{
