@@ -115,11 +115,10 @@ namespace Renmevik.Publishing.BackgroundTransferService
 		{
 			ManualResetEvent responseAcknowledged = new ManualResetEvent(false);
 			Exception responseException = null;
-			CBSUploadContextRequest cBSUploadContextRequest = new CBSUploadContextRequest();
-			cBSUploadContextRequest.DocumentGuid = documentId;
-			cBSUploadContextRequest.RootFolder = remoteFolder;
-			cBSUploadContextRequest.DirectUpload = true;
-			CBSUploadContextRequest uploadContextRequest = cBSUploadContextRequest;
+			CBSUploadContextRequest uploadContextRequest = new CBSUploadContextRequest();
+			uploadContextRequest.DocumentGuid = documentId;
+			uploadContextRequest.RootFolder = remoteFolder;
+			uploadContextRequest.DirectUpload = true;
 			WebServiceClient webServiceClient = WebServiceClient.Create();
 			webServiceClient.CreateMediaUploadSessionContextCompleted += delegate(object sender, AsyncCompletedEventArgs<CBSUploadContextAck> e)
 			{
@@ -132,23 +131,22 @@ namespace Renmevik.Publishing.BackgroundTransferService
 						// and the session stays closed.
 						if (string.IsNullOrEmpty(bucketName))
 						{
-							Exception ex2 = ExceptionFactory.CreateException("No AWSBucket, is the channel on the cloud?");
-							LogHelper.LogException(BackgroundTransferJobManager.m_logger, ex2);
-							responseException = ex2;
+							Exception ex = ExceptionFactory.CreateException("No AWSBucket, is the channel on the cloud?");
+							LogHelper.LogException(BackgroundTransferJobManager.m_logger, ex);
+							responseException = ex;
 						}
 						else
 						{
 							// An explicit remoteFolder wins over the folder the service validated.
-							string text = (string.IsNullOrEmpty(remoteFolder) ? e.Result.ValidatedRootFolder : remoteFolder);
-							string text2 = string.Format("AmazonS3UploadManager::OpenSession succeeded. Root folder name is '{0}'", text);
-							LogHelper.LogInfo(BackgroundTransferJobManager.m_logger, text2);
+							string s3RootFolderName = (string.IsNullOrEmpty(remoteFolder) ? e.Result.ValidatedRootFolder : remoteFolder);
+							string info = string.Format("AmazonS3UploadManager::OpenSession succeeded. Root folder name is '{0}'", s3RootFolderName);
+							LogHelper.LogInfo(BackgroundTransferJobManager.m_logger, info);
 							RegionEndpoint endPointFromMediaServerAddress = GetEndPointFromMediaServerAddress(e.Result.MediaServerAddress);
-							AmazonS3TransferCredentials amazonS3TransferCredentials = new AmazonS3TransferCredentials(documentId, bucketName, text);
-							amazonS3TransferCredentials.AWSAccessKeyId = e.Result.AWSCredentials.AWSAccessKeyId;
-							amazonS3TransferCredentials.AWSSecretAccessKey = e.Result.AWSCredentials.AWSSecretAccessKey;
-							amazonS3TransferCredentials.AWSSessionToken = e.Result.AWSCredentials.AWSSessionToken;
-							amazonS3TransferCredentials.RegionEndPoint = endPointFromMediaServerAddress;
-							AmazonS3TransferCredentials credentials = amazonS3TransferCredentials;
+							AmazonS3TransferCredentials credentials = new AmazonS3TransferCredentials(documentId, bucketName, s3RootFolderName);
+							credentials.AWSAccessKeyId = e.Result.AWSCredentials.AWSAccessKeyId;
+							credentials.AWSSecretAccessKey = e.Result.AWSCredentials.AWSSecretAccessKey;
+							credentials.AWSSessionToken = e.Result.AWSCredentials.AWSSessionToken;
+							credentials.RegionEndPoint = endPointFromMediaServerAddress;
 							lock (m_transferJobLock)
 							{
 								// Jobs are fetched inside the callback so that jobs created while the request
@@ -166,8 +164,8 @@ namespace Renmevik.Publishing.BackgroundTransferService
 					}
 					else
 					{
-						string text3 = $"AmazonS3UploadManager::OpenSession has failed initiating the upload session. Error is {e.Error}";
-						LogHelper.LogError(BackgroundTransferJobManager.m_logger, text3);
+						string msg = $"AmazonS3UploadManager::OpenSession has failed initiating the upload session. Error is {e.Error}";
+						LogHelper.LogError(BackgroundTransferJobManager.m_logger, msg);
 						responseException = e.Error;
 					}
 				}
@@ -208,11 +206,10 @@ namespace Renmevik.Publishing.BackgroundTransferService
 			// Captured by the callback and shared by every retry of this call, so it counts up
 			// across attempts.
 			int nbrOfAttempts = 0;
-			CBSUploadContextRequest cBSUploadContextRequest = new CBSUploadContextRequest();
-			cBSUploadContextRequest.DocumentGuid = documentId;
-			cBSUploadContextRequest.RootFolder = remoteFolder;
-			cBSUploadContextRequest.DirectUpload = true;
-			CBSUploadContextRequest uploadContextRequest = cBSUploadContextRequest;
+			CBSUploadContextRequest uploadContextRequest = new CBSUploadContextRequest();
+			uploadContextRequest.DocumentGuid = documentId;
+			uploadContextRequest.RootFolder = remoteFolder;
+			uploadContextRequest.DirectUpload = true;
 			WebServiceClient cbsService = WebServiceClient.Create();
 			cbsService.CreateMediaUploadSessionContextCompleted += delegate(object sender, AsyncCompletedEventArgs<CBSUploadContextAck> e)
 			{
@@ -222,26 +219,25 @@ namespace Renmevik.Publishing.BackgroundTransferService
 					string bucketName = e.Result.AWSBucket;
 					if (string.IsNullOrEmpty(bucketName))
 					{
-						Exception ex4 = ExceptionFactory.CreateException("No AWSBucket, is the channel on the cloud?");
-						LogHelper.LogException(BackgroundTransferJobManager.m_logger, ex4);
+						Exception ex = ExceptionFactory.CreateException("No AWSBucket, is the channel on the cloud?");
+						LogHelper.LogException(BackgroundTransferJobManager.m_logger, ex);
 						// A missing bucket is reported as an open failure and is not retried.
 						if (this.SessionOpened != null)
 						{
-							this.SessionOpened(this, sessionIdentifier, ex4);
+							this.SessionOpened(this, sessionIdentifier, ex);
 						}
 					}
 					else
 					{
-						string text3 = (string.IsNullOrEmpty(remoteFolder) ? e.Result.ValidatedRootFolder : remoteFolder);
-						string text4 = string.Format("AmazonS3UploadManager::OpenSessionAsync succeeded. Root folder name is '{0}'", text3);
-						LogHelper.LogInfo(BackgroundTransferJobManager.m_logger, text4);
+						string s3RootFolderName = (string.IsNullOrEmpty(remoteFolder) ? e.Result.ValidatedRootFolder : remoteFolder);
+						string info = string.Format("AmazonS3UploadManager::OpenSessionAsync succeeded. Root folder name is '{0}'", s3RootFolderName);
+						LogHelper.LogInfo(BackgroundTransferJobManager.m_logger, info);
 						RegionEndpoint endPointFromMediaServerAddress = GetEndPointFromMediaServerAddress(e.Result.MediaServerAddress);
-						AmazonS3TransferCredentials amazonS3TransferCredentials = new AmazonS3TransferCredentials(documentId, bucketName, text3);
-						amazonS3TransferCredentials.AWSAccessKeyId = e.Result.AWSCredentials.AWSAccessKeyId;
-						amazonS3TransferCredentials.AWSSecretAccessKey = e.Result.AWSCredentials.AWSSecretAccessKey;
-						amazonS3TransferCredentials.AWSSessionToken = e.Result.AWSCredentials.AWSSessionToken;
-						amazonS3TransferCredentials.RegionEndPoint = endPointFromMediaServerAddress;
-						AmazonS3TransferCredentials credentials = amazonS3TransferCredentials;
+						AmazonS3TransferCredentials credentials = new AmazonS3TransferCredentials(documentId, bucketName, s3RootFolderName);
+						credentials.AWSAccessKeyId = e.Result.AWSCredentials.AWSAccessKeyId;
+						credentials.AWSSecretAccessKey = e.Result.AWSCredentials.AWSSecretAccessKey;
+						credentials.AWSSessionToken = e.Result.AWSCredentials.AWSSessionToken;
+						credentials.RegionEndPoint = endPointFromMediaServerAddress;
 						m_sessionsCredentials.Add(sessionIdentifier, credentials);
 						foreach (IBackgroundTransferJob item in (IEnumerable<IBackgroundTransferJob>)jobsInSession)
 						{
@@ -261,17 +257,17 @@ namespace Renmevik.Publishing.BackgroundTransferService
 					if ((BackgroundTransferJobManager.IsNetworkException(e.Error) || BackgroundTransferJobManager.IsTimeOutException(e.Error)) && nbrOfAttempts < MAX_NBR_ATTEMPTS)
 					{
 						nbrOfAttempts++;
-						string arg = $"Error is due to a timeout or network problem. Retrying  (attempt: {nbrOfAttempts} of {MAX_NBR_ATTEMPTS})";
-						LogHelper.LogWarning(BackgroundTransferJobManager.m_logger, arg);
+						string msg = $"Error is due to a timeout or network problem. Retrying  (attempt: {nbrOfAttempts} of {MAX_NBR_ATTEMPTS})";
+						LogHelper.LogWarning(BackgroundTransferJobManager.m_logger, msg);
 						// Only network errors wait 60 s, so 5 network failures add about 5
 						// minutes. Timeouts are retried immediately.
-						int num = WAIT_BEFORE_RETRY;
+						int waitTime = WAIT_BEFORE_RETRY;
 						if (BackgroundTransferJobManager.IsNetworkException(e.Error))
 						{
-							string arg2 = $"Error is network problem. Waiting {num} before retrying...";
-							LogHelper.LogWarning(BackgroundTransferJobManager.m_logger, arg2);
+							string waitmsg = $"Error is network problem. Waiting {waitTime} before retrying...";
+							LogHelper.LogWarning(BackgroundTransferJobManager.m_logger, waitmsg);
 							// Sleeps on whatever thread raised the completion event.
-							Thread.Sleep(num);
+							Thread.Sleep(waitTime);
 						}
 						// Reuses the same client, so this same handler receives the retry's
 						// result.
@@ -303,8 +299,8 @@ namespace Renmevik.Publishing.BackgroundTransferService
 		private RegionEndpoint GetEndPointFromMediaServerAddress(string p)
 		{
 			RegionEndpoint regionEndpoint = RegionEndpoint.GetBySystemName(p);
-			string arg = $"AmazonS3UploadManager. Endpoint: '{p}' -> '{regionEndpoint}'";
-			LogHelper.LogInfo(BackgroundTransferJobManager.m_logger, arg);
+			string logmsg = $"AmazonS3UploadManager. Endpoint: '{p}' -> '{regionEndpoint}'";
+			LogHelper.LogInfo(BackgroundTransferJobManager.m_logger, logmsg);
 			return regionEndpoint;
 		}
 
@@ -427,18 +423,18 @@ namespace Renmevik.Publishing.BackgroundTransferService
 			{
 				if (item.State == BackgroundWorkerState.COMPLETED)
 				{
-					string text = null;
+					string cloudFileKey = null;
 					if (item is AmazonS3UploadJob)
 					{
-						text = (item as AmazonS3UploadJob).CloudFileKey;
+						cloudFileKey = (item as AmazonS3UploadJob).CloudFileKey;
 					}
 					else if (item is AmazonS3PausableUploadJob)
 					{
-						text = (item as AmazonS3PausableUploadJob).CloudFileKey;
+						cloudFileKey = (item as AmazonS3PausableUploadJob).CloudFileKey;
 					}
-					if (!string.IsNullOrEmpty(text))
+					if (!string.IsNullOrEmpty(cloudFileKey))
 					{
-						deleteObjectsRequest.AddKey(text);
+						deleteObjectsRequest.AddKey(cloudFileKey);
 					}
 				}
 			}
