@@ -285,12 +285,12 @@ namespace Renmevik.Application.EasyCaptureBase
             {
                 //if the ActivationViewModel already exists, remove the handler from the old one
                 if (m_activationViewModel != null)
-                    ((System.ComponentModel.INotifyPropertyChanged)m_activationViewModel).PropertyChanged -= ActivationViewModel_PropertyChanged;
+                    m_activationViewModel.PropertyChanged -= ActivationViewModel_PropertyChanged;
                                     
                 m_activationViewModel = value;
                 //add handler to the new ActivationViewModel
                 if (m_activationViewModel!=null)
-                    ((System.ComponentModel.INotifyPropertyChanged)m_activationViewModel).PropertyChanged += ActivationViewModel_PropertyChanged;
+                    m_activationViewModel.PropertyChanged += ActivationViewModel_PropertyChanged;
 
                 //update feature featurelist
                 RaiseFeatureProperties();

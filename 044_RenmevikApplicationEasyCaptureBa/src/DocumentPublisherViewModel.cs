@@ -165,9 +165,9 @@ namespace Renmevik.ViewModel.Publisher
 			{
 				if (keywords != null)
 				{
-					KeywordList documentKeywords = ((IPresenterItem)match).KeywordList ?? new KeywordList();
+					KeywordList documentKeywords = match.KeywordList ?? new KeywordList();
 					documentKeywords.AddRange(keywords);
-					((IPresenterItem)match).KeywordList = documentKeywords;
+					match.KeywordList = documentKeywords;
 				}
 				SchedulePublishing(match as Renmevik.Model.LocalPresenter.PIMatch, collectionId, channelId);
 			}

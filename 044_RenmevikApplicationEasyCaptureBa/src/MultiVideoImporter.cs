@@ -92,7 +92,7 @@ namespace Renmevik.Application.EasyCaptureBase
 					if (!string.IsNullOrEmpty(mediaInfo.Filename))
 					{
 						// The extension after the last dot is dropped.
-						((IPresenterItem)match).Name = mediaInfo.Filename.Contains(".") ? mediaInfo.Filename.Substring(0, mediaInfo.Filename.LastIndexOf('.')) : mediaInfo.Filename;
+						match.Name = mediaInfo.Filename.Contains(".") ? mediaInfo.Filename.Substring(0, mediaInfo.Filename.LastIndexOf('.')) : mediaInfo.Filename;
 					}
 				}
 

@@ -69,10 +69,10 @@ namespace Renmevik.ViewModel.Organizer
         /// </summary>
         public bool HasDownloadRightsOn(IPresenterItemMatch match)
         {
-            if (match == null || ((IPresenterItem)match).ContentReference == null)
+            if (match == null || match.ContentReference == null)
                 return false;
 
-            DCPReference reference = ((IPresenterItem)match).ContentReference;
+            DCPReference reference = match.ContentReference;
             return m_subscriptions.Any(x => x.ChannelId == reference.PoolId
                 && (x.IsChannelAccess || x.CollectionId == reference.CollectionId)
                 && x.UserCollectionRights != null && x.UserCollectionRights.CanDownload);

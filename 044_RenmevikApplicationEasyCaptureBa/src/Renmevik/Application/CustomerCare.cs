@@ -509,7 +509,7 @@ namespace Renmevik.Application
 			// The product code must be set before the repository instance is taken.
 			ServiceRepositoryManager.ProductCode = productCode;
 			m_serviceRepository = ServiceRepositoryManager.Instance;
-			m_serviceRepository.ComponentLogger = (IComponentLogger)ViewModelBase.SystemUIHandlerStatic;
+			m_serviceRepository.ComponentLogger = ViewModelBase.SystemUIHandlerStatic;
 			m_serviceRepository.PropertyChanged -= ServiceRepository_PropertyChanged;
 			m_serviceRepository.PropertyChanged += ServiceRepository_PropertyChanged;
 
@@ -549,7 +549,7 @@ namespace Renmevik.Application
 				m_isInitCustomerCarePhase2 = true;
 
 				m_softwareUpdate = SoftwareUpdateManager.Instance;
-				m_softwareUpdate.ComponentLogger = (IComponentLogger)ViewModelBase.SystemUIHandlerStatic;
+				m_softwareUpdate.ComponentLogger = ViewModelBase.SystemUIHandlerStatic;
 				m_softwareUpdate.PropertyChanged += SoftwareUpdate_PropertyChanged;
 
 				// IsInitialized becomes true only after LatestVersion is known, which
