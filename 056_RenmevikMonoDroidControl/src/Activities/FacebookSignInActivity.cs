@@ -203,7 +203,7 @@ namespace Renmevik.MonoDroidControl.Activities
 		{
 			if (e.Response.Error != null)
 			{
-				((IComponentLogger)ViewModelBase.SystemUIHandlerStatic).LogError(e.Response.Error.ErrorCode.ToString());
+				ViewModelBase.SystemUIHandlerStatic.LogError(e.Response.Error.ErrorCode.ToString());
 
 				AndroidX.AppCompat.App.AlertDialog.Builder errorBuilder = new AndroidX.AppCompat.App.AlertDialog.Builder(this);
 				errorBuilder.SetTitle(MonoDroidStrings.IDS_SIGNIN_FAILED);

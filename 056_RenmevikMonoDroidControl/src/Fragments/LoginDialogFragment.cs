@@ -478,7 +478,7 @@ namespace Renmevik.MonoDroidControl.Fragments
                         if (m_alertDialog == null)
                         {
                             string message = LoginResponseConverter.FormatLoginResponse(LoginViewModel.LoginResponse , LoginViewModel.LoginFailedException);
-                            AlertDialog.Builder builder = new AlertDialog.Builder((global::Android.Content.Context)Activity);
+                            AlertDialog.Builder builder = new AlertDialog.Builder(Activity);
                             builder.SetTitle(MonoDroidStrings.IDS_SIGNIN_FAILED);
                             builder.SetMessage(message);
                             builder.SetCancelable(false);
