@@ -451,7 +451,7 @@ namespace Renmevik.Application.EasyCapture
         while(organizerViewModel?.BrowsingViewModel?.PresenterItemListerViewModel?.CurrentItem != match)
         {
           Thread.Sleep(100);
-          var p = ((IPresenterItem)match).Extension;
+          var p = match.Extension;
           IPresenterItemViewModel presenterItem = p as IPresenterItemViewModel;
           // Assumes match.Extension is an IPresenterItemViewModel; any other type makes
           // presenterItem null and this line throws inside the task.
@@ -535,7 +535,7 @@ namespace Renmevik.Application.EasyCapture
       if (presenterItem is IPresenterItemMatch)
       {
         presenterItemMatch = presenterItem as IPresenterItemMatch;
-        presenterItemDocument = presenterItemMatch as IPresenterItemDocument;
+        presenterItemDocument = presenterItemMatch;
       }
       else if (presenterItem is ISmartPlaylist)
       {
@@ -678,7 +678,7 @@ namespace Renmevik.Application.EasyCapture
       {
         // Assumes every scene is also an IPresenterItemSection; another type makes the cast null
         // and the property access throws.
-        MediaProperties mediaProperties = (scene as IPresenterItemSection).MediaProperties;
+        MediaProperties mediaProperties = scene.MediaProperties;
         if (System.Math.Abs(mediaProperties.Height) > System.Math.Abs(mediaProperties.Width))
         {
           verticalVideo = false;
@@ -1362,7 +1362,7 @@ namespace Renmevik.Application.EasyCapture
 
       // DrawingSettings
 
-      m_settingsManager.DrawingSettings = (Renmevik.ViewModel.ISettings)ReadDrawingSettingsInternal();
+      m_settingsManager.DrawingSettings = ReadDrawingSettingsInternal();
     }
 
     private void InitializeTxManager(Renmevik.Component.ReporterLib.IComponentLogger componentLogger)
@@ -1870,7 +1870,7 @@ namespace Renmevik.Application.EasyCapture
       // Close tagger, if any
       if (m_applicationViewModel.TaggerViewModel != null)
       {
-        ((IDisposable)m_applicationViewModel.TaggerViewModel).Dispose();
+        m_applicationViewModel.TaggerViewModel.Dispose();
         m_applicationViewModel.TaggerViewModel = null;
       }
     }

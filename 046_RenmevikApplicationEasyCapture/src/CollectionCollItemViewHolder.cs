@@ -58,12 +58,12 @@ namespace Renmevik.Application.EasyCapture
             set
             {
                 if (m_piCollection != null)
-                    (m_piCollection as System.ComponentModel.INotifyPropertyChanged).PropertyChanged -= PICollection_PropertyChanged;
+                    m_piCollection.PropertyChanged -= PICollection_PropertyChanged;
 
                 m_piCollection = value;
 
                 if (m_piCollection != null)
-                    (m_piCollection as System.ComponentModel.INotifyPropertyChanged).PropertyChanged += PICollection_PropertyChanged;
+                    m_piCollection.PropertyChanged += PICollection_PropertyChanged;
             }
         }
 

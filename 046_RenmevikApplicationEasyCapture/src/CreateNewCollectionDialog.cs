@@ -50,7 +50,7 @@ namespace Renmevik.Application.EasyCapture
 			Dialog dialog = null;
 			// The inflated view is handed to the dialog builder, so disposing the managed wrapper
 			// here releases only the wrapper, not the Java view the dialog keeps.
-			using (View view = ((Activity)Activity).LayoutInflater.Inflate(Resource.Layout.dialog_newcollection, null))
+			using (View view = Activity.LayoutInflater.Inflate(Resource.Layout.dialog_newcollection, null))
 			{
 				m_newCollectionNameEditText = view.FindViewById<EditText>(Resource.Id.dialog_newcollection_text);
 				m_newCollectionNameEditText.Hint = EasyCaptureStrings.IDS_COLLECTION_NAME;

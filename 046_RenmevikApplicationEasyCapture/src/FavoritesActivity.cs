@@ -390,19 +390,19 @@ namespace Renmevik.Application.EasyCapture
 		{
 			if(register)
 			{
-				((INotifyPropertyChanged)m_appViewModel.RemoteOrganizerViewModel.FavoritePresenterItemMatchViewModel).PropertyChanged += OnHandleViewModel;
+				m_appViewModel.RemoteOrganizerViewModel.FavoritePresenterItemMatchViewModel.PropertyChanged += OnHandleViewModel;
 
-				((INotifyPropertyChanged)m_appViewModel.LoginViewModel).PropertyChanged += OnHandleLoginViewModel;
+				m_appViewModel.LoginViewModel.PropertyChanged += OnHandleLoginViewModel;
 
-				((INotifyPropertyChanged)((RenmevikExpressApplication)Application).ApplicationConfiguration).PropertyChanged += OnHandleApplicationConfiguration;
+				((RenmevikExpressApplication)Application).ApplicationConfiguration.PropertyChanged += OnHandleApplicationConfiguration;
 			}
 			else
 			{
-				((INotifyPropertyChanged)m_appViewModel.RemoteOrganizerViewModel.FavoritePresenterItemMatchViewModel).PropertyChanged -= OnHandleViewModel;
+				m_appViewModel.RemoteOrganizerViewModel.FavoritePresenterItemMatchViewModel.PropertyChanged -= OnHandleViewModel;
 
-				((INotifyPropertyChanged)m_appViewModel.LoginViewModel).PropertyChanged -= OnHandleLoginViewModel;
+				m_appViewModel.LoginViewModel.PropertyChanged -= OnHandleLoginViewModel;
 
-				((INotifyPropertyChanged)((RenmevikExpressApplication)Application).ApplicationConfiguration).PropertyChanged -= OnHandleApplicationConfiguration;
+				((RenmevikExpressApplication)Application).ApplicationConfiguration.PropertyChanged -= OnHandleApplicationConfiguration;
 			}
 		}
 

@@ -97,7 +97,7 @@ namespace Renmevik.Application.EasyCapture
                         // Reads the selection straight from the favourites view model rather than
                         // CurrentPIMatchVM, and re-checks CanRemoveMatchFavorite because the menu
                         // state may be stale.
-                        IPresenterItemMatch matchModel = ((IPresenterItemListerViewModel)((RenmevikExpressApplication)Activity.Application).ApplicationController.ApplicationViewModel.RemoteOrganizerViewModel.FavoritePresenterItemMatchViewModel).CurrentItem as IPresenterItemMatch;
+                        IPresenterItemMatch matchModel = ((RenmevikExpressApplication)Activity.Application).ApplicationController.ApplicationViewModel.RemoteOrganizerViewModel.FavoritePresenterItemMatchViewModel.CurrentItem as IPresenterItemMatch;
 
                         bool isCallAvailable = false;
                         if (matchModel != null)
@@ -127,7 +127,7 @@ namespace Renmevik.Application.EasyCapture
                     break;
                 case DOWNLOAD_MENU_ID:
                     {
-                        IPresenterItemMatch matchModel = ((IPresenterItemListerViewModel)((RenmevikExpressApplication)Activity.Application).ApplicationController.ApplicationViewModel.RemoteOrganizerViewModel.FavoritePresenterItemMatchViewModel).CurrentItem as IPresenterItemMatch;
+                        IPresenterItemMatch matchModel = ((RenmevikExpressApplication)Activity.Application).ApplicationController.ApplicationViewModel.RemoteOrganizerViewModel.FavoritePresenterItemMatchViewModel.CurrentItem as IPresenterItemMatch;
                         // A match without a content reference cannot be downloaded, so the menu
                         // action does nothing.
                         if (matchModel == null || matchModel.ContentReference == null)
@@ -203,7 +203,7 @@ namespace Renmevik.Application.EasyCapture
                     OnDescriptionClick(null, null);
                     return true; // no need refresh list
                 case SHARE_MENU_ID:
-                    IPresenterItemMatch matchModelToShare = ((IPresenterItemListerViewModel)((RenmevikExpressApplication)Activity.Application).ApplicationController.ApplicationViewModel.RemoteOrganizerViewModel.FavoritePresenterItemMatchViewModel).CurrentItem as IPresenterItemMatch;
+                    IPresenterItemMatch matchModelToShare = ((RenmevikExpressApplication)Activity.Application).ApplicationController.ApplicationViewModel.RemoteOrganizerViewModel.FavoritePresenterItemMatchViewModel.CurrentItem as IPresenterItemMatch;
                     if (matchModelToShare != null)
                     {
                         ShareItemHelper.ShareItem(Activity, matchModelToShare);

@@ -94,7 +94,7 @@ namespace Renmevik.Application.EasyCapture
 
         override protected void OnCreate(Bundle savedInstanceState)
         {
-            (((RenmevikExpressApplication)this.Application).ApplicationController.ApplicationViewModel.SystemUIHandler as IComponentLogger).LogInfo("GalleryImporterActivity --- OnCreate");
+            ((RenmevikExpressApplication)this.Application).ApplicationController.ApplicationViewModel.SystemUIHandler.LogInfo("GalleryImporterActivity --- OnCreate");
 
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.Importer_Screen);
@@ -813,7 +813,7 @@ namespace Renmevik.Application.EasyCapture
 
         private void OpenClipToImport(Android.Net.Uri videoUri)
         {
-            (((RenmevikExpressApplication)this.Application).ApplicationController.ApplicationViewModel.SystemUIHandler as IComponentLogger).LogInfo("GalleryImporterActivity --- OpenClipToImport: " + videoUri.ToString());
+            ((RenmevikExpressApplication)this.Application).ApplicationController.ApplicationViewModel.SystemUIHandler.LogInfo("GalleryImporterActivity --- OpenClipToImport: " + videoUri.ToString());
 
             IMediaInfo mediaInfo = MediaInfoFactory.CreateMediaInfo(((RenmevikExpressApplication)this.Application).ApplicationController.ApplicationViewModel.PresenterContext.MediaManager, new System.Uri(videoUri.ToString()));
             // MediaPath is read after Init, which is the call that fills it in.
@@ -829,7 +829,7 @@ namespace Renmevik.Application.EasyCapture
         // Setup ViewModel and release old one
         private void CreateAndActivateViewModel()
         {
-            (((RenmevikExpressApplication)this.Application).ApplicationController.ApplicationViewModel.SystemUIHandler as IComponentLogger).LogInfo("GalleryImporterActivity --- CreateAndActivateViewModel");
+            ((RenmevikExpressApplication)this.Application).ApplicationController.ApplicationViewModel.SystemUIHandler.LogInfo("GalleryImporterActivity --- CreateAndActivateViewModel");
 
             // Without a media path no view model is created, so every handler that checks the view
             // model does nothing.

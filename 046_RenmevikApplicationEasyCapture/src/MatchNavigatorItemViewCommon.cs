@@ -72,15 +72,15 @@ namespace Renmevik.Application.EasyCapture
                     // These counters only track how many listener sets are active across all rows.
                     // Every Add must be matched by a Remove.
                     g_refCountPI--;
-                    PropertyChangedEventManager.RemoveListener((INotifyPropertyChanged)m_presenterItem, this, "Name");
-                    PropertyChangedEventManager.RemoveListener((INotifyPropertyChanged)m_presenterItem, this, "Description");
-                    PropertyChangedEventManager.RemoveListener((INotifyPropertyChanged)m_presenterItem, this, "KeywordList");
+                    PropertyChangedEventManager.RemoveListener(m_presenterItem, this, "Name");
+                    PropertyChangedEventManager.RemoveListener(m_presenterItem, this, "Description");
+                    PropertyChangedEventManager.RemoveListener(m_presenterItem, this, "KeywordList");
                 }
 
                 if (m_presenterItemViewModel != null)
                 {
                     g_refCountVM--;
-                    PropertyChangedEventManager.RemoveListener((INotifyPropertyChanged)m_presenterItemViewModel, this, "IsSelected");
+                    PropertyChangedEventManager.RemoveListener(m_presenterItemViewModel, this, "IsSelected");
                 }
 
                 // This also recomputes m_presenterItemViewModel, so the view model listeners below
@@ -90,15 +90,15 @@ namespace Renmevik.Application.EasyCapture
                 if (m_presenterItem != null)
                 {
                     g_refCountPI++;
-                    PropertyChangedEventManager.AddListener((INotifyPropertyChanged)m_presenterItem, this, "Name");
-                    PropertyChangedEventManager.AddListener((INotifyPropertyChanged)m_presenterItem, this, "Description");
-                    PropertyChangedEventManager.AddListener((INotifyPropertyChanged)m_presenterItem, this, "KeywordList");
+                    PropertyChangedEventManager.AddListener(m_presenterItem, this, "Name");
+                    PropertyChangedEventManager.AddListener(m_presenterItem, this, "Description");
+                    PropertyChangedEventManager.AddListener(m_presenterItem, this, "KeywordList");
                 }
 
                 if (m_presenterItemViewModel != null)
                 {
                     g_refCountVM++;
-                    PropertyChangedEventManager.AddListener((INotifyPropertyChanged)m_presenterItemViewModel, this, "IsSelected");
+                    PropertyChangedEventManager.AddListener(m_presenterItemViewModel, this, "IsSelected");
                 }
 
                 if (m_presenterItem != null && m_presenterItemViewModel != null)
@@ -123,8 +123,8 @@ namespace Renmevik.Application.EasyCapture
                 IAudioAnnotationPlayerAndRecorderViewModel viewModel = this.AudioAnnotationPlayerAndRecorderViewModel;
                 if (viewModel != null)
                 {
-                    PropertyChangedEventManager.RemoveListener((INotifyPropertyChanged)viewModel, this, "IsPlaying");
-                    PropertyChangedEventManager.RemoveListener((INotifyPropertyChanged)viewModel, this, "IsPlayingEnabled");
+                    PropertyChangedEventManager.RemoveListener(viewModel, this, "IsPlaying");
+                    PropertyChangedEventManager.RemoveListener(viewModel, this, "IsPlayingEnabled");
                 }
 
                 base.AudioAnnotationPlayerAndRecorderViewModel = value;
@@ -132,8 +132,8 @@ namespace Renmevik.Application.EasyCapture
 
                 if (viewModel != null)
                 {
-                    PropertyChangedEventManager.AddListener((INotifyPropertyChanged)viewModel, this, "IsPlaying");
-                    PropertyChangedEventManager.AddListener((INotifyPropertyChanged)viewModel, this, "IsPlayingEnabled");
+                    PropertyChangedEventManager.AddListener(viewModel, this, "IsPlaying");
+                    PropertyChangedEventManager.AddListener(viewModel, this, "IsPlayingEnabled");
                 }
             }
         }

@@ -73,23 +73,23 @@ namespace Renmevik.Application.EasyCapture
 			{
 				if (m_presenterItem != null)
 				{
-                    PropertyChangedEventManager.RemoveListener((System.ComponentModel.INotifyPropertyChanged)m_presenterItem, (IWeakEventListener)this, "Name");
+                    PropertyChangedEventManager.RemoveListener(m_presenterItem, this, "Name");
 				}
 
 				if (m_presenterItemViewModel != null)
 				{
-                    PropertyChangedEventManager.RemoveListener((System.ComponentModel.INotifyPropertyChanged)m_presenterItemViewModel, (IWeakEventListener)this, "IsSelected");
+                    PropertyChangedEventManager.RemoveListener(m_presenterItemViewModel, this, "IsSelected");
 				}
 
 				base.PresenterItem = value;
 
 				if (m_presenterItem != null)
 				{
-                    PropertyChangedEventManager.AddListener((System.ComponentModel.INotifyPropertyChanged)m_presenterItem, (IWeakEventListener)this, "Name");
+                    PropertyChangedEventManager.AddListener(m_presenterItem, this, "Name");
 				}
 				if (m_presenterItemViewModel != null)
 				{
-                    PropertyChangedEventManager.AddListener((System.ComponentModel.INotifyPropertyChanged)m_presenterItemViewModel, (IWeakEventListener)this, "IsSelected");
+                    PropertyChangedEventManager.AddListener(m_presenterItemViewModel, this, "IsSelected");
 				}
 
 				if (m_presenterItem != null && m_presenterItemViewModel != null)
@@ -114,8 +114,8 @@ namespace Renmevik.Application.EasyCapture
 				var oldValue = AudioAnnotationPlayerAndRecorderViewModel;
 				if (oldValue != null)
 				{
-                    PropertyChangedEventManager.RemoveListener((System.ComponentModel.INotifyPropertyChanged)oldValue, (IWeakEventListener)this, "IsPlaying");
-                    PropertyChangedEventManager.RemoveListener((System.ComponentModel.INotifyPropertyChanged)oldValue, (IWeakEventListener)this, "IsPlayingEnabled");
+                    PropertyChangedEventManager.RemoveListener(oldValue, this, "IsPlaying");
+                    PropertyChangedEventManager.RemoveListener(oldValue, this, "IsPlayingEnabled");
 				}
 
 				base.AudioAnnotationPlayerAndRecorderViewModel = value;
@@ -123,8 +123,8 @@ namespace Renmevik.Application.EasyCapture
 				var newValue = value;
 				if (newValue != null)
 				{
-                    PropertyChangedEventManager.AddListener((System.ComponentModel.INotifyPropertyChanged)newValue, (IWeakEventListener)this, "IsPlaying");
-                    PropertyChangedEventManager.AddListener((System.ComponentModel.INotifyPropertyChanged)newValue, (IWeakEventListener)this, "IsPlayingEnabled");
+                    PropertyChangedEventManager.AddListener(newValue, this, "IsPlaying");
+                    PropertyChangedEventManager.AddListener(newValue, this, "IsPlayingEnabled");
 				}
 			}
 		}

@@ -1034,7 +1034,7 @@ namespace Renmevik.Application.EasyCapture
         {
 			var newMatch = m_appViewModel.PresenterContext.GlobalCacheManager.PresenterItemFactory.CreateSingleSceneDocument();
 
-			var destFile = DataFormatter.CreateUniversalSortableNameFromDateTime(((IPresenterItem)newMatch.SceneList[0]).CreatedDate) + ".mp4";
+			var destFile = DataFormatter.CreateUniversalSortableNameFromDateTime(newMatch.SceneList[0].CreatedDate) + ".mp4";
             // The file name comes from the scene's creation date, so the video and its document
             // share one timestamp.
             LogInfo("StartCapture destFile={0}", destFile);
@@ -1046,7 +1046,7 @@ namespace Renmevik.Application.EasyCapture
             // The path and document reference are kept in fields and saved in OnSaveInstanceState,
             // since the camera app may cause this process to be killed before the result arrives.
             m_captureVideoFile = destVideoFile.AbsolutePath;
-			m_captureTempDocDCPRefAsString = ((IPresenterItem)newMatch).ContentReference.ToPathStringForm();
+			m_captureTempDocDCPRefAsString = newMatch.ContentReference.ToPathStringForm();
             LogInfo("StartCapture m_captureVideoFile={0}", m_captureVideoFile);
 			LogInfo("StartCapture m_captureTempDocDCPRefAsString={0}", m_captureTempDocDCPRefAsString);
 

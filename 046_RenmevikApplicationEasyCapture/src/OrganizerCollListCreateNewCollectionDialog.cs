@@ -47,7 +47,7 @@ namespace Renmevik.Application.EasyCapture
 		{
 			Android.App.Dialog dlg = null;
 
-			View view = ((Activity)Activity).LayoutInflater.Inflate(Resource.Layout.organizercollectionlistcreatenewcollectiondialog, null);
+			View view = Activity.LayoutInflater.Inflate(Resource.Layout.organizercollectionlistcreatenewcollectiondialog, null);
 
 			m_newCollectionNameEditText = view.FindViewById<EditText>(Resource.Id.organizer_collection_list_create_new_collection_dialog_new_collection_name_edittext);
 			m_newCollectionNameEditText.Hint = EasyCaptureStrings.IDS_COLLECTION_NAME;
@@ -253,7 +253,7 @@ namespace Renmevik.Application.EasyCapture
 			// UpdateOKButton has run.
 			if ((m_newCollectionNameEditText != null) && !string.IsNullOrEmpty(m_newCollectionNameEditText.Text))
 			{
-				var newCollectionName = ((TextView)m_newCollectionNameEditText).Text;
+				var newCollectionName = m_newCollectionNameEditText.Text;
 				var newCollectionNameWithoutDiacritics = Renmevik.Common.DataFormatter.RemoveDiacritics(newCollectionName);
 				// Names are compared with diacritics removed and case ignored, so "Équipe" and
 				// "equipe" count as the same name and the second is rejected.
@@ -279,7 +279,7 @@ namespace Renmevik.Application.EasyCapture
 					{
 						if (m_collectionListerViewModel != null)
 						{
-							m_collectionListerViewModel.CreateNewSynchronizedCollection(((TextView)m_newCollectionNameEditText).Text);
+							m_collectionListerViewModel.CreateNewSynchronizedCollection(m_newCollectionNameEditText.Text);
 							// Tells the scheduler a collection was created, after the view model
 							// has made it, so the next synchronisation picks it up.
 							SynchronizationScheduler.Instance.CollectionCreated(null);
@@ -314,7 +314,7 @@ namespace Renmevik.Application.EasyCapture
 		{
 			if (m_newCollectionNameEditText != null)
 			{
-				var inputMethodManager = (Android.Views.InputMethods.InputMethodManager)((Activity)Activity).GetSystemService(Context.InputMethodService);
+				var inputMethodManager = (Android.Views.InputMethods.InputMethodManager)Activity.GetSystemService(Context.InputMethodService);
 				inputMethodManager.HideSoftInputFromWindow(m_newCollectionNameEditText.WindowToken, Android.Views.InputMethods.HideSoftInputFlags.None);
 			}
 		}

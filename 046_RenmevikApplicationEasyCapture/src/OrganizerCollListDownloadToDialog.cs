@@ -211,7 +211,7 @@ namespace Renmevik.Application.EasyCapture
         void RegisterViewModel ()
         {
             if (m_collectionListerViewModel != null) {
-                (m_collectionListerViewModel as System.ComponentModel.INotifyPropertyChanged).PropertyChanged += CollectionListViewModel_PropertyChanged;
+                m_collectionListerViewModel.PropertyChanged += CollectionListViewModel_PropertyChanged;
             }
             ((RenmevikExpressApplication)this.Activity.Application).ApplicationController.ApplicationViewModel.PresenterContext.GlobalCacheManager.PresenterDataGlobalCache.PresenterItemAdded += PresenterDataGlobalCache_PresenterItemAdded;
         }
@@ -250,7 +250,7 @@ namespace Renmevik.Application.EasyCapture
         void UnregisterViewModel ()
         {
             if (m_collectionListerViewModel != null) {
-                (m_collectionListerViewModel as System.ComponentModel.INotifyPropertyChanged).PropertyChanged -= CollectionListViewModel_PropertyChanged;
+                m_collectionListerViewModel.PropertyChanged -= CollectionListViewModel_PropertyChanged;
             }
             ((RenmevikExpressApplication)this.Activity.Application).ApplicationController.ApplicationViewModel.PresenterContext.GlobalCacheManager.PresenterDataGlobalCache.PresenterItemAdded -= PresenterDataGlobalCache_PresenterItemAdded;
         }

@@ -160,14 +160,14 @@ namespace Renmevik.Application.EasyCapture
         void RegisterViewModel ()
         {
             if (m_collectionListerViewModel != null) {
-                (m_collectionListerViewModel as System.ComponentModel.INotifyPropertyChanged).PropertyChanged += CollectionListViewModel_PropertyChanged;
+                m_collectionListerViewModel.PropertyChanged += CollectionListViewModel_PropertyChanged;
             }
         }
 
         void UnregisterViewModel ()
         {
             if (m_collectionListerViewModel != null) {
-                (m_collectionListerViewModel as System.ComponentModel.INotifyPropertyChanged).PropertyChanged -= CollectionListViewModel_PropertyChanged;
+                m_collectionListerViewModel.PropertyChanged -= CollectionListViewModel_PropertyChanged;
             }
         }
 

@@ -85,7 +85,7 @@ namespace Renmevik.Application.EasyCapture
             SetDocCountInHeader(view, 0);
 
             // Fill sort spinner
-            var currentSortingOrder = ((IContentListerWithSortingViewModel)((RenmevikExpressApplication)base.Activity.Application).ApplicationController.ApplicationViewModel.LocalOrganizerViewModel.BrowsingViewModel.PresenterItemListerViewModel).SortingViewModel.SortingContext;
+            var currentSortingOrder = ((RenmevikExpressApplication)base.Activity.Application).ApplicationController.ApplicationViewModel.LocalOrganizerViewModel.BrowsingViewModel.PresenterItemListerViewModel.SortingViewModel.SortingContext;
             var spinnerAdapter = new SortingContextAdapter(view.Context, SORT_SPINNER_MENU);
 
             InitializeFillSortSpinnerView(view, currentSortingOrder, spinnerAdapter);
@@ -102,7 +102,7 @@ namespace Renmevik.Application.EasyCapture
                 return;
 
             var isInSearch = !string.IsNullOrEmpty(((RenmevikExpressApplication)Activity.Application).ApplicationController.ApplicationViewModel.LocalOrganizerViewModel.SearchViewModel.StringToSearch);
-            var hasContent = ((IContentListerViewModel)((RenmevikExpressApplication)Activity.Application).ApplicationController.ApplicationViewModel.LocalOrganizerViewModel.BrowsingViewModel.PresenterItemListerViewModel).HasContentData;
+            var hasContent = ((RenmevikExpressApplication)Activity.Application).ApplicationController.ApplicationViewModel.LocalOrganizerViewModel.BrowsingViewModel.PresenterItemListerViewModel.HasContentData;
 
             // Search is hidden while a search is already active or when there is nothing to
             // search; sync stays in both menus.
@@ -307,7 +307,7 @@ namespace Renmevik.Application.EasyCapture
                     {
                         // Share uses the single selected item from the view model rather than the
                         // grid's checked positions.
-                        var pim = (IPresenterItemMatch)((IPresenterItemSelectionViewModel)((RenmevikExpressApplication)Activity.Application).ApplicationController.ApplicationViewModel.LocalOrganizerViewModel.BrowsingViewModel.PresenterItemListerViewModel).SelectedPresenterItem;
+                        var pim = (IPresenterItemMatch)((RenmevikExpressApplication)Activity.Application).ApplicationController.ApplicationViewModel.LocalOrganizerViewModel.BrowsingViewModel.PresenterItemListerViewModel.SelectedPresenterItem;
                         if (pim != null)
                             ShareItemHelper.ShareItem(Activity, pim);
                         mode.Finish();
@@ -328,7 +328,7 @@ namespace Renmevik.Application.EasyCapture
                     }
                     else
                     {
-                        var pim = (IPresenterItemMatch)((IPresenterItemSelectionViewModel)((RenmevikExpressApplication)Activity.Application).ApplicationController.ApplicationViewModel.LocalOrganizerViewModel.BrowsingViewModel.PresenterItemListerViewModel).SelectedPresenterItem;
+                        var pim = (IPresenterItemMatch)((RenmevikExpressApplication)Activity.Application).ApplicationController.ApplicationViewModel.LocalOrganizerViewModel.BrowsingViewModel.PresenterItemListerViewModel.SelectedPresenterItem;
                         if (pim != null)
                         {
                             // Locked items cannot be moved; the user only gets an informational
@@ -402,7 +402,7 @@ namespace Renmevik.Application.EasyCapture
                             return true;
                         }
 
-                        var pims = ((IPresenterItemSelectionViewModel)listerVM).SelectedPresenterItems.Cast<IPresenterItemMatch>();
+                        var pims = listerVM.SelectedPresenterItems.Cast<IPresenterItemMatch>();
                         ((RenmevikExpressApplication)Activity.Application).ApplicationController.ApplicationViewModel.PIMatchesToPublish = pims.ToArray();
                         var publishActivity = new Intent(Activity, typeof(PublishActivity));
                         StartActivity(publishActivity);
@@ -465,7 +465,7 @@ namespace Renmevik.Application.EasyCapture
 
             if (m_actionModeKind == ActionModeKindEnum.MultiSelect)
             {
-                ((IItemSelectionViewModel)((RenmevikExpressApplication)Activity.Application).ApplicationController.ApplicationViewModel.LocalOrganizerViewModel.BrowsingViewModel.PresenterItemListerViewModel).DeselectAll();
+                ((RenmevikExpressApplication)Activity.Application).ApplicationController.ApplicationViewModel.LocalOrganizerViewModel.BrowsingViewModel.PresenterItemListerViewModel.DeselectAll();
 
                 if (m_gridview != null)
         #pragma warning disable XA0001
@@ -1010,7 +1010,7 @@ namespace Renmevik.Application.EasyCapture
                         ((SortingContextAdapter)newSelectionList.Adapter).Selection = a.Position;
             }
 
-            ((IContentListerWithSortingViewModel)((RenmevikExpressApplication)Activity.Application).ApplicationController.ApplicationViewModel.LocalOrganizerViewModel.BrowsingViewModel.PresenterItemListerViewModel).SortingViewModel.Sort(sortingContext);
+            ((RenmevikExpressApplication)Activity.Application).ApplicationController.ApplicationViewModel.LocalOrganizerViewModel.BrowsingViewModel.PresenterItemListerViewModel.SortingViewModel.Sort(sortingContext);
         }
 
         #endregion

@@ -303,7 +303,7 @@ namespace Renmevik.Application.EasyCapture
 					m_appViewModel.RemoteOrganizerViewModel.BrowsingViewModel.PresenterItemListerViewModel.HasAlwaysCurrentItem = true;
 				}
 
-				((IRefreshableViewModel)m_appViewModel.RemoteOrganizerViewModel).Refresh();
+				m_appViewModel.RemoteOrganizerViewModel.Refresh();
 			}
 		}
 

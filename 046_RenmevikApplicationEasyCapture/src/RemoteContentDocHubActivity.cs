@@ -32,7 +32,7 @@ namespace Renmevik.Application.EasyCapture
                 // Reads the lister from the remote organizer, so this screen lists documents from
                 // the remote library; it throws if the application is not
                 // RenmevikExpressApplication.
-                return ((Renmevik.ViewModel.Organizer.IOrganizerViewModelBase)((base.Application as RenmevikExpressApplication).ApplicationController.ApplicationViewModel.RemoteOrganizerViewModel)).BrowsingViewModel.PresenterItemListerViewModel;
+                return (base.Application as RenmevikExpressApplication).ApplicationController.ApplicationViewModel.RemoteOrganizerViewModel.BrowsingViewModel.PresenterItemListerViewModel;
             }
         }
     }

@@ -162,7 +162,7 @@ namespace Renmevik.Application.EasyCapture
 		public override void OnDestroy()
 		{
 			if (m_screenRecorderViewModel != null)
-				((INotifyPropertyChanged)m_screenRecorderViewModel).PropertyChanged -= OnScreenRecorderViewModelPropertyChanged;
+				m_screenRecorderViewModel.PropertyChanged -= OnScreenRecorderViewModelPropertyChanged;
 
 			base.OnDestroy();
 		}
@@ -184,7 +184,7 @@ namespace Renmevik.Application.EasyCapture
 				// the properties while the fragment is stopped only reach the view on the next
 				// OnStart.
 				m_taggerView.TaggerViewModel = m_taggerViewModel;
-				m_taggerView.BindCommands(m_taggerViewModel as ICommandBinding);
+				m_taggerView.BindCommands(m_taggerViewModel);
 				m_taggerView.TaggerViewModelConfiguration = m_taggerViewModelConfiguration;
 				m_taggerView.ScreenRecorderViewModel = m_screenRecorderViewModel;
 			}
@@ -192,7 +192,7 @@ namespace Renmevik.Application.EasyCapture
 			{
 				// Clearing the view's references while stopped keeps the view from acting on the
 				// models between OnStop and the next OnStart.
-				m_taggerView.UnBindCommands(m_taggerView.TaggerViewModel as ICommandBinding);
+				m_taggerView.UnBindCommands(m_taggerView.TaggerViewModel);
 				m_taggerView.TaggerViewModel = null;
 				m_taggerView.TaggerViewModelConfiguration = null;
 				m_taggerView.ScreenRecorderViewModel = null;
@@ -242,12 +242,12 @@ namespace Renmevik.Application.EasyCapture
 				// Assigning the same instance again removes and re-adds the handler, leaving it
 				// subscribed once.
 				if (m_screenRecorderViewModel != null)
-					((INotifyPropertyChanged)m_screenRecorderViewModel).PropertyChanged -= OnScreenRecorderViewModelPropertyChanged;
+					m_screenRecorderViewModel.PropertyChanged -= OnScreenRecorderViewModelPropertyChanged;
 
 				m_screenRecorderViewModel = value;
 				
 				if (m_screenRecorderViewModel != null)
-					((INotifyPropertyChanged)m_screenRecorderViewModel).PropertyChanged += OnScreenRecorderViewModelPropertyChanged;
+					m_screenRecorderViewModel.PropertyChanged += OnScreenRecorderViewModelPropertyChanged;
 			}
 		}
 
