@@ -165,8 +165,7 @@ namespace Renmevik.Application.EasyCapture.Tagger
 			}
 
 			var timeReference = DataFormatter.FormatReferenceTime(m_screenRecorderViewModel.RecordingDuration, milliseconds);
-			string text1 = string.Format("{0}", timeReference);
-			m_currentTimeLabel.Text = text1;
+			m_currentTimeLabel.Text = string.Format("{0}", timeReference);
 		}
 
 		void StartRecordingAnimationTimer()
