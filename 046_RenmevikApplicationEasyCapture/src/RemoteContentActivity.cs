@@ -755,11 +755,11 @@ namespace Renmevik.Application.EasyCapture
 		/// <param name="applicationContext">Application context.</param>
 		private void TryLaunchNextActivityFor(IApplicationContext applicationContext)
 		{
-			var druvlm = m_appViewModel.RemoteOrganizerViewModel.BrowsingViewModel.PresenterItemListerViewModel;
+			var listerViewModel = m_appViewModel.RemoteOrganizerViewModel.BrowsingViewModel.PresenterItemListerViewModel;
 			var playerContext = applicationContext.PlayerContext;
 
 			// Apply any selection specified by the PlayerContext.
-			var piList = new System.Collections.Generic.List<IPresenterItem>(druvlm.PresenterItemList);
+			var piList = new System.Collections.Generic.List<IPresenterItem>(listerViewModel.PresenterItemList);
 
 			// A content context takes the first listed item straight into tagging and leaves the
 			// selection alone. With an empty list nothing happens and nothing is deferred again.
@@ -791,7 +791,7 @@ namespace Renmevik.Application.EasyCapture
 				if (newMatch != null)
 				{
 					// Trigger OnHandleMatchClickedEvent: needed to refresh the downloadbutton
-					druvlm.CurrentItem = newMatch;
+					listerViewModel.CurrentItem = newMatch;
 				}
 
 				// Declared as null first so that each lambda can refer to both handlers. Each
@@ -973,21 +973,21 @@ namespace Renmevik.Application.EasyCapture
 		private void OnHandleOrganizerItemClick(int itemIndex)
 		{
 			// Get a reference to the viewmodel
-			IPresenterItemListerViewModel druvlm = m_appViewModel.RemoteOrganizerViewModel.BrowsingViewModel.PresenterItemListerViewModel;
+			IPresenterItemListerViewModel listerViewModel = m_appViewModel.RemoteOrganizerViewModel.BrowsingViewModel.PresenterItemListerViewModel;
 
 			// itemIndex = PresenterItemListerViewModel.ContentCount when ShowNewDownload
-			if (itemIndex >= druvlm.ContentCount)
+			if (itemIndex >= listerViewModel.ContentCount)
 			{
-				if (!druvlm.PagingViewModel.IsLastPage)
-					druvlm.PagingViewModel.IncrementPageIndex();
+				if (!listerViewModel.PagingViewModel.IsLastPage)
+					listerViewModel.PagingViewModel.IncrementPageIndex();
 			}
 			else
 			{
-				if (itemIndex >= 0 && itemIndex < druvlm.ContentCount)
+				if (itemIndex >= 0 && itemIndex < listerViewModel.ContentCount)
 				{
 					if (m_docListFragment != null)
 					{
-						int prevselindex = druvlm.CurrentItemIndex;
+						int prevselindex = listerViewModel.CurrentItemIndex;
 
 						// The previous highlight is cleared only when it refers to a different
 						// item.
@@ -999,16 +999,16 @@ namespace Renmevik.Application.EasyCapture
 					}
 
 					// Only set the item if actually different.
-					if (druvlm.CurrentItemIndex != itemIndex)
+					if (listerViewModel.CurrentItemIndex != itemIndex)
 					{
 						// Trigger OnHandleMatchClickedEvent for the Player
-						druvlm.CurrentItem = druvlm.PresenterItemList[itemIndex];
+						listerViewModel.CurrentItem = listerViewModel.PresenterItemList[itemIndex];
 					}
 				}
 
 				// UpdateViewWithViewModelCurrentItem will be called through the OnPropertyChanged event
 
-				IPresenterItem currentItem = druvlm.CurrentItem;
+				IPresenterItem currentItem = listerViewModel.CurrentItem;
 
 				// Segments go straight to tagging. Other items show details, either in the side
 				// pane or in a separate activity when there is no pane.
