@@ -66,13 +66,10 @@ namespace Renmevik.Application.EasyCapture {
 				}
 			}
 
-			// The line and letter take the same colour as the swatch.
-			Color color2 = color;
-
 			// update stroke thickness view
 			m_strokeThickness = strokeThickness;
 			if (m_strokeThicknessView != null) {
-				m_strokeThicknessView.SetBackgroundColor(color2);
+				m_strokeThicknessView.SetBackgroundColor(color);
 
 				if (m_strokeThickness > 0) {
 					m_strokeThicknessView.Visibility = ViewStates.Visible;
@@ -84,7 +81,7 @@ namespace Renmevik.Application.EasyCapture {
 
 			// update font size view
 			if (m_fontSizeView != null) {
-				m_fontSizeView.SetTextColor(color2);
+				m_fontSizeView.SetTextColor(color);
 
 				// A visible stroke line hides the letter, so a button never shows both.
 				if (fontSize > 0 && (m_strokeThicknessView == null || m_strokeThicknessView.Visibility != ViewStates.Visible)) {
