@@ -155,7 +155,7 @@ namespace Renmevik.Publishing.BackgroundTransferService
 								// Add throws if the session id already holds credentials, so opening the
 								// same session twice fails inside the callback.
 								m_sessionsCredentials.Add(sessionIdentifier, credentials);
-								foreach (IBackgroundTransferJob item in (IEnumerable<IBackgroundTransferJob>)jobsInSession)
+								foreach (IBackgroundTransferJob item in jobsInSession)
 								{
 									item.Credentials = credentials;
 								}
@@ -239,7 +239,7 @@ namespace Renmevik.Publishing.BackgroundTransferService
 						credentials.AWSSessionToken = e.Result.AWSCredentials.AWSSessionToken;
 						credentials.RegionEndPoint = endPointFromMediaServerAddress;
 						m_sessionsCredentials.Add(sessionIdentifier, credentials);
-						foreach (IBackgroundTransferJob item in (IEnumerable<IBackgroundTransferJob>)jobsInSession)
+						foreach (IBackgroundTransferJob item in jobsInSession)
 						{
 							item.Credentials = credentials;
 						}
@@ -419,7 +419,7 @@ namespace Renmevik.Publishing.BackgroundTransferService
 			}
 			DeleteObjectsRequest deleteObjectsRequest = new DeleteObjectsRequest();
 			deleteObjectsRequest.BucketName = credentialsFor.BucketName;
-			foreach (IBackgroundTransferJob item in (IEnumerable<IBackgroundTransferJob>)GetJobsInSession(sessionIdentifier))
+			foreach (IBackgroundTransferJob item in GetJobsInSession(sessionIdentifier))
 			{
 				if (item.State == BackgroundWorkerState.COMPLETED)
 				{
