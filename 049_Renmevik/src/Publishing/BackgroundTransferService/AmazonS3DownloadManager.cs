@@ -363,23 +363,23 @@ namespace Renmevik.Publishing.BackgroundTransferService
 			{
 				return;
 			}
-			DeleteObjectsRequest deleteObjectsRequestFor = GetDeleteObjectsRequestFor(sessionIdentifier);
-			if (deleteObjectsRequestFor == null)
+			DeleteObjectsRequest deleteObjectsRequest = GetDeleteObjectsRequestFor(sessionIdentifier);
+			if (deleteObjectsRequest == null)
 			{
 				return;
 			}
-			LogHelper.LogInfo(BackgroundTransferJobManager.m_logger, $"AmazonS3UploadManager: preparing to erase {deleteObjectsRequestFor.Objects.Count} cloud files of session {sessionIdentifier}");
+			LogHelper.LogInfo(BackgroundTransferJobManager.m_logger, $"AmazonS3UploadManager: preparing to erase {deleteObjectsRequest.Objects.Count} cloud files of session {sessionIdentifier}");
 			// The early return keeps an empty delete request from being sent.
-			if (deleteObjectsRequestFor.Objects.Count == 0)
+			if (deleteObjectsRequest.Objects.Count == 0)
 			{
 				return;
 			}
-			AmazonS3Client amazonS3ClientFor = GetAmazonS3ClientFor(sessionIdentifier);
-			if (amazonS3ClientFor == null)
+			AmazonS3Client s3Client = GetAmazonS3ClientFor(sessionIdentifier);
+			if (s3Client == null)
 			{
 				return;
 			}
-			Task<DeleteObjectsResponse> task = amazonS3ClientFor.DeleteObjectsAsync(deleteObjectsRequestFor);
+			Task<DeleteObjectsResponse> task = s3Client.DeleteObjectsAsync(deleteObjectsRequest);
 			// Not awaited, so errors end up in the log and never reach the caller.
 			task.ContinueWith(delegate
 			{
@@ -412,13 +412,13 @@ namespace Renmevik.Publishing.BackgroundTransferService
 			{
 				return null;
 			}
-			AmazonS3TransferCredentials credentialsFor = GetCredentialsFor(sessionIdentifier);
-			if (credentialsFor == null)
+			AmazonS3TransferCredentials credentials = GetCredentialsFor(sessionIdentifier);
+			if (credentials == null)
 			{
 				return null;
 			}
 			DeleteObjectsRequest deleteObjectsRequest = new DeleteObjectsRequest();
-			deleteObjectsRequest.BucketName = credentialsFor.BucketName;
+			deleteObjectsRequest.BucketName = credentials.BucketName;
 			foreach (IBackgroundTransferJob item in GetJobsInSession(sessionIdentifier))
 			{
 				if (item.State == BackgroundWorkerState.COMPLETED)
@@ -456,27 +456,27 @@ namespace Renmevik.Publishing.BackgroundTransferService
 		/// </summary>
 		internal AmazonS3Client GetAmazonS3ClientFor(Guid sessionIdentifier)
 		{
-			AmazonS3TransferCredentials credentialsFor = GetCredentialsFor(sessionIdentifier);
-			if (credentialsFor == null)
+			AmazonS3TransferCredentials credentials = GetCredentialsFor(sessionIdentifier);
+			if (credentials == null)
 			{
 				return null;
 			}
 			AmazonS3Config config = new AmazonS3Config
 			{
-				RegionEndpoint = credentialsFor.RegionEndPoint,
+				RegionEndpoint = credentials.RegionEndPoint,
 				Timeout = TimeSpan.FromMinutes(5.0),
 				MaxErrorRetry = 2
 			};
-			Amazon.Runtime.AWSCredentials credentials = null;
-			if (credentialsFor.AWSSessionToken != null)
+			Amazon.Runtime.AWSCredentials awsCredentials = null;
+			if (credentials.AWSSessionToken != null)
 			{
-				credentials = new Amazon.Runtime.SessionAWSCredentials(credentialsFor.AWSAccessKeyId, credentialsFor.AWSSecretAccessKey, credentialsFor.AWSSessionToken);
+				awsCredentials = new Amazon.Runtime.SessionAWSCredentials(credentials.AWSAccessKeyId, credentials.AWSSecretAccessKey, credentials.AWSSessionToken);
 			}
 			else
 			{
-				credentials = new Amazon.Runtime.BasicAWSCredentials(credentialsFor.AWSAccessKeyId, credentialsFor.AWSSecretAccessKey);
+				awsCredentials = new Amazon.Runtime.BasicAWSCredentials(credentials.AWSAccessKeyId, credentials.AWSSecretAccessKey);
 			}
-			return new AmazonS3Client(credentials, config);
+			return new AmazonS3Client(awsCredentials, config);
 		}
 
 		public bool SupportsScheme(string scheme)
