@@ -259,9 +259,9 @@ namespace Renmevik.MonoDroidControl.Fragments
 				float density = this.Activity.Resources.DisplayMetrics.Density;
 				// At density 2.0 this gives 640 px and 1080 px. The first value is passed as
 				// SetLayout's first argument.
-				int theight = PixelConversion.DPToPixel(320, density);
-				int twidth = PixelConversion.DPToPixel(540, density);
-				Dialog.Window.SetLayout(theight, twidth);
+				int width = PixelConversion.DPToPixel(320, density);
+				int height = PixelConversion.DPToPixel(540, density);
+				Dialog.Window.SetLayout(width, height);
 			}
 		}
 
