@@ -1,44 +1,55 @@
 using System.Collections.Generic;
+using Renmevik.Model.Data;
 
 namespace Renmevik.Model.Drawing
 {
-    /// <summary>
-    /// Visitor allowing the modification of SectionNode time information.
-    /// </summary>
-    /// <remarks>
-    /// Time values contained in {ISectionNode} instances are local to the frame.
-    /// This visitor is useful to convert them to global time values.
-    /// </remarks>
-    public abstract class TimeStackVisitorBase : GroupVisitor,
-        IVisitor<ISectionNode>
+    public class TimeStackVisitorBase
     {
+        #region Constructor/Destructor
         /// <summary>
-        /// The top holds the start time of the innermost section being visited; the bottom is the
-        /// initial time.
-        /// </summary>
-        protected Stack<long> m_timeStack;
-        /// <summary>
-        /// The stack never becomes empty, since time0 stays at the bottom and every push in Visit
-        /// is matched by a pop.
+        /// Keeps a stack of local times. Each group level subtracts its start from its parent's
+        /// time.
         /// </summary>
         protected TimeStackVisitorBase(long time0)
         {
+            m_time0 = time0;
             m_timeStack = new Stack<long>();
-            m_timeStack.Push(time0);
+            m_timeStack.Push(Time0);
+        }
+        #endregion
+
+        #region Public interface
+        public long Time0 { get { return m_time0; } }
+        #endregion
+
+        #region Protected Methods
+        protected void PushTime(INode node)
+        {
+            long t = m_timeStack.Peek();
+            long s = node.Start;
+            // A start of MinValue means unset and counts as 0. Subtracting MinValue itself would
+            // overflow.
+            if (s == long.MinValue)
+                s = 0;
+            long t2 = t - s;
+            m_timeStack.Push(t2);
         }
 
-        #region IVisitor<ISectionNode> Members
-        /// <summary>
-        /// The section's start time is current only while its children are visited; it is popped
-        /// after base.Visit returns.
-        /// </summary>
-        public virtual void Visit(ISectionNode section)
+        protected void PopTime()
         {
-            m_timeStack.Push(section.ViewStart);
-            base.Visit(section);
             m_timeStack.Pop();
         }
 
+        protected DataTime PeekTimeWithUndefinedTime2()
+        {
+            // The second time component is always MinValue here.
+            return new DataTime(m_timeStack.Peek(), long.MinValue);
+        }
+        #endregion
+
+        #region Non Public Members
+        long m_time0;
+        protected Stack<long> m_timeStack;
         #endregion
     }
 }

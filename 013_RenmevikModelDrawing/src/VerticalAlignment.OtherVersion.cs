@@ -1,0 +1,12 @@
+namespace Renmevik.Model.Drawing
+{
+    public enum VerticalAlignment
+    {
+        /// <summary>
+        /// Vertical text alignment.
+        /// </summary>
+        Top,
+        Center,
+        Bottom
+    }
+}
