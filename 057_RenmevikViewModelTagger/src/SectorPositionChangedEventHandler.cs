@@ -1,7 +1,7 @@
 namespace Renmevik.ViewModel.Tagger
 {
 	/// <summary>
-	/// Handler raised when the navigator adds a sector.
+	/// Receives both the old and the new position of a moved sector.
 	/// </summary>
-	public delegate void SectorAddedEventHandler(object sender, SectorAddedEventArgs e);
+	public delegate void SectorPositionChangedEventHandler(object sender, SectorEventArgs oldPos, SectorEventArgs newPos);
 }
