@@ -24,15 +24,15 @@ namespace Renmevik.Library.Base
 
 		public static List<T> FindAll<T>(IList<T> list, Predicate<T> pred)
 		{
-			List<T> list2 = new List<T>();
+			List<T> found = new List<T>();
 			foreach (T current in list)
 			{
 				if (pred(current))
 				{
-					list2.Add(current);
+					found.Add(current);
 				}
 			}
-			return list2;
+			return found;
 		}
 
 		/// <summary>
@@ -40,14 +40,14 @@ namespace Renmevik.Library.Base
 		/// </summary>
 		public static int FindIndex<T>(IList<T> list, Predicate<T> pred)
 		{
-			int num = 0;
+			int index = 0;
 			foreach (T current in list)
 			{
 				if (pred(current))
 				{
-					return num;
+					return index;
 				}
-				num++;
+				index++;
 			}
 			return -1;
 		}
