@@ -45,13 +45,13 @@ namespace Renmevik.Model.RemotePresenter
 
         public override void AddSegment(IPresenterItemSegment piSegment)
         {
-            var zmLibraryMatch = ((PIMatch)ParentMatch).LibraryDocument;
+            var libraryMatch = ((PIMatch)ParentMatch).LibraryDocument;
 
             AddChild(piSegment);
             piSegment.Parent = this;
             // The library segment is added to the match and tied to this scene's library scene,
             // which loads that scene if it was not yet loaded.
-            zmLibraryMatch.Segments.Add(((PISegment)piSegment).LibrarySegment);
+            libraryMatch.Segments.Add(((PISegment)piSegment).LibrarySegment);
             ((PISegment)piSegment).LibrarySegment.Scene = LibraryScene;
 
             ModifiedDate = DateTime.UtcNow;
@@ -59,14 +59,14 @@ namespace Renmevik.Model.RemotePresenter
 
         public override void RemoveSegment(IPresenterItemSegment piSegment)
         {
-            var zmLibraryMatch = ((PIMatch)ParentMatch).LibraryDocument;
+            var libraryMatch = ((PIMatch)ParentMatch).LibraryDocument;
 
             // Thumbnails and drawing images are reset before the segment is detached.
             piSegment.ResetAllThumbnails();
             piSegment.ResetAllDrawingImages();
 
             RemoveChild(piSegment);
-            zmLibraryMatch.Segments.Remove(((PISegment)piSegment).LibrarySegment);
+            libraryMatch.Segments.Remove(((PISegment)piSegment).LibrarySegment);
 
             ModifiedDate = DateTime.UtcNow;
         }
@@ -79,15 +79,15 @@ namespace Renmevik.Model.RemotePresenter
             if (m_libraryScene != null)
             {
                 {
-                    var zzOld = GetViewDrawingDocument(viewIndex) != null;
+                    var hasDrawingDocument = GetViewDrawingDocument(viewIndex) != null;
 
-                    return zzOld;
+                    return hasDrawingDocument;
                 }
             }
             else
             {
-                IDocument zmDocument;
-                if (m_tempDrawingDocumentMap.TryGetValue(viewIndex, out zmDocument))
+                IDocument document;
+                if (m_tempDrawingDocumentMap.TryGetValue(viewIndex, out document))
                 {
                     return true;
                 }
@@ -105,28 +105,28 @@ namespace Renmevik.Model.RemotePresenter
                 {
                     // Any missing link in track, drawing or wrapper gives null rather than an
                     // exception.
-                    var zzTrackIndex = m_libraryScene.DeviceTrackProperties.FindTrackIndex(viewIndex); //will return null if it does not exist
-                    if (zzTrackIndex == null)
+                    var trackIndex = m_libraryScene.DeviceTrackProperties.FindTrackIndex(viewIndex); //will return null if it does not exist
+                    if (trackIndex == null)
                     {
                         return null;
                     }
 
-                    var zzLibraryDrawing = zzTrackIndex.Drawing;
-                    if (zzLibraryDrawing == null) return null;
+                    var libraryDrawing = trackIndex.Drawing;
+                    if (libraryDrawing == null) return null;
                     {
-                        if (zzLibraryDrawing.DrawingDocument == null) return null;
-                        var zzDrawingDocumentWrapper = (DrawingDocumentWrapper)zzLibraryDrawing.DrawingDocument;
-                        if (zzDrawingDocumentWrapper == null) return null;
-                        return zzDrawingDocumentWrapper.DrawingDocument;
+                        if (libraryDrawing.DrawingDocument == null) return null;
+                        var drawingDocumentWrapper = (DrawingDocumentWrapper)libraryDrawing.DrawingDocument;
+                        if (drawingDocumentWrapper == null) return null;
+                        return drawingDocumentWrapper.DrawingDocument;
                     }
                 }
             }
             else
             {
-                IDocument zmDocument;
-                if (m_tempDrawingDocumentMap.TryGetValue(viewIndex, out zmDocument))
+                IDocument document;
+                if (m_tempDrawingDocumentMap.TryGetValue(viewIndex, out document))
                 {
-                    return zmDocument;
+                    return document;
                 }
                 return null;
             }
@@ -141,31 +141,31 @@ namespace Renmevik.Model.RemotePresenter
         {
             if (m_libraryScene != null)
             {
-                var zzCausedUpdate = false;
+                var causedUpdate = false;
 
-                var zzTrackIndex = m_libraryScene.DeviceTrackProperties.FindOrCreateItem(viewIndex);
+                var trackIndex = m_libraryScene.DeviceTrackProperties.FindOrCreateItem(viewIndex);
 
-                var zzLibraryDrawing = zzTrackIndex.Drawing;
-                if (zzLibraryDrawing == null)
+                var libraryDrawing = trackIndex.Drawing;
+                if (libraryDrawing == null)
                 {
-                    zzLibraryDrawing = new Renmevik.Library.Base.Drawing();
-                    zzTrackIndex.Drawing = zzLibraryDrawing;
-                    zzCausedUpdate = true;
+                    libraryDrawing = new Renmevik.Library.Base.Drawing();
+                    trackIndex.Drawing = libraryDrawing;
+                    causedUpdate = true;
                 }
 
-                if (zzLibraryDrawing.DrawingDocument == null)
+                if (libraryDrawing.DrawingDocument == null)
                 {
-                    zzLibraryDrawing.DrawingDocument = new DrawingDocumentWrapper();
-                    zzCausedUpdate = true;
+                    libraryDrawing.DrawingDocument = new DrawingDocumentWrapper();
+                    causedUpdate = true;
                 }
 
-                ((DrawingDocumentWrapper)zzLibraryDrawing.DrawingDocument).DrawingDocument = document;
+                ((DrawingDocumentWrapper)libraryDrawing.DrawingDocument).DrawingDocument = document;
 
                 //also update the client model
-                var zmSectionView = this.GetSectionView(viewIndex);
-                if (zmSectionView != null)
+                var sectionView = this.GetSectionView(viewIndex);
+                if (sectionView != null)
                 {
-                    zmSectionView.DrawingDocument = document;
+                    sectionView.DrawingDocument = document;
                 }
 
                 RaiseViewPropertyChanged(viewIndex, "DrawingDocument");
@@ -182,10 +182,10 @@ namespace Renmevik.Model.RemotePresenter
                 m_tempDrawingDocumentMap[viewIndex] = document;
 
                 //also update the client model
-                var zmSectionView = this.GetSectionView(viewIndex);
-                if (zmSectionView != null)
+                var sectionView = this.GetSectionView(viewIndex);
+                if (sectionView != null)
                 {
-                    zmSectionView.DrawingDocument = document;
+                    sectionView.DrawingDocument = document;
                 }
 
                 RaiseViewPropertyChanged(viewIndex, "DrawingDocument");
@@ -204,48 +204,48 @@ namespace Renmevik.Model.RemotePresenter
 
             GetLibraryScene();
 
-            var zzViewIndices = ViewIndices;
+            var viewIndices = ViewIndices;
 
             // Every view gets the checkpoint event before any drawing document is hidden, merged
             // or replaced below.
-            foreach (var viewIndice in zzViewIndices)
+            foreach (var viewIndice in viewIndices)
             {
                 RaiseViewPropertyChanged(viewIndice, "DrawingDocument_SetCheckPoint");
             }
 
-            foreach (var zzViewIndice in zzViewIndices)
+            foreach (var viewIndice in viewIndices)
             {
-                IDocument zzTempDrawingDocument = null;
+                IDocument tempDrawingDocument = null;
 
-                if (m_tempDrawingDocumentMap != null) { m_tempDrawingDocumentMap.TryGetValue(zzViewIndice, out zzTempDrawingDocument); }
+                if (m_tempDrawingDocumentMap != null) { m_tempDrawingDocumentMap.TryGetValue(viewIndice, out tempDrawingDocument); }
 
-                var zzLibraryDrawingDocument = GetViewDrawingDocument(zzViewIndice);
+                var libraryDrawingDocument = GetViewDrawingDocument(viewIndice);
                 // A view that already has a library drawing keeps it hidden, and temp drawings are
                 // merged into it only when the setting allows; otherwise the temp document is left
                 // out of the library scene.
-                if (zzLibraryDrawingDocument != null)
+                if (libraryDrawingDocument != null)
                 {
-                    zzLibraryDrawingDocument.IsVisible = false;
+                    libraryDrawingDocument.IsVisible = false;
 
-                    if (Settings.MergeTempIntoLibrarySceneDrawingsOnRemoteDocuments && zzTempDrawingDocument != null)
+                    if (Settings.MergeTempIntoLibrarySceneDrawingsOnRemoteDocuments && tempDrawingDocument != null)
                     {
                         // The children are copied to a separate list and the temp document is
                         // cleared before they are re-added, so no node belongs to both documents.
-                        var zzAllChildInTempDrawingDocument = new NodeList();
-                        zzAllChildInTempDrawingDocument.AddRange(zzTempDrawingDocument.Children);
-                        zzTempDrawingDocument.Clear();
+                        var allChildInTempDrawingDocument = new NodeList();
+                        allChildInTempDrawingDocument.AddRange(tempDrawingDocument.Children);
+                        tempDrawingDocument.Clear();
 
-                        foreach (var zzDrawing in zzAllChildInTempDrawingDocument)
+                        foreach (var drawing in allChildInTempDrawingDocument)
                         {
-                            zzLibraryDrawingDocument.AddChild(zzDrawing);
+                            libraryDrawingDocument.AddChild(drawing);
                         }
                     }
                 }
-                else if (zzTempDrawingDocument != null)
+                else if (tempDrawingDocument != null)
                 {
                     // With no library drawing yet, the temp document itself becomes the view's
                     // library drawing, creating the track item and wrappers as needed.
-                    this.SetViewDrawingDocument(zzViewIndice, zzTempDrawingDocument);
+                    this.SetViewDrawingDocument(viewIndice, tempDrawingDocument);
                 }
             }
 
@@ -278,9 +278,9 @@ namespace Renmevik.Model.RemotePresenter
         {
             if (m_libraryScene == null)
             {
-                var zmLibraryMatch = ((PIMatch)ParentMatch).LibraryDocument;
+                var libraryMatch = ((PIMatch)ParentMatch).LibraryDocument;
                 int librarySceneIndex = ParentMatch.SceneList.IndexOf(this);
-                m_libraryScene = zmLibraryMatch.Scenes[librarySceneIndex];
+                m_libraryScene = libraryMatch.Scenes[librarySceneIndex];
             }
             return true;
         }
