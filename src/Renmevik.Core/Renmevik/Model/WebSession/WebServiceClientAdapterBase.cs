@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.ComponentModel;
@@ -28,6 +30,20 @@ namespace Renmevik.Model.WebSession
 		// pools that are expired are included or not according to user privileges
 		protected enum UPLOADABLEPOOLSET { LEGACY_ALL, INCLUDE_EXPIRED_NO_SUPERADMIN }
 		#endregion
+
+		private readonly HashSet<string> m_hookedMethods = new HashSet<string>();
+
+		/// <summary>
+		/// Returns true only the first time it is asked for a key (by default the calling method), so
+		/// each method attaches its completion handlers to the client once.
+		/// </summary>
+		protected bool TryMarkHooked([CallerMemberName] string hook = null)
+		{
+			lock (m_hookedMethods)
+			{
+				return m_hookedMethods.Add(hook);
+			}
+		}
 
 		#region IWebServiceClientReadAccess Members
 

@@ -57,9 +57,8 @@ namespace Renmevik.Model.WebSession
                 // The service client's completion handler is attached only once. Attaching it on
                 // every call would invoke the handler once per earlier call, raising the event
                 // repeatedly for a single reply.
-                if (m_countSegmentListenerRegistered == false)
+                if (TryMarkHooked())
                 {
-                    m_countSegmentListenerRegistered = true;
                     m_client.CountSearchSegmentInChannelCompleted += delegate(object sender, CountSearchSegmentInChannelCompletedEventArgs e)
                     {
                         lock (m_mutex)
@@ -99,7 +98,6 @@ namespace Renmevik.Model.WebSession
 
         public override event EventHandler<AsyncCompletedEventArgs<long>> GetChannelSegmentInfoCountCompleted;
 
-        private bool m_countSegmentListenerRegistered;
         private object m_countSegmentUserState;
 
         

@@ -174,9 +174,8 @@ namespace Renmevik.Model.WebSession
                 });
 
                 //Register a listener to take context of the server response
-                if (!m_uploaderSettingsListenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_uploaderSettingsListenerRegistered = true;
                     m_client.GetUploaderSettingsCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
@@ -214,8 +213,6 @@ namespace Renmevik.Model.WebSession
 
         public override event EventHandler<AsyncCompletedEventArgs<UploaderSettings>> GetUploaderSettingsCompleted;
 
-        private bool m_uploaderSettingsListenerRegistered;
-
         #endregion
      
 
@@ -245,9 +242,8 @@ namespace Renmevik.Model.WebSession
                 });
 
                 //Register a listener to take context of the server response
-                if (!m_countContentPoolListenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_countContentPoolListenerRegistered = true;
                     m_client.CountGetContentPoolInfoListCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
@@ -284,8 +280,6 @@ namespace Renmevik.Model.WebSession
         }
         public override event EventHandler<AsyncCompletedEventArgs<int>> CountGetContentPoolInfoListCompleted;
 
-        private bool m_countContentPoolListenerRegistered;
-
         /// <summary>
         /// Starts fetching one page of content pools, from startIndex to endIndex as given. The
         /// indices are passed through unchecked.
@@ -310,9 +304,8 @@ namespace Renmevik.Model.WebSession
                 });
 
                 //Register a listener to take context of the server response
-                if (!m_contentPoolPagingListenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_contentPoolPagingListenerRegistered = true;
                     m_client.GetContentPoolInfoListWithPagingCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
@@ -350,7 +343,6 @@ namespace Renmevik.Model.WebSession
 
         public override event EventHandler<AsyncCompletedEventArgs<ContentPoolShortInfo[]>> GetContentPoolInfoListWithPagingCompleted;
 
-        private bool m_contentPoolPagingListenerRegistered;
         #endregion
 
         #region IWebServiceClientWriteAccess
@@ -380,9 +372,8 @@ namespace Renmevik.Model.WebSession
                 });
 
                 //Register a listener to take context of the server response
-                if (!m_keywordTemplateListenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_keywordTemplateListenerRegistered = true;
                     m_client.GetKeywordTemplateForPoolCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
@@ -417,7 +408,6 @@ namespace Renmevik.Model.WebSession
 
         public override event EventHandler<AsyncCompletedEventArgs<KeywordTemplatesUploaderInfo>> GetKeywordTemplateForPoolCompleted;
 
-        private bool m_keywordTemplateListenerRegistered;
         #endregion
         #region  IWebServiceClientActivation
 
@@ -456,9 +446,8 @@ namespace Renmevik.Model.WebSession
                 m_channelStatusUserState = userState;
 
                 //Register a listener to take context of the server response
-                if (!m_channelStatusListenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_channelStatusListenerRegistered = true;
                     m_client.GetChannelStatusCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
@@ -489,7 +478,6 @@ namespace Renmevik.Model.WebSession
         }
         public override event EventHandler<AsyncCompletedEventArgs<ChannelStatus>> GetChannelStatusCompleted;
 
-        private bool m_channelStatusListenerRegistered;
         private object m_channelStatusUserState;
 
 
@@ -527,9 +515,8 @@ namespace Renmevik.Model.WebSession
                 m_channelListUserState = userState;
 
                 //Register a listener to take context of the server response
-                if (!m_channelListListenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_channelListListenerRegistered = true;
                     m_client.GetChannelListForProductCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
@@ -557,7 +544,6 @@ namespace Renmevik.Model.WebSession
         }
         public override event EventHandler<AsyncCompletedEventArgs<MDContentPoolInfo[]>> GetChannelListForProductCompleted;
 
-        private bool m_channelListListenerRegistered;
         private object m_channelListUserState;
 
         #endregion

@@ -12,7 +12,6 @@ namespace Renmevik.Model.WebSession
 	public partial class WebServiceClientMobileAdapter : WebServiceClientAdapterBase, IWebServiceClientReadAccess, IWebServiceClientWriteAccess, IWebServiceClientUpload, IWebServiceClientAccount, IWebServiceClientActivation
 	{
         private object m_matchInfoListUserState;
-        private bool m_collectionListenerRegistered;
 
         /// <summary>
         /// Picks the search by collectionId. Zero or a negative value searches the whole channel,
@@ -116,10 +115,8 @@ namespace Renmevik.Model.WebSession
                         }
                     });
 
-                    if (!m_collectionListenerRegistered)
+                    if (TryMarkHooked())
                     {
-                        m_collectionListenerRegistered = true;
-
                         // Collection searches complete through a different service event than
                         // channel searches, so this branch attaches its own handler.
                         m_client.SearchMatchInCollectionWithPagingCompleted += (object sender, SearchMatchInCollectionWithPagingCompletedEventArgs e) =>

@@ -33,8 +33,6 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         static private int TIMEOUT = 30;
 
-        private bool m_collectionSynchListenerRegistered = false;
-        private bool m_createAccountListenerRegistered = false;
         private object m_channelInfoUserState;
 
         #region IWebServiceClientReadAccess Members
@@ -129,9 +127,8 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void GetCollectionForSynchronizationAsync(long[] colIdList, string securityToken)
         {
-            if (m_collectionSynchListenerRegistered == false)
+            if (TryMarkHooked())
             {
-                m_collectionSynchListenerRegistered = true;
                 m_client.GetCollectionForSynchronizationCompleted += (sender, e) =>
                 {
                     if (this.GetCollectionForSynchronizationCompleted != null)
@@ -181,9 +178,8 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (m_createAccountListenerRegistered == false)
+                if (TryMarkHooked())
                 {
-                    m_createAccountListenerRegistered = true;
                     m_client.CreateAccountCompleted += (sender, e) =>
                     {
                         lock (m_mutex)

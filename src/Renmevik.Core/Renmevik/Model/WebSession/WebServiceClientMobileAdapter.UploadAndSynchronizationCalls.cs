@@ -119,8 +119,6 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override event EventHandler<AsyncCompletedEventArgs<int>> CountPoolCollectionUploadInfoCompleted;
 
-        private bool m_poolCollectionInfoListenerRegistered;
-
         /// <summary>
         /// Uses the same timeout and superseding scheme as CountPoolCollectionUploadInfoAsync: a
         /// newer call supersedes an older one, and a reply after thirty seconds is ignored.
@@ -155,10 +153,8 @@ namespace Renmevik.Model.WebSession
                                                                    }
                                                                });
 
-                if (!m_poolCollectionInfoListenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_poolCollectionInfoListenerRegistered = true;
-
                     m_client.GetPoolCollectionInfoCompleted += (sender, e) =>
                     {
                         lock (m_mutex)

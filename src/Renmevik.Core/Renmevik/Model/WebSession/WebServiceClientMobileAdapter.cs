@@ -144,8 +144,6 @@ namespace Renmevik.Model.WebSession
 
         private bool m_listenerRegistered = false;
 
-        private bool m_createSecurityTokenExtListenerRegistered = false;
-
         // Public methods :
 
         public override void CheckContentAccessAsync(Renmevik.Library.Base.DCPReference contentReference, string securityToken)
@@ -225,9 +223,8 @@ namespace Renmevik.Model.WebSession
         // Security Services
         public override void CreateSecurityTokenAsync(DCPSecurity.Base.LoginInfo loginInfo)
         {
-            if (!m_createSecurityTokenExtListenerRegistered)
+            if (TryMarkHooked())
             {
-                m_createSecurityTokenExtListenerRegistered = true;
                 m_client.CreateSecurityTokenExtCompleted += (sender, e) =>
                 {
                     if (CreateSecurityTokenCompleted != null)

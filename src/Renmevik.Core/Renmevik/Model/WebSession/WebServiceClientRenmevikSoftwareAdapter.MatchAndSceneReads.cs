@@ -12,17 +12,8 @@ namespace Renmevik.Model.WebSession
 {
     public partial class WebServiceClientRenmevikSoftwareAdapter : IWebServiceClientReadAccess, IWebServiceClientWriteAccess, IWebServiceClientManageContent, IWebServiceClientUpload, IWebServiceClientAccess, IWebServiceClientAccount, IWebServiceClientActivation
     {
-        // Each method attaches its service handlers once, under its own flag. The values below
-        // are stored by the latest call of their method and read by its handlers.
-        private bool m_matchExtendedInfoListenerRegistered;
-        private bool m_matchInfoListListenerRegistered;
-        private bool m_matchInfoListFromIdListenerRegistered;
-        private bool m_matchInfoListPageListenerRegistered;
-        private bool m_countInChannelListenerRegistered;
-        private bool m_countInCollectionListenerRegistered;
-        private bool m_sceneExtendedInfoListenerRegistered;
-        private bool m_sceneInfoListListenerRegistered;
-        private bool m_segmentExtendedInfoListenerRegistered;
+        // Each method attaches its service handlers once (TryMarkHooked). The values below are
+        // stored by the latest call of their method and read by its handlers.
         private bool m_matchInfoListPageRequested;
         private object m_matchInfoListUserState;
         private object m_matchInfoListFromIdUserState;
@@ -62,11 +53,9 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                // Handlers on m_client are attached only once per method, guarded by that
-                // method's own flag.
-                if (!m_matchExtendedInfoListenerRegistered)
+                // Handlers on m_client are attached only once per method.
+                if (TryMarkHooked())
                 {
-                    m_matchExtendedInfoListenerRegistered = true;
                     m_client.GetMatchExtendedInfoCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
@@ -147,9 +136,8 @@ namespace Renmevik.Model.WebSession
 
                 m_matchInfoListPageRequested = false;
                 m_matchInfoListUserState = userState;
-                if (!m_matchInfoListListenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_matchInfoListListenerRegistered = true;
                     // Both the channel and the collection replies feed the same event, because a
                     // call uses only one of them.
                     m_client.SearchMatchInChannelWithPagingCompleted += (sender, e) =>
@@ -231,9 +219,8 @@ namespace Renmevik.Model.WebSession
                 });
 
                 m_matchInfoListFromIdUserState = userstate;
-                if (!m_matchInfoListFromIdListenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_matchInfoListFromIdListenerRegistered = true;
                     m_client.GetDocumentInfoListCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
@@ -293,9 +280,8 @@ namespace Renmevik.Model.WebSession
                 m_matchInfoListPageStartIndex = startIndex;
                 m_matchInfoListPageEndIndex = endIndex;
                 m_matchInfoListPageSecurityToken = securityToken;
-                if (!m_matchInfoListPageListenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_matchInfoListPageListenerRegistered = true;
                     // This channel handler and the collection one below both read startIndex,
                     // endIndex and the ids stored by the latest call.
                     m_client.SearchMatchInChannelWithPagingCompleted += (sender, e) =>
@@ -329,9 +315,8 @@ namespace Renmevik.Model.WebSession
                                         // page is reported only once that count arrives.
                                         m_matchInfoListPagePending = adaptedResult;
                                         m_matchInfoListPagePendingCancelled = e.Cancelled;
-                                        if (!m_countInChannelListenerRegistered)
+                                        if (TryMarkHooked(nameof(m_client.CountSearchMatchInChannelCompleted)))
                                         {
-                                            m_countInChannelListenerRegistered = true;
                                             m_client.CountSearchMatchInChannelCompleted += (sender2ndPhase, e2ndPhase) => 
                                             {
                                                 // Unlike the first phase, this handler takes no lock
@@ -384,9 +369,8 @@ namespace Renmevik.Model.WebSession
                                         // second request before the page is reported.
                                         m_matchInfoListPagePending = adaptedResult;
                                         m_matchInfoListPagePendingCancelled = e.Cancelled;
-                                        if (!m_countInCollectionListenerRegistered)
+                                        if (TryMarkHooked(nameof(m_client.CountSearchMatchInCollectionCompleted)))
                                         {
-                                            m_countInCollectionListenerRegistered = true;
                                             m_client.CountSearchMatchInCollectionCompleted += (sender2ndPhase, e2ndPhase) =>
                                             {
                                                 if (e2ndPhase.Error == null)
@@ -457,9 +441,8 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (!m_sceneExtendedInfoListenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_sceneExtendedInfoListenerRegistered = true;
                     m_client.GetSceneExtendedInfoCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
@@ -503,9 +486,8 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (!m_sceneInfoListListenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_sceneInfoListListenerRegistered = true;
                     m_client.GetSceneListForDocumentCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
@@ -589,9 +571,8 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (!m_segmentExtendedInfoListenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_segmentExtendedInfoListenerRegistered = true;
                     m_client.GetSegmentExtendedInfoCompleted += (sender, e) =>
                     {
                         lock (m_mutex)

@@ -48,16 +48,6 @@ namespace Renmevik.Model.WebSession
         bool m_listenerRegistered;
 
         /// <summary>
-        /// Boolean indicating if the token validity listener is registered
-        /// </summary>
-        bool m_tokenValidListenerRegistered;
-
-        /// <summary>
-        /// Boolean indicating if the service version listener is registered
-        /// </summary>
-        bool m_versionListenerRegistered;
-
-        /// <summary>
         /// Boolean indicating if a timeout occurred
         /// </summary>
         bool m_hasTimedOut;
@@ -415,9 +405,8 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (!m_tokenValidListenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_tokenValidListenerRegistered = true;
                     m_client.IsTokenStillValidCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
@@ -568,9 +557,8 @@ namespace Renmevik.Model.WebSession
         public virtual void GetWebServiceVersionAsync()
         {
             // The handler is attached on the first call only and reused by later calls.
-            if (!m_versionListenerRegistered)
+            if (TryMarkHooked())
             {
-                m_versionListenerRegistered = true;
                 m_client.GetServiceVersionCompleted += (sender, e) =>
                 {
                     if (GetWebServiceVersionCompleted != null)

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using Renmevik.Library.Base;
 using Renmevik.Library.Web;
 
@@ -9,20 +8,6 @@ namespace Renmevik.Model.WebSession
     public partial class WebServiceClientSilverlightAdapter : WebServiceClientAdapterBase, IWebServiceClientReadAccess
         , IWebServiceClientWriteAccess
     {
-
-        private readonly HashSet<string> m_hookedMethods = new HashSet<string>();
-
-        /// <summary>
-        /// Returns true only the first time the calling method asks, so each method attaches its
-        /// completion handler to the client once.
-        /// </summary>
-        private bool TryMarkHooked([CallerMemberName] string method = null)
-        {
-            lock (m_hookedMethods)
-            {
-                return m_hookedMethods.Add(method);
-            }
-        }
 
         #region Public functions
 
