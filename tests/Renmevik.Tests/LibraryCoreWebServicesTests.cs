@@ -139,5 +139,15 @@ namespace Renmevik.Tests
             Assert.Equal(2, back.Count);
             Assert.Equal(outer, back);
         }
+
+        [Fact]
+        public void ASegmentAddressIsOfKindSegmentAtDepthFive()
+        {
+            var built = Renmevik.LibraryCore.WebServices.DCPUri.CreateFromDCPReference(new DCPReference(1, 2, 3, 4, 5));
+            var parsed = new Renmevik.LibraryCore.WebServices.DCPUri(built.OriginalString);
+            Assert.Equal(Renmevik.LibraryCore.WebServices.DCPUri.KindEnum.Segment, parsed.Kind);
+            Assert.Equal(parsed.Kind, built.Kind);
+            Assert.Equal(5, built.PathLength);
+        }
     }
 }

@@ -45,15 +45,12 @@ namespace Renmevik.LibraryCore.WebServices
                 DCPUri.KindEnum.Scene, 4);
         }
 
-        /// <summary>
-        /// The kind is Scene and the depth is 4 here although the path has five levels.
-        /// </summary>
         public static DCPUri CreateSegmentUri(long poolId, long collectionId, long matchId, 
                                             long sceneId, long segmentId)
         {
             return new DCPUri(string.Format("{0}://{1}/p{2}/c{3}/m{4}/s{5}/g{6}", "dcpl", 
                 DEFAULT_CBS_HOST, poolId, collectionId, matchId, sceneId, segmentId), 
-                DCPUri.KindEnum.Scene, 4);
+                DCPUri.KindEnum.Segment, 5);
         }
 	}
 }
