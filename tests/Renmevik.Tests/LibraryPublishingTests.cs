@@ -419,5 +419,29 @@ namespace Renmevik.Tests
                 Assert.False(File.Exists(Path.Combine(m_root, "final.mp4")));
             }
         }
+
+        // The download visitors' steps for one reference, once the document's media root is known.
+        class DownloadVisitor : MediaDownloadVisitorBase
+        {
+            public DownloadVisitor(string root) : base(Renmevik.Publishing.BackgroundTransferService.BackgroundDownloadManager.Instance, new MediaFolder { Root = root }, Guid.NewGuid()) { MediaRootDir = DestinationFolder = root; }
+            public bool ShouldDownload(Uri source) { return ShouldCreateJobFor(source, MediaReferer.DrawingImage); }
+            public Renmevik.Publishing.BackgroundTransferService.IBackgroundTransferJob Download(string source) { return CreateJobFor(source); }
+            public override void VisitAudioComment(AudioComment comment) { }
+            public override void VisitDocument(Document document) { }
+            public override void VisitDrawing(Drawing drawing) { }
+            public override void VisitFileDescriptionItem(FileDescriptionItem fileDescItem) { }
+            public override void VisitMedia(Media media) { }
+            public override void VisitScene(Scene scene) { }
+            public override void VisitSegment(Segment segment) { }
+            public override void VisitDeviceTrackProperty(DeviceTrackProperty dtp) { }
+        }
+
+        [Fact]
+        public void MediaPathsRelativeToTheMediaRootAreLocalAndNeedNoDownloadJob()
+        {
+            var visitor = new DownloadVisitor(m_root);
+            Assert.True(visitor.ShouldDownload(new Uri("sketch.png", UriKind.Relative)));
+            Assert.Null(visitor.Download("notes.pdf"));
+        }
     }
 }

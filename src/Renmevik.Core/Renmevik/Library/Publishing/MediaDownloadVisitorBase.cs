@@ -85,6 +85,8 @@ namespace Renmevik.Library.Publishing
     /// </summary>
     protected virtual IBackgroundTransferJob CreateJobFor(Uri source)
     {
+      // Resolve relative URI according to internal positionning
+      source = ToAbsolutePath(source);
       // Compute target path
       var filename = Path.GetFileName(source.LocalPath);
       filename = m_localMediaManager.GetSafeFileName(filename);
@@ -93,8 +95,6 @@ namespace Renmevik.Library.Publishing
       {
         localpath = m_localMediaManager.GetFullPath(localpath);
       }
-      // Resolve relative URI according to internal positionning
-      source = ToAbsolutePath(source);
       if (!m_downloadManager.SupportsScheme(source.Scheme))
       {
         return null;
@@ -129,7 +129,7 @@ namespace Renmevik.Library.Publishing
 
       // Duplicate checks use LocalPath, while CreateJobFor stores OriginalString, so the two match
       // only when those strings are equal.
-      return ShouldCreateJobFor(source.LocalPath, referer);
+      return ShouldCreateJobFor(ToAbsolutePath(source).LocalPath, referer);
     }
 
     protected virtual bool IsJobScheduledFor(string source)
