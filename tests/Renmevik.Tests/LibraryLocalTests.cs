@@ -101,6 +101,8 @@ namespace Renmevik.Tests
 
             MatchBasic[] found = m_repository.SearchDocuments(NameSearch("derby"), 0, 10, true, null, null);
             Assert.Equal(new[] { "Derby 2019", "derby it's 100% (away)" }, found.Select(m => m.Name).ToArray());
+            // A high limit of -1 leaves the window open at the top.
+            Assert.Equal(2, m_repository.SearchDocuments(NameSearch("derby"), 0, -1, true, null, null).Length);
 
             // Quotes and LIKE wildcards in the value are matched as text.
             Assert.Single(m_repository.SearchDocuments(NameSearch("it's 100%"), 0, 10, true, null, null));

@@ -322,8 +322,9 @@ includeLocal ? "((CollDoc.Collection IS NULL) OR (CollDoc.Collection = @Collecti
 
             // The window bounds are inclusive indexes. Example: a low of 20 and a high of 39 gives
             // OFFSET 20 and LIMIT 20. An inverted window is clamped to LIMIT 0, which returns no
-            // rows. A high of -1 is not treated as "no upper limit" here.
-            int count = queryParams.WindowsHighLimit - queryParams.WindowsLowLimit + 1;
+            // rows. A high of -1 means no upper limit: the limit becomes MAX_END_INDEX, because
+            // SQLite needs a LIMIT value whenever OFFSET is used.
+            int count = queryParams.WindowsHighLimit == -1 ? MAX_END_INDEX : queryParams.WindowsHighLimit - queryParams.WindowsLowLimit + 1;
             if (count < 0) count = 0;
             SQLQueryHelpers.AddValueParam(myDbCommand, "@Offset", queryParams.WindowsLowLimit);
             SQLQueryHelpers.AddValueParam(myDbCommand, "@Limit", count);
