@@ -66,13 +66,14 @@ namespace Renmevik.Control.Presenter
 
             double cueInSec = 0.0;
             double cueOutSec = 1.0;
-            // When the section has no positive length, the defaults 0..1 are kept and every
-            // rectangle is collapsed below, which avoids dividing by zero.
-            long cueDuration = m_timelineSectionViewModel.Section.CueOut - m_timelineSectionViewModel.Section.CueIn;
-            if (cueDuration > 0)
+            // The segment bounds are fractions of the whole media, so the cue points are scaled by
+            // the media duration. When the media has no positive length, the defaults 0..1 are
+            // kept and every rectangle is collapsed below, which avoids dividing by zero.
+            long mediaDuration = m_timelineSectionViewModel.Section.MediaProperties.Duration;
+            if (mediaDuration > 0)
             {
-                cueInSec = (double)m_timelineSectionViewModel.CueIn / (double)cueDuration;
-                cueOutSec = (double)m_timelineSectionViewModel.CueOut / (double)cueDuration;
+                cueInSec = (double)m_timelineSectionViewModel.CueIn / (double)mediaDuration;
+                cueOutSec = (double)m_timelineSectionViewModel.CueOut / (double)mediaDuration;
             }
             double cueDurationSec = cueOutSec - cueInSec;
 
@@ -86,7 +87,7 @@ namespace Renmevik.Control.Presenter
                 downloadRect.Fill = m_progressiveDownloadRectProto.Fill;
 
                 // Determine the rectangle position
-                if (cueDuration > 0 && cueDurationSec > 0 && downloadSegment.m_start < cueOutSec && downloadSegment.m_end > cueInSec)
+                if (mediaDuration > 0 && cueDurationSec > 0 && downloadSegment.m_start < cueOutSec && downloadSegment.m_end > cueInSec)
                 {
                     // Segment bounds are normalised the same way as the cue points, so rebasing on
                     // cueInSec and dividing by cueDurationSec maps the cue window to 0..1. For
