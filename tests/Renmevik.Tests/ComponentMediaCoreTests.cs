@@ -1,4 +1,5 @@
 using System;
+using System.Collections.ObjectModel;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -7,6 +8,8 @@ using System.Threading.Tasks;
 using System.Xml;
 using Renmevik.Component.Media;
 using Renmevik.Component.MediaCore;
+using Renmevik.Model.Presenter;
+using Moq;
 using Renmevik.Network.Onvif;
 using Xunit;
 
@@ -137,6 +140,28 @@ namespace Renmevik.Tests
             Assert.True(reloaded.Forget(1));
             Assert.Null(reloaded.CaptureDefaultCamera);
             Assert.False(reloaded.Forget(5));
+        }
+
+        [Fact]
+        public void APausedAndResumedRecordingLeavesTheSceneNotInProgressOnceStopped()
+        {
+            var statusInfoList = new ObservableCollection<IPresenterItemStatusInfo>();
+            var scene = new Mock<IPresenterItemScene>();
+            scene.Setup(s => s.ParentMatch.StatusInfoList).Returns(statusInfoList);
+            var videoRecorder = new Mock<IVideoRecorder>();
+            videoRecorder.Setup(r => r.CaptureDocument.CaptureDocumentOutputNodes).Returns(new ICaptureDocumentOutputNode[0]);
+            var platform = new Mock<IPlatformCaptureComponentFactory>();
+            platform.Setup(p => p.CreateVideoRecorder(null)).Returns(videoRecorder.Object);
+            var recorder = new CaptureComponentFactory(platform.Object, null).CreateSceneRecorder(null);
+            recorder.Scene = scene.Object;
+
+            videoRecorder.Raise(r => r.StateChanged += null, videoRecorder.Object, RecorderState.Ready, RecorderState.Recording);
+            videoRecorder.Raise(r => r.StateChanged += null, videoRecorder.Object, RecorderState.Recording, RecorderState.Paused);
+            videoRecorder.Raise(r => r.StateChanged += null, videoRecorder.Object, RecorderState.Paused, RecorderState.Recording);
+            Assert.Single(statusInfoList);
+
+            videoRecorder.Raise(r => r.RecordingStopped += null, videoRecorder.Object, 0L, 0L, (Exception)null);
+            Assert.Empty(statusInfoList);
         }
     }
 }

@@ -235,7 +235,7 @@ namespace Renmevik.Component.MediaCore
         /// </summary>
         private void m_videoRecorder_StateChanged(IMediaRecorder sender, Media.RecorderState oldState, Media.RecorderState newState)
         {
-            if (oldState != Media.RecorderState.Recording && newState == Media.RecorderState.Recording && m_scene != null && m_scene.ParentMatch != null)
+            if (oldState != Media.RecorderState.Recording && oldState != Media.RecorderState.Paused && newState == Media.RecorderState.Recording && m_scene != null && m_scene.ParentMatch != null)
             {
                 // current state is InProgress for item of which recording was initiated
                 var statusInfo = new SceneStatusInfo(m_scene, Model.Presenter.PresenterItemStatusInfoEnum.RecordingMedia);
