@@ -89,5 +89,16 @@ namespace Renmevik.Tests
             // The video profiles carry 128 kbps of audio too, but only audio-only profiles are chosen.
             Assert.Same(aac128, helper.GetBestSuitableAudioEncodingProfile(camera, 128));
         }
+
+        [Fact]
+        public void ADataDeviceThatIsNoAudioDeviceIsFoundAvailable()
+        {
+            var sensor = new Mock<IDataCaptureDevice>();
+            sensor.Setup(d => d.RefersToSameCaptureDevice(sensor.Object)).Returns(true);
+            var helper = new CaptureDeviceEnumeratorHelper(Factory(new List<ICaptureDevice> { sensor.Object }));
+
+            Assert.True(helper.IsDataCaptureDeviceAvailable(sensor.Object));
+            Assert.False(helper.IsDataCaptureDeviceAvailable(Mock.Of<IDataCaptureDevice>()));
+        }
     }
 }

@@ -272,7 +272,7 @@ namespace Renmevik.ViewModel.Media
         /// Is the specified capture device available or not
         /// </summary>
         /// <returns></returns>
-        public bool IsDataCaptureDeviceAvailable(IAudioCaptureDevice captureDevice)
+        public bool IsDataCaptureDeviceAvailable(IDataCaptureDevice captureDevice)
         {
             foreach (IDataCaptureDevice cd in AvailableDataCaptureDeviceList)
             {
