@@ -75,9 +75,6 @@ namespace Renmevik.Component.MonoDroidMedia
             {
                 Util.Log("########################## ThreadManager.Cancel() requested");
                 m_isCancelRequested = true;
-                // Cancel clears any recorded error, so a cancel after a failure makes Error read
-                // null.
-                m_error = null;
             }
         }
 

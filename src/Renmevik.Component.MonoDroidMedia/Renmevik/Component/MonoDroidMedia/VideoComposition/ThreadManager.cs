@@ -67,7 +67,7 @@ namespace Renmevik.Component.MonoDroidMedia.VideoComposition
 		}
 
 		/// <summary>
-		/// Clears any recorded error, so a cancel after a failure hides that failure from Error.
+		/// Keeps any recorded error, so a cancel after a failure still reads it from Error.
 		/// </summary>
 		public void Cancel()
 		{
@@ -75,7 +75,6 @@ namespace Renmevik.Component.MonoDroidMedia.VideoComposition
 			{
 				Util.Log("########################## ThreadManager.Cancel() requested");
 				m_isCancelRequested = true;
-				m_error = null;
 			}
 		}
 
