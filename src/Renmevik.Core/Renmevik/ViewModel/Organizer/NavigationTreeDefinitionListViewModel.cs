@@ -127,6 +127,8 @@ namespace Renmevik.ViewModel.Organizer
                 {
                     m_navigationTreeDefinitionViewModelList = null;
                 }
+
+                RaisePropertyChanged("NavigationTreeDefinitionList");
             }
         }
 
