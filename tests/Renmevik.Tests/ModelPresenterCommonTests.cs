@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using Moq;
 using Renmevik.DCPSecurity.Base;
 using Renmevik.Library.Base;
@@ -112,6 +114,25 @@ namespace Renmevik.Tests
                 "Segment:" + away + "->",
                 "Segment:" + home + "->",
             }, listener.Calls);
+        }
+
+        [Fact]
+        public void GlobalCache_UpdatesACachedTaggingTemplateWithTheServerChanges()
+        {
+            var data = new Renmevik.Model.WebPresenter.PresenterData(null, new Renmevik.Library.Common.InitParams());
+            ICommonPresenterDataGlobalCache cache = ((ICommonGlobalCacheManager)data.GlobalCacheManager).CommonPresenterDataGlobalCache;
+            var saved = new DateTimeOffset(2024, 3, 1, 10, 0, 0, TimeSpan.Zero);
+            IPresenterItemTaggingTemplate template = cache.UpdateOrCreatePresenterItemTaggingTemplateList(new[]
+            {
+                new TaggingTemplateBasic { Id = 5, ContentPoolId = 3, Name = "Tennis", ModifiedDate = saved }
+            }).Single();
+
+            var renamed = new TaggingTemplateBasic { Id = 5, ContentPoolId = 3, Name = "Tennis doubles", ModifiedDate = saved.AddDays(1) };
+            Assert.Same(template, cache.UpdateOrCreatePresenterItemTaggingTemplateList(new[] { renamed }).Single());
+            Assert.Equal("Tennis doubles", template.Name);
+            // The updated template is still found under its server reference.
+            Assert.Same(template, cache.UpdateOrCreatePresenterItemTaggingTemplateList(new[] { renamed }).Single());
+            Assert.Same(template, cache.FindPresenterItem(new DCPReference { PoolId = 3, CollectionId = -1, TaggingTemplateId = 5 }));
         }
     }
 }

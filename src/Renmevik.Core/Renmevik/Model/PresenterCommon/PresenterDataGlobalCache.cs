@@ -788,6 +788,23 @@ namespace Renmevik.Model.PresenterCommon
           localChannel.Invalidate(serverChannel);
         }
       }
+      else if (presenterItem is PITaggingTemplate)
+      {
+        PITaggingTemplate localTaggingTemplate = presenterItem as PITaggingTemplate;
+        if (!(contentBase is TaggingTemplateBasic))
+        {
+          throw new ArgumentException("Cannot UpdateLocalPresenterItem : invalid ContentBase for PITaggingTemplate");
+        }
+        TaggingTemplateBasic serverTaggingTemplate = contentBase as TaggingTemplateBasic;
+        if (serverTaggingTemplate.Id != localTaggingTemplate.Id)
+        {
+          throw new ArgumentException("Cannot UpdateLocalPresenterItem : invalid ContentBase for PITaggingTemplate");
+        }
+        if (localTaggingTemplate.IsInvalidateRequired(serverTaggingTemplate))
+        {
+          localTaggingTemplate.Invalidate(serverTaggingTemplate);
+        }
+      }
     }
 
     /// <summary>

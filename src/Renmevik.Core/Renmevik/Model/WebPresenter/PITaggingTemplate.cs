@@ -107,7 +107,7 @@ namespace Renmevik.Model.WebPresenter
                 if (m_taggingTemplateBasic.Id != 0)
                 {
                     // The ContentReference of the TaggingTemplateBasic should be valid.
-                    ContentReference = DCPReference.CreateTaggingTemplateReferenceForLocalId((int)m_taggingTemplateBasic.Id);
+                    ContentReference = CreateDCPReference(m_taggingTemplateBasic.ContentPoolId, (int)m_taggingTemplateBasic.Id);
                 }
 
                 // Trigger all property changed events.
