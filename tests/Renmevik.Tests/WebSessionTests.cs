@@ -267,6 +267,13 @@ namespace Renmevik.Tests
                     service.Fault = new FaultException("down");
                     completed = Wait(h => adapter.GetWebServiceVersionCompleted += h, adapter.GetWebServiceVersionAsync);
                     Assert.IsAssignableFrom<FaultException>(completed.Error);
+
+                    // Another method on the same adapter gets its own reply, here the fault for an
+                    // operation the service lacks.
+                    ManualResetEvent answered = new ManualResetEvent(false);
+                    adapter.GetUserInfoCompleted += (sender, e) => { if (e.Error != null) answered.Set(); };
+                    adapter.GetUserInfoAsync(Guid.NewGuid().ToString());
+                    Assert.True(answered.WaitOne(20000), "no completion");
                 }
                 finally
                 {

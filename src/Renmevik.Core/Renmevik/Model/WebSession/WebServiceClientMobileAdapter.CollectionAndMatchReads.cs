@@ -129,9 +129,8 @@ namespace Renmevik.Model.WebSession
                         }
                     });
 
-                    if (m_listenerRegistered == false)
+                    if (TryMarkHooked())
                     {
-                        m_listenerRegistered = true;
 
                         m_client.SearchSegmentInChannelWithPagingCompleted += delegate(object sender, SearchSegmentInChannelWithPagingCompletedEventArgs e)
                         {
@@ -178,9 +177,8 @@ namespace Renmevik.Model.WebSession
                         }
                     });
 
-                    if (m_listenerRegistered == false)
+                    if (TryMarkHooked(nameof(GetChannelSegmentInfoListAsync) + nameof(m_client.SearchSegmentInCollectionWithPagingCompleted)))
                     {
-                        m_listenerRegistered = true;
 
                         m_client.SearchSegmentInCollectionWithPagingCompleted += delegate(object sender, SearchSegmentInCollectionWithPagingCompletedEventArgs e)
                         {
@@ -239,9 +237,8 @@ namespace Renmevik.Model.WebSession
                         }
                     });
 
-                    if (m_listenerRegistered == false)
+                    if (TryMarkHooked())
                     {
-                        m_listenerRegistered = true;
 
                         m_client.SearchSegmentInChannelWithPagingCompleted += delegate(object sender, SearchSegmentInChannelWithPagingCompletedEventArgs e)
                         {
@@ -296,9 +293,8 @@ namespace Renmevik.Model.WebSession
                         }
                     });
 
-                    if (m_listenerRegistered == false)
+                    if (TryMarkHooked(nameof(GetChannelSegmentInfoListPageAsync) + nameof(m_client.SearchSegmentInCollectionWithPagingCompleted)))
                     {
-                        m_listenerRegistered = true;
 
                         m_client.SearchSegmentInCollectionWithPagingCompleted += delegate(object sender, SearchSegmentInCollectionWithPagingCompletedEventArgs e)
                         {
@@ -362,9 +358,8 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (m_listenerRegistered == false)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.GetCollectionInfoCompleted += delegate(object sender, Renmevik.SessionModel.WebSessionModel.GetCollectionInfoCompletedEventArgs e)
                     {
                         lock (m_mutex)
@@ -429,9 +424,8 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (m_listenerRegistered == false)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.GetSegmentKeywordListWithIdListCompleted += delegate(object sender, Renmevik.SessionModel.WebSessionModel.GetSegmentKeywordListWithIdListCompletedEventArgs e)
                     {
                         lock (m_mutex)
@@ -489,9 +483,8 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (m_listenerRegistered == false)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.GetSegmentKeywordListWithIdListFromIdListCompleted += delegate(object sender, GetSegmentKeywordListWithIdListFromIdListCompletedEventArgs e)
                     {
                         lock (m_mutex)
@@ -583,9 +576,8 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (m_listenerRegistered == false)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.GetMatchExtendedInfoCompleted += delegate(object sender, Renmevik.SessionModel.WebSessionModel.GetMatchExtendedInfoCompletedEventArgs e)
                     {
                         lock (m_mutex)
@@ -630,9 +622,8 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (m_listenerRegistered == false)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.GetDocumentInfoListCompleted += delegate(object sender, Renmevik.SessionModel.WebSessionModel.GetDocumentInfoListCompletedEventArgs e)
                     {
                         lock (m_mutex)
@@ -691,9 +682,8 @@ namespace Renmevik.Model.WebSession
                         }
                     });
 
-                    if (m_listenerRegistered == false)
+                    if (TryMarkHooked())
                     {
-                        m_listenerRegistered = true;
                         m_client.CountSearchMatchInChannelCompleted += delegate(object sender, Renmevik.SessionModel.WebSessionModel.CountSearchMatchInChannelCompletedEventArgs e)
                         {
                             lock (m_mutex)
@@ -735,9 +725,8 @@ namespace Renmevik.Model.WebSession
                         }
                     });
 
-                    if (m_listenerRegistered == false)
+                    if (TryMarkHooked(nameof(m_client.CountSearchMatchInCollectionCompleted)))
                     {
-                        m_listenerRegistered = true;
                         m_client.CountSearchMatchInCollectionCompleted += delegate(object sender, Renmevik.SessionModel.WebSessionModel.CountSearchMatchInCollectionCompletedEventArgs e)
                         {
                             lock (m_mutex)

@@ -99,10 +99,9 @@ namespace Renmevik.Model.WebSession
                 });
 
                 //Register a listener to take context of the server response
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
-                    // The handler is added only while the flag is clear, so a repeated call does
+                    // The handler is added only on the first call, so a repeated call does
                     // not attach a second handler that would raise the event twice.
                     m_client.RemoveDocumentFromFavoriteCompleted += (sender, e) =>
                     {

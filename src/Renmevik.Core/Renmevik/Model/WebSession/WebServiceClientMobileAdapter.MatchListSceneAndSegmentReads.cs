@@ -52,12 +52,11 @@ namespace Renmevik.Model.WebSession
                         }
                     });
 
-                    // The service handler is attached only while m_listenerRegistered is false.
+                    // The service handler is attached only the first time this branch runs.
                     // Attaching it again would raise GetMatchInfoListCompleted once per attachment
                     // for the same response.
-                    if (!m_listenerRegistered)
+                    if (TryMarkHooked(nameof(m_client.SearchMatchInChannelWithPagingCompleted)))
                     {
-                        m_listenerRegistered = true;
                         m_client.SearchMatchInChannelWithPagingCompleted += (object sender, SearchMatchInChannelWithPagingCompletedEventArgs e) =>
                         {
                             lock (m_mutex)
@@ -177,9 +176,8 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     // Match lists by id are served by the service's document info list call.
                     m_client.GetDocumentInfoListCompleted += (object sender, GetDocumentInfoListCompletedEventArgs e) =>
                     {
@@ -240,9 +238,8 @@ namespace Renmevik.Model.WebSession
                         }
                     });
 
-                    if (!m_listenerRegistered)
+                    if (TryMarkHooked())
                     {
-                        m_listenerRegistered = true;
                         m_client.SearchMatchInChannelWithPagingCompleted += (object sender, SearchMatchInChannelWithPagingCompletedEventArgs e) =>
                            {
                                lock (m_mutex)
@@ -299,9 +296,8 @@ namespace Renmevik.Model.WebSession
                         }
                     });
 
-                    if (!m_listenerRegistered)
+                    if (TryMarkHooked(nameof(m_client.SearchMatchInCollectionWithPagingCompleted)))
                     {
-                        m_listenerRegistered = true;
                         m_client.SearchMatchInCollectionWithPagingCompleted += (object sender, SearchMatchInCollectionWithPagingCompletedEventArgs e) =>
                         {
                             lock (m_mutex)
@@ -366,9 +362,8 @@ namespace Renmevik.Model.WebSession
                    }
                });
 
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
 
                     // Completion is routed through the shared stale and timeout checks like every
                     // other request.
@@ -415,9 +410,8 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.GetNavigationTreeDefinitionListCompleted += (object sender, Renmevik.SessionModel.WebSessionModel.GetNavigationTreeDefinitionListCompletedEventArgs e) =>
                     {
                         lock (m_mutex)
@@ -479,9 +473,8 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.GetSceneExtendedInfoCompleted += (object sender, Renmevik.SessionModel.WebSessionModel.GetSceneExtendedInfoCompletedEventArgs e) =>
                     {
                         lock (m_mutex)
@@ -527,9 +520,8 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.GetSceneListForDocumentCompleted += (object sender, GetSceneListForDocumentCompletedEventArgs e) =>
                     {
                         lock (m_mutex)
@@ -598,9 +590,8 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.GetScenesInfoListCompleted += (object sender, GetScenesInfoListCompletedEventArgs e) =>
                     {
                         lock (m_mutex)
@@ -665,9 +656,8 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.GetSegmentExtendedInfoCompleted += (object sender, Renmevik.SessionModel.WebSessionModel.GetSegmentExtendedInfoCompletedEventArgs e) =>
                     {
                         lock (m_mutex)
@@ -740,9 +730,8 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.GetSegmentListForDocumentCompleted += (object sender, GetSegmentListForDocumentCompletedEventArgs e) =>
                     {
                         lock (m_mutex)

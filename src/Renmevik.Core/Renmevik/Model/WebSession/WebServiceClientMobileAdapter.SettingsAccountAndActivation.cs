@@ -70,9 +70,8 @@ namespace Renmevik.Model.WebSession
 
                 // The listener is added once and then reused for every later call, so adding it on
                 // each call would deliver every reply several times.
-                if (m_listenerRegistered == false)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.GetLibraryItemSynchInfoCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
@@ -256,9 +255,8 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (m_listenerRegistered == false)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.GetUserPersonnalChannelRelatedInfoCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
@@ -313,9 +311,8 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (m_listenerRegistered == false)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.CreatePersonalChannelCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
@@ -369,9 +366,8 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (m_listenerRegistered == false)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.CreateCollectionCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
@@ -418,9 +414,8 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (m_listenerRegistered == false)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.CreateActivationCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
@@ -472,9 +467,8 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (m_listenerRegistered == false)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.CanInAppPurchaseCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
@@ -520,9 +514,8 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (m_listenerRegistered == false)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.ValidateReceiptCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
@@ -567,9 +560,8 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (m_listenerRegistered == false)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.LookupShortURLCompleted += (sender, e) =>
                     {
                         lock (m_mutex)

@@ -62,9 +62,8 @@ namespace Renmevik.Model.WebSession
                 // The service-side handler is attached only once for the lifetime of this adapter.
                 // Later calls reuse it, so handlers do not pile up and one reply does not raise
                 // the event several times.
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
 
                     m_client.CountPoolCollectionUploadInfoCompleted += (sender, e) =>
                     {
@@ -223,9 +222,8 @@ namespace Renmevik.Model.WebSession
         {
             lock (m_mutex)
             {
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
 
                     m_client.CreateMediaUploadSessionContextCompleted += (sender, e) =>
                     {
@@ -272,9 +270,8 @@ namespace Renmevik.Model.WebSession
         {
             lock (m_mutex)
             {
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
 
                     m_client.CreateMediaUploadSessionContextForContentPoolCompleted += (sender, e) =>
                     {
@@ -330,9 +327,8 @@ namespace Renmevik.Model.WebSession
                                                                    }
                                                                });
 
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
 
                     m_client.AddDocumentToCollectionCompleted += (sender, e) =>
                     {
@@ -404,9 +400,8 @@ namespace Renmevik.Model.WebSession
                                                                    }
                                                                });
 
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
 
                     m_client.AddTaggingTemplateToChannelCompleted += (sender, e) =>
                     {
@@ -468,9 +463,8 @@ namespace Renmevik.Model.WebSession
                                                                    }
                                                                });
 
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
 
                     m_client.GetTaggingTemplateInfoListCompleted += (sender, e) =>
                     {
@@ -535,9 +529,8 @@ namespace Renmevik.Model.WebSession
                                                                    }
                                                                });
 
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
 
                     m_client.GetTaggingTemplateCompleted += (sender, e) =>
                     {
@@ -589,9 +582,8 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void GetDocumentForSynchronizationAsync(long documentId, string securityToken, object userState)
         {
-            if (!m_listenerRegistered)
+            if (TryMarkHooked())
             {
-                m_listenerRegistered = true;
 
                 m_client.GetDocumentForSynchronizationCompleted += (sender, e) =>
                 {
@@ -631,9 +623,8 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void AddDocumentToCollectionsWithSynchAsync(long[] coolIdList, string document, string securityToken, bool mediaDirectUpload, object userState)
         {
-            if (!m_listenerRegistered)
+            if (TryMarkHooked())
             {
-                m_listenerRegistered = true;
 
                 m_client.AddDocumentToCollectionsWithSynchCompleted += (sender, e) =>
                 {
@@ -673,9 +664,8 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void DeleteDocumentInPoolAsync(long docId, string securityToken, DateTime? snapshotTime, object userState)
         {
-            if (!m_listenerRegistered)
+            if (TryMarkHooked())
             {
-                m_listenerRegistered = true;
 
                 m_client.DeleteDocumentInPoolCompleted += (sender, e) =>
                 {
@@ -711,9 +701,8 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void AddSynchronizedCollectionAsync(long poolId, CollUploadSynchData data, string securityToken, object userstate)
         {
-            if (!m_listenerRegistered)
+            if (TryMarkHooked())
             {
-                m_listenerRegistered = true;
 
                 m_client.AddSynchronizedCollectionCompleted += (sender, e) =>
                 {
@@ -753,9 +742,8 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void SynchronizeDocumentCollectionLinksAsync(CollDocLinksUpdateSynchInfo data, string securityToken, object userstate)
         {
-            if (!m_listenerRegistered)
+            if (TryMarkHooked())
             {
-                m_listenerRegistered = true;
 
                 m_client.SynchronizeDocumentCollectionLinksCompleted += (sender, e) =>
                 {
@@ -818,9 +806,8 @@ namespace Renmevik.Model.WebSession
                                                                    }
                                                                });
 
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
 
                     m_client.IsSynchroRequiredCompleted += (sender, e) =>
                     {
@@ -874,9 +861,8 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void SynchronizeDocumentAsync(string document, string securityToken, bool mediaDirectUpload, object userState)
         {
-            if (!m_listenerRegistered)
+            if (TryMarkHooked())
             {
-                m_listenerRegistered = true;
 
                 m_client.SynchronizeDocumentCompleted += (sender, e) =>
                 {
@@ -915,9 +901,8 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void DeleteSynchronizedCollectionAsync(long collId, string securityToken, DateTime? snapshotTime, object userState)
         {
-            if (!m_listenerRegistered)
+            if (TryMarkHooked())
             {
-                m_listenerRegistered = true;
 
                 m_client.DeleteSynchronizedCollectionCompleted += (sender, e) =>
                 {
@@ -956,9 +941,8 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void SynchronizeCollectionAsync(long collId, CollUploadSynchData data, string securityToken, object userState)
         {
-            if (!m_listenerRegistered)
+            if (TryMarkHooked())
             {
-                m_listenerRegistered = true;
 
                 m_client.SynchronizeCollectionCompleted += (sender, e) =>
                 {

@@ -57,11 +57,10 @@ namespace Renmevik.Model.WebSession
                     }
                 });
                 // The service-side handler is attached once per adapter instance and guarded by
-                // m_listenerRegistered. If it were attached on every call, each reply would be
+                // TryMarkHooked. If it were attached on every call, each reply would be
                 // raised to subscribers as many times as the method had been called.
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.GetUserCollectionRightsCompleted += (object sender, Renmevik.SessionModel.WebSessionModel.GetUserCollectionRightsCompletedEventArgs e) =>
                     {
                         lock (m_mutex)
@@ -118,9 +117,8 @@ namespace Renmevik.Model.WebSession
                         GetUserInfoCompleted(this, new AsyncCompletedEventArgs<UserInfo>(new TimeoutException(), false, null));
                     }
                 });
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.GetUserInfoCompleted += (object sender, Renmevik.SessionModel.WebSessionModel.GetUserInfoCompletedEventArgs e) =>
                     {
                         lock (m_mutex)
@@ -165,9 +163,8 @@ namespace Renmevik.Model.WebSession
                         GetWebServiceVersionCompleted(this, new AsyncCompletedEventArgs<string>(new TimeoutException(), false, null));
                     }
                 });
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.GetServiceVersionCompleted += (object sender, Renmevik.SessionModel.WebSessionModel.GetServiceVersionCompletedEventArgs e) =>
                     {
                         lock (m_mutex)
@@ -220,9 +217,8 @@ namespace Renmevik.Model.WebSession
                         IncrementMatchViewCountCompleted(this, new AsyncCompletedEventArgs(new TimeoutException(), false, null));
                     }
                 });
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.IncrementViewCountCompleted += (object sender, AsyncCompletedEventArgs e) =>
                     {
                         lock (m_mutex)
@@ -262,9 +258,8 @@ namespace Renmevik.Model.WebSession
                         IncrementSegmentViewCountCompleted(this, new AsyncCompletedEventArgs(new TimeoutException(), false, null));
                     }
                 });
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.IncrementSegmentViewCountCompleted += (object sender, AsyncCompletedEventArgs e) =>
                     {
                         lock (m_mutex)
@@ -302,9 +297,8 @@ namespace Renmevik.Model.WebSession
                         IsMatchFavoriteCompleted(this, new AsyncCompletedEventArgs<bool>(new TimeoutException(), false, null));
                     }
                 });
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.IsDocumentAlreadyFavoriteCompleted += (object sender, Renmevik.SessionModel.WebSessionModel.IsDocumentAlreadyFavoriteCompletedEventArgs e) =>
                     {
                         lock (m_mutex)
@@ -368,9 +362,8 @@ namespace Renmevik.Model.WebSession
                         GetSharedUrlCompleted(this, new AsyncCompletedEventArgs<GetSharedUrlResult>(new TimeoutException(), false, userState));
                     }
                 });
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     // The handler is created on the first call only, so the userState it captured
                     // comes from that first call.
                     m_client.GetSharedUrlCompleted += (object sender, Renmevik.SessionModel.WebSessionModel.GetSharedUrlCompletedEventArgs e) =>
@@ -412,9 +405,8 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void GetDocumentFromCollectionAsync(long collectionId, long documentId, string securityToken, object userState)
         {
-            if (!m_listenerRegistered)
+            if (TryMarkHooked())
             {
-                m_listenerRegistered = true;
                 m_client.GetDocumentFromCollectionCompleted += (object sender, Renmevik.SessionModel.WebSessionModel.GetDocumentFromCollectionCompletedEventArgs e) =>
                 {
                     if (GetDocumentFromCollectionCompleted != null)
@@ -461,9 +453,8 @@ namespace Renmevik.Model.WebSession
                         CountFavoriteMatchCompleted(this, new AsyncCompletedEventArgs<int>(new TimeoutException(), false, userState));
                     }
                 });
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.CountFavoriteDocumentCompleted += (object sender, Renmevik.SessionModel.WebSessionModel.CountFavoriteDocumentCompletedEventArgs e) =>
                     {
                         lock (m_mutex)
@@ -511,9 +502,8 @@ namespace Renmevik.Model.WebSession
                         GetFavoriteMatchListCompleted(this, new AsyncCompletedEventArgs<DCPReference[]>(new TimeoutException(), false, userState));
                     }
                 });
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.GetFavoriteDocumentListCompleted += (object sender, Renmevik.SessionModel.WebSessionModel.GetFavoriteDocumentListCompletedEventArgs e) =>
                     {
                         lock (m_mutex)
@@ -567,9 +557,8 @@ namespace Renmevik.Model.WebSession
                         AddMatchToFavoriteCompleted(this, new AsyncCompletedEventArgs(new TimeoutException(), false, null));
                     }
                 });
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.AddDocumentToFavoriteCompleted += (object sender, Renmevik.SessionModel.WebSessionModel.AddDocumentToFavoriteCompletedEventArgs e) =>
                     {
                         lock (m_mutex)

@@ -142,8 +142,6 @@ namespace Renmevik.Model.WebSession
             }
         }
 
-        private bool m_listenerRegistered = false;
-
         // Public methods :
 
         public override void CheckContentAccessAsync(Renmevik.Library.Base.DCPReference contentReference, string securityToken)
@@ -173,9 +171,8 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     // The handler is attached only once. Attaching it on every call would raise
                     // the public event several times per reply.
                     m_client.CheckContentAccessCompleted += (sender, e) =>
@@ -275,9 +272,8 @@ namespace Renmevik.Model.WebSession
 
         public override void CreateSecurityTokenAsync(string username, string password)
         {
-            if (!m_listenerRegistered)
+            if (TryMarkHooked(nameof(m_client.CreateSecurityToken2Completed)))
             {
-                m_listenerRegistered = true;
                 m_client.CreateSecurityToken2Completed += (sender, e) =>
                 {
                     if (CreateSecurityTokenCompleted != null)
@@ -319,9 +315,8 @@ namespace Renmevik.Model.WebSession
 
         public override void CreateExternalLoginSecurityTokenAsync(DCPSecurity.Base.ExternalLoginInfo externalLoginInfo)
         {
-            if (!m_listenerRegistered)
+            if (TryMarkHooked())
             {
-                m_listenerRegistered = true;
                 m_client.CreateExternalLoginSecurityTokenCompleted += (sender, e) =>
                 {
                     if (CreateExternalLoginSecurityTokenCompleted != null)
@@ -365,9 +360,8 @@ namespace Renmevik.Model.WebSession
 
         public override void CreateAutomaticSecurityTokenAsync(DCPSecurity.Base.AutomaticLoginInfo automaticLoginInfo)
         {
-            if (!m_listenerRegistered)
+            if (TryMarkHooked())
             {
-                m_listenerRegistered = true;
                 m_client.CreateAutomaticSecurityTokenExtCompleted += (sender, e) =>
                 {
                     if (CreateAutomaticSecurityTokenCompleted != null)
@@ -410,9 +404,8 @@ namespace Renmevik.Model.WebSession
 
         public override void CreateAutomaticSecurityTokenAsync(string automaticLoginId)
         {
-            if (!m_listenerRegistered)
+            if (TryMarkHooked(nameof(m_client.CreateAutomaticSecurityTokenCompleted)))
             {
-                m_listenerRegistered = true;
                 m_client.CreateAutomaticSecurityTokenCompleted += (sender, e) =>
                 {
                     if (CreateAutomaticSecurityTokenCompleted != null)
@@ -470,9 +463,8 @@ namespace Renmevik.Model.WebSession
 
         public override void SignInDirectAsync(DCPSecurity.Base.LoginInfo loginInfo)
         {
-            if (!m_listenerRegistered)
+            if (TryMarkHooked())
             {
-                m_listenerRegistered = true;
                 m_client.SignInDirectCompleted += (sender, e) =>
                 {
                     if (SignInCompleted != null)
@@ -518,9 +510,8 @@ namespace Renmevik.Model.WebSession
         /// </summary>
         public override void SignInAutomaticAsync(DCPSecurity.Base.AutomaticLoginInfo automaticLoginInfo)
         {
-            if (!m_listenerRegistered)
+            if (TryMarkHooked())
             {
-                m_listenerRegistered = true;
                 m_client.SignInAutomaticCompleted += (sender, e) =>
                 {
                     if (SignInCompleted != null)
@@ -560,9 +551,8 @@ namespace Renmevik.Model.WebSession
 
         public override void SignInExternalAsync(DCPSecurity.Base.ExternalLoginInfo externalLoginInfo)
         {
-            if (!m_listenerRegistered)
+            if (TryMarkHooked())
             {
-                m_listenerRegistered = true;
                 m_client.SignInExternalCompleted += (sender, e) =>
                 {
                     if (SignInCompleted != null)
@@ -604,9 +594,8 @@ namespace Renmevik.Model.WebSession
 
         public override void RevokeSecurityTokenAsync(string username, DCPSecurity.Base.ClientAppInfo clientAppInfo, string securityToken)
         {
-            if (!m_listenerRegistered)
+            if (TryMarkHooked())
             {
-                m_listenerRegistered = true;
                 m_client.RevokeSecurityTokenCompleted += (sender, e) =>
                 {
                     if (RevokeSecurityTokenCompleted != null)
@@ -625,9 +614,8 @@ namespace Renmevik.Model.WebSession
 
         public override void UpgradeSecurityTokenWithLimitedAccessAsync(string token, DCPSecurity.Base.LimitedAccessRequest limitedAccessRequest)
         {
-            if (!m_listenerRegistered)
+            if (TryMarkHooked())
             {
-                m_listenerRegistered = true;
                 m_client.UpgradeSecurityTokenWithLimitedAccessCompleted += (sender, e) =>
                 {
                     if (UpgradeSecurityTokenWithLimitedAccessCompleted != null)
@@ -656,9 +644,8 @@ namespace Renmevik.Model.WebSession
             // Generates a local session key so we can communicate securly
             m_cryptorBehavior.InitializeLoginSession();
 
-            if (!m_listenerRegistered)
+            if (TryMarkHooked())
             {
-                m_listenerRegistered = true;
                 m_client.GetAnonymousTokenCompleted += (sender, e) =>
                 {
                     if (GetAnonymousTokenCompleted != null)
@@ -702,9 +689,8 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.LinkAccountToBrandedAppCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
@@ -749,9 +735,8 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-				if (!m_listenerRegistered)
+				if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.GetAttachedFileListCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
@@ -810,9 +795,8 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.GetChannelInfoCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
@@ -864,9 +848,8 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.GetMySubscriptionsCompleted += (sender, e) =>
                     {
                         lock (m_mutex)

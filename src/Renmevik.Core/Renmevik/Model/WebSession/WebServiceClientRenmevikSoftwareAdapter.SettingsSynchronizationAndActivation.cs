@@ -70,7 +70,7 @@ namespace Renmevik.Model.WebSession
         public virtual void SynchronizeDocumentCollectionLinksAsync(CollDocLinksUpdateSynchInfo data, 
             string securityToken, object userState)
         {
-            if (!m_listenerRegistered)
+            if (TryMarkHooked())
             {
                 m_client.SynchronizeDocumentCollectionLinksCompleted += (sender, e) =>
                 {
@@ -82,7 +82,6 @@ namespace Renmevik.Model.WebSession
                         else { this.SynchronizeDocumentCollectionLinksCompleted(this, new AsyncCompletedEventArgs(null, e.Cancelled, userState)); }
                     }
                 };
-                m_listenerRegistered = true;
             }
             // The counter is sent as the user state, but it is not incremented here.
             m_client.SynchronizeDocumentCollectionLinksAsync(data, GetSecurityToken(securityToken), m_counter);
@@ -131,7 +130,7 @@ namespace Renmevik.Model.WebSession
                     }
                 });
                 
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
                     m_client.IsSynchroRequiredCompleted += (sender, e) =>
                     {
@@ -160,7 +159,6 @@ namespace Renmevik.Model.WebSession
                         }
                     };
 
-                    m_listenerRegistered = true;
                 }
                 // The request is sent inside the lock, after the timer and the listener are in
                 // place, so a fast reply cannot arrive before the counter and timer it is checked
@@ -185,11 +183,10 @@ namespace Renmevik.Model.WebSession
 
         public virtual void SynchronizeDocumentAsync(string document, String securityToken, bool mediaDirectUpload, object userState)
         {
-            if (!m_listenerRegistered)
+            if (TryMarkHooked())
             {
-                // The flag is set before subscribing; it is the same flag checked by every other
-                // async method in this class.
-                m_listenerRegistered = true;
+                // The method is marked as hooked before subscribing; each other async method in
+                // this class is marked under its own key.
                 this.m_client.SynchronizeDocumentCompleted += (sender, e) =>
                 {
                     if (this.SynchronizeDocumentCompleted != null)
@@ -223,7 +220,7 @@ namespace Renmevik.Model.WebSession
 
         public virtual void DeleteSynchronizedCollectionAsync(Int64 collId, String securityToken, DateTime? snapshotTime, object userState)
         {
-           if (!m_listenerRegistered)
+           if (TryMarkHooked())
            {
                m_client.DeleteSynchronizedCollectionCompleted += (sender, e) =>
                {
@@ -233,7 +230,6 @@ namespace Renmevik.Model.WebSession
                        else { this.DeleteSynchronizedCollectionCompleted(this, new AsyncCompletedEventArgs(null, e.Cancelled, userState)); }
                    }
                };
-            m_listenerRegistered = true;
            }
            // Only the collection id and the token are sent. The snapshot time does not reach the
            // service.
@@ -253,9 +249,8 @@ namespace Renmevik.Model.WebSession
 
         public virtual void SynchronizeCollectionAsync(Int64 collId, CollUploadSynchData data, String securityToken, object userState)
         {
-            if (!m_listenerRegistered)
+            if (TryMarkHooked())
             {
-                m_listenerRegistered = true;
                 m_client.SynchronizeCollectionCompleted += (sender, e) =>
                 {
                     if (this.SynchronizeCollectionCompleted != null)
@@ -300,7 +295,7 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
                     m_client.GetMySubscriptionsCompleted += (sender, e) =>
                     {
@@ -318,7 +313,6 @@ namespace Renmevik.Model.WebSession
                             }
                         }
                     };
-                    m_listenerRegistered = true;
                 }
                 m_client.GetMySubscriptionsAsync(startIndex, endIndex, sort, GetSecurityToken(securityToken), m_counter);
             }
@@ -393,7 +387,7 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
                     m_client.CreateActivationCompleted += (sender, e) =>
                     {
@@ -411,7 +405,6 @@ namespace Renmevik.Model.WebSession
                             }
                         }
                     };
-                    m_listenerRegistered = true;
                 }
                 ActivationRequest activationData = new ActivationRequest()
                 {
@@ -710,7 +703,7 @@ Func<T> getResult)
                     }
                 });
 
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
                     m_client.CreateActivationCompleted += (sender, e) =>
                     {
@@ -728,7 +721,6 @@ Func<T> getResult)
                             }
                         }
                     };
-                    m_listenerRegistered = true;
                 }
                 ActivationRequest activationData = new ActivationRequest()
                 {

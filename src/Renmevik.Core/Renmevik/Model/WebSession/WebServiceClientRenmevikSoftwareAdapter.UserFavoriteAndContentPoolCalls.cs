@@ -59,9 +59,8 @@ namespace Renmevik.Model.WebSession
                                     });
 
                 //Setup a listener (only once per object instance)
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     // The handler is attached to the shared WCF client and serves every later
                     // call, so it reads the current counter rather than values captured from this
                     // call.
@@ -147,9 +146,8 @@ namespace Renmevik.Model.WebSession
                 });
 
                 //Setup a listener (only once per object instance)
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.GetSegmentListForDocumentCompleted += delegate(object sender, GetSegmentListForDocumentCompletedEventArgs e)
                     {
                         lock (m_mutex)
@@ -225,9 +223,8 @@ namespace Renmevik.Model.WebSession
                                     });
 
                 //Setup a listener (only once per object instance)
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.GetUserCollectionRightsCompleted += delegate(object sender, Renmevik.DCPSecurity.Base.GetUserCollectionRightsCompletedEventArgs e)
                     {
                         lock (m_mutex)
@@ -336,9 +333,8 @@ namespace Renmevik.Model.WebSession
                 });
 
                 //Setup a listener (only once per object instance)
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.GetSharedUrlCompleted += delegate(object sender, GetSharedUrlCompletedEventArgs e)
                     {
                         lock (m_mutex)
@@ -405,9 +401,8 @@ namespace Renmevik.Model.WebSession
                 });
 
                 //Setup a listener (only once per object instance)
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.IncrementViewCountCompleted += delegate(object sender, AsyncCompletedEventArgs e)
                     {
                         lock (m_mutex)
@@ -470,9 +465,8 @@ namespace Renmevik.Model.WebSession
                 });
 
                 //Setup a listener (only once per object instance)
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.IncrementSegmentViewCountCompleted += delegate(object sender, AsyncCompletedEventArgs e)
                     {
                         lock (m_mutex)
@@ -536,9 +530,8 @@ namespace Renmevik.Model.WebSession
                 });
 
                 //Setup a listener (only once per object instance)
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.IsDocumentAlreadyFavoriteCompleted += delegate(object sender, IsDocumentAlreadyFavoriteCompletedEventArgs e)
                     {
                         lock (m_mutex)
@@ -600,9 +593,8 @@ namespace Renmevik.Model.WebSession
                 });
 
                 //Setup a listener (only once per object instance)
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.GetDocumentFromCollectionCompleted += delegate(object sender, GetDocumentFromCollectionCompletedEventArgs e)
                     {
                         lock (m_mutex)
@@ -664,9 +656,8 @@ namespace Renmevik.Model.WebSession
                 });
 
                 //Setup a listener (only once per object instance)
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.CountFavoriteDocumentCompleted += delegate(object sender, CountFavoriteDocumentCompletedEventArgs e)
                     {
                         lock (m_mutex)
@@ -735,9 +726,8 @@ namespace Renmevik.Model.WebSession
                 });
 
                 //Setup a listener (only once per object instance)
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.GetFavoriteDocumentListCompleted += delegate(object sender, GetFavoriteDocumentListCompletedEventArgs e)
                     {
                         lock (m_mutex)
@@ -809,9 +799,8 @@ namespace Renmevik.Model.WebSession
                 });
 
                 //Setup a listener (only once per object instance)
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.GetContentPoolInfoListWithPagingCompleted += delegate(object sender, GetContentPoolInfoListWithPagingCompletedEventArgs e)
                     {
                         lock (m_mutex)

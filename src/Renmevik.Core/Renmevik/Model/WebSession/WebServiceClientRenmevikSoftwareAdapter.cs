@@ -43,11 +43,6 @@ namespace Renmevik.Model.WebSession
         ClientMessageSecurityBehavior m_cryptorBehavior;
 
         /// <summary>
-        /// Boolean indicating if the generic listener is registered
-        /// </summary>
-        bool m_listenerRegistered;
-
-        /// <summary>
         /// Boolean indicating if a timeout occurred
         /// </summary>
         bool m_hasTimedOut;
@@ -161,11 +156,10 @@ namespace Renmevik.Model.WebSession
         /// <remarks>Must be associated to the CreateSecurityTokenCompleted event</remarks>
         public virtual void CreateSecurityTokenAsync(LoginInfo loginInfo)
         {
-            // The completion handler is attached only while the shared flag is still false. Later
-            // calls reuse the handler attached by the first call.
-            if (!m_listenerRegistered)
+            // The completion handler is attached by the first call of this method. Later calls
+            // reuse it.
+            if (TryMarkHooked())
             {
-                m_listenerRegistered = true;
                 m_client.CreateSecurityTokenExtCompleted += (sender, e) =>
                 {
                     if (CreateSecurityTokenCompleted != null)
@@ -211,9 +205,8 @@ namespace Renmevik.Model.WebSession
         /// <remarks>Must be associated to the CreateSecurityTokenCompleted event</remarks>
         public virtual void CreateSecurityTokenAsync(string username, string password)
         {
-            if (!m_listenerRegistered)
+            if (TryMarkHooked(nameof(m_client.CreateSecurityTokenCompleted)))
             {
-                m_listenerRegistered = true;
                 m_client.CreateSecurityTokenCompleted += (sender, e) =>
                 {
                     if (CreateSecurityTokenCompleted != null)
@@ -311,9 +304,8 @@ namespace Renmevik.Model.WebSession
         /// <remarks>Must be associated to the CreateAutomaticSecurityTokenCompleted event</remarks>
         public virtual void CreateAutomaticSecurityTokenAsync(AutomaticLoginInfo automaticLoginInfo)
         {
-            if (!m_listenerRegistered)
+            if (TryMarkHooked())
             {
-                m_listenerRegistered = true;
                 m_client.CreateAutomaticSecurityTokenExtCompleted += (sender, e) =>
                 {
                     if (CreateAutomaticSecurityTokenCompleted != null)
@@ -486,9 +478,8 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.RevokeSecurityTokenCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
@@ -666,9 +657,8 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.GetChannelInfoCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
@@ -813,9 +803,8 @@ namespace Renmevik.Model.WebSession
                     }
                 });
 
-                if (!m_listenerRegistered)
+                if (TryMarkHooked())
                 {
-                    m_listenerRegistered = true;
                     m_client.GetCollectionInfoCompleted += (sender, e) =>
                     {
                         lock (m_mutex)
