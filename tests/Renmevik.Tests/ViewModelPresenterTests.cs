@@ -1,12 +1,13 @@
 using Moq;
 using Renmevik.Common;
 using Renmevik.ViewModel.Presenter;
+using Renmevik.ViewModel.Presenter.Resources;
 using Xunit;
 
 namespace Renmevik.Tests
 {
     /// <summary>
-    /// 039: the recipients typed in the share panel (DataValidator) and the filter list that keeps
+    /// 039: the recipients typed in the share panel (DataValidator), the mail intro it sends, and the filter list that keeps
     /// filters of the same name. The share, keyword-tree and filter-set view models derive from
     /// ViewModelBase and need PresentationCore, which Mono lacks.
     /// </summary>
@@ -46,6 +47,13 @@ namespace Renmevik.Tests
                 list.AddUnique(filter.Object);
             }
             Assert.Equal(3, list.Count);
+        }
+
+        [Fact]
+        public void MailMessageIntro_FormatsWithTheSenderAlone()
+        {
+            Assert.EndsWith("Coach Smith", PresenterCommonViewModelStrings.IDS_MailMessageIntroFormat("Coach Smith"));
+            Assert.EndsWith("Coach Smith", PresenterCommonViewModelStrings.IDS_MailMessageIntroMultiContentFormat("Coach Smith"));
         }
     }
 }

@@ -158,9 +158,9 @@ namespace Renmevik.ViewModel.Presenter.Resources
         /// <summary>
         ///   Looks up a localized string similar to Hi,
         ///
-        ///Please find attached the following sequence{0}.
+        ///Please find attached the following sequence.
         ///
-        ///{1}.
+        ///{0}.
         /// </summary>
         public static string IDS_MailMessageIntro { get { return ResourceManager.GetString("IDS_MailMessageIntro", _resourceCulture); } }
 
@@ -238,9 +238,9 @@ namespace Renmevik.ViewModel.Presenter.Resources
         /// <summary>
         ///   Looks up a localized string similar to Hi,
         ///
-        ///Please find attached the following sequence{0}.
+        ///Please find attached the following sequence.
         ///
-        ///{1}.
+        ///{0}.
         /// </summary>
         public static string IDS_MailMessageIntroFormat(object arg0) {
             return string.Format(_resourceCulture, IDS_MailMessageIntro, arg0);
@@ -335,9 +335,9 @@ namespace Renmevik.ViewModel.Presenter.Resources
             /// <summary>
             ///   Looks up a localized string similar to Hi,
             ///
-            ///Please find attached the following sequence{0}.
+            ///Please find attached the following sequence.
             ///
-            ///{1}.
+            ///{0}.
             /// </summary>
             public const string IDS_MailMessageIntro = "IDS_MailMessageIntro";
             /// <summary>
