@@ -753,10 +753,10 @@ namespace Renmevik.ViewModel.Presenter
 
 					m_navigationTreeDefinitionVMList.Add(navigationTreeDefinitionVM);
 				}
-
-				// With no stored list, the previous selection is not cleared here.
-				SetSelectedNavigationTreeDefinition(0);
 			}
+
+			// With no stored list, this clears the selection and the edit view model's definition.
+			SetSelectedNavigationTreeDefinition(0);
 
 			RaisePropertyChanged("NavigationTreeDefinitionVMList");
 			RaisePropertyChanged("HasNavigationTreeDefinition");
