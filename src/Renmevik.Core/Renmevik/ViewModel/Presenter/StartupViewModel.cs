@@ -90,6 +90,8 @@ namespace Renmevik.ViewModel.Presenter
             m_loginViewModel.HasRememberLogin = true;
             m_loginViewModel.LoginChanged += new LoginEventHandler(m_loginViewModel_LoginChanged);
 
+            m_errorViewModel = new ErrorViewModel();
+
             m_channelSelectionViewModel = new ChannelSelectionViewModel(presenterContext, channelListDataRetriever);
             // Stays hidden until a channel list has been received, so the login view is the only
             // one shown at first.
