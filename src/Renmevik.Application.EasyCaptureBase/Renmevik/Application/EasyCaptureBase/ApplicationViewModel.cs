@@ -323,6 +323,9 @@ namespace Renmevik.Application.EasyCaptureBase
             m_remotePresenterData = new MobilePresenterData(uiCulture, supportedUICultures, presenterItemFactory);
             presenterItemFactory.PresenterContext = m_remotePresenterData;
 
+            // The local session follows the remote session's login state, token and user info
+            m_remotePresenterData.SessionManager.PropertyChanged += new PropertyChangedEventHandler(RemoteSessionManager_PropertyChanged);
+
             // Globals operations (image retrieval, etc.)
             DataUpdaterScheduler.Instance.Initialize(m_remotePresenterData, Renmevik.Common.ApplicationLifeCycle.Instance, m_logger);
 
