@@ -239,10 +239,8 @@ namespace Renmevik.Application.EasyCapture
 					m_scrollView.ScrollTo(m_value, 0);
 				
 				});
-				// m_isLayouting stays true if ScrollX is already nonzero, which suppresses frame
-				// stepping from then on.
-				m_isLayouting = false;
 			}
+			m_isLayouting = false;
 		}
 		
 		void DoDraw(Canvas canvas)
