@@ -81,7 +81,7 @@ namespace Renmevik.Application.EasyCapture
 			}
 
 			// Exactly one indicator group is shown per state. Text and bar show for active states,
-			// the idle icon for NotReady or Resuming, the OK icon for Cancelled, and the error
+			// the idle icon for NotReady or Resuming, the OK icon for Completed, and the error
 			// icon for Error. Any other state shows no indicator.
 			if ((optPropertyName == null) || (optPropertyName == "State"))
 			{
@@ -111,7 +111,7 @@ namespace Renmevik.Application.EasyCapture
 						: ViewStates.Gone;
 				if (null != holder.PublishingFinishedOk)
 					holder.PublishingFinishedOk.Visibility =
-						((publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.Cancelled))
+						((publishingJobItem.State == Renmevik.Common.BackgroundWorkerState.Completed))
 						? ViewStates.Visible
 						: ViewStates.Gone;
 				if (null != holder.PublishingFinishedError)
