@@ -2,10 +2,13 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Security.Cryptography.X509Certificates;
 using System.ServiceModel;
 using System.Threading;
+using System.Windows.Threading;
+using Renmevik.Common;
 using Renmevik.DCPSecurity.Base;
 using Renmevik.Model.Session;
 using Renmevik.Model.WebSession;
@@ -280,6 +283,34 @@ namespace Renmevik.Tests
                     WebServiceClientMobileAdapter.ServerBaseUrl = previous;
                     host.Abort();
                 }
+            }
+        }
+
+        [Fact]
+        public void RenmevikSoftwareAdapterTimesOutAViewCountIncrementThatNoOneListensTo()
+        {
+            SynchronizationContext.SetSynchronizationContext(null);
+            FieldInfo timeout = typeof(WebServiceClientRenmevikSoftwareAdapter).GetField("TIMEOUT", BindingFlags.NonPublic | BindingFlags.Static);
+            object previousTimeout = timeout.GetValue(null);
+            string previous = WebServiceClientRenmevikSoftwareAdapter.ServerBaseUrl;
+            // The service takes the connection and never answers, so the one-second timeout fires.
+            TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
+            silent.Start();
+            try
+            {
+                timeout.SetValue(null, 1);
+                WebServiceClientRenmevikSoftwareAdapter.ServerBaseUrl = "https://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port + "/";
+                new WebServiceClientRenmevikSoftwareAdapter().IncrementMatchViewCountAsync(1, 2, 3, Guid.NewGuid().ToString());
+                // The dispatcher runs past the timeout, which has no subscriber to report to.
+                DispatcherFrame frame = new DispatcherFrame();
+                new OneTimeDispatcherTimer(3000, () => frame.Continue = false);
+                Dispatcher.PushFrame(frame);
+            }
+            finally
+            {
+                timeout.SetValue(null, previousTimeout);
+                WebServiceClientRenmevikSoftwareAdapter.ServerBaseUrl = previous;
+                silent.Stop();
             }
         }
 

@@ -46,10 +46,9 @@ namespace Renmevik.Model.WebSession
                 {
                     lock (m_mutex)
                     {
-                        // The timeout event is raised without a null check, so it assumes a
-                        // subscriber is attached.
+                        // With no subscriber attached, the timeout is not reported.
                         m_hasTimedOut = true;
-                        GetMatchExtendedInfoCompleted(this, new AsyncCompletedEventArgs<MatchExtended>(new TimeoutException(), false, null));
+                        GetMatchExtendedInfoCompleted?.Invoke(this, new AsyncCompletedEventArgs<MatchExtended>(new TimeoutException(), false, null));
                     }
                 });
 
@@ -130,7 +129,7 @@ namespace Renmevik.Model.WebSession
                         m_hasTimedOut = true;
                         // The user state is captured from this call, so a timeout reports the
                         // caller's own state.
-                        GetMatchInfoListCompleted(this, new AsyncCompletedEventArgs<MatchBasic[]>(new TimeoutException(), false, userState));
+                        GetMatchInfoListCompleted?.Invoke(this, new AsyncCompletedEventArgs<MatchBasic[]>(new TimeoutException(), false, userState));
                     }
                 });
 
@@ -214,7 +213,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        GetMatchInfoListFromIdCompleted(this, new AsyncCompletedEventArgs<MatchBasic[]>(new TimeoutException(), false, userstate));
+                        GetMatchInfoListFromIdCompleted?.Invoke(this, new AsyncCompletedEventArgs<MatchBasic[]>(new TimeoutException(), false, userstate));
                     }
                 });
 
@@ -268,7 +267,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        GetMatchInfoListPageCompleted(this, new AsyncCompletedEventArgs<MatchBasicListPage>(new TimeoutException(), false, userState));
+                        GetMatchInfoListPageCompleted?.Invoke(this, new AsyncCompletedEventArgs<MatchBasicListPage>(new TimeoutException(), false, userState));
                     }
                 });
 
@@ -437,7 +436,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        GetSceneExtendedInfoCompleted(this, new AsyncCompletedEventArgs<SceneExtended>(new TimeoutException(), false, null));
+                        GetSceneExtendedInfoCompleted?.Invoke(this, new AsyncCompletedEventArgs<SceneExtended>(new TimeoutException(), false, null));
                     }
                 });
 
@@ -482,7 +481,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        GetSceneInfoListCompleted(this, new AsyncCompletedEventArgs<SceneBasic[]>(new TimeoutException(), false, null));
+                        GetSceneInfoListCompleted?.Invoke(this, new AsyncCompletedEventArgs<SceneBasic[]>(new TimeoutException(), false, null));
                     }
                 });
 
@@ -567,7 +566,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        GetSegmentExtendedInfoCompleted(this, new AsyncCompletedEventArgs<Renmevik.Library.Base.SegmentExtended>(new TimeoutException(), false, null));
+                        GetSegmentExtendedInfoCompleted?.Invoke(this, new AsyncCompletedEventArgs<Renmevik.Library.Base.SegmentExtended>(new TimeoutException(), false, null));
                     }
                 });
 

@@ -54,7 +54,7 @@ namespace Renmevik.Model.WebSession
                                             // reply that arrives after the timeout has already
                                             // been reported.
                                             this.m_hasTimedOut = true;
-                                            GetSegmentKeywordListWithIdListCompleted(this, new AsyncCompletedEventArgs<KeywordListWithId[]>(new TimeoutException(), false, null));
+                                            GetSegmentKeywordListWithIdListCompleted?.Invoke(this, new AsyncCompletedEventArgs<KeywordListWithId[]>(new TimeoutException(), false, null));
                                         }
                                     });
 
@@ -141,7 +141,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         this.m_hasTimedOut = true;
-                        GetSegmentInfoListCompleted(this, new AsyncCompletedEventArgs<SegmentBasic[]>(new TimeoutException(), false, null));
+                        GetSegmentInfoListCompleted?.Invoke(this, new AsyncCompletedEventArgs<SegmentBasic[]>(new TimeoutException(), false, null));
                     }
                 });
 
@@ -218,7 +218,7 @@ namespace Renmevik.Model.WebSession
                                         lock (m_mutex)
                                         {
                                             this.m_hasTimedOut = true;
-                                            GetUserCollectionBondCompleted(this, new AsyncCompletedEventArgs<UserCollectionRights>(new TimeoutException(), false, null));
+                                            GetUserCollectionBondCompleted?.Invoke(this, new AsyncCompletedEventArgs<UserCollectionRights>(new TimeoutException(), false, null));
                                         }
                                     });
 
@@ -328,7 +328,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         this.m_hasTimedOut = true;
-                        GetSharedUrlCompleted(this, new AsyncCompletedEventArgs<GetSharedUrlResult>(new TimeoutException(), false, null));
+                        GetSharedUrlCompleted?.Invoke(this, new AsyncCompletedEventArgs<GetSharedUrlResult>(new TimeoutException(), false, null));
                     }
                 });
 
@@ -396,7 +396,7 @@ namespace Renmevik.Model.WebSession
                         this.m_hasTimedOut = true;
                         // A timeout is reported with the non-generic AsyncCompletedEventArgs,
                         // because this operation returns no value.
-                        IncrementMatchViewCountCompleted(this, new AsyncCompletedEventArgs(new TimeoutException(), false, null));
+                        IncrementMatchViewCountCompleted?.Invoke(this, new AsyncCompletedEventArgs(new TimeoutException(), false, null));
                     }
                 });
 
@@ -460,7 +460,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         this.m_hasTimedOut = true;
-                        IncrementSegmentViewCountCompleted(this, new AsyncCompletedEventArgs(new TimeoutException(), false, null));
+                        IncrementSegmentViewCountCompleted?.Invoke(this, new AsyncCompletedEventArgs(new TimeoutException(), false, null));
                     }
                 });
 
@@ -525,7 +525,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         this.m_hasTimedOut = true;
-                        IsMatchFavoriteCompleted(this, new AsyncCompletedEventArgs<bool>(new TimeoutException(), false, null));
+                        IsMatchFavoriteCompleted?.Invoke(this, new AsyncCompletedEventArgs<bool>(new TimeoutException(), false, null));
                     }
                 });
 
@@ -588,7 +588,7 @@ namespace Renmevik.Model.WebSession
                         this.m_hasTimedOut = true;
                         // The timeout arguments carry the caller's userstate so subscribers can
                         // match the timeout to their request.
-                        GetDocumentFromCollectionCompleted(this, new AsyncCompletedEventArgs<string>(new TimeoutException(), false, userstate));
+                        GetDocumentFromCollectionCompleted?.Invoke(this, new AsyncCompletedEventArgs<string>(new TimeoutException(), false, userstate));
                     }
                 });
 
@@ -651,7 +651,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         this.m_hasTimedOut = true;
-                        CountFavoriteMatchCompleted(this, new AsyncCompletedEventArgs<int>(new TimeoutException(), false, userstate));
+                        CountFavoriteMatchCompleted?.Invoke(this, new AsyncCompletedEventArgs<int>(new TimeoutException(), false, userstate));
                     }
                 });
 
@@ -721,7 +721,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         this.m_hasTimedOut = true;
-                        GetFavoriteMatchListCompleted(this, new AsyncCompletedEventArgs<DCPReference[]>(new TimeoutException(), false, userstate));
+                        GetFavoriteMatchListCompleted?.Invoke(this, new AsyncCompletedEventArgs<DCPReference[]>(new TimeoutException(), false, userstate));
                     }
                 });
 
@@ -794,7 +794,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         this.m_hasTimedOut = true;
-                        GetContentPoolInfoListWithPagingCompleted(this, new AsyncCompletedEventArgs<ContentPoolShortInfo[]>(new TimeoutException(), false, null));
+                        GetContentPoolInfoListWithPagingCompleted?.Invoke(this, new AsyncCompletedEventArgs<ContentPoolShortInfo[]>(new TimeoutException(), false, null));
                     }
                 });
 
