@@ -90,9 +90,9 @@ namespace Renmevik.Publishing.BackgroundTransferService
         public int NumConcurrentRequests { get; set; }
 
         /// <summary>
-        /// The source is a local file that must already exist, because its length seeds BytesTotal
-        /// before the download starts. Credentials must be set before this call, since it casts
-        /// them to build the cloud key.
+        /// The source is the local file the download writes, and need not exist yet; when it does,
+        /// its length seeds BytesTotal before the download starts, otherwise BytesTotal starts at 0.
+        /// Credentials must be set before this call, since it casts them to build the cloud key.
         /// </summary>
         public void Assign(string source, string target)
         {
@@ -108,7 +108,7 @@ namespace Renmevik.Publishing.BackgroundTransferService
             {
                 
                 var fileInfo = new FileInfo(source);
-                this.m_jobProgress.BytesTotal = (ulong)fileInfo.Length;
+                this.m_jobProgress.BytesTotal = fileInfo.Exists ? (ulong)fileInfo.Length : 0;
             }
             catch (Exception any_exception)
             {
@@ -370,7 +370,7 @@ namespace Renmevik.Publishing.BackgroundTransferService
             } 
 
             var fileInfo = new FileInfo(Source);
-            LogHelper.LogInfo(m_logger, string.Format("AmazonS3DownloadJob: preparing transfer for '{0}' (file size is {1} bytes)", Source, fileInfo.Length));
+            LogHelper.LogInfo(m_logger, string.Format("AmazonS3DownloadJob: preparing transfer for '{0}' (file size is {1} bytes)", Source, fileInfo.Exists ? fileInfo.Length : 0));
             // A fresh TransferUtility is built on each start, because CleanUpResource disposes the
             // previous one.
             this.m_transferUtility = this.CreateTransferUtility(s3_transfer_credentials);
@@ -427,8 +427,9 @@ namespace Renmevik.Publishing.BackgroundTransferService
                     else if (task.IsCompleted)
                     {
                         // Rate is bits over seconds times 1000; for 2,000,000 bytes in 4 s that is
-                        // 16,000,000 / 4000 = 4000 kbps. fileInfo holds the length captured before
-                        // the download.
+                        // 16,000,000 / 4000 = 4000 kbps. fileInfo is refreshed first, so this is the
+                        // length of the downloaded file.
+                        fileInfo.Refresh();
                         LogHelper.LogInfo(m_logger, string.Format(@"AmazonS3DownloadJob: Download task completed, transfer done in {0:f2} sec., {1} bytes ({2:f2} kbps)",
                                                                duration.TotalSeconds, fileInfo.Length,  (duration.TotalSeconds != 0) ? ((fileInfo.Length * 8) / (duration.TotalSeconds * 1000)) : 0));
                                                                      
