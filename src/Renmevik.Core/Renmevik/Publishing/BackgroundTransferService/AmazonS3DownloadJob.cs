@@ -397,15 +397,16 @@ namespace Renmevik.Publishing.BackgroundTransferService
             try
             {
                 LogHelper.LogInfo(m_logger, string.Format("AmazonS3DownloadJob: Starting upload of {0} at time {1}",m_downloadRequest.FilePath,m_startTime));
-                // Returns without waiting; the outcome is handled in the continuation, and the job
-                // is marked running right after this call.
+                // The job is marked running before the call, which returns without waiting; the
+                // outcome is handled in the continuation.
+                this.State = BackgroundWorkerState.running;
                 var task = m_transferUtility.DownloadAsync(m_downloadRequest, m_cancellationTokenSource.Token);
 
                 // Please note that this delegate is executed in a different thread (Task VS Thread)
                 task.ContinueWith((Task t) =>
                 {
-                    // This continuation may run before the running state below is set, so a fast
-                    // finish could be overwritten back to running.
+                    // The running state is set before the download starts, so even a fast finish
+                    // leaves its final state here.
                     var duration = DateTime.Now - m_startTime;
 
                     // Faults are checked first. Only a clean run reaches the completion notice,
@@ -441,8 +442,6 @@ namespace Renmevik.Publishing.BackgroundTransferService
                     // the request.
                     CleanUpResource();
                 });
-
-                this.State = BackgroundWorkerState.running;
             }
             catch( Exception exception )
             {
