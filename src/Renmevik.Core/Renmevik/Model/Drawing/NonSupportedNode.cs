@@ -89,6 +89,8 @@ namespace Renmevik.Model.Drawing
 			const string endTag = "</id>";
 			const int idSize = 40;
 			string xml = m_serializedData;
+			if (xml == null)
+				return;
 			int id_index = 0;
 			while (id_index >= 0)
 			{
