@@ -263,6 +263,16 @@ namespace Renmevik.Tests
             Assert.Null(XMLReader.ReadDrawingDocumentFromString("<other/>"));
         }
 
+        [Fact]
+        public void ClonesKeepTheirDataEvenWhenEmptyOrAnimated()
+        {
+            Assert.Null(((NonSupportedNode)new NonSupportedNode().Clone()).SerializedData);
+            var text = new TextNode("a") { TextAttributeData = new TextAttributeConstData(new TextAttribute()) };
+            var copy = (TextNode)text.Clone();
+            Assert.NotNull(copy.TextAttributeData);
+            Assert.NotSame(text.TextAttributeData, copy.TextAttributeData);
+        }
+
         static double Degrees(Angle angle, AngleTypeEnum type)
         {
             angle.AngleType = type;

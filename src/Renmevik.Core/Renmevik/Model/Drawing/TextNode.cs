@@ -200,13 +200,13 @@ namespace Renmevik.Model.Drawing
 		{
 			base.DeepCopyTo(target);
 			TextNode clone = (TextNode) target;
-			// The cached bounding boxes, the selection, IsEditing and TextAttributeData are not
-			// copied.
+			// The cached bounding boxes, the selection and IsEditing are not copied.
 			clone.m_text = (IData<string>) m_text.Clone();
 			clone.m_position = (IData<Vector2>) m_position.Clone();
 			clone.m_textBoxSize = (IData<Vector2>) m_textBoxSize.Clone();
 			clone.m_orientation = (IData<double>) m_orientation.Clone();
 			clone.m_textAttribute = m_textAttribute.Clone();
+			clone.m_textAttributeData = m_textAttributeData != null ? (IData<TextAttribute>)m_textAttributeData.Clone() : null;
 		}
 		
 		override public object Clone()
