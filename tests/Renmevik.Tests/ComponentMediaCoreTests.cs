@@ -163,5 +163,34 @@ namespace Renmevik.Tests
             videoRecorder.Raise(r => r.RecordingStopped += null, videoRecorder.Object, 0L, 0L, (Exception)null);
             Assert.Empty(statusInfoList);
         }
+
+        [Fact]
+        public void SensorTimesAreShiftedOnceWhenTwoOutputNodesGetTracks()
+        {
+            var manager = new Mock<Renmevik.Model.Data.IDataSourceManager>();
+            var scene = new Mock<IPresenterItemScene>();
+            scene.Setup(s => s.DataSourceManager).Returns(manager.Object);
+            var document = new RecordingDocument();
+            var nodes = new ICaptureDocumentOutputNode[2];
+            for (int id = 0; id < 2; ++id)
+            {
+                var node = new Mock<ICaptureDocumentOutputNode>();
+                node.Setup(n => n.Id).Returns(id);
+                nodes[id] = node.Object;
+                document.DestFileDescriptorMap[id] = new RecordingDestFileDescriptor(new Uri("file:///c/" + id + ".mp4")) { OutputMediaProperties = new Renmevik.Library.Base.MediaProperties() };
+            }
+            var videoRecorder = new Mock<IVideoRecorder>();
+            videoRecorder.Setup(r => r.CaptureDocument.CaptureDocumentOutputNodes).Returns(nodes);
+            videoRecorder.Setup(r => r.RecordingDocument).Returns(document);
+            videoRecorder.Setup(r => r.MasterClock.Time).Returns(0L);
+            var platform = new Mock<IPlatformCaptureComponentFactory>();
+            platform.Setup(p => p.CreateVideoRecorder(null)).Returns(videoRecorder.Object);
+            var recorder = new CaptureComponentFactory(platform.Object, null).CreateSceneRecorder(null);
+            recorder.Scene = scene.Object;
+            recorder.StartRecord(document);
+
+            videoRecorder.Raise(r => r.RecordingStopped += null, videoRecorder.Object, 4000000L, 0L, (Exception)null);
+            manager.Verify(m => m.ShiftSampleTimes(-4000000L), Times.Once());
+        }
     }
 }

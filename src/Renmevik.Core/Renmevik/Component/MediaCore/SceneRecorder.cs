@@ -290,6 +290,7 @@ namespace Renmevik.Component.MediaCore
 
             // Only output nodes that have a destination in the recording document are handled.
             // Each of them adds its own device track.
+            var sampleTimesShifted = false;
             for (var i = 0; i < captureDocument.CaptureDocumentOutputNodes.Count; ++i)
             {
                 var captureDocumentOutputNode = captureDocument.CaptureDocumentOutputNodes[i];
@@ -336,9 +337,13 @@ namespace Renmevik.Component.MediaCore
                         {
                             // Shifting by minus the start makes sensor times zero-based. For
                             // example, a sample at 5_000_000 with a start of 4_000_000 becomes
-                            // 1_000_000. With more than one output node this shift is applied
-                            // again for each node.
-                            m_scene.DataSourceManager.ShiftSampleTimes(-m_startTimestamp);
+                            // 1_000_000. With more than one output node the shift is applied
+                            // only once.
+                            if (!sampleTimesShifted)
+                            {
+                                m_scene.DataSourceManager.ShiftSampleTimes(-m_startTimestamp);
+                                sampleTimesShifted = true;
+                            }
                             m_scene.AddDeviceTrack(destFileDescriptor.DestPath, destMediaProperties);
                             m_scene.CueIn = 0;
                             m_scene.CueOut = destMediaProperties.Duration;
