@@ -133,5 +133,13 @@ namespace Renmevik.Tests
         {
             Assert.Null(new DeviceTrackExtensionFactory(m_media).CreateDeviceTrackExtension(Guid.Empty));
         }
+
+        [Fact]
+        public void AWrapperBuiltOnADataSourceGivesItBackWithoutAFile()
+        {
+            var source = Renmevik.Model.Data.DataSource.CreateDataSource();
+            Assert.Same(source, new DataSourceWrapper(source).DataSource);
+            Assert.Same(source, new Renmevik.Model.LocalPresenter.DataSourceWrapper(source).DataSource);
+        }
     }
 }

@@ -29,8 +29,8 @@ namespace Renmevik.Model.LibraryExtension {
 		public IDataSource DataSource {
 			get {
 				// Sample data is loaded lazily on first access, so reading the session XML stays
-				// cheap.
-				if (m_dataSource != null && !m_dataSource.HasData)
+				// cheap. A wrapper built on a data source has no media manager and no file to load.
+				if (m_dataSource != null && m_mediaManager != null && !m_dataSource.HasData)
 					ReadDataSourceData();
 				return m_dataSource;
 			}

@@ -47,7 +47,7 @@ namespace Renmevik.Model.LocalPresenter
 
         /// <summary>
         /// This constructor leaves the media manager unset, so SetUpDataFile and the data file
-        /// reads and writes need it assigned by DeepCopyTo first.
+        /// writes need it assigned by DeepCopyTo first; until then no data file is read.
         /// </summary>
         public DataSourceWrapper(IDataSource dataSource)
         {
@@ -63,8 +63,9 @@ namespace Renmevik.Model.LocalPresenter
             get
             {
                 // Sample data is loaded from the file lazily, on the first read after ReadXml has
-                // created a source without data.
-                if ((m_dataSource != null) && (!m_dataSource.HasData))
+                // created a source without data. A wrapper built on a data source has no media
+                // manager and no file to load.
+                if ((m_dataSource != null) && (m_mediaManager != null) && (!m_dataSource.HasData))
                 {
                     ReadDataSourceData();
                 }
