@@ -113,6 +113,14 @@ namespace Renmevik.Tests
                     Assert.Equal(DataUpdaterScheduler.SchedulerState.Idle, scheduler.State);
                     Assert.True(match.IsDirty);
                     match.ReleaseLock2();
+
+                    // A local attachment is kept relative to the media folder, and found there again on removal.
+                    string attached = Path.Combine(cache, "notes.txt");
+                    File.WriteAllText(attached, "half time");
+                    match.AttachedFileList = new System.Collections.ObjectModel.ObservableCollection<DownloadFileInfo>();
+                    match.AddAttachedFile(new FileInfo(attached));
+                    match.RemoveAttachedFile(new DownloadFileInfo("notes.txt", "notes.txt"), false);
+                    Assert.Empty(match.AttachedFileList);
                 }
                 finally
                 {

@@ -309,7 +309,7 @@ namespace Renmevik.Model.RemotePresenter
 					else
 					{
 						// or a local file
-						var fi = new FileInfo(fileInfo.DirectUrl);
+						var fi = new FileInfo(PresenterContext.MediaManager.GetFullPath(fileInfo.DirectUrl));
 						m_libraryDocument.OveralMediaSizeInBytes -= fi.Length;
 					}
 
