@@ -832,9 +832,10 @@ namespace Renmevik.ViewModel.Presenter
 				m_segment.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(m_segment_PropertyChanged);
 
 			m_segment = aggregatingObject as IPresenterItemSegment;
+			// The cached reference belongs to the old segment; it is built again for the new one.
+			m_presentContentReference = null;
 			RaisePropertyChanged("PresenterItem");
 			RaisePropertyChanged("Segment");
-			// Also raised because the cached reference below belongs to the old segment.
 			RaisePropertyChanged("PresentContentReference");
 			RaisePropertyChanged("IsDurationNotZero");
 			RaisePropertyChanged("HasDescription");
@@ -869,8 +870,8 @@ namespace Renmevik.ViewModel.Presenter
 				if (null==m_segment)
 					return null;
 				// Built once and cached as a copy, so setting Position to 0 leaves the segment's
-				// own ContentReference unchanged. The cache is not reset when InitAggregate swaps
-				// the segment, so it keeps pointing at the first segment's content.
+				// own ContentReference unchanged. InitAggregate drops the cache when it swaps the
+				// segment.
 				if( m_presentContentReference == null )
 				{
 					// A copy is made because the presented reference always starts at position 0,
