@@ -254,6 +254,34 @@ namespace Renmevik.Tests
             }
         }
 
+        // The media download step of a cloud document created here, run on its own.
+        class MediaDownloader : Renmevik.Library.Synchronization.LocalDocumentToCreate.DocumentMediaDownloader
+        {
+            public MediaDownloader(Document document, IMediaManager mediaManager) : base(document, mediaManager) { }
+
+            public string[] QueuedSources()
+            {
+                QueueTransferJobs();
+                string[] sources = m_backgroundTransferManager.GetJobsInSession(m_transferJobSessionId).Select(j => j.Source).ToArray();
+                RemoveTransferJobs();
+                return sources;
+            }
+        }
+
+        [Fact]
+        public void NewDocumentOfTheCloudHasItsDrawingImagesDownloaded()
+        {
+            var f = (IElementFactory)Factory.Document;
+            var document = (Document)Factory.Document.CreateDocument();
+            document.MediaRootDir = Path.Combine(m_appData, "media");
+            Segment segment = f.CreateSegment();
+            document.Segments.Add(segment);
+            segment.Drawing = f.CreateDrawing();
+            ((IDrawing)segment.Drawing).ImageUriRemote = new Uri("https://cloud.example/media/sketch.png");
+
+            Assert.Equal(new[] { "https://cloud.example/media/sketch.png" }, new MediaDownloader(document, m_local.MediaManager).QueuedSources());
+        }
+
         [Fact]
         public void RemoteDeleteRetriesAFaultOfTheServiceThenFails()
         {

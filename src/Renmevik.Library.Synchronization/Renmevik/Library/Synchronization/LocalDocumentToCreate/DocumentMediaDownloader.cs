@@ -26,8 +26,7 @@ namespace Renmevik.Library.Synchronization.LocalDocumentToCreate
 			}
 
 			var mediaDownloadVisitor = new MediaDownloadVisitor(m_backgroundDownloadManager, m_mediaManager, m_transferJobSessionId);
-			// Drawings are not in this set, so drawing images are not downloaded by this visitor.
-			mediaDownloadVisitor.MediaSet = MediaReferer.Document | MediaReferer.Scene | MediaReferer.Media | MediaReferer.Segment | MediaReferer.FileDescriptionItem | MediaReferer.AudioComment | MediaReferer.DeviceTrackProperty;
+			mediaDownloadVisitor.MediaSet = MediaReferer.Document | MediaReferer.Scene | MediaReferer.Media | MediaReferer.Segment | MediaReferer.FileDescriptionItem | MediaReferer.AudioComment | MediaReferer.DeviceTrackProperty | MediaReferer.Drawing;
 			mediaDownloadVisitor.DestinationFolder = m_document.MediaRootDir;
 			mediaDownloadVisitor.Logger = Logger;
 
