@@ -16,6 +16,7 @@ using Renmevik.Model.LocalPresenter;
 using Renmevik.Model.LocalSession;
 using Renmevik.Model.Presenter;
 using Renmevik.Model.Session;
+using Renmevik.Publishing.MediaConversionService;
 using Xunit;
 
 namespace Renmevik.Tests
@@ -252,6 +253,31 @@ namespace Renmevik.Tests
                 Assert.Equal(100, m_session.GetMatch(fresh.Id, null).RemoteDBId);
                 Assert.False(SynchronizationScheduler.Instance.IsOutdated);
             }
+        }
+
+        [Fact]
+        public void UpdatingTheCloudDocumentConvertsTheVideoOfANewLocalMedia()
+        {
+            var f = (IElementFactory)Factory.Document;
+            Media media = f.CreateMedia();
+            media.OriginalFilename = "training.mov";
+            media.LocalURL = Path.Combine(m_appData, "training.mov");
+            media.VideoProperties = f.CreateMediaProperties();
+            var created = new List<MediaType>();
+            var manager = new Mock<IMediaConversionManager>();
+            manager.Setup(m => m.GetJobsInSession(It.IsAny<Guid>())).Returns(new ConversionJobSession());
+            manager.Setup(m => m.CreateJobInSession(It.IsAny<Guid>(), It.IsAny<MediaType>()))
+                .Returns((Guid session, MediaType type) => { created.Add(type); return new Mock<IMediaConversionJob>().Object; });
+            var visitor = new Renmevik.Library.Synchronization.RemoteDocumentToUpdate.MediaConversionVisitor(manager.Object, m_local.MediaManager, Guid.NewGuid())
+            {
+                ConvertVideos = true,
+                DestinationFolder = m_appData,
+                VideoAudioEncodingProfile = new Mock<Renmevik.Component.Media.IVideoAudioEncodingProfile>().Object
+            };
+
+            visitor.VisitMedia(media);
+
+            Assert.Equal(MediaType.Video, Assert.Single(created));
         }
 
         // The media download step of a cloud document created here, run on its own.

@@ -98,6 +98,15 @@ namespace Renmevik.Library.Synchronization.RemoteDocumentToUpdate
 			// Validate parameters
 			IMedia libraryMedia = Guard.ArgumentNullOrWrongType<IMedia>("Media", media);
 
+			// A media file with no remote counterpart yet goes through the base visitor, which
+			// converts the video as well as the thumbnail.
+			if (!string.IsNullOrEmpty(libraryMedia.LocalURL) &&
+				string.IsNullOrEmpty(libraryMedia.LocalURLRemote))
+			{
+				base.VisitMedia(media);
+				return;
+			}
+
 			// No media to handle?
 			if (string.IsNullOrEmpty(libraryMedia.Thumbnail) ||
 				!string.IsNullOrEmpty(libraryMedia.ThumbnailRemote))
@@ -117,8 +126,7 @@ namespace Renmevik.Library.Synchronization.RemoteDocumentToUpdate
 				// thumbnail stays unconverted.
 				if (encodingProfile != null)
 				{
-					// The base visitor is not called here, so only the thumbnail is scheduled and
-					// this path never converts the media file itself.
+					// The media file is already remote, so only the thumbnail is scheduled.
 					var job = this.CreateJobFor(media.Thumbnail, Renmevik.Publishing.MediaConversionService.MediaType.Image);
 					job.EncodingProfile = encodingProfile;
 				}
