@@ -51,8 +51,7 @@ namespace Renmevik.Application.EasyCapture
             link.Text = AttachmentList.ElementAt(position).OriginalFilename;
             link.PaintFlags = link.PaintFlags | PaintFlags.UnderlineText;
             link.SetTextColor(UIHelper.GetColor(parent.Context, Resource.Color.df_blue));
-            // The handler removes itself after the first click, so each built link starts at most
-            // one activity.
+            // The handler stays attached, so the link opens the attachment again on every tap.
             EventHandler linkClicked = null!;
             linkClicked = (sender, e) =>
             {
@@ -61,8 +60,6 @@ namespace Renmevik.Application.EasyCapture
                 // time. If the list changed in between, a different item opens.
                 intent.PutExtra("AttachmentURL", AttachmentList.ElementAt(position).DirectUrl);
                 parent.Context.StartActivity(intent);
-                link.Click -= linkClicked;
-                linkClicked = null;
 
             };
             link.Click += linkClicked;
