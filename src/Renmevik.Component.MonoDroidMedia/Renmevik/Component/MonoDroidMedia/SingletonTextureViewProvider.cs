@@ -65,6 +65,13 @@ namespace Renmevik.Component.MonoDroidMedia
 					{
 						throw new MediaComponentException("SingletonSurfaceViewProvider.Destroy: m_refCount = " + m_data.m_refCount);
 					}
+					if (m_data.m_textureView != null)
+					{
+						m_data.m_textureView.SurfaceTextureAvailable -= m_textureView_SurfaceTextureAvailable;
+						m_data.m_textureView.SurfaceTextureUpdated -= m_textureView_SurfaceTextureUpdated;
+						m_data.m_textureView.SurfaceTextureDestroyed -= m_textureView_SurfaceTextureDestroyed;
+						m_data.m_textureView.SurfaceTextureSizeChanged -= m_textureView_SurfaceTextureSizeChanged;
+					}
 					if (m_data.m_refCount == 1)
 					{
 						if (m_data.m_anchor != null && m_data.m_anchor.IndexOfChild(m_data.m_textureView) >= 0)
@@ -130,6 +137,16 @@ namespace Renmevik.Component.MonoDroidMedia
                     }
 					else
 					{
+                        // Every instance listens to the shared view itself; removing first keeps
+                        // a repeated Connect of the same instance from listening twice.
+                        m_data.m_textureView.SurfaceTextureAvailable -= m_textureView_SurfaceTextureAvailable;
+                        m_data.m_textureView.SurfaceTextureUpdated -= m_textureView_SurfaceTextureUpdated;
+                        m_data.m_textureView.SurfaceTextureDestroyed -= m_textureView_SurfaceTextureDestroyed;
+                        m_data.m_textureView.SurfaceTextureSizeChanged -= m_textureView_SurfaceTextureSizeChanged;
+                        m_data.m_textureView.SurfaceTextureAvailable += m_textureView_SurfaceTextureAvailable;
+                        m_data.m_textureView.SurfaceTextureUpdated += m_textureView_SurfaceTextureUpdated;
+                        m_data.m_textureView.SurfaceTextureDestroyed += m_textureView_SurfaceTextureDestroyed;
+                        m_data.m_textureView.SurfaceTextureSizeChanged += m_textureView_SurfaceTextureSizeChanged;
                         if (m_data.m_surface != null)
                         {
                             callback = true;
@@ -428,17 +445,17 @@ namespace Renmevik.Component.MonoDroidMedia
                 m_surfaceWidth = width;
                 m_surfaceHeight = height;
 
-                // A Surface is built only when the texture instance changes, so a repeated
-                // callback for the same texture does not raise SurfaceCreated twice.
+                // A Surface is built only when the texture instance changes, so the instances
+                // listening to the shared view get the one Surface, and each raises SurfaceCreated.
                 if (surfaceTexture != m_data.m_surfaceTexture)
                 {
                     m_data.m_surfaceTexture = surfaceTexture;
                     m_data.m_surface = new Surface(m_data.m_surfaceTexture);
+                }
 
-                    if (SurfaceCreated != null)
-                    {
-                        SurfaceCreated(this);
-                    }
+                if (SurfaceCreated != null)
+                {
+                    SurfaceCreated(this);
                 }
             }
 
