@@ -735,15 +735,15 @@ namespace Renmevik.Component.MonoDroidMedia.Glx
                         m_displayWindowSurface.makeCurrent();
 					}
 				}
+			}
 
-				// Post-render actions run only when a frame renderer exists; otherwise they keep
-				// accumulating.
-				foreach (var f in m_postRenderActions)
-				{
-       				f.Invoke();
-                }
-                m_postRenderActions.Clear();
-            }
+			// Post-render actions run after every drawn frame, with or without a frame renderer; a
+			// frame that returns early draws nothing and leaves them for the next drawn frame.
+			foreach (var f in m_postRenderActions)
+			{
+				f.Invoke();
+			}
+			m_postRenderActions.Clear();
 		}
 
 		void PrepareGl(Surface surface)
