@@ -1154,10 +1154,9 @@ namespace Renmevik.Windows.Controls
         {
             // Bind to a depedency property
             Binding b = new Binding (propertyName) { Source = element, Mode = BindingMode.TwoWay };
-            // A new attached property is registered on every call, and registering the same name
-            // twice for one owner type throws, so each property name can be watched only once per
-            // OwnerType.
-            DependencyProperty prop = DependencyProperty.RegisterAttached ("ListenAttached" + propertyName,
+            // A new attached property is registered on every call, under a name of its own, since
+            // registering the same name twice for one owner type throws.
+            DependencyProperty prop = DependencyProperty.RegisterAttached ("ListenAttached" + propertyName + Guid.NewGuid ().ToString ("N"),
                 typeof (PropertyType), typeof (OwnerType),
                 new PropertyMetadata (callback));
             element.SetBinding (prop, b);
