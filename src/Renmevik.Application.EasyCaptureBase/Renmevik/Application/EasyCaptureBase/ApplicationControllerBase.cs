@@ -1390,7 +1390,7 @@ namespace Renmevik.Application.EasyCaptureBase
         private void EnterSplitScreenMode_Execute(object sender, ExecutedRoutedEventArgs e)
         {
             // The parameter is expected to be an array whose first two entries are the two scenes
-            // shown side by side.
+            // shown side by side. CanExecute reports false for anything else.
             IPresenterItemScene[] scenes = e.Parameter as IPresenterItemScene[];
             EnterSplitScreenMode(scenes[0], scenes[1]);
 
@@ -1399,7 +1399,8 @@ namespace Renmevik.Application.EasyCaptureBase
 
         private void EnterSplitScreenMode_CanExecute(object sender, CanExecuteRoutedEventArgs e)
         {
-            e.CanExecute = CanEnterSplitScreenMode();
+            IPresenterItemScene[] scenes = e.Parameter as IPresenterItemScene[];
+            e.CanExecute = (scenes != null && scenes.Length >= 2 && CanEnterSplitScreenMode());
         }
 
         private void LeaveSplitScreenMode_Execute(object sender, ExecutedRoutedEventArgs e)
