@@ -2,6 +2,7 @@
 
 using System;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
@@ -95,7 +96,7 @@ namespace Renmevik.Control.Presenter
 						// We don't scroll up but explicitly scroll down 
 						// otherwise it looks as if double key press
 
-						var scrollAnimator = m_scrollAnimatorMap[m_parentScrollViewer];
+						var scrollAnimator = m_scrollAnimatorMap.GetValue(m_parentScrollViewer, v => new ScrollAnimator(v));
 
 						// Item starts above the visible area: align its top with the viewport top.
 						if (relativePosition.Y < m_parentScrollViewer.VerticalOffset)
@@ -211,8 +212,7 @@ namespace Renmevik.Control.Presenter
 				{
 					// Animators are shared per ScrollViewer across all items, so every item on the
 					// same viewer uses one animator.
-					if (!m_scrollAnimatorMap.ContainsKey(value))
-						m_scrollAnimatorMap[m_parentScrollViewer] = new ScrollAnimator(m_parentScrollViewer);
+					m_scrollAnimatorMap.GetValue(m_parentScrollViewer, v => new ScrollAnimator(v));
 				}
 
 				// Assigning the viewer can happen after Loaded, so a current item scrolls here
@@ -222,9 +222,9 @@ namespace Renmevik.Control.Presenter
 		}
 
 		/// <summary>
-		/// Static: entries outlive the controls and the viewers they were made for.
+		/// Static, but an entry lives only as long as its viewer: the table holds its keys weakly.
 		/// </summary>
-		protected static Dictionary<ScrollViewer, ScrollAnimator> m_scrollAnimatorMap = new Dictionary<ScrollViewer, ScrollAnimator>();
+		protected static ConditionalWeakTable<ScrollViewer, ScrollAnimator> m_scrollAnimatorMap = new ConditionalWeakTable<ScrollViewer, ScrollAnimator>();
 
 		ScrollViewer m_parentScrollViewer;
 		#endregion
