@@ -287,21 +287,25 @@ namespace Renmevik.Tests
         }
 
         [Fact]
-        public void RenmevikSoftwareAdapterTimesOutAViewCountIncrementThatNoOneListensTo()
+        public void AdaptersTimeOutAViewCountIncrementThatNoOneListensTo()
         {
             SynchronizationContext.SetSynchronizationContext(null);
             FieldInfo timeout = typeof(WebServiceClientRenmevikSoftwareAdapter).GetField("TIMEOUT", BindingFlags.NonPublic | BindingFlags.Static);
-            object previousTimeout = timeout.GetValue(null);
-            string previous = WebServiceClientRenmevikSoftwareAdapter.ServerBaseUrl;
+            FieldInfo mobileTimeout = typeof(WebServiceClientMobileAdapter).GetField("TIMEOUT", BindingFlags.NonPublic | BindingFlags.Static);
+            object previousTimeout = timeout.GetValue(null), previousMobileTimeout = mobileTimeout.GetValue(null);
+            string previous = WebServiceClientRenmevikSoftwareAdapter.ServerBaseUrl, previousMobile = WebServiceClientMobileAdapter.ServerBaseUrl;
             // The service takes the connection and never answers, so the one-second timeout fires.
             TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
             silent.Start();
             try
             {
                 timeout.SetValue(null, 1);
+                mobileTimeout.SetValue(null, 1);
                 WebServiceClientRenmevikSoftwareAdapter.ServerBaseUrl = "https://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port + "/";
+                WebServiceClientMobileAdapter.ServerBaseUrl = "https://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port;
                 new WebServiceClientRenmevikSoftwareAdapter().IncrementMatchViewCountAsync(1, 2, 3, Guid.NewGuid().ToString());
-                // The dispatcher runs past the timeout, which has no subscriber to report to.
+                new WebServiceClientMobileAdapter().IncrementMatchViewCountAsync(1, 2, 3, Guid.NewGuid().ToString());
+                // The dispatcher runs past the timeouts, which have no subscriber to report to.
                 DispatcherFrame frame = new DispatcherFrame();
                 new OneTimeDispatcherTimer(3000, () => frame.Continue = false);
                 Dispatcher.PushFrame(frame);
@@ -309,7 +313,9 @@ namespace Renmevik.Tests
             finally
             {
                 timeout.SetValue(null, previousTimeout);
+                mobileTimeout.SetValue(null, previousMobileTimeout);
                 WebServiceClientRenmevikSoftwareAdapter.ServerBaseUrl = previous;
+                WebServiceClientMobileAdapter.ServerBaseUrl = previousMobile;
                 silent.Stop();
             }
         }

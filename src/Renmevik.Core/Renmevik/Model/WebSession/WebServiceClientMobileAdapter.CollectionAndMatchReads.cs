@@ -49,7 +49,7 @@ namespace Renmevik.Model.WebSession
                     {
                         m_hasTimedOut = true;
                         if (GetChannelSegmentInfoCountCompleted != null)
-                            GetChannelSegmentInfoCountCompleted(this, new AsyncCompletedEventArgs<long>(new TimeoutException(), false, userState));
+                            GetChannelSegmentInfoCountCompleted?.Invoke(this, new AsyncCompletedEventArgs<long>(new TimeoutException(), false, userState));
                     }
                 });
 
@@ -125,7 +125,7 @@ namespace Renmevik.Model.WebSession
                         lock (m_mutex)
                         {
                             m_hasTimedOut = true;
-                            GetChannelSegmentInfoListCompleted(this, new AsyncCompletedEventArgs<SegmentSearchInfo[]>(new TimeoutException(), false, userState));
+                            GetChannelSegmentInfoListCompleted?.Invoke(this, new AsyncCompletedEventArgs<SegmentSearchInfo[]>(new TimeoutException(), false, userState));
                         }
                     });
 
@@ -173,7 +173,7 @@ namespace Renmevik.Model.WebSession
                         lock (m_mutex)
                         {
                             m_hasTimedOut = true;
-                            GetChannelSegmentInfoListCompleted(this, new AsyncCompletedEventArgs<SegmentSearchInfo[]>(new TimeoutException(), false, userState));
+                            GetChannelSegmentInfoListCompleted?.Invoke(this, new AsyncCompletedEventArgs<SegmentSearchInfo[]>(new TimeoutException(), false, userState));
                         }
                     });
 
@@ -233,7 +233,7 @@ namespace Renmevik.Model.WebSession
                         lock (m_mutex)
                         {
                             m_hasTimedOut = true;
-                            GetChannelSegmentInfoListPageCompleted(this, new AsyncCompletedEventArgs<SegmentSearchInfoListPage>(new TimeoutException(), false, userState));
+                            GetChannelSegmentInfoListPageCompleted?.Invoke(this, new AsyncCompletedEventArgs<SegmentSearchInfoListPage>(new TimeoutException(), false, userState));
                         }
                     });
 
@@ -289,7 +289,7 @@ namespace Renmevik.Model.WebSession
                         lock (m_mutex)
                         {
                             m_hasTimedOut = true;
-                            GetChannelSegmentInfoListPageCompleted(this, new AsyncCompletedEventArgs<SegmentSearchInfoListPage>(new TimeoutException(), false, userState));
+                            GetChannelSegmentInfoListPageCompleted?.Invoke(this, new AsyncCompletedEventArgs<SegmentSearchInfoListPage>(new TimeoutException(), false, userState));
                         }
                     });
 
@@ -354,7 +354,7 @@ namespace Renmevik.Model.WebSession
                         m_hasTimedOut = true;
                         // This method takes no user state, so both the timeout and the reply
                         // report null as user state.
-                        GetCollectionInfoCompleted(this, new AsyncCompletedEventArgs<CollectionBasic>(new TimeoutException(), false, null));
+                        GetCollectionInfoCompleted?.Invoke(this, new AsyncCompletedEventArgs<CollectionBasic>(new TimeoutException(), false, null));
                     }
                 });
 
@@ -420,7 +420,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        GetSegmentKeywordListWithIdListCompleted(this, new AsyncCompletedEventArgs<KeywordListWithId[]>(new TimeoutException(), false, null));
+                        GetSegmentKeywordListWithIdListCompleted?.Invoke(this, new AsyncCompletedEventArgs<KeywordListWithId[]>(new TimeoutException(), false, null));
                     }
                 });
 
@@ -479,7 +479,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        GetSegmentKeywordListWithIdListFromIdListCompleted(this, new AsyncCompletedEventArgs<KeywordListWithId[]>(new TimeoutException(), false, null));
+                        GetSegmentKeywordListWithIdListFromIdListCompleted?.Invoke(this, new AsyncCompletedEventArgs<KeywordListWithId[]>(new TimeoutException(), false, null));
                     }
                 });
 
@@ -572,7 +572,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        GetMatchExtendedInfoCompleted(this, new AsyncCompletedEventArgs<MatchExtended>(new TimeoutException(), false, null));
+                        GetMatchExtendedInfoCompleted?.Invoke(this, new AsyncCompletedEventArgs<MatchExtended>(new TimeoutException(), false, null));
                     }
                 });
 
@@ -618,7 +618,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        GetMatchInfoCompleted(this, new AsyncCompletedEventArgs<MatchBasic>(new TimeoutException(), false, null));
+                        GetMatchInfoCompleted?.Invoke(this, new AsyncCompletedEventArgs<MatchBasic>(new TimeoutException(), false, null));
                     }
                 });
 
@@ -678,7 +678,7 @@ namespace Renmevik.Model.WebSession
                         lock (m_mutex)
                         {
                             m_hasTimedOut = true;
-                            GetMatchInfoCountCompleted(this, new AsyncCompletedEventArgs<long>(new TimeoutException(), false, userState));
+                            GetMatchInfoCountCompleted?.Invoke(this, new AsyncCompletedEventArgs<long>(new TimeoutException(), false, userState));
                         }
                     });
 
@@ -721,7 +721,7 @@ namespace Renmevik.Model.WebSession
                         lock (m_mutex)
                         {
                             m_hasTimedOut = true;
-                            GetMatchInfoCountCompleted(this, new AsyncCompletedEventArgs<long>(new TimeoutException(), false, userState));
+                            GetMatchInfoCountCompleted?.Invoke(this, new AsyncCompletedEventArgs<long>(new TimeoutException(), false, userState));
                         }
                     });
 

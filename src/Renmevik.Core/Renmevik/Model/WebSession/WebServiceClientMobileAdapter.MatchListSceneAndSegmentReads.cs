@@ -48,7 +48,7 @@ namespace Renmevik.Model.WebSession
                             // after the timeout then returns early instead of reporting a second
                             // result.
                             m_hasTimedOut = true;
-                            this.GetMatchInfoListCompleted(this, new AsyncCompletedEventArgs<MatchBasic[]>(new TimeoutException(), false, userState));
+                            this.GetMatchInfoListCompleted?.Invoke(this, new AsyncCompletedEventArgs<MatchBasic[]>(new TimeoutException(), false, userState));
                         }
                     });
 
@@ -110,7 +110,7 @@ namespace Renmevik.Model.WebSession
                         lock (m_mutex)
                         {
                             m_hasTimedOut = true;
-                            this.GetMatchInfoListCompleted(this, new AsyncCompletedEventArgs<MatchBasic[]>(new TimeoutException(), false, userState));
+                            this.GetMatchInfoListCompleted?.Invoke(this, new AsyncCompletedEventArgs<MatchBasic[]>(new TimeoutException(), false, userState));
                         }
                     });
 
@@ -172,7 +172,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        this.GetMatchInfoListFromIdCompleted(this, new AsyncCompletedEventArgs<MatchBasic[]>(new TimeoutException(), false, userState));
+                        this.GetMatchInfoListFromIdCompleted?.Invoke(this, new AsyncCompletedEventArgs<MatchBasic[]>(new TimeoutException(), false, userState));
                     }
                 });
 
@@ -234,7 +234,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                         {
                             m_hasTimedOut = true;
-                            this.GetMatchInfoListPageCompleted(this, new AsyncCompletedEventArgs<MatchBasicListPage>(new TimeoutException(), false, userState));
+                            this.GetMatchInfoListPageCompleted?.Invoke(this, new AsyncCompletedEventArgs<MatchBasicListPage>(new TimeoutException(), false, userState));
                         }
                     });
 
@@ -292,7 +292,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                         {
                             m_hasTimedOut = true;
-                            this.GetMatchInfoListPageCompleted(this, new AsyncCompletedEventArgs<MatchBasicListPage>(new TimeoutException(), false, userState));
+                            this.GetMatchInfoListPageCompleted?.Invoke(this, new AsyncCompletedEventArgs<MatchBasicListPage>(new TimeoutException(), false, userState));
                         }
                     });
 
@@ -358,7 +358,7 @@ namespace Renmevik.Model.WebSession
                    lock (m_mutex)
                    {
                        m_hasTimedOut = true;
-                       this.GetNavigationGroupListCompleted(this, new AsyncCompletedEventArgs<NavigationGroup[]>(new TimeoutException(), false, userState));
+                       this.GetNavigationGroupListCompleted?.Invoke(this, new AsyncCompletedEventArgs<NavigationGroup[]>(new TimeoutException(), false, userState));
                    }
                });
 
@@ -406,7 +406,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        this.GetNavigationTreeDefinitionListCompleted(this, new AsyncCompletedEventArgs<byte[]>(new TimeoutException(), false, null));
+                        this.GetNavigationTreeDefinitionListCompleted?.Invoke(this, new AsyncCompletedEventArgs<byte[]>(new TimeoutException(), false, null));
                     }
                 });
 
@@ -469,7 +469,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        this.GetSceneExtendedInfoCompleted(this, new AsyncCompletedEventArgs<SceneExtended>(new TimeoutException(), false, null));
+                        this.GetSceneExtendedInfoCompleted?.Invoke(this, new AsyncCompletedEventArgs<SceneExtended>(new TimeoutException(), false, null));
                     }
                 });
 
@@ -516,7 +516,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        this.GetSceneInfoListCompleted(this, new AsyncCompletedEventArgs<SceneBasic[]>(new TimeoutException(), false, null));
+                        this.GetSceneInfoListCompleted?.Invoke(this, new AsyncCompletedEventArgs<SceneBasic[]>(new TimeoutException(), false, null));
                     }
                 });
 
@@ -586,7 +586,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        this.GetScenesInfoListCompleted(this, new AsyncCompletedEventArgs<SceneBasic[]>(new TimeoutException(), false, null));
+                        this.GetScenesInfoListCompleted?.Invoke(this, new AsyncCompletedEventArgs<SceneBasic[]>(new TimeoutException(), false, null));
                     }
                 });
 
@@ -652,7 +652,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        this.GetSegmentExtendedInfoCompleted(this, new AsyncCompletedEventArgs<SegmentExtended>(new TimeoutException(), false, null));
+                        this.GetSegmentExtendedInfoCompleted?.Invoke(this, new AsyncCompletedEventArgs<SegmentExtended>(new TimeoutException(), false, null));
                     }
                 });
 
@@ -726,7 +726,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        this.GetSegmentInfoListCompleted(this, new AsyncCompletedEventArgs<SegmentBasic[]>(new TimeoutException(), false, null));
+                        this.GetSegmentInfoListCompleted?.Invoke(this, new AsyncCompletedEventArgs<SegmentBasic[]>(new TimeoutException(), false, null));
                     }
                 });
 

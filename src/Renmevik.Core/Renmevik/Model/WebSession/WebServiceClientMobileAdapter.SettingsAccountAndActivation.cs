@@ -64,7 +64,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        this.GetLibraryItemSynchInfoCompleted(this, new AsyncCompletedEventArgs<SynchSnapshot>(new TimeoutException(), false, null));
+                        this.GetLibraryItemSynchInfoCompleted?.Invoke(this, new AsyncCompletedEventArgs<SynchSnapshot>(new TimeoutException(), false, null));
                     }
                 });
 
@@ -173,7 +173,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        this.CreateAccountCompleted(this, new AsyncCompletedEventArgs<CreateAccountResult>(new TimeoutException(), false, userState));
+                        this.CreateAccountCompleted?.Invoke(this, new AsyncCompletedEventArgs<CreateAccountResult>(new TimeoutException(), false, userState));
                     }
                 });
 
@@ -251,7 +251,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        this.GetUserPersonnalChannelRelatedInfoCompleted(this, new AsyncCompletedEventArgs<UserPersonalChannelRelatedInfo>(new TimeoutException(), false, userState));
+                        this.GetUserPersonnalChannelRelatedInfoCompleted?.Invoke(this, new AsyncCompletedEventArgs<UserPersonalChannelRelatedInfo>(new TimeoutException(), false, userState));
                     }
                 });
 
@@ -307,7 +307,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        this.CreatePersonalChannelCompleted(this, new AsyncCompletedEventArgs<CreateChannelResult>(new TimeoutException(), false, userState));
+                        this.CreatePersonalChannelCompleted?.Invoke(this, new AsyncCompletedEventArgs<CreateChannelResult>(new TimeoutException(), false, userState));
                     }
                 });
 
@@ -362,7 +362,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        this.CreateCollectionCompleted(this, new AsyncCompletedEventArgs<CreateCollectionResult>(new TimeoutException(), false, userState));
+                        this.CreateCollectionCompleted?.Invoke(this, new AsyncCompletedEventArgs<CreateCollectionResult>(new TimeoutException(), false, userState));
                     }
                 });
 
@@ -410,7 +410,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        this.CreateActivationCompleted(this, new AsyncCompletedEventArgs<CreateActivationResult>(new TimeoutException(), false, null));
+                        this.CreateActivationCompleted?.Invoke(this, new AsyncCompletedEventArgs<CreateActivationResult>(new TimeoutException(), false, null));
                     }
                 });
 
@@ -463,7 +463,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        this.CanInAppPurchaseCompleted(this, new AsyncCompletedEventArgs<bool>(new TimeoutException(), false, null));
+                        this.CanInAppPurchaseCompleted?.Invoke(this, new AsyncCompletedEventArgs<bool>(new TimeoutException(), false, null));
                     }
                 });
 
@@ -510,7 +510,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        this.ValidateReceiptCompleted(this, new AsyncCompletedEventArgs<ValidateReceiptResult>(new TimeoutException(), false, null));
+                        this.ValidateReceiptCompleted?.Invoke(this, new AsyncCompletedEventArgs<ValidateReceiptResult>(new TimeoutException(), false, null));
                     }
                 });
 
@@ -556,7 +556,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        this.LookupShortURLCompleted(this, new AsyncCompletedEventArgs<string>(new TimeoutException(), false, null));
+                        this.LookupShortURLCompleted?.Invoke(this, new AsyncCompletedEventArgs<string>(new TimeoutException(), false, null));
                     }
                 });
 

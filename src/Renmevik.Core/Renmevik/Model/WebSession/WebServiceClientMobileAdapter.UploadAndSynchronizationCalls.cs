@@ -55,7 +55,7 @@ namespace Renmevik.Model.WebSession
                                                                        m_hasTimedOut = true;
 
                                                                        //call callback meaning we timed out
-                                                                       CountPoolCollectionUploadInfoCompleted(this, new AsyncCompletedEventArgs<int>(new TimeoutException(), false, null));
+                                                                       CountPoolCollectionUploadInfoCompleted?.Invoke(this, new AsyncCompletedEventArgs<int>(new TimeoutException(), false, null));
                                                                    }
                                                                });
 
@@ -147,7 +147,7 @@ namespace Renmevik.Model.WebSession
                                                                        m_hasTimedOut = true;
 
                                                                        //call callback meaning we timed out
-                                                                       GetPoolCollectionInfoCompleted(this,
+                                                                       GetPoolCollectionInfoCompleted?.Invoke(this,
                                                                                      new AsyncCompletedEventArgs<PoolCollectionInfo[]>(new TimeoutException(), false, null));
                                                                    }
                                                                });
@@ -323,7 +323,7 @@ namespace Renmevik.Model.WebSession
                                                                        m_hasTimedOut = true;
 
                                                                        //call callback meaning we timed out
-                                                                       AddDocumentToCollectionCompleted(this, new AsyncCompletedEventArgs<string>(new TimeoutException(), false, null));
+                                                                       AddDocumentToCollectionCompleted?.Invoke(this, new AsyncCompletedEventArgs<string>(new TimeoutException(), false, null));
                                                                    }
                                                                });
 
@@ -396,7 +396,7 @@ namespace Renmevik.Model.WebSession
                                                                        m_hasTimedOut = true;
 
                                                                        //call callback meaning we timed out
-                                                                       AddTaggingTemplateToChannelCompleted(this, new AsyncCompletedEventArgs<string>(new TimeoutException (), false, null));
+                                                                       AddTaggingTemplateToChannelCompleted?.Invoke(this, new AsyncCompletedEventArgs<string>(new TimeoutException (), false, null));
                                                                    }
                                                                });
 
@@ -458,7 +458,7 @@ namespace Renmevik.Model.WebSession
                                                                        m_hasTimedOut = true;
 
                                                                        //call callback meaning we timed out
-                                                                       GetTaggingTemplateInfoListCompleted(this,
+                                                                       GetTaggingTemplateInfoListCompleted?.Invoke(this,
                                                                               new AsyncCompletedEventArgs<TaggingTemplateBasic[]>(new TimeoutException (), false, null));
                                                                    }
                                                                });
@@ -525,7 +525,7 @@ namespace Renmevik.Model.WebSession
                                                                        m_hasTimedOut = true;
 
                                                                        //call callback meaning we timed out
-                                                                       GetTaggingTemplateCompleted(this, new AsyncCompletedEventArgs<string>(new TimeoutException(), false, null));
+                                                                       GetTaggingTemplateCompleted?.Invoke(this, new AsyncCompletedEventArgs<string>(new TimeoutException(), false, null));
                                                                    }
                                                                });
 
@@ -802,7 +802,7 @@ namespace Renmevik.Model.WebSession
                                                                        m_hasTimedOut = true;
 
                                                                        //call callback meaning we timed out
-                                                                       IsSynchroRequiredCompleted(this, new AsyncCompletedEventArgs<bool>(new TimeoutException(), false, null));
+                                                                       IsSynchroRequiredCompleted?.Invoke(this, new AsyncCompletedEventArgs<bool>(new TimeoutException(), false, null));
                                                                    }
                                                                });
 

@@ -53,7 +53,7 @@ namespace Renmevik.Model.WebSession
                         m_hasTimedOut = true;
                         // A timeout is reported as an error carrying a TimeoutException, with
                         // Cancelled false and no result.
-                        GetUserCollectionBondCompleted(this, new AsyncCompletedEventArgs<UserCollectionRights>(new TimeoutException(), false, null));
+                        GetUserCollectionBondCompleted?.Invoke(this, new AsyncCompletedEventArgs<UserCollectionRights>(new TimeoutException(), false, null));
                     }
                 });
                 // The service-side handler is attached once per adapter instance and guarded by
@@ -114,7 +114,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        GetUserInfoCompleted(this, new AsyncCompletedEventArgs<UserInfo>(new TimeoutException(), false, null));
+                        GetUserInfoCompleted?.Invoke(this, new AsyncCompletedEventArgs<UserInfo>(new TimeoutException(), false, null));
                     }
                 });
                 if (TryMarkHooked())
@@ -160,7 +160,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        GetWebServiceVersionCompleted(this, new AsyncCompletedEventArgs<string>(new TimeoutException(), false, null));
+                        GetWebServiceVersionCompleted?.Invoke(this, new AsyncCompletedEventArgs<string>(new TimeoutException(), false, null));
                     }
                 });
                 if (TryMarkHooked())
@@ -214,7 +214,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        IncrementMatchViewCountCompleted(this, new AsyncCompletedEventArgs(new TimeoutException(), false, null));
+                        IncrementMatchViewCountCompleted?.Invoke(this, new AsyncCompletedEventArgs(new TimeoutException(), false, null));
                     }
                 });
                 if (TryMarkHooked())
@@ -255,7 +255,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        IncrementSegmentViewCountCompleted(this, new AsyncCompletedEventArgs(new TimeoutException(), false, null));
+                        IncrementSegmentViewCountCompleted?.Invoke(this, new AsyncCompletedEventArgs(new TimeoutException(), false, null));
                     }
                 });
                 if (TryMarkHooked())
@@ -294,7 +294,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        IsMatchFavoriteCompleted(this, new AsyncCompletedEventArgs<bool>(new TimeoutException(), false, null));
+                        IsMatchFavoriteCompleted?.Invoke(this, new AsyncCompletedEventArgs<bool>(new TimeoutException(), false, null));
                     }
                 });
                 if (TryMarkHooked())
@@ -359,7 +359,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        GetSharedUrlCompleted(this, new AsyncCompletedEventArgs<GetSharedUrlResult>(new TimeoutException(), false, userState));
+                        GetSharedUrlCompleted?.Invoke(this, new AsyncCompletedEventArgs<GetSharedUrlResult>(new TimeoutException(), false, userState));
                     }
                 });
                 if (TryMarkHooked())
@@ -450,7 +450,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        CountFavoriteMatchCompleted(this, new AsyncCompletedEventArgs<int>(new TimeoutException(), false, userState));
+                        CountFavoriteMatchCompleted?.Invoke(this, new AsyncCompletedEventArgs<int>(new TimeoutException(), false, userState));
                     }
                 });
                 if (TryMarkHooked())
@@ -499,7 +499,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        GetFavoriteMatchListCompleted(this, new AsyncCompletedEventArgs<DCPReference[]>(new TimeoutException(), false, userState));
+                        GetFavoriteMatchListCompleted?.Invoke(this, new AsyncCompletedEventArgs<DCPReference[]>(new TimeoutException(), false, userState));
                     }
                 });
                 if (TryMarkHooked())
@@ -554,7 +554,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        AddMatchToFavoriteCompleted(this, new AsyncCompletedEventArgs(new TimeoutException(), false, null));
+                        AddMatchToFavoriteCompleted?.Invoke(this, new AsyncCompletedEventArgs(new TimeoutException(), false, null));
                     }
                 });
                 if (TryMarkHooked())

@@ -685,7 +685,7 @@ namespace Renmevik.Model.WebSession
                         m_hasTimedOut = true;
                         // The timeout path reports a plain AsyncCompletedEventArgs with the
                         // TimeoutException as its error and no UserState.
-                        LinkAccountToBrandedAppCompleted(this, new AsyncCompletedEventArgs(new System.TimeoutException(), false, null));
+                        LinkAccountToBrandedAppCompleted?.Invoke(this, new AsyncCompletedEventArgs(new System.TimeoutException(), false, null));
                     }
                 });
 
@@ -731,7 +731,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        GetAttachedFileListCompleted(this, new AsyncCompletedEventArgs<Library.Base.DownloadFileInfo[]>(new System.TimeoutException(), false, null));
+                        GetAttachedFileListCompleted?.Invoke(this, new AsyncCompletedEventArgs<Library.Base.DownloadFileInfo[]>(new System.TimeoutException(), false, null));
                     }
                 });
 
@@ -791,7 +791,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        GetChannelInfoCompleted(this, new AsyncCompletedEventArgs<Library.Base.ChannelBasic>(new System.TimeoutException(), false, null));
+                        GetChannelInfoCompleted?.Invoke(this, new AsyncCompletedEventArgs<Library.Base.ChannelBasic>(new System.TimeoutException(), false, null));
                     }
                 });
 
@@ -844,7 +844,7 @@ namespace Renmevik.Model.WebSession
                     lock (m_mutex)
                     {
                         m_hasTimedOut = true;
-                        GetMySubscriptionsCompleted(this, new AsyncCompletedEventArgs<DCPSecurity.Base.ChannelAndCollectionAccessInfo[]>(new System.TimeoutException(), false, null));
+                        GetMySubscriptionsCompleted?.Invoke(this, new AsyncCompletedEventArgs<DCPSecurity.Base.ChannelAndCollectionAccessInfo[]>(new System.TimeoutException(), false, null));
                     }
                 });
 
