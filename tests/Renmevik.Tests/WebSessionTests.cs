@@ -360,6 +360,38 @@ namespace Renmevik.Tests
         }
     
         [Fact]
+        public void FacadeRaisesOneCompletionForACallTriedAgainAfterANetworkError()
+        {
+            SynchronizationContext.SetSynchronizationContext(null);
+            QueryRetryStrategy strategy = QueryRetryStrategy.Instance;
+            bool previousRetry = strategy.DoRetryOnNetworkError, previousAsk = strategy.AskUserBeforeRetry, previousSynchronous = strategy.WantSynchronousNotifications;
+            string previous = WebServiceClient.ServerBaseUrl;
+            try
+            {
+                strategy.DoRetryOnNetworkError = true;
+                strategy.AskUserBeforeRetry = false;
+                strategy.WantSynchronousNotifications = true;
+                // No one serves the port: each attempt, on the same adapter, fails at once.
+                WebServiceClient.ServerBaseUrl = "https://127.0.0.1:" + VersionMgmtTests.FreePort() + "/";
+                WebServiceClient client = WebServiceClient.Create();
+                int completions = 0;
+                ManualResetEvent done = new ManualResetEvent(false);
+                client.GetUserInfoCompleted += (sender, e) => { Interlocked.Increment(ref completions); done.Set(); };
+                client.GetUserInfoAsync(Guid.NewGuid().ToString());
+                Assert.True(done.WaitOne(20000), "no completion");
+                Thread.Sleep(2000);
+                Assert.Equal(1, completions);
+            }
+            finally
+            {
+                strategy.DoRetryOnNetworkError = previousRetry;
+                strategy.AskUserBeforeRetry = previousAsk;
+                strategy.WantSynchronousNotifications = previousSynchronous;
+                WebServiceClient.ServerBaseUrl = previous;
+            }
+        }
+
+        [Fact]
         public void LibraryFault4106IsARejectedIdentification()
         {
             FaultException<RenmevikLibraryServiceFault> fault = new FaultException<RenmevikLibraryServiceFault>(new RenmevikLibraryServiceFault { ErrorCode = 4106 }, "token");

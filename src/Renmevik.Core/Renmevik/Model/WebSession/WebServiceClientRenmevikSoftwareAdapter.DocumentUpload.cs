@@ -7,7 +7,8 @@ namespace Renmevik.Model.WebSession
     /// <summary>
     /// The document upload operations the publishing (014) and synchronisation (053) jobs call
     /// through the facade; each goes to the platform service's operation of the same name, in the
-    /// form of the other parts (one handler per call: the facade builds an adapter per call).
+    /// form of the other parts (the handler is attached once per adapter: the facade's retry calls
+    /// the same adapter again).
     /// </summary>
     public partial class WebServiceClientRenmevikSoftwareAdapter
     {
@@ -23,6 +24,7 @@ namespace Renmevik.Model.WebSession
 
         public override void AddDocumentToCollectionAsync(long collectionId, string document, string securityToken, bool mediaDirectUpload)
         {
+            if (TryMarkHooked())
             m_client.AddDocumentToCollectionCompleted += (sender, e) =>
             {
                 if (AddDocumentToCollectionCompleted != null)
@@ -49,6 +51,7 @@ namespace Renmevik.Model.WebSession
 
         public override void AddDocumentToCollectionsWithSynchAsync(long[] collIdList, string document, string securityToken, bool mediaDirectUpload, object userState)
         {
+            if (TryMarkHooked())
             m_client.AddDocumentToCollectionsWithSynchCompleted += (sender, e) =>
             {
                 if (AddDocumentToCollectionsWithSynchCompleted != null)

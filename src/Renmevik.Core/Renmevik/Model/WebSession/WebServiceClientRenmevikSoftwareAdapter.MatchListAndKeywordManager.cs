@@ -8,8 +8,8 @@ namespace Renmevik.Model.WebSession
     /// <summary>
     /// The web-player data service's match-list updates and keyword-manager operations, which the
     /// platform service lacks: each goes to the operation of the same name of the adapter's
-    /// WebPlayerDataService client, in the form of the Silverlight adapter's calls (one handler per
-    /// call: the facade builds an adapter per call).
+    /// WebPlayerDataService client, in the form of the Silverlight adapter's calls (the handler is
+    /// attached once per adapter: the facade's retry calls the same adapter again).
     /// </summary>
     public partial class WebServiceClientRenmevikSoftwareAdapter
     {
@@ -35,6 +35,7 @@ namespace Renmevik.Model.WebSession
 
         public override void DeleteMatchesFromPoolAsync(EditionContext editionContext, long[] matchIdList, object userState)
         {
+            if (TryMarkHooked())
             DataServiceClient.DeleteMatchesFromPoolCompleted += (sender, e) =>
             {
                 if (DeleteMatchesFromPoolCompleted != null)
@@ -51,6 +52,7 @@ namespace Renmevik.Model.WebSession
 
         public override void RemoveMatchesFromCollectionAsync(EditionContext editionContext, long[] matchIdList, object userState)
         {
+            if (TryMarkHooked())
             DataServiceClient.RemoveMatchesFromCollectionCompleted += (sender, e) =>
             {
                 if (RemoveMatchesFromCollectionCompleted != null)
@@ -67,6 +69,7 @@ namespace Renmevik.Model.WebSession
 
         public override void MoveMatchesToCollectionAsync(EditionContext editionContext, long[] matchIdList, long targetCollectionId, bool moveDontCopy, object userState)
         {
+            if (TryMarkHooked())
             DataServiceClient.MoveMatchesToCollectionCompleted += (sender, e) =>
             {
                 if (MoveMatchesToCollectionCompleted != null)
@@ -78,6 +81,7 @@ namespace Renmevik.Model.WebSession
 
         public override void PromoteMatchesInCollectionAsync(EditionContext editionContext, long[] matchIdList, bool promote, object userState)
         {
+            if (TryMarkHooked())
             DataServiceClient.PromoteMatchesInCollectionCompleted += (sender, e) =>
             {
                 if (PromoteMatchesInCollectionCompleted != null)
@@ -89,6 +93,7 @@ namespace Renmevik.Model.WebSession
 
         public override void GetDocumentKeywordManagerAsync(EditionContext editionContext)
         {
+            if (TryMarkHooked())
             DataServiceClient.GetDocumentKeywordManagerCompleted += (sender, e) =>
             {
                 if (GetDocumentKeywordManagerCompleted != null)
@@ -105,6 +110,7 @@ namespace Renmevik.Model.WebSession
 
         public override void DocumentKeywordManagerSetOptionsAsync(EditionContext editionContext, Keyword keyword, KMKeyword.RequiredEnum requiredOption)
         {
+            if (TryMarkHooked())
             DataServiceClient.DocumentKeywordManagerSetOptionsCompleted += (sender, e) =>
             {
                 if (DocumentKeywordManagerSetOptionsCompleted != null)
@@ -116,6 +122,7 @@ namespace Renmevik.Model.WebSession
 
         public override void DocumentKeywordManagerAddKeywordAsync(EditionContext editionContext, Keyword newKeyword)
         {
+            if (TryMarkHooked())
             DataServiceClient.DocumentKeywordManagerAddKeywordCompleted += (sender, e) =>
             {
                 if (DocumentKeywordManagerAddKeywordCompleted != null)
@@ -127,6 +134,7 @@ namespace Renmevik.Model.WebSession
 
         public override void DocumentKeywordManagerDeleteKeywordTreeAsync(EditionContext editionContext, Keyword keywordPrefixToDelete)
         {
+            if (TryMarkHooked())
             DataServiceClient.DocumentKeywordManagerDeleteKeywordTreeCompleted += (sender, e) =>
             {
                 if (DocumentKeywordManagerDeleteKeywordTreeCompleted != null)
@@ -138,6 +146,7 @@ namespace Renmevik.Model.WebSession
 
         public override void DocumentKeywordManagerModifyKeywordPrefixAsync(EditionContext editionContext, Keyword oldKeywordPrefix, Keyword newKeywordPrefix)
         {
+            if (TryMarkHooked())
             DataServiceClient.DocumentKeywordManagerModifyKeywordPrefixCompleted += (sender, e) =>
             {
                 if (DocumentKeywordManagerModifyKeywordPrefixCompleted != null)
@@ -154,6 +163,7 @@ namespace Renmevik.Model.WebSession
 
         public override void DocumentKeywordManagerDeleteUnassignedKeywordsAsync(EditionContext editionContext, bool alsoRequired)
         {
+            if (TryMarkHooked())
             DataServiceClient.DocumentKeywordManagerDeleteUnassignedKeywordsCompleted += (sender, e) =>
             {
                 if (DocumentKeywordManagerDeleteUnassignedKeywordsCompleted != null)
@@ -165,6 +175,7 @@ namespace Renmevik.Model.WebSession
 
         public override void GetSegmentKeywordManagerAsync(EditionContext editionContext)
         {
+            if (TryMarkHooked())
             DataServiceClient.GetSegmentKeywordManagerCompleted += (sender, e) =>
             {
                 if (GetSegmentKeywordManagerCompleted != null)
@@ -181,6 +192,7 @@ namespace Renmevik.Model.WebSession
 
         public override void SegmentKeywordManagerSetOptionsAsync(EditionContext editionContext, Keyword keyword, KMKeyword.RequiredEnum requiredOption)
         {
+            if (TryMarkHooked())
             DataServiceClient.SegmentKeywordManagerSetOptionsCompleted += (sender, e) =>
             {
                 if (SegmentKeywordManagerSetOptionsCompleted != null)
@@ -192,6 +204,7 @@ namespace Renmevik.Model.WebSession
 
         public override void SegmentKeywordManagerAddKeywordAsync(EditionContext editionContext, Keyword newKeyword)
         {
+            if (TryMarkHooked())
             DataServiceClient.SegmentKeywordManagerAddKeywordCompleted += (sender, e) =>
             {
                 if (SegmentKeywordManagerAddKeywordCompleted != null)
@@ -203,6 +216,7 @@ namespace Renmevik.Model.WebSession
 
         public override void SegmentKeywordManagerDeleteKeywordTreeAsync(EditionContext editionContext, Keyword keywordPrefixToDelete)
         {
+            if (TryMarkHooked())
             DataServiceClient.SegmentKeywordManagerDeleteKeywordTreeCompleted += (sender, e) =>
             {
                 if (SegmentKeywordManagerDeleteKeywordTreeCompleted != null)
@@ -214,6 +228,7 @@ namespace Renmevik.Model.WebSession
 
         public override void SegmentKeywordManagerModifyKeywordPrefixAsync(EditionContext editionContext, Keyword oldKeywordPrefix, Keyword newKeywordPrefix)
         {
+            if (TryMarkHooked())
             DataServiceClient.SegmentKeywordManagerModifyKeywordPrefixCompleted += (sender, e) =>
             {
                 if (SegmentKeywordManagerModifyKeywordPrefixCompleted != null)
@@ -230,6 +245,7 @@ namespace Renmevik.Model.WebSession
 
         public override void SegmentKeywordManagerDeleteUnassignedKeywordsAsync(EditionContext editionContext, bool alsoRequired)
         {
+            if (TryMarkHooked())
             DataServiceClient.SegmentKeywordManagerDeleteUnassignedKeywordsCompleted += (sender, e) =>
             {
                 if (SegmentKeywordManagerDeleteUnassignedKeywordsCompleted != null)

@@ -8,8 +8,8 @@ namespace Renmevik.Model.WebSession
     /// <summary>
     /// The synchronisation and upload operations the facade's callers (053, 049, 029) use and the
     /// other parts of this adapter lack; each goes to the platform service's operation of the same
-    /// name, in the form of GetWebServiceVersionAsync (one handler per call: the facade builds an
-    /// adapter per call).
+    /// name, in the form of GetWebServiceVersionAsync (the handler is attached once per adapter: the
+    /// facade's retry calls the same adapter again).
     /// </summary>
     public partial class WebServiceClientRenmevikSoftwareAdapter
     {
@@ -22,6 +22,7 @@ namespace Renmevik.Model.WebSession
 
         public override void GetDocumentForSynchronizationAsync(long docId, string securityToken, object userState)
         {
+            if (TryMarkHooked())
             m_client.GetDocumentForSynchronizationCompleted += (sender, e) =>
             {
                 if (GetDocumentForSynchronizationCompleted != null)
@@ -48,6 +49,7 @@ namespace Renmevik.Model.WebSession
 
         public override void GetCollectionForSynchronizationAsync(long[] colIdList, string securityToken)
         {
+            if (TryMarkHooked())
             m_client.GetCollectionForSynchronizationCompleted += (sender, e) =>
             {
                 if (GetCollectionForSynchronizationCompleted != null)
@@ -74,6 +76,7 @@ namespace Renmevik.Model.WebSession
 
         public override void CreateMediaUploadSessionContextAsync(long collectionId, CBSUploadContextRequest request, string securityToken)
         {
+            if (TryMarkHooked())
             m_client.CreateMediaUploadSessionContextCompleted += (sender, e) =>
             {
                 if (CreateMediaUploadSessionContextCompleted != null)
@@ -100,6 +103,7 @@ namespace Renmevik.Model.WebSession
 
         public override void GetUploaderSettingsAsync(long contentPoolId, string securityToken)
         {
+            if (TryMarkHooked())
             m_client.GetUploaderSettingsCompleted += (sender, e) =>
             {
                 if (GetUploaderSettingsCompleted != null)
@@ -126,6 +130,7 @@ namespace Renmevik.Model.WebSession
 
         public override void GetLibraryItemSynchInfoAsync(long poolId, int target, string securityToken)
         {
+            if (TryMarkHooked())
             m_client.GetLibraryItemSynchInfoCompleted += (sender, e) =>
             {
                 if (GetLibraryItemSynchInfoCompleted != null)
@@ -155,6 +160,7 @@ namespace Renmevik.Model.WebSession
 
         public override void DeleteDocumentInPoolAsync(long docId, string securityToken, DateTime? snapshotTime, object userState)
         {
+            if (TryMarkHooked())
             m_client.DeleteDocumentInPoolCompleted += (sender, e) =>
             {
                 if (DeleteDocumentInPoolCompleted != null)

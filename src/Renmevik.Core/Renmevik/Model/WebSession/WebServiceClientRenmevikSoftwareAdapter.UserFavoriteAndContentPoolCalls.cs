@@ -265,10 +265,11 @@ namespace Renmevik.Model.WebSession
 
         /// <summary>
         /// This call uses no timer, counter or lock, and passes the WCF user state through
-        /// unchanged. A handler is added to the client each time the method is called.
+        /// unchanged. Its handler is attached to the client once per adapter.
         /// </summary>
         public virtual void GetUserInfoAsync(string securityToken)
         {
+            if (TryMarkHooked())
             m_client.GetUserInfoCompleted += delegate(object sender, Renmevik.DCPSecurity.Base.GetUserInfoCompletedEventArgs e)
             {
                 if (GetUserInfoCompleted != null)
