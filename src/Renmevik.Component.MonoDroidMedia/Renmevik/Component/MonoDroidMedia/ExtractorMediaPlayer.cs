@@ -1950,9 +1950,10 @@ namespace Renmevik.Component.MonoDroidMedia
                     {
                         return;
                     }
-                    // No seek is handled until a frame has been shown since setup. The request
+                    // With a video track, no seek is handled until a frame has been shown since
+                    // setup (an audio-only file has no frame to wait for). The request
                     // stays pending, so rapid early seeks collapse into the last one.
-                    if (!m_hasRenderedAtLeastOneVideoSampleSinceInit)
+                    if (m_videoDecoderState != null && !m_hasRenderedAtLeastOneVideoSampleSinceInit)
                     {
                         // Stop as long there is no sample!
                         return;
