@@ -246,6 +246,12 @@ namespace Renmevik.Component.MonoDroidMedia
       if (tempBufferCountForCurDecoderState < minTempBufferCountForReading && !isEosReached)
       {
         isEosReached = ReadSampleDataToTempBuffer(decoderState);
+        // The sample just read may be the last one: the end is marked now, so that sample still
+        // carries the end-of-stream flag when it is queued.
+        if (isEosReached)
+        {
+          decoderState.SetEosReached();
+        }
       }
 
       return isEosReached;
