@@ -66,7 +66,7 @@ namespace Renmevik.Tests
                 {
                     new MatchBasic { Id = 12, ContentPoolId = 3, CollectionId = 7, Name = "Semi" },
                     new MatchBasic { Id = 11, ContentPoolId = 3, CollectionId = 7, Name = "Final" }
-                };
+                }.Where(m => docIdList.Contains(m.Id)).ToArray();
             }
 
             public void PromoteMatchesInCollection(EditionContext editionContext, long[] matchIdList, bool promote)
@@ -165,6 +165,16 @@ namespace Renmevik.Tests
                     Assert.Null(failure);
                     Assert.Equal(new[] { "Final", "Semi" }, matches.Select(m => m.Name));
                     Assert.Equal(new[] { "Favorites " + token, "Matches 11,12", "Favorites " + token, "Matches 11,12" }, service.Calls);
+
+                    // Two pages asked for in a row, before the first is answered: each gets its own range
+                    IPresenterItemMatchListDataRetriever pager = presenterData.PresenterItemRetrieverFactory.CreateFavoritePresenterItemMatchDataRetriever();
+                    int pageCount = 0;
+                    ManualResetEvent pages = new ManualResetEvent(false);
+                    pager.PresenterItemMatchListRetrieved += (list, queryToken) => { if (Interlocked.Increment(ref pageCount) == 2) pages.Set(); };
+                    pager.RetrievePresenterItemMatchList(presenterData.SessionManager, presenterData.LocationManager, presenterData.SearchContext, 0, 0, QueryTokenGenerator.GenerateNewQueryToken(), null);
+                    pager.RetrievePresenterItemMatchList(presenterData.SessionManager, presenterData.LocationManager, presenterData.SearchContext, 1, 1, QueryTokenGenerator.GenerateNewQueryToken(), null);
+                    Assert.True(pages.WaitOne(20000), "no two pages");
+                    Assert.Equal(new[] { "Matches 11", "Matches 12" }, service.Calls.Skip(4).Where(c => c.StartsWith("Matches")).OrderBy(c => c));
 
                     // The first match promoted in its collection, then moved to collection 8
                     IPresenterItemMatchListDataUpdater updater = presenterData.DataUpdaterFactory.CreatePresenterItemMatchListDataUpdater();

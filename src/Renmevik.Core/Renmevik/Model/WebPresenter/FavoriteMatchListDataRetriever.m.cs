@@ -26,10 +26,11 @@ namespace Renmevik.Model.WebPresenter
         List<DCPReference> m_cachedFavoriteReferenceList;
 
         /// <summary>
-        /// Holds the session manager, start index and end index of the pending request, so the
-        /// internal completion handlers can continue the chain after the reference list arrives.
+        /// Holds the session manager, start index, end index and query token of each pending
+        /// request, so the internal completion handlers continue the chain of the request that a
+        /// reply answers (the reply carries its query token).
         /// </summary>
-        object[] m_storedParameters;
+        List<object[]> m_storedParameters = new List<object[]>();
         #endregion
 
         #region construction
@@ -85,10 +86,8 @@ namespace Renmevik.Model.WebPresenter
                 // addition to the permanent handler attached when the client was created.
                 GetInnerWebServiceInstance().GetFavoriteMatchListCompleted += new EventHandler<AsyncCompletedEventArgs<DCPReference[]>>(WebService_GetFavoriteMatchListCompleted_Internal);
 
-                m_storedParameters = new object[3];
-                m_storedParameters[0] = sessionManager;
-                m_storedParameters[1] = startIndex;
-                m_storedParameters[2] = endIndex;
+                lock (this)
+                    m_storedParameters.Add(new object[] { sessionManager, startIndex, endIndex, queryToken });
 
                 // The references are requested from the server here, so the detail fetch chained
                 // on its completion runs.
@@ -124,17 +123,16 @@ namespace Renmevik.Model.WebPresenter
         {
             // A call without a cached count adds one-shot handlers; the chain goes count, then
             // references, then match details, using the stored parameters.
+            // (RetrievePresenterItemMatchList stores its own parameters.)
             bool countCached = m_cachedFavoriteMatchTotalCount != 0;
             if (!countCached)
             {
                 GetInnerWebServiceInstance().CountFavoriteMatchCompleted += new EventHandler<AsyncCompletedEventArgs<int>>(WebService_CountFavoriteMatchCompleted_Internal);
                 GetInnerWebServiceInstance().GetFavoriteMatchListCompleted += new EventHandler<AsyncCompletedEventArgs<DCPReference[]>>(WebService_GetFavoriteMatchListCompleted_Internal);
-            }
 
-            m_storedParameters = new object[3];
-            m_storedParameters[0] = sessionManager;
-            m_storedParameters[1] = startIndex;
-            m_storedParameters[2] = endIndex;
+                lock (this)
+                    m_storedParameters.Add(new object[] { sessionManager, startIndex, endIndex, queryToken });
+            }
 
             RetrievePresenterItemMatchTotalCount(sessionManager, locationManager, searchContext, queryToken);
 
@@ -216,11 +214,19 @@ namespace Renmevik.Model.WebPresenter
 
             WebService_GetFavoriteMatchListCompleted(sender, e);
 
-            if (!e.Cancelled && e.Error == null && m_storedParameters != null && m_storedParameters.Length == 3)
+            // The request this reply answers is taken out of the pending ones.
+            object[] storedParameters;
+            lock (this)
             {
-                string securityToken = ((ISessionManager)m_storedParameters[0]).SecurityToken;
-                long startIndex = (long)m_storedParameters[1];
-                long endIndex = (long)m_storedParameters[2];
+                storedParameters = m_storedParameters.FirstOrDefault(p => Equals(p[3], e.UserState));
+                m_storedParameters.Remove(storedParameters);
+            }
+
+            if (!e.Cancelled && e.Error == null && storedParameters != null)
+            {
+                string securityToken = ((ISessionManager)storedParameters[0]).SecurityToken;
+                long startIndex = (long)storedParameters[1];
+                long endIndex = (long)storedParameters[2];
 
                 DoGetMatchInfoListFromIdAsync(securityToken, startIndex, endIndex, e.UserState);
             }
@@ -246,13 +252,17 @@ namespace Renmevik.Model.WebPresenter
 
             WebService_CountFavoriteMatchCompleted(this, e);
 
-            if (!e.Cancelled && e.Error == null)
+            // The parameters were stored by RetrievePresenterItemMatchTotalCountAndList, under the
+            // query token this reply carries, before this handler was attached.
+            object[] storedParameters;
+            lock (this)
+                storedParameters = m_storedParameters.FirstOrDefault(p => Equals(p[3], e.UserState));
+
+            if (!e.Cancelled && e.Error == null && storedParameters != null)
             {
-                // Assumes m_storedParameters was set by
-                // RetrievePresenterItemMatchTotalCountAndList before this handler was attached.
                 // The references are requested from the server, not the cache, so the one-shot
                 // reference handler runs and chains the detail fetch.
-                ISessionManager sessionManager = (ISessionManager)m_storedParameters[0];
+                ISessionManager sessionManager = (ISessionManager)storedParameters[0];
                 GetInnerWebServiceInstance().GetFavoriteMatchListAsync(sessionManager.SecurityToken, e.UserState);
             }
         }
